@@ -1,0 +1,180 @@
+namespace Caldazo.Academy.Lib.Entities.EntityQueries
+{
+    #region Using
+
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Caldazo.Academy.Lib.Entities.EntityQueries.Extensions;
+    using Caldazo.Academy.Lib.EnumsUtil;
+    using Caldazo.Academy.Lib.Util;
+    using TalnoZa.Patterns;
+    using Bridevan.Biblioteca.DatabaseLib.Util;
+
+    #endregion
+
+    public class PersonQueries
+    {
+        
+
+        public static IEnumerable<PersonModel> MakeMoneyAccountReport(string search, short typeOfRegister)
+        {
+            // The using block disposes the context after the list has been materialized.
+            using (var context = SingletonPattern<AllThingsManager>.Instance.GetIntelliContext())
+            {
+                var db = context.Context;
+                // Each account type is paired with its own balance test, because && binds tighter
+                // than ||. The search text matches the name, the code as text, or the mail.
+                // OsQueNaoUsam keeps any non-zero balance and leaves out null balances.
+                var personList =
+                    from per in db.Persons
+                    where
+                    (typeOfRegister == Convert.ToInt16(EnumAccountType.OsMenorQueZero)
+                        && per.MoneyAccount < 0
+                        || typeOfRegister == Convert.ToInt16(EnumAccountType.OsQueTemMoney) &&
+                        per.MoneyAccount > 0 ||
+                        typeOfRegister == Convert.ToInt16(EnumAccountType.OsQueNaoUsam) && per.MoneyAccount != null &&
+                        per.MoneyAccount != 0)
+                        && (per.Name.Contains(search) || (per.Code.ToString().Contains(search) || per.Mail.Contains(search)))
+                    select new PersonModel
+                        {
+                            Name = per.Name,
+                            Mail = per.Mail,
+                            City = per.City,
+                            Birthdate = per.Birthdate,
+                            PersonId = per.Id,
+                            Cellphone = per.Cellphone,
+                            MoneyAccount = per.MoneyAccount,
+                            MaritalStatus = per.MaritalStatus,
+                            Code = per.Code
+                        };
+                return personList.ToListWithRetry();
+            }
+        }
+
+        /// <summary>
+        /// Returns three values in a fixed order: the negative sum, the positive sum, and their
+        /// total. For example, with balances -30, -20 and 50 and OsQueNaoUsam, the result is [-50,
+        /// 50, 0]. OsMenorQueZero leaves the positive query empty, and OsQueTemMoney leaves the
+        /// negative one empty.
+        /// </summary>
+        public static List<decimal?> MakeTotalMoneyAccountReport(string search, short typeOfRegister)
+        {
+            var context = SingletonPattern<AllThingsManager>.Instance.GetIntelliContext();
+            var db = context.Context;
+            // This uses the same search filter as MakeMoneyAccountReport, so the totals match the
+            // rows that report lists.
+            var personList =
+                from per in db.Persons
+                where per.MoneyAccount < 0 &&
+                (
+                    typeOfRegister == Convert.ToInt16(EnumAccountType.OsMenorQueZero)
+                    || typeOfRegister == Convert.ToInt16(EnumAccountType.OsQueNaoUsam)
+                )
+                    && (per.Name.Contains(search) || (per.Code.ToString().Contains(search) || per.Mail.Contains(search)))
+                select per;
+            var negativeMoneySum = personList.SumWithRetry(p => p.MoneyAccount);
+
+            var personListPositive =
+                from per in db.Persons
+                where per.MoneyAccount > 0 &&
+                (
+                    typeOfRegister == Convert.ToInt16(EnumAccountType.OsQueTemMoney)
+                    || typeOfRegister == Convert.ToInt16(EnumAccountType.OsQueNaoUsam)
+                )
+                    && (per.Name.Contains(search) || (per.Code.ToString().Contains(search) || per.Mail.Contains(search)))
+                select per;
+            var positiveMoneySum = personListPositive.SumWithRetry(p => p.MoneyAccount);
+            var totalList = new List<decimal?>();
+            // Both sums go through DataConvert before they are stored, so the total adds two
+            // converted values rather than raw sums that may be empty.
+            negativeMoneySum = DataConvert.ToDecimal(negativeMoneySum);
+            positiveMoneySum = DataConvert.ToDecimal(positiveMoneySum);
+
+            totalList.Add(negativeMoneySum);
+            totalList.Add(positiveMoneySum);
+            totalList.Add(DataConvert.ToDecimal(positiveMoneySum) + DataConvert.ToDecimal(negativeMoneySum));
+            context.Free();
+            return totalList;
+        }
+
+        public static IEnumerable<PupilPersonModel> GetPupilPersonByStatus(EnumPupilStatus status, DateTime? birthDate = null)
+        {
+            // A null birthDate becomes MinValue, which means "no birthday filter". Passing
+            // MinValue explicitly has the same effect.
+            var dateToCompare = birthDate ?? DateTime.MinValue;
+            var model = new List<PupilPersonModel>();
+            int statusCon = DataConvert.ToInt16(status);
+            
+            var context = SingletonPattern<AllThingsManager>.Instance.GetIntelliContext();
+            var db = context.Context;
+            // Persons without a birthdate are left out, because Day and Month below are read from
+            // Birthdate.Value.
+            var query = db.Persons
+                .Where(x => x.Birthdate != null)
+                .Join(db.Pupils,
+                per => per.Id,
+                pup => pup.PersonId,
+                (per, pup) => new { per, pup });
+            // The status is compared as a number converted from the enum.
+            query = query.Where(h => h.pup.Status == statusCon);
+
+            var pupilPersonModels = query.Select(a => new PupilPersonModel()
+            {
+                Day = a.per.Birthdate.Value.Day,
+                Month = a.per.Birthdate.Value.Month,
+                Name = a.per.Name,
+                Mail = a.per.Mail,
+                Cellphone = a.per.Cellphone,
+                City = a.per.City,
+                PersonId = a.per.Id,
+                PupilId = a.pup.Id
+            });
+            // Only day and month are compared, so the year is ignored. For example, a birthDate of
+            // 1990-03-05 matches a pupil born on 2010-03-05.
+            if (dateToCompare != DateTime.MinValue)
+            {
+                int dayParam = dateToCompare.Day;
+                int monthParam = dateToCompare.Month;
+                model = pupilPersonModels.Where(a => a.Day == dayParam && a.Month == monthParam).ToList();
+            }
+            else
+            {
+                model = pupilPersonModels.ToList();
+            }
+
+            return model;
+        }
+
+        /// <summary>
+        /// Returns the first matching name, or an empty string when no person has this id.
+        /// </summary>
+        public static string GetName(long personId)
+        {
+            var context = SingletonPattern<AllThingsManager>.Instance.GetIntelliContext();
+            var db = context.Context;
+            var personList =
+                from per in db.Persons
+                where per.Id == personId
+                select per.Name;
+            var personListToReturn = personList.ToListWithRetry();
+            if (personListToReturn.Count > 0)
+            {
+                return personListToReturn[0];     
+            }
+            context.Free();
+            return string.Empty;
+        }
+
+        public static List<long?> GetAllCodes()
+        {
+            var context = SingletonPattern<AllThingsManager>.Instance.GetIntelliContext();
+            var db = context.Context;
+            // The list holds one entry per person, so codes can repeat or be null.
+            var query = db.Persons.Select(person => person.Code);
+            var personCodeList = query.ToListWithRetry();
+            context.Free();
+            return personCodeList;
+        }
+    }
+}

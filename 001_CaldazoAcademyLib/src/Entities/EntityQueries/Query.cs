@@ -1,0 +1,9 @@
+namespace Caldazo.Academy.Lib.Entities.EntityQueries
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class Query
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Caldazo.Academy.Lib.CollectionUtil;
+using TalnoZa.Lists.Combo;
+
+namespace Caldazo.Academy.Lib.EnumsUtil
+{
+    /// <summary>
+    /// This type has no members.
+    /// </summary>
+    internal class EnumConverter
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using Caldazo.Academy.Lib.Notification;
+using Caldazo.Academy.Lib.RegistryData;
+using TalnoZa.Patterns;
+using Utility3 = TalnoZa.Patterns.SingletonPattern<AllThingsManager>;
+
+namespace Caldazo.Academy.Lib.IdleProcesses
+{
+    public abstract class IdleProcessBase : IIdleProcess
+    {
+        protected bool IsServer
+        {
+            get
+            {
+                bool isServer = Utility3.Instance.IsDatabaseServer(false);
+                return isServer;
+            }
+        }
+
+        public abstract void DoProcess();
+    }
+}

@@ -1,0 +1,216 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Web.Services.Protocols;
+using ControlsLib.Timers;
+using Caldazo.Academy.Lib.Notification;
+using Caldazo.Academy.Lib.RegistryData;
+using Caldazo.Academy.Lib.Update;
+using Caldazo.Academy.Lib.UserNotification;
+using Caldazo.Academy.Lib.Util;
+using Caldazo.Academy.Lib.Updater;
+using TalnoZa.Dispose;
+using TalnoZa.Patterns;
+using Microsoft.VisualBasic.FileIO;
+using Touchless.Shared.Extensions;
+using Utility = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>;
+using FileSystem = Microsoft.VisualBasic.FileIO.FileSystem;
+using Utility1 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Util.Devices>;
+using Utility3 = TalnoZa.Patterns.SingletonPattern<AllThingsManager>;
+using Utility4 = TalnoZa.Patterns.SingletonPattern<TalnoZa.Dispose.IntelliDispose>;
+
+namespace Caldazo.Academy.Lib.IdleProcesses
+{
+    public class UpdateClientIdleProcess : SingletonPattern<UpdateClientIdleProcess>, IIdleProcess, IntelliDisposable
+    {
+        private readonly UpdateManager _updateManager = new UpdateManager();
+        private const int MaxRetries = 20;
+        private const int ChunkSize = 1024;
+        private const string SoftwarePackPage = "http://www.updates.example/webupdate/SoftwarePack.aspx";
+        private TimeoutChecker _timeoutChecker;
+        private bool _isRunning = true;
+        private DateTime _lastUpdateWindowShow = DateTime.MinValue;
+
+        protected override void OnCreate()
+        {
+            base.OnCreate();
+            _timeoutChecker = new TimeoutChecker(TimeSpan.FromMinutes(10), true);
+            Utility4.Instance.Register(this, int.MaxValue);
+        }
+
+        #region IIdleProcess Members
+
+        public void DoProcess()
+        {
+            if (!_timeoutChecker.CheckAndReset())
+            {
+                return;
+            }
+
+            if (!Utility.Instance.UpdateClientIdleProcessOn)
+            {
+                return;
+            }
+
+            if (Utility.Instance.IsFirebirdEmbedded)
+            {
+                return;
+            }
+
+            Updater.Updater updater = null;
+            if (!_updateManager.NeedUpdate("caldazo.bodybuilder", UpdateConfiguration.Instance.InfoKey))
+            {
+                return;
+            }
+            try
+            {
+                updater = new Updater.Updater();
+                string lastVersion = updater.GetLastVersion("caldazo.bodybuilder", UpdateConfiguration.Instance.InfoKey);
+                Utility.Instance.ReadyVersionToUpdate = lastVersion;
+                var path = Utility3.Instance.WorkDirectory + "packs";
+                if (!Directory.Exists(path))
+                {
+                    Directory.CreateDirectory(path);
+                }
+
+                var fileName = string.Format("{0}\\{1}.zip", path, lastVersion);
+                CleanDirectory(path, fileName);
+                if (!System.IO.File.Exists(fileName))
+                {
+                    string localFile = DownloadLastVersionFile();
+                    if (localFile != string.Empty)
+                    {
+                        System.IO.File.Copy(localFile, fileName);
+                    }
+                }
+
+                if (Utility3.Instance.ApplicationType == ApplicationType.Client &&  WaitThread.MainForm != null)
+                {
+                    if ((DateTime.Now - _lastUpdateWindowShow).TotalHours > 3)
+                    {
+                        if (Utility1.Instance.Manager != null)
+                        {
+                            Utility1.Instance.Manager.AddNotification(new FrmNewVersionNotification());
+                        }
+                        _lastUpdateWindowShow = DateTime.Now;
+                    }
+                }
+                if (Utility3.Instance.VerifyWindowForUpdates() && Utility3.Instance.HaveApplicationServer())
+                {
+                    if (!Process.GetProcesses().Any(process => process.ProcessName.ToLower().Equals("intellibody")))
+                    {
+                        var updateManager = new UpdateManager();
+                        if (updateManager.HaveNewVersion("caldazo.bodybuilder", UpdateConfiguration.Instance.InfoKey, true, true, true))
+                        {
+                            updateManager.DoUpdate(true, false);
+                        }
+                    }
+                }
+            }
+            catch
+            {
+            }
+            finally
+            {
+                if (updater != null)
+                {
+                    updater.Abort();
+                    updater.Dispose();
+                }
+            }
+        }
+
+        private void CleanDirectory(string path, string fileName)
+        {
+            try
+            {
+                var files = Directory.GetFiles(path);
+                files.Where(file => file.ToLower() != fileName.ToLower()).ForEach(File.Delete);
+            }
+            catch
+            {
+            }
+        }
+
+        private string DownloadLastVersionFile()
+        {
+            var fileResult = string.Empty;
+            Updater.Updater updater = null;
+            try
+            {
+                updater = new Updater.Updater();
+                for (int i = 0; i < MaxRetries; i++)
+                {
+                    try
+                    {
+                        var request = (HttpWebRequest)WebRequest.Create(string.Format("{0}{1}", SoftwarePackPage, "?namespace=caldazo.bodybuilder"));
+                        HttpWebRequestConfigurator.ConfigureHttpWebRequest(request);
+                        var httpResponse = (HttpWebResponse)request.GetResponse();
+                        try
+                        {
+                            var localFile = FileSystem.GetTempFileName();
+                            using (var input = httpResponse.GetResponseStream())
+                            {
+                                using (var output = new FileStream(localFile, FileMode.Open, FileAccess.Write, FileShare.None))
+                                {
+                                    var buffer = new byte[ChunkSize];
+                                    int bytes;
+                                    while (input != null && (bytes = input.Read(buffer, 0, ChunkSize)) > 0)
+                                    {
+                                        output.Write(buffer, 0, bytes);
+                                        if (!_isRunning)
+                                        {
+                                            return string.Empty;
+                                        }
+                                    }
+                                }
+                            }
+                            fileResult = localFile;
+                        }
+                        finally
+                        {
+                            httpResponse.Close();
+                        }
+                        break;
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+            catch
+            {
+            }
+            finally
+            {
+                if (updater != null)
+                {
+                    updater.Abort();
+                    updater.Dispose();
+                }
+            }
+            return fileResult;
+        }
+
+        public void Terminate()
+        {
+            _isRunning = false;
+        }
+
+        #endregion
+
+        public class HttpWebRequestConfigurator
+        {
+            private static readonly Version DefaultVersion = HttpVersion.Version10;
+
+            public static void ConfigureHttpWebRequest(HttpWebRequest httpWebRequest)
+            {
+                httpWebRequest.ProtocolVersion = DefaultVersion;
+                httpWebRequest.KeepAlive = false;
+                httpWebRequest.Timeout = 60000 * 60;
+            }
+        }
+    }
+}

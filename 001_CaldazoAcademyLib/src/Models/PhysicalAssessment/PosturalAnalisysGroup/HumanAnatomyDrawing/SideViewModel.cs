@@ -1,0 +1,22 @@
+using Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums;
+using Caldazo.Interaction.Lib.Interaction.Models;
+using System;
+
+namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.PosturalAnalisysGroup.HumanAnatomyDrawing
+{
+  [Serializable]
+  public class SideViewModel : ModelBase
+  {
+    /// <summary>
+    /// Set explicitly instead of relying on the enum's zero value, so a new entry means no
+    /// deviation.
+    /// </summary>
+    public SideViewModel()
+    {
+      PosturalAssessment = PosturalAssessmentCategory.WithoutDeviation;
+    }
+
+    public PosturalAssessmentCategory PosturalAssessment { get; set; }
+    public SideView SideView { get; set; }
+  }
+}

@@ -1,0 +1,197 @@
+namespace Caldazo.Academy.Lib.Sections.Reports
+{
+    partial class DlgIncomeExpenseReport
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.label4 = new System.Windows.Forms.Label();
+            this.radMonth = new System.Windows.Forms.RadioButton();
+            this.dtpEnd = new System.Windows.Forms.DateTimePicker();
+            this.label1 = new System.Windows.Forms.Label();
+            this.dtpStart = new System.Windows.Forms.DateTimePicker();
+            this.radPeriod = new System.Windows.Forms.RadioButton();
+            this.btGenerateReport = new System.Windows.Forms.Button();
+            this.numMonthsYear = new System.Windows.Forms.NumericUpDown();
+            this.dtpMonth = new System.Windows.Forms.DateTimePicker();
+            ((System.ComponentModel.ISupportInitialize)(this.picIcon)).BeginInit();
+            this.pnlFilter.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numMonthsYear)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // lblDescription
+            // 
+            this.lblDescription.Size = new System.Drawing.Size(226, 13);
+            this.lblDescription.Text = "Relação completa de movimentações de saída";
+            // 
+            // lblTitle
+            // 
+            this.lblTitle.Size = new System.Drawing.Size(148, 13);
+            this.lblTitle.Text = "Movimentações de Saída";
+            // 
+            // pnlFilter
+            // 
+            this.pnlFilter.Controls.Add(this.dtpMonth);
+            this.pnlFilter.Controls.Add(this.btGenerateReport);
+            this.pnlFilter.Controls.Add(this.label4);
+            this.pnlFilter.Controls.Add(this.numMonthsYear);
+            this.pnlFilter.Controls.Add(this.radMonth);
+            this.pnlFilter.Controls.Add(this.dtpEnd);
+            this.pnlFilter.Controls.Add(this.label1);
+            this.pnlFilter.Controls.Add(this.dtpStart);
+            this.pnlFilter.Controls.Add(this.radPeriod);
+         
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(245, 10);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(26, 13);
+            this.label4.TabIndex = 56;
+            this.label4.Text = "Ano";
+            // 
+            // radMonth
+            // 
+            this.radMonth.AutoSize = true;
+            this.radMonth.Checked = true;
+            this.radMonth.Location = new System.Drawing.Point(13, 8);
+            this.radMonth.Name = "radMonth";
+            this.radMonth.Size = new System.Drawing.Size(58, 17);
+            this.radMonth.TabIndex = 0;
+            this.radMonth.TabStop = true;
+            this.radMonth.Text = "Mensal";
+            this.radMonth.UseVisualStyleBackColor = true;
+            this.radMonth.CheckedChanged += new System.EventHandler(this.ReportOptions_CheckedChanged);
+            // 
+            // dtpEnd
+            // 
+            this.dtpEnd.Enabled = false;
+            this.dtpEnd.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtpEnd.Location = new System.Drawing.Point(275, 29);
+            this.dtpEnd.Name = "dtpEnd";
+            this.dtpEnd.Size = new System.Drawing.Size(110, 21);
+            this.dtpEnd.TabIndex = 5;
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(245, 31);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(24, 13);
+            this.label1.TabIndex = 51;
+            this.label1.Text = "Até";
+            // 
+            // dtpStart
+            // 
+            this.dtpStart.Enabled = false;
+            this.dtpStart.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtpStart.Location = new System.Drawing.Point(130, 29);
+            this.dtpStart.Name = "dtpStart";
+            this.dtpStart.Size = new System.Drawing.Size(110, 21);
+            this.dtpStart.TabIndex = 4;
+            // 
+            // radPeriod
+            // 
+            this.radPeriod.AutoSize = true;
+            this.radPeriod.Location = new System.Drawing.Point(13, 31);
+            this.radPeriod.Name = "radPeriod";
+            this.radPeriod.Size = new System.Drawing.Size(111, 17);
+            this.radPeriod.TabIndex = 3;
+            this.radPeriod.Text = "Período Específico";
+            this.radPeriod.UseVisualStyleBackColor = true;
+            this.radPeriod.CheckedChanged += new System.EventHandler(this.ReportOptions_CheckedChanged);
+            // 
+            // btGenerateReport
+            // 
+            this.btGenerateReport.Location = new System.Drawing.Point(391, 27);
+            this.btGenerateReport.Name = "btGenerateReport";
+            this.btGenerateReport.Size = new System.Drawing.Size(123, 23);
+            this.btGenerateReport.TabIndex = 6;
+            this.btGenerateReport.Text = "&Gerar Relatório";
+            this.btGenerateReport.UseVisualStyleBackColor = true;
+            this.btGenerateReport.Click += new System.EventHandler(this.btGenerateReport_Click);
+            // 
+            // numMonthsYear
+            // 
+            this.numMonthsYear.Location = new System.Drawing.Point(275, 6);
+            this.numMonthsYear.Maximum = new decimal(new int[] {
+            10000,
+            0,
+            0,
+            0});
+            this.numMonthsYear.Minimum = new decimal(new int[] {
+            1970,
+            0,
+            0,
+            0});
+            this.numMonthsYear.Name = "numMonthsYear";
+            this.numMonthsYear.Size = new System.Drawing.Size(110, 21);
+            this.numMonthsYear.TabIndex = 2;
+            this.numMonthsYear.Value = new decimal(new int[] {
+            2011,
+            0,
+            0,
+            0});
+            // 
+            // dtpMonth
+            // 
+            this.dtpMonth.Cursor = System.Windows.Forms.Cursors.Default;
+            this.dtpMonth.CustomFormat = "MMMM";
+            this.dtpMonth.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.dtpMonth.Location = new System.Drawing.Point(130, 6);
+            this.dtpMonth.Name = "dtpMonth";
+            this.dtpMonth.ShowUpDown = true;
+            this.dtpMonth.Size = new System.Drawing.Size(110, 21);
+            this.dtpMonth.TabIndex = 57;
+            // 
+            // DlgExpensesReport
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.ClientSize = new System.Drawing.Size(613, 413);
+            this.Name = "DlgExpensesReport";
+            this.Text = "Relatório de Movimentações de Saída";
+            ((System.ComponentModel.ISupportInitialize)(this.picIcon)).EndInit();
+            this.pnlFilter.ResumeLayout(false);
+            this.pnlFilter.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numMonthsYear)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.RadioButton radMonth;
+        private System.Windows.Forms.DateTimePicker dtpEnd;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.DateTimePicker dtpStart;
+        private System.Windows.Forms.RadioButton radPeriod;
+        private System.Windows.Forms.Button btGenerateReport;
+        private System.Windows.Forms.NumericUpDown numMonthsYear;
+        private System.Windows.Forms.DateTimePicker dtpMonth;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Caldazo.Academy.Lib.TicketSaleXml.XmlFlyEnota
+{
+    public class Contato
+    {
+        public string Telefone { get; set; }
+        public string Email { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Caldazo.Academy.Lib.TicketSaleXml.XmlFlyEnota
+{
+    public class ListaRps
+    {
+        public RpsExternal Rps { get; set; }
+    }
+}

@@ -1,0 +1,110 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using TalnoZa;
+using Caldazo.Academy.Lib.Sections.Filters;
+
+namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Filters
+{
+    public class ExerciseFilterControl : FilterControl
+    {
+        private IContainer components;
+        private HyperTextBox htbSearch;
+        private Button btSearch;
+        private Label label1;
+
+        public ExerciseFilterControl()
+        {
+            InitializeComponent();
+
+            AddControlTip(btSearch, "F3 - Filtrar");
+        }
+
+        public override void SelectAll()
+        {
+            htbSearch.Focus();
+        }
+
+        public override string FilterText
+        {
+            get
+            {
+                return htbSearch.Text.Trim();
+            }
+        }
+
+        private void btSearch_Click(object sender, EventArgs e)
+        {
+            SectionOwner.RefreshTable();
+        }
+
+        private void htbSearch_Enter(object sender, EventArgs e)
+        {
+            htbSearch.Select(0, htbSearch.TextLength);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.htbSearch = new HyperTextBox();
+            this.btSearch = new System.Windows.Forms.Button();
+            this.label1 = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // htbSearch
+            // 
+            this.htbSearch.Blocked = false;
+            this.htbSearch.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Containing;
+            this.htbSearch.DontProcessValidating = false;
+            this.htbSearch.IsDigits = false;
+            this.htbSearch.IsDropDown = false;
+            this.htbSearch.Location = new System.Drawing.Point(18, 24);
+            this.htbSearch.MaxTextLength = 2147483647;
+            this.htbSearch.Name = "htbSearch";
+            this.htbSearch.SelectedItem = null;
+            this.htbSearch.ShowPopDown = false;
+            this.htbSearch.Size = new System.Drawing.Size(523, 20);
+            this.htbSearch.TabIndex = 6;
+            this.htbSearch.Enter += new System.EventHandler(this.htbSearch_Enter);
+            // 
+            // btSearch
+            // 
+            this.btSearch.Location = new System.Drawing.Point(547, 21);
+            this.btSearch.Name = "btSearch";
+            this.btSearch.Size = new System.Drawing.Size(75, 23);
+            this.btSearch.TabIndex = 7;
+            this.btSearch.Text = "&Filtrar";
+            this.btSearch.UseVisualStyleBackColor = true;
+            this.btSearch.Click += new System.EventHandler(this.btSearch_Click);
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(15, 8);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(368, 13);
+            this.label1.TabIndex = 8;
+            this.label1.Text = "Mostrar apenas os registros que possuem alguma das seguintes ocorrências:";
+            // 
+            // ExerciseFilterControl
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.Controls.Add(this.htbSearch);
+            this.Controls.Add(this.btSearch);
+            this.Controls.Add(this.label1);
+            this.Name = "ExerciseFilterControl";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+    }
+}

@@ -1,0 +1,238 @@
+#region
+
+using System.Windows.Forms;
+using Caldazo.Academy.Lib.Sections.Controls;
+using Caldazo.Academy.Lib.Sections.Dialogs;
+using Caldazo.Academy.Lib.Sections.Inputs;
+
+#endregion
+
+namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
+{
+    public class EmployeeAddressInfoUserControl : PersonAddressInfoUserControl
+    {
+        private System.ComponentModel.IContainer components;
+        protected TalnoZa.HyperTextBox htbMail;
+        protected Label label13;
+        protected Label label18;
+        protected TalnoZa.HyperTextBox htbCellphone;
+        protected Label label16;
+        protected TalnoZa.HyperTextBox htbPhone;
+
+        /// <summary>
+        /// This constructor subscribes to no employee selection event.
+        /// </summary>
+        public EmployeeAddressInfoUserControl()
+        {
+            InitializeComponent();
+        }
+
+        public EmployeeAddressInfoUserControl(EmployeeInfoUserControl employeeInfoUserControl)
+            : base(employeeInfoUserControl)
+        {
+            InitializeComponent();
+            // The event keeps a reference to this panel for as long as employeeInfoUserControl
+            // lives.
+            employeeInfoUserControl.ChangeEmployeeSelected += EmployeeInfoUserControlOnChangeEmployeeSelected;
+        }
+
+        private void EmployeeInfoUserControlOnChangeEmployeeSelected(
+            Caldazo.Academy.Lib.DataObjects.Employee employee,
+            Caldazo.Academy.Lib.DataObjects.Person person)
+        {
+        }
+
+        /// <summary>
+        /// Clears the inherited address fields first, then the three contact fields this panel
+        /// adds.
+        /// </summary>
+        public void ClearFields()
+        {
+            base.ClearFields();
+            htbMail.Clear();
+            htbPhone.Clear();
+            htbCellphone.Clear();
+        }
+
+        public string Mail
+        {
+            get { return htbMail.Text.Replace(" ", ""); }
+            set { htbMail.Text = value; }
+        }
+
+        public string Phone
+        {
+            // Strips dashes and spaces, so "3333-44 55" becomes "33334455"; other characters such
+            // as parentheses are kept.
+            get { return htbPhone.Text.Replace("-", "").Replace(" ", ""); }
+            set { htbPhone.Text = value; }
+        }
+
+        public string CellPhone
+        {
+            // Same normalisation as Phone: "9 9999-0000" becomes "999990000".
+            get { return htbCellphone.Text.Replace("-", "").Replace(" ", ""); }
+            set { htbCellphone.Text = value; }
+        }
+
+        protected override void OnDisctricLinkClicked(object sender,
+                                                      LinkLabelLinkClickedEventArgs e)
+        {
+            // The using block disposes the dialog once the modal ShowDialog call returns.
+            using (var dlg = new DlgFastInputControlContainer())
+            {
+                dlg.Text = @"Inserir um novo bairro...";
+                dlg.Description = "Os campos em negrito são de preenchimento obrigatório.";
+
+                var innerControl = new DistrictInputControl();
+                dlg.InnerControl = innerControl;
+                dlg.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Only the e-mail box's Enabled state changes; Mail still returns its text while disabled.
+        /// </summary>
+        public bool ChangeMailEnabled
+        {
+            get { return htbMail.Enabled; }
+            set { htbMail.Enabled = value; }
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.htbMail = new TalnoZa.HyperTextBox();
+            this.label13 = new System.Windows.Forms.Label();
+            this.label18 = new System.Windows.Forms.Label();
+            this.htbCellphone = new TalnoZa.HyperTextBox();
+            this.label16 = new System.Windows.Forms.Label();
+            this.htbPhone = new TalnoZa.HyperTextBox();
+            this.SuspendLayout();
+            // 
+            // htbDistrict
+            // 
+            this.htbDistrict.TabIndex = 1;
+            // 
+            // htbMail
+            // 
+            this.htbMail.Blocked = false;
+            this.htbMail.CollectionBehavior = ((TalnoZa.HyperTextBox.CollectionFillingBehavior)(0));
+            this.htbMail.DontProcessValidating = false;
+            this.htbMail.DontValidate = false;
+            this.htbMail.IsDigits = false;
+            this.htbMail.IsDropDown = false;
+            this.htbMail.Location = new System.Drawing.Point(20, 104);
+            this.htbMail.MaxTextLength = 2147483647;
+            this.htbMail.Name = "htbMail";
+            this.htbMail.SelectedItem = null;
+            this.htbMail.ShowPopDown = false;
+            this.htbMail.Size = new System.Drawing.Size(362, 20);
+            this.htbMail.TabIndex = 5;
+            // 
+            // label13
+            // 
+            this.label13.AutoSize = true;
+            this.label13.Location = new System.Drawing.Point(385, 88);
+            this.label13.Name = "label13";
+            this.label13.Size = new System.Drawing.Size(107, 13);
+            this.label13.TabIndex = 75;
+            this.label13.Text = "Telefone Residencial";
+            // 
+            // label18
+            // 
+            this.label18.AutoSize = true;
+            this.label18.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label18.Location = new System.Drawing.Point(17, 88);
+            this.label18.Name = "label18";
+            this.label18.Size = new System.Drawing.Size(36, 13);
+            this.label18.TabIndex = 77;
+            this.label18.Text = "E-Mail";
+            // 
+            // htbCellphone
+            // 
+            this.htbCellphone.Blocked = false;
+            this.htbCellphone.CollectionBehavior = ((TalnoZa.HyperTextBox.CollectionFillingBehavior)(0));
+            this.htbCellphone.DontProcessValidating = false;
+            this.htbCellphone.DontValidate = false;
+            this.htbCellphone.IsDigits = false;
+            this.htbCellphone.IsDropDown = false;
+            this.htbCellphone.Location = new System.Drawing.Point(503, 104);
+            this.htbCellphone.MaxTextLength = 2147483647;
+            this.htbCellphone.Name = "htbCellphone";
+            this.htbCellphone.SelectedItem = null;
+            this.htbCellphone.ShowPopDown = false;
+            this.htbCellphone.Size = new System.Drawing.Size(111, 20);
+            this.htbCellphone.TabIndex = 7;
+            // 
+            // label16
+            // 
+            this.label16.AutoSize = true;
+            this.label16.Location = new System.Drawing.Point(500, 88);
+            this.label16.Name = "label16";
+            this.label16.Size = new System.Drawing.Size(39, 13);
+            this.label16.TabIndex = 76;
+            this.label16.Text = "Celular";
+            // 
+            // htbPhone
+            // 
+            this.htbPhone.Blocked = false;
+            this.htbPhone.CollectionBehavior = ((TalnoZa.HyperTextBox.CollectionFillingBehavior)(0));
+            this.htbPhone.DontProcessValidating = false;
+            this.htbPhone.DontValidate = false;
+            this.htbPhone.IsDigits = false;
+            this.htbPhone.IsDropDown = false;
+            this.htbPhone.Location = new System.Drawing.Point(388, 104);
+            this.htbPhone.MaxTextLength = 2147483647;
+            this.htbPhone.Name = "htbPhone";
+            this.htbPhone.SelectedItem = null;
+            this.htbPhone.ShowPopDown = false;
+            this.htbPhone.Size = new System.Drawing.Size(109, 20);
+            this.htbPhone.TabIndex = 6;
+            // 
+            // EmployeeAddressInfoUserControl
+            // 
+            this.Controls.Add(this.htbMail);
+            this.Controls.Add(this.label13);
+            this.Controls.Add(this.label18);
+            this.Controls.Add(this.htbCellphone);
+            this.Controls.Add(this.label16);
+            this.Controls.Add(this.htbPhone);
+            this.Name = "EmployeeAddressInfoUserControl";
+            this.Controls.SetChildIndex(this.htbAddress, 0);
+            this.Controls.SetChildIndex(this.htbCity, 0);
+            this.Controls.SetChildIndex(this.htbState, 0);
+            this.Controls.SetChildIndex(this.htbCep, 0);
+            this.Controls.SetChildIndex(this.label7, 0);
+            this.Controls.SetChildIndex(this.htbDistrict, 0);
+            this.Controls.SetChildIndex(this.htbPhone, 0);
+            this.Controls.SetChildIndex(this.label16, 0);
+            this.Controls.SetChildIndex(this.htbCellphone, 0);
+            this.Controls.SetChildIndex(this.label18, 0);
+            this.Controls.SetChildIndex(this.label13, 0);
+            this.Controls.SetChildIndex(this.htbMail, 0);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,65 @@
+namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections
+{
+	partial class PrinterSectionControl
+	{
+		/// <summary> 
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+		private System.Windows.Forms.ImageList imageListIcon;
+
+		/// <summary> 
+		/// Clean up any resources being used.
+		/// </summary>
+		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Component Designer generated code
+
+		/// <summary> 
+		/// Required method for Designer support - do not modify 
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.components = new System.ComponentModel.Container();
+            this.imageListIcon = new System.Windows.Forms.ImageList(this.components);
+            this.pnlInputsArea.SuspendLayout();
+            this.pnlUserArea.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // hdHeader
+            // 
+            this.hdHeader.Description = "Nesta seção você pode visualizar, inserir, alterar ou remover suas Impressoras";
+            this.hdHeader.Image = global::Caldazo.Academy.EquipmentIntegrationPlugin.Properties.Resources.receipt_printer_48;
+            this.hdHeader.Title = "Impressoras";
+            this.dlvTable.SelectedIndexChanged += new System.EventHandler(this.OnSelectedIndexChanged);
+            this.dlvTable.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dlvTable_MouseClick);
+            //
+            // imageListIcon
+            // 
+            this.imageListIcon.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            this.imageListIcon.ImageSize = new System.Drawing.Size(16, 16);
+            this.imageListIcon.TransparentColor = System.Drawing.Color.Transparent;
+            // 
+            // PrinterSectionControl
+            // 
+            this.Image = global::Caldazo.Academy.EquipmentIntegrationPlugin.Properties.Resources.receipt_printer_32;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.Name = "PrinterSectionControl";            
+            this.pnlInputsArea.ResumeLayout(false);
+            this.pnlUserArea.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using Caldazo.Academy.Lib.Util;
+using Bridevan.Biblioteca.DatabaseLib.Util;
+using Caldazo.Academy.Lib.Util.Constants;
+
+namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
+{
+    public partial class AdvancePaymentRuleControl : UserControl, IRuleControl
+    {
+        public AdvancePaymentRuleControl()
+        {
+            InitializeComponent();
+
+            // Each item's tag is the code that RuleString writes and RuleStringFriendly maps back
+            // to a name. The order added here is the order in the list.
+            htbIncludingRule.Items.Add(new TalnoZa.KurupiText.KurupiTextItem(InclusionRoleConst.GetNameByValue(5), 5));
+            htbIncludingRule.Items.Add(new TalnoZa.KurupiText.KurupiTextItem(InclusionRoleConst.GetNameByValue(4), 4));
+            htbIncludingRule.Items.Add(new TalnoZa.KurupiText.KurupiTextItem(InclusionRoleConst.GetNameByValue(7), 7));
+            htbIncludingRule.Items.Add(new TalnoZa.KurupiText.KurupiTextItem(InclusionRoleConst.GetNameByValue(6), 6));
+        }
+
+        #region IRuleControl Members
+
+        public string RuleString
+        {
+            get
+            {
+                // The period is written as an Int16. Condition 5 with a period of "30" gives
+                // "AdvancePayment: 5,30;".
+                return string.Format(@"AdvancePayment: {0},{1};", htbIncludingRule.SelectedItem.Tag, DataConvert.ToInt16(htbPeriod.Text, 0).ToString().Replace(",", ".")); ;
+            }
+            set
+            {
+                // Only the period box is set from the parsed rules. The condition selection is
+                // left as it is.
+                Hashtable dcHt = DiscountUtil.GetRules(value);
+                if (dcHt["AdvancePayment"] != null)
+                {
+                    htbPeriod.SelectItemByText(dcHt["AdvancePayment"].ToString());
+                }
+            }
+        }
+
+        public string RuleStringFriendly
+        {
+            get 
+            {
+                return "Pagamento Antecipado:  " + InclusionRoleConst.GetNameByValue(htbIncludingRule.SelectedItem.Tag) + " a "  + htbPeriod.Text + " dias";
+            }
+        }
+
+        public bool ValidateFields()
+        {
+            // Only the period is checked. The condition selection is not validated here.
+            if (InputControl.ErrorOnTextEmpty(htbPeriod, true, true, "É necessário preencher o tempo de fidelidade que deseja."))
+            {
+                return false;
+            }
+            return true;
+        }
+        #endregion
+
+        #region IConfigurationControl Members
+
+        public Lib.Sections.Inputs.InputControl InputControl
+        {
+            get;
+            set;
+        }
+
+        public UserControl Control
+        {
+            get { return this; }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,493 @@
+namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
+{
+    partial class ProductInputControl
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.htbDescription = new TalnoZa.KurupiText.KurupiTextBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.lbActivity = new System.Windows.Forms.Label();
+            this.htbProductValue = new TalnoZa.KurupiText.KurupiTextBox();
+            this.label3 = new System.Windows.Forms.Label();
+            this.htbCategory = new TalnoZa.KurupiText.Data.TextBox.DataKurupiTextBox();
+            this.lbCategory = new System.Windows.Forms.Label();
+            this.lbFrequency = new System.Windows.Forms.Label();
+            this.htbFrequency = new TalnoZa.KurupiText.KurupiTextBox();
+            this.htbFrequencyType = new TalnoZa.KurupiText.KurupiTextBox();
+            this.lbFrequencyType = new System.Windows.Forms.Label();
+            this.lbProductReleaseRule = new System.Windows.Forms.Label();
+            this.htbProductReleaseRule = new TalnoZa.KurupiText.KurupiTextBox();
+            this.label8 = new System.Windows.Forms.Label();
+            this.htbProductType = new TalnoZa.KurupiText.KurupiTextBox();
+            this.htbProductEnrollRule = new TalnoZa.KurupiText.KurupiTextBox();
+            this.lbProductEnrollRule = new System.Windows.Forms.Label();
+            this.ktbActivity = new TalnoZa.KurupiText.Data.TextBox.DataKurupiTextBox();
+            this.label14 = new System.Windows.Forms.Label();
+            this.htbStatus = new TalnoZa.KurupiText.KurupiTextBox();
+            this.htbDays = new TalnoZa.KurupiText.KurupiTextBox();
+            this.lbDays = new System.Windows.Forms.Label();
+            this.pnlUserArea.SuspendLayout();
+            this.pnlButtons.SuspendLayout();
+            this.plnMain.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlUserArea
+            // 
+            this.pnlUserArea.Controls.Add(this.lbDays);
+            this.pnlUserArea.Controls.Add(this.htbDays);
+            this.pnlUserArea.Controls.Add(this.label14);
+            this.pnlUserArea.Controls.Add(this.htbStatus);
+            this.pnlUserArea.Controls.Add(this.ktbActivity);
+            this.pnlUserArea.Controls.Add(this.htbProductEnrollRule);
+            this.pnlUserArea.Controls.Add(this.lbProductEnrollRule);
+            this.pnlUserArea.Controls.Add(this.htbProductType);
+            this.pnlUserArea.Controls.Add(this.label8);
+            this.pnlUserArea.Controls.Add(this.htbProductReleaseRule);
+            this.pnlUserArea.Controls.Add(this.lbProductReleaseRule);
+            this.pnlUserArea.Controls.Add(this.lbFrequencyType);
+            this.pnlUserArea.Controls.Add(this.htbFrequencyType);
+            this.pnlUserArea.Controls.Add(this.lbFrequency);
+            this.pnlUserArea.Controls.Add(this.htbFrequency);
+            this.pnlUserArea.Controls.Add(this.lbCategory);
+            this.pnlUserArea.Controls.Add(this.htbCategory);
+            this.pnlUserArea.Controls.Add(this.label3);
+            this.pnlUserArea.Controls.Add(this.htbProductValue);
+            this.pnlUserArea.Controls.Add(this.lbActivity);
+            this.pnlUserArea.Controls.Add(this.htbDescription);
+            this.pnlUserArea.Controls.Add(this.label1);
+            this.pnlUserArea.Size = new System.Drawing.Size(625, 170);
+            this.pnlUserArea.TabIndex = 0;
+            // 
+            // pnlButtons
+            // 
+            this.pnlButtons.Location = new System.Drawing.Point(0, 170);
+            this.pnlButtons.Size = new System.Drawing.Size(625, 57);
+            this.pnlButtons.TabIndex = 16;
+            // 
+            // msgCtrl
+            // 
+            this.msgCtrl.Location = new System.Drawing.Point(0, 199);
+            this.msgCtrl.Size = new System.Drawing.Size(625, 28);
+            // 
+            // plnMain
+            // 
+            this.plnMain.Size = new System.Drawing.Size(625, 227);
+            // 
+            // htbDescription
+            // 
+            this.htbDescription.Blocked = false;
+            this.htbDescription.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbDescription.DontProcessValidating = false;
+            this.htbDescription.DontValidate = false;
+            this.htbDescription.EnableAsyncSearch = false;
+            this.htbDescription.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbDescription.IsDigits = false;
+            this.htbDescription.IsDropDown = false;
+            this.htbDescription.IsFloat = false;
+            this.htbDescription.Location = new System.Drawing.Point(20, 26);
+            this.htbDescription.MaxTextLength = 2147483647;
+            this.htbDescription.Name = "htbDescription";
+            this.htbDescription.PopupTimeout = 1000;
+            this.htbDescription.SelectedItem = null;
+            this.htbDescription.ShowPopDown = false;
+            this.htbDescription.ShowPopupOnEnter = true;
+            this.htbDescription.Size = new System.Drawing.Size(398, 20);
+            this.htbDescription.TabIndex = 0;
+            this.htbDescription.UseItemsAsHeader = false;
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(17, 10);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(55, 13);
+            this.label1.TabIndex = 0;
+            this.label1.Text = "Descrição";
+            // 
+            // lbActivity
+            // 
+            this.lbActivity.AutoSize = true;
+            this.lbActivity.Location = new System.Drawing.Point(17, 88);
+            this.lbActivity.Name = "lbActivity";
+            this.lbActivity.Size = new System.Drawing.Size(57, 13);
+            this.lbActivity.TabIndex = 6;
+            this.lbActivity.Text = "Atividade :";
+            // 
+            // htbProductValue
+            // 
+            this.htbProductValue.Blocked = false;
+            this.htbProductValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbProductValue.DontProcessValidating = false;
+            this.htbProductValue.DontValidate = false;
+            this.htbProductValue.EnableAsyncSearch = false;
+            this.htbProductValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductValue.IsDigits = false;
+            this.htbProductValue.IsDropDown = false;
+            this.htbProductValue.IsFloat = false;
+            this.htbProductValue.Location = new System.Drawing.Point(424, 26);
+            this.htbProductValue.MaxTextLength = 2147483647;
+            this.htbProductValue.Name = "htbProductValue";
+            this.htbProductValue.PopupTimeout = 1000;
+            this.htbProductValue.SelectedItem = null;
+            this.htbProductValue.ShowPopDown = false;
+            this.htbProductValue.ShowPopupOnEnter = true;
+            this.htbProductValue.Size = new System.Drawing.Size(90, 20);
+            this.htbProductValue.TabIndex = 1;
+            this.htbProductValue.UseItemsAsHeader = false;
+            this.htbProductValue.Validating += new System.ComponentModel.CancelEventHandler(this.OnProductValueValidating);
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(421, 10);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(31, 13);
+            this.label3.TabIndex = 2;
+            this.label3.Text = "Valor";
+            // 
+            // htbCategory
+            // 
+            this.htbCategory.Blocked = false;
+            this.htbCategory.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Clear;
+            this.htbCategory.DataFieldText = "DESCRIPTION";
+            this.htbCategory.DataFieldValue = "ID";
+            this.htbCategory.DataTable = "CATEGORY";
+            this.htbCategory.DontProcessValidating = false;
+            this.htbCategory.DontValidate = false;
+            this.htbCategory.EnableAsyncSearch = false;
+            this.htbCategory.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbCategory.IsDigits = false;
+            this.htbCategory.IsDropDown = true;
+            this.htbCategory.IsFloat = false;
+            this.htbCategory.Limit = 20;
+            this.htbCategory.Location = new System.Drawing.Point(20, 142);
+            this.htbCategory.MaxTextLength = 2147483647;
+            this.htbCategory.Name = "htbCategory";
+            this.htbCategory.PopupTimeout = 1000;
+            this.htbCategory.SelectedItem = null;
+            this.htbCategory.ShowPopDown = true;
+            this.htbCategory.ShowPopupOnEnter = true;
+            this.htbCategory.Size = new System.Drawing.Size(308, 20);
+            this.htbCategory.TabIndex = 8;
+            this.htbCategory.UseItemsAsHeader = true;
+            // 
+            // lbCategory
+            // 
+            this.lbCategory.AutoSize = true;
+            this.lbCategory.Location = new System.Drawing.Point(17, 126);
+            this.lbCategory.Name = "lbCategory";
+            this.lbCategory.Size = new System.Drawing.Size(88, 13);
+            this.lbCategory.TabIndex = 14;
+            this.lbCategory.Text = "Regra de Horário";
+            // 
+            // lbFrequency
+            // 
+            this.lbFrequency.AutoSize = true;
+            this.lbFrequency.Location = new System.Drawing.Point(331, 86);
+            this.lbFrequency.Name = "lbFrequency";
+            this.lbFrequency.Size = new System.Drawing.Size(68, 13);
+            this.lbFrequency.TabIndex = 10;
+            this.lbFrequency.Text = "Quantidade :";
+            // 
+            // htbFrequency
+            // 
+            this.htbFrequency.Blocked = false;
+            this.htbFrequency.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbFrequency.DontProcessValidating = false;
+            this.htbFrequency.DontValidate = false;
+            this.htbFrequency.EnableAsyncSearch = false;
+            this.htbFrequency.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbFrequency.IsDigits = false;
+            this.htbFrequency.IsDropDown = false;
+            this.htbFrequency.IsFloat = false;
+            this.htbFrequency.Location = new System.Drawing.Point(334, 104);
+            this.htbFrequency.MaxTextLength = 2147483647;
+            this.htbFrequency.Name = "htbFrequency";
+            this.htbFrequency.PopupTimeout = 1000;
+            this.htbFrequency.SelectedItem = null;
+            this.htbFrequency.ShowPopDown = false;
+            this.htbFrequency.ShowPopupOnEnter = true;
+            this.htbFrequency.Size = new System.Drawing.Size(84, 20);
+            this.htbFrequency.TabIndex = 6;
+            this.htbFrequency.UseItemsAsHeader = false;
+            // 
+            // htbFrequencyType
+            // 
+            this.htbFrequencyType.Blocked = false;
+            this.htbFrequencyType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbFrequencyType.DontProcessValidating = false;
+            this.htbFrequencyType.DontValidate = false;
+            this.htbFrequencyType.EnableAsyncSearch = false;
+            this.htbFrequencyType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbFrequencyType.IsDigits = false;
+            this.htbFrequencyType.IsDropDown = true;
+            this.htbFrequencyType.IsFloat = false;
+            this.htbFrequencyType.Location = new System.Drawing.Point(222, 104);
+            this.htbFrequencyType.MaxTextLength = 2147483647;
+            this.htbFrequencyType.Name = "htbFrequencyType";
+            this.htbFrequencyType.PopupTimeout = 1000;
+            this.htbFrequencyType.SelectedItem = null;
+            this.htbFrequencyType.ShowPopDown = true;
+            this.htbFrequencyType.ShowPopupOnEnter = true;
+            this.htbFrequencyType.Size = new System.Drawing.Size(106, 20);
+            this.htbFrequencyType.TabIndex = 5;
+            this.htbFrequencyType.UseItemsAsHeader = false;
+            // 
+            // lbFrequencyType
+            // 
+            this.lbFrequencyType.AutoSize = true;
+            this.lbFrequencyType.Location = new System.Drawing.Point(220, 88);
+            this.lbFrequencyType.Name = "lbFrequencyType";
+            this.lbFrequencyType.Size = new System.Drawing.Size(66, 13);
+            this.lbFrequencyType.TabIndex = 8;
+            this.lbFrequencyType.Text = "Frequência :";
+            // 
+            // lbProductReleaseRule
+            // 
+            this.lbProductReleaseRule.AutoSize = true;
+            this.lbProductReleaseRule.Location = new System.Drawing.Point(421, 88);
+            this.lbProductReleaseRule.Name = "lbProductReleaseRule";
+            this.lbProductReleaseRule.Size = new System.Drawing.Size(129, 13);
+            this.lbProductReleaseRule.TabIndex = 12;
+            this.lbProductReleaseRule.Text = "Liberação de entrada por:";
+            // 
+            // htbProductReleaseRule
+            // 
+            this.htbProductReleaseRule.Blocked = false;
+            this.htbProductReleaseRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbProductReleaseRule.DontProcessValidating = false;
+            this.htbProductReleaseRule.DontValidate = false;
+            this.htbProductReleaseRule.EnableAsyncSearch = false;
+            this.htbProductReleaseRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductReleaseRule.IsDigits = false;
+            this.htbProductReleaseRule.IsDropDown = true;
+            this.htbProductReleaseRule.IsFloat = false;
+            this.htbProductReleaseRule.Location = new System.Drawing.Point(424, 104);
+            this.htbProductReleaseRule.MaxTextLength = 2147483647;
+            this.htbProductReleaseRule.Name = "htbProductReleaseRule";
+            this.htbProductReleaseRule.PopupTimeout = 1000;
+            this.htbProductReleaseRule.SelectedItem = null;
+            this.htbProductReleaseRule.ShowPopDown = true;
+            this.htbProductReleaseRule.ShowPopupOnEnter = true;
+            this.htbProductReleaseRule.Size = new System.Drawing.Size(196, 20);
+            this.htbProductReleaseRule.TabIndex = 7;
+            this.htbProductReleaseRule.UseItemsAsHeader = false;
+            this.htbProductReleaseRule.SelectionChanged += new System.EventHandler(this.htbProductReleaseRule_SelectionChanged);
+            // 
+            // label8
+            // 
+            this.label8.AutoSize = true;
+            this.label8.Location = new System.Drawing.Point(17, 48);
+            this.label8.Name = "label8";
+            this.label8.Size = new System.Drawing.Size(34, 13);
+            this.label8.TabIndex = 4;
+            this.label8.Text = "Tipo :";
+            // 
+            // htbProductType
+            // 
+            this.htbProductType.Blocked = true;
+            this.htbProductType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbProductType.DontProcessValidating = false;
+            this.htbProductType.DontValidate = false;
+            this.htbProductType.EnableAsyncSearch = false;
+            this.htbProductType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductType.IsDigits = false;
+            this.htbProductType.IsDropDown = true;
+            this.htbProductType.IsFloat = false;
+            this.htbProductType.Location = new System.Drawing.Point(20, 64);
+            this.htbProductType.MaxTextLength = 2147483647;
+            this.htbProductType.Name = "htbProductType";
+            this.htbProductType.PopupTimeout = 1000;
+            this.htbProductType.SelectedItem = null;
+            this.htbProductType.ShowPopDown = true;
+            this.htbProductType.ShowPopupOnEnter = true;
+            this.htbProductType.Size = new System.Drawing.Size(600, 20);
+            this.htbProductType.TabIndex = 3;
+            this.htbProductType.UseItemsAsHeader = false;
+            this.htbProductType.SelectionChanged += new System.EventHandler(this.htbProductType_SelectionChanged);
+            // 
+            // htbProductEnrollRule
+            // 
+            this.htbProductEnrollRule.Blocked = false;
+            this.htbProductEnrollRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbProductEnrollRule.DontProcessValidating = false;
+            this.htbProductEnrollRule.DontValidate = false;
+            this.htbProductEnrollRule.EnableAsyncSearch = false;
+            this.htbProductEnrollRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductEnrollRule.IsDigits = false;
+            this.htbProductEnrollRule.IsDropDown = true;
+            this.htbProductEnrollRule.IsFloat = false;
+            this.htbProductEnrollRule.Location = new System.Drawing.Point(334, 142);
+            this.htbProductEnrollRule.MaxTextLength = 2147483647;
+            this.htbProductEnrollRule.Name = "htbProductEnrollRule";
+            this.htbProductEnrollRule.PopupTimeout = 1000;
+            this.htbProductEnrollRule.SelectedItem = null;
+            this.htbProductEnrollRule.ShowPopDown = true;
+            this.htbProductEnrollRule.ShowPopupOnEnter = true;
+            this.htbProductEnrollRule.Size = new System.Drawing.Size(286, 20);
+            this.htbProductEnrollRule.TabIndex = 9;
+            this.htbProductEnrollRule.UseItemsAsHeader = false;
+            // 
+            // lbProductEnrollRule
+            // 
+            this.lbProductEnrollRule.AutoSize = true;
+            this.lbProductEnrollRule.Location = new System.Drawing.Point(331, 126);
+            this.lbProductEnrollRule.Name = "lbProductEnrollRule";
+            this.lbProductEnrollRule.Size = new System.Drawing.Size(162, 13);
+            this.lbProductEnrollRule.TabIndex = 17;
+            this.lbProductEnrollRule.Text = "Regra para matricula em turmas :";
+            // 
+            // ktbActivity
+            // 
+            this.ktbActivity.Blocked = true;
+            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Clear;
+            this.ktbActivity.DataFieldText = "name";
+            this.ktbActivity.DataFieldValue = "ID";
+            this.ktbActivity.DataTable = "activity";
+            this.ktbActivity.DontProcessValidating = false;
+            this.ktbActivity.DontValidate = false;
+            this.ktbActivity.EnableAsyncSearch = false;
+            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbActivity.IsDigits = false;
+            this.ktbActivity.IsDropDown = false;
+            this.ktbActivity.IsFloat = false;
+            this.ktbActivity.Limit = 10;
+            this.ktbActivity.Location = new System.Drawing.Point(20, 104);
+            this.ktbActivity.MaxTextLength = 2147483647;
+            this.ktbActivity.Name = "ktbActivity";
+            this.ktbActivity.PopupTimeout = 1000;
+            this.ktbActivity.SelectedItem = null;
+            this.ktbActivity.ShowPopDown = true;
+            this.ktbActivity.ShowPopupOnEnter = false;
+            this.ktbActivity.Size = new System.Drawing.Size(196, 20);
+            this.ktbActivity.TabIndex = 4;
+            this.ktbActivity.UseItemsAsHeader = true;
+            this.ktbActivity.SelectionChanged += new System.EventHandler(this.htbActivity_SelectionChanged);
+            // 
+            // label14
+            // 
+            this.label14.AutoSize = true;
+            this.label14.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label14.Location = new System.Drawing.Point(517, 10);
+            this.label14.Name = "label14";
+            this.label14.Size = new System.Drawing.Size(37, 13);
+            this.label14.TabIndex = 111;
+            this.label14.Text = "Status";
+            // 
+            // htbStatus
+            // 
+            this.htbStatus.Blocked = true;
+            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbStatus.DontProcessValidating = false;
+            this.htbStatus.DontValidate = false;
+            this.htbStatus.EnableAsyncSearch = false;
+            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbStatus.IsDigits = false;
+            this.htbStatus.IsDropDown = true;
+            this.htbStatus.IsFloat = false;
+            this.htbStatus.Location = new System.Drawing.Point(520, 26);
+            this.htbStatus.MaxTextLength = 2147483647;
+            this.htbStatus.Name = "htbStatus";
+            this.htbStatus.PopupTimeout = 1000;
+            this.htbStatus.SelectedItem = null;
+            this.htbStatus.ShowPopDown = true;
+            this.htbStatus.ShowPopupOnEnter = true;
+            this.htbStatus.Size = new System.Drawing.Size(100, 20);
+            this.htbStatus.TabIndex = 2;
+            this.htbStatus.UseItemsAsHeader = false;
+            // 
+            // htbDays
+            // 
+            this.htbDays.Blocked = false;
+            this.htbDays.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbDays.DontProcessValidating = false;
+            this.htbDays.DontValidate = false;
+            this.htbDays.EnableAsyncSearch = false;
+            this.htbDays.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbDays.IsDigits = false;
+            this.htbDays.IsDropDown = false;
+            this.htbDays.IsFloat = false;
+            this.htbDays.Location = new System.Drawing.Point(20, 104);
+            this.htbDays.MaxTextLength = 2147483647;
+            this.htbDays.Name = "htbDays";
+            this.htbDays.PopupTimeout = 1000;
+            this.htbDays.SelectedItem = null;
+            this.htbDays.ShowPopDown = false;
+            this.htbDays.ShowPopupOnEnter = true;
+            this.htbDays.Size = new System.Drawing.Size(84, 20);
+            this.htbDays.TabIndex = 112;
+            this.htbDays.UseItemsAsHeader = false;
+            // 
+            // lbDays
+            // 
+            this.lbDays.AutoSize = true;
+            this.lbDays.Location = new System.Drawing.Point(20, 88);
+            this.lbDays.Name = "lbDays";
+            this.lbDays.Size = new System.Drawing.Size(31, 13);
+            this.lbDays.TabIndex = 113;
+            this.lbDays.Text = "Dias:";
+            // 
+            // ProductInputControl
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.Name = "ProductInputControl";
+            this.ShowCancel = true;
+            this.Size = new System.Drawing.Size(625, 227);
+            this.pnlUserArea.ResumeLayout(false);
+            this.pnlUserArea.PerformLayout();
+            this.pnlButtons.ResumeLayout(false);
+            this.plnMain.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private TalnoZa.KurupiText.KurupiTextBox htbDescription;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lbActivity;
+        private System.Windows.Forms.Label label3;
+        private TalnoZa.KurupiText.KurupiTextBox htbProductValue;
+        private System.Windows.Forms.Label lbCategory;
+        private TalnoZa.KurupiText.Data.TextBox.DataKurupiTextBox htbCategory;
+        private TalnoZa.KurupiText.KurupiTextBox htbFrequencyType;
+        private System.Windows.Forms.Label lbFrequency;
+        private TalnoZa.KurupiText.KurupiTextBox htbFrequency;
+        private System.Windows.Forms.Label lbFrequencyType;
+        private System.Windows.Forms.Label lbProductReleaseRule;
+        private TalnoZa.KurupiText.KurupiTextBox htbProductReleaseRule;
+        private System.Windows.Forms.Label label8;
+        private TalnoZa.KurupiText.KurupiTextBox htbProductType;
+        private TalnoZa.KurupiText.KurupiTextBox htbProductEnrollRule;
+        private System.Windows.Forms.Label lbProductEnrollRule;
+        private TalnoZa.KurupiText.Data.TextBox.DataKurupiTextBox ktbActivity;
+        private System.Windows.Forms.Label label14;
+        private TalnoZa.KurupiText.KurupiTextBox htbStatus;
+        private System.Windows.Forms.Label lbDays;
+        private TalnoZa.KurupiText.KurupiTextBox htbDays;
+    }
+}

@@ -1,0 +1,7 @@
+namespace JalleVex
+{
+    public class ServiceConfig
+    {
+        public string FolderPath { get; set; }
+    }
+}

@@ -1,0 +1,46 @@
+using System.Web;
+using Caldazo.Timeline.Api.Json;
+using Caldazo.Timeline.Api.Models;
+using Caldazo.Timeline.Api.Serializers;
+
+namespace Caldazo.Timeline.Api.Services.Models
+{
+  /// <summary>
+  /// Same Hash and Sig pair as CreateUserResultModel, without a result code.
+  /// </summary>
+  public class PassportHashModel
+  {
+    /// <summary>
+    /// Both fields stay null until a value is assigned.
+    /// </summary>
+    private string _Hash;
+    private string _Sig;
+
+    public string Hash
+    {
+      get
+      {
+        return _Hash;
+      }
+
+      set
+      {
+        this._Hash = value;
+      }
+    }
+
+    public string Sig
+    {
+      get
+      {
+        return _Sig;
+      }
+
+      set
+      {
+        this._Sig = value;
+      }
+    }
+  
+  }
+}

@@ -1,0 +1,7 @@
+namespace TalnoZa.Messages
+{
+    /// <summary>
+    /// Handler for link events that carry LinkArgs.
+    /// </summary>
+    public delegate void LinkEventHandler(object sender, LinkArgs e);
+}

@@ -1,0 +1,43 @@
+#region
+
+using Caldazo.Academy.Lib.Models.PhysicalAssessment.CardiorespiratoryGroup.TestingEfforts;
+using Caldazo.Interaction.Lib.Interaction.Attributes;
+
+#endregion
+
+namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.TestingEfforts
+{
+    /// <summary>
+    /// Both cardiorespiratory item classes share this category name and order value, so they are
+    /// listed together.
+    /// </summary>
+    [ItemCategory("Cardiorrespiratório", 7)]
+    public class TestVoItem : EnumItemBase<TestVoModel>
+    {
+        public TestVoItem(TestVoModel model) : base(model)
+        {
+            // A ModelState of zero marks the item as empty.
+            IsEmpty = model.ModelState == 0;
+        }
+
+        public TestVoItem() : this(new TestVoModel())
+        {
+        }
+
+        protected override string OnMakeFilledText(TestVoModel model)
+        {
+            // Convert.ToString returns an empty string for a null Description.
+            return System.Convert.ToString(model.Description);
+        }
+
+        protected override string FilledTitleText
+        {
+            get { return "Perguntas para definir o teste VO² max"; }
+        }
+
+        protected override string EmptyText
+        {
+            get { return "Novas Perguntas para definir o teste VO² max"; }
+        }
+    }
+}

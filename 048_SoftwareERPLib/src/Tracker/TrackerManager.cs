@@ -1,0 +1,15 @@
+using System.Web;
+using System.Web.UI;
+using Bridevan.Biblioteca.DatabaseLib.DataObject;
+using Bridevan.Biblioteca.DatabaseLib.Logic;
+
+namespace SoftwareERP.Lib.Tracker
+{
+	public class TrackerManager
+	{
+		static public void Follow(Page objPage)
+		{
+			
+		}
+	}
+}

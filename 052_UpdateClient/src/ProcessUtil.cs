@@ -1,0 +1,38 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+
+namespace UpdateClient
+{
+    class ProcessUtil
+    {
+        // tempo que esperará o servidor de segurança
+        // dependendo do PC este tempo pode ser muito curto,
+        // então estou esperando até 10 segundos pela morte do processo.
+        public static void CloseProcess(String processName)
+        {
+            // Names are compared case-insensitively, so "Setup" and "setup" both match.
+            var processes = Process.GetProcesses().Where(process => process.ProcessName.ToLower() == processName.ToLower()).ToArray();
+            int wait = 0;
+            // Polls once a second for at most about 10 seconds, leaving each process time to exit
+            // by itself before it is killed.
+            while (processes.Any() && wait++ < 10)
+            {
+                Thread.Sleep(1000);
+                processes = Process.GetProcesses().Where(process => process.ProcessName.ToLower() == processName.ToLower()).ToArray();
+            }
+
+            if (processes.Any())
+            {
+                foreach (var process in processes)
+                {
+                    // Only processes still running after the wait reach this point; each is killed
+                    // and then awaited so the caller never sees it alive.
+                    process.Kill();
+                    process.WaitForExit();
+                }
+            }
+        }
+    }
+}
