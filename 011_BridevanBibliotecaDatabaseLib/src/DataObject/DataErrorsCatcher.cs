@@ -1,4 +1,4 @@
-using ControlsLib.DesignPattern;
+using TalnoZa.Patterns;
 using System;
 using System.IO;
 using System.Linq;

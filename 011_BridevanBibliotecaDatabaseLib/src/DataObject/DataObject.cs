@@ -7,7 +7,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.DataObject
 	using System.Collections.Generic;
 	using System.Globalization;
 	using System.Web;
-	using ControlsLib.DesignPattern;
+	using TalnoZa.Patterns;
 	using Factories;
 	using Log;
 	using System.Configuration;

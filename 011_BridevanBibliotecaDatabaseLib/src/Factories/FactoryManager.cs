@@ -11,7 +11,7 @@ using FirebirdSql.Data.FirebirdClient;
 using ICSharpCode.SharpZipLib.Zip;
 
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using ControlsLib.DesignPattern;
+using TalnoZa.Patterns;
 
 using System.IO;
 using System.Reflection;
