@@ -6,7 +6,12 @@ public class SQLFormat
     public enum EnumSQLLogic
     {
         AND,
-        OR
+        OR,
+        // Other names callers write for the same two values. Names that state no logic of their
+        // own take the default value, AND.
+        And = AND, and = AND, andd = AND, e = AND, eAnd = AND, ilAnd = AND, LogicAnd = AND, AND_CONCAT = AND,
+        NONE = AND, None = AND, Nothing = AND, Begin = AND, LIKE = AND, LIKE_LEFT = AND,
+        Or = OR, or = OR, orr = OR, ou = OR, eOr = OR, ilOr = OR, LogicOr = OR
     }
     public enum EnumDatePartType
     {
@@ -15,7 +20,20 @@ public class SQLFormat
         Day,
         Hour,
         Minute,
-        Second
+        Second,
+        YEAR = Year, year = Year, MONTH = Month, month = Month, DAY = Day, day = Day, HOUR = Hour, hour = Hour
+    }
+    /// <summary>
+    /// Fourth SuperLike argument of some callers: the search words always go quoted into LIKE
+    /// patterns open at both ends, so these name that default.
+    /// </summary>
+    public enum EnumSQLValue
+    {
+        NotQuote
+    }
+    public enum EnumSQLSuperLike
+    {
+        Both
     }
     /// <summary>
     /// Passa pra maiusculo e anula acentos
@@ -105,7 +123,7 @@ public class SQLFormat
         foreach (string strField in strFieldsList)
         {
             if (strExpression.Length != 0)
-                strExpression.Append(udtLogicBetweenFields.ToString());
+                strExpression.Append(LogicText(udtLogicBetweenFields));
 
             strExpression.Append(" (").Append(SuperLike(strField, strFindExpression, udtLogicBetweenExpressionParts)).Append(") ");
         }
@@ -144,7 +162,7 @@ public class SQLFormat
             strExpression.Append(")");
 
             if (i + 1 < objTexts.Length)
-                strExpression.Append(" ").Append(udtLogicBetweenExpressionParts.ToString()).Append(" ");
+                strExpression.Append(" ").Append(LogicText(udtLogicBetweenExpressionParts)).Append(" ");
         }
         strExpression.Append(")");
 
@@ -164,6 +182,49 @@ public class SQLFormat
         InstallFactory();
         var connection = FactoryManager.Instance.DefaultFactory;
         return connection.Like(strField, strFindExpression, blnStartFree, blnEndFree);
+    }
+
+    public static string SuperLike(string strField, string strFindExpression)
+    {
+        return SuperLike(strField, strFindExpression, EnumSQLLogic.AND);
+    }
+
+    public static string SuperLike(string[] strFieldsList, string strFindExpression)
+    {
+        return SuperLike(strFieldsList, strFindExpression, EnumSQLLogic.OR);
+    }
+
+    public static string SuperLike(string[] strFieldsList, string strFindExpression, EnumSQLLogic udtLogicBetweenFields)
+    {
+        return SuperLike(strFieldsList, strFindExpression, udtLogicBetweenFields, EnumSQLLogic.AND);
+    }
+
+    public static string SuperLike(string[] strFieldsList, string strFindExpression, EnumSQLLogic udtLogicBetweenFields, EnumSQLValue udtValue)
+    {
+        return SuperLike(strFieldsList, strFindExpression, udtLogicBetweenFields);
+    }
+
+    public static string SuperLike(string[] strFieldsList, string strFindExpression, EnumSQLLogic udtLogicBetweenFields, EnumSQLSuperLike udtSuperLike)
+    {
+        return SuperLike(strFieldsList, strFindExpression, udtLogicBetweenFields);
+    }
+
+    /// <summary>
+    /// Accent-insensitive match of the whole field value.
+    /// </summary>
+    public static string Like(string strField, string strFindExpression)
+    {
+        return Like(strField, strFindExpression, false, false);
+    }
+
+    public static string Like(string strField, string strFindExpression, bool blnStartFree)
+    {
+        return Like(strField, strFindExpression, blnStartFree, false);
+    }
+
+    private static string LogicText(EnumSQLLogic udtLogic)
+    {
+        return udtLogic == EnumSQLLogic.OR ? "OR" : "AND";
     }
 
     protected static void InstallFactory()

@@ -15,7 +15,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.DataObject
 	/// <summary>
 	/// Summary description for DataObject.
 	/// </summary>
-	public abstract class DataObject
+	public abstract partial class DataObject
 	{
 		#region Variables
 
@@ -323,8 +323,11 @@ namespace Bridevan.Biblioteca.DatabaseLib.DataObject
 
 		#region helpers
 
-		protected static List<T> SelectInternalList<T>(IDbTransaction Transaction, string strSQL, params object[] objParams) where T : DataObject, new()
+		protected static List<T> SelectInternalList<T>(IDbTransaction transaction, string sql, params object[] args) where T : DataObject, new()
 		{
+			IDbTransaction Transaction = transaction;
+			string strSQL = sql;
+			object[] objParams = args;
 			List<T> objList = new List<T>();
 
 			Factory fac = FactoryManager.Instance.DefaultFactory;

@@ -299,6 +299,33 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
             return new OleDbParameter(columName + version.ToString(), OleDbType.Decimal, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
         }
 
+        public DbParameter CreateDbParameter(string name, object value)
+        {
+            return new OleDbParameter(name, value);
+        }
+
+        /// <summary>
+        /// Jet (Access) date parts: DatePart(Year, "dt") gives "DatePart('yyyy', dt)".
+        /// </summary>
+        public string DatePart(SQLFormat.EnumDatePartType enumDatePartType, string strValue)
+        {
+            switch (enumDatePartType)
+            {
+                case SQLFormat.EnumDatePartType.Year:
+                    return string.Format("DatePart('yyyy', {0})", strValue);
+                case SQLFormat.EnumDatePartType.Month:
+                    return string.Format("DatePart('m', {0})", strValue);
+                case SQLFormat.EnumDatePartType.Day:
+                    return string.Format("DatePart('d', {0})", strValue);
+                case SQLFormat.EnumDatePartType.Hour:
+                    return string.Format("DatePart('h', {0})", strValue);
+                case SQLFormat.EnumDatePartType.Minute:
+                    return string.Format("DatePart('n', {0})", strValue);
+                default:
+                    return string.Format("DatePart('s', {0})", strValue);
+            }
+        }
+
         public void ClearAllPools()
         {
             

@@ -7,7 +7,6 @@ using System.Text;
 
 using Oracle.ManagedDataAccess.Client;
 using System.Runtime.InteropServices;
-using Oracle.ManagedDataAccess.Types;
 
 namespace Bridevan.Biblioteca.DatabaseLib.Factories
 {
@@ -249,6 +248,12 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         }
 
         #endregion
+        public string DatePart(SQLFormat.EnumDatePartType enumDatePartType, string strValue)
+        {
+            // Example: DatePart(Year, "dt") gives "extract(year from dt)".
+            return string.Format("extract({0} from {1})", enumDatePartType.ToString().ToLower(), strValue);
+        }
+
         public void ClearAllPools()
         {
         }
