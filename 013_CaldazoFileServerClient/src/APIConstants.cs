@@ -10,7 +10,9 @@ namespace Caldazo.FileServer.Client
         {
         }
 
-        internal static readonly Uri BASE_URI = new Uri(BASE_ADDR);
+        // The environment variable CALDAZO_FILESERVER_URL, when set, points the client at another
+        // server (e.g. http://127.0.0.1:8081/); otherwise BASE_ADDR is used.
+        internal static readonly Uri BASE_URI = new Uri(Environment.GetEnvironmentVariable("CALDAZO_FILESERVER_URL") ?? BASE_ADDR);
 
         #region Nested type: CustomStatusCodes
 

@@ -17,6 +17,8 @@ using Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.FirstStartup;
 using Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.FirstStartup.Pages;
 using Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.Shared;
 using Caldazo.FileServer.Client.Net.Models;
+using ConclusionPage = Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.DoBackup.Pages.ConclusionPage;
+using PresentationPage = Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.DoBackup.Pages.PresentationPage;
 
 namespace Caldazo.FileServer.Client.Backup.Lib
 {

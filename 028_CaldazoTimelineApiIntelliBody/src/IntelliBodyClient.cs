@@ -20,7 +20,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 	/// Client for the passport, composite and timeline services; Login must succeed before any call
 	/// that uses UserSig or needs the passport hash.
 	/// </summary>
-	public class IntelliBodyClient 
+	public class IntelliBodyClient : IDisposable
 	{
 		/// <summary>
 		/// Closed set of entity kinds; the private constructor means only the static instances
@@ -68,13 +68,13 @@ namespace Caldazo.Timeline.Api.IntelliBody
 			UserProfile,
 			[Tag(_TK_EVENT_NS, _EV_NS_START_TRAINING)]
 			[Tag(_TK_EVENT_SYNC_NS, _EV_NS_SYNC_MARK_START_TRAINING)]
-			StartTraining,
+			TrainingStartEvent,
 			[Tag(_TK_EVENT_SYNC_NS, _EV_NS_SYNC_MARK_END_TRAINING)]
 			[Tag(_TK_EVENT_NS, _EV_NS_END_TRAINING)]
 			EndTraining,
 			[Tag(_TK_EVENT_NS, _EV_NS_EXERCISE_DATA)]
 			[Tag(_TK_EVENT_SYNC_NS, _EV_NS_SYNC_MARK_EXERCISE_DATA)]
-			ExerciseData
+			ExerciseChangedEvent
 		}
 
 		public enum RelationTypes 
@@ -115,6 +115,14 @@ namespace Caldazo.Timeline.Api.IntelliBody
 		readonly TimelineService _timelineService = new TimelineService();
 
 		public string UserSig { get; private set; }
+
+		/// <summary>
+		/// The services hold no open connection (each call makes its own request), so there is
+		/// nothing to release.
+		/// </summary>
+		public void Dispose()
+		{
+		}
 
 		/// <summary>
 		/// Throws InvalidLoginException when the passport service returns no hash; on success the

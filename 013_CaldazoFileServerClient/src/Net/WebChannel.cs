@@ -187,12 +187,14 @@ namespace Caldazo.FileServer.Client.Net
             // method synchronous.
             var resetEvent = new AutoResetEvent(false);
 
-            // Completion fires on error or cancel too, so this wait always ends, but a failed
-            // download is not reported to the caller.
-            webClient.DownloadFileCompleted += (sender, args) => resetEvent.Set();
+            // Completion fires on error or cancel too, so this wait always ends; a failed download
+            // is then thrown as in Get.
+            Exception error = null;
+            webClient.DownloadFileCompleted += (sender, args) => { error = args.Error; resetEvent.Set(); };
             webClient.DownloadFileAsync(uri, filename);
 
             resetEvent.WaitOne();
+            if (error != null) DealWithCommException(error);
         }
 
         #endregion
@@ -292,13 +294,13 @@ namespace Caldazo.FileServer.Client.Net
             using (var requestStream = request.GetRequestStreamWithTimeout())
             {
                 // Write the values
-                foreach (var name in values.Keys)
+                foreach (string name in values.Keys)
                 {
-                    var buffer = Encoding.ASCII.GetBytes(boundary + Environment.NewLine);
+                    var buffer = Encoding.ASCII.GetBytes(boundary + "\r\n");
                     requestStream.Write(buffer, 0, buffer.Length);
-                    buffer = Encoding.ASCII.GetBytes(string.Format("Content-Disposition: form-data; name=\"{0}\"{1}{1}", name, Environment.NewLine));
+                    buffer = Encoding.ASCII.GetBytes(string.Format("Content-Disposition: form-data; name=\"{0}\"{1}{1}", name, "\r\n"));
                     requestStream.Write(buffer, 0, buffer.Length);
-                    buffer = Encoding.UTF8.GetBytes(values[name] + Environment.NewLine);
+                    buffer = Encoding.UTF8.GetBytes(values[name] + "\r\n");
                     requestStream.Write(buffer, 0, buffer.Length);
                 }
 
@@ -310,13 +312,13 @@ namespace Caldazo.FileServer.Client.Net
                 foreach (var file in files)
                 {
                     // Write the boundary
-                    var buffer = Encoding.ASCII.GetBytes(boundary + Environment.NewLine);
+                    var buffer = Encoding.ASCII.GetBytes(boundary + "\r\n");
                     requestStream.Write(buffer, 0, buffer.Length);
 
                     // Write the file info
-                    buffer = Encoding.UTF8.GetBytes(string.Format("Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"{2}", file.Name, file.Filename, Environment.NewLine));
+                    buffer = Encoding.UTF8.GetBytes(string.Format("Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"{2}", file.Name, file.Filename, "\r\n"));
                     requestStream.Write(buffer, 0, buffer.Length);
-                    buffer = Encoding.ASCII.GetBytes(string.Format("Content-Type: {0}{1}{1}", file.ContentType, Environment.NewLine));
+                    buffer = Encoding.ASCII.GetBytes(string.Format("Content-Type: {0}{1}{1}", file.ContentType, "\r\n"));
                     requestStream.Write(buffer, 0, buffer.Length);
 
                     // Write the whole file
@@ -337,7 +339,7 @@ namespace Caldazo.FileServer.Client.Net
                     }
                     // Closes the file part; the boundary line that follows must start on a new
                     // line.
-                    buffer = Encoding.ASCII.GetBytes(Environment.NewLine);
+                    buffer = Encoding.ASCII.GetBytes("\r\n");
                     requestStream.Write(buffer, 0, buffer.Length);
                 }
 

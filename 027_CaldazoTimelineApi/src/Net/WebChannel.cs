@@ -385,8 +385,8 @@ namespace Caldazo.Timeline.Api.Net
 
         private byte[] Upload_Internal(String address, IEnumerable<UploadFile> files, IDictionary<string, object> values, Action<long,long> actionProgress)
         {
-            // Multipart lines are separated by Environment.NewLine, which is CRLF on Windows.
-            String format = Environment.NewLine;
+            // Multipart lines are separated by CRLF, as multipart/form-data requires on every system.
+            String format = "\r\n";
             Byte[] barray;
 
             // Create a webrequest with the specified url. 

@@ -12,6 +12,10 @@ namespace UpdateClient.Proxy
         public const string REG_LOGIN_KEY = "Login";
         public const string REG_PASSWORD_KEY = "Password";
         private const string PROXY_TEST_PAGE = "http://www.connectivity-check.example";
+        /// <summary>
+        /// Value of the "Proxy" key that, when set, replaces PROXY_TEST_PAGE (e.g. http://127.0.0.1:8081/).
+        /// </summary>
+        public const string REG_TEST_PAGE_KEY = "TestPage";
 
         private RegistryKey ProxyKey
         {
@@ -91,7 +95,7 @@ namespace UpdateClient.Proxy
         {
             try
             {
-                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(PROXY_TEST_PAGE);
+                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(Convert.ToString(LoadValue(REG_TEST_PAGE_KEY, PROXY_TEST_PAGE)));
 
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 

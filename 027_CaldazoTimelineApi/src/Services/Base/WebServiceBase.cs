@@ -17,7 +17,7 @@ namespace Caldazo.Timeline.Api.Services.Base
         {
             // Each service instance gets its own channel, so headers such as the user hash are per
             // instance.
-            _channel = new WebChannel(new Uri(ApiConstants.BASE_URL));
+            _channel = new WebChannel(new Uri(ApiConstants.BaseUrl));
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace Caldazo.FileServer.Client.Backup.Lib.UI.Controls.Calendar
         /// <summary>
         /// Calendar View internal adapter
         /// </summary>
-        public class InternalCalendarView : GenericAdapter<BackupCalendar>, Views.ICalendarView
+        internal class InternalCalendarView : GenericAdapter<BackupCalendar>, Views.ICalendarView
         {
             /// <summary>
             /// constructor

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Caldazo.FileServer.Client.Backup.Lib.Threading.Ui;
 using Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.FirstStartup.Pages;
 using Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.Shared;
-using Caldazo.FileServer.Client.Backup.Lib.UI.Wziards.FirstStartup;
+using Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.FirstStartup;
 
 namespace Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.FirstStartup
 {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Caldazo.FileServer.Client.Backup.Lib.UI.Controls.Header;
 using Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.FirstStartup.Controls;
 using Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.Shared;
-using Caldazo.FileServer.Client.Backup.Lib.UI.Wziards.FirstStartup;
+using Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.FirstStartup;
 
 namespace Caldazo.FileServer.Client.Backup.Lib.UI.Wizards.FirstStartup.Pages
 {
