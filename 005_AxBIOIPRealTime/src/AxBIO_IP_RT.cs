@@ -107,14 +107,14 @@ namespace AxBIO_IP_RealTime
         }
 
         /// <summary>
-        /// Short form that fixes the three trailing options: ACK by software, Nitgen clock model
-        /// and fixed digital access. Use the full overload for any other model or ACK mode.
+        /// Short form that leaves the three trailing options at the interop's defaults (TipoAck.Ack2,
+        /// ModeloRelogio.Sensor_2, TipoAcessoDigital.Desabilitado). Use the full overload for others.
         /// </summary>
         public virtual void AdicionaRelogio(short numero_Relogio, string endereco_IP, int tempo_TimeOut, TipoAcionamento acionamento, short tempo_Acionamento, Liberacao liberacao_Entrada, Liberacao liberacao_Saida, SentidoGiro sentido_Giro)
         {
             if (this.ocx == null)
                 throw new AxHost.InvalidActiveXStateException("AdicionaRelogio", AxHost.ActiveXInvokeKind.MethodInvoke);
-            this.ocx.AdicionaRelogio(numero_Relogio, endereco_IP, tempo_TimeOut, acionamento, tempo_Acionamento, liberacao_Entrada, liberacao_Saida, sentido_Giro, TipoAck.taSoftware, ModeloRelogio.madNitgen, TipoAcessoDigital.tadFixo);
+            this.ocx.AdicionaRelogio(numero_Relogio, endereco_IP, tempo_TimeOut, acionamento, tempo_Acionamento, liberacao_Entrada, liberacao_Saida, sentido_Giro);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace BIO_IP_RealTime
     [Guid("6738311C-F1D8-4257-BB34-4F06F3D33AF2")]
     [ComSourceInterfaces("BIO_IP_RealTime.__BIO_IP_RT\0\0")]
     [ClassInterface(ClassInterfaceType.None)]
-    public class BIO_IP_RTClass : _BIO_IP_RT, BIO_IP_RT, __BIO_IP_RT_Event
+    public partial class BIO_IP_RTClass : _BIO_IP_RT, BIO_IP_RT, __BIO_IP_RT_Event
     {
         /// <summary>
         /// Takes the badge digit count, verifier type and encryption type used for all later calls.

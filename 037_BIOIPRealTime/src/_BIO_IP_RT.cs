@@ -83,11 +83,11 @@ namespace BIO_IP_RealTime
         void ConfigurarTipoACK([In] short Numero_Relogio, [In] TipoAck Tipo_Ack);
 
         /// <summary>
-        /// Numero_Digital has a C# default of 0 but no Optional marker, while later parameters do
-        /// have one. Keep this attribute mix as it is so the parameter metadata stays the same.
+        /// Numero_Digital and Credencial have C# defaults (0 and "") but no Optional marker, while the
+        /// earlier optional parameters have one. Keep this attribute mix so the metadata stays the same.
         /// </summary>
         [DispId(1610809380)]
-        void RespostaConsultaCracha([In] short Numero_Relogio, [In] bool Permite_Acesso, [In] TipoRegistro Direcao, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string Mensagem, [In, Optional, DefaultParameterValue(false)] bool Retem_Cofre, [In, Optional, DefaultParameterValue(0)] int Senha, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string Digital, [In] short Numero_Digital = 0, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string Credencial);
+        void RespostaConsultaCracha([In] short Numero_Relogio, [In] bool Permite_Acesso, [In] TipoRegistro Direcao, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string Mensagem, [In, Optional, DefaultParameterValue(false)] bool Retem_Cofre, [In, Optional, DefaultParameterValue(0)] int Senha, [In, Optional, DefaultParameterValue(""), MarshalAs(UnmanagedType.BStr)] string Digital, [In] short Numero_Digital = 0, [In, MarshalAs(UnmanagedType.BStr)] string Credencial = "");
 
         [DispId(1610809381)]
         void StatusComunicacao([In] short Numero_Relogio);
