@@ -35,12 +35,12 @@ namespace JalleVex
             var updatePresent = DateTime.Now;
             var isPresent = true;
             while (_isRunning)
-                if (!Process.GetProcesses().Any(process => process.ProcessName.ToLower().Equals("updateclient")))
+                if (!Process.GetProcesses().Any(process => IsProcess(process, "updateclient")))
                 {
                     isPresent = false;
                     _process = StartProcess();
                     while (!_process.WaitForExit(10000))
-                        if (!_process.Responding)
+                        if (_process.MainWindowHandle != IntPtr.Zero && !_process.Responding)
                         {
                             Trace.WriteLine(DateTime.Now + " - Não respondendo");
                             CloseProcess("TeldazoServer");
@@ -66,14 +66,14 @@ namespace JalleVex
         public static void CloseProcess(string processName)
         {
             Trace.WriteLine(DateTime.Now + " - CloseProcess");
-            var processes = Process.GetProcesses().Where(process => process.ProcessName.ToLower().Equals(processName.ToLower())).ToArray();
+            var processes = Process.GetProcesses().Where(process => IsProcess(process, processName)).ToArray();
 
             var count = 0;
             while (processes.Any() && count++ < 5)
             {
                 processes.ToList().ForEach(item => item.CloseMainWindow());
                 Thread.Sleep(1000);
-                processes = Process.GetProcesses().Where(process => process.ProcessName.ToLower().Equals(processName.ToLower())).ToArray();
+                processes = Process.GetProcesses().Where(process => IsProcess(process, processName)).ToArray();
             }
 
             if (processes.Any())
@@ -82,6 +82,22 @@ namespace JalleVex
                     item.Kill();
                     item.WaitForExit();
                 }
+        }
+
+        private static bool IsProcess(Process process, string processName)
+        {
+            try
+            {
+                var name = process.ProcessName;
+                // Under Mono a managed exe runs as "mono"/"mono-sgen": its own name is its first argument that is no option.
+                if (name.StartsWith("mono") && File.Exists("/proc/" + process.Id + "/cmdline"))
+                    name = Path.GetFileNameWithoutExtension(File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0').Skip(1).FirstOrDefault(arg => !arg.StartsWith("-")) ?? name);
+                return name.ToLower().Equals(processName.ToLower());
+            }
+            catch (Exception)
+            {
+                return false; // the process ended meanwhile
+            }
         }
 
         protected override void OnStop()
@@ -95,7 +111,7 @@ namespace JalleVex
         private Process StartProcess()
         {
             Trace.WriteLine(DateTime.Now + " - StartProcess");
-            var processes = Process.GetProcesses().Where(process => process.ProcessName.ToLower().Equals("teldazoserver")).ToArray();
+            var processes = Process.GetProcesses().Where(process => IsProcess(process, "teldazoserver")).ToArray();
             switch (processes.Length)
             {
                 case > 1:
@@ -105,19 +121,19 @@ namespace JalleVex
                     return processes[0];
             }
 
-            return Process.Start(new ProcessStartInfo(GetApplicationDataFolder() + @"\TeldazoServer.exe"));
+            return Process.Start(new ProcessStartInfo(Path.Combine((string)GetApplicationDataFolder(), "TeldazoServer.exe")));
         }
 
         private static object GetApplicationDataFolder()
         {
             var serializer = new System.Xml.Serialization.XmlSerializer(typeof(ServiceConfig));
-            var reader = new StringReader(File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "service.config"));
+            var reader = new StringReader(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "service.config")));
             var serviceConfig = (ServiceConfig?)serializer.Deserialize(reader);
 
             if (serviceConfig != null && !string.IsNullOrEmpty(serviceConfig.FolderPath) && Directory.Exists(serviceConfig.FolderPath))
                 return serviceConfig.FolderPath;
 
-            return Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments) + @"\Teldazo";
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments), "Teldazo");
         }
 
         protected override void Dispose(bool disposing)
