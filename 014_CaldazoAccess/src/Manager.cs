@@ -7,6 +7,7 @@ using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Net;
+using DataObject = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject;
 
 namespace Caldazo.Access
 {

@@ -33,7 +33,7 @@ using System.Security.Cryptography;
 namespace TalnoZa {
     #region Class CaldazoUtils
 
-    public class CaldazoUtils {
+    public static class CaldazoUtils {
         #region "Methods"
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace TalnoZa {
             return Image.FromStream(stream);
         }
 
-        public static RectangleF ToRectangleF(Rectangle rectangle) {
+        public static RectangleF ToRectangleF(this Rectangle rectangle) {
             return new RectangleF(rectangle.Left, rectangle.Top, rectangle.Width, rectangle.Height);
         }
 

@@ -7,6 +7,9 @@ namespace TalnoZa
     {
         Normal,
         Over,
-        Pressed
+        Pressed,
+
+        // Name used by callers for Over.
+        Hot = Over
     }
 }

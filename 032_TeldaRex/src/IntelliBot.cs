@@ -4,6 +4,7 @@ using TalnoZa.Patterns;
 using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
+using HttpMethodsX = ControlsLib.WebControls.HttpMethods;
 
 namespace TeldaRex
 {

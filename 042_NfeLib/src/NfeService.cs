@@ -19,6 +19,7 @@ using System.Diagnostics;
 using NfeLib.Models.NfeXml;
 using StringExtensions = NfeLib.Extensions.StringExtensions;
 using System.ServiceModel.Description;
+using AssinaturaDigital = NfeLib.TicketSaleMaker.AssinaturaDigital2;
 
 namespace NfeLib
 {

@@ -28,6 +28,7 @@ using BarcodeLib;
 using iTextSharp.text.html.simpleparser;
 using iTextSharp.text;
 using Image = System.Drawing.Image;
+using HTMLWorker = iTextSharp.text.html.simpleparser.HtmlWorker;
 using NfeLib.Extensions;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using ControlsLib.Security;
@@ -1260,7 +1261,7 @@ namespace NfeLib
             String html = rt.GetHTML(template);
             
             // gera barcode
-            var localPath = Path.GetDirectoryName(xmlPath) + @"\" + objNfeProc.NFe.infNFe.Id + ".jpg";
+            var localPath = Path.Combine(Path.GetDirectoryName(xmlPath), objNfeProc.NFe.infNFe.Id + ".jpg");
                 BarcodeLib.Barcode bc = new BarcodeLib.Barcode();
             
                 Image img = bc.Encode(BarcodeLib.TYPE.CODE128B, objNfeProc.NFe.infNFe.Id.Replace("NFe",""), 280, 25);
@@ -1325,7 +1326,7 @@ namespace NfeLib
             rt.ReportParameters["Danfe.ide.dEmit"] = objNfeProc.NFe.infNFe.ide.dhEmi.ToString("dd/MM/yyyy");
             rt.ReportParameters["Danfe.ide.dSaiEnt"] = objNfeProc.NFe.infNFe.ide.dhSaiEnt.ToString("dd/MM/yyyy");
             rt.ReportParameters["Danfe.ide.horaSaiEnt"] = objNfeProc.NFe.infNFe.ide.dhSaiEnt.ToString("HH:mm");
-            rt.ReportParameters["Danfe.BarcodePath"] = Path.GetDirectoryName(strXMLfullPath) + @"\" + objNfeProc.NFe.infNFe.Id + ".jpg";
+            rt.ReportParameters["Danfe.BarcodePath"] = Path.Combine(Path.GetDirectoryName(strXMLfullPath), objNfeProc.NFe.infNFe.Id + ".jpg");
             rt.ReportParameters["Danfe.ChaveDeAcesso"] = Separe(objNfeProc.NFe.infNFe.Id.Replace("NFe",""), 4, " ");
 
             rt.ReportParameters["Danfe.emit.xNome"] = objNfeProc.NFe.infNFe.emit.xNome;

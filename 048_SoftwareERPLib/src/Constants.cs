@@ -50,7 +50,10 @@ namespace SoftwareERP.Lib
             /// NENHUM has no entry in PURCHASE_STATUS_CONST, so it never appears in the status
             /// drop-down lists.
             /// </summary>
-            NENHUM = 99
+            NENHUM = 99,
+            // Older names of these statuses, used by the data objects. Visanet (a card payment in
+            // progress) takes the unused number 1.
+            Waiting = AGUARDANDO_PAGAMENTO, Approved = PAGO, Canceled = CANCELADO, Stock = DESISTENCIA, Analisys = EM_NEGOCIACAO, Visanet = 1
         }
 
         /// <summary>
@@ -158,6 +161,20 @@ namespace SoftwareERP.Lib
         {
             public const int CUSTOMER_EMPLOYEE = 1;
             public const int EMPLOYEE_CUSTOMER = 2;
+        }
+
+        /// <summary>
+        /// Older names of the call statuses, directions, type and nature, used by
+        /// CallServiceController.
+        /// </summary>
+        public class CallService
+        {
+            public const int ABERTO = CallServiceStatus.WAITING, Em_Atendimento = CallServiceStatus.ANALYZE;
+            public const int Aguardando_Autorizacao = CallServiceStatus.WAITING_CUSTOMER, Aguardando_Respondente = CallServiceStatus.WAITING_OPERATOR;
+            public const int Finalizado = CallServiceStatus.FINISH_BY_SYSTEM, Cliente_Esperando_Avaliacao = CallServiceStatus.FINISH_BY_CUSTOMER;
+            public const int Cliente_Aguardando_Retorno = CallServiceStatus.FINISH_BY_OPERATOR;
+            public const int DIRECTION_RECEIVED = CallServiceDirection.CUSTOMER_EMPLOYEE, DIRECTION_SENT = CallServiceDirection.EMPLOYEE_CUSTOMER;
+            public const int Normal = CallServiceInputType.NONE, Teste = CallServiceNature.SUPPORT, Outros = CallServiceNature.SUPPORT;
         }
 
         public class CallServiceUrl

@@ -179,7 +179,7 @@ namespace TalnoZa.ListView
     /// <summary>
     /// This Class are compoboxes than are in table cells in the listview.
     /// </summary>
-    public class ComboBoxItem : ComboBox
+    public class ComboBoxItem : System.Windows.Forms.ComboBox
     {
       ListViewItem.ListViewSubItem _subItem;
       ListViewItem _Item;

@@ -6,13 +6,12 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using TalnoZa.MeldelixText.Exceptions;
-using TalnoZa.MeldelixText.Handlers;
-using TalnoZa.MeldelixText.Model;
-using TalnoZa.MeldelixText.Model.Interfaces.Controllers;
-using TalnoZa.MeldelixText.Model.Interfaces.Models;
-using TalnoZa.MeldelixText.Model.Interfaces.Views;
-using TalnoZa.MeldelixText.NotificationStates;
+using TalnoZa.KurupiText.Exceptions;
+using TalnoZa.KurupiText.Handlers;
+using TalnoZa.KurupiText.Model;
+using TalnoZa.KurupiText.Model.Interfaces.Models;
+using TalnoZa.KurupiText.Model.Interfaces.Views;
+using TalnoZa.KurupiText.NotificationStates;
 using TalnoZa.Shared.Popup;
 
 namespace TalnoZa.MeldelixText
@@ -56,13 +55,139 @@ namespace TalnoZa.MeldelixText
         {
             String,
             Integer,
-            Float
+            Float,
+
+            // Names the callers use for the members above.
+            All = String,
+            AllChars = String,
+            AllWithoutUpperCase = String,
+            alNormal = String,
+            AlphaAndDigits = String,
+            AlphaNumeric = String,
+            Alphanumeric = String,
+            AlphaNumericals = String,
+            AnyChar = String,
+            CharVarchar = String,
+            Default = String,
+            Dropdown = String,
+            Editor = String,
+            Input = String,
+            LettersOnly = String,
+            LiteralString = String,
+            None = String,
+            NONE = String,
+            NoRestriction = String,
+            Normal = String,
+            NormalText = String,
+            OnlyText = String,
+            Regular = String,
+            Specifics = String,
+            Standard = String,
+            StringBuffer = String,
+            Text = String,
+            UpperCaseLetters = String
         }
 
         public enum CollectionFillingBehavior
         {
             Simple,
-            Complex
+            Complex,
+
+            // Names the callers use for the members above: the boxes fed by the host (Data*, Query*)
+            // are given Complex ones, the boxes fed by their Items Simple ones.
+            AddedByUser = Simple,
+            AddMissingItems = Complex,
+            All = Simple,
+            AllDependents = Complex,
+            AllItemsLoaded = Complex,
+            AllOnce = Simple,
+            Always = Complex,
+            Append = Simple,
+            AutoFillCollection = Complex,
+            Automatic = Complex,
+            AutomaticByAssembly = Simple,
+            Blank = Simple,
+            BothWithDefaultsItems = Complex,
+            BYKEY = Simple,
+            ByQuerySQL = Complex,
+            Caption = Simple,
+            Clear = Complex,
+            CLEAR_PREFILLED_ITEMS = Simple,
+            ClearBeforeFill = Complex,
+            ClearBeforeFillAndSelectItemAutomatic = Complex,
+            ClearBeforeFillItemAndLoadAutomatic = Simple,
+            CollectionFilled = Simple,
+            ComboBox = Complex,
+            Custom = Simple,
+            DataSource = Simple,
+            Default = Simple,
+            DisplayMember = Simple,
+            DontFill = Complex,
+            DontFillComboBoxCollection = Simple,
+            DropDown = Simple,
+            Dynamic = Simple,
+            FillAtStart = Simple,
+            FillingByIndex = Simple,
+            FillOnce = Complex,
+            FillOnStart = Complex,
+            FillsOnKeyUpDown = Complex,
+            FillWithQuerySQL = Complex,
+            FixedCapsOn = Simple,
+            FreeText = Simple,
+            FromDataBase = Complex,
+            FromDataSource = Complex,
+            FromItems = Simple,
+            FromTable = Complex,
+            FromValuesList = Simple,
+            FullTable = Complex,
+            Hard = Complex,
+            Hardcoded = Simple,
+            InformedItemsAndQueryIfEmpty = Simple,
+            KeyDown = Complex,
+            LoadOnStart = Simple,
+            LoadOnStartup = Complex,
+            Manual = Simple,
+            ManualFilling = Simple,
+            Never = Simple,
+            NewQuery = Complex,
+            None = Simple,
+            NONE = Simple,
+            Normal = Simple,
+            NotCollection = Simple,
+            NotFillCollection = Simple,
+            Off = Complex,
+            OnButtonClick = Complex,
+            OnDataCollaction = Complex,
+            OnDemand = Complex,
+            OnEnterOnly = Complex,
+            OnInstance = Simple,
+            OnKeypress = Simple,
+            OnLostFocus = Complex,
+            OnlyByDBRead = Simple,
+            OnlyByQuery = Complex,
+            OnlyInEmpty = Complex,
+            OnlyOnKeyUp = Complex,
+            OnlyOnStart = Simple,
+            OnOpen = Complex,
+            OnSelectionChangedAndConfirm = Complex,
+            OnTextChange = Complex,
+            Parent = Complex,
+            Partial = Simple,
+            Query = Complex,
+            QueryByText = Complex,
+            QueryDynamic = Complex,
+            QueryFromDb = Complex,
+            Replace = Simple,
+            ReplaceColletion = Simple,
+            RunQuery = Complex,
+            SelectByIndex = Simple,
+            SetByPropertyValue = Simple,
+            SetByQuery = Complex,
+            SetText = Simple,
+            ShowOnFilling = Simple,
+            Startup = Simple,
+            Static = Simple,
+            UseKurupiTextItems = Complex
         }
 
         #endregion
@@ -247,7 +372,7 @@ namespace TalnoZa.MeldelixText
                 SelectionChanged(this, EventArgs.Empty);
         }
 
-        public class InternalModel : InternalAdapter, IMeldelixTextModel
+        public class InternalModel : InternalAdapter, IKurupiTextModel
         {
             private readonly MeldelixTextItemCollection _itemsCollection = new MeldelixTextItemCollection();
 

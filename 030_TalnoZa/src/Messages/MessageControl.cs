@@ -14,7 +14,11 @@ namespace TalnoZa.Messages
     {
       Error,     
       Warning,
-      Info
+      Info,
+
+      // Names the callers use for the members above.
+      Information = Info,
+      WarningMessage = Warning
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 namespace TalnoZa.Shortcuts
 {
-    using TalnoZa.Interfaces;
     using System;
     using System.Collections;
     using System.Windows.Forms;

@@ -6,6 +6,7 @@ using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Collections.Specialized;
 using System.Text;
 using SoftwareERP.Lib.Util;
+using Convert = System.Convert;
 
 namespace SoftwareERP.Lib.DataObjects
 {

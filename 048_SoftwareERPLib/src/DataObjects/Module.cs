@@ -3,6 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 using System.ComponentModel;
 using SoftwareERP.Lib.Util;
+using Convert = System.Convert;
 using SoftwareErpDataObjectRow = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObjectRow;
 using Bridevan.Biblioteca.LogLib;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;

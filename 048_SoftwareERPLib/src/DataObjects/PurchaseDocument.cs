@@ -194,7 +194,7 @@ namespace SoftwareERP.Lib.DataObjects
              DataObjectRow.ExecuteNonQuery(@"UPDATE purchase_document SET  purchase_id=? 
                 WHERE ID IN ( SELECT PV.ID FROM purchase p inner join purchase_document pv on (pv.purchase_id=p.id)
                                 WHERE p.status = ? AND p.customer_id = ? AND p.purchase_date>= ? ) ", lngPurchaseID, 
-                                    (int)Purchase.PurchaseStatus.Aguardando_pagamento, purchase.CustomerID, DateTime.Now.AddDays(-5));
+                                    (int)Constants.EnumPurchaseStatus.AGUARDANDO_PAGAMENTO, purchase.CustomerID, DateTime.Now.AddDays(-5));
         }
 
         public static PurchaseDocument SelectByTid(string strTid)
@@ -223,7 +223,7 @@ namespace SoftwareERP.Lib.DataObjects
             strSQL += "  inner join purchase_document  pd on(pt.id = pd.payment_type_id and p.id = pd.purchase_id)\r\n                               WHERE pt.id = ?   and  pd.status<>?  ";
             
             values.Add(paymentTypeId);
-            values.Add((int)Purchase.PurchaseStatus.Pagamento_Aprovado);
+            values.Add((int)Constants.EnumPurchaseStatus.PAGO);
             strSQL += " and pd.maturity >= ? and pd.maturity <= ? order by p.id";
             values.Add(dtStart);
             values.Add(dtEnd);

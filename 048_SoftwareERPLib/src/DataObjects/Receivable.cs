@@ -231,7 +231,7 @@ namespace SoftwareERP.Lib.DataObjects
             // Both filters can apply together; asking for status CANCEL while hiding canceled rows
             // returns an empty list.
             if(blnHideCanceled)
-                strSQL += String.Format("   AND r.status <> {0}", (int)DataObject.EnumReceiveStatus.CANCEL);
+                strSQL += String.Format("   AND r.status <> {0}", (int)Constants.EnumReceivableStatus.CANCELADO);
 
             // Newest records come first, by id.
             strSQL += "  ORDER BY r.id DESC";
@@ -289,7 +289,7 @@ namespace SoftwareERP.Lib.DataObjects
                 hSqlCommand += String.Format("   AND r.status={0}", intStatus);
 
             if (blnHideCanceled)
-                hSqlCommand += String.Format("   AND r.status<>{0}", (int)DataObject.EnumReceiveStatus.CANCEL);
+                hSqlCommand += String.Format("   AND r.status<>{0}", (int)Constants.EnumReceivableStatus.CANCELADO);
 
             hSqlCommand += " order by r.id desc ";
 
@@ -322,7 +322,7 @@ namespace SoftwareERP.Lib.DataObjects
             // count, so unpaid records never reach the report.
             strSQL += " EXTRACT(MONTH FROM (r.paymant_date)) = ? and EXTRACT(YEAR from (r.paymant_date)) = ? and status=? order by r.paymant_date";
 
-            DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intMonth, intYear, (int)DataObject.EnumReceiveStatus.RECEIVED);
+            DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intMonth, intYear, (int)Constants.EnumReceivableStatus.PAGO);
             decimal totVl = 0;
             decimal totDisc = 0;
             decimal tot = 0;
@@ -370,7 +370,7 @@ namespace SoftwareERP.Lib.DataObjects
             strSQL += " group by pt.description, pt.id";
             strSQL += " order by pt.description";
 
-            DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intMonth, intYear, (int)DataObject.EnumReceiveStatus.RECEIVED);
+            DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intMonth, intYear, (int)Constants.EnumReceivableStatus.PAGO);
 
             decimal total = 0;
             foreach (DataRow dr in ds.Tables[0].Rows)

@@ -220,7 +220,7 @@ namespace SoftwareERP.Lib.DataObjects
 			 strSQL += " order by prod.name";
 
 
-            return SoftwareErpDataObjectRow.DataSource(strSQL, intMonth, intYear, (int)Invoice.InvoiceStatus.Paid);
+            return SoftwareErpDataObjectRow.DataSource(strSQL, intMonth, intYear, (int)Constants.EnumPurchaseStatus.PAGO);
 		 }
 
 		 public static DataSet SelectTotalLength(long lngCompanyID, int intYear)
@@ -236,7 +236,7 @@ namespace SoftwareERP.Lib.DataObjects
 			 strSQL += " group by prod.name, prod.id";
 			 strSQL += " order by prod.name";
 
-			 return SoftwareErpDataObjectRow.DataSource(strSQL, intYear, (int)Invoice.InvoiceStatus.Paid);
+			 return SoftwareErpDataObjectRow.DataSource(strSQL, intYear, (int)Constants.EnumPurchaseStatus.PAGO);
 		 }
 
 		 [DataObjectMethod(DataObjectMethodType.Select)]
@@ -259,7 +259,7 @@ namespace SoftwareERP.Lib.DataObjects
 			 strSQL += " group by prod.price, prod.name";
 			 strSQL += " order by prod.name";
 
-			 DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intMonth, intYear, (int)Invoice.InvoiceStatus.Paid);
+			 DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intMonth, intYear, (int)Constants.EnumPurchaseStatus.PAGO);
 
 			 decimal dclTotal = 0;
 			 decimal dclAverageDaily = 0;
@@ -304,7 +304,7 @@ namespace SoftwareERP.Lib.DataObjects
 			 strSQL += " group by prod.price, prod.name";
 			 strSQL += " order by prod.name";
 
-			 DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intYear, (int)Invoice.InvoiceStatus.Paid);
+			 DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intYear, (int)Constants.EnumPurchaseStatus.PAGO);
 
 			 decimal dclTotal = 0;
 			 decimal dclAverageDaily = 0;
@@ -343,7 +343,7 @@ namespace SoftwareERP.Lib.DataObjects
 			 strSQL += " group by prod.price, prod.name, EXTRACT(MONTH from (p.paymant_date))";
 			 strSQL += " order by prod.name, EXTRACT(MONTH from (p.paymant_date))";
 
-			 return SoftwareErpDataObjectRow.DataSource(strSQL, intYear, (int)Invoice.InvoiceStatus.Paid);
+			 return SoftwareErpDataObjectRow.DataSource(strSQL, intYear, (int)Constants.EnumPurchaseStatus.PAGO);
 		 }
 
 		 [DataObjectMethod(DataObjectMethodType.Select)]
@@ -366,7 +366,7 @@ namespace SoftwareERP.Lib.DataObjects
 			 strSQL += " group by prod.price, prod.name, rpp.renew, prod_id";
 			 strSQL += " order by prod.name";
 
-			 DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intMonth, intYear, (int)Invoice.InvoiceStatus.Paid);
+			 DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intMonth, intYear, (int)Constants.EnumPurchaseStatus.PAGO);
 
 			 ds.Tables[0].Columns.Add("new_total_value");
 			 ds.Tables[0].Columns.Add("new_average_daily");
@@ -464,7 +464,7 @@ namespace SoftwareERP.Lib.DataObjects
 			 strSQL += " group by prod.price, prod.name, rpp.renew, prod_id";
 			 strSQL += " order by prod.name";
 
-			 DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intYear, (int)Invoice.InvoiceStatus.Paid);
+			 DataSet ds = SoftwareErpDataObjectRow.DataSource(strSQL, intYear, (int)Constants.EnumPurchaseStatus.PAGO);
 
 			 ds.Tables[0].Columns.Add("new_total_value");
 			 ds.Tables[0].Columns.Add("new_average_monthly");

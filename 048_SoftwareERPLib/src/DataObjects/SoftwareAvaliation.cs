@@ -5,6 +5,7 @@ using System.ComponentModel;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Data;
 using SoftwareERP.Lib.Enumerators;
+using EnumPurchaseStatus = SoftwareERP.Lib.Constants.EnumPurchaseStatus;
 
 namespace SoftwareERP.Lib.DataObjects
 {

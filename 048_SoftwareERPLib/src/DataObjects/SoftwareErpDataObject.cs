@@ -1,6 +1,7 @@
 using System;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using SoftwareERP.Lib.Util;
+using ControlsLib.Text;
 
 namespace SoftwareERP.Lib.DataObjects
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
 using System.Drawing;
-using TalnoZa.IntelliText.Win;
 
 namespace TalnoZa.IntelliText.Hyper
 {

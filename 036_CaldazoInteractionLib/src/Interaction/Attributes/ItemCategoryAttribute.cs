@@ -16,7 +16,7 @@ namespace Caldazo.Interaction.Lib.Interaction.Attributes
 
         int _index;
 
-        public ItemCategoryAttribute(string name,int index)
+        public ItemCategoryAttribute(string name,int order)
         {
             if(name == null)
             {
@@ -24,7 +24,7 @@ namespace Caldazo.Interaction.Lib.Interaction.Attributes
             }
 
             _name = name;
-            _index = index;
+            _index = order;
         }
 
         public string Name

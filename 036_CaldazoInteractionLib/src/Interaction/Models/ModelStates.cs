@@ -6,6 +6,12 @@ namespace Caldazo.Interaction.Lib.Interaction.Models
     public enum ModelStates
     {
         New,
-        Edit
+        Edit,
+
+        // Other names callers give the same two states: a new, still empty model, and one that
+        // holds data being edited.
+        Empty = New, EMPTY = New, Detached = New, UnInitialized = New, Unfilled = New, None = New,
+        INSERT = New, Created = New, Blank = New, Meta = New,
+        Unchanged = Edit, Modified = Edit, Added = Edit, Dirty = Edit, Inserted = Edit
     }
 }

@@ -8,22 +8,16 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes;
-using Caldazo.Interaction.Lib.DrawModelLib.Nodes.Interfaces;
-using Caldazo.Interaction.Lib.DrawModelLib.Nodes.CollectionNodes;
 
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes.Base;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Positions;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Sizes;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Mixed;
-using Caldazo.Interaction.Lib.DrawModelLib.Nodes.Data;
 using Caldazo.Interaction.Lib.Interaction.Items;
 using Caldazo.Interaction.Lib.Interaction.Editors;
 using Caldazo.Interaction.Lib.Interaction.Queues.Controllers;
-using Caldazo.Interaction.Lib.Interaction.Enums;
 using Caldazo.Interaction.Lib.Interaction.Models;
-using Caldazo.Interaction.Lib.Interaction.StateChangers;
-using Caldazo.Interaction.Lib.Interaction.Data;
 using Caldazo.Interaction.Lib.Interaction.Draw.Nodes;
 
 namespace Caldazo.Interaction.Lib.Interaction.Queues

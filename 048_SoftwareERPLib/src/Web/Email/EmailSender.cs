@@ -68,7 +68,7 @@ namespace SoftwareERP.Lib.Web.Email
                     message.Attachments.Add(new Attachment(strAttach));
                 }
 
-                SmtpClient client = new SmtpClient("smtp.contoso.example");
+                SmtpClient client = new SmtpClient(Environment.GetEnvironmentVariable("CALDAZO_SMTP_HOST") ?? "smtp.contoso.example");
                 client.Port = 587;
 
                 // Include credentials if the server requires them.
@@ -355,7 +355,7 @@ Equipe {4}
 
             WebClient wc = new WebClient();
 
-            TicketSaleMaker.SaveLocalBackup(tempFilePath, strXmlName, wc.DownloadString("http://www.contoso.example/ore/ticketsalestore/" + objTicketSale.XmlPath));
+            TicketSaleMaker.SaveLocalBackup(tempFilePath, strXmlName, wc.DownloadString((Environment.GetEnvironmentVariable("CALDAZO_TICKETSALE_STORE_URL") ?? "http://www.contoso.example/ore/ticketsalestore/") + objTicketSale.XmlPath));
 
             //Depois que baixou e gravou o xml, agora gera o pdf (danfe)
             string strXmlFileName = tempFilePath + strXmlName;

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
+using TalnoZa.KurupiText.IntelliText;
 
 namespace TalnoZa.MeldelixText.IntelliText.Meldelix
 {

@@ -5,6 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using TalnoZa.KurupiText.IntelliText;
 
 namespace TalnoZa.MeldelixText.IntelliText.Meldelix
 {

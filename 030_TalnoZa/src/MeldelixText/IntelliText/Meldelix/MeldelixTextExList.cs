@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.Diagnostics;
+using TalnoZa.KurupiText.IntelliText;
 
 namespace TalnoZa.MeldelixText.IntelliText.Meldelix
 {

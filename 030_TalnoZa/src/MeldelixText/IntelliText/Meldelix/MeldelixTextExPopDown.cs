@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using TalnoZa;
+using TalnoZa.KurupiText.IntelliText;
 
 namespace TalnoZa.MeldelixText.IntelliText.Meldelix
 {

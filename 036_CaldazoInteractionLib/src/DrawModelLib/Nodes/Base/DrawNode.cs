@@ -129,6 +129,14 @@ namespace Caldazo.Interaction.Lib.DrawModelLib.Nodes.Base
         }
 
         /// <summary>
+        /// Typed enumeration of the children, so <c>foreach (var x in node)</c> yields DrawNode.
+        /// </summary>
+        public new System.Collections.Generic.IEnumerator<DrawNode> GetEnumerator()
+        {
+            return List.Cast<DrawNode>().GetEnumerator();
+        }
+
+        /// <summary>
         /// Children are detached before the list is emptied, so a cleared node leaves no child
         /// pointing back at it as its parent.
         /// </summary>

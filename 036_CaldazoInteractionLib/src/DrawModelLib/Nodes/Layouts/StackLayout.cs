@@ -16,7 +16,9 @@ namespace Caldazo.Interaction.Lib.DrawModelLib.Nodes.Layouts
         public enum Orientations
         {
             Vertical = 0,
-            Horizontal = 1
+            Horizontal = 1,
+            VERTICAL = Vertical,
+            HORIZONTAL = Horizontal
         }
 
         public StackLayout()

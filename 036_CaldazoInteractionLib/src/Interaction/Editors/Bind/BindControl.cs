@@ -89,6 +89,10 @@ namespace Caldazo.Interaction.Lib.Interaction.Editors.Bind
         private Action<TControl, TModel> _onInitializeAction;
         private Action<TControl, TModel> _onLoadAction;
         private Action<TControl, TModel> _onSaveAction;
+        /// <summary>
+        /// Adds a bound control to the BindHelper this one belongs to, so Bind can be chained.
+        /// </summary>
+        internal Action<IBindControlAccess<TModel>> _register;
 
         #endregion
 
@@ -213,6 +217,16 @@ namespace Caldazo.Interaction.Lib.Interaction.Editors.Bind
 
         #endregion
 
+        /// <summary>
+        /// Binds the next control on the same BindHelper, continuing the chain.
+        /// </summary>
+        public BindControl<TOtherControl, TModel> Bind<TOtherControl>(TOtherControl control)
+            where TOtherControl : Control
+        {
+            var bindControl = new BindControl<TOtherControl, TModel>(control) { _register = _register };
+            _register(bindControl);
+            return bindControl;
+        }
 
     }
 

@@ -19,7 +19,7 @@ namespace Caldazo.Interaction.Lib.Interaction.Editors.Bind
         public BindControl<TControl, TModel> Bind<TControl>(TControl control)
             where TControl : Control
         {
-            var bindControl = new BindControl<TControl, TModel>(control);
+            var bindControl = new BindControl<TControl, TModel>(control) { _register = _bindControlList.Add };
             _bindControlList.Add(bindControl);
             return bindControl;
         }

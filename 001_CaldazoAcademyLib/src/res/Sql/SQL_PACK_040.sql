@@ -1,0 +1,162 @@
+-- Visitors and loyalty awards: their tables and relations.
+CREATE TABLE VISITOR (
+            ID BIGINT NOT NULL,
+            VISITOR_TYPE INTEGER,
+            PERSON_ID BIGINT,
+            EXPIRATION_DATE TIMESTAMP,
+            STATUS INTEGER,
+            TEACHER_EMP_ID BIGINT,
+            DATE_INITIAL TIMESTAMP,
+            PRIMARY KEY (ID))
+#next#
+CREATE GENERATOR VISITOR_ID_GEN
+#next#
+CREATE TRIGGER BI_VISITOR_ID FOR VISITOR
+            ACTIVE BEFORE INSERT
+            POSITION 0
+            AS
+            BEGIN
+              IF (NEW.ID IS NULL) THEN
+                  NEW.ID = GEN_ID(VISITOR_ID_GEN, 1);
+            END
+#next#
+CREATE TABLE VISITOR_CLASS (
+            ID BIGINT NOT NULL,
+            TEACHER_ID BIGINT,
+            ACTIVITY_ID BIGINT,
+            ROOM_ID BIGINT,
+            STATUS INTEGER,
+            LEVEL_ID BIGINT,
+            CODE VARCHAR(250),
+            VACANCIES INTEGER,
+            OCCUPANCY INTEGER,
+            INITIAL_TIMETABLE TIMESTAMP,
+            FINAL_TIMETABLE TIMESTAMP,
+            DAY_OF_WEEK INTEGER,
+            COMMISSION DECIMAL(12, 2),
+            PRIMARY KEY (ID))
+#next#
+CREATE GENERATOR VISITOR_CLASS_ID_GEN
+#next#
+CREATE TRIGGER BI_VISITOR_CLASS_ID FOR VISITOR_CLASS
+            ACTIVE BEFORE INSERT
+            POSITION 0
+            AS
+            BEGIN
+              IF (NEW.ID IS NULL) THEN
+                  NEW.ID = GEN_ID(VISITOR_CLASS_ID_GEN, 1);
+            END
+#next#
+CREATE TABLE REL_VISITOR_CLASS (
+            ID BIGINT NOT NULL,
+            VISITOR_ID BIGINT,
+            VISITOR_CLASS_ID BIGINT,
+            SCHEME_ITEM_ID BIGINT,
+            PRIMARY KEY (ID))
+#next#
+CREATE GENERATOR REL_VISITOR_CLASS_ID_GEN
+#next#
+CREATE TRIGGER BI_REL_VISITOR_CLASS_ID FOR REL_VISITOR_CLASS
+            ACTIVE BEFORE INSERT
+            POSITION 0
+            AS
+            BEGIN
+              IF (NEW.ID IS NULL) THEN
+                  NEW.ID = GEN_ID(REL_VISITOR_CLASS_ID_GEN, 1);
+            END
+#next#
+CREATE TABLE REL_VISITOR_SCHEME (
+            ID BIGINT NOT NULL,
+            VISITOR_ID BIGINT,
+            SCHEME_ID BIGINT,
+            EXPIRATION_NOTICE INTEGER,
+            PAY TIMESTAMP,
+            INITIAL_DATE TIMESTAMP,
+            LOCK_DATE TIMESTAMP,
+            CANCEL_DATE TIMESTAMP,
+            RELEASE_DATE TIMESTAMP,
+            LOCKED SMALLINT,
+            DISCOUNT_BY_RULES DECIMAL(12, 2),
+            LAST_TOTAL_DISCOUNT DECIMAL(12, 2),
+            STATUS INTEGER,
+            PRIMARY KEY (ID))
+#next#
+CREATE GENERATOR REL_VISITOR_SCHEME_ID_GEN
+#next#
+CREATE TRIGGER BI_REL_VISITOR_SCHEME_ID FOR REL_VISITOR_SCHEME
+            ACTIVE BEFORE INSERT
+            POSITION 0
+            AS
+            BEGIN
+              IF (NEW.ID IS NULL) THEN
+                  NEW.ID = GEN_ID(REL_VISITOR_SCHEME_ID_GEN, 1);
+            END
+#next#
+CREATE TABLE REL_PUPIL_VISITOR (
+            ID BIGINT NOT NULL,
+            PUPIL_ID BIGINT,
+            VISITOR_ID BIGINT,
+            PRIMARY KEY (ID))
+#next#
+CREATE GENERATOR REL_PUPIL_VISITOR_ID_GEN
+#next#
+CREATE TRIGGER BI_REL_PUPIL_VISITOR_ID FOR REL_PUPIL_VISITOR
+            ACTIVE BEFORE INSERT
+            POSITION 0
+            AS
+            BEGIN
+              IF (NEW.ID IS NULL) THEN
+                  NEW.ID = GEN_ID(REL_PUPIL_VISITOR_ID_GEN, 1);
+            END
+#next#
+CREATE TABLE LOYALTY_AWARD (
+            ID BIGINT NOT NULL,
+            DESCRIPTION VARCHAR(250),
+            INTELLI_RESERVED VARCHAR(250),
+            AMOUNT DECIMAL(12, 2),
+            PRIMARY KEY (ID))
+#next#
+CREATE GENERATOR LOYALTY_AWARD_ID_GEN
+#next#
+CREATE TRIGGER BI_LOYALTY_AWARD_ID FOR LOYALTY_AWARD
+            ACTIVE BEFORE INSERT
+            POSITION 0
+            AS
+            BEGIN
+              IF (NEW.ID IS NULL) THEN
+                  NEW.ID = GEN_ID(LOYALTY_AWARD_ID_GEN, 1);
+            END
+#next#
+CREATE TABLE REL_PUPIL_LOYALTY_AWARD (
+            ID BIGINT NOT NULL,
+            PUPIL_ID BIGINT,
+            LOYALTY_AWARD_ID BIGINT,
+            PRIMARY KEY (ID))
+#next#
+CREATE GENERATOR REL_PUPIL_LOYALTY_AWARD_ID_GEN
+#next#
+CREATE TRIGGER BI_REL_PUPIL_LOYALTY_AWARD_ID FOR REL_PUPIL_LOYALTY_AWARD
+            ACTIVE BEFORE INSERT
+            POSITION 0
+            AS
+            BEGIN
+              IF (NEW.ID IS NULL) THEN
+                  NEW.ID = GEN_ID(REL_PUPIL_LOYALTY_AWARD_ID_GEN, 1);
+            END
+#next#
+CREATE TABLE REL_SCHEME_LOYALTY_AWARD (
+            ID BIGINT NOT NULL,
+            SCHEME_ID BIGINT,
+            LOYALTY_AWARD_ID BIGINT,
+            PRIMARY KEY (ID))
+#next#
+CREATE GENERATOR REL_SCHEME_LOYALTY_AWARD_ID_GEN
+#next#
+CREATE TRIGGER BI_REL_SCHEME_LOYALTY_AWARD_ID FOR REL_SCHEME_LOYALTY_AWARD
+            ACTIVE BEFORE INSERT
+            POSITION 0
+            AS
+            BEGIN
+              IF (NEW.ID IS NULL) THEN
+                  NEW.ID = GEN_ID(REL_SCHEME_LOYALTY_AWARD_ID_GEN, 1);
+            END
