@@ -14,16 +14,16 @@ namespace UpdateClient
         /// </summary>
         private static bool IsNamed(Process process, string processName)
         {
-            if (process.ProcessName.ToLower() == processName.ToLower())
-                return true;
             try
             {
+                if (process.ProcessName.ToLower() == processName.ToLower())
+                    return true;
                 string cmdline = "/proc/" + process.Id + "/cmdline";
                 return File.Exists(cmdline) && File.ReadAllText(cmdline).Split('\0')
                     .Any(arg => arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase)
                         && Path.GetFileNameWithoutExtension(arg.Replace('\\', '/')).ToLower() == processName.ToLower());
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is InvalidOperationException)
             {
                 // The process ended meanwhile.
                 return false;
