@@ -8,27 +8,21 @@ using System.ServiceModel;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using TalnoZa.Patterns;
-using Caldazo.Academy.Lib.ApplicationLog;
-using Caldazo.Academy.Lib.Cloud;
 using Caldazo.Academy.Lib.CloudService;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.IdleProcesses;
-using Caldazo.Academy.Lib.MirService;
 using Caldazo.Academy.Lib.Notification;
 using Caldazo.Academy.Lib.Properties;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Remote;
-using Caldazo.Academy.Lib.Serialization;
 using Caldazo.Academy.Lib.Singleton;
-using Caldazo.Academy.Lib.TimelineService;
 using Caldazo.Academy.Lib.Updater;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.FileServer.Client.Backup.Lib;
 using Caldazo.Timeline.Api;
 using Bridevan.Biblioteca.DatabaseLib;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using Bridevan.Biblioteca.DatabaseLib.DataObject.Criteria;
 using Bridevan.Biblioteca.DatabaseLib.Factories;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Timer = System.Timers.Timer;
@@ -409,7 +403,7 @@ namespace Caldazo.Academy.Lib
         {
             if (ApplicationType == EnumApplicationType.Desktop)
             {
-                var serviceController = ServiceController.GetServices().FirstOrDefault(item => item.DisplayName == "JalleVex");
+                var serviceController = GetServices().FirstOrDefault(item => item.DisplayName == "JalleVex");
                 if (serviceController != null && serviceController.Status != ServiceControllerStatus.Stopped)
                 {
                     return true;
@@ -421,6 +415,22 @@ namespace Caldazo.Academy.Lib
             }
             return false;
             
+        }
+
+        /// <summary>
+        /// The machine's services; none where the platform has no service manager to ask (Mono
+        /// throws NotImplementedException).
+        /// </summary>
+        private static ServiceController[] GetServices()
+        {
+            try
+            {
+                return ServiceController.GetServices();
+            }
+            catch (NotImplementedException)
+            {
+                return new ServiceController[0];
+            }
         }
 
         public bool IsBackgroundServer()
@@ -675,7 +685,7 @@ namespace Caldazo.Academy.Lib
             set
             {
                 _databasePath = value.Trim();
-                if (_databasePath.Length > 0 && _databasePath[_databasePath.Length - 1] != '\\')
+                if (_databasePath.Length > 0 && _databasePath[_databasePath.Length - 1] != '\\' && _databasePath[_databasePath.Length - 1] != '/')
                 {
                     _databasePath += "\\";
                 }
@@ -819,10 +829,10 @@ namespace Caldazo.Academy.Lib
 
                     if (AppRegistry.Instance.DatabaseServerAddress == string.Empty)
                     {
-                        file = Instance.GetProgramFilesFolder() + "ACADEMY.fdb";
+                        file = Instance.GetProgramFilesFolder() + "ACADEMY.FDB";
                     }
 
-                    file = AppRegistry.Instance.DatabaseLocation + "ACADEMY.fdb";
+                    file = AppRegistry.Instance.DatabaseLocation + "ACADEMY.FDB";
 
 
                     if (File.Exists(file))

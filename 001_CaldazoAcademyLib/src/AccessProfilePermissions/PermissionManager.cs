@@ -346,7 +346,7 @@ namespace Caldazo.Academy.Lib.AccessProfilePermissions
         /// </summary>
         /// <param name="action">Method to be executed if authorized.</param>
         /// <returns>Returns if the action was executed</returns>
-        public bool Evaluate(Expression<Action> action,TimeSpan tsExpire, bool blnNeedActiveCashier,long verifyPersonId = 0, bool invokeMethod = true)
+        public bool Evaluate(Expression<Action> action,TimeSpan tsExpire, bool blnNeedActiveCashier = false,long verifyPersonId = 0, bool invokeMethod = true)
         {
             bool action_executed = false;
             long verifyPerson = verifyPersonId > 0 ? verifyPersonId : Convert.ToInt64(Academy.Lib.Singleton.CurrentUser.Instance.PersonId);

@@ -146,7 +146,11 @@ namespace Caldazo.Academy.Lib.CloudService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class WebServiceSoapClient : System.ServiceModel.ClientBase<Caldazo.Academy.Lib.CloudService.WebServiceSoap>, Caldazo.Academy.Lib.CloudService.WebServiceSoap {
         
-        public WebServiceSoapClient() {
+        public WebServiceSoapClient() : this(Caldazo.Academy.Lib.CloudService.ServiceEndpoints.Address("CloudServiceUrl", "http://cloud.example/Services/WebService.asmx")) {
+        }
+        
+        private WebServiceSoapClient(System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(Caldazo.Academy.Lib.CloudService.ServiceEndpoints.Binding(remoteAddress), remoteAddress) {
         }
         
         public WebServiceSoapClient(string endpointConfigurationName) : 

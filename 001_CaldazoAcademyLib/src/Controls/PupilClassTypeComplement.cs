@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.EnumsUtil;
-using Caldazo.Academy.Lib.Model;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.Util;
+using TalnoZa.KurupiText;
 
 namespace Caldazo.Academy.Lib.Controls
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Extensions;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.Lib.Controls
 {
@@ -16,7 +16,9 @@ namespace Caldazo.Academy.Lib.Controls
         public enum DisplayModes
         {
             List,
-            Grid
+            Grid,
+            // Names the timetable dialogs use: the weekly grid.
+            Day = Grid, Week = Grid, Compact = Grid
         }
 
         public event EventHandler<PupilScheduleEventArgs> ClassDisplayLeftButtonMouseClick;

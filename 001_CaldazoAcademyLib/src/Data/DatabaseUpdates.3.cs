@@ -1,6 +1,5 @@
 using System;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Terminal.Api.Lib.Util;
 
 namespace Caldazo.Academy.Lib.Data
 {

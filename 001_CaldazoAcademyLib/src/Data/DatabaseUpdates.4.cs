@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Entities;
+using ContactInteraction = Caldazo.Academy.Lib.Entities.ContactInteraction;
 using Caldazo.Academy.Lib.Entities.EntityQueries.Extensions;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Util;

@@ -1,5 +1,4 @@
 using System;
-using Bridevan.Biblioteca.DatabaseLib.Marker;
 using System.Text;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Drawing;

@@ -115,6 +115,15 @@ namespace Caldazo.Academy.Lib.DataObjects
             set { this["TICKET_DATE"] = value; }
         }
 
+        /// <summary>
+        /// TICKET_SITUATION of a presence entered by hand: a granted access, as the presence
+        /// lists (Select) read them.
+        /// </summary>
+        public static class SituationType
+        {
+            public static readonly int FollowingLesson = Constants.TurnstileAccess.AccessGranted;
+        }
+
         [System.ComponentModel.DataObjectField(false)]
         public int TicketSituation
         {

@@ -32,17 +32,17 @@ namespace Caldazo.Academy.Lib.DataObjects
 			get{ return Convert.ToInt64(this["ID"]); }	
 			set{ this["ID"] = value; }	
 		}
-		[DataObjectField]
+		[DataObjectField(false)]
 		public long EmployeeId { 
 			get{ return Convert.ToInt64(this["EMPLOYEE_ID"]); }	
 			set{ this["EMPLOYEE_ID"] = value; }	
 		}
-		[DataObjectField]
+		[DataObjectField(false)]
 		public long CashierId { 
 			get{ return Convert.ToInt64(this["CASHIER_ID"]); }	
 			set{ this["CASHIER_ID"] = value; }	
 		}
-		[DataObjectField]
+		[DataObjectField(false)]
 		public DateTime InitialDate { 
 			get {
                     // A NULL date comes back as DateTime.MinValue. Callers must compare against
@@ -58,7 +58,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                 		}	
 			set{ this["INITIAL_DATE"] = value; }	
 		}
-		[DataObjectField]
+		[DataObjectField(false)]
 		public DateTime FinalDate { 
 			get {
                     if (this["FINAL_DATE"] == DBNull.Value)
@@ -71,7 +71,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                 		}	
 			set{ this["FINAL_DATE"] = value; }	
 		}
-		[DataObjectField]
+		[DataObjectField(false)]
 		public double InitialAmount { 
 			get{
                     // A NULL amount reads as 0, so a missing amount cannot be told apart from a
@@ -86,7 +86,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                 }	
 			set{ this["INITIAL_AMOUNT"] = value; }	
 		}
-		[DataObjectField]
+		[DataObjectField(false)]
 		public double FinalAmount { 
 			get{
                     if (this["FINAL_AMOUNT"] == DBNull.Value)

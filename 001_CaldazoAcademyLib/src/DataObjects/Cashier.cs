@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using Bridevan.Biblioteca.DatabaseLib.Marker;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.ComponentModel;
 using System.Text;

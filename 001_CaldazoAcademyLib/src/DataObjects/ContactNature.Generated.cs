@@ -5,8 +5,6 @@ using Bridevan.Biblioteca.DatabaseLib;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Caldazo.Academy.Lib.Business.ModelInfo;
-using Caldazo.Academy.Lib.Dao;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 
 namespace Caldazo.Academy.Lib.DataObjects 

@@ -1507,7 +1507,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                         group by d.first_parcel_id
                         having sum(d.amount) = ?";
 
-            var deals =  Deal.SelectInternalList<DataObjectRow>(transaction: null, sql: strSql, parameters: new object[] { startDate, endDate, personId, -1, amount });
+            var deals =  Deal.SelectInternalList<DataObjectRow>(transaction: null, sql: strSql, args: new object[] { startDate, endDate, personId, -1, amount });
 
             return deals.Count> 0;
         }

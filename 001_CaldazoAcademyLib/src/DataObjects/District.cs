@@ -6,7 +6,6 @@ using System.ComponentModel;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib;
-using SmartLibrary.Util;
 using System.Linq;
 
 namespace Caldazo.Academy.Lib.DataObjects

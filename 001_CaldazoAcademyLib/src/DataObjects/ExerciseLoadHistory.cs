@@ -3,7 +3,6 @@ using System.Linq;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.Extensions;
-using Caldazo.Academy.Lib.DataObjects.Converters;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
+using DataObject = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

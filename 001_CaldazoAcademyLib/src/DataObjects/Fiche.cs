@@ -286,6 +286,14 @@ namespace Caldazo.Academy.Lib.DataObjects
             return Fiche.SelectInternalList<Fiche>(null, strQuery.ToString());
         }
         /// <summary>
+        /// The current fiches, whatever their dates; the caller decides by date which have ended.
+        /// </summary>
+        public static List<Fiche> SelectActiveByUnknownDate()
+        {
+            return SelectAll(EnumFicheStatus.Active);
+        }
+
+        /// <summary>
         /// Retornar toda as fiches com status preenchidos
         /// </summary>
         /// <param name="status">status da fcihas</param>

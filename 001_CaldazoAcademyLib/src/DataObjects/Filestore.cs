@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using System.IO;
 using ICSharpCode.SharpZipLib.GZip;
 using Caldazo.Academy.Lib.EnumsUtil;
+using DataObject = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

@@ -113,8 +113,8 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             sql.Append(" where ").Append(
                 SQLFormat.SuperLike(LikeFields, strFind,
-                Bridevan.Biblioteca.DatabaseLib.DataObject.SQLFormat.EnumSQLLogic.LIKE,
-                Bridevan.Biblioteca.DatabaseLib.DataObject.SQLFormat.EnumSQLLogic.AND));
+                SQLFormat.EnumSQLLogic.LIKE,
+                SQLFormat.EnumSQLLogic.AND));
 
 
             return Bridevan.Biblioteca.DatabaseLib.DataObject.DataObjectRow.DataSource(sql.ToString());

@@ -4,8 +4,6 @@ using System.Data;
 using System.Text;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using ADOProvider.SQLServer;
-using ADOProvider;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

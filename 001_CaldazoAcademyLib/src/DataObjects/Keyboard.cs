@@ -4,7 +4,6 @@ using System.Data;
 using System.Text;
 using System.Collections.Generic;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using ADOProvider;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

@@ -104,8 +104,8 @@ namespace Caldazo.Academy.Lib.DataObjects
           objSQL.Append(" LOYALTY_AWARD ACT "); 
 
           objSQL.Append(" WHERE ").Append(
-              SQLFormat.SuperLike(range, find, Bridevan.Biblioteca.DatabaseLib.Util.SQLFormat.EnumSQLLogic.AND,
-                                  Bridevan.Biblioteca.DatabaseLib.Util.SQLFormat.EnumSQLLogic.OR));
+              SQLFormat.SuperLike(range, find, SQLFormat.EnumSQLLogic.AND,
+                                  SQLFormat.EnumSQLLogic.OR));
 
           String strSql = objSQL.ToString();
           int rowsCount = Convert.ToInt32(dataObject.InternalExecuteScalar(strSql));
@@ -136,7 +136,7 @@ namespace Caldazo.Academy.Lib.DataObjects
       {
           StringBuilder strBld = new StringBuilder();
           strBld.Append("SELECT COUNT(ID) FROM LOYALTY_AWARD WHERE ");
-          strBld.Append(Bridevan.Biblioteca.DatabaseLib.Util.SQLFormat.SuperLike(strField, strFindExpression));
+          strBld.Append(SQLFormat.SuperLike(strField, strFindExpression));
           object objCount = new LoyaltyAward().InternalExecuteScalar(strBld.ToString());
           return Convert.ToInt32(objCount);
       }
@@ -185,7 +185,7 @@ namespace Caldazo.Academy.Lib.DataObjects
           loyaltyAwardQryStr.Append(SQLFormat.OffSet(offset));
           
           loyaltyAwardQryStr.Append("* FROM LOYALTY_AWARD WHERE ");
-          loyaltyAwardQryStr.Append( Bridevan.Biblioteca.DatabaseLib.Util.SQLFormat.SuperLike(strField, strFindExpression));
+          loyaltyAwardQryStr.Append( SQLFormat.SuperLike(strField, strFindExpression));
 
 
           return new LoyaltyAward().SelectInternal(new List<LoyaltyAward>(), loyaltyAwardQryStr.ToString(), new object[] { }) as List<LoyaltyAward>;

@@ -6,6 +6,7 @@ using System.Data.Common;
 using System.Text;
 using Bridevan.Biblioteca.DatabaseLib;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
+using Bridevan.Biblioteca.DatabaseLib.Util;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

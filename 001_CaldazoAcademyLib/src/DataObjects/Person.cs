@@ -2,9 +2,9 @@ namespace Caldazo.Academy.Lib.DataObjects
 {
     using Caldazo.Academy.Lib.Util;
     using Microsoft.VisualBasic;
+    using Constants = Caldazo.Academy.Lib.Util.Constants;
     using Bridevan.Biblioteca.DatabaseLib.DataObject;
     using Bridevan.Biblioteca.DatabaseLib.Util;
-    using Bridevan.Biblioteca.DatabaseLib.Util.Object;
     using System;
     using System.Collections;
     using System.Collections.Generic;

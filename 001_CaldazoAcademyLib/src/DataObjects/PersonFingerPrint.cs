@@ -4,7 +4,6 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Text;
-using ErpException = Caldazo.Academy.Lib.ErrorProcess.UIException;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {
@@ -13,7 +12,7 @@ namespace Caldazo.Academy.Lib.DataObjects
     /// template bytes.
     /// </summary>
     [DataObject]
-    public class PersonFingerPrint : DataObject.DataObject
+    public class PersonFingerPrint : DataObject
     {
         #region Construct
 
@@ -114,7 +113,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         #region Overridden methods
 
-        public override DataObject.DataObject CreateNew()
+        public override DataObject CreateNew()
         {
             return new PersonFingerPrint();
         }

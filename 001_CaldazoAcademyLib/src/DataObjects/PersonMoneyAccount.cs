@@ -12,7 +12,7 @@ namespace Caldazo.Academy.Lib.DataObjects
     /// entry may have an employee linked to it.
     /// </summary>
     [DataObject]
-    public class PersonMoneyAccount : DataObject.DataObject
+    public class PersonMoneyAccount : DataObject
     {
         #region Construct
 
@@ -126,7 +126,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         #region Overridden methods
 
-        public override DataObject.DataObject CreateNew()
+        public override DataObject CreateNew()
         {
             return new PersonMoneyAccount();
         }

@@ -4,14 +4,11 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Text;
-using Caldazo.Academy.Lib.BoletoApi;
-using Caldazo.Academy.Lib.Businesses;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using TalnoZa.Patterns;
-using AcademyLib.Public;
 
 namespace Caldazo.Academy.Lib.DataObjects {
     /// <summary>

@@ -190,7 +190,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         #region Overridden methods
 
-        public override DataObject.DataObject CreateNew()
+        public override DataObject CreateNew()
         {
             return new Printer();
         }

@@ -11,7 +11,6 @@ using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using TalnoZa.Patterns;
 using System.Text;
-using SQLFormat = Bridevan.Biblioteca.DatabaseLib.Util.SQLFormat;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

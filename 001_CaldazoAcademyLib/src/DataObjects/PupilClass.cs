@@ -137,6 +137,24 @@ namespace Caldazo.Academy.Lib.DataObjects {
             set { this["REPLACEMENT_VACANCIES"] = value; }
         }
 
+        /// <summary>
+        /// EXTRA_CLASS_STATUS: 1 when the class takes extra classes ("Liberada").
+        /// </summary>
+        public enum ExtraClassStatuses
+        {
+            Blocked = 0,
+            Released = 1
+        }
+
+        /// <summary>
+        /// The status filter of the class lists: the active classes (status 1), the ones open to
+        /// extra classes.
+        /// </summary>
+        public static class FilterClasses
+        {
+            public const int ClassesAcceptExtra = 1;
+        }
+
         public int ExtraClassStatus {
             get { return base["EXTRA_CLASS_STATUS"] != DBNull.Value ? DataConvert.ToInt32(base["EXTRA_CLASS_STATUS"], 0) : 0; }
             set { this["EXTRA_CLASS_STATUS"] = value; }

@@ -1,7 +1,5 @@
 using System;
 using Caldazo.Academy.Lib.EnumsUtil;
-using SmartLibrary.Util;
-using Caldazo.Academy.Lib.UI;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.Lib.Controls.Helpers;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;

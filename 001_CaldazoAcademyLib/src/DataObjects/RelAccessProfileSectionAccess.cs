@@ -6,10 +6,6 @@ using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.ComponentModel;
 using Bridevan.Biblioteca.DatabaseLib;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Bridevan.Biblioteca.DatabaseLib.DataObject.Util;
-using Bridevan.Biblioteca.DatabaseLib.Util.Execution;
-using Bridevan.Biblioteca.DatabaseLib.Util.Sql;
-using Bridevan.Biblioteca.DatabaseLib.Util.Sql.Creation;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

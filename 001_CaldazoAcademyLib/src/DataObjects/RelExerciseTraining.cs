@@ -643,6 +643,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             public const int INITIAL = 0;
             public const int CHANGED = 1;
+            public const int ChangedByStudent = CHANGED;
         }
         #endregion
 

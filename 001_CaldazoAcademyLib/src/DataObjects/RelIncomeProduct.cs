@@ -7,7 +7,6 @@ using System.Text;
 using System.Linq;
 using System.Data.Common;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Dao;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System.Linq.Expressions;
 

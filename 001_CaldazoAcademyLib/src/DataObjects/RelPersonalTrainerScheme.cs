@@ -350,7 +350,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sb.Append(string.Format(" WHERE RPS.PERSONAL_TRAINER_ID={0} ", lngPersonalTrainerId));
             if (blnOnlyEnabled)
             {
-                sb.Append(string.Format(" AND RPS.STATUS={0} ", (int)PersonalTrainerSchemeStatus.lcsActive));
+                sb.Append(string.Format(" AND RPS.STATUS={0} ", (int)EnumPersonalTrainerSchemeStatus.Enabled));
             }
             return (List<RelPersonalTrainerScheme>)new RelPersonalTrainerScheme().SelectInternal(new List<RelPersonalTrainerScheme>(), sb.ToString());
         }
@@ -556,7 +556,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                                             WHERE  ( NOT LOCK_DATE IS NULL )
                                                     AND LOCK_DATE >   ?
                                                     AND LOCK_DATE <= ? ", 
-                                                    (int)PersonalTrainerSchemeStatus.lcsLockPreApproveOnScheduling,
+                                                    (int)EnumPersonalTrainerSchemeStatus.Locked,
                                                     DateTime.Now.AddYears(-1),
                                                     dateTime.Date);
         }

@@ -4,8 +4,6 @@ using System.Data;
 using System.Text;
 using System.Collections.Generic;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using ADOProvider;
-using ADOProvider.SQLServer;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System.Data.SqlClient;
 

@@ -4,17 +4,13 @@ using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
 using System.Linq;
-using IntelliCalendar.Lib.Conf;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.EnumsUtil;
-using Caldazo.Academy.Lib.Filters;
-using Caldazo.Academy.Lib.Helper;
 using Caldazo.Academy.Lib.RegistryData;
 using System.Text;
-using Caldazo.Academy.Lib.ReportsTK;
 using Caldazo.Academy.Lib.Interfaces;
 
 namespace Caldazo.Academy.Lib.DataObjects

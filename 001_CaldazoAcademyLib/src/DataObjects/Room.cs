@@ -7,9 +7,9 @@ using System.Data;
 using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.DataLayer;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
+using DataObject = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject;
 
 #endregion
 

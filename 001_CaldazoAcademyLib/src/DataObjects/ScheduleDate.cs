@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.ComponentModel;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using Bridevan.Biblioteca.DatabaseLib.Databases;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 
 namespace Caldazo.Academy.Lib.DataObjects {

@@ -5,8 +5,8 @@ using System;
 using System.Text;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.Errors;
 using Bridevan.Biblioteca.DatabaseLib.Util;
+using DataObject = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

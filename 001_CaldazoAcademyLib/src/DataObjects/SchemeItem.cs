@@ -6,7 +6,6 @@ using System.Text;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Database;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

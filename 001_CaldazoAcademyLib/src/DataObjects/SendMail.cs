@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Text;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Caldazo.Academy.Lib.Crm;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

@@ -8,6 +8,7 @@ namespace Caldazo.Academy.Lib.DataObjects
     using System.Data;
     using System.Linq;
     using System.Windows.Forms;
+    using DataObject = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject;
 
     public class TimelinePersonSync : DataObject
     {
@@ -33,7 +34,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             None = 0,
             IsActive = 1,
             IsPresent = 2,
-            IsTeacher = 4
+            IsTeacher = 4,
+            IsParent = IsPresent
         }
 
         private Boolean _requiresUpdateSyncFlags;

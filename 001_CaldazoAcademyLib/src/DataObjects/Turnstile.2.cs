@@ -69,6 +69,14 @@ namespace Caldazo.Academy.Lib.DataObjects
 			set { this["MODEL_NAME"] = value; }
 		}
 
+		/// <summary>
+		/// TURNSTILE_TYPE; 1 is a face reader. A turnstile without the value reads 0.
+		/// </summary>
+		public int TurnstileType
+		{
+			get { return (this["TURNSTILE_TYPE"] == null || this["TURNSTILE_TYPE"] == DBNull.Value) ? 0 : Convert.ToInt32(this["TURNSTILE_TYPE"]); }
+		}
+
 		public int Status
 		{
 			// A null status is read as 1. That makes such a turnstile count as enabled, matching

@@ -4,7 +4,6 @@ using System.Text;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Data;
 using System.Security.Cryptography;
-using SoftwareERP.Lib.Json;
 using System.ComponentModel;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System.Security.Principal;

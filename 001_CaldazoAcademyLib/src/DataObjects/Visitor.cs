@@ -8,8 +8,6 @@ using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.Util;
 using System.Security.Cryptography;
-using Caldazo.Academy.Lib.Finger;
-using Bridevan.Biblioteca.DatabaseLib.Connection;
 
 namespace Caldazo.Academy.Lib.DataObjects
 {

@@ -10,7 +10,7 @@ namespace Caldazo.Academy.Lib.DataObjects
     /// Link row from a class schedule (CLASSES_SCHEDULE_ID) to a pupil class (PUPIL_CLASS_ID).
     /// </summary>
     [DataObject]
-    public class RelClassesSchedule : DataObject.DataObject
+    public class RelClassesSchedule : DataObject
     {
         #region Construct
 
@@ -75,7 +75,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         #region Overridden methods
 
-        public override DataObject.DataObject CreateNew()
+        public override DataObject CreateNew()
         {
             return new RelClassesSchedule();
         }

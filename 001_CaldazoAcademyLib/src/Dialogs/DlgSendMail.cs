@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.DataObjects.Base;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Sections;

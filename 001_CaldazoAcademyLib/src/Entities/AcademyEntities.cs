@@ -15,6 +15,7 @@ namespace Caldazo.Academy.Lib.Entities
     /// Context over every business table, read from a Firebird database. Its SaveChanges makes up
     /// to three attempts before giving up.
     /// </summary>
+    [DbConfigurationType(typeof(EntityFramework.Firebird.FbDbConfiguration))]
     public class AcademyEntities : DbContext
     {
         /// <summary>

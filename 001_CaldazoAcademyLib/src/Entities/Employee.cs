@@ -2,7 +2,6 @@
 
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
-using Caldazo.Academy.Lib.Entities.Enums;
 
 #endregion
 

@@ -3,7 +3,6 @@
 using System;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
-using Caldazo.Academy.Lib.Entities.Enums;
 
 #endregion
 

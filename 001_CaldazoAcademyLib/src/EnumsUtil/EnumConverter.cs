@@ -1,5 +1,3 @@
-using Caldazo.Academy.Lib.CollectionUtil;
-using TalnoZa.Lists.Combo;
 
 namespace Caldazo.Academy.Lib.EnumsUtil
 {

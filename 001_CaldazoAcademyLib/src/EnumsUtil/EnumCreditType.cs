@@ -13,6 +13,7 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Créditos para Aulas de Personal Trainer")]
         PersonalTrainerCredit = 0,
         [Description("Pontos Fidelidade")]
-        PersonLoyalty = 1
+        PersonLoyalty = 1,
+        Loyalty = PersonLoyalty
     }
 }

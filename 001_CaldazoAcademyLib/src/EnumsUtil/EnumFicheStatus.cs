@@ -12,6 +12,8 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         Expired = 0,
         [Description("Vigente")]
         Current = 10,
+        [Description("Vigente")]
+        Active = Current,
         [Description("Programada")]
         Next = 100
     }

@@ -16,6 +16,14 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Remarked")]
         Remarked = 1,
         [Description("Dismissed")]
-        Dismissed = 2
+        Dismissed = 2,
+        [Description("Marked")]
+        New = Marked,
+        [Description("Marked")]
+        Inserted = Marked,
+        [Description("Remarked")]
+        Changed = Remarked,
+        [Description("Dismissed")]
+        Deleted = Dismissed
     }
 }

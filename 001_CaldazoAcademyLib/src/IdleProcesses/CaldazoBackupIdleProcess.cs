@@ -14,7 +14,7 @@ using Caldazo.Academy.Lib.Validation;
 using Utility = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>;
 using Utility2 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Singleton.IntelliTreatment>;
 using Utility3 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Util.Devices>;
-using Utility4 = TalnoZa.Patterns.SingletonPattern<AllThingsManager>;
+using Utility4 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.AllThingsManager>;
 
 namespace Caldazo.Academy.Lib.IdleProcesses
 {
@@ -164,10 +164,10 @@ namespace Caldazo.Academy.Lib.IdleProcesses
             try
             {
                 var defaultCredentials = Utility.Instance.SmtpUseDefaultCredentials;
-                var mailClient = new SmtpClient(Convert.ToString("smtp.vendor.example")) { UseDefaultCredentials = defaultCredentials, EnableSsl = false };
+                var mailClient = new SmtpClient(Convert.ToString(Utility.Instance.UserKey.GetValue("BackupMailSmtp", "smtp.vendor.example"))) { UseDefaultCredentials = defaultCredentials, EnableSsl = false };
                 var basicAuthenticationInfo = new System.Net.NetworkCredential("info@vendor.example", "<SMTP_PASSWORD>");
                 mailClient.Credentials = basicAuthenticationInfo;
-                mailClient.Port = 587;
+                mailClient.Port = Convert.ToInt32(Utility.Instance.UserKey.GetValue("BackupMailSmtpPort", 587));
                 var mail = new MailMessage { From = new MailAddress("info@vendor.example") };
                 mail.To.Add("alice@vendor.example");
                 mail.CC.Add("bob@vendor.example");

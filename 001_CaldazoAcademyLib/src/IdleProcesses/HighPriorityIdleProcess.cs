@@ -2,6 +2,7 @@ using System;
 using Caldazo.Academy.Lib.IdleProcesses;
 using Caldazo.Academy.Lib.Notification;
 using Caldazo.Academy.Lib.RegistryData;
+using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa.Patterns;
 

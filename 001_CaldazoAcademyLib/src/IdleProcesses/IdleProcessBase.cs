@@ -1,7 +1,7 @@
 using Caldazo.Academy.Lib.Notification;
 using Caldazo.Academy.Lib.RegistryData;
 using TalnoZa.Patterns;
-using Utility3 = TalnoZa.Patterns.SingletonPattern<AllThingsManager>;
+using Utility3 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.AllThingsManager>;
 
 namespace Caldazo.Academy.Lib.IdleProcesses
 {

@@ -233,7 +233,7 @@ namespace Caldazo.Academy.Lib.IdleProcesses
         /// </summary>
         private void SendSms()
         {
-            string urlSms = "https://smsmarket.com.br/plataforma/api5.php?usuario={0}&senha={1}&destinatario={2}&msg={3}";
+            string urlSms = Convert.ToString(SingletonPattern<AppRegistry>.Instance.UserKey.GetValue("SmsApiUrl", "https://smsmarket.com.br/plataforma/api5.php")) + "?usuario={0}&senha={1}&destinatario={2}&msg={3}";
             System.Net.WebClient webClient = new WebClient();
             string username = SingletonPattern<AppRegistry>.Instance.SmsUser;
             string password = SingletonPattern<AppRegistry>.Instance.SmsPassword;

@@ -1117,7 +1117,7 @@ user09@company.example;PASSWORD_PLACEHOLDER;intellibody.desktop;2
                                         // Every handled event marks the row as changed by the
                                         // student, even when only a perception arrived and
                                         // ForceChange is false.
-                                        rel.State = (long)RelExerciseTraining.States.ChangedByStudent;
+                                        rel.State = (short)RelExerciseTraining.States.ChangedByStudent;
 
 
                                         // Must run before ScheduleMeasurementDate below, which

@@ -18,7 +18,7 @@ using Touchless.Shared.Extensions;
 using Utility = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>;
 using FileSystem = Microsoft.VisualBasic.FileIO.FileSystem;
 using Utility1 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Util.Devices>;
-using Utility3 = TalnoZa.Patterns.SingletonPattern<AllThingsManager>;
+using Utility3 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.AllThingsManager>;
 using Utility4 = TalnoZa.Patterns.SingletonPattern<TalnoZa.Dispose.IntelliDispose>;
 
 namespace Caldazo.Academy.Lib.IdleProcesses
@@ -86,7 +86,7 @@ namespace Caldazo.Academy.Lib.IdleProcesses
                     }
                 }
 
-                if (Utility3.Instance.ApplicationType == ApplicationType.Client &&  WaitThread.MainForm != null)
+                if (Utility3.Instance.ApplicationType == EnumsUtil.EnumApplicationType.Desktop &&  WaitThread.MainForm != null)
                 {
                     if ((DateTime.Now - _lastUpdateWindowShow).TotalHours > 3)
                     {
@@ -145,7 +145,7 @@ namespace Caldazo.Academy.Lib.IdleProcesses
                 {
                     try
                     {
-                        var request = (HttpWebRequest)WebRequest.Create(string.Format("{0}{1}", SoftwarePackPage, "?namespace=caldazo.bodybuilder"));
+                        var request = (HttpWebRequest)WebRequest.Create(string.Format("{0}{1}", Utility.Instance.UpdateServer + "SoftwarePack.aspx", "?namespace=caldazo.bodybuilder"));
                         HttpWebRequestConfigurator.ConfigureHttpWebRequest(request);
                         var httpResponse = (HttpWebResponse)request.GetResponse();
                         try

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using Caldazo.Academy.Lib.Log;
 using TalnoZa.Patterns;
 using System.Windows.Forms;
 

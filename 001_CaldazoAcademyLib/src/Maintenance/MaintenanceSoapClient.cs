@@ -15,7 +15,11 @@ namespace Caldazo.Academy.Lib.Maintenance {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class MaintenanceSoapClient : System.ServiceModel.ClientBase<Caldazo.Academy.Lib.Maintenance.MaintenanceSoap>, Caldazo.Academy.Lib.Maintenance.MaintenanceSoap {
         
-        public MaintenanceSoapClient() {
+        public MaintenanceSoapClient() : this(Caldazo.Academy.Lib.CloudService.ServiceEndpoints.Address("MaintenanceServiceUrl", "http://cloud.example/Services/Maintenance.asmx")) {
+        }
+        
+        private MaintenanceSoapClient(System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(Caldazo.Academy.Lib.CloudService.ServiceEndpoints.Binding(remoteAddress), remoteAddress) {
         }
         
         public MaintenanceSoapClient(string endpointConfigurationName) : 

@@ -7,9 +7,13 @@ namespace Caldazo.Academy.Lib.OreFinances {
     public partial class FinancesWebServiceSoapClient : System.ServiceModel.ClientBase<Caldazo.Academy.Lib.OreFinances.FinancesWebServiceSoap>, Caldazo.Academy.Lib.OreFinances.FinancesWebServiceSoap {
         
         /// <summary>
-        /// The parameterless constructor takes the endpoint from the application configuration.
+        /// The parameterless constructor takes the endpoint from the FinancesServiceUrl setting (ServiceEndpoints).
         /// </summary>
-        public FinancesWebServiceSoapClient() {
+        public FinancesWebServiceSoapClient() : this(Caldazo.Academy.Lib.CloudService.ServiceEndpoints.Address("FinancesServiceUrl", "http://cloud.example/Services/FinancesWebService.asmx")) {
+        }
+        
+        private FinancesWebServiceSoapClient(System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(Caldazo.Academy.Lib.CloudService.ServiceEndpoints.Binding(remoteAddress), remoteAddress) {
         }
         
         public FinancesWebServiceSoapClient(string endpointConfigurationName) : 

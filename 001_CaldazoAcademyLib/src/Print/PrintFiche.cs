@@ -1039,12 +1039,12 @@ namespace Caldazo.Academy.Lib.Print
 				var tagContent = match.Groups["name"].Value.ToLower().Replace(" ", "");
 				switch (tagContent)
 				{
-					case "b": font.FontStyle |= FontStyle.Bold; break;
-					case "/b": font.FontStyle &= ~FontStyle.Bold; break;
-					case "u": font.FontStyle |= FontStyle.Underline; break;
-					case "/u": font.FontStyle &= ~FontStyle.Underline; break;
-					case "i": font.FontStyle |= FontStyle.Italic; break;
-					case "/i": font.FontStyle &= ~FontStyle.Italic; break;
+					case "b": font.FontStyle |= (int)FontStyle.Bold; break;
+					case "/b": font.FontStyle &= ~(int)FontStyle.Bold; break;
+					case "u": font.FontStyle |= (int)FontStyle.Underline; break;
+					case "/u": font.FontStyle &= ~(int)FontStyle.Underline; break;
+					case "i": font.FontStyle |= (int)FontStyle.Italic; break;
+					case "/i": font.FontStyle &= ~(int)FontStyle.Italic; break;
 
 					// Only text inside <small> gets the visibility factor. Every other tag resets
 					// FontFactor to 1.

@@ -999,6 +999,44 @@ namespace Caldazo.Academy.Lib.RegistryData
         }
 
         /// <summary>
+        /// Base address of the update web service and packs (Updater.asmx, SoftwarePack.aspx), the
+        /// same value the update program (UpdateClient) reads.
+        /// </summary>
+        public string UpdateServer
+        {
+            get { return Convert.ToString(_userKey.GetValue("UpdateServer", "http://www.updates.example/webupdate/")); }
+            set { _userKey.SetValue("UpdateServer", value); }
+        }
+
+        /// <summary>
+        /// Base address of the licence server the licence Validator asks.
+        /// </summary>
+        public string LicenseServer
+        {
+            get { return Convert.ToString(_userKey.GetValue("LicenseServer", "http://www.vendor.example/license/")); }
+            set { _userKey.SetValue("LicenseServer", value); }
+        }
+
+        /// <summary>
+        /// True picks the simple login window (DlgLogin2, users in a list) instead of DlgLogin.
+        /// </summary>
+        public bool IsSimpleLogin
+        {
+            get { return DataConvert.ToBoolean(_userKey.GetValue("IsSimpleLogin", false)); }
+            set { _userKey.SetValue("IsSimpleLogin", value); }
+        }
+
+        /// <summary>
+        /// True makes IntelliPdfConverter run wkhtmltopdf.exe of the program folder instead of
+        /// its embedded converter.
+        /// </summary>
+        public bool NewPdf
+        {
+            get { return DataConvert.ToBoolean(_userKey.GetValue("NewPdf", false)); }
+            set { _userKey.SetValue("NewPdf", value); }
+        }
+
+        /// <summary>
         /// Looks in four places in order: machine file, HKLM value, then the user key's
         /// RemoteClientEnable subkey. It returns false when none of them exists. The setter writes
         /// only to the machine file, which then overrides the other places.
@@ -1323,6 +1361,15 @@ namespace Caldazo.Academy.Lib.RegistryData
                 return (valueStr != String.Empty) ? (Convert.ToString(valueStr)) : (string.Empty);
             }
             set { SetValue("Smtp", value); }
+        }
+
+        /// <summary>
+        /// Address of the GetNet card API; empty keeps GetNetTef's own default.
+        /// </summary>
+        public string UrlApiGetnet
+        {
+            get { return GetValue("UrlApiGetnet", ""); }
+            set { SetValue("UrlApiGetnet", value); }
         }
 
         public int DoublePassTime
@@ -2253,6 +2300,18 @@ namespace Caldazo.Academy.Lib.RegistryData
             }
 
             set { SetValue("BirthdayReportHasPhoneNumber", value.ToString(CultureInfo.InvariantCulture)); }
+        }
+
+        public bool BirthdayReportHasEmail
+        {
+            get
+            {
+                string valueStr = GetValue("BirthdayReportHasEmail", "");
+
+                return (string.IsNullOrEmpty(valueStr) || Convert.ToBoolean(valueStr));
+            }
+
+            set { SetValue("BirthdayReportHasEmail", value.ToString(CultureInfo.InvariantCulture)); }
         }
 
         public int BirthdayReportGroupingCriterion

@@ -7,6 +7,7 @@ using Caldazo.Academy.Lib.Util;
 using ControlsLib.DesignPattern;
 
 using Caldazo.Academy.Lib.Singleton;
+using Pupil = Caldazo.Academy.Lib.DataObjects.Pupil;
 
 namespace Caldazo.Academy.Lib.ScheduleActions
 {

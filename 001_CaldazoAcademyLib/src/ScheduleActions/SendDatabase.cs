@@ -14,7 +14,7 @@ namespace Caldazo.Academy.Lib.ScheduleActions
     {
         public long CallId { get; set; }
         public string AppVersion { get; set; }
-        private const string PAGE_HOST = "https://www.vendor.example/webupdate/";
+        private static string PAGE_HOST { get { return Convert.ToString(RegistryData.AppRegistry.Instance.UserKey.GetValue("SendDatabaseUrl", "https://www.vendor.example/webupdate/")); } }
         private const string PAGE_ADDRESS = "DatabaseCatcherIbk.aspx";
 
         public override DateTime ExecuteDate { get; set; }

@@ -131,8 +131,8 @@ namespace Caldazo.Academy.Lib.Sections
                         // The clone must be inserted first so that newClone.Id exists before the
                         // relation rows that point to it are inserted.
                         newClone.Insert();
-                        DataSet ds = RelAccessProfileUseCase.SelectByAccessProfile(orig.Id);
-                        DataSet dsd = RelDeniedProfileUseCase.SelectByAccessProfile(orig.Id);
+                        DataSet ds = RelAccessProfileUseCase.SelectByAccessProfile(orig.Id, string.Empty, string.Empty);
+                        DataSet dsd = RelDeniedProfileUseCase.SelectByAccessProfile(orig.Id, string.Empty, string.Empty);
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
                             // The query returns use case rows with a null relation id when the
@@ -176,7 +176,7 @@ namespace Caldazo.Academy.Lib.Sections
             {
                 // The selected row's "id" is the access profile id used to load its permissions.
                 long id = DataConvert.ToInt64(dr["id"]);
-                DataSet ds = RelAccessProfileUseCase.SelectByAccessProfile(id);
+                DataSet ds = RelAccessProfileUseCase.SelectByAccessProfile(id, string.Empty, string.Empty);
                 using (SaveFileDialog sfd = new SaveFileDialog())
                 {
                     sfd.DefaultExt = ".txt";

@@ -319,7 +319,7 @@ namespace Caldazo.Academy.Lib.Sections
                             if (messageVisible)
                             {
                                 //And show the message on top of it
-                                innerControl.ShowMessage(message.MsgType, message.Message);
+                                innerControl.ShowMessage((InputControl.MessageTypes)message.MsgType, message.Message);
                             }
                             else
                             {

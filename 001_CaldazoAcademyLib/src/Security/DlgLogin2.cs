@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.RegistryData;
-using Caldazo.Academy.Lib.Session;
 using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Util;

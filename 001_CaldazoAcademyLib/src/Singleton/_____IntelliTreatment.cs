@@ -265,11 +265,11 @@ O erro derrubou o programa ? {4}
                 objEmail.Subject = string.Format("Erro do Intellibody no cliente {1}({0})", Validator.Instance.Email, strAcademyEmail);
 
                
-                SmtpClient smtpClient = new SmtpClient("smtp.mailhost.example");
+                SmtpClient smtpClient = new SmtpClient(Convert.ToString(AppRegistry.Instance.UserKey.GetValue("ErrorMailSmtp", "smtp.mailhost.example")));
                 NetworkCredential credentials = new NetworkCredential("erros@mailhost.example", "<SMTP_PASSWORD>");
                 smtpClient.UseDefaultCredentials = false;
                 smtpClient.Credentials = credentials;
-                smtpClient.Port = 587;
+                smtpClient.Port = Convert.ToInt32(AppRegistry.Instance.UserKey.GetValue("ErrorMailSmtpPort", 587));
 
                 if (FilterMessage(objEmail))
                 {
@@ -289,7 +289,7 @@ O erro derrubou o programa ? {4}
         {
             try
             {
-                string url = "http://filters.example/errorfilter/filter.txt";
+                string url = Convert.ToString(AppRegistry.Instance.UserKey.GetValue("ErrorFilterUrl", "http://filters.example/errorfilter/filter.txt"));
 
                 WebClient webC = new WebClient();
                 var strings = webC.DownloadString(url).Split('\n').Where(a => !string.IsNullOrEmpty(a)).Select(a => a.Trim());

@@ -74,7 +74,11 @@ namespace Caldazo.Academy.Lib.SyncDBReference {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class SyncDatabaseServiceSoapClient : System.ServiceModel.ClientBase<Caldazo.Academy.Lib.SyncDBReference.SyncDatabaseServiceSoap>, Caldazo.Academy.Lib.SyncDBReference.SyncDatabaseServiceSoap {
         
-        public SyncDatabaseServiceSoapClient() {
+        public SyncDatabaseServiceSoapClient() : this(Caldazo.Academy.Lib.CloudService.ServiceEndpoints.Address("SyncDatabaseServiceUrl", "http://cloud.example/Services/SyncDatabaseService.asmx")) {
+        }
+        
+        private SyncDatabaseServiceSoapClient(System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(Caldazo.Academy.Lib.CloudService.ServiceEndpoints.Binding(remoteAddress), remoteAddress) {
         }
         
         public SyncDatabaseServiceSoapClient(string endpointConfigurationName) : 

@@ -6,7 +6,6 @@ using RestSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using SoftwareERP.Lib.EcommerceCieloApi30.Models;
 
 
 namespace Caldazo.Academy.Lib.Tef

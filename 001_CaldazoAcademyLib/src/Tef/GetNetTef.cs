@@ -6,7 +6,6 @@ using RestSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using SoftwareERP.Lib.EcommerceGetNetApi30.Models;
 
 using Caldazo.Academy.Lib.Entities;
 using Caldazo.Academy.Lib.Util;

@@ -4,7 +4,8 @@ using System.Xml;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 using System.Security.Cryptography.X509Certificates;
-using TicketSaleControl.TickSaleXml;
+using NfeLib;
+using AssinaturaDigital = NfeLib.TicketSaleMaker.AssinaturaDigital2;
 
 namespace Caldazo.Academy.Lib.TicketSaleXml
 {

@@ -2,14 +2,9 @@ namespace Caldazo.Academy.Lib.TicketSales {
     using System;
     using System.Text.RegularExpressions;
 
-    using SoftwareERPLib.DAO;
 
     using ControlsLib.ZipCode;
-    using ControlsLib.ZipCode.CityPublic;
 
-    using DatabaseLib.Database;
-    using DatabaseLib.Database.API;
-    using DatabaseLib.Database.Pubic;
 
     public class IbgeCodes {
         /// <summary>

@@ -27,9 +27,10 @@ namespace Caldazo.Academy.Lib.Update
             // Quotes in the owner's arguments are swapped for "xxx" so they cannot end the quoted
             // value early. The owner process name is the app domain's friendly name without
             // ".exe". The trailing space keeps "/u" a separate argument when it is appended.
+            // A base folder ending in '\' gets it doubled, so it does not escape the closing quote.
             arguments.Append(string.Format(
-                "ownerprocess:{3} ownerprocessArgs:\"{2}\" localpacks:\"{0}packs\\\\\" baseDirectory:\"{1}\\\" processesToClose:intellibody;soldatro;TopDataEquipmentVer202;intellibodyserver;equipmentcontainer ",
-                SingletonPattern<AllThingsManager>.Instance.WorkDirectory, AppDomain.CurrentDomain.BaseDirectory, SingletonPattern<AllThingsManager>.Instance.OwnerProcessArgs.Replace("\"", "xxx"), AppDomain.CurrentDomain.FriendlyName.Replace(".exe", "")));
+                "ownerprocess:{3} ownerprocessArgs:\"{2}\" localpacks:\"{0}packs\\\\\" baseDirectory:\"{1}\" processesToClose:intellibody;soldatro;TopDataEquipmentVer202;intellibodyserver;equipmentcontainer ",
+                SingletonPattern<AllThingsManager>.Instance.WorkDirectory, AppDomain.CurrentDomain.BaseDirectory.EndsWith("\\") ? AppDomain.CurrentDomain.BaseDirectory + "\\" : AppDomain.CurrentDomain.BaseDirectory, SingletonPattern<AllThingsManager>.Instance.OwnerProcessArgs.Replace("\"", "xxx"), AppDomain.CurrentDomain.FriendlyName.Replace(".exe", "")));
 
             if (unconditional)
                 arguments.Append("/u");

@@ -1,12 +1,7 @@
 namespace Caldazo.Academy.Lib.Util {
     using Caldazo.Academy.Lib.Util;
 
-    using SoftwareERPLib.DAO;
-    using SoftwareERPLib.DAO.relatorio;
-    using SoftwareERPLib.Hibernate.Model;
 
-    using DatabaseLib.Database;
-    using DatabaseLib.Database.API;
     using System.Drawing;
 
     public class CalcsUtil {

@@ -3,7 +3,6 @@ using System.Linq;
 using TalnoZa;
 using System.ComponentModel;
 using System.Web.UI.WebControls;
-using Caldazo.Timeline.Api.Pages;
 using Caldazo.Timeline.Api;
 using Caldazo.FileServer.Client.Backup.Lib;
 
@@ -58,14 +57,61 @@ namespace Caldazo.Academy.Lib.Util
         {
             Experimental = 0,
             Replacement = 1,
-            NoEnrollment = 2
+            NoEnrollment = 2,
+            ExperimentalClass = Experimental,
+            Experimentation = Experimental,
+            OutOfClass = NoEnrollment
+        }
+
+        /// <summary>
+        /// MAIL_HISTORY.MAIL_HISTORY_TYPE of the automatic pupil e-mails: the values of
+        /// EnumTypeOfEmail, which AutomaticMailManager writes there too.
+        /// </summary>
+        public enum PupilMailType
+        {
+            Missing = (int)EnumsUtil.EnumTypeOfEmail.MissingPupils,
+            Birthday = (int)EnumsUtil.EnumTypeOfEmail.PupilBirthday,
+            NewPupil = (int)EnumsUtil.EnumTypeOfEmail.NewPupil,
+            ExpirationNotice = (int)EnumsUtil.EnumTypeOfEmail.ExpirationNotice,
+            ExaminationCloseToMaturity = (int)EnumsUtil.EnumTypeOfEmail.PupilExaminationCloseToMaturity
+        }
+
+        /// <summary>
+        /// REL_PUPIL_CLASS.SCHEME_ITEM_ID of an enrolment that no plan item pays: 0 is a full
+        /// scholarship and -10 a reservation (as the enrolment dialogs write them); -1000 is no
+        /// plan item filter at all, so a disenrolment by it finds the enrolment whatever paid it.
+        /// </summary>
+        public enum InscriptionType
+        {
+            ExperimentalClass = -1000,
+            Reserve = -10,
+            FullScholarship = 0
+        }
+
+        /// <summary>
+        /// PUPIL_CLASS.STATUS, as EnumPupilClassStatus.
+        /// </summary>
+        public enum PupilClassStatus
+        {
+            Inactive = (int)EnumsUtil.EnumPupilClassStatus.Disabled,
+            Active = (int)EnumsUtil.EnumPupilClassStatus.Enabled,
+            Scheduled = (int)EnumsUtil.EnumPupilClassStatus.Schedule
+        }
+
+        /// <summary>
+        /// REL_PUPIL_SCHEME.STATUS of a plan in force (RelPupilSchemeStatus.Enabled).
+        /// </summary>
+        public enum ActiveStatus
+        {
+            Active = 0
         }
 
         public enum ViewPupilClassesModes
         {
             General = 0,
             SpecificPeriod = 1,
-            ExtraClasses = 2
+            ExtraClasses = 2,
+            Default = General, PlanedWeek = ExtraClasses
         }
 
         /// <summary>
@@ -273,6 +319,29 @@ namespace Caldazo.Academy.Lib.Util
             public static readonly int Fellow = 2;
             public static readonly int Prospect = 3;
             public static readonly int Off = 11;
+            // The same codes as a plan's status (RelPupilSchemeStatus): up to 10 a pupil or plan
+            // still counts (10 is locked), 11 is off or cancelled.
+            public static readonly int Locked = 10;
+            public static readonly int LockSchedule = Locked;
+            public static readonly int ScheduledLocked = Locked;
+            public static readonly int WaitingList = Locked;
+            public static readonly int Canceled = 11;
+            public static readonly int Cancel = Canceled;
+            public static readonly int Ex = Off;
+            // Sub-statuses (parent status * 10 + digit, see EnumPupilSubStatus) given by the
+            // attendance of a body-building pupil: attending (status Normal) or not (status Ex).
+            public static readonly int Frequencia = (int)EnumsUtil.EnumPupilSubStatus.Adimplente;
+            public static readonly int Semfrequencia = (int)EnumsUtil.EnumPupilSubStatus.ExContract;
+        }
+
+        /// <summary>
+        /// FICHE.STATUS as the fiche checks set it: off is expired, queued is the pupil's fiche
+        /// in force (EnumFicheStatus).
+        /// </summary>
+        public class FicheStatus
+        {
+            public static readonly int Off = (int)EnumsUtil.EnumFicheStatus.Expired;
+            public static readonly int Queued = (int)EnumsUtil.EnumFicheStatus.Current;
         }
 
         /// <summary>
@@ -292,6 +361,9 @@ namespace Caldazo.Academy.Lib.Util
         {
             public static readonly int Enable = 1;
             public static readonly int Disable = 0;
+            // A plan's locked and cancelled statuses (RelPupilSchemeStatus).
+            public static readonly int Trancado = RelPupilSchemeStatus.Locked;
+            public static readonly int Cancelado = RelPupilSchemeStatus.Canceled;
         }
 
         /// <summary>
@@ -436,6 +508,7 @@ namespace Caldazo.Academy.Lib.Util
         public class RelPupilSchemeStatus
         {
             public const int Enabled = 0;
+            public const int Working = Enabled;
             public const int Locked = 10;
             public const int Canceled = 11;
             public const int Removed = 12;
@@ -580,6 +653,8 @@ namespace Caldazo.Academy.Lib.Util
             public static readonly int Waiting = 0;
             public static readonly int Analysis = 1;
             public static readonly int Resolved = 2;
+            // A filter value only (Notifications.SelectNotifications): every status but Resolved.
+            public static readonly int AllExceptResolved = -2;
         }
 
         /// <summary>
@@ -720,6 +795,18 @@ namespace Caldazo.Academy.Lib.Util
         }
 
         /// <summary>
+        /// OPERATION_TYPE of a cash-flow row: Entrada = 1, Saída = 2, Transferência = 3,
+        /// Sem movimentação = 0.
+        /// </summary>
+        public enum OperationTypes
+        {
+            NoMovimentation = 0,
+            Entrance = 1,
+            Exit = 2,
+            Transfer = 3
+        }
+
+        /// <summary>
         /// Only 3 and 4 are defined. Values 0 to 2 have no label in TurnstileAccessTypeConst.
         /// </summary>
         public class TurnstileAccess
@@ -781,7 +868,9 @@ namespace Caldazo.Academy.Lib.Util
             All = 0,
             Name = 1,
             Code = 2,
-            CodeError = 3
+            CodeError = 3,
+            // Names the modules' callers use (None: no search text, every field; ID: the code).
+            None = All, AllFields = All, ID = Code, CPF = All
         }
 
         /// <summary>

@@ -9,7 +9,6 @@ using Caldazo.Academy.Lib.Validation;
 using TalnoZa.Patterns;
 using TalnoZa.Security;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Constants = Caldazo.Academy.Lib.Constants;
 
 namespace Caldazo.Academy.Lib.Util
 {

@@ -171,6 +171,35 @@ namespace Caldazo.Academy.Lib.Util
             Secugen = 6,
             [EnumMember]
             Teltevel = 7,
+            // Formats the device parts read and write (Virdi, Garvedex, Suprema, DigitalPersona,
+            // Nitgen/SecuGen ISO and ANSI minutiae, TopData); same-format names are aliases.
+            [EnumMember]
+            Virdi30 = 8,
+            [EnumMember]
+            Finger = 9,
+            [EnumMember]
+            Alternative = 10,
+            [EnumMember]
+            SuprimaAC10 = 11,
+            [EnumMember]
+            DIGITAL_PERSONA_4500 = 12,
+            [EnumMember]
+            ISO = 13,
+            [EnumMember]
+            ANSI = 14,
+            [EnumMember]
+            LIV = 15,
+            [EnumMember]
+            Bridevan = 16,
+            [EnumMember]
+            Normal = 17,
+            [EnumMember]
+            Fmd_ISO = 18,
+            SecuGen = Secugen,
+            DIGITAL_PERSONA_OneTouch = DigitalPersonaOneTouch,
+            Hamster = Nitgen,
+            ANSI378 = ANSI,
+            ISO19794_2_2005 = ISO,
         }
 
         #endregion

@@ -4,9 +4,6 @@ using System.Drawing.Imaging;
 using System.Net;
 using System.Threading;
 using System.Windows.Forms;
-using Caldazo.Academy.DataObjects.DataSets.DataSetTableAdapters;
-using Caldazo.Academy.DataObjects.DataSets;
-using Caldazo.Academy.DataObjects;
 using Newtonsoft.Json;
 using System.Text;
 
@@ -80,7 +77,7 @@ namespace Caldazo.Academy.Lib.Util
         public static void SendEmails(List<LocawebContact> contacts, string listId, long countId, string token, string urlAddress)
         {
                 var dlg = new Caldazo.Academy.Lib.Locaweb.SendingEmailList();
-                dlg.Owner = Caldazo.Academy.Lib.WaitThread.MainForm;
+                dlg.Owner = WaitThread.MainForm;
                 var uriString = string.Format("{0}/accounts/{1}/", urlAddress, countId);
                 var uri = new Uri(uriString + "contacts");
                 var count = 0;

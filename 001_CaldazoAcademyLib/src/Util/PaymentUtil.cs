@@ -15,10 +15,14 @@ using Caldazo.Academy.Lib.Entities;
 using Caldazo.Academy.Lib.Entities.EntityQueries.Extensions;
 using Caldazo.Academy.Lib.Services;
 using System.Diagnostics;
-using Caldazo.Academy.Lib.Utilities.Web;
 using Deal = Caldazo.Academy.Lib.DataObjects.Deal;
 using PaymentMethod = Caldazo.Academy.Lib.DataObjects.PaymentMethod;
 using RelIncomeProduct = Caldazo.Academy.Lib.DataObjects.RelIncomeProduct;
+using Person = Caldazo.Academy.Lib.DataObjects.Person;
+using PersonCreditCard = Caldazo.Academy.Lib.DataObjects.PersonCreditCard;
+using RelPupilScheme = Caldazo.Academy.Lib.DataObjects.RelPupilScheme;
+using Scheme = Caldazo.Academy.Lib.DataObjects.Scheme;
+using SendMail = Caldazo.Academy.Lib.Entities.SendMail;
 
 namespace Caldazo.Academy.Lib.Util
 {
@@ -441,7 +445,7 @@ namespace Caldazo.Academy.Lib.Util
                 if (deal.CreateDate >= dateTime)
                 {
                     try { 
-                        AdjustPaymentRason2(deal.Id);
+                        AdjustPaymentRason(deal.Id);
                     }
                     catch (Exception ex)
                     {

@@ -17,7 +17,6 @@ using Caldazo.Academy.Lib.Security;
 using TalnoZa.Patterns;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using BridevanControls.Extencions;
 
 namespace Caldazo.Academy.Lib.Util
 {
@@ -415,7 +414,7 @@ namespace Caldazo.Academy.Lib.Util
                 // verifica o passport da pessoa. caso tenha um pasport e as permissoes dele forem 0 então 
                 // este usuario nao pode acessar o sistema.
                 var userPassporte = UserPassport.SelectByPersonId(personId);
-                if (userPassporte.AccessMode != EnumAccessMode.None)
+                if (userPassporte.AccessMode != (int)EnumAuthorizationMode.None)
                 {
                     if (!PermissionManager.Instance.IsChecked(
                         () => CommomPermission.CanChangeEmployeeAccountInfoUser()))

@@ -20,14 +20,13 @@ using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System.Data;
 using System.IO;
-using TalnoZa.Mail;
 using Caldazo.Academy.Lib.Print;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using System.Drawing;
 using Caldazo.Academy.Lib.Sections.Controls;
 using System.Diagnostics;
-using HtmlRenderer;
 using System.Globalization;
+using Pupil = Caldazo.Academy.Lib.DataObjects.Pupil;
 
 namespace Caldazo.Academy.Lib.Util
 {
@@ -229,7 +228,7 @@ namespace Caldazo.Academy.Lib.Util
                         if (!AllThingsManager.Instance.IsInternetConnected)
                             break;
 
-                        string url = string.Format(@"http://maps.googleapis.com/maps/api/geocode/json?address={0}&sensor=false",
+                        string url = string.Format(Convert.ToString(RegistryData.AppRegistry.Instance.UserKey.GetValue("GeocodeUrl", "http://maps.googleapis.com/maps/api/geocode/json")) + "?address={0}&sensor=false",
                                                 System.Web.HttpUtility.UrlPathEncode(string.Format("{0} {1} {2} {3}", _person.Address,
                                                                                                                        new District(_person.DistrictId).Description,
                                                                                                                        _person.City, _person.State)));

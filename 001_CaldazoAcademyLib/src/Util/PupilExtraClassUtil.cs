@@ -2,7 +2,6 @@ using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.DataObjects;
 using System.Text;
 using System.Linq;
-using Caldazo.Academy.Lib.Constants;
 using System;
 using System.Data.SqlClient;
 using System.Data;
@@ -62,8 +61,8 @@ namespace Caldazo.Academy.Lib.Util
         /// <param name="intPrinterColumns"></param>
         private static void CreatePupilBody(StringBuilder strBuilder, PupilExtraClass pupilExtraClass, int intPrinterColumns)
         {
-            var pupilClasses = PupilClass.SelectByPupil(pupilExtraClass.PupilId, (int)Constants.Constants.PupilClassStatus.Active);
-            var pupilSchemes = RelPupilScheme.GetByPupil(pupilExtraClass.PupilId).Where(rps => rps.Status == (int)Constants.Constants.ActiveStatus.Active);
+            var pupilClasses = PupilClass.SelectByPupil(pupilExtraClass.PupilId, (int)Constants.PupilClassStatus.Active);
+            var pupilSchemes = RelPupilScheme.GetByPupil(pupilExtraClass.PupilId).Where(rps => rps.Status == (int)Constants.ActiveStatus.Active);
             
             var pupilRelClasses = RelPupilClass.SelectByPupil(pupilExtraClass.PupilId);
             var schemeItems = SchemeItem.GetFromPupil(pupilExtraClass.PupilId);
@@ -117,7 +116,7 @@ namespace Caldazo.Academy.Lib.Util
                 strBuilder.Append("Local: " + r.pcRoom).Append(ReceiptUtil.NewLine());
                 // Each regular class prints as weekday name and time range, for example a 08:00 to
                 // 09:00 class prints "08:00-09:00" after the day.
-                strBuilder.Append(Constants.Constants.DaysOfWeekConst.GetNameByValue(r.pcDay) + " - " + r.pcTime).Append(ReceiptUtil.NewLine());
+                strBuilder.Append(Constants.DaysOfWeekConst.GetNameByValue(r.pcDay) + " - " + r.pcTime).Append(ReceiptUtil.NewLine());
             }
 
             strBuilder.Append(ReceiptUtil.ReceiptLine.Create("-", intPrinterColumns)).Append(ReceiptUtil.NewLine());
@@ -143,7 +142,7 @@ namespace Caldazo.Academy.Lib.Util
             var timetable = string.Format("{0:HH:mm}-{1:HH:mm}", pupilClass.InitialTimetable, pupilClass.FinalTimetable);
             // The date uses the current culture's short date pattern.
             strBuilder.Append("Data: ").Append(pupilExtraClass.ExtraClassesDate.ToShortDateString()).Append(ReceiptUtil.NewLine());
-            strBuilder.Append("Dia da Semana: ").Append(Constants.Constants.DaysOfWeekConst.GetNameByValue(pupilClass.DayOfWeek)).Append(ReceiptUtil.NewLine());
+            strBuilder.Append("Dia da Semana: ").Append(Constants.DaysOfWeekConst.GetNameByValue(pupilClass.DayOfWeek)).Append(ReceiptUtil.NewLine());
             strBuilder.Append("Horário: ").Append(timetable).Append(ReceiptUtil.NewLine());
             // Any positive value counts as paid; zero or negative prints "Não".
             strBuilder.Append("Aula Paga: ").Append(pupilExtraClass.IsPaid > 0 ? "Sim" : "Não").Append(ReceiptUtil.NewLine());
@@ -177,12 +176,12 @@ namespace Caldazo.Academy.Lib.Util
             sbText.Append(academyName).Append(ReceiptUtil.NewLine());
             // A reason outside the two handled values prints no title line, leaving only the
             // school name above the rule.
-            switch ((Constants.Constants.ExtraClassesReasons)pupilExtraClass.Reason)
+            switch ((Constants.ExtraClassesReasons)pupilExtraClass.Reason)
             {
-                case Constants.Constants.ExtraClassesReasons.Experimental:
+                case Constants.ExtraClassesReasons.Experimental:
                     sbText.Append("Aula experimental").Append(ReceiptUtil.NewLine());
                     break;
-                case Constants.Constants.ExtraClassesReasons.Replacement:
+                case Constants.ExtraClassesReasons.Replacement:
                     sbText.Append("Reposição").Append(ReceiptUtil.NewLine());
                     break;
             }
@@ -197,31 +196,31 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         /// <param name="day"></param>
         /// <returns></returns>
-        private static Constants.Constants.DaysOfWeek GetDayOfWeek(int day)
+        private static Constants.DaysOfWeek GetDayOfWeek(int day)
         {
             // Maps 0 to Sunday through 5 to Friday; every other value, including negatives and
             // out-of-range numbers, maps to Saturday.
             switch (day)
             {
                 case 0:
-                    return Constants.Constants.DaysOfWeek.Sunday;
+                    return Constants.DaysOfWeek.Sunday;
 
                 case 1:
-                    return Constants.Constants.DaysOfWeek.Monday;
+                    return Constants.DaysOfWeek.Monday;
 
                 case 2:
-                    return Constants.Constants.DaysOfWeek.Tuesday;
+                    return Constants.DaysOfWeek.Tuesday;
 
                 case 3:
-                    return Constants.Constants.DaysOfWeek.Wednesday;
+                    return Constants.DaysOfWeek.Wednesday;
 
                 case 4:
-                    return Constants.Constants.DaysOfWeek.Thursday;
+                    return Constants.DaysOfWeek.Thursday;
 
                 case 5:
-                    return Constants.Constants.DaysOfWeek.Friday;
+                    return Constants.DaysOfWeek.Friday;
                 default:
-                    return Constants.Constants.DaysOfWeek.Saturday;
+                    return Constants.DaysOfWeek.Saturday;
             }
         }
     }

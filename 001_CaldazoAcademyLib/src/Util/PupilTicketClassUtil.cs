@@ -5,7 +5,6 @@ using Caldazo.Academy.Lib.DataObjects;
 using System.Linq;
 using System.Text;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using DatabaseLib.Core;
 
 namespace Caldazo.Academy.Lib.Util
 {

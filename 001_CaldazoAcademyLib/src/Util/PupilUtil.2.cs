@@ -1,5 +1,4 @@
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.PjBank.Parse;
 using Caldazo.Academy.Lib.ScheduleActions;
 using Caldazo.Academy.Lib.Singleton;
 using System;
@@ -8,7 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Caldazo.Academy.Lib.Business.Prototypes;
 using System.Data;
 using Caldazo.Academy.Lib.EnumsUtil;
 using System.IO;
@@ -17,12 +15,11 @@ using System.Web;
 using System.Threading;
 using System.Data.Common;
 using System.Runtime.Serialization.Json;
-using static Caldazo.Academy.Lib.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Globalization;
-using Caldazo.Academy.Lib.Reports.Attendances;
-using Caldazo.Academy.Lib.ScheduleActions.Notifications;
 using TalnoZa.Patterns;
+using Pupil = Caldazo.Academy.Lib.DataObjects.Pupil;
 
 namespace Caldazo.Academy.Lib.Util
 {
@@ -51,7 +48,7 @@ namespace Caldazo.Academy.Lib.Util
 
                             // The address, district description, city and state are joined with
                             // spaces and path-encoded into a single address query.
-                            string url = string.Format("http://maps.googleapis.com/maps/api/geocode/json?address={0}&sensor=false", HttpUtility.UrlPathEncode(string.Format("{0} {1} {2} {3}", personPupil.Address, new District(personPupil.DistrictId).Description, personPupil.City, personPupil.State)));
+                            string url = string.Format(Convert.ToString(RegistryData.AppRegistry.Instance.UserKey.GetValue("GeocodeUrl", "http://maps.googleapis.com/maps/api/geocode/json")) + "?address={0}&sensor=false", HttpUtility.UrlPathEncode(string.Format("{0} {1} {2} {3}", personPupil.Address, new District(personPupil.DistrictId).Description, personPupil.City, personPupil.State)));
                             byte[] content = client.DownloadData(url);
                             string jSon = Encoding.UTF8.GetString(content);
                             bool queryOk = false;
@@ -595,8 +592,8 @@ namespace Caldazo.Academy.Lib.Util
                 List<RelPupilClass> suggestions = new List<RelPupilClass>();
                 // Reusable links are those with plan item 0 or -10, or those pointing to a plan
                 // item that no longer exists.
-                suggestions.AddRange(RelPupilClass.SelectByPupilAndSchemeItem(relPupilScheme.PupilId, 0, (int)RelPupilStatus.Active));
-                suggestions.AddRange(RelPupilClass.SelectByPupilAndSchemeItem(relPupilScheme.PupilId, -10, (int)RelPupilStatus.Active));
+                suggestions.AddRange(RelPupilClass.SelectByPupilAndSchemeItem(relPupilScheme.PupilId, 0, (int)PupilClassStatus.Active));
+                suggestions.AddRange(RelPupilClass.SelectByPupilAndSchemeItem(relPupilScheme.PupilId, -10, (int)PupilClassStatus.Active));
                 suggestions.AddRange(RelPupilClass.SelectByPupilWhereSchemeItemNotExists(relPupilScheme.PupilId));
 
                 //Total de RelPupilClass com este schemeItem

@@ -8,11 +8,18 @@ using System.Linq;
 using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Entities;
-using Constants = Caldazo.Academy.Lib.DataObjects.Constants;
 using System.Data.Entity;
 using Caldazo.Academy.Lib.Entities.EntityQueries.Extensions;
 using Caldazo.Academy.Lib.Validation;
 using Bridevan.Biblioteca.DatabaseLib.Util;
+using AccessTicket = Caldazo.Academy.Lib.DataObjects.AccessTicket;
+using LooseClass = Caldazo.Academy.Lib.DataObjects.LooseClass;
+using Product = Caldazo.Academy.Lib.DataObjects.Product;
+using Pupil = Caldazo.Academy.Lib.DataObjects.Pupil;
+using PupilClass = Caldazo.Academy.Lib.DataObjects.PupilClass;
+using RelPupilClass = Caldazo.Academy.Lib.DataObjects.RelPupilClass;
+using RelPupilScheme = Caldazo.Academy.Lib.DataObjects.RelPupilScheme;
+using SchemeItem = Caldazo.Academy.Lib.DataObjects.SchemeItem;
 
 #endregion
 
@@ -370,7 +377,7 @@ namespace Caldazo.Academy.Lib.Util
             // The context is released after the list has been read, so the sends below do not hold
             // it. Each grouped date is sent in its own service call.
             intelliContext.Free();
-            var cloudService = new ZalteRia.WebServiceSoapClient();
+            var cloudService = new CloudService.WebServiceSoapClient();
             long customerId = Validator.Instance.CustomerID;
             listSummary.ForEach(item => cloudService.SendDatabasePupilStatus(customerId, SingletonPattern<RegistryData.AppRegistry>.Instance.DatabaseKey, item.HistoryPupilDate, item.Quantity));
         }
@@ -383,6 +390,49 @@ namespace Caldazo.Academy.Lib.Util
             UpdateHistoryPupilProduct();
             UpdateHistoryPupilSummary(5);
             FixEnrolledHistory();
+        }
+
+        /// <summary>
+        /// Makes the enrolment history agree with the enrolments (EnrolledHistory.SelectListToFix):
+        /// an enrolment whose latest history is not "enrolled" gets an Enroll entry, and a latest
+        /// Enroll entry without an enrolment gets a Disenroll entry.
+        /// </summary>
+        public static void FixEnrolledHistory()
+        {
+            foreach (Bridevan.Biblioteca.DatabaseLib.DataObject.DataObjectRow row in DataObjects.EnrolledHistory.SelectListToFix())
+            {
+                long historyId = DataConvert.ToInt64(row["id"], 0L);
+                int status = DataConvert.ToInt32(row["status"], Constants.EnrollStatus.Disenroll);
+                long pupilId = DataConvert.ToInt64(row["pupil_id"], 0L);
+                if (pupilId > 0)
+                {
+                    if (historyId > 0 && status == Constants.EnrollStatus.Enroll)
+                        continue;
+                    new DataObjects.EnrolledHistory
+                        {
+                            PupilId = pupilId,
+                            PupilClassId = DataConvert.ToInt64(row["pupil_class_id"], 0L),
+                            ActivityId = DataConvert.ToInt64(row["activity_id"], 0L),
+                            TeacherEmployeeId = DataConvert.ToInt64(row["teacher_id"], 0L),
+                            Status = Constants.EnrollStatus.Enroll,
+                            EventDate = DateTime.Now
+                        }.Insert();
+                }
+                else if (historyId > 0 && status == Constants.EnrollStatus.Enroll)
+                {
+                    var last = new DataObjects.EnrolledHistory(historyId);
+                    new DataObjects.EnrolledHistory
+                        {
+                            PupilId = last.PupilId,
+                            PupilClassId = last.PupilClassId,
+                            ActivityId = last.ActivityId,
+                            TeacherEmployeeId = last.TeacherEmployeeId,
+                            SchemeItemId = last.SchemeItemId,
+                            Status = Constants.EnrollStatus.Disenroll,
+                            EventDate = DateTime.Now
+                        }.Insert();
+                }
+            }
         }
     }
 }

@@ -12,7 +12,17 @@ using System.Net;
 using System.Threading;
 using ControlsLib.ZipCode;
 using Caldazo.Academy.Lib.Entities;
-using Bridevan.Biblioteca.DatabaseLib.DataInterface;
+using AcademyInfo = Caldazo.Academy.Lib.DataObjects.AcademyInfo;
+using AccessTicket = Caldazo.Academy.Lib.DataObjects.AccessTicket;
+using HistoryPupil = Caldazo.Academy.Lib.DataObjects.HistoryPupil;
+using HistoryPupilSummary = Caldazo.Academy.Lib.DataObjects.HistoryPupilSummary;
+using MailHistory = Caldazo.Academy.Lib.DataObjects.MailHistory;
+using Person = Caldazo.Academy.Lib.DataObjects.Person;
+using Pupil = Caldazo.Academy.Lib.DataObjects.Pupil;
+using PupilStatusHistory = Caldazo.Academy.Lib.DataObjects.PupilStatusHistory;
+using RelHistoryPupil = Caldazo.Academy.Lib.DataObjects.RelHistoryPupil;
+using RelPupilScheme = Caldazo.Academy.Lib.DataObjects.RelPupilScheme;
+using SendMail = Caldazo.Academy.Lib.DataObjects.SendMail;
 
 namespace Caldazo.Academy.Lib.Util {
     public partial class PupilUtil {

@@ -27,7 +27,7 @@ namespace Caldazo.Academy.Lib.Util
 			{
 				PupilClassId = 0,
 				PupilId = pupilId,
-				Status = DataObjects.Constants.EnrollStatus.Enroll,
+				Status = Constants.EnrollStatus.Enroll,
 				EventDate = DateTime.Now,
 				EmployeeId = Employee.GetByPersonId(TalnoZa.Patterns.SingletonPattern<Singleton.LastAuthenticatedPerson>.Instance.PersonId).Id,
 				ActivityId = activityId,
@@ -100,11 +100,11 @@ namespace Caldazo.Academy.Lib.Util
 						PupilId = relPupilClass.PupilId,
 						PupilClassId = relPupilClass.PupilClassId,
 						EventDate = eventDate,
-						Status = DataObjects.Constants.EnrollStatus.Enroll
+						Status = Constants.EnrollStatus.Enroll
 					}.Insert();
 				}
 				//se não há registro de aluistar como o primeiro registro (há registro de desalistar precedente),
-				else if (Convert.ToInt32(lstEnrolledHistories[0].Status) == DataObjects.Constants.EnrollStatus.Disenroll)
+				else if (Convert.ToInt32(lstEnrolledHistories[0].Status) == Constants.EnrollStatus.Disenroll)
 				{
 					//procura os dados da aula
 					PupilClass pc = new PupilClass(relPupilClass.PupilClassId);
@@ -114,7 +114,7 @@ namespace Caldazo.Academy.Lib.Util
 						PupilId = relPupilClass.PupilId,
 						PupilClassId = relPupilClass.PupilClassId,
 						EventDate = eventDate,
-						Status = DataObjects.Constants.EnrollStatus.Enroll,
+						Status = Constants.EnrollStatus.Enroll,
 
 						//e aplica os dados da aula no registro que foi aplicado antes do registro de primeira adesão
 						TeacherEmployeeId = pc.TeacherId,
@@ -205,13 +205,13 @@ namespace Caldazo.Academy.Lib.Util
 								PupilId = relPupilScheme.PupilId,
 								PupilClassId = 0,
 								EventDate = DateTime.Now.AddMonths(-1),
-								Status = DataObjects.Constants.EnrollStatus.Enroll,
+								Status = Constants.EnrollStatus.Enroll,
 								TeacherEmployeeId = new Pupil(relPupilScheme.PupilId).TeacherEmployeeId,
 								SchemeItemId = item.Id,
 								ActivityId = activity.Id
 							}.Insert();
 						}
-						else if (lstEnrolledHistories2[0].Status == DataObjects.Constants.EnrollStatus.Enroll)
+						else if (lstEnrolledHistories2[0].Status == Constants.EnrollStatus.Enroll)
 						{
 							// The history is rebuilt only when the scheme began more than a month
 							// ago.
@@ -227,7 +227,7 @@ namespace Caldazo.Academy.Lib.Util
 									PupilId = relPupilScheme.PupilId,
 									PupilClassId = 0,
 									EventDate = DateTime.Now.AddMonths(-1),
-									Status = DataObjects.Constants.EnrollStatus.Enroll,
+									Status = Constants.EnrollStatus.Enroll,
 									TeacherEmployeeId = new Pupil(relPupilScheme.PupilId).TeacherEmployeeId,
 									SchemeItemId = item.Id,
 									ActivityId = activity.Id
@@ -236,7 +236,7 @@ namespace Caldazo.Academy.Lib.Util
 							}
 						}
 					}
-					else if (lstEnrolledHistories[0].Status == DataObjects.Constants.EnrollStatus.Disenroll)
+					else if (lstEnrolledHistories[0].Status == Constants.EnrollStatus.Disenroll)
 					{
 						EnrolledHistory.DeleteWhere(activity.Id, relPupilScheme.PupilId);
 
@@ -246,7 +246,7 @@ namespace Caldazo.Academy.Lib.Util
 							PupilId = relPupilScheme.PupilId,
 							PupilClassId = 0,
 							EventDate = DateTime.Now.AddMonths(-1),
-							Status = DataObjects.Constants.EnrollStatus.Enroll,
+							Status = Constants.EnrollStatus.Enroll,
 							TeacherEmployeeId = new Pupil(relPupilScheme.PupilId).TeacherEmployeeId,
 							SchemeItemId = item.Id,
 							ActivityId = activity.Id
@@ -258,7 +258,7 @@ namespace Caldazo.Academy.Lib.Util
 							PupilId = relPupilScheme.PupilId,
 							PupilClassId = 0,
 							EventDate = DateTime.Now,
-							Status = DataObjects.Constants.EnrollStatus.Disenroll,
+							Status = Constants.EnrollStatus.Disenroll,
 							TeacherEmployeeId = new Pupil(relPupilScheme.PupilId).TeacherEmployeeId,
 							SchemeItemId = item.Id,
 							ActivityId = activity.Id
@@ -274,7 +274,7 @@ namespace Caldazo.Academy.Lib.Util
 			//procurar os schemes items com musculação
 			//e chamar o gerenciar musculação
 
-			foreach (RelPupilScheme relPupilScheme in RelPupilScheme.SelectAll().Where(x => x.Status == DataObjects.Constants.RelPupilSchemeStatus.Cancelled && x.CancelDate > DateTime.Now.AddMonths(-1)))
+			foreach (RelPupilScheme relPupilScheme in RelPupilScheme.SelectAll().Where(x => x.Status == Constants.RelPupilSchemeStatus.Canceled && x.CancelDate > DateTime.Now.AddMonths(-1)))
 			{
 				List<SchemeItem> lstSchemeItem = SchemeItem.SelectByScheme(relPupilScheme.SchemeId);
 
@@ -397,7 +397,7 @@ namespace Caldazo.Academy.Lib.Util
 			if (enrollLast.Id > 0)
 			{
 				//se estiver desalistado e ativo
-				if (enrollLast.Status == DataObjects.Constants.EnrollStatus.Disenroll && pupilStatus != DataObjects.Constants.PupilStatus.Off)
+				if (enrollLast.Status == Constants.EnrollStatus.Disenroll && pupilStatus != Constants.PupilStatus.Off)
 				{
 					//realizar uma nova inserção.				
 					EnrollPupilWithoutClass(pupilId, activityId, teacherEmployeeId);
@@ -409,11 +409,11 @@ namespace Caldazo.Academy.Lib.Util
 					enrollLast.EventDate = DateTime.Now;
 					// The last record is given a Disenroll status and a current date, then
 					// inserted as a new row. The earlier enroll row stays in the history.
-					enrollLast.Status = DataObjects.Constants.EnrollStatus.Disenroll;
+					enrollLast.Status = Constants.EnrollStatus.Disenroll;
 					enrollLast.Insert();
 
 					//se estiver ativo
-					if (pupilStatus != DataObjects.Constants.PupilStatus.Off)
+					if (pupilStatus != Constants.PupilStatus.Off)
 					{
 						//realizar uma nova inserção.				
 						EnrollPupilWithoutClass(pupilId, activityId, teacherEmployeeId);
@@ -423,7 +423,7 @@ namespace Caldazo.Academy.Lib.Util
 			else
 			{
 				//salva alistamento
-				if (pupilStatus != DataObjects.Constants.PupilStatus.Off)
+				if (pupilStatus != Constants.PupilStatus.Off)
 				{
 					//realizar uma nova inserção.				
 					EnrollPupilWithoutClass(pupilId, activityId, teacherEmployeeId);
@@ -487,7 +487,7 @@ namespace Caldazo.Academy.Lib.Util
 			// still-valid sheet of each pupil is queued and the older valid ones are set off.
 			foreach (Fiche item in Fiche.SelectAll().OrderBy(item => item.PupilId).ThenByDescending(item => item.InitialDate))
 			{
-				if (item.Status == DataObjects.Constants.FicheStatus.Off || item.Status == DataObjects.Constants.FicheStatus.Queued)
+				if (item.Status == Constants.FicheStatus.Off || item.Status == Constants.FicheStatus.Queued)
 				{
 					//Se for maior que 0 adiciona o valor de dias a data da inclusão
 					if (item.Days > 0)
@@ -506,20 +506,20 @@ namespace Caldazo.Academy.Lib.Util
 					if (item.ExpirationDate < DateTime.Now || item.SessionCount > item.SessionMax && item.SessionMax > 0)
 					{
 						//Desativa a ficha
-						item.Status = DataObjects.Constants.FicheStatus.Off;
+						item.Status = Constants.FicheStatus.Off;
 					}
 					else
 					{
 						//Ativa a ficha e insere a lista para marcar
 						if (lastPupilId != item.PupilId)
 						{
-							item.Status = DataObjects.Constants.FicheStatus.Queued;
+							item.Status = Constants.FicheStatus.Queued;
 
 							lastPupilId = item.PupilId;
 						}
 						else
 						{
-							item.Status = DataObjects.Constants.FicheStatus.Off;
+							item.Status = Constants.FicheStatus.Off;
 
 
 						}

@@ -9,61 +9,33 @@ using System.Runtime.Serialization.Json;
 
 
 using Bridevan.Biblioteca.DatabaseLib;
-using Bridevan.Biblioteca.DatabaseLib.Interfaces;
-using Bridevan.Biblioteca.DatabaseLib.Query;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 
-using Caldazo.Academy.Lib.Controller;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Entities;
-using Caldazo.Academy.Lib.Auth;
-using Caldazo.Academy.Lib.Config;
-using Caldazo.Academy.Lib.ControlList;
 using Caldazo.Academy.Lib.Dialogs;
 using Caldazo.Academy.Lib.EnumsUtil;
-using Caldazo.Academy.Lib.Forms;
 using Caldazo.Academy.Lib.Interfaces;
 using Caldazo.Academy.Lib.Print;
-using Caldazo.Academy.Lib.Report;
-using Caldazo.Academy.Lib.Report.ModelReport;
-using Caldazo.Academy.Lib.Report.ModelReport.ActivitySituation;
-using Caldazo.Academy.Lib.Report.ModelReport.Dashboard;
-using Caldazo.Academy.Lib.Report.ModelReport.HealthCertificate;
 using Caldazo.Academy.Lib.Sections;
-using Caldazo.Academy.Lib.Stotage;
-using Caldazo.Academy.Lib.Tools;
-using Caldazo.Academy.Lib.Tools.GoogleMatrix;
-using Caldazo.Academy.Lib.Tools.HtmlMacroGenerator;
-using Caldazo.Academy.Lib.Util.Cnab;
-using Caldazo.Academy.Lib.Util.Cnab.Bb;
-using Caldazo.Academy.Lib.Util.Cnab.Finder;
-using Caldazo.Academy.Lib.Util.PixConnector.PixCharging.Request.Provider;
-using Caldazo.Academy.Lib.Util.PixConnector.PixCharging.Response;
-using Caldazo.Academy.Lib.Util.PixConnector.PixCharging.Request.Product;
-using Caldazo.Academy.Lib.Util.PixConnector.PixCharging.Request.Charging;
-using Caldazo.Academy.Lib.Util.WaPhoneConnector.GetPhoneInfo.Response;
-using Caldazo.Academy.Lib.Util.WaPhoneConnector.GetPhoneInfo.Request;
-using Caldazo.Academy.Lib.Util.WaPhoneConnector.ValidatePhone.Request;
-using Caldazo.Academy.Lib.Util.WaPhoneConnector.ValidatePhone.Response;
-using Caldazo.Academy.Lib.Util.WuzApiConnector.Connector.GetUsers.Response;
-using Caldazo.Academy.Lib.Util.WuzApiConnector.Connector.IntegrationWizard.Response;
-using Caldazo.Academy.Lib.Util.WuzApiConnector.Connector.Messages.Request;
-using Caldazo.Academy.Lib.Util.WuzApiConnector.Connector.Messages.Response;
-using Caldazo.Academy.Lib.Util.WuzApiConnector.Responses;
 
 
 using TalnoZa.Patterns;
-using TalnoZa.ImageHandler;
-using TalnoZa.Financial;
 using TalnoZa.Asynchronous;
 
-using database = Bridevan.Biblioteca.DatabaseLib.Manipulation.Database;
 using singleton = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>;
-using singletonThread = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Util.ThreadingManager>;
-using singletonIni = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.IniRegistry>;
 using singletonAsync = TalnoZa.Patterns.SingletonPattern<TalnoZa.Asynchronous.AsynchronousActionManager>;
-using PixProviderRequest = Caldazo.Academy.Lib.Util.PixConnector.PixCharging.Request.Provider.Request;
+using Employee = Caldazo.Academy.Lib.DataObjects.Employee;
+using Fiche = Caldazo.Academy.Lib.DataObjects.Fiche;
+using HistoryPupilSummary = Caldazo.Academy.Lib.Entities.HistoryPupilSummary;
+using LooseClass = Caldazo.Academy.Lib.DataObjects.LooseClass;
+using Person = Caldazo.Academy.Lib.DataObjects.Person;
+using PhysicalAssessment = Caldazo.Academy.Lib.DataObjects.PhysicalAssessment;
+using Pupil = Caldazo.Academy.Lib.DataObjects.Pupil;
+using PupilClass = Caldazo.Academy.Lib.DataObjects.PupilClass;
+using RelPupilClass = Caldazo.Academy.Lib.DataObjects.RelPupilClass;
+using RelPupilEmployee = Caldazo.Academy.Lib.DataObjects.RelPupilEmployee;
 
 namespace Caldazo.Academy.Lib.Util
 {
@@ -219,7 +191,7 @@ namespace Caldazo.Academy.Lib.Util
                 // is skipped.
                 if (o != null && section != null && !section.IsDisposed)
                 {
-                    section.OnRowUpdateRequest(o as DataRow, update: true);
+                    section.OnRowUpdateRequest(o as DataRow, true);
                 }
             });
         }
@@ -367,7 +339,7 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         public static void ExpireFiches()
         {
-            List<Fiche> ficheList = Fiche.SelectActiveByUnknownDate();
+            List<Fiche> ficheList = Fiche.SelectAll(EnumFicheStatus.Current);
 
             ficheList.ForEach(delegate(Fiche item)
             {

@@ -7,12 +7,17 @@ using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Entities;
 using System.Linq;
 using System.Windows.Forms;
-using Caldazo.CardAccess.Lib.Util;
 using TalnoZa.Patterns;
 using System.Linq.Expressions;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Text;
+using Product = Caldazo.Academy.Lib.DataObjects.Product;
+using Pupil = Caldazo.Academy.Lib.DataObjects.Pupil;
+using RelPupilClass = Caldazo.Academy.Lib.DataObjects.RelPupilClass;
+using RelPupilScheme = Caldazo.Academy.Lib.DataObjects.RelPupilScheme;
+using SchemeItem = Caldazo.Academy.Lib.DataObjects.SchemeItem;
+using SchemeStatus = Caldazo.Academy.Lib.DataObjects.SchemeStatus;
 
 namespace Caldazo.Academy.Lib.Util
 {
@@ -345,6 +350,106 @@ namespace Caldazo.Academy.Lib.Util
             // Fingerprints are reloaded only for statuses below LockSchedule.
             if (new Pupil(pupilId).Status < (int)Constants.PupilStatus.LockSchedule)
                 PersonUtil.ReloadFingerPrints(new Pupil(pupilId).PersonId);            
+        }
+
+        /// <summary>
+        /// Recomputes the status and sub-status of one pupil whose status is 0 to 4, in this
+        /// order: a plan in force (courtesy when its items cost nothing, otherwise paid up or late by
+        /// the due date), an unused loose class, classes attended, contacts, then the age of the
+        /// record and what the pupil had before. Other statuses are left as they are.
+        /// </summary>
+        private static void UpdateStatus(long pupilId)
+        {
+            var pupil = new Pupil(pupilId);
+            if (pupil.Id <= 0 || pupil.Status < 0 || pupil.Status > 4)
+                return;
+
+            EnumPupilStatus status;
+            EnumPupilSubStatus subStatus;
+            bool hasDeals = Count("SELECT COUNT(*) FROM DEAL WHERE PERSON_ID = ?", pupil.PersonId) > 0;
+
+            if (Count("SELECT COUNT(*) FROM REL_PUPIL_SCHEME WHERE PUPIL_ID = ? AND STATUS < ?", pupilId, Constants.RelPupilSchemeStatus.Canceled) > 0)
+            {
+                var planRow = DataObjectRow.SelectSingle(
+                    @"SELECT FIRST 1 RPS.PAY, (SELECT COALESCE(SUM(SI.COST), 0) FROM SCHEME_ITEM SI WHERE SI.SCHEME_ID = RPS.SCHEME_ID) AS COST
+                      FROM REL_PUPIL_SCHEME RPS WHERE RPS.PUPIL_ID = ? AND RPS.STATUS < ? ORDER BY RPS.ID", pupilId, Constants.RelPupilSchemeStatus.Canceled);
+                if (DataConvert.ToDecimal(planRow["COST"], 0) == 0)
+                {
+                    status = EnumPupilStatus.Fellow;
+                    subStatus = EnumPupilSubStatus.Felow;
+                }
+                else
+                {
+                    status = EnumPupilStatus.Normal;
+                    subStatus = DataConvert.ToDateTime(planRow["PAY"], DateTime.MinValue).Date >= DateTime.Now.Date
+                                    ? EnumPupilSubStatus.Adimplente
+                                    : EnumPupilSubStatus.Inadimplente;
+                }
+            }
+            else if (Count("SELECT COUNT(*) FROM PUPIL_EXTRA_CLASS WHERE PUPIL_ID = ? AND REASON = 0", pupilId) > 0)
+            {
+                status = EnumPupilStatus.Normal;
+                subStatus = EnumPupilSubStatus.LooseClass;
+            }
+            else if (Count("SELECT COUNT(*) FROM REL_PUPIL_CLASS WHERE PUPIL_ID = ?", pupilId) > 0)
+            {
+                status = EnumPupilStatus.Fellow;
+                subStatus = EnumPupilSubStatus.Felow;
+            }
+            else if (Count("SELECT COUNT(*) FROM PERSON_CONTACT WHERE PERSON_ID = ?", pupil.PersonId) > 0 ||
+                     pupil.RegistrationDate.AddMonths(1) >= DateTime.Now)
+            {
+                status = EnumPupilStatus.Prospect;
+                subStatus = hasDeals ? EnumPupilSubStatus.Resgate : EnumPupilSubStatus.NewPupil;
+            }
+            else
+            {
+                status = EnumPupilStatus.Off;
+                if (Count("SELECT COUNT(*) FROM REL_PUPIL_SCHEME RPS WHERE RPS.PUPIL_ID = ? AND EXISTS (SELECT 1 FROM SCHEME_ITEM SI WHERE SI.SCHEME_ID = RPS.SCHEME_ID AND SI.COST > 0)", pupilId) > 0)
+                    subStatus = EnumPupilSubStatus.ExContract;
+                else if (Count("SELECT COUNT(*) FROM REL_PUPIL_SCHEME WHERE PUPIL_ID = ?", pupilId) > 0)
+                    subStatus = EnumPupilSubStatus.ExFellow;
+                else if (Count("SELECT COUNT(*) FROM PUPIL_EXTRA_CLASS WHERE PUPIL_ID = ? AND REASON <> 0", pupilId) > 0)
+                    subStatus = EnumPupilSubStatus.ExLooseClass;
+                else
+                    subStatus = hasDeals ? EnumPupilSubStatus.ExContract : EnumPupilSubStatus.ExProspect;
+            }
+
+            if (pupil.Status != (int)status || pupil.SubStatus != (int)subStatus)
+                Pupil.SetStatus(pupilId, (int)status, (int)subStatus);
+        }
+
+        /// <summary>Recomputes the status of every pupil whose status is 0 to 4 (see UpdateStatus).</summary>
+        public static void UpdateAllPupilStatus()
+        {
+            foreach (DataObjectRow row in DataObjectRow.Select("SELECT ID FROM PUPIL WHERE STATUS >= 0 AND STATUS <= 4"))
+                UpdateStatus(DataConvert.ToInt64(row["ID"], 0L));
+        }
+
+        /// <summary>
+        /// Active body-building pupils with a teacher but without that teacher in their enrolment
+        /// history of the body-building activity get it there (UpdateEnrollHistoryWithoutClass);
+        /// RemoveTeacherInactiviesPupils does the reverse for inactive ones.
+        /// </summary>
+        public static void FixBodyBuilderPupilsWithoutTeacher()
+        {
+            long activityId = SingletonPattern<RegistryData.AppRegistry>.Instance.BodyBuilderMainActivityId;
+            if (activityId <= 0)
+                return;
+            foreach (DataObjectRow row in DataObjectRow.Select(
+                @"SELECT P.ID, P.TEACHER_EMP_ID, P.STATUS FROM PUPIL P WHERE P.STATUS <= ? AND P.TEACHER_EMP_ID > 0
+                  AND NOT EXISTS (SELECT 1 FROM ENROLLED_HISTORY EH WHERE EH.PUPIL_ID = P.ID AND EH.ACTIVITY_ID = ?
+                                  AND EH.TEACHER_EMPLOYEE_ID = P.TEACHER_EMP_ID AND EH.STATUS = ?)",
+                Constants.PupilStatus.Locked, activityId, Constants.EnrollStatus.Enroll))
+            {
+                UpdateEnrollHistoryWithoutClass(DataConvert.ToInt64(row["ID"], 0L), activityId,
+                                                DataConvert.ToInt64(row["TEACHER_EMP_ID"], 0L), DataConvert.ToInt32(row["STATUS"], 0));
+            }
+        }
+
+        private static long Count(string sql, params object[] args)
+        {
+            return DataConvert.ToInt64(DataObjectRow.ExecuteScalar(sql, args), 0L);
         }
 
         /// <summary>

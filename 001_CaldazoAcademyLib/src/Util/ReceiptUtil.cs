@@ -4,7 +4,6 @@ using Caldazo.Academy.Lib.res.Razor;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa.Patterns;
-using Bridevan.Biblioteca.DatabaseLib.DB;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.RegistryData;
-using Bridevan.Biblioteca.DatabaseLib.DB;
 using System;
 
 namespace Caldazo.Academy.Lib.Util

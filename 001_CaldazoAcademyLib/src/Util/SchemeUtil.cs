@@ -8,7 +8,6 @@ namespace Caldazo.Academy.Lib.Util
     using System.Linq;
     using System.Text;
     using AppRegistry = Caldazo.Academy.Lib.RegistryData.AppRegistry;
-    using Constants = Caldazo.Academy.Lib.Constants;
     using PersonalTrainer = Caldazo.Academy.Lib.DataObjects.PersonalTrainer;
     using Product = Caldazo.Academy.Lib.DataObjects.Product;
     using RelPersonalTrainerScheme = Caldazo.Academy.Lib.DataObjects.RelPersonalTrainerScheme;
@@ -79,7 +78,7 @@ namespace Caldazo.Academy.Lib.Util
             statusRecord.Description = string.Format("Reativação de plano. Data inicial anterior/nova data :{0},{2} Data de vencimento anterior/nova data:{1}{2} ", relPupilScheme.InitialDate.ToString("dd/MM/yyyy"), relPupilScheme.Pay.ToString("dd/MM/yyyy"), DateTime.Now.Date.ToString("dd/MM/yyyy"));
             statusRecord.StatusDate = DateTime.Now;
             statusRecord.SchemeId = relPupilScheme.SchemeId;
-            statusRecord.PupilStatus = (short?)Constants.Status.Enable;
+            statusRecord.PupilStatus = Constants.Status.Enable;
             statusRecord.EmployeeId = employeeId;
             statusRecord.Insert();
 
@@ -119,7 +118,7 @@ namespace Caldazo.Academy.Lib.Util
             statusRecord.Description = string.Format("Reativação de plano. Data inicial anterior/nova data :{0},{2} Data de vencimento anterior/nova data:{1}{2} ", relPersonalTrainerScheme.InitialDate.ToString("dd/MM/yyyy"), relPersonalTrainerScheme.Pay.ToString("dd/MM/yyyy"), DateTime.Now.Date.ToString("dd/MM/yyyy"));
             statusRecord.StatusDate = DateTime.Now;
             statusRecord.SchemeId = relPersonalTrainerScheme.SchemeId;
-            statusRecord.PupilStatus = (short?)Constants.Status.Enable;
+            statusRecord.PupilStatus = Constants.Status.Enable;
             statusRecord.EmployeeId = employeeId;
             statusRecord.Insert();
 

@@ -1,7 +1,6 @@
 using System;
 using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.Singleton;
-using ControlsLib.Date.Component;
 using Caldazo.Academy.Lib.DataObjects;
 using System.Collections.Generic;
 

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.EnumsUtil;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 
 namespace Caldazo.Academy.Lib.Controls.Helpers

@@ -6,7 +6,8 @@ namespace Caldazo.Academy.Lib.Controls.Helpers
     /// </summary>
     public enum PupilClassStatus
     {
-        Available, Unavailable, ExtraClass, Enrolled
+        Available, Unavailable, ExtraClass, Enrolled,
+        Free = Available, Pupil = Enrolled
     }
 
 }

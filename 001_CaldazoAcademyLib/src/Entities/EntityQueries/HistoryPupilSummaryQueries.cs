@@ -2,8 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Data.Entity.SqlServer;
-using Caldazo.Academy.Lib.Util.Constants;
-using Caldazo.Academy.Lib.EntityModel;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.Lib.Entities.EntityQueries
 {

@@ -1,4 +1,3 @@
-using Caldazo.Academy.Lib.Entities.Enums;
 using System;
 
 namespace Caldazo.Academy.Lib.Entities.EntityQueries

@@ -147,6 +147,63 @@ namespace Caldazo.Academy.Lib.Entities.EntityQueries
         }
 
         /// <summary>
+        /// Pupils with this status who have no physical assessment.
+        /// </summary>
+        public static IEnumerable<PupilPhysicalAssessmentModel> GetByNeverPhysicalAssessment(EnumPupilStatus status)
+        {
+            int statusCon = DataConvert.ToInt16(status);
+            using (var context = SingletonPattern<AllThingsManager>.Instance.GetIntelliContext())
+            {
+                var db = context.Context;
+                var query = from per in db.Persons
+                            join pup in db.Pupils on per.Id equals pup.PersonId
+                            where pup.Status == statusCon && !db.PhysicalAssessments.Any(pa => pa.PupilId == pup.Id)
+                            select new PupilPhysicalAssessmentModel
+                            {
+                                Name = per.Name,
+                                Mail = per.Mail,
+                                Cellphone = per.Cellphone,
+                                City = per.City,
+                                PersonId = per.Id,
+                                PupilId = pup.Id
+                            };
+                return query.ToListWithRetry();
+            }
+        }
+
+        /// <summary>
+        /// Pupils with this status whose last physical assessment falls due (its next date)
+        /// between today and daysToExpire days from today.
+        /// </summary>
+        public static IEnumerable<PupilPhysicalAssessmentModel> GetByPhysicalAssessmentExpired(EnumPupilStatus status, int daysToExpire)
+        {
+            int statusCon = DataConvert.ToInt16(status);
+            var today = DateTime.Now.Date;
+            var limit = today.AddDays(daysToExpire + 1);
+            using (var context = SingletonPattern<AllThingsManager>.Instance.GetIntelliContext())
+            {
+                var db = context.Context;
+                var query = from per in db.Persons
+                            join pup in db.Pupils on per.Id equals pup.PersonId
+                            let lastDate = db.PhysicalAssessments.Where(pa => pa.PupilId == pup.Id).Max(pa => (DateTime?)pa.PhysicalAssessmentDate)
+                            where pup.Status == statusCon &&
+                                  db.PhysicalAssessments.Any(pa => pa.PupilId == pup.Id && pa.PhysicalAssessmentDate == lastDate &&
+                                                                   pa.NextDate >= today && pa.NextDate < limit)
+                            select new PupilPhysicalAssessmentModel
+                            {
+                                Name = per.Name,
+                                Mail = per.Mail,
+                                Cellphone = per.Cellphone,
+                                City = per.City,
+                                PersonId = per.Id,
+                                PupilId = pup.Id,
+                                LastPhysicalAssessmentDate = lastDate
+                            };
+                return query.ToListWithRetry();
+            }
+        }
+
+        /// <summary>
         /// Returns the first matching name, or an empty string when no person has this id.
         /// </summary>
         public static string GetName(long personId)

@@ -58,6 +58,62 @@ namespace Caldazo.Academy.Lib.Entities.EntityQueries
             }
         }
 
+        /// <summary>
+        /// The pupils' flow in the month of date, up to date, from their status history: new
+        /// (first active status in the month), returned (active again after being inactive
+        /// before the month), cancelled (inactive now after being active) and regular (active
+        /// before and now). ActionDate is the date of the pupil's last status change.
+        /// </summary>
+        internal static List<SelectPupilEnrollStatusModel> SelectPupilEnrollStatus(DateTime date)
+        {
+            var monthStart = new DateTime(date.Year, date.Month, 1);
+            Func<int?, bool> active = status => status != (int)EnumsUtil.EnumPupilStatus.Off && status != (int)EnumsUtil.EnumPupilStatus.Prospect;
+            using (var intelliContext = AllThingsManager.Instance.GetIntelliContext())
+            {
+                AcademyEntities Context = intelliContext.Context;
+
+                var history = Context.PupilStatusHistories
+                    .Where(h => h.StatusDate <= date)
+                    .OrderBy(h => h.Id)
+                    .Select(h => new { h.PupilId, h.StatusDate, h.Status })
+                    .ToListWithRetry();
+
+                var result = new List<SelectPupilEnrollStatusModel>();
+                foreach (var pupil in history.GroupBy(h => h.PupilId))
+                {
+                    var before = pupil.Where(h => h.StatusDate < monthStart).ToList();
+                    var last = pupil.Last();
+                    bool activeBefore = before.Any() && active(before.Last().Status);
+                    EnumsUtil.EnumPupilEnrollStatus action;
+                    if (active(last.Status))
+                    {
+                        if (activeBefore)
+                            action = EnumsUtil.EnumPupilEnrollStatus.Normal;
+                        else if (before.Any(h => active(h.Status)))
+                            action = EnumsUtil.EnumPupilEnrollStatus.Returned;
+                        else
+                            action = EnumsUtil.EnumPupilEnrollStatus.FirstEnrolled;
+                    }
+                    else if (activeBefore || pupil.Any(h => h.StatusDate >= monthStart && active(h.Status)))
+                    {
+                        action = EnumsUtil.EnumPupilEnrollStatus.Canceled;
+                    }
+                    else
+                    {
+                        continue;
+                    }
+
+                    result.Add(new SelectPupilEnrollStatusModel
+                    {
+                        PupilId = pupil.Key,
+                        Action = (short)action,
+                        ActionDate = last.StatusDate ?? date
+                    });
+                }
+                return result;
+            }
+        }
+
         #endregion
 
         /// <summary>

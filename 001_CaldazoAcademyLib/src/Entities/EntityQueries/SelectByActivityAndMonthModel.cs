@@ -1,6 +1,5 @@
 using System;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Entities.EntityView;
 
 namespace Caldazo.Academy.Lib.Entities.EntityQueries
 {

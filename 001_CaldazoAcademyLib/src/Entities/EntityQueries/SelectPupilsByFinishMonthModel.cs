@@ -1,5 +1,4 @@
 using System;
-using Caldazo.Academy.Lib.EntityModel;
 using System.Data.Entity.SqlServer;
 using System.Data.Entity.Infrastructure;
 

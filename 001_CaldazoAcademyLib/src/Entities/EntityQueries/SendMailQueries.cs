@@ -7,7 +7,6 @@ using Caldazo.Academy.Lib.Entities.EntityQueries.Extensions;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System;
 using System.Linq;
-using Caldazo.Academy.Lib.Enums;
 
 namespace Caldazo.Academy.Lib.Entities.EntityQueries
 {

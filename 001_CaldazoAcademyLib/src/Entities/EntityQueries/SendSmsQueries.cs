@@ -1,5 +1,4 @@
 using Caldazo.Academy.Lib.Entities.EntityQueries.Extensions;
-using Caldazo.Academy.Lib.Enums;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa.Patterns;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Entities.EntityView;
 
 namespace Caldazo.Academy.Lib.Entities.EntityQueries
 {

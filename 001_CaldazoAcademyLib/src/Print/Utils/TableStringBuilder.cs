@@ -44,9 +44,10 @@ namespace Caldazo.Academy.Lib.Print.Utils
             }
         }
 
-        public void AddCol(string text, int length, string format = null)
+        public TableStringBuilder AddCol(string text, int length, string format = null)
         {
             _colInfos.Add(new ColInfo(text ?? string.Empty, length, format));
+            return this;
         }
 
         /// <summary>

@@ -3,7 +3,6 @@
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Sections;
-using Caldazo.Academy.Lib.Sections.Models;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa;
 using TalnoZa.KurupiText;

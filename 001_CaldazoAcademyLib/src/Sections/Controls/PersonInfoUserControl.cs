@@ -296,7 +296,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 		
 		void BtnGetWebcamPictureClick(object sender, EventArgs e)
 		{
-			using (var imageForm = new DlgWebCamImage(160, 120))
+			using (var imageForm = new DlgWebCamImage2(160, 120))
 			{
 				if (imageForm.ShowDialog(this) == DialogResult.OK)
 				{

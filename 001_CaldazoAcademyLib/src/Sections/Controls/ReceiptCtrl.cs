@@ -4,7 +4,6 @@ using System;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Sections.Models;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.RegistryData;
 using TalnoZa.KurupiText;

@@ -8,7 +8,6 @@ using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Interfaces;
-using Caldazo.Academy.Lib.Languages;
 using Caldazo.Academy.Lib.Messages;
 using Caldazo.Academy.Lib.Properties;
 using Caldazo.Academy.Lib.RegistryData;

@@ -7,10 +7,8 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Exceptions;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Plugable;
 using Caldazo.Academy.Lib.Print;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Sections.Controls;
@@ -31,6 +29,7 @@ using Caldazo.Academy.Lib.Properties;
 using Caldazo.Academy.Lib.Validation;
 using Caldazo.Academy.Lib.Interfaces;
 using Caldazo.Academy.Lib.EnumsUtil;
+using Pupil = Caldazo.Academy.Lib.DataObjects.Pupil;
 
 namespace Caldazo.Academy.Lib.Sections.Dialogs
 {

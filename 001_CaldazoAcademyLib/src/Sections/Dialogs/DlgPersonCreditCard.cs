@@ -314,7 +314,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.dlvTable = new TalnoZa.ListView.DataListView();
             this.pnlTitle = new System.Windows.Forms.Panel();
-            this.hdPersonCreditCard = new Caldazo.Academy.Lib.Sections.Dialogs.HeaderControl();
+            this.hdPersonCreditCard = new Caldazo.Academy.Lib.Sections.HeaderControl();
             this.pnlActionButtons.SuspendLayout();
             this.tsMenuBar.SuspendLayout();
             this.pnlTitle.SuspendLayout();

@@ -9,6 +9,9 @@ using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Entities.EntityQueries.Extensions;
 using Bridevan.Biblioteca.DatabaseLib.Util;
+using Person = Caldazo.Academy.Lib.Entities.Person;
+using PersonCreditCard = Caldazo.Academy.Lib.DataObjects.PersonCreditCard;
+using Deal = Caldazo.Academy.Lib.Entities.Deal;
 
 namespace Caldazo.Academy.Lib.Sections.Dialogs {
     public partial class DlgRelPersonCreditCardDeal : Form {

@@ -123,7 +123,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             this.pnlInnerControl = new System.Windows.Forms.Panel();
             this.webCameraControl1 = new WebEye.WebCameraControl();
             this.pnlHeader = new System.Windows.Forms.Panel();
-            this.headerControl1 = new Caldazo.Academy.Lib.Sections.Dialogs.HeaderControl();
+            this.headerControl1 = new Caldazo.Academy.Lib.Sections.HeaderControl();
             this.button1 = new System.Windows.Forms.Button();
             this.pnlButtons.SuspendLayout();
             this.pnlInnerControl.SuspendLayout();

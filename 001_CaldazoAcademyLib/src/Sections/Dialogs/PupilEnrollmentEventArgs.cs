@@ -32,7 +32,9 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             Enrollment,
             Disenrollment,
             ScheduleExtraClass,
-            UnscheduleExtraClass
+            UnscheduleExtraClass,
+            // Names the extra-classes dialog uses.
+            Enroll = ScheduleExtraClass, Cancel = UnscheduleExtraClass, Exclude = Disenrollment
         }
     }
 }

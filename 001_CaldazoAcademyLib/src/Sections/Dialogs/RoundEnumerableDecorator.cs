@@ -21,6 +21,14 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             _direction = direction;
         }
 
+        /// <summary>
+        /// Direction given as its number (0 forward, 1 backward).
+        /// </summary>
+        public RoundEnumerableDecorator(IEnumerable<TType> host, int direction = 0)
+            : this(host, (Directions)direction)
+        {
+        }
+
 
         public IEnumerator<TType> GetEnumerator()
         {

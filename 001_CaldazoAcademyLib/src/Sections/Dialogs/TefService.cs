@@ -11,8 +11,6 @@ using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.Entities;
 using Caldazo.Academy.Lib.Entities.EntityQueries.Extensions;
 using Caldazo.Academy.Lib.EnumsUtil;
-using Caldazo.Academy.Lib.Exceptions;
-using Caldazo.Academy.Lib.Sections.PaymentMethods;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using SoftwareERP.Lib.EcommerceCielo;

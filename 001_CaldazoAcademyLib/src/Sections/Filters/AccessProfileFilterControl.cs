@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.Common;
 
 namespace Caldazo.Academy.Lib.Sections.Filters {
     public partial class AccessProfileFilterControl : FilterControl {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Caldazo.Academy.Lib.Sections.Filters
 {
-    public partial class ActivityFilterControl : Caldazo.Academy.Lib.FilterControl
+    public partial class ActivityFilterControl : FilterControl
     {
         public ActivityFilterControl()
         {

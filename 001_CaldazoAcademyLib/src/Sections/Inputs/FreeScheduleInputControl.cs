@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using TalnoZa;
 using TalnoZa.Patterns;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using System.Linq.Expressions;

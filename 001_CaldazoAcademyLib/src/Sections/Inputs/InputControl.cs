@@ -277,7 +277,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                     break;
             }
 
-            msgCtrl.MsgType = msgType;
+            msgCtrl.MsgType = (MessageControl.EnumMessageTypes)msgType;
             msgCtrl.Visible = true;
         }
 
@@ -548,7 +548,13 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
         {
             Insert,
             Edit,
-            None
+            None,
+            // Names the modules' callers use for the same roles.
+            New = Insert, INSERT = Insert, IR_INSERT = Insert, InsertData = Insert, InsertRow = Insert, Insertion = Insert,
+            ForInsert = Insert, CreatingNew = Insert, SaveRole = Insert, Search = Insert, OneTimeOnly = Insert,
+            Update = Edit, UPDATE = Edit, IR_UPDATE = Edit, UPDATING = Edit, UpdateData = Edit, UpdateRole = Edit, UpdateRow = Edit,
+            UpdatingExisting = Edit, Modify = Edit, ModifyData = Edit, Alter = Edit, Alteration = Edit, ForEdit = Edit,
+            Main = Edit, MultiPurpose = Edit, WindowMode = Edit
         }
 
         /// <summary>
@@ -558,7 +564,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
         {
             Error,
             Warning,
-            Info
+            Info,
+            // Names the modules' callers use for the same kinds.
+            ERROR = Error,
+            Alert = Warning, Exclamation = Warning, Important = Warning,
+            Information = Info, Success = Info, Confirmation = Info
         }
 
         #endregion

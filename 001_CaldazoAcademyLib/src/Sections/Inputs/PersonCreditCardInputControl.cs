@@ -4,7 +4,6 @@ using TalnoZa;
 using Caldazo.Academy.Lib.DataObjects;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Caldazo.Desktop.Lib;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.Lib.EnumsUtil;
 using System.Linq;

@@ -7,10 +7,6 @@ using TalnoZa;
 using Caldazo.Academy.Lib.Sections.Controls;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Bridevan.Biblioteca.DatabaseLib.Util.DataAdapter;
-using Bridevan.Biblioteca.DatabaseLib.Command;
-using Bridevan.Biblioteca.DatabaseLib.Util.Data;
-using Bridevan.Biblioteca.DatabaseLib.Command.Base;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 
 namespace Caldazo.Academy.Lib.Sections.Inputs {

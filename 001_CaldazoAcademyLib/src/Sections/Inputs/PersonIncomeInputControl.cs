@@ -9,6 +9,7 @@ using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa.Patterns;
+using Pupil = Caldazo.Academy.Lib.DataObjects.Pupil;
 
 namespace Caldazo.Academy.Lib.Sections.Inputs
 {

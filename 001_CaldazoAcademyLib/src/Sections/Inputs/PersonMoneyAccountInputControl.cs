@@ -7,10 +7,7 @@ using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Singleton;
 using TalnoZa;
 using TalnoZa.Patterns;
-using TalnoZa.Validations;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using UC = Caldazo.Academy.Lib.ComboItems.UfComboItem;
-using CP  = Caldazo.Academy.Lib.CustomControls.CityPanel;
 
 namespace Caldazo.Academy.Lib.Sections.Inputs
 {

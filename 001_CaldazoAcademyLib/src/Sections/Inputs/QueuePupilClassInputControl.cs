@@ -2,7 +2,6 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
 {
     using Caldazo.Academy.Lib.AccessProfilePermissions;
     using Caldazo.Academy.Lib.DataObjects;
-    using Caldazo.Academy.Lib.DataObjects.Extensions;
     using TalnoZa;
     using System;
     using System.ComponentModel;

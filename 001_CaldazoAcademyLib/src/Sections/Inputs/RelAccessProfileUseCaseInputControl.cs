@@ -4,12 +4,11 @@ using System.Data;
 using System.Windows.Forms;
 using TalnoZa;
 using TalnoZa.Data.TextBox;
-using Bridevan.Biblioteca.ControlsLib;
 using Caldazo.Academy.Lib.DataObjects;
 
 namespace Caldazo.Academy.Lib.Sections.Inputs
 {
-    public partial class RelAccessProfileUseCaseInputControl : Bridevan.Biblioteca.ControlsLib.InputControl
+    public partial class RelAccessProfileUseCaseInputControl : InputControl
     {
         private RelAccessProfileUseCase mobjRelAccessProfileUseCase;
 

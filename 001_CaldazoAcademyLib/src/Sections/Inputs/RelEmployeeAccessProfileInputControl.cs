@@ -1,11 +1,10 @@
 using System;
 using System.Data;
 using Caldazo.Academy.Lib.DataObjects;
-using Bridevan.Biblioteca.ControlsLib;
 
 namespace Caldazo.Academy.Lib.Sections.Inputs
 {
-    public partial class RelEmployeeAccessProfileInputControl : Bridevan.Biblioteca.ControlsLib.InputControl
+    public partial class RelEmployeeAccessProfileInputControl : InputControl
     {
         private RelEmployeeAccessProfile mobjRelEmployeeAccessProfile;
         private string _prefixWord;

@@ -8,7 +8,6 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
     using System.Drawing;
     using System.Windows.Forms;
     using TalnoZa.Patterns;
-    using Caldazo.Academy.Lib.DataObjects.Extensions;
 
     /// <summary>
     /// Input panel that creates or renames a schedule configuration entry, depending on InputRole.

@@ -5,7 +5,7 @@ using TalnoZa;
 using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using ControlsLib.Date;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.Lib.Sections.Inputs
 {
@@ -73,11 +73,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
 
             // Only emptiness is checked; the mask and ValidatingType decide whether the text
             // parses as a time, and the order of start and end is not checked.
-            if (ErrorOnTextEmpty(htbInitialTimetable, on: false, ignoreMaxSize: true, msg: "É necessário preencher o campo Horário Inicial."))
+            if (ErrorOnTextEmpty(htbInitialTimetable, false, true, "É necessário preencher o campo Horário Inicial."))
                 return false;
-            if (ErrorOnTextEmpty(htbFinalTimetable, on: false, ignoreMaxSize: true, msg: "É necessário preencher o campo Horário Final."))
+            if (ErrorOnTextEmpty(htbFinalTimetable, false, true, "É necessário preencher o campo Horário Final."))
                 return false;
-            if (ErrorOnTextEmpty(htbDayOfWeek, on: false, ignoreMaxSize: true, msg: "É necessário preencher o campo Dia da Semana."))
+            if (ErrorOnTextEmpty(htbDayOfWeek, false, true, "É necessário preencher o campo Dia da Semana."))
                 return false;
 
             return true;

@@ -4,9 +4,7 @@ using System.Xml.Serialization;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Reports;
 using Caldazo.Academy.Lib.Util;
-using TalnoZa.Controls1Level.Reports;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using TalnoZa.Controls1Level.Panels;
 namespace Caldazo.Academy.Lib.Sections.Reports
 {
     public partial class DlgIncomesReport : DlgReportBase

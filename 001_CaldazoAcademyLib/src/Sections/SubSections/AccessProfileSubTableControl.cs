@@ -63,7 +63,7 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
         {
             // Goes through Evaluate so the PermissionRequired attribute on the target method is
             // applied before it runs.
-            SingletonPattern<PermissionManager>.Instance.Evaluate(expr: () => InsertEmployeeAccessProfile());
+            SingletonPattern<PermissionManager>.Instance.Evaluate(() => InsertEmployeeAccessProfile());
         }
 
         [PermissionRequired("Secretaria\\Funcionários\\Inserir Perfil de Acesso")]
@@ -95,7 +95,7 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
         {
             // If the permission check does not run the method, _removedRows keeps its value from
             // the previous call and that array is returned.
-            SingletonPattern<PermissionManager>.Instance.Evaluate(expr: () => RemoveEmployeeAccessProfile(rows));
+            SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemoveEmployeeAccessProfile(rows));
 
             return _removedRows;
         }

@@ -155,7 +155,7 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
         private void OnAchieveDealClick(object sender, EventArgs e)
         {
             // solicitar usuário e senha para segurar caso necessario
-            PermissionManager.Instance.Evaluate(() => AchieveDeal(), TimeSpan.FromSeconds(TalnoZa.Patterns.SingletonPattern<AppRegistry>.Instance.TimeSessionCritical), isInformParentWindowOnAskAuthentication: true);
+            PermissionManager.Instance.Evaluate(() => AchieveDeal(), TimeSpan.FromSeconds(TalnoZa.Patterns.SingletonPattern<AppRegistry>.Instance.TimeSessionCritical));
         }
 
         private void OnCancelDealClick(object sender, EventArgs e)
@@ -171,7 +171,7 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
         private void OnPaymentClick(object sender, EventArgs e)
         {
             // Inserting follows the same critical session timeout as settling.
-            PermissionManager.Instance.Evaluate(() => Payment(), TimeSpan.FromSeconds(TalnoZa.Patterns.SingletonPattern<AppRegistry>.Instance.TimeSessionCritical), isInformParentWindowOnAskAuthentication: true);
+            PermissionManager.Instance.Evaluate(() => Payment(), TimeSpan.FromSeconds(TalnoZa.Patterns.SingletonPattern<AppRegistry>.Instance.TimeSessionCritical));
         }
 
         private void OnAlterPaymentClick(object sender, EventArgs e)

@@ -6,7 +6,6 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using WidgetsLib.Table;
 
 namespace Caldazo.Academy.Lib.Sections.SubSections
 {

@@ -1,11 +1,9 @@
 using System.Data;
 using System.Windows.Forms;
-using ControlsLib.Input.Text;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using WidgetsLib.Table;
 
 namespace Caldazo.Academy.Lib.Sections.SubSections
 {

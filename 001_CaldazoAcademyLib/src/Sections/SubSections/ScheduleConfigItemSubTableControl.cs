@@ -6,8 +6,7 @@ using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Sections.Inputs;
-using Caldazo.Academy.Lib.Util.Constants;
-using WidgetsLib.Table;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.Lib.Sections.SubSections
 {

@@ -6,8 +6,6 @@ using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Sections.Inputs;
-using Caldazo.Academy.Lib.Sections.SubSections.FastForms;
-using Caldazo.Academy.Lib.Sections.SubSections.Inputs;
 using TalnoZa.Patterns;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.RegistryData;

@@ -1,7 +1,6 @@
 using TalnoZa;
 using TalnoZa.Asynchronous;
 using TalnoZa.Patterns;
-using Core.Configurations;
 using Caldazo.Academy.Lib.Util;
 using System;
 using System.Collections.Generic;

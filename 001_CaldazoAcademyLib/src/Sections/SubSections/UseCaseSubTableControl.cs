@@ -4,9 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using ControlsLib.TreeView;
-using ControlsLib.DataGridView;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Transaction;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Sections.Inputs;
@@ -143,7 +141,7 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
 
         protected virtual bool VerifyPermission()
         {
-            return SingletonPattern<PermissionManager>.Instance.IsChecked(expr: () => CommomPermission.CanChangeAccessProfile());
+            return SingletonPattern<PermissionManager>.Instance.IsChecked(() => CommomPermission.CanChangeAccessProfile());
         }
 
         private void treeViewCtrl_AfterCheck(object sender, TreeViewEventArgs e)

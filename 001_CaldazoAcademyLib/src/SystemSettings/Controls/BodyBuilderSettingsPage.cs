@@ -3,7 +3,6 @@ using System.Linq;
 
 namespace Caldazo.Academy.Lib.SystemSettings.Controls
 {
-    using TalnoZa.Data.Table.Behavior;
     using TalnoZa.Patterns;
     using Caldazo.Academy.Lib.DataObjects;
     using Caldazo.Academy.Lib.RegistryData;

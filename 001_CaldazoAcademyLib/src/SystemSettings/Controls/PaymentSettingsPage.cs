@@ -4,8 +4,8 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
     using System.Diagnostics.CodeAnalysis;
     using Caldazo.Academy.Lib.RegistryData;
     using TalnoZa.Patterns;
-    using TalnoZa.ConstantsList;
-    using Caldazo.Academy.Lib.Util.Constants;
+    using Caldazo.Academy.Lib.Util;
+    using static Caldazo.Academy.Lib.Util.Constants;
     using Caldazo.Academy.Lib.DataObjects;
 
     /// <summary>

@@ -1,5 +1,6 @@
 #region
 
+using System;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.RegistryData;
 using TalnoZa.KurupiText;

@@ -1,16 +1,13 @@
 using System;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.Controls;
-using Caldazo.Academy.Lib.DeviceManager;
 using Caldazo.Academy.Lib.Entities;
 using Caldazo.Academy.Lib.Entities.EntityQueries.Extensions;
-using Caldazo.Academy.Lib.Helpers;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.Lib.Extensions;
 using TalnoZa.KurupiText;
 using TalnoZa.Patterns;
-using TalnoZa.Parameters;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 

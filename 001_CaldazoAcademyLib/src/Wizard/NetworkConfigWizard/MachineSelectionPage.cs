@@ -23,6 +23,7 @@ namespace Caldazo.Academy.Lib.Wizard.NetworkConfigWizard
     }
 
        
+    private NetworkConfigData _networkConfigData;
     private AutoResetEvent _pingWaitEvent = new AutoResetEvent(false);
     private BackgroundWorker _pingAllNetworkWorker = new BackgroundWorker();
     private DialogWaitNetworkDiscovery _dlgNetworkDiscovery = null;

@@ -178,8 +178,8 @@ namespace TalnoZa.Navigation.Pages {
 
             // Configura o Blend
             Blend blend = new Blend();
-            blend.Factors = new float[] { 0.2f};
-            blend.Positions = new float[] { 1.7f };
+            blend.Factors = new float[] { 0.2f, 0.2f };
+            blend.Positions = new float[] { 0f, 1f };
             lgbBrush.Blend = blend;
 
             // Desenha a sombra do container

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using Caldazo.Academy.Lib.Security;
 using Caldazo.Academy.Lib.Sections;
-using TalnoZa.Forms;
 using System.Windows.Forms;
 using System.Resources;
 using System.Drawing;
 using TalnoZa.Sections;
-using Caldazo.Academy.Lib.EF;
 using Caldazo.Academy.AppContainerShareLib.Security;
 
 namespace Caldazo.Academy.AppContainerShareLib.Plugin

@@ -3,7 +3,6 @@ using Caldazo.Academy.Lib.Sections;
 using System.Windows.Forms;
 using System.Resources;
 using TalnoZa.Sections;
-using Caldazo.Academy.Lib.EF;
 using Caldazo.Academy.AppContainerShareLib.Security;
 using System.Data;
 using Caldazo.Academy.Lib.Sections.SubSections;

@@ -1,7 +1,5 @@
 using Caldazo.Interaction.Lib.Interaction.Attributes;
 using Caldazo.Academy.FinancesPlugin.Models;
-using Caldazo.Academy.DataObjects.DataSets;
-using Caldazo.Academy.DataObjects;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Interactions.Items;
 using Caldazo.Academy.Lib.Interactions.DrawNodes;

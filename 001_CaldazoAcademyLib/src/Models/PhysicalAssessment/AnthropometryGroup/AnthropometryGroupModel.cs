@@ -1,4 +1,3 @@
-using Caldazo.Academy.Lib.Models.PhysicalAssessment.Shared;
 using Caldazo.Interaction.Lib.Interaction.Models;
 
 namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.AnthropometryGroup

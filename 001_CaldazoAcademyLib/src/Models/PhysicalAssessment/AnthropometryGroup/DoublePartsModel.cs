@@ -1,5 +1,4 @@
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums;
-using Caldazo.Academy.Lib.Models.PhysicalAssessment.Shared;
 using Caldazo.Interaction.Lib.Interaction.Models;
 
 namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.AnthropometryGroup

@@ -17,7 +17,11 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         /// Jovens e Adolescentes
         /// </summary>
         [Description("Jovens e Adolescentes")]
-        YouthAndAdolescents
+        YouthAndAdolescents,
+        [Description("Adultos")]
+        AdultsAndElders = Adults,
+        [Description("Adultos")]
+        Corrida = Adults
     }
     /// <summary>
     /// Values start at 1 and skip 4. Keep each explicit number as it is when you add members.
@@ -47,7 +51,9 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Asiático")]
         Asian = 1,
         [Description("Negro")]
-        Black = 2
+        Black = 2,
+        [Description("Branco")]
+        Caucasian = White
     }
     /// <summary>
     /// Each member matches a protocol enum of the same name: TreadmillTest, FieldTest,
@@ -227,7 +233,9 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Carga única (sub-máximo) - Corrida ou Caminhada - 6 minutos")]
         RunOrWalk = 4,
         [Description("Carga única (sub-máximo) - Caminhada rápida - 4 minutos")]
-        BriskWalking = 5
+        BriskWalking = 5,
+        [Description("Bruce (máximo)")]
+        DettryeRhyming = Bruce
     }
     /// <summary>
     /// The Balke member here and the Balke members in TreadmillTest and CycleErgometerTest are
@@ -248,7 +256,9 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Corrida de 1000 m (crianças condicionadas)")]
         ChildrenConditional = 5,
         [Description("Leger e Lambert (vai-e-vem) 20 metros")]
-        LegerAndLambert = 6
+        LegerAndLambert = 6,
+        [Description("Caminhada de 3 km - Indivíduos sedentários")]
+        Clarke = Walks3Km
     }
     /// <summary>
     /// Members 0 to 4 are maximal and 5 to 7 are submaximal, as the labels mark.
@@ -270,7 +280,9 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Fox (homens - sub-máximo) - 5 minutos")]
         Fox = 6,
         [Description("YMCA (sub-máximo) - escalonado")]
-        Ymca = 7
+        Ymca = 7,
+        [Description("Malek et al. (2004) (máximo) - indivíduos ativos")]
+        MonarkBike = Malek
     }
     public enum ClassificationIndividuals
     {
@@ -287,7 +299,9 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Nagle/Balke (máximo)")]
         NagleBalke = 0,
         [Description("McArdle - Queens College (sub-máximo) - Adultos Jovens")]
-        McArdle = 1
+        McArdle = 1,
+        [Description("Nagle/Balke (máximo)")]
+        BankStepSheffield = NagleBalke
     }
     /// <summary>
     /// Each label lists the inputs its equation uses, such as body fat, BMI, weight, height,
@@ -300,7 +314,9 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Whaley et al. (1995) - % de Gordura; Af 1-6; idade e gênero")]
         Whaley = 1,
         [Description("Mathews et al. (1999) - Peso; Estatura; Af 0-7; idade e gênero")]
-        Mathews = 2
+        Mathews = 2,
+        [Description("Jackson et al. (1990) - IMC ou % de Gordura; Af 0-7; idade e gênero")]
+        DettryeRhyming = Jackson
     }
     /// <summary>
     /// Adult body-fat equations. Several labels limit the age range they apply to, for example
@@ -319,7 +335,9 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Asiático (61-78 anos)")]
         Asian6178 = 4,
         [Description("Weltman (1987) - Obesos 24-68 anos - Cabd*Peso")]
-        Weltman = 5
+        Weltman = 5,
+        [Description("% Gord (Siri, 1961) 20-80 anos")]
+        White712 = Siri
     }
     /// <summary>
     /// Youth equations. Members 3 to 5 are chosen by the triceps plus subscapular skinfold sum in
@@ -351,7 +369,13 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("% de gordura ideal")]
         PercentFatIdeal = 1,
         [Description("% de gordura objetivado")]
-        PercentFatObjectified = 2
+        PercentFatObjectified = 2,
+        [Description("IMC Ideal")]
+        Imc = ImcIdeal,
+        [Description("% de gordura objetivado")]
+        AimBodyFat = PercentFatObjectified,
+        [Description("% de gordura objetivado")]
+        Other = PercentFatObjectified
     }
     /// <summary>
     /// Neighbouring ranges share an end point, so 2 times a week fits both Week12 and Week23.
@@ -537,7 +561,9 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Sheffield (1965) - treinado")]
         SheffieldTrained = 3,
         [Description("Seals e Tanaka (2001)")]
-        SealsAndTanaka = 4
+        SealsAndTanaka = 4,
+        [Description("Karvonen (1957) 220-idade")]
+        Fox = Karvonen
     }
     /// <summary>
     /// Postural deviations seen from the side, numbered 0 to 14.

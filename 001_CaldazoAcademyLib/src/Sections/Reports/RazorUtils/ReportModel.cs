@@ -1,7 +1,5 @@
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Filters;
-using Caldazo.Academy.Lib.Util.Constants;
-using Bridevan.Biblioteca.DatabaseLib.Sql;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System.Collections;
 using System.Windows.Forms;

@@ -1,6 +1,5 @@
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Util.Constants;
-using Caldazo.Academy.Lib.Util.Texts;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System;
 

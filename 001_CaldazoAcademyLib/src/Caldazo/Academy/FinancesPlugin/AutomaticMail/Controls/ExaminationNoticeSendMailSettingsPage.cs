@@ -2,16 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Caldazo.Academy.FinancesLib.Controls;
-using Caldazo.Academy.Lib.Mail;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Sections.Dialogs;
-using Caldazo.Academy.Lib.Sections.Lib;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa;
 using TalnoZa.Patterns;
-using TalnoZa.Strings;
-using CaldazoERP.Controls;
 using MSDN.Html.Editor;
 
 namespace Caldazo.Academy.FinancesPlugin.AutomaticMail.Controls

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Caldazo.Academy.FinancesPlugin.AutomaticMail.Attributes;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Sections.Dialogs;

@@ -1,0 +1,29 @@
+using System.ComponentModel;
+
+namespace Caldazo.Academy.Lib.EnumsUtil
+{
+    /// <summary>
+    /// Who passed the turnstile (ACCESS_TICKET.PERSON_TYPE). Student and Coach are the names the
+    /// access control screen uses for pupil and personal trainer.
+    /// </summary>
+    public enum EnumPersonType
+    {
+        [Description("Nenhum")]
+        None = 0,
+        [Description("Aluno")]
+        Pupil = 1,
+        [Description("Funcionário")]
+        Employee = 2,
+        [Description("Visitante")]
+        Visitor = 3,
+        [Description("Personal Trainer")]
+        PersonaTrainer = 4,
+        [Description("Familiar")]
+        Family = 5,
+
+        [Description("Aluno")]
+        Student = Pupil,
+        [Description("Personal Trainer")]
+        Coach = PersonaTrainer
+    }
+}

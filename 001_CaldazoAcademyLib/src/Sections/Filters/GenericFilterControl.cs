@@ -1,0 +1,114 @@
+using System;
+using System.Windows.Forms;
+
+namespace Caldazo.Academy.Lib.Sections.Filters
+{
+    /// <summary>
+    /// Plain text filter for sections whose rows are searched by one text: the section reads
+    /// FilterText while the filter panel is open.
+    /// </summary>
+    public class GenericFilterControl : FilterControl
+    {
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.TextBox htbSearch;
+        private System.Windows.Forms.Button btSearch;
+        private System.Windows.Forms.Label label1;
+
+        public GenericFilterControl()
+        {
+            InitializeComponent();
+            AddControlTip(btSearch, "F3 - Filtrar");
+        }
+
+        public override void SelectAll()
+        {
+            htbSearch.Focus();
+        }
+
+        public override string FilterText
+        {
+            // Trimmed, so whitespace-only input gives an empty filter.
+            get { return htbSearch.Text.Trim(); }
+        }
+
+        private void btSearch_Click(object sender, EventArgs e)
+        {
+            if (SectionOwner != null)
+                SectionOwner.RefreshTable();
+        }
+
+        private void htbSearch_Enter(object sender, EventArgs e)
+        {
+            // Selecting everything on focus lets new typing replace the previous search.
+            htbSearch.Select(0, htbSearch.TextLength);
+        }
+
+        private void htbSearch_KeyUp(object sender, KeyEventArgs e)
+        {
+            // Enter refreshes the list like the button.
+            if (e.KeyValue == Convert.ToInt32(Keys.Enter) && SectionOwner != null)
+            {
+                SectionOwner.RefreshTable();
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.htbSearch = new System.Windows.Forms.TextBox();
+            this.btSearch = new System.Windows.Forms.Button();
+            this.label1 = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // htbSearch
+            // 
+            this.htbSearch.Location = new System.Drawing.Point(18, 24);
+            this.htbSearch.Name = "htbSearch";
+            this.htbSearch.Size = new System.Drawing.Size(523, 20);
+            this.htbSearch.TabIndex = 6;
+            this.htbSearch.Enter += new System.EventHandler(this.htbSearch_Enter);
+            this.htbSearch.KeyUp += new System.Windows.Forms.KeyEventHandler(this.htbSearch_KeyUp);
+            // 
+            // btSearch
+            // 
+            this.btSearch.Location = new System.Drawing.Point(547, 22);
+            this.btSearch.Name = "btSearch";
+            this.btSearch.Size = new System.Drawing.Size(75, 23);
+            this.btSearch.TabIndex = 7;
+            this.btSearch.Text = "&Filtrar";
+            this.btSearch.UseVisualStyleBackColor = true;
+            this.btSearch.Click += new System.EventHandler(this.btSearch_Click);
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(15, 8);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(368, 13);
+            this.label1.TabIndex = 8;
+            this.label1.Text = "Mostrar apenas os registros que possuem alguma das seguintes ocorrências:";
+            // 
+            // GenericFilterControl
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.Controls.Add(this.htbSearch);
+            this.Controls.Add(this.btSearch);
+            this.Controls.Add(this.label1);
+            this.Name = "GenericFilterControl";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,37 @@
+namespace Caldazo.Academy.Lib.Util
+{
+    /// <summary>
+    /// State of a turnstile or access device, written into ACCESS_TICKET.TICKET_SITUATION as an
+    /// int: 3 is an access granted and 4 an access denied (Constants.TurnstileAccess). The device
+    /// parts name the same state in their own words; those names are aliases of one value.
+    /// </summary>
+    public enum TurnstileSituation
+    {
+        WaitAboutToPass = 0,
+        Busy = 1,
+        Transpassed = 2,
+
+        Granted = 3,
+        Allowed = Granted,
+        Success = Granted,
+        Enabled = Granted,
+        SituationGranted = Granted,
+        SituationValid = Granted,
+        TURNSTILE_AUTHENTICATED = Granted,
+
+        Denied = 4,
+        AccessDenied = Denied,
+        Blocked = Denied,
+        SituationDenied = Denied,
+        SituationInvalid = Denied,
+        TURNSTILE_NOT_AUTHENTICATED = Denied,
+
+        Error = 5,
+        ExclusiveGrantedPdv = 6,
+        RecoverPictureCapture = 7,
+        StartCaptureFace = 8,
+        RemoveUserFace = 9,
+        TransferUserFace = 10,
+        RecoverFace = 11
+    }
+}
