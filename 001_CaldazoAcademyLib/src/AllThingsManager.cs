@@ -820,7 +820,13 @@ namespace Caldazo.Academy.Lib
                     var endpointAddress = string.Format(_databaseServiceAddress, "localhost", _databaseServicePort);
                     _serviceHost = new ServiceHost(typeof(RemoteDatabase), new Uri[] { new Uri(endpointAddress) });
                     _serviceHost.AddServiceEndpoint(typeof(IRemoteDatabase), _binding, _endpointAddress);
-                    _serviceHost.Open();
+                    // Opened on a thread of its own: Mono's net.tcp listener leaves a TransactionScope as the opening
+                    // thread's ambient transaction, after which every database connection opened on that thread fails.
+                    Exception openError = null;
+                    var opening = new Thread(() => { try { _serviceHost.Open(); } catch (Exception ex) { openError = ex; } });
+                    opening.Start();
+                    opening.Join();
+                    if (openError != null) throw openError;
 
                     if (Instance.ApplicationType == EnumApplicationType.Desktop)
                     {

@@ -24,7 +24,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
             this.FilterControl = mobjFilter;
             ConfigGridHeaders();
             // Unlike the access screen, reasons are edited directly in this control.
-            mobjEditControl.InputRole = Caldazo.Academy.Lib.Sections.Inputs.InputControl.InputRoles.Editable;
+            mobjEditControl.InputRole = Caldazo.Academy.Lib.Sections.Inputs.InputControl.InputRoles.Edit;
             AdjustEditBounds(mobjEditControl);
             RefreshTable();
         }

@@ -8,13 +8,10 @@ using Caldazo.Academy.Lib.Util;
 using System.Data;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Caldazo.Academy.Lib.EnumsUtil;
-using Bridevan.Biblioteca.DatabaseLib.Query;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Caldazo.Academy.AccessControlPlugin.Sections.Dialogs;
+using DlgSelectProvider = Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Dialogs.DlgSelectTurnstileProvider;
 using System.ComponentModel;
-using Caldazo.Academy.AccessControlPlugin.Sections.Menus;
 using Caldazo.Academy.Lib.Sections.Inputs;
-using Caldazo.Academy.Lib.Lib.Util;
 using TalnoZa.Patterns;
 
 namespace Caldazo.Academy.AccessControlPlugin.Sections
@@ -34,7 +31,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
             {
                 this.FilterControl = _filter;
                 ConfigGridHeaders();
-                _viewPupilControl.InputRole = Caldazo.Academy.Lib.Sections.Inputs.InputControl.InputRoles.ViewOnly;
+                _viewPupilControl.InputRole = Caldazo.Academy.Lib.Sections.Inputs.InputControl.InputRoles.None;
                 AdjustEditBounds(_viewPupilControl);
                 // Tickets are read-only here, so removal is hidden.
                 tlbtRemove.Visible = false;

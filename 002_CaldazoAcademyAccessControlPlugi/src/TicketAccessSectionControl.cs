@@ -10,7 +10,7 @@ using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Properties;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.Filters;
-using Caldazo.Academy.Lib.Sections.TableForm;
+using static Caldazo.Academy.Lib.Sections.TableForm;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa;
 using TalnoZa.Extensions;
@@ -43,9 +43,9 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
                     switch (dpFilterType.SelectedIndex)
                     {
                         case 0:
-                            return Constants.FilterType.ALL;
+                            return Constants.FilterType.All;
                         case 2:
-                            return Constants.FilterType.DESCRIPTION;
+                            return Constants.FilterType.Name;
                         case 1:
                             return Constants.FilterType.ID;
                     }
@@ -54,7 +54,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
                 {
                 }
 
-                return Constants.FilterType.ALL;
+                return Constants.FilterType.All;
             }
         }
 
@@ -216,7 +216,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
         protected void OnItemFill(ListViewItem item, DataRow row)
         {
             // A ticket with no situation yet is shown as Waiting.
-            item.SubItems["TICKET_SITUATION"].Text = Constants.TurnstileAccessTypeConst.GetNameByValue(Convert.ToInt32(row["TICKET_SITUATION"] == DBNull.Value ? (int) EnumTurnstileAccess.Waiting : row["TICKET_SITUATION"]));
+            item.SubItems["TICKET_SITUATION"].Text = Constants.TurnstileAccessTypeConst.GetNameByValue(Convert.ToInt32(row["TICKET_SITUATION"] == DBNull.Value ? (int) TurnstileSituation.WaitAboutToPass : row["TICKET_SITUATION"]));
             // A missing TRANSPASSED value is read as 0.
             item.SubItems["TRANSPASSED"].Text = ((EnumTurnstileTranspassed) row["TRANSPASSED"].ToInt16(0)).GetDescription();
         }
@@ -353,7 +353,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
                     controlDetails.PageEndColor = pageEnd;
             }
 
-            personPanel.SetInnerControl(controlDetails);
+            CaldazoUtils.SetInnerControl(personPanel, controlDetails);
         }
         #region Filtro
 

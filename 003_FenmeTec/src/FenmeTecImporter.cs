@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using ControlsLib.ZipCode;
 using Caldazo.Academy.Lib;
-using Caldazo.Academy.Lib.View;
 
 namespace FenmeTec
 {
@@ -96,7 +95,7 @@ namespace FenmeTec
             {
                 return;
             }
-            string personName = (String)DataConvert.ToString(dataimport[2], "");
+            string personName = (String)DataConvert.ToString(dataimport[1], "");
 
             // Cria objetos importancao
             Pupil retorno = new Pupil();

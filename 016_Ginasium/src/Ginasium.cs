@@ -10,6 +10,7 @@ using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa.Patterns;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
+using DataObject = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Factories;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Activity = Caldazo.Academy.Lib.DataObjects.Activity;
@@ -987,7 +988,7 @@ namespace Ginasium
                         // here is expected to have at least one product.
                         var idProduct = Products[0].Id;
                         new SchemeItem { ProductId = idProduct, SchemeId = scheme.Id }.Insert();
-                        SchemeUtil.UpdateSchemeData(scheme.Id);
+                        SchemeUtil.UpdateSchemeData(scheme.Id, "");
                         _messageObserver.SendMessage(string.Format("Importando plano aluno {0} {1}", person.Code, person.Name));
                     }
                     else

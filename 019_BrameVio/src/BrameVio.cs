@@ -13,6 +13,7 @@ using Caldazo.Academy.Lib;
 
 
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
+using DataObject = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Factories;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using TalnoZa.Patterns;

@@ -1379,7 +1379,7 @@ namespace Caldazo.Academy.AppContainer
 
         private void tsCaldazoPayments_Click(object sender, EventArgs e)
         {
-            SingletonPattern<PermissionManager>.Instance.EvaluateSimple(CaldazoPayments);
+            SingletonPattern<PermissionManager>.Instance.Evaluate(() => CaldazoPayments());
         }
 
         [PermissionRequired("Geral\\Menus\\Caldazo\\Pagamentos")]

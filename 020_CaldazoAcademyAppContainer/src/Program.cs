@@ -30,7 +30,7 @@ namespace Caldazo.Academy.AppContainer {
                     var xpto = args[0].Replace("intellibody://", "");
                     xpto = xpto.Substring(0, xpto.IndexOf("xxxxxxxxxxxxxx", StringComparison.Ordinal));
                     args = RijnDaelEncryption.Decrypt(xpto, AllThingsManager.CriptoKey).Split(';');
-                    var cloudService = new WebServiceSoapClient(new BasicHttpBinding(), new EndpointAddress("http://cloud.example/Services/WebService.asmx"));
+                    var cloudService = new WebServiceSoapClient(new BasicHttpBinding(), ServiceEndpoints.Address("CloudServiceUrl", "http://cloud.example/Services/WebService.asmx"));
                     var userIp = cloudService.GetClientIp();
                     cloudService.Close();
                     var cloud = userIp != args[0];

@@ -89,7 +89,7 @@ namespace SoldaTro {
             timerVerifyServers.Interval = 10;
             lstAccessProfile.Enabled = false;
             string email = _email = htbEmail.Text;
-            string password = txtPassword.Text;
+            string password = _password = txtPassword.Text;
             string search = ktbSearch.Text;
 
             ActiveControl = old;

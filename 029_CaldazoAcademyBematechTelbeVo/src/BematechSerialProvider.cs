@@ -6,7 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.PrinterReader.Attributes;
 using Caldazo.Academy.Lib.Print;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.PrinterReader;
 using Exemplo_MP2032_NãoFiscal;

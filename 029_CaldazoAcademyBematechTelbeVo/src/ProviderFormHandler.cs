@@ -8,7 +8,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.Devices;
 using Exemplo_MP2032_NãoFiscal;
 using Caldazo.Academy.Lib.Print;
 using TalnoZa.Utils;
@@ -17,15 +16,15 @@ namespace Caldazo.Academy.Bematech.TelbeVo
 {
 	public partial class ProviderFormHandler : Form
 	{
-		private readonly BematechPrinterProvider _provider;
+		private readonly BematechSerialProvider _provider;
 		private bool _isRunning;
 		private DateTime _lastUpdate;
 		private int _retries;
 		private bool _hasFormatting;
-		private BematechPrinterProvider bematechTermicalProvider;
+		private BematechSerialProvider bematechTermicalProvider;
 		private TaskScheduler _context;
 
-		public ProviderFormHandler(BematechPrinterProvider bematechTermicalProvider)
+		public ProviderFormHandler(BematechSerialProvider bematechTermicalProvider)
 		{
 			_provider = bematechTermicalProvider;
 			_lastUpdate = DateTime.Now;

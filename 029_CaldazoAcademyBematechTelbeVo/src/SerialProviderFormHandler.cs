@@ -8,7 +8,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.Devices;
 using Exemplo_MP2032_NãoFiscal;
 using Caldazo.Academy.Lib.Print;
 using TalnoZa.Utils;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.Util.FingerPrint;
+using static Caldazo.Academy.Lib.Util.FingerPrint;
 using TalnoZa.ComboBox;
 using SecuGen.SecuBSPPro.Windows;
 using Bridevan.Biblioteca.DatabaseLib.Util;

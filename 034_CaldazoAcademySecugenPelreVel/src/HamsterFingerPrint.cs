@@ -1,5 +1,6 @@
 using Caldazo.Academy.Lib.Util;
 using DPUruNet;
+using Constants = DPUruNet.Constants;
 
 namespace Caldazo.Academy.Secugen.PelreVel
 {

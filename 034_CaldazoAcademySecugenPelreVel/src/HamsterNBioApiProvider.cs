@@ -1,11 +1,6 @@
-using AcademyLib;
-using AcademyLib.Entidades.Enumeracoes.lib;
-using AcademyLib.Enumeracoes;
-using AcademyLib.Objects.entities;
 using Caldazo.Academy.Lib.FingerprintReader;
 using Caldazo.Academy.Lib.FingerprintReader.Attributes;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Util;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using Caldazo.Academy.Lib.Util.FingerPrint;
+using static Caldazo.Academy.Lib.Util.FingerPrint;
 
 namespace Caldazo.Academy.Suprema.GaltaLin
 {

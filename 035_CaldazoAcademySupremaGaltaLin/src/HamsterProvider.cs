@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Caldazo.Academy.Lib.FingerprintReader;
 using Caldazo.Academy.Lib.FingerprintReader.Attributes;
 using Caldazo.Academy.Lib.Util;
+using Caldazo.Academy.Nitgen.QuaraTia;
 
 namespace Caldazo.Academy.Suprema.GaltaLin
 {
@@ -144,7 +145,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
 
         private System.Threading.ManualResetEvent _enrollResetEvent = new System.Threading.ManualResetEvent(false);
 
-        public List<FingerPrint> Capture()
+        public List<FingerPrint> Capture(long code)
         {
             if (_enrolling)
                 return null;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Caldazo.Academy.Lib.FingerprintReader;
 using Caldazo.Academy.Lib.Util;
 using Suprema;
+using Caldazo.Academy.Nitgen.QuaraTia;
 
 namespace Caldazo.Academy.Suprema.GaltaLin
 {

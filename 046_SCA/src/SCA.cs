@@ -55,7 +55,7 @@ namespace SCA
                 // Select calls below read the source Access file.
                 IntelliConnection.ClearAllConnection();
                 string OleDBConnectionString = string.Format(@"Provider=microsoft.jet.oledb.4.0;Data Source={0};Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER;", mdbFile);
-                TalnoZa.Patterns.SingletonPattern<FactoryManager>.Instance.InstallFactory(OleDBConnectionString);
+                FactoryManager.Instance.InstallFactory(OleDBConnectionString);
 
                 List<DataObjectRow> alunosRows = new List<DataObjectRow>();
                 List<DataObjectRow> planosRows = new List<DataObjectRow>();

@@ -98,11 +98,11 @@ namespace LannoVex
 
             this._messageObserver = messageObserver;
             messageObserver.IsRunning = this._isRunning;
-            var fileName = string.Format("http://203.0.113.10/enove/cliente/sistema/amfphp_{0}/services/pdfVencimentoMatricula.php?inf=01/08/2000*31/08/2020*-999**S*N*N", _config.EnoveUser);
+            var fileName = string.Format("http://{1}/enove/cliente/sistema/amfphp_{0}/services/pdfVencimentoMatricula.php?inf=01/08/2000*31/08/2020*-999**S*N*N", _config.EnoveUser, Environment.GetEnvironmentVariable("CALDAZO_ENOVE_HOST") ?? "203.0.113.10");
             try
             {
                 this._messageObserver.SendMessage("Carregando alunos");
-                // The report is fetched over HTTP from a fixed address and date range built from
+                // The report is fetched over HTTP from the e-nove host (setting CALDAZO_ENOVE_HOST) and a fixed date range built from
                 // the configured user; the same rows feed both the student import and the due-date
                 // import.
                 var pupilRows = this.LoadPdf(fileName, "código;aluno;email;vencimento;status");
@@ -1065,7 +1065,7 @@ namespace LannoVex
                         var product = Product.SelectByDescription(DataConvert.ToString(item["plano"]));
                         var productId = product[0].Id;
                         new SchemeItem { ProductId = productId, SchemeId = scheme.Id }.Insert();
-                        SchemeUtil.UpdateSchemeData(scheme.Id);
+                        SchemeUtil.UpdateSchemeData(scheme.Id, "");
                         this._messageObserver.SendMessage(string.Format("Importando plano aluno {0} {1}", teacherPerson.Code, teacherPerson.Name));
                     }
                     else

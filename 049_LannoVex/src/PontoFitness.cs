@@ -12,7 +12,6 @@ using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.DataObjects;
 using System.Data;
 using System.IO;
-using Bridevan.Biblioteca.DatabaseLib.Factories.Util;
 using System.Windows.Forms;
 using System.Threading;
 using DataObject = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject;
@@ -724,11 +723,7 @@ namespace LannoVex
 
         private void ImportPupil(List<DataObjectRow> pupilRows)
         {
-            foreach (var pupilRow in pupilRows.Where(x =>
-
-            DataConvert.ToString(x["nome"], "").ToLower() == "maria exemplo"
-
-            ).OrderByDescending(x => x["IDALUNO"]))
+            foreach (var pupilRow in pupilRows.OrderByDescending(x => x["IDALUNO"]))
             {
                 if (!_isRunning)
                 {

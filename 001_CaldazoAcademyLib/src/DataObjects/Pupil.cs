@@ -2820,6 +2820,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         
         public static void SetStatus(long lngPupilId, int intStatus, IDbTransaction transaction = null)
         {
+            DataObjectRow.ExecuteNonQuery("UPDATE pupil SET STATUS=? WHERE id=?", intStatus, lngPupilId);
         }
 
         public static void SetStatus(long lngPupilId, int intStatus, int subStatus, IDbTransaction transaction = null)
@@ -3871,7 +3872,9 @@ namespace Caldazo.Academy.Lib.DataObjects
             Normal,
             All,
             Expired,
-            Ahead
+            Ahead,
+            // The names 006's measured-pupils report gives the same filters.
+            Todos = All, Atrasados = Expired, Adiantados = Ahead, Normais = Normal
         }
     }
 }

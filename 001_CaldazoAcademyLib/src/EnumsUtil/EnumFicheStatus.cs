@@ -15,6 +15,23 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Vigente")]
         Active = Current,
         [Description("Programada")]
-        Next = 100
+        Next = 100,
+
+        // Names the body-building screens give the same statuses: a sheet awaiting release (no
+        // start date yet) and an available, current one.
+        [Description("Programada")]
+        Banco = Next,
+        [Description("Programada")]
+        Customizado = Next,
+        [Description("Programada")]
+        Encerrado = Next,
+        [Description("Programada")]
+        Wait = Next,
+        [Description("Programada")]
+        AGUARDANDO_LIBERACAO = Next,
+        [Description("Vigente")]
+        Disponivel = Current,
+        [Description("Vigente")]
+        Normal = Current
     }
 }

@@ -7,13 +7,15 @@ using System.Drawing;
 
 namespace Caldazo.Academy.Lib.Print
 {
-    public class PrintManager : SingletonPattern<PrintManager>
+    public class PrintManager : SingletonPattern<PrintManager>, TalnoZa.Dispose.IntelliDisposable
     {
         private PrintManagerEventHandle _printManagerEventHandle;
 
         protected override void OnCreate()
         {
             base.OnCreate();
+            // Terminated with the program's background work, which ends the handler's thread.
+            SingletonPattern<TalnoZa.Dispose.IntelliDispose>.Instance.Register(this);
         }
 
         [STAThread]

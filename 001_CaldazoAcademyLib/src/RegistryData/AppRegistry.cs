@@ -3502,7 +3502,9 @@ namespace Caldazo.Academy.Lib.RegistryData
                 try
                 {
                     var keys = SystemKeySettings.SelectAll();
-                    keys.ForEach(item =>
+                    // A failed query (e.g. a new database, whose updates have not created the table yet)
+                    // is recorded by the data layer, which returns null: the cached values stay in place.
+                    keys?.ForEach(item =>
                     {
                         // A null key name or value is stored as an empty string, which GetValue
                         // callers treat as "not set".
@@ -3512,7 +3514,7 @@ namespace Caldazo.Academy.Lib.RegistryData
                 }
                 catch (Exception ex)
                 {
-                    // A failed query is passed to the exception handler and the old cached values
+                    // Any other failure is passed to the exception handler and the old cached values
                     // stay in place. Readers keep working with stale data instead of failing.
                     IntelliTreatment.Instance.Treat(EnumExceptionLevel.Medium, ex);
                 }

@@ -15,7 +15,7 @@ namespace Caldazo.Academy.Lib.Singleton
         public const string IntelliuserName = "intelliuser";
 
         private readonly Dictionary<long, DateTime> _sessionPasswords = new Dictionary<long, DateTime>();
-        private List<long> _accessProfileId;
+        private List<long> _accessProfileId = new List<long>();
         private HashSet<string> _useCases;
 
         public string Name { get; set; }

@@ -342,6 +342,18 @@ namespace Caldazo.Academy.Lib.Util
         {
             public static readonly int Off = (int)EnumsUtil.EnumFicheStatus.Expired;
             public static readonly int Queued = (int)EnumsUtil.EnumFicheStatus.Current;
+            // A fiche brought in force from another program (049's PontoFitness, Enove).
+            public static readonly int Admitted = (int)EnumsUtil.EnumFicheStatus.Current;
+            public static readonly int Active = Admitted;
+        }
+
+        /// <summary>
+        /// PHYSICAL_ASSESSMENT.PHYSICAL_ASSESSMENT_TYPE of an assessment brought from another program
+        /// (EnumPhysicalAssessmentType).
+        /// </summary>
+        public class PhysicalAssessmentType
+        {
+            public static readonly int PreSaude = (int)EnumsUtil.EnumPhysicalAssessmentType.Imported;
         }
 
         /// <summary>
@@ -870,7 +882,8 @@ namespace Caldazo.Academy.Lib.Util
             Code = 2,
             CodeError = 3,
             // Names the modules' callers use (None: no search text, every field; ID: the code).
-            None = All, AllFields = All, ID = Code, CPF = All
+            None = All, AllFields = All, ID = Code, CPF = All,
+            ALL = All, NONE = All, BY_CODE = Code, BY_NAME = Name, BY_CPF = All
         }
 
         /// <summary>

@@ -1,7 +1,9 @@
+using System;
 using System.Drawing;
 
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.Sections;
+using EnumsUtil = Caldazo.Academy.Lib.EnumsUtil;
 
 namespace Caldazo.Academy.AccessControlPlugin.Sections.Controls
 {

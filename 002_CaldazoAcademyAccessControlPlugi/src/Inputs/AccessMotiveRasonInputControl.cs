@@ -108,7 +108,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
         [PermissionRequired("Controle de Acesso\\Motivos de Acesso Manual\\Inserir")]
         public void InsertAccessMotiveRason()
         {
-            AccessRason[] objTable = AccessRason.SelectAll();
+            var objTable = AccessRason.SelectAll();
             foreach (AccessRason row in objTable)
             {
                 // The name is normalised before comparing, so the case-sensitive match is against

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using TalnoZa.ListView;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Academy.Lib.Util;
 
 namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs

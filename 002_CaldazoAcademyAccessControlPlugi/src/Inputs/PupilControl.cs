@@ -5,11 +5,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.BaseClasses;
 using Caldazo.Academy.Lib.Controls;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Properties;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using TalnoZa.ListView;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 
@@ -162,7 +161,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
 
             switch (DataConvert.ToInt32(row["status"], 0))
             {
-                case (int)PupilSchemeStatusConst.Effective: 
+                case (int)RelPupilSchemeStatus.Enabled: 
                     if (timeDiference.Days >= 5)
                     {
                         item.BackColor = Color.FromArgb(215, 255, 215);
@@ -179,14 +178,14 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
                         item.SubItems[4].Text = "Vencido";
                     }
                     break; 
-                case (int)PupilSchemeStatusConst.Locked:
+                case (int)RelPupilSchemeStatus.Locked:
                     if (DataConvert.ToInt32(row["STATUS"],0) == 10)
                     {
                         item.SubItems[4].Text = "Trancado";
                         item.BackColor = Color.FromArgb(255, 215, 215);
                     }            
                 break; 
-                case (int)PupilSchemeStatusConst.Canceled:                
+                case (int)RelPupilSchemeStatus.Canceled:                
                     item.SubItems[4].Text = "Cancelado";
                     item.BackColor = Color.FromArgb(200, 200, 200);
                 item.SubItems[5].Text = string.Format("Cancelado em {0}", DataConvert.ToDateTime(row["CANCEL_DATE"]).ToString("dd/MM/yyyy"));

@@ -4,7 +4,7 @@ using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Util;
 using System;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using TalnoZa.ListView;
 
 namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs

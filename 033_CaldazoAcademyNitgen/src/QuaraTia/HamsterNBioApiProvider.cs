@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.FingerprintReader;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Nitgen.Lib.Util;
 using Caldazo.Academy.Nitgen.HamsterHostLib;
 using System.Threading;
 using System.Windows.Forms;
@@ -102,7 +101,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
         /// a capture is already running, on timeout, or when no template was produced; otherwise a
         /// single ISO fingerprint.
         /// </summary>
-        public List<FingerPrint> Capture()
+        public List<FingerPrint> Capture(long code)
         {
             if (_enrolling)
                 return null;

@@ -133,10 +133,7 @@ namespace Caldazo.Academy.Lib.Reports.Tags
                                                     }
                                                     break;
 
-                                                // This label holds an upper-case letter and is
-                                                // compared with a lower-cased name, so it can never
-                                                // match.
-                                                case "_dataModel":
+                                                case "_datamodel":
                                                     {
                                                         // Field, money and operation-type tags always read
                                                         // rows[0], the current row, before it is removed

@@ -492,7 +492,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
         private void RefreshTable()
         {
             dlvTable.Clear();
-            DataView dv = _dataSet.Tables[0].AsDataView();
+            DataView dv = new DataView(_dataSet.Tables[0]);
             dv.RowFilter = "removed = false";
             dlvTable.DataSource = dv;
             DataRowCollection drc = _dataSet.Tables[0].Rows;

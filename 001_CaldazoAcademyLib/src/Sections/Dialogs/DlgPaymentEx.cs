@@ -19,6 +19,9 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
         public DlgPaymentEx()
         {
             InitializeComponentEx();
+            // Below the title, after DlgPayment's own layout has been scaled.
+            lblPerson.Location = new System.Drawing.Point(lbTitle.Left, lbTitleDescription.Bottom + 12);
+            ktbPerson.Location = new System.Drawing.Point(lblPerson.Right + 6, lblPerson.Top - 3);
             LoadSchemeId = -1;
             lbTitle.Text = "Pagamento rápido";
             lbTitleDescription.Text = "Escolha o cliente e os itens a receber.";

@@ -551,10 +551,13 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             None,
             // Names the modules' callers use for the same roles.
             New = Insert, INSERT = Insert, IR_INSERT = Insert, InsertData = Insert, InsertRow = Insert, Insertion = Insert,
-            ForInsert = Insert, CreatingNew = Insert, SaveRole = Insert, Search = Insert, OneTimeOnly = Insert,
+            ForInsert = Insert, CreatingNew = Insert, SaveRole = Insert, Search = Insert, OneTimeOnly = Insert, Saveable = Insert,
+            Registration = Insert, NewForTable = Insert, NEW = Insert, Default = Insert,
             Update = Edit, UPDATE = Edit, IR_UPDATE = Edit, UPDATING = Edit, UpdateData = Edit, UpdateRole = Edit, UpdateRow = Edit,
             UpdatingExisting = Edit, Modify = Edit, ModifyData = Edit, Alter = Edit, Alteration = Edit, ForEdit = Edit,
-            Main = Edit, MultiPurpose = Edit, WindowMode = Edit
+            Main = Edit, MultiPurpose = Edit, WindowMode = Edit, Refreshable = Edit,
+            UPDATE_DATA = Edit, Change = Edit, AlterTable = Edit, Edition = Edit, Updation = Edit, Editing = Edit, Action = Edit,
+            ExternalSourceInput = Edit, Remover = Edit
         }
 
         /// <summary>
@@ -568,7 +571,8 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // Names the modules' callers use for the same kinds.
             ERROR = Error,
             Alert = Warning, Exclamation = Warning, Important = Warning,
-            Information = Info, Success = Info, Confirmation = Info
+            Information = Info, Success = Info, Confirmation = Info,
+            Failure = Error, Help = Info
         }
 
         #endregion

@@ -25,6 +25,8 @@ namespace Caldazo.Academy.Lib.Sections.Reports
         protected Label lblTitle;
         protected Panel pnlFilter;
         protected WebBrowser brwReport;
+        // The last report's HTML, printed from here where the WebBrowser has no engine (Mono).
+        private string _reportHtml;
 
         public DlgReportBase()
         {
@@ -43,7 +45,7 @@ namespace Caldazo.Academy.Lib.Sections.Reports
         protected void GenerateReport()
         {
             OnBeforeGenerateReport();
-            brwReport.DocumentText = Lib.Reports.ReportTransformer.Instance.GetHTML(GetTemplate());
+            brwReport.DocumentText = _reportHtml = Lib.Reports.ReportTransformer.Instance.GetHTML(GetTemplate());
         }
 
         protected string LoadTemplateFromResource(string templateNamespace)
@@ -64,6 +66,11 @@ namespace Caldazo.Academy.Lib.Sections.Reports
 
         private void btPrint_Click(object sender, EventArgs e)
         {
+            if (brwReport.Document == null && _reportHtml != null)
+            {
+                DlgReportRazorBase.PrintHtml(this, _reportHtml);
+                return;
+            }
             brwReport.ShowPrintPreviewDialog();
         }
 

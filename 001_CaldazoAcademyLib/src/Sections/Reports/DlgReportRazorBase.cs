@@ -28,6 +28,9 @@ namespace Caldazo.Academy.Lib.Sections.Reports
 
         private readonly DlgWaitForReport _dlgWaitForReport = new DlgWaitForReport();
         private string _templateName;
+        // The last report's HTML. Where the WebBrowser has no engine (Mono: Document stays null and
+        // printing is not implemented), saving and printing use it.
+        private string _reportHtml;
 
         private IContainer components;
         private Panel pnlTitle;
@@ -89,7 +92,26 @@ namespace Caldazo.Academy.Lib.Sections.Reports
 
         private void btPrint_Click(object sender, EventArgs e)
         {
+            if (brwReport.Document == null && _reportHtml != null)
+            {
+                PrintHtml(this, _reportHtml);
+                return;
+            }
             brwReport.ShowPrintPreviewDialog();
+        }
+
+        /// <summary>
+        /// Print preview of a report's HTML without the WebBrowser, drawn by the HTML renderer.
+        /// </summary>
+        internal static void PrintHtml(Form owner, string html)
+        {
+            using (var image = TheArtOfDev.HtmlRenderer.WinForms.HtmlRender.RenderToImage(html))
+            using (var document = new System.Drawing.Printing.PrintDocument { DocumentName = owner.Text })
+            using (var preview = new PrintPreviewDialog { Document = document })
+            {
+                document.PrintPage += (s, args) => args.Graphics.DrawImage(image, args.MarginBounds.Location);
+                preview.ShowDialog(owner);
+            }
         }
 
         protected void btGenerateReport_Click(object sender, EventArgs e)
@@ -142,6 +164,7 @@ namespace Caldazo.Academy.Lib.Sections.Reports
 
         private void ShowReportResult(string reportResult)
         {
+            _reportHtml = reportResult;
             // Once a document exists, OpenNew(true) replaces it in place so a new run overwrites
             // the previous report. The first run has no document and uses DocumentText.
             if (brwReport.Document != null)
@@ -271,7 +294,7 @@ namespace Caldazo.Academy.Lib.Sections.Reports
         private void btSendPdf_Click(object sender, EventArgs e)
         {
             // Does nothing until a report has been generated.
-            if (brwReport.Document != null && brwReport.Document.Body != null)
+            if (brwReport.Document != null && brwReport.Document.Body != null || _reportHtml != null)
             {
 
                 using (var dlg = new DlgSendEmail(Email))
@@ -280,9 +303,13 @@ namespace Caldazo.Academy.Lib.Sections.Reports
                     {
                         // The whole html element is used so head styles reach the PDF. When there
                         // is none, only the body is wrapped.
-                        var htmlElements = brwReport.Document.GetElementsByTagName("html");
+                        var htmlElements = brwReport.Document?.GetElementsByTagName("html");
                         string html = string.Empty;
-                        if (htmlElements.Count > 0)
+                        if (htmlElements == null)
+                        {
+                            html = _reportHtml;
+                        }
+                        else if (htmlElements.Count > 0)
                         {
                             html = brwReport.Document.GetElementsByTagName("html")[0].OuterHtml.Trim();
                         }
@@ -346,7 +373,7 @@ namespace Caldazo.Academy.Lib.Sections.Reports
 
         private void btnSavePdf_Click(object sender, EventArgs e)
         {
-            if (brwReport.Document != null && brwReport.Document.Body != null)
+            if (brwReport.Document != null && brwReport.Document.Body != null || _reportHtml != null)
             {
 
                 using (var dlg = new SaveFileDialog())
@@ -359,9 +386,13 @@ namespace Caldazo.Academy.Lib.Sections.Reports
                     dlg.Title = "Salvar arquivo em";
                     if (dlg.ShowDialog() == DialogResult.OK)
                     {
-                        var htmlElements = brwReport.Document.GetElementsByTagName("html");
+                        var htmlElements = brwReport.Document?.GetElementsByTagName("html");
                         string html = string.Empty;
-                        if (htmlElements.Count > 0)
+                        if (htmlElements == null)
+                        {
+                            html = _reportHtml;
+                        }
+                        else if (htmlElements.Count > 0)
                         {
                             html = brwReport.Document.GetElementsByTagName("html")[0].OuterHtml.Trim();
                         }

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Caldazo.AccessControl.Actions;
 using Caldazo.Academy.EquipmentIntegrationPlugin.BioIdentify;
 using Caldazo.Academy.EquipmentIntegrationPlugin.EquipmentContainer;
-using Caldazo.Academy.EquipmentIntegrationPlugin.Hardware;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Keyboard;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Providers;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Remote;
@@ -30,7 +29,6 @@ using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.UserNotification;
 using Caldazo.Academy.Lib.Util;
 using static Caldazo.Academy.Lib.Util.Devices;
-using TalnoZa.MessageBoxs;
 using TalnoZa.Patterns;
 using KeyboardHook;
 
@@ -529,7 +527,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                         
                         if (data == 0)
                         {
-                            AccessTicket.SetTranspassed(ticketId, (short)EnumTranspassedSide.Entrance);
+                            AccessTicket.SetTranspassed(ticketId, (short)EnumTurnstileTranspassed.TranspassedIn);
                         }
                                 
                         var action3 = new HashAction
@@ -685,7 +683,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                     var tcpEndpointAddress = string.Format(ServiceAddress, "localhost", SingletonPattern<AppRegistry>.Instance.RemoteServerPort);
                     _serviceHost = new ServiceHost(typeof (RemoteTurnstileControl), new Uri(tcpEndpointAddress));
                     _serviceHost.AddServiceEndpoint(typeof (IRemoteTurnstileControl), _binding, EndpointAddress);
-                    _serviceHost.Open();
+                    OpenOnOwnThread(_serviceHost);
                 }
                 else if (_udtRemoteResponsibility == EnumRemoteResponsibility.Client)
                 {
@@ -695,7 +693,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                                                   SingletonPattern<AppRegistry>.Instance.RemoteServerPort)));
                     _binding = new NetTcpBinding { Security = { Mode = SecurityMode.None } };
                     _channelFactory = new DuplexChannelFactory<IRemoteTurnstileControl>(_remoteCallback, _binding, endpointAddress);
-                    _channelFactory.Open();
+                    OpenOnOwnThread(_channelFactory);
                     InitializeRemoteMessageHandler();
                 }
             }
@@ -703,6 +701,20 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
             {
                 _udtRemoteResponsibility = EnumRemoteResponsibility.Server;
             }
+        }
+
+        /// <summary>
+        /// Opens on a thread of its own: under Mono, opening a net.tcp listener or channel factory leaves
+        /// a TransactionScope as the opening thread's ambient transaction, which every database
+        /// connection later opened on that thread would join.
+        /// </summary>
+        private static void OpenOnOwnThread(ICommunicationObject communicationObject)
+        {
+            Exception openError = null;
+            var opening = new Thread(() => { try { communicationObject.Open(); } catch (Exception ex) { openError = ex; } });
+            opening.Start();
+            opening.Join();
+            if (openError != null) throw openError;
         }
 
         private void InitializeRemoteMessageHandler()
@@ -777,7 +789,9 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                             {
                                 RemoteMessageHandler.Close();
                             });
-                            task.RunSynchronously(_uiContext);
+                            // Through the form's own thread: Mono's WindowsFormsSynchronizationContext posts to the
+                            // process's first UI thread (the one terminating here), which would wait on itself.
+                            RemoteMessageHandler.Invoke(new Action(task.RunSynchronously));
                         }
                         Application.DoEvents();
                         if (_threadMessageHandler != null)
@@ -1243,7 +1257,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
         public void Print(List<PrintPart> printParts, string title, string printerName)
         {
             var providerId = ProviderUtil.ExtractProvierId(printerName);
-            var address = ProviderUtil.ProviderAddress(providerId, (int)EnumProviderType.Printer);
+            var address = ProviderUtil.ProviderAddress(providerId, Constants.ProviderType.Printer);
             Print(printParts, title, providerId, address);
         }
 
@@ -1286,7 +1300,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                 {
                     Application.OpenForms[0].BeginInvoke(new MethodInvoker(() =>
                         {
-                            if (e.ProviderType == (int)EnumProviderType.Printer)
+                            if (e.ProviderType == Constants.ProviderType.Printer)
                             {
                                 Printer.SetSituation(
                                     e.ID,

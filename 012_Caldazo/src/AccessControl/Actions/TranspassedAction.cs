@@ -1,7 +1,5 @@
-using Caldazo.Academy.DataAccess;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile.Actions;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Model.Base;
 using Caldazo.AccessControl.Providers.Cqs;
 using System.Runtime.Serialization;
 

@@ -375,7 +375,10 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("% de gordura objetivado")]
         AimBodyFat = PercentFatObjectified,
         [Description("% de gordura objetivado")]
-        Other = PercentFatObjectified
+        Other = PercentFatObjectified,
+        // The name 004's AnthropoImporter gives the ideal-fat table (by age and gender).
+        [Description("% de gordura ideal")]
+        Rof = PercentFatIdeal
     }
     /// <summary>
     /// Neighbouring ranges share an end point, so 2 times a week fits both Week12 and Week23.

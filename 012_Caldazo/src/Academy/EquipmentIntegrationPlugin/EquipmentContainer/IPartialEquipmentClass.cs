@@ -1,12 +1,9 @@
 using System.Windows.Forms; 
-using Caldazo.Academy.Lib.EquipmentContainer.Universal.Turnstile;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile; 
 using Caldazo.Academy.Lib.Print; 
 using System.Timers; 
-using Caldazo.Academy.Lib.Hours; 
 using Caldazo.Academy.Lib.Util; 
 using Caldazo.Academy.Lib;
-using Caldazo.Academy.Lib.Person;
 
 namespace Caldazo.Academy.EquipmentIntegrationPlugin.EquipmentContainer
 {

@@ -31,6 +31,14 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers
         }
 
         /// <summary>
+        /// The tables are filled when the registry is first used (the settings screens' model lists).
+        /// </summary>
+        protected override void OnCreate()
+        {
+            LoadProviders();
+        }
+
+        /// <summary>
         /// Scans this assembly first, then every file in the plugin folder that matches the process
         /// bitness. A later type with the same key replaces the earlier entry, so a repeated type
         /// is never listed twice.

@@ -5,7 +5,6 @@ using Caldazo.Academy.Lib.EnumsUtil;
 using System.Collections;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile; 
-using Caldazo.Academy.Lib.ReceptionistXmlMessage; 
 
 namespace Caldazo.Academy.EquipmentIntegrationPlugin.Remote
 {

@@ -50,7 +50,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections
             ConfigGridHeaders();
 
             // Configura o controle de detalhe
-            _editControl.InputRole = Academy.Lib.Sections.Inputs.InputControl.InputRoles.StandAlone;
+            _editControl.InputRole = Academy.Lib.Sections.Inputs.InputControl.InputRoles.Edit;
             AdjustEditBounds(_editControl);
 
             _tsbStart = new ToolStripButton("Iniciar leitor");

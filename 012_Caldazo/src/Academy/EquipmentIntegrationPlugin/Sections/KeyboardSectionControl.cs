@@ -41,7 +41,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections
 				TabSelected = 0;
 				FilterControl = _filter;
 				ConfigGridHeaders();
-				_editControl.InputRole = InputControl.InputRoles.Alteracao;
+				_editControl.InputRole = InputControl.InputRoles.Edit;
 				AdjustEditBounds(_editControl);
 				_tsbStart = new ToolStripButton("Iniciar leitor");
 				_tsbStop = new ToolStripButton("Parar leitor");

@@ -34,7 +34,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections
 
 			ConfigGridHeaders();
 
-			_editControl.InputRole = InputControl.InputRoles.Alteracao;
+			_editControl.InputRole = InputControl.InputRoles.Edit;
 			AdjustEditBounds(_editControl);
 
 

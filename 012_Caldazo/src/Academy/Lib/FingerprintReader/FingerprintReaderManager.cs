@@ -3,14 +3,12 @@ namespace Caldazo.Academy.Lib.FingerprintReader
     using System;
     using System.Collections.Generic;
     using Caldazo.Academy.Lib.DataObjects;
-    using Caldazo.Academy.Lib.Data.Commands;
     using Caldazo.Academy.EquipmentIntegrationPlugin;
     using Caldazo.Academy.EquipmentIntegrationPlugin.Util;
     using System.Windows.Forms;
     using Caldazo.Academy.Lib.Util;
     using System.ServiceModel;
     using System.Runtime.Serialization;
-    using Caldazo.Academy.Lib.Util.Constants;
 
     public class FingerprintReaderManager
     {

@@ -3,12 +3,11 @@ namespace Caldazo.Academy.Lib.PrinterReader
     using System;
     using System.Collections.Generic;
     using Caldazo.Academy.Lib.DataObjects;
-    using Caldazo.Academy.Lib.Data.Commands;
     using Caldazo.Academy.EquipmentIntegrationPlugin;
     using Caldazo.Academy.EquipmentIntegrationPlugin.Providers;
     using Caldazo.Academy.EquipmentIntegrationPlugin.Util;
     using System.Windows.Forms;
-    using Caldazo.Academy.Lib.Util.Constants;
+    using static Caldazo.Academy.Lib.Util.Constants;
     using Caldazo.Academy.Lib.Print;
 
     

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using Caldazo.Academy.EquipmentIntegrationPlugin;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Providers;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile;
-using Caldazo.Academy.Lib.Dao;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.AccessControlPlugin.Providers.Cqs2;
@@ -806,6 +805,15 @@ namespace Caldazo.AccessControl.Providers.Cqs2
                 return DialogResult.OK;
             }
             return DialogResult.Cancel;
+        }
+
+        public override void StateSendDefaultMessage()
+        {
+        }
+
+        public override List<FingerPrint> Capture(long code)
+        {
+            throw new NotSupportedException();
         }
 
         public override void LoadFingerPrint(FingerPrint fingerPrint, bool force)

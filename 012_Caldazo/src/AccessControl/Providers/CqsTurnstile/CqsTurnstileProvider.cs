@@ -9,19 +9,15 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
-using Caldazo.Academy.AccessControlPlugin.Providers.Control3000Turnstile;
 using Caldazo.Academy.AccessControlPlugin.Providers.CqsTurnstile;
 using Caldazo.Academy.EquipmentIntegrationPlugin;
-using Caldazo.Academy.AccessControlPlugin.Actions;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.Lib.EnumsUtil;
-using Caldazo.Academy.Lib.BllTypes;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Providers;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile.Actions;
 
-using Cool.System.Windows.Forms.Keyboard.Hook;
 using Caldazo.AccessControl.Providers.CqsTurnstile;
 using Caldazo.AccessControl.Actions;
 
@@ -777,6 +773,15 @@ namespace Caldazo.AccessControl.Providers.CqsTurnstile
 			}
 
 			return DialogResult.Cancel;
+		}
+
+		public override void StateSendDefaultMessage()
+		{
+		}
+
+		public override List<FingerPrint> Capture(long code)
+		{
+		    throw new NotSupportedException();
 		}
 
 		public override void LoadFingerPrint(FingerPrint fingerPrint, bool force)

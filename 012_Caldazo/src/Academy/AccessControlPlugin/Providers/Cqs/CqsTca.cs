@@ -14,7 +14,6 @@ using Caldazo.Academy.EquipmentIntegrationPlugin.Providers;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile.Actions;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Data;
 
 namespace Caldazo.Academy.AccessControlPlugin.Providers.Cqs
 {
@@ -596,6 +595,15 @@ namespace Caldazo.Academy.AccessControlPlugin.Providers.Cqs
             }
             else
                 return DialogResult.Cancel;
+        }
+
+        public override void StateSendDefaultMessage()
+        {
+        }
+
+        public override List<FingerPrint> Capture(long code)
+        {
+            throw new NotSupportedException();
         }
 
         public override void RemoveFingerPrint(FingerPrint fingerPrint, bool force)

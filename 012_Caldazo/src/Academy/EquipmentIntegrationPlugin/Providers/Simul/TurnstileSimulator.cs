@@ -42,6 +42,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Simul
             // or the previous window and loop keep going.
             _form = new TurnstileSimul {provider = this};
             _isRunning = true;
+            Stopped = false;
             // Background loop that pumps messages and re-shows the form every 100 ms until Stop
             // clears _isRunning.
             var thread = new System.Threading.Thread(() =>
@@ -52,6 +53,8 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Simul
                     Application.DoEvents();
                     _form.Show();
                 }
+                // Closed by the thread that shows it, once Stop ends the loop.
+                _form.Close();
             });
             thread.Start();
         }
@@ -59,7 +62,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Simul
         public override void Stop()
         {
             _isRunning = false;
-            _form.Close();
+            Stopped = true;
         }
 
         public override string ProviderData

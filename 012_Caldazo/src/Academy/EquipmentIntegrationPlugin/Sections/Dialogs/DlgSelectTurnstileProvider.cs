@@ -40,7 +40,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Dialogs
 				value.ForEach(
 					(x) =>
 					{
-                        ComboBoxItem item = new ComboBoxItem(new Turnstile(x).ProviderName,x);
+                        ComboBoxItem item = new ComboBoxItem(new Lib.DataObjects.Turnstile(x).ProviderName,x);
 						 listBoxProvidersName.Items.Add(item);
 					});
 			}

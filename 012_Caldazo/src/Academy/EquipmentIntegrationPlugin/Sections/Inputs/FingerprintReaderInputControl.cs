@@ -44,7 +44,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
 			// virtual turnstile.
 			cmbAction.Items.Add(new ComboBoxItem($"Liberar Catraca: Virtual", $"AccessTurnstile:0"));
 
-			foreach (Turnstile turnstile in Turnstile.SelectAll())
+			foreach (Lib.DataObjects.Turnstile turnstile in Lib.DataObjects.Turnstile.SelectAll())
 			{
                 cmbAction.Items.Add(new ComboBoxItem($"Liberar Catraca: {turnstile.ProviderName}", $"AccessTurnstile:{turnstile.Id}"));
 			}
@@ -128,7 +128,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
 
 			switch (InputRole)
 			{
-				case InputRoles.Insertion:
+				case InputRoles.Insert:
 					new Lib.DataObjects.FingerprintReader
 					{
 						ProviderName = htbProviderName.Text,
@@ -148,7 +148,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
 
 					ShowRegisterSuccessfulMessage(htbProviderName);
 					break;
-				case InputRoles.Edition:
+				case InputRoles.Edit:
 					// A different model discards ProviderData, since that data belongs to the
 					// previous provider class.
 					if (_fingerprintReader.ProviderClass != providerClass)

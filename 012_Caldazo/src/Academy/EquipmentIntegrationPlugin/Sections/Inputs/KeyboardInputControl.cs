@@ -77,7 +77,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
 			cmbAction.Items.Add(
 				new ComboBoxItem($"Liberar Catraca: Virtual", $"AccessTurnstile:0"));
 			
-			foreach (Turnstile turnstile in Turnstile.SelectAll())
+			foreach (Lib.DataObjects.Turnstile turnstile in Lib.DataObjects.Turnstile.SelectAll())
 			{
 				cmbAction.Items.Add(
 					new ComboBoxItem($"Liberar Catraca: {turnstile.ProviderName}", $"AccessTurnstile:{turnstile.Id}"));
@@ -189,7 +189,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
 			string action = ((ComboBoxItem)cmbAction.SelectedItem).Id.ToString();
 			switch (InputRole)
 			{
-				case InputRoles.Register:
+				case InputRoles.Insert:
 					var d = new Lib.DataObjects.Keyboard
 					{
 						ProviderName = htbProviderName.Text,

@@ -102,7 +102,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
                 string modelName = ((ComboBoxItem)cmbProviders.SelectedItem).Text;
                 switch (InputRole)
                 {
-                    case InputRoles.InsertMode:
+                    case InputRoles.Insert:
                         Printer prtControl = new Printer()
                         {
                             ProviderName = htbProviderName.Text,
@@ -122,7 +122,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
                         ShowRegisterSuccessfulMessage(htbProviderName);
                         break;
 
-                    case InputRoles.EditMode:
+                    case InputRoles.Edit:
                         if (_printer.ProviderClass != providerClassCompact)
                         {
                             // no caso de mudança de provedor, os dados do provedor devem ser limpos

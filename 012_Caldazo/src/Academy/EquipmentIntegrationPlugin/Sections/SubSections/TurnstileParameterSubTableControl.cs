@@ -5,7 +5,6 @@ using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.SubSections;
-using Caldazo.Academy.Lib.Sections.SubSections.Dialogs;
 
 namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.SubSections
 {

@@ -22,6 +22,9 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile.Actions
     [KnownType(typeof(ResultCommandAction))]
     public class TurnstileAction
     {
+        /// <summary>No action: a provider's last action before any access.</summary>
+        public static readonly TurnstileAction Nothing = null;
+
         #region Propriedades
         [DataMember]
         public Int64 PersonId { get; set; }

@@ -16,8 +16,6 @@ using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa;
 using System.Net.Sockets;
-using Caldazo.Academy.EquipmentIntegrationPlugin.Lib.Garvedex;
-using Caldazo.Academy.EquipmentIntegrationPlugin.Interfaces;
 using Timer = System.Windows.Forms.Timer;
 
 

@@ -4,6 +4,7 @@ using System;
 using Caldazo.Academy.Lib.Util;
 using System.Windows.Forms;
 using Bridevan.Biblioteca.DatabaseLib.Util;
+using Caldazo.Academy.Secugen.PelreVel;
 
 namespace Caldazo.Academy.EquipmentIntegrationPlugin.EquipmentContainer.Providers.Secugen
 {

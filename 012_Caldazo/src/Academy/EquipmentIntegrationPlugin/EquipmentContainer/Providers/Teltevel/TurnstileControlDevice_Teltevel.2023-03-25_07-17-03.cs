@@ -4,14 +4,12 @@ using System.Collections.Generic;
 using System.IO.Ports;
 
 using Caldazo.Academy.EquipmentIntegrationPlugin.Providers;
-using Caldazo.Academy.EquipmentIntegrationPlugin.Interfaces;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile.Actions;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile;
 using System.ServiceModel.Channels;
-using Caldazo.Academy.EquipmentIntegrationPlugin.Lib.TeltevelPlugin;
 using System.Windows.Forms;
 
 namespace Caldazo.Academy.EquipmentIntegrationPlugin.EquipmentContainer.Providers.Teltevel

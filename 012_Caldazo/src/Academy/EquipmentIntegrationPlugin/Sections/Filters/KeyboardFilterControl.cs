@@ -1,0 +1,9 @@
+using Caldazo.Academy.Lib.Sections.Filters;
+
+namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Filters
+{
+    /// <summary>The search of the teclados section: its text filters the list by name.</summary>
+    public class KeyboardFilterControl : GenericFilterControl
+    {
+    }
+}

@@ -1,0 +1,300 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Bridevan.Biblioteca.DatabaseLib.DataObject;
+using Bridevan.Biblioteca.DatabaseLib.Factories;
+using Bridevan.Biblioteca.DatabaseLib.Updater;
+using Caldazo.Academy.AccessControlPlugin.Sections;
+using Caldazo.Academy.AppContainer.Plugin;
+using Caldazo.Academy.AppContainerShareLib.Plugin;
+using Caldazo.Academy.EquipmentIntegrationPlugin;
+using Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Simul;
+using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile;
+using Caldazo.Academy.Lib;
+using Caldazo.Academy.Lib.Data;
+using Caldazo.Academy.Lib.EnumsUtil;
+using Caldazo.Academy.Lib.FingerprintReader;
+using Caldazo.Academy.Lib.RegistryData;
+using Caldazo.Academy.Lib.Util;
+using FirebirdSql.Data.FirebirdClient;
+using TalnoZa.Patterns;
+using Xunit;
+
+namespace Caldazo.Tests.DeviceLayer
+{
+    /// <summary>
+    /// A database built by the program's updates, with a station that drives its own devices: the
+    /// "Simulador" turnstile and a "Simulador Biométrico" reader whose action releases that
+    /// turnstile. The plugins are loaded as the program loads them, which starts the device layer.
+    /// </summary>
+    public class DevicesFixture : IDisposable
+    {
+        public string ConnectionString { get; }
+        public long TurnstileId { get; }
+        public long ReaderId { get; }
+        public long ProductId { get; }
+        /// <summary>The ambient transaction the thread that loaded the plugins was left with.</summary>
+        public System.Transactions.Transaction AmbientTransactionAfterStart { get; }
+
+        public DevicesFixture()
+        {
+            // DatabaseUpdater is a per-process singleton bound to the first database it met; this
+            // class gets its own, so a fresh updater is made for it.
+            var updater = typeof(DatabaseUpdater).GetField("mobjSingleton", BindingFlags.NonPublic | BindingFlags.Static);
+            var dir = Environment.GetEnvironmentVariable("CALDAZO_DB_DIR") ?? "/tmp/caldazo-db";
+            var args = new[] { "local", "127.0.0.1", "3050", dir + "/devices-" + Guid.NewGuid().ToString("N") + "-" };
+            // As Program.Main does before any screen is built.
+            TalnoZa.Security.Registration.Instance.SetRegistration(Caldazo.Academy.Lib.Security.BlebsGen.Generate());
+            var manager = SingletonPattern<AllThingsManager>.Instance;
+            manager.SetupDatabaseConnection(ref args);
+            ConnectionString = manager.RemoteConnectionString;
+            FbConnection.CreateDatabase(ConnectionString, 16384, true, false);
+            IntelliConnection.PoolingActive = true;
+            FactoryManager.ExpandedEnabled = false;
+            FactoryManager.Instance.InstallFactory(ConnectionString);
+            updater.SetValue(null, Activator.CreateInstance(typeof(DatabaseUpdater), true));
+            new DatabaseUpdates().UpdateVersion();
+            SingletonPattern<AppRegistry>.Instance.StartDatabaseDictionary();
+
+            // This station drives the devices (an equipment station, not a plain desktop) and is
+            // the remote-control server, on a free port of this machine.
+            manager.ApplicationType = EnumApplicationType.Admin;
+            SingletonPattern<AppRegistry>.Instance.RemoteServerAddress = "127.0.0.1";
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            SingletonPattern<AppRegistry>.Instance.RemoteServerPort = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+            listener.Stop();
+
+            // PROVIDER_CLASS as the settings screens write it: the assembly's path in the program
+            // folder, then the type.
+            var equipmentPath = System.IO.Path.GetFileName(typeof(TurnstileSimulator).Assembly.Location);
+            TurnstileId = Insert("TURNSTILE", "PROVIDER_NAME, ADDRESS, PROVIDER_CLASS, MODEL_NAME, STATUS, MANAGER_MODE, ACTION",
+                                 "Catraca Recepcao", "127.0.0.1", equipmentPath + ";" + typeof(TurnstileSimulator).FullName, "Simulador", 1, 0, "");
+            ReaderId = Insert("FINGERPRINT_READER", "PROVIDER_NAME, ADDRESS, PROVIDER_CLASS, MODEL_NAME, STATUS, MANAGER_MODE, ACTION",
+                              "Leitor Recepcao", "127.0.0.1", equipmentPath + ";Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Simul.FingerPrintSimulator",
+                              "Simulador Biométrico", 1, 0, "AccessTurnstile:" + TurnstileId);
+
+            // A plan whose product is released at any time (no category schedule).
+            var activityId = Insert("ACTIVITY", "NAME, PHYSICAL_ASSESSMENT_MANDATORY", "Musculação", 0);
+            ProductId = Insert("PRODUCT", "ACTIVITY_ID, CATEGORY_ID, DESCRIPTION, PRODUCT_VALUE, PRODUCT_RELEASE_RULE, PRODUCT_ENROLL_RULE, STATUS",
+                               activityId, 0, "Musculação Livre", 100m, Constants.ProductReleaseRule.CategorySchedule, -1, 0);
+
+            AppLoader.Instance.LoadPlugins();
+            AmbientTransactionAfterStart = System.Transactions.Transaction.Current;
+        }
+
+        public static long Insert(string table, string columns, params object[] values)
+        {
+            DataObjectRow.ExecuteNonQuery("INSERT INTO " + table + " (" + columns + ") VALUES (" + string.Join(", ", values.Select(v => "?")) + ")", values);
+            return Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT MAX(ID) FROM " + table));
+        }
+
+        /// <summary>A pupil with a fingerprint; with a plan, one paid until next month.</summary>
+        public long AddPupil(long code, string name, bool withCurrentPlan)
+        {
+            var personId = Insert("PERSON", "CODE, NAME, GENDER, BIRTH_DATE, ACCESS_CONTROL_MODE", code, name, "F", new DateTime(1990, 1, 15), 0);
+            var pupilId = Insert("PUPIL", "PERSON_ID, REGISTRATION_DATE, DATE_INITIAL, STATUS", personId, DateTime.Today.AddMonths(-2), DateTime.Today.AddMonths(-2), Constants.PupilStatus.Normal);
+            Insert("PERSON_FINGER_PRINT", "PERSON_ID, FINGER, TEMPLATE_TYPE, TEMPLATE", personId, 1, (short)FingerPrint.EnumTemplateType.Virdi30, new byte[] { 1, 2, 3 });
+            if (withCurrentPlan)
+            {
+                var schemeId = Insert("SCHEME", "DESCRIPTION, MONTH_PERIOD, COST", "Mensal", 1, 100m);
+                Insert("SCHEME_ITEM", "SCHEME_ID, PRODUCT_ID, COST", schemeId, ProductId, 100m);
+                Insert("REL_PUPIL_SCHEME", "PUPIL_ID, SCHEME_ID, PAY, INITIAL_DATE, STATUS", pupilId, schemeId, DateTime.Today.AddMonths(1), DateTime.Today.AddMonths(-1), 0);
+            }
+            return personId;
+        }
+
+        public void Dispose()
+        {
+            AppLoader.Instance.Plugins?.ForEach(plugin => plugin.Dispose());
+            try
+            {
+                IntelliConnection.ClearAllConnection();
+                FbConnection.ClearAllPools();
+                FbConnection.DropDatabase(ConnectionString);
+            }
+            catch (Exception)
+            {
+                // A connection a device thread still holds keeps the file; it stays in CALDAZO_DB_DIR.
+            }
+        }
+    }
+
+    public class AccessControlTests : IClassFixture<DevicesFixture>
+    {
+        private readonly DevicesFixture _db;
+
+        public AccessControlTests(DevicesFixture db)
+        {
+            _db = db;
+        }
+
+        /// <summary>Puts a finger with this person code on the simulated reader, as its window's button does.</summary>
+        private static void FingerOnReader(long code)
+        {
+            var reader = (Form)FingerprintReaderManager.Instance.Providers.Values.Single();
+            reader.Controls.Find("tbCode", true).Single().Text = code.ToString();
+            ((Button)reader.Controls.Find("btnFingerOn", true).Single()).PerformClick();
+        }
+
+        private static DataRow WaitForTicket(long personId, int count = 1)
+        {
+            var watch = Stopwatch.StartNew();
+            while (watch.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                var tickets = DataObjectRow.DataSource("SELECT * FROM ACCESS_TICKET WHERE PERSON_ID = ? ORDER BY ID", personId).Tables[0].Rows;
+                if (tickets.Count >= count)
+                    return tickets[count - 1];
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            throw new TimeoutException("Nenhum ticket de acesso para a pessoa " + personId);
+        }
+
+        /// <summary>
+        /// A finger on the reader and the ticket it made, once the device layer has also reported
+        /// that ticket to the screens, so the next access starts from a quiet device layer.
+        /// </summary>
+        private static DataRow Access(long code, long personId)
+        {
+            var updated = new System.Collections.Concurrent.ConcurrentBag<long>();
+            Devices.DelegateTicketUpdated handler = id => updated.Add(id);
+            AllDevicesManager.Instance.OnTicketUpdated += handler;
+            try
+            {
+                FingerOnReader(code);
+                var ticket = WaitForTicket(personId);
+                var watch = Stopwatch.StartNew();
+                while (!updated.Contains(Convert.ToInt64(ticket["ID"])) && watch.Elapsed < TimeSpan.FromSeconds(20))
+                    Thread.Sleep(50);
+                return ticket;
+            }
+            finally
+            {
+                AllDevicesManager.Instance.OnTicketUpdated -= handler;
+            }
+        }
+
+        [Fact]
+        public void AppLoaderFindsTheAccessControlPluginWhoseStartSetsTheDeviceManager()
+        {
+            var plugin = Assert.Single(AppLoader.Instance.Plugins, item => item.Name == "Controle de Acesso");
+            Assert.NotNull(plugin.Icon);
+            Assert.Contains(plugin.SectionList, section => section is TicketAccessSectionControl);
+
+            Assert.Same(AllDevicesManager.Instance, SingletonPattern<Devices>.Instance.Manager);
+            // The start (with its remote-control server) leaves the thread's database use as it was.
+            Assert.Null(_db.AmbientTransactionAfterStart);
+            Assert.Equal("Catraca Recepcao", Assert.Single(SingletonPattern<Devices>.Instance.Manager.GetTurnstiles()).Value);
+            Assert.False(Assert.IsType<TurnstileSimulator>(TurnstileManager.Instance.GetProvider(_db.TurnstileId)).Stopped);
+        }
+
+        [Fact]
+        public void PupilWithACurrentPlanIsLetThroughAndOneWithoutIsDenied()
+        {
+            var withPlan = _db.AddPupil(501, "Ana Paula", true);
+            var withoutPlan = _db.AddPupil(502, "Bruno Lima", false);
+
+            var granted = Access(501, withPlan);
+            var denied = Access(502, withoutPlan);
+
+            Assert.Equal((int)TurnstileSituation.WaitAboutToPass, Convert.ToInt32(granted["TICKET_SITUATION"]));
+            Assert.Equal(_db.ProductId, Convert.ToInt64(granted["PRODUCT_ID"]));
+            Assert.Equal(_db.TurnstileId, Convert.ToInt64(granted["TURNSTILE_ID"]));
+            Assert.Equal((int)EnumPersonType.Pupil, Convert.ToInt32(granted["PERSON_TYPE"]));
+
+            Assert.Equal((int)TurnstileSituation.Denied, Convert.ToInt32(denied["TICKET_SITUATION"]));
+            Assert.Equal((int)EnumAccessError.NotSchemeActive, Convert.ToInt32(denied["ACCESS_ERROR"]));
+            Assert.Equal("Catraca Recepcao", denied["TURNSTILE_PROVIDER_NAME"]);
+        }
+
+        [Fact]
+        public void TicketAccessSectionShowsANewAccessAsItHappens()
+        {
+            var personId = _db.AddPupil(503, "Carla Souza", true);
+            using (var form = new Form())
+            {
+                var section = new TicketAccessSectionControl { Dock = DockStyle.Fill };
+                form.Controls.Add(section);
+                form.Show();
+                Application.DoEvents();
+                var list = (ListView)section.Controls.Find("dlvTable", true).Single();
+
+                FingerOnReader(503);
+                var ticketId = Convert.ToInt64(WaitForTicket(personId)["ID"]);
+
+                var watch = Stopwatch.StartNew();
+                while (!list.Items.Cast<ListViewItem>().Any(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == ticketId) && watch.Elapsed < TimeSpan.FromSeconds(20))
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                var shown = list.Items.Cast<ListViewItem>().Single(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == ticketId);
+                Assert.Equal("Carla Souza", ((DataRow)shown.Tag)["PUPIL_NAME"]);
+                Assert.Equal(0, list.Items.IndexOf(shown));
+            }
+        }
+
+        [Fact]
+        public void OnlyTheThirdUnidentifiedFingerInARowIsReported()
+        {
+            var unidentified = new System.Collections.Concurrent.ConcurrentQueue<TurnstileManager.ActionArgs>();
+            EventHandler<TurnstileManager.ActionArgs> handler = (sender, e) =>
+            {
+                if (e.Action.PersonId == 0)
+                    unidentified.Enqueue(e);
+            };
+            AllDevicesManager.Instance.OnTurnstileHashActionPerformed += handler;
+            try
+            {
+                // An identified access starts the count again.
+                Access(504, _db.AddPupil(504, "Daniel Rocha", true));
+
+                FingerOnReader(999999);
+                FingerOnReader(999999);
+                Thread.Sleep(1500);
+                Assert.Empty(unidentified);
+
+                FingerOnReader(999999);
+                var watch = Stopwatch.StartNew();
+                while (unidentified.IsEmpty && watch.Elapsed < TimeSpan.FromSeconds(10))
+                    Thread.Sleep(50);
+                TurnstileManager.ActionArgs reported;
+                Assert.True(unidentified.TryDequeue(out reported));
+                Assert.Equal(TurnstileSituation.Denied, reported.Action.Situation);
+                Assert.Equal(EnumAccessError.NotIdentified, reported.Action.MessageError);
+                Assert.Equal(_db.TurnstileId, reported.Action.ProviderId);
+                Assert.Equal(0L, reported.Action.AccessTicketId);
+            }
+            finally
+            {
+                AllDevicesManager.Instance.OnTurnstileHashActionPerformed -= handler;
+            }
+        }
+
+        [Fact]
+        public void AnAccessAtTheVirtualTurnstileIsRecordedAsAlreadyPassed()
+        {
+            var personId = _db.AddPupil(505, "Elisa Martins", true);
+            DataObjectRow.ExecuteNonQuery("UPDATE FINGERPRINT_READER SET ACTION = ? WHERE ID = ?", "AccessTurnstile:0", _db.ReaderId);
+            try
+            {
+                var ticket = Access(505, personId);
+
+                Assert.Equal(0L, Convert.ToInt64(ticket["TURNSTILE_ID"]));
+                Assert.Equal((int)EnumTurnstileTranspassed.TranspassedIn, Convert.ToInt32(ticket["TRANSPASSED"]));
+                Assert.Equal((int)TurnstileSituation.WaitAboutToPass, Convert.ToInt32(ticket["TICKET_SITUATION"]));
+            }
+            finally
+            {
+                DataObjectRow.ExecuteNonQuery("UPDATE FINGERPRINT_READER SET ACTION = ? WHERE ID = ?", "AccessTurnstile:" + _db.TurnstileId, _db.ReaderId);
+            }
+        }
+    }
+}
