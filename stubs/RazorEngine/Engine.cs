@@ -104,7 +104,7 @@ namespace RazorEngine.Templating
 
             if (!results.Success)
             {
-                var parserErrors = results.ParserErrors.Select(e => new CompilerError(null, e.Location.LineIndex + 1, e.Location.CharacterIndex + 1, "RAZOR", e.Message));
+                var parserErrors = results.ParserErrors.Select(e => new CompilerError(string.Empty, e.Location.LineIndex + 1, e.Location.CharacterIndex + 1, "RAZOR", e.Message));
                 throw new TemplateCompilationException(parserErrors, template);
             }
 

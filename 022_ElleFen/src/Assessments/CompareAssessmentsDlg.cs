@@ -40,7 +40,7 @@ namespace ElleFen.Assessments
             {
                 // This selects the item by display name. Two students with the same name could
                 // select the wrong entry, but _pupilId below still decides the query.
-                this.ktbPupil.SelectItemByText(Person.GetFromPupilId(value).Name);
+                this.ktbPupil.SelectItemByText(Caldazo.Academy.Lib.DataObjects.Person.GetFromPupilId(value).Name);
                 _pupilId = value;
                 ktbPupil.ReadOnly = true;
             }

@@ -1,6 +1,5 @@
 using System.Collections;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Enumerators;
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;
 using Caldazo.Academy.Lib.Util;

@@ -10,7 +10,7 @@ using ElleFen;
 using ElleFen.Pupils;
 using TalnoZa;
 using TalnoZa.ComboBox;
-using TalnoZa.ConstantsList;
+using static TalnoZa.ConstantsList;
 using TalnoZa.KurupiText;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using WebChartsLib.Html;
@@ -141,7 +141,7 @@ namespace ElleFen.BodyBuilders
 			this.label1.TabIndex = 65;
 			this.label1.Text = "Grupo Muscular:";
 			this.ktbGroupMuscle.Blocked = false;
-			this.ktbGroupMuscle.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+			this.ktbGroupMuscle.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbGroupMuscle.DataFieldText = "name";
 			this.ktbGroupMuscle.DataFieldValue = "id";
 			this.ktbGroupMuscle.DataTable = "group_muscle";

@@ -303,7 +303,7 @@ namespace ElleFen.Finances
             // ktbPayStatus
             // 
             this.ktbPayStatus.Blocked = false;
-            this.ktbPayStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Clear;
+            this.ktbPayStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbPayStatus.DontProcessValidating = false;
             this.ktbPayStatus.DontValidate = false;
             this.ktbPayStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Default;

@@ -161,7 +161,7 @@ namespace ElleFen.Finances
             // ktbProduct
             // 
             this.ktbProduct.Blocked = true;
-            this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.All;
+            this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbProduct.DataFieldText = "description";
             this.ktbProduct.DataFieldValue = "ID";
             this.ktbProduct.DataTable = "product";
@@ -195,7 +195,7 @@ namespace ElleFen.Finances
             // ktbProductClass
             // 
             this.ktbProductClass.Blocked = true;
-            this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.All;
+            this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbProductClass.DataFieldText = "description";
             this.ktbProductClass.DataFieldValue = "ID";
             this.ktbProductClass.DataTable = "product_class";
@@ -229,7 +229,7 @@ namespace ElleFen.Finances
             // ktbActivity
             // 
             this.ktbActivity.Blocked = true;
-            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.All;
+            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbActivity.DataFieldText = "name";
             this.ktbActivity.DataFieldValue = "ID";
             this.ktbActivity.DataTable = "activity";

@@ -1,15 +1,11 @@
 using System.Collections;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.Procedures;
 using Caldazo.Academy.Lib.Properties;
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;
 using TalnoZa.KurupiText;
 using TalnoZa.KurupiText.Data.TextBox;
 using Bridevan.Biblioteca.DatabaseLib;
-using Bridevan.Biblioteca.DatabaseLib.DBManager;
-using Bridevan.Biblioteca.DatabaseLib.Framework;
-using Bridevan.Biblioteca.DatabaseLib.Framework.Query;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using WebChartsLib;
 using WebChartsLib.Html;

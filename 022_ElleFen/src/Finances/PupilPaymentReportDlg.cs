@@ -176,7 +176,7 @@ namespace ElleFen.Finances
 			this.label5.TabIndex = 95;
 			this.label5.Text = "Período:";
 			this.ktbPaymentMethod.Blocked = true;
-			this.ktbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+			this.ktbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbPaymentMethod.DataFieldText = "name";
 			this.ktbPaymentMethod.DataFieldValue = "ID";
 			this.ktbPaymentMethod.DataTable = "payment_method";
@@ -205,7 +205,7 @@ namespace ElleFen.Finances
 			this.label6.TabIndex = 97;
 			this.label6.Text = "Forma de pagamento:";
 			this.ktbPupil.Blocked = true;
-			this.ktbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+			this.ktbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbPupil.DataFieldOrderBy = "";
 			this.ktbPupil.DataFieldText = "p.name";
 			this.ktbPupil.DataFieldValue = "pup.ID";

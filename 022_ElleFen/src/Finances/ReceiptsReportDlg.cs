@@ -9,7 +9,6 @@ using Caldazo.Academy.Lib.Sections.Filters;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Caldazo.Academy.Lib.DataObjects;
 using WebChartsLib.Html;
-using ControlsLib.DataCollection;
 
 namespace ElleFen.Finances
 {

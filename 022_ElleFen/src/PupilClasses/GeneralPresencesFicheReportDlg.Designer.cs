@@ -5,7 +5,7 @@ using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Controls;
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using System;
 using System.Drawing;
 using System.Linq;

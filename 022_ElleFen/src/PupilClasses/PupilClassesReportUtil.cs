@@ -7,7 +7,7 @@ using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Sections.Reports;
 using Caldazo.Academy.Lib.RegistryData;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using TalnoZa.Patterns;
 
 namespace ElleFen.PupilClasses

@@ -4,7 +4,7 @@ using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa.ComboBox;
-using TalnoZa.ConstantsList;
+using static TalnoZa.ConstantsList;
 using TalnoZa.Patterns;
 using WebChartsLib.Html;
 using Bridevan.Biblioteca.DatabaseLib.Util;

@@ -1,8 +1,5 @@
 namespace ElleFen.Pupils {
     using Caldazo.Academy.Lib;
-    using Caldazo.Academy.Lib.Facade;
-    using Bridevan.Biblioteca.DatabaseLib.Entities;
-    using Bridevan.Biblioteca.DatabaseLib.Helpers;
     using Bridevan.Biblioteca.DatabaseLib.Util;
     using System.Windows.Forms;
     

@@ -2,14 +2,11 @@ namespace ElleFen.Pupils {
     using System;
     using Caldazo.Academy.Lib;
     using Caldazo.Academy.Lib.Entities;
-    using Caldazo.Academy.Lib.Facade;
     using Caldazo.Academy.Lib.Sections.Filters;
-    using Bridevan.Biblioteca.DatabaseLib.Entities;
-    using Bridevan.Biblioteca.DatabaseLib.Helpers;
     using Bridevan.Biblioteca.DatabaseLib.Util;
     using System.Windows.Forms;
     using System.Collections;
-    using Caldazo.Academy.Lib.Util.Constants;
+    using static Caldazo.Academy.Lib.Util.Constants;
     
     public partial class DlgPupilPresenceReport : Caldazo.Academy.Lib.Sections.Reports.DlgReportRazorBase {
         

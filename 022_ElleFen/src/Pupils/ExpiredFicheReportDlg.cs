@@ -69,7 +69,7 @@ namespace ElleFen.Pupils
         /// </summary>
         protected override string GetTemplate()
         {
-            return Pupils.ReportsContainer.ExpiredFicheReport;
+            return ReportsContainer.ExpiredFicheReport;
         }
 
         private void pnlFilter_Paint(object sender, PaintEventArgs e)

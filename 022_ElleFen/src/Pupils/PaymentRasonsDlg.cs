@@ -9,11 +9,7 @@ using Bridevan.Biblioteca.DatabaseLib.Util;
 using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Sections.Reports;
-using Caldazo.Academy.Lib.Sections.Utils;
 using System.Web;
-using TalnoZa.Others;
-using Caldazo.Academy.Lib.Reports.DataObjects;
-using Caldazo.Academy.Lib.Reports.Util;
 using Caldazo.Academy.Lib.Reports;
 
 namespace ElleFen.Pupils

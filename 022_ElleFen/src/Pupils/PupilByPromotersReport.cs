@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
-using Caldazo.Academy.Lib.Reports.Util;
-using Caldazo.Academy.Lib.Util.Report;
 using Caldazo.Academy.Lib.Reports;
 using Bridevan.Biblioteca.DatabaseLib;
 using Caldazo.Academy.Lib.DataObjects;

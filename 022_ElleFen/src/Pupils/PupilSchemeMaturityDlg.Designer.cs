@@ -1,4 +1,5 @@
 using Caldazo.Academy.Lib.EnumsUtil;
+using TalnoZa.KurupiText;
 
 namespace ElleFen.Pupils
 {

@@ -3,9 +3,7 @@ namespace ElleFen.Pupils {
     using Caldazo.Academy.Lib;
     using Caldazo.Academy.Lib.Entities;
     using Caldazo.Academy.Lib.Entities.EntityQueries;
-    using Bridevan.Biblioteca.DatabaseLib.Entities;
     using Bridevan.Biblioteca.DatabaseLib.Util;
-    using Bridevan.Biblioteca.WebChartsLib.BarChart;
     using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
@@ -15,13 +13,11 @@ namespace ElleFen.Pupils {
     using Caldazo.Academy.Lib.Sections.Reports.RazorUtils;
     using RazorEngine;
     using System.Text;
-    using Bridevan.Biblioteca.DatabaseLib.Entities.TableUtils;
     using Caldazo.Academy.Lib.Util;
-    using Caldazo.Academy.Lib.Util.Constants;
+    using static Caldazo.Academy.Lib.Util.Constants;
     using Caldazo.Academy.Lib.Sections.Reports;
     using Caldazo.Academy.Lib.Sections.Filters;
     using Caldazo.Academy.Lib.EnumsUtil;
-    using Bridevan.Biblioteca.DatabaseLib.Helpers;
     using System.Data;
     
     /// <summary>

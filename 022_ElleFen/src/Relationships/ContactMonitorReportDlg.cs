@@ -2,9 +2,11 @@ namespace ElleFen.Relationships
 {
     #region Usings
 
+    using System;
     using System.ComponentModel;
     using System.Windows.Forms;
     using Caldazo.Academy.Lib;
+    using EnumsUtil = Caldazo.Academy.Lib.EnumsUtil;
     using Caldazo.Academy.Lib.Sections.Reports;
     using TalnoZa.KurupiText;
     using Bridevan.Biblioteca.DatabaseLib.Util;

@@ -4,16 +4,9 @@ using System.Linq;
 using System.Web;
 using Caldazo.Academy.Lib.Entities;
 using ElleFen;
-using ElleFen.Services;
-using ElleFen.Entities;
 using Caldazo;
-using ElleFen.Entities.EntityQueries.CounterReportQueries;
-using Caldazo.Academy.Lib.Entities.EntityQueries.PersonContactQueries;
-using Caldazo.Academy.Lib.Entities.EntityQueries.CounterReportQueries;
-using ElleFen.Services.BrazilianTimeService;
-using static Caldazo.Academy.Lib.Entities.EntityQueries.PersonContactQueries.QueryPersonContacts;
-using Caldazo.Academy.Lib.Entities.EntityQueries.SaleActivityQueries;
-using ElleFen.Models;
+using static Caldazo.Academy.Lib.Entities.EntityQueries.PersonContactQueries;
+using Caldazo.Academy.Lib.EnumsUtil;
 
 namespace ElleFen.Relationships
 {
@@ -65,7 +58,7 @@ namespace ElleFen.Relationships
             // None + Opened plus any closed contact whose FinalResult is null or another value.
             // For example, 10 contacts with 6 closed (3 positive, 2 negative, 1 null) and 4 open
             // give Total 10, but the four visible columns sum to 9.
-            int closed = (int)SaleActivityStatus.STATUS_CLOSED;
+            int closed = (int)EnumPersonContactStatus.Closed;
             // Contacts are grouped only by nature, so each NatureSubTableModel row covers every
             // employee, motivation and origin for that nature. A null nature description forms its
             // own group.
@@ -78,9 +71,9 @@ namespace ElleFen.Relationships
                                        {
                                            ContactNatureDescription = g.Key.ContactNatureDescription,
 
-                                           FinalResultPositive = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_POSITIVE), // quantidade de positivas
-                                           FinalResultNegative = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_NEGATIVE), // quantidade de negativas
-                                           FinalResultNone = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_NONE), // quantidade de nenhum
+                                           FinalResultPositive = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.Positive), // quantidade de positivas
+                                           FinalResultNegative = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.Negative), // quantidade de negativas
+                                           FinalResultNone = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.None), // quantidade de nenhum
                                            FinalResultTotal = g.Count(),
                                            FinalResultOpened = g.Count(x => (int?)x.ContactStatus != closed), // quantidade de abertos
                                        };
@@ -117,7 +110,7 @@ namespace ElleFen.Relationships
         {
             // Groups by employee code and nature together, so each employee gets one row per
             // nature. MakeTotalNatureList can merge these rows later into one total per employee.
-            int closed = (int)SaleActivityStatus.STATUS_CLOSED;
+            int closed = (int)EnumPersonContactStatus.Closed;
             var queryNaturesSubTable = from cn in lstPersonContacts
                                        group cn by new
                                        {
@@ -133,9 +126,9 @@ namespace ElleFen.Relationships
                                            Description = g.Max(x => x.EmployeeName), // Despreza EmployeeCode soltando nome do colaborador
                                            ContactNatureDescription = g.Key.ContactNatureDescription,
 
-                                           FinalResultPositive = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_POSITIVE), // quantidade de positivas
-                                           FinalResultNegative = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_NEGATIVE), // quantidade de negativas
-                                           FinalResultNone = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_NONE), // quantidade de nenhum
+                                           FinalResultPositive = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.Positive), // quantidade de positivas
+                                           FinalResultNegative = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.Negative), // quantidade de negativas
+                                           FinalResultNone = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.None), // quantidade de nenhum
                                            FinalResultTotal = g.Count(),
                                            FinalResultOpened = g.Count(x => (int?)x.ContactStatus != closed), // quantidade de abertos
                                         };
@@ -149,7 +142,7 @@ namespace ElleFen.Relationships
         {
             // One row per motivation and nature pair. The same motivation appears once for each
             // nature it occurs in.
-            int closed = (int)SaleActivityStatus.STATUS_CLOSED;
+            int closed = (int)EnumPersonContactStatus.Closed;
             var queryNaturesSubTable = from cn in lstPersonContacts
                                        group cn by new
                                        {
@@ -161,9 +154,9 @@ namespace ElleFen.Relationships
                                            Description = g.Key.ContactMotivationDescription,
                                            ContactNatureDescription = g.Key.ContactNatureDescription,
 
-                                           FinalResultPositive = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_POSITIVE), // quantidade de positivas
-                                           FinalResultNegative = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_NEGATIVE), // quantidade de negativas
-                                           FinalResultNone = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_NONE), // quantidade de nenhum
+                                           FinalResultPositive = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.Positive), // quantidade de positivas
+                                           FinalResultNegative = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.Negative), // quantidade de negativas
+                                           FinalResultNone = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.None), // quantidade de nenhum
                                            FinalResultTotal = g.Count(),
                                            FinalResultOpened = g.Count(x => (int?)x.ContactStatus != closed), // quantidade de abertos
                                        };
@@ -176,7 +169,7 @@ namespace ElleFen.Relationships
         {
             // One row per origin and nature pair. A null origin description is grouped as its own
             // row.
-            int closed = (int)SaleActivityStatus.STATUS_CLOSED;
+            int closed = (int)EnumPersonContactStatus.Closed;
             var queryNaturesSubTable = from cn in lstPersonContacts
                                        group cn by new
                                        {
@@ -188,9 +181,9 @@ namespace ElleFen.Relationships
                                            Description = g.Key.ContactOriginDescription,
                                            ContactNatureDescription = g.Key.ContactNatureDescription,
 
-                                           FinalResultPositive = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_POSITIVE), // quantidade de positivas
-                                           FinalResultNegative = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_NEGATIVE), // quantidade de negativas
-                                           FinalResultNone = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_NONE), // quantidade de nenhum
+                                           FinalResultPositive = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.Positive), // quantidade de positivas
+                                           FinalResultNegative = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.Negative), // quantidade de negativas
+                                           FinalResultNone = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.None), // quantidade de nenhum
                                            FinalResultTotal = g.Count(),
                                            FinalResultOpened = g.Count(x => (int?)x.ContactStatus != closed), // quantidade de abertos
                                        }; 
@@ -203,7 +196,7 @@ namespace ElleFen.Relationships
         {
             // Same counting rules as the other sub-tables. Only the grouping key differs, and here
             // it is derived from the trial and visit counts instead of stored text.
-            int closed = (int)SaleActivityStatus.STATUS_CLOSED;
+            int closed = (int)EnumPersonContactStatus.Closed;
             var queryNaturesSubTable = from cn in lstPersonContacts
                                        group cn by new
                                        {
@@ -221,9 +214,9 @@ namespace ElleFen.Relationships
                                            Description = g.Key.Description,
                                            ContactNatureDescription = g.Key.ContactNatureDescription,
 
-                                           FinalResultPositive = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_POSITIVE), // quantidade de positivas
-                                           FinalResultNegative = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_NEGATIVE), // quantidade de negativas
-                                           FinalResultNone = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)SaleActivityFinalResult.RESULT_NONE), // quantidade de nenhum
+                                           FinalResultPositive = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.Positive), // quantidade de positivas
+                                           FinalResultNegative = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.Negative), // quantidade de negativas
+                                           FinalResultNone = g.Count(x => (int?)x.ContactStatus == closed && (int?)x.FinalResult == (int)EnumPersonContactFinalResult.None), // quantidade de nenhum
                                            FinalResultTotal = g.Count(),
                                            FinalResultOpened = g.Count(x => (int?)x.ContactStatus != closed), // quantidade de abertos
                                        };

@@ -1,3 +1,4 @@
+using TalnoZa.KurupiText;
 namespace ElleFen.Relationships
 {
 

@@ -5,7 +5,7 @@ using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using TalnoZa.KurupiText;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 

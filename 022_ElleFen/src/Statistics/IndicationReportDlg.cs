@@ -7,8 +7,8 @@ using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;
 
 using ControlsLib.Date;
-using TalnoZa.ConstantsList;
-using Caldazo.Academy.Lib.Util.Constants;
+using static TalnoZa.ConstantsList;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 
 namespace ElleFen.Statistics
@@ -39,7 +39,7 @@ namespace ElleFen.Statistics
         private void LoadFilters()
         {
             
-            List<NameValue> pupilStatus = PupilStatusConst.GetPupilStatus();
+            List<NameValue> pupilStatus = PupilStatusConst.GetNameValues();
             TalnoZa.ComboBox.ComboBoxItem all = new TalnoZa.ComboBox.ComboBoxItem();
             all.Id = -1;
             all.Text = "Todos";

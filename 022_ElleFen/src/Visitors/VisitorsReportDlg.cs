@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 using TalnoZa.KurupiText;
 

@@ -799,7 +799,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // Hides flagged rows in the list. It then appends a "Total" row with the sum of liquid
             // values, always as the last item.
             dlvTable.Clear();
-            DataView dwTable = _dataSet.Tables[0].AsDataView();
+            DataView dwTable = new DataView(_dataSet.Tables[0]);
             dwTable.RowFilter = "removed = false";
             dlvTable.DataSource = dwTable;
             DataRowCollection dtrColletction = _dataSet.Tables[0].Rows;

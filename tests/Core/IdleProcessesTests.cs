@@ -1,0 +1,389 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Web.Script.Serialization;
+using System.Windows.Forms;
+using Bridevan.Biblioteca.DatabaseLib.DataObject;
+using Bridevan.Biblioteca.DatabaseLib.Factories;
+using Bridevan.Biblioteca.DatabaseLib.Updater;
+using Caldazo.Academy.Lib;
+using Caldazo.Academy.Lib.Backup.GUI.CaldazoBackup;
+using Caldazo.Academy.Lib.Data;
+using Caldazo.Academy.Lib.DataObjects;
+using Caldazo.Academy.Lib.Notification;
+using Caldazo.Academy.Lib.RegistryData;
+using Caldazo.Academy.Lib.ScheduleActions;
+using Caldazo.Academy.Lib.Singleton;
+using Caldazo.Academy.Lib.Util;
+using Caldazo.Timeline.Api.IntelliBody;
+using Caldazo.Timeline.Api.Services;
+using Caldazo.Timeline.Api.Services.Models;
+using CaldazoFileServerStub;
+using FirebirdSql.Data.FirebirdClient;
+using Microsoft.Win32;
+using SmsApiStub;
+using SmtpServerStub;
+using TalnoZa.Patterns;
+using TimelineApiStub;
+using UpdateServiceStub;
+using Xunit;
+
+namespace Caldazo.Tests.Core
+{
+    /// <summary>
+    /// A database built by the program's own updates on this machine (it is the database and
+    /// background server), the local stand-ins for the mail server, the SMS gateway, the Timeline
+    /// API and the backup file server, the settings that point the program at them, and the idle
+    /// processes registered as FrmMain registers them after login.
+    /// </summary>
+    public class IdleProcessesFixture : IDisposable
+    {
+        public const string AcademyMail = "academia@academia.local";
+        public const string SmsUser = "academia";
+        public const string SmsPassword = "sms123";
+
+        private static readonly string[] UserKeyValues = { "SmsApiUrl", "ErrorMailSmtp", "ErrorMailSmtpPort", "ErrorFilterUrl" };
+
+        public string Folder { get; }
+        public string ConnectionString { get; }
+        public SmtpServer Smtp { get; }
+        public SmsApiServer Sms { get; }
+        public TimelineApiServer Timeline { get; }
+        public CaldazoFileServer FileServer { get; }
+        public string FileServerFolder { get; }
+        public string ErrorFilterFile { get; }
+
+        public IdleProcessesFixture()
+        {
+            var dbDir = Environment.GetEnvironmentVariable("CALDAZO_DB_DIR") ?? "/tmp/caldazo-db";
+            Folder = Path.Combine(dbDir, "idle-" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(Folder);
+            // The Firebird server (user firebird) creates the database file in this folder.
+            System.Diagnostics.Process.Start("chmod", "1777 " + Folder).WaitForExit();
+
+            // The stand-ins, and the settings that point the program at them.
+            Smtp = new SmtpServer(0);
+            Smtp.Start();
+            Sms = new SmsApiServer(FreePort(), SmsUser, SmsPassword);
+            Sms.Start();
+            Timeline = new TimelineApiServer(FreePort());
+            Timeline.Start();
+            Environment.SetEnvironmentVariable("CALDAZO_TIMELINE_URL", Timeline.BaseUrl);
+            FileServerFolder = Path.Combine(Folder, "fileserver");
+            FileServer = new CaldazoFileServer(FreePort(), FileServerFolder, 1L << 30);
+            FileServer.Start();
+            Environment.SetEnvironmentVariable("CALDAZO_FILESERVER_URL", FileServer.BaseAddress);
+
+            ErrorFilterFile = Path.Combine(Folder, "filter.txt");
+            File.WriteAllText(ErrorFilterFile, "Falha conhecida do leitor;IdleProc\n");
+            var userKey = SingletonPattern<AppRegistry>.Instance.UserKey;
+            userKey.SetValue("SmsApiUrl", Sms.Url);
+            userKey.SetValue("ErrorMailSmtp", "127.0.0.1");
+            userKey.SetValue("ErrorMailSmtpPort", Smtp.Port);
+            userKey.SetValue("ErrorFilterUrl", new Uri(ErrorFilterFile).AbsoluteUri);
+            userKey.Flush();
+
+            // The program's start: local <host> <port> <path>, the database file ACADEMY.FDB in it.
+            var args = new[] { "local", "127.0.0.1", "3050", Folder };
+            var manager = SingletonPattern<AllThingsManager>.Instance;
+            manager.SetupDatabaseConnection(ref args);
+            ConnectionString = manager.RemoteConnectionString;
+            FbConnection.CreateDatabase(ConnectionString, 16384, true, false);
+
+            // As AllThingsManager.InitializeRemoteDatabase and FrmMain.InitializeDatabase do.
+            IntelliConnection.ClearAllConnection();
+            IntelliConnection.PoolingActive = true;
+            FactoryManager.ExpandedEnabled = false;
+            FactoryManager.Instance.InstallFactory(ConnectionString);
+            SingletonPattern<AppRegistry>.Instance.StartDatabaseDictionary();
+            // DatabaseUpdater is a per-process singleton that read the version of the first
+            // database it met; it reads this one's, as it does when a new process starts.
+            typeof(DatabaseUpdater).GetMethod("Initialize", BindingFlags.NonPublic | BindingFlags.Instance)
+                                   .Invoke(DatabaseUpdater.Instance, null);
+            new DatabaseUpdates().UpdateVersion();
+
+            // The settings (SYSTEM_KEY_SETTINGS) of a gym whose mail goes through its own server
+            // and whose background jobs run on this machine.
+            var settings = SingletonPattern<AppRegistry>.Instance;
+            settings.Smtp = "127.0.0.1";
+            settings.SmtpPort = Smtp.Port;
+            settings.Mail = AcademyMail;
+            settings.Password = "senha";
+            settings.SmsUser = SmsUser;
+            settings.SmsPassword = SmsPassword;
+            settings.BackgroudServers = "127.0.0.1";
+            settings.TimelineSyncServer = "127.0.0.1";
+
+            // FrmMain after login: the database processes, then all the others.
+            manager.RegisterDatabaseIdleProcess();
+            NotificationSender.Instance.RegisterAllIdleProcess();
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            var userKey = SingletonPattern<AppRegistry>.Instance.UserKey;
+            foreach (var name in UserKeyValues)
+                userKey.DeleteValue(name, false);
+            userKey.Flush();
+            Environment.SetEnvironmentVariable("CALDAZO_TIMELINE_URL", null);
+            Environment.SetEnvironmentVariable("CALDAZO_FILESERVER_URL", null);
+            // The database copy the backups made (kept for hours) is not left for another database.
+            File.Delete(SingletonPattern<AllThingsManager>.Instance.TempDirectory + "\\academy.fdb");
+            Smtp.Dispose();
+            Sms.Dispose();
+            Timeline.Dispose();
+            FileServer.Dispose();
+            try
+            {
+                IntelliConnection.ClearAllConnection();
+                FbConnection.ClearAllPools();
+                FbConnection.DropDatabase(ConnectionString);
+                Directory.Delete(Folder, true);
+            }
+            catch (Exception)
+            {
+                // A connection the library still holds keeps the file; it stays in CALDAZO_DB_DIR.
+            }
+        }
+    }
+
+    /// <summary>
+    /// The idle processes that NotificationSender runs after login, each run once as its thread
+    /// runs it, against the local stand-ins.
+    /// </summary>
+    public class IdleProcessesTests : IClassFixture<IdleProcessesFixture>
+    {
+        private readonly IdleProcessesFixture _fixture;
+
+        public IdleProcessesTests(IdleProcessesFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        private static IIdleProcess Registered(string name)
+        {
+            return NotificationSender.Instance.GetIdleProcesss(name);
+        }
+
+        private static long AddPupil(string name, string mail, int status)
+        {
+            var person = new Person { Name = name, Code = Person.GetFreeCode(1), Mail = mail };
+            person.Insert();
+            var pupil = new Pupil { PersonId = person.Id, RegistrationDate = DateTime.Now, DateInitial = DateTime.Today };
+            pupil.Insert();
+            Pupil.SetStatus(pupil.Id, status);
+            return pupil.Id;
+        }
+
+        [Fact]
+        public void SendMailSendsTheQueuedMailAndSmsThroughTheGymsServers()
+        {
+            var mail = new SendMail { MailTo = "aluno@academia.local", MailCc = "", Subject = "Mensalidade vencendo", Content = "Sua mensalidade vence amanha." };
+            mail.Insert();
+            var sms = new SendSms { Cellphone = "(11) 98765-4321", Content = "Sua aula foi remarcada." };
+            sms.Insert();
+
+            Registered("SendMail").DoProcess();
+
+            var received = _fixture.Smtp.Messages.Single(m => m.Header("Subject") == "Mensalidade vencendo");
+            Assert.Equal(IdleProcessesFixture.AcademyMail, received.From);
+            Assert.Equal(new[] { "aluno@academia.local" }, received.To);
+            Assert.Equal(IdleProcessesFixture.AcademyMail, received.User);
+            Assert.Contains("Sua mensalidade vence amanha.", received.Body);
+            Assert.Equal(1, new SendMail(mail.Id).MailStatus);
+
+            var sent = Assert.Single(_fixture.Sms.Sent);
+            Assert.Equal("11987654321", sent.Number);
+            Assert.Equal("Sua aula foi remarcada.", sent.Text);
+            Assert.Equal(1, new SendSms(sms.Id).MailStatus);
+        }
+
+        [Fact]
+        public void ScheduleActionRunsThePermissionsTaskAndRemovesIt()
+        {
+            // A use case no code declares any more, and the task FrmMain schedules after login.
+            new UseCase { Description = "Relatório retirado" }.Insert();
+            new UpdatePermissionsTask { ExecuteDate = DateTime.Now, Content = Application.ProductVersion }.Save();
+            Thread.Sleep(10);
+
+            Registered("ScheduleAction").DoProcess();
+
+            Assert.Equal(0, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM SCHEDULE_ACTION")));
+            Assert.True(new UseCase("Relatório retirado").Id <= 0);
+        }
+
+        [Fact]
+        public void HighPriorityCycleReleasesTheLockThatEnded()
+        {
+            // A pupil locked for ten days up to yesterday.
+            var pupilId = AddPupil("Aluno Trancado", "trancado@academia.local", Constants.PupilStatus.Locked);
+            var scheme = new Scheme { Description = "Plano mensal" };
+            scheme.Insert();
+            DataObjectRow.ExecuteNonQuery("INSERT INTO REL_PUPIL_SCHEME (PUPIL_ID, SCHEME_ID, PAY, STATUS, LOCK_DATE, RELEASE_DATE) VALUES (?, ?, ?, ?, ?, ?)",
+                                          pupilId, scheme.Id, DateTime.Today.AddDays(20), Constants.PupilStatus.Locked, DateTime.Today.AddDays(-10), DateTime.Today.AddDays(-1));
+
+            // The cycle's first step locks the plans whose lock begins; the next, a minute later,
+            // releases those whose lock has ended.
+            var process = Registered("HighPriority");
+            process.DoProcess();
+            Thread.Sleep(TimeSpan.FromSeconds(61));
+            process.DoProcess();
+
+            Assert.Equal(Constants.PupilStatus.Normal, new Pupil(pupilId).Status);
+        }
+
+        [Fact]
+        public void TimelineSyncSendsThePupilsProfileToTheTimeline()
+        {
+            // The gym's Timeline account, as the online settings page creates and saves it.
+            var gym = new IntelliBodyClient();
+            Assert.True(gym.CreateUser("timeline@academia.local", "tl123", IntelliBodyClient.EntityType.IntellibodyDesktop.TypeName).Success);
+            var sync = TimelineAcademySync.SelectOnly();
+            sync.ExistsInServer = true;
+            sync.Email = "timeline@academia.local";
+            sync.Password = "tl123";
+            sync.Update();
+            TimelineAcademySync.NotifyAcademyChanged();
+            // The gym syncs the pupils who are not off.
+            SingletonPattern<AppRegistry>.Instance.ActivatePersonSyncNotOff = true;
+            AddPupil("Maria Timeline", "maria@academia.local", Constants.PupilStatus.Normal);
+
+            Registered("Timeline").DoProcess();
+
+            // The pupil's account was made by the sync; she signs up in the app and sees her profile.
+            var passport = new PassportService();
+            Assert.Equal(3, passport.CreatePassport("maria@academia.local", "maria123", "user").ResultCode.Code);
+            passport.GetPassportHash("maria@academia.local", "maria123", out var hash, out _, "user");
+            var timeline = new TimelineService();
+            timeline.SetPassportHash(hash);
+            var profile = timeline.QueryEvents(new EventQueryInfo { ProviderNamespace = "intellibody.fiche", EventNamespace = "userprofile", Filter = "i>0" }).Single();
+            var model = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(Encoding.UTF8.GetString(profile.BinData));
+            Assert.Equal("Maria Timeline", model["Name"]);
+        }
+
+        [Fact]
+        public void PupilCyclePaysThePostDatedParcelsThatFellDue()
+        {
+            // Two post-dated cheques of a pupil: one due yesterday, one next month.
+            var pupilId = AddPupil("Aluno Cheque", "cheque@academia.local", Constants.PupilStatus.Normal);
+            var personId = new Pupil(pupilId).PersonId;
+            const string insert = "INSERT INTO DEAL (PERSON_ID, DESCRIPTION, AMOUNT, PAY_DATE, PAID, OPERATION_TYPE) VALUES (?, ?, ?, ?, ?, ?) RETURNING ID";
+            var due = Convert.ToInt64(DataObjectRow.ExecuteScalar(insert, personId, "Cheque 1/2", 100m, DateTime.Today.AddDays(-1), Constants.PayStatus.PaidSchedule, 1));
+            var later = Convert.ToInt64(DataObjectRow.ExecuteScalar(insert, personId, "Cheque 2/2", 100m, DateTime.Today.AddMonths(1), Constants.PayStatus.PaidSchedule, 1));
+
+            // The daily cycle's first step.
+            Registered("Pupil").DoProcess();
+
+            Assert.Equal(Constants.PayStatus.Paid, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT PAID FROM DEAL WHERE ID = ?", due)));
+            Assert.Equal(Constants.PayStatus.PaidSchedule, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT PAID FROM DEAL WHERE ID = ?", later)));
+        }
+
+        [Fact]
+        public void IdleProcessErrorIsMailedToTheErrorMailServer()
+        {
+            // As NotificationSender does when a process throws.
+            var error = new InvalidOperationException("Falha inesperada ao enviar");
+            SingletonPattern<IntelliTreatment>.Instance.Treat(error, false, "> IdleProc 'SendMailIdleProcess' Com erro: Falha inesperada ao enviar.", false);
+
+            var mail = _fixture.Smtp.Messages.Single(m => m.Body.Contains("Message: Falha inesperada ao enviar"));
+            Assert.Equal(new[] { "erros@mailhost.example" }, mail.To);
+            Assert.StartsWith("Erro do Intellibody", mail.Header("Subject"));
+        }
+
+        [Fact]
+        public void ErrorOnTheFilterListIsNotMailed()
+        {
+            // Every part of a filter line (filter.txt, setting ErrorFilterUrl) is in this error.
+            var error = new InvalidOperationException("Falha conhecida do leitor biometrico");
+            SingletonPattern<IntelliTreatment>.Instance.Treat(error, false, "> IdleProc 'AccessIdleProcess' Com erro.", false);
+
+            Assert.DoesNotContain(_fixture.Smtp.Messages, m => m.Body.Contains("Falha conhecida do leitor"));
+        }
+
+        [Fact]
+        public void CloudBackupWithoutLicenceSendsNothing()
+        {
+            var stored = Path.Combine(_fixture.FileServerFolder, "data");
+            var before = Directory.GetFiles(stored).Length;
+
+            Registered("CaldazoBackup").DoProcess();
+
+            // The backup account is the licence's: without a valid licence there is none.
+            Assert.Equal(before, Directory.GetFiles(stored).Length);
+        }
+
+        [Fact]
+        public void CloudBackupAppendsTheDatabaseCopyToTheBackupServer()
+        {
+            // What CaldazoBackupIdleProcess does once the licence names the backup account
+            // ({LicenseID}@backup.vendor.example): the database copy goes up as a new version.
+            const string backupKey = @"SOFTWARE\Caldazo\CaldazoBackup\caldazo.intellibody";
+            Registry.CurrentUser.DeleteSubKeyTree(backupKey, false);
+            // The copy of this database that CreateDatabaseFileToBackup makes (and reuses for hours).
+            var copy = SingletonPattern<AllThingsManager>.Instance.TempDirectory + "\\academy.fdb";
+            File.Delete(copy);
+            try
+            {
+                SingletonPattern<AppRegistry>.Instance.DatabaseLocation = _fixture.Folder;
+                var file = SingletonPattern<AllThingsManager>.Instance.CreateDatabaseFileToBackup();
+                Assert.Equal(copy, file);
+                var handler = new IntelliBodyBackupHandler();
+                handler.CreateUser("42@backup.vendor.example");
+                handler.Append(file);
+
+                var version = Assert.Single(Directory.GetFiles(Path.Combine(_fixture.FileServerFolder, "data")));
+                Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(version));
+                Assert.Equal(DateTime.Today, new IntelliBodyBackupHandler().GetLastBackupDate().Value.Date);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(backupKey, false);
+                File.Delete(copy);
+            }
+        }
+
+        [Fact]
+        public void UpdateCheckDownloadsTheNewerPack()
+        {
+            // The update server (setting UpdateServer) offers a version above the running one.
+            var packs = Path.Combine(_fixture.Folder, "packs");
+            Directory.CreateDirectory(Path.Combine(packs, "caldazo.bodybuilder"));
+            var pack = Encoding.ASCII.GetBytes("PK pacote 99.1");
+            File.WriteAllBytes(Path.Combine(packs, "caldazo.bodybuilder", "99.1.0.0.zip"), pack);
+            var userKey = SingletonPattern<AppRegistry>.Instance.UserKey;
+            using (var server = new UpdateServiceServer(IdleProcessesFixture.FreePort(), packs))
+            {
+                server.Start();
+                userKey.SetValue("UpdateServer", server.BaseUrl);
+                var local = SingletonPattern<AllThingsManager>.Instance.WorkDirectory + "packs\\99.1.0.0.zip";
+                try
+                {
+                    Registered("UpdateClient").DoProcess();
+
+                    Assert.Equal(pack, File.ReadAllBytes(local));
+                    Assert.Equal("99.1.0.0", SingletonPattern<AppRegistry>.Instance.ReadyVersionToUpdate);
+                }
+                finally
+                {
+                    userKey.DeleteValue("UpdateServer", false);
+                    File.Delete(local);
+                }
+            }
+        }
+    }
+}
