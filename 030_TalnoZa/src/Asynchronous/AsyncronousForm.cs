@@ -118,8 +118,8 @@ namespace TalnoZa.Asynchronous
 
         internal void Terminate()
         {
-            // Waits up to 5 seconds for the job, then aborts it.
-            if (_thread != null && !_thread.Join(TimeSpan.FromSeconds(5)))
+            // Waits up to 5 seconds for a started job, then aborts it.
+            if (_thread != null && _thread.IsAlive && !_thread.Join(TimeSpan.FromSeconds(5)))
             {
                 _thread.Abort();
             }
