@@ -13,10 +13,8 @@ using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.FinancesPlugin.Sections.Filters;
 using Caldazo.Academy.FinancesPlugin.Sections.Inputs;
 
-using Bridevan.Biblioteca.ControlsLib.Message;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 
-using TalnoZa.Exceptions;
 using TalnoZa.Patterns;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections

@@ -16,6 +16,7 @@ using Caldazo.Academy.FinancesPlugin.Sections.SubSections;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using TalnoZa;
 using TalnoZa.Patterns;
+using ActivityFilterControl = Caldazo.Academy.FinancesPlugin.Sections.Filters.ActivityFilterControl;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections
 {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using TalnoZa;
+using Patterns = TalnoZa.Patterns;
 using Caldazo.Academy.FinancesPlugin.Sections.Filters;
 using Caldazo.Academy.FinancesPlugin.Sections.Inputs;
 using Caldazo.Academy.Lib.AccessProfilePermissions;

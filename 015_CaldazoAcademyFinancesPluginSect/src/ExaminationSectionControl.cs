@@ -9,7 +9,6 @@ using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.Inputs;
-using Caldazo.Academy.Lib.Sections.Util;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using TalnoZa.Patterns;

@@ -4,29 +4,22 @@ using System.Windows.Forms;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.DataObjects;
 using System.Data;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using System.Drawing;
 using Caldazo.Academy.FinancesPlugin.Sections.Filters;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.FinancesPlugin.Sections.Inputs;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Sections.Dialogs;
-using Caldazo.Academy.Lib.Report.DataSet;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Converters;
-using Caldazo.Academy.Lib.Util.Interop;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Caldazo.Academy.Lib.Dialogs;
-using Caldazo.Academy.Lib.Db;
 using FinancesPlugin.Dialogs;
-using Caldazo.Academy.Lib.Controllers;
-using TalnoZa.Forms;
-using Caldazo.Academy.Lib.Util.Exceptions;
-using Caldazo.Academy.Lib.Singleton.Administrator.Session;
+using Deal = Caldazo.Academy.Lib.DataObjects.Deal;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections
 {
@@ -372,6 +365,15 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             this.EvalMethod(() => AchieveDeal());
         }
 
+
+        /// <summary>
+        /// Runs a toolbar action through the permission manager, which checks the path on its
+        /// PermissionRequired attribute.
+        /// </summary>
+        private void EvalMethod(System.Linq.Expressions.Expression<Action> action)
+        {
+            SingletonPattern<PermissionManager>.Instance.Evaluate(action);
+        }
 
         private void ConfigGridHeaders()
         {

@@ -13,7 +13,7 @@ using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using TalnoZa.Patterns;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections

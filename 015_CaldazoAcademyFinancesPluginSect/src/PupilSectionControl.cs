@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using TalnoZa.ToolTips;
-using TalnoZa.ConstantsList;
+using static TalnoZa.ConstantsList;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.Dialogs;
@@ -524,7 +524,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             if (dataRow == null)
                 return;
 
-            SingletonPattern<IntellibodyPlugins>.Instance.
+            SingletonPattern<TeldazoPlugins>.Instance.
                 FinancesPlugin.ShowPupilSchedule(DataConvert.ToInt64(dataRow["id"],0));
         }
         #endregion
@@ -540,7 +540,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
 
             // Payment is evaluated with the critical session time and the critical flag. The other
             // permission-checked actions use the normal session time.
-            SingletonPattern<PermissionManager>.Instance.Evaluate(() => this.DoPupilPayment(dataRow), TimeSpan.FromSeconds(SingletonPattern<AppRegistry>.Instance.TimeSessionCritical), critical:true);
+            SingletonPattern<PermissionManager>.Instance.Evaluate(() => this.DoPupilPayment(dataRow), TimeSpan.FromSeconds(SingletonPattern<AppRegistry>.Instance.TimeSessionCritical), true);
         }
         #endregion
 
@@ -621,7 +621,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             if (dataRow == null)
                 return;
 
-            SingletonPattern<IntellibodyPlugins>.Instance.
+            SingletonPattern<TeldazoPlugins>.Instance.
                 FinancesPlugin.DoPupilReplacementSchedule(dataRow);
         }
         public void OnPersonMoneyAccountClick(object sender, EventArgs e)
@@ -790,7 +790,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                     //Reactivate scheme
                     SchemeUtil.RestorePupilScheme(listSchemes[0].Id, 0);
 
-                    using (DlgPupilSchemeBuilder dlg = new DlgPupilSchemeBuilder(listSchemes[0].SchemeId))
+                    using (DlgPupilSchemeBuilder dlg = new DlgPupilSchemeBuilder(listSchemes[0].Id))
                     {
                         dlg.PupilId = lngPupilId;
                         dlg.ShowDialog(this);

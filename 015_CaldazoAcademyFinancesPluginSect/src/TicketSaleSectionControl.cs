@@ -8,7 +8,6 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
     using Caldazo.Academy.FinancesPlugin.Sections.Dialogs;
     using Caldazo.Academy.Lib;
     using Caldazo.Academy.Lib.AccessProfilePermissions;
-    using Caldazo.Academy.Lib.AcademyContext.Sections;
     using Caldazo.Academy.Lib.DataObjects;
     using Caldazo.Academy.Lib.Sections.Filters;
     using Caldazo.Academy.Lib.Util;

@@ -41,7 +41,8 @@ namespace Caldazo.Academy.Lib.Data
             {
                 UpdateQuery(1605 + i, "INSERT INTO ACCESS_PROFILE (ID, DESCRIPTION) VALUES (?, ?)", (long)(i + 1), profiles[i]);
             }
-            UpdateQuery(1616, "SET GENERATOR ACCESS_PROFILE_ID_GEN TO 11");
+            // The gym's own profiles start above 100, the ids the profile editor lets it change.
+            UpdateQuery(1616, "SET GENERATOR ACCESS_PROFILE_ID_GEN TO 100");
 
             // The default user caldazo / 123: an active employee with local access and the
             // administrator profile. The password is written plain and encrypted by step 1622.

@@ -10,6 +10,9 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Aberto")]
         Open = 0,
         [Description("Fechado")]
-        Closed = 1
+        Closed = 1,
+        // Name a caller (010 PersonContactMainEditor) gives the closed status.
+        [Description("Fechado")]
+        Finalizado = Closed
     }
 }

@@ -24,6 +24,8 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Remarked")]
         Changed = Remarked,
         [Description("Dismissed")]
-        Deleted = Dismissed
+        Deleted = Dismissed,
+        [Description("Dismissed")]
+        ContactTrialRemoved = Dismissed
     }
 }

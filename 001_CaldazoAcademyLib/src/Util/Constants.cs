@@ -883,7 +883,7 @@ namespace Caldazo.Academy.Lib.Util
             CodeError = 3,
             // Names the modules' callers use (None: no search text, every field; ID: the code).
             None = All, AllFields = All, ID = Code, CPF = All,
-            ALL = All, NONE = All, BY_CODE = Code, BY_NAME = Name, BY_CPF = All
+            ALL = All, NONE = All, BY_CODE = Code, BY_NAME = Name, BY_CPF = All, Generic = All
         }
 
         /// <summary>

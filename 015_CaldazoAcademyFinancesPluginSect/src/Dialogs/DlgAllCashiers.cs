@@ -9,7 +9,6 @@ using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Util;
-using TalnoZa.EventArgs;
 using TalnoZa.KurupiText;
 using TalnoZa.ListView;
 using TalnoZa.Messages;

@@ -171,7 +171,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             // htbCashier
             // 
             this.htbCashier.Blocked = false;
-            this.htbCashier.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DataSource;
+            this.htbCashier.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbCashier.DataFieldOrderBy = "";
             this.htbCashier.DataFieldText = "DESCRIPTION";
             this.htbCashier.DataFieldValue = "ID";
@@ -385,6 +385,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
         private ControlsLib.Date.DateRangeSelector dateRangeSelector;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Panel plnCashierInfo;
+        private System.ComponentModel.IContainer components = null;
 
     }
 }

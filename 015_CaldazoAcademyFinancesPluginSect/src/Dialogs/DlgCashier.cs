@@ -7,9 +7,6 @@ using System.Drawing;
 
 using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.BlackAreas;
-using Caldazo.Academy.Lib.DataContracts;
-using Caldazo.Academy.Lib.Contracts;
 using Caldazo.Academy.Lib.DataObjects;
 
 using TalnoZa.Patterns;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using TalnoZa;
+using Patterns = TalnoZa.Patterns;
 using TalnoZa.Extensions;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Bridevan.Biblioteca.DatabaseLib.Util;
@@ -12,7 +13,7 @@ using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
 {

@@ -5,7 +5,6 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
     using Caldazo.Academy.Lib.DataObjects;
     using Caldazo.Academy.Lib.EnumsUtil;
     using Caldazo.Academy.Lib.Singleton;
-    using Caldazo.Academy.Lib.Sql;
     using Caldazo.Academy.Lib.Util;
     using TalnoZa.KurupiText;
     using TalnoZa.Patterns;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Academy.Lib.Sections.Controls;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs

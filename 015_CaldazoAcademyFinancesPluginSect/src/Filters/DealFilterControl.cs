@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Filters
 {

@@ -1,7 +1,7 @@
 using System;
 using Caldazo.Academy.Lib.Sections.Filters;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Filters
 {

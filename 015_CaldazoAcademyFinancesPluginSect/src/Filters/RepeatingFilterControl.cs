@@ -8,7 +8,7 @@ using ControlsLib.Date;
 using TalnoZa.KurupiText;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.Filters;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 
 #endregion

@@ -7,7 +7,7 @@ using Bridevan.Biblioteca.DatabaseLib.Util;
 
 using Caldazo.Academy.FinancesPlugin.Sections.Inputs;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using TalnoZa.Patterns;
 

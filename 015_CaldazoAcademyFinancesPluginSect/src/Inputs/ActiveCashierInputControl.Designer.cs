@@ -7,7 +7,6 @@ using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.Lib.Sections;
-using Caldazo.Academy.Lib.Sections.ListViews;
 using Caldazo.Academy.Lib.Security;
 using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.Controls;
@@ -156,7 +155,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             switch (InputRole)
             {
                 case InputRoles.Insert://Inserir
-                    MultipleCashier multipleCashier = MultipleCashier.GetByDate(DateTime.Now.Date);
+                    MultipleCashier multipleCashier = MultipleCashier.GetByDate(DateTime.Now.Date, false);
 
                     ActiveCashier activeCashier = new ActiveCashier()
                     {

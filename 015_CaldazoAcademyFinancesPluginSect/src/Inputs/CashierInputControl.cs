@@ -6,7 +6,6 @@ using Caldazo.Academy.Lib.Sections.Inputs;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
-using Caldazo.Academy.FinancesPlugin.UI;
 using TalnoZa.Patterns;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using TalnoZa;
 using TalnoZa.ComboBox;
-using TalnoZa.ConstantsList;
+using static TalnoZa.ConstantsList;
 using TalnoZa.KurupiText;
 using TalnoZa.Patterns;
 using Bridevan.Biblioteca.DatabaseLib.Util;

@@ -8,7 +8,6 @@ using Caldazo.Academy.Lib.CloudService;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Singleton;
-using Caldazo.Academy.Lib.TimelineSyncManager;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa;
 using TalnoZa.Asynchronous;
@@ -246,7 +245,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         private void RecalcCommissions(long employeeId)
         {
             PupilClass
-                .SelectByEmployee(employeeId, PupilClass.SearchMode.Employee)
+                .SelectByEmployee(employeeId, 1)
                 .ForEach(x => CommissionManager.UpdatePupilClass(x.Id, DateTime.Now));
         }
 
@@ -301,7 +300,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
             _employeeInfoUserControl.Code = (row["CODE"] != DBNull.Value) ? Convert.ToInt64(row["CODE"]) : 0;
             _employeeInfoUserControl.PersonId = Convert.ToInt64(row["person_ID"]);
-            _employeeInfoUserControl.FingerPrintsCount = Convert.ToInt16(row["FINGER_PRINTS_COUNT"]);
+            _employeeInfoUserControl.FingerPrintsCount = DataConvert.ToInt32(row["FINGER_PRINTS_COUNT"], 0);
             _employeeInfoUserControl.UpdateIcons();
             Enabled = true;
         }

@@ -519,7 +519,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbChartOfAccounts
             // 
             this.htbChartOfAccounts.Blocked = true;
-            this.htbChartOfAccounts.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Dynamic;
+            this.htbChartOfAccounts.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbChartOfAccounts.DataFieldText = "Name";
             this.htbChartOfAccounts.DataFieldValue = "ID";
             this.htbChartOfAccounts.DataTable = "Chart_Of_Accounts";
@@ -586,7 +586,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbPaymentMethod
             // 
             this.htbPaymentMethod.Blocked = true;
-            this.htbPaymentMethod.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Dynamic;
+            this.htbPaymentMethod.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPaymentMethod.DataFieldText = "NAME";
             this.htbPaymentMethod.DataFieldValue = "ID";
             this.htbPaymentMethod.DataTable = "PAYMENT_METHOD";

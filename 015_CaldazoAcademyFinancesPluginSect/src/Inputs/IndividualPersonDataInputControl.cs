@@ -4,7 +4,7 @@ using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Controls;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using TalnoZa.Patterns;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
@@ -295,7 +295,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             _personInfoUserControl.PersonId = Convert.ToInt64(row["person_ID"]);
 
             //coloca o icone da impressao digital ligada caso tenha
-            _personInfoUserControl.FingerPrintsCount = Convert.ToInt16(row["FINGER_PRINTS_COUNT"]);
+            _personInfoUserControl.FingerPrintsCount = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToInt32(row["FINGER_PRINTS_COUNT"], 0);
             _personInfoUserControl.UpdateIcons();
         }
 

@@ -1,7 +1,7 @@
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Inputs;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System;
@@ -52,7 +52,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                 FillProductEnrollRules();
                 htbStatus.FillWithEnum<EnumStatus>();
                 // New products start as active.
-                htbStatus.SelectItemByText(EnumStatus.Ativo.GetDescription());
+                htbStatus.SelectItemByText(EnumStatus.Enabled.GetDescription());
                 _load = true;
             }
         }

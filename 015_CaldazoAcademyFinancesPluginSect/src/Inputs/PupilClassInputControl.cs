@@ -13,8 +13,7 @@ using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.FinancesPlugin.Sections.Dialogs;
 using TalnoZa.KurupiText.Data.TextBox;
-using Caldazo.Academy.Consts;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Academy.Lib.EnumsUtil;
 using ControlsLib;
 

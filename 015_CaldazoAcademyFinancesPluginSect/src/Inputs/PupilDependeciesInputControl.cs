@@ -10,10 +10,8 @@ using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.Reports;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
-using Bridevan.Biblioteca.Language;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using TalnoZa.Patterns;
-using Bridevan.Biblioteca.DatabaseLib.Query;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 {

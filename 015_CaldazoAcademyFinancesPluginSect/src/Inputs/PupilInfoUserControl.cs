@@ -1,13 +1,12 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Bridevan.Biblioteca.Language;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.Sections.Controls;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using TalnoZa;
-using TalnoZa.ConstantsList;
+using static TalnoZa.ConstantsList;
 using TalnoZa.KurupiText;
 using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.Util;

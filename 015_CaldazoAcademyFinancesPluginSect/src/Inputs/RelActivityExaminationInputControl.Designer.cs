@@ -108,7 +108,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // ktbExamination
             // 
             this.ktbExamination.Blocked = false;
-            this.ktbExamination.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbExamination.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbExamination.DataFieldOrderBy = "";
             this.ktbExamination.DataFieldText = "E.NAME";
             this.ktbExamination.DataFieldValue = "E.ID";

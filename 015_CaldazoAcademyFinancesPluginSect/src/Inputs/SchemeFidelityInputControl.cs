@@ -54,7 +54,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                 htbName.Text = _objSchemeFidelity.Description;
 
                 // Reverses the save step, so a Years plan stored as 12 is shown as 1200.
-                if (_objSchemeFidelity.SchemeFidelityType == (short) EnumSchemeFidelityType.Tempo)
+                if (_objSchemeFidelity.SchemeFidelityType == (short) EnumSchemeFidelityType.Months)
                     ktbMonths.Text = _objSchemeFidelity.FidelityTime.ToString("n0");
 
                 else
@@ -76,7 +76,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             decimal months = DataConvert.ToDecimal(ktbMonths.Text, 0, int.MaxValue);
             short type = DataConvert.ToInt16(ktbSchemeFidelityType.SelectedValue, 0);
 
-            if (type == (Int16)EnumSchemeFidelityType.Years)
+            if (type == (Int16)EnumSchemeFidelityType.Days)
             {
                 // Brings a Years entry to its stored scale before the duplicate lookup, so 1200
                 // becomes 12.
@@ -153,7 +153,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             _objSchemeFidelity.SchemeFidelityType = DataConvert.ToInt16(ktbSchemeFidelityType.SelectedValue);
             _objSchemeFidelity.LockDaysAvailable = DataConvert.ToInt16(ktbLockDaysAvailable.Text);
 
-            if (_objSchemeFidelity.SchemeFidelityType == (short) EnumSchemeFidelityType.Years)
+            if (_objSchemeFidelity.SchemeFidelityType == (short) EnumSchemeFidelityType.Days)
                 _objSchemeFidelity.FidelityTime = (_objSchemeFidelity.FidelityTime / 100);
 
             _objSchemeFidelity.Update();
@@ -175,7 +175,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             sc.LockDaysAvailable = DataConvert.ToInt16(ktbLockDaysAvailable.Text);
 
 
-            if (sc.SchemeFidelityType == (short) EnumSchemeFidelityType.Years)
+            if (sc.SchemeFidelityType == (short) EnumSchemeFidelityType.Days)
                 sc.FidelityTime = (sc.FidelityTime / 100);
 
             sc.Insert();

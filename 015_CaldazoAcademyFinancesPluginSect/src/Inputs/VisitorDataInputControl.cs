@@ -348,7 +348,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // Set after the text fields, together with the fingerprint count that UpdateIcons
             // displays.
             _visitorInfoUserControl.PersonId = Convert.ToInt64(row["person_ID"]);
-            _visitorInfoUserControl.FingerPrintsCount = Convert.ToInt16(row["FINGER_PRINTS_COUNT"]);
+            _visitorInfoUserControl.FingerPrintsCount = DataConvert.ToInt32(row["FINGER_PRINTS_COUNT"], 0);
             _visitorInfoUserControl.UpdateIcons();
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Caldazo.Academy.FinancesPlugin.Reports;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Inputs;
@@ -9,7 +8,6 @@ using Caldazo.Academy.Lib.Sections.SubSections;
 using Bridevan.Biblioteca.DatabaseLib;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Tools;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
 {

@@ -10,7 +10,6 @@ using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Sections.SubSections;
-using Caldazo.Academy.Lib.Visitors;
 using Caldazo.Academy.FinancesPlugin.Sections.Inputs;
 using TalnoZa.Patterns;
 using Bridevan.Biblioteca.DatabaseLib.Util;

@@ -6,20 +6,15 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
     using System.Data;
     using System.Windows.Forms;
 
-    using Caldazo.Academy.Lib.AcademyContext;
-    using Caldazo.Academy.Lib.AcademyContext.Sections.Dialogs;
-    using Caldazo.Academy.Lib.AcademyContext.Sections.Inputs;
     using Caldazo.Academy.Lib.DataObjects;
     using Caldazo.Academy.Lib.Sections.Dialogs;
     using Caldazo.Academy.Lib.Sections.SubSections;
-    using Caldazo.Academy.Lib.Util.Common;
     using Caldazo.Academy.FinancesPlugin.Sections.Inputs;
     using Caldazo.Academy.Lib.Sections.Inputs;
 
     using Bridevan.Biblioteca.DatabaseLib.Util;
     using Caldazo.Academy.Lib.AccessProfilePermissions;
     using Caldazo.Academy.Lib.Util;
-    using Caldazo.Academy.Lib.Util.Common.Db;
     using TalnoZa.Patterns;
 
     /// <summary>

@@ -15,10 +15,10 @@ using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Sections.SubSections;
 using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using TalnoZa.Patterns;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Constants=Caldazo.Academy.Lib.Util.Constants.Constants;
+using Constants=Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
 {
@@ -172,7 +172,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
 
             if (obj != null)
             {
-                FillTable(obj.Data);
+                FillTable((DataSet)obj.Data);
                 UpdateMenuStatus();
             }
 

@@ -23,6 +23,9 @@ namespace Caldazo.Academy.Lib.Entities.EntityQueries
         public string Cpf { get; set; }
         public decimal? MoneyAccount { get; set; }
         public long? Code { get; set; }
+        public string Phone { get; set; }
+        public string Address { get; set; }
+        public string Comments { get; set; }
     }
 
     /// <summary>

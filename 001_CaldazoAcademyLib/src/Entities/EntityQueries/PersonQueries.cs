@@ -233,5 +233,117 @@ namespace Caldazo.Academy.Lib.Entities.EntityQueries
             context.Free();
             return personCodeList;
         }
+            /// <summary>
+        /// The people the send-mail and send-SMS wizards write to: pupils that pass every filter
+        /// given (a negative or zero id, a negative status and an unchecked date filter leave that
+        /// filter out; no caller filters by fidelity time), and the active employees. A person is listed once.
+        /// </summary>
+        public static IEnumerable<PersonModel> MakeContactList(bool sendToPupil, long pupilStatus, long pupilSubStatus,
+            long employeeId, long activityId, long levelId, long roomId, long pupilClassId, decimal fidelityTime,
+            long personIdToSend, long accordId, bool pupilPay, bool pupilLastPresence, bool birthDate,
+            DateTime payInitialDate, DateTime payFinalDate, DateTime lastPresenceDate,
+            DateTime birthInitialDate, DateTime birthFinalDate, bool sendToEmployee)
+        {
+            const string fields = " p.id, p.code, p.name, p.mail, p.city, p.marital_status, p.birth_date, p.cellphone, p.phone, p.address, p.comments, p.cpf ";
+            var sql = new System.Text.StringBuilder();
+            var args = new List<object>();
+            if (sendToPupil)
+            {
+                sql.Append(" SELECT").Append(fields).Append(" FROM pupil pup INNER JOIN person p ON p.id = pup.person_id WHERE 1 = 1 ");
+                if (pupilStatus >= 0)
+                {
+                    sql.Append(" AND pup.status = ? ");
+                    args.Add(pupilStatus);
+                }
+                if (pupilSubStatus >= 0)
+                {
+                    sql.Append(" AND pup.sub_status = ? ");
+                    args.Add(pupilSubStatus);
+                }
+                if (employeeId > 0)
+                {
+                    sql.Append(" AND (pup.teacher_emp_id = ? OR EXISTS (SELECT 1 FROM rel_pupil_class rpc INNER JOIN pupil_class pc ON pc.id = rpc.pupil_class_id WHERE rpc.pupil_id = pup.id AND pc.teacher_id = ?)) ");
+                    args.Add(employeeId);
+                    args.Add(employeeId);
+                }
+                if (activityId > 0)
+                {
+                    sql.Append(" AND (EXISTS (SELECT 1 FROM rel_pupil_class rpc INNER JOIN pupil_class pc ON pc.id = rpc.pupil_class_id WHERE rpc.pupil_id = pup.id AND pc.activity_id = ?)");
+                    sql.Append(" OR EXISTS (SELECT 1 FROM rel_pupil_scheme rps INNER JOIN rel_scheme_activity rsa ON rsa.scheme_id = rps.scheme_id WHERE rps.pupil_id = pup.id AND rsa.activity_id = ?)) ");
+                    args.Add(activityId);
+                    args.Add(activityId);
+                }
+                if (levelId > 0)
+                {
+                    sql.Append(" AND EXISTS (SELECT 1 FROM rel_pupil_class rpc INNER JOIN pupil_class pc ON pc.id = rpc.pupil_class_id WHERE rpc.pupil_id = pup.id AND pc.level_id = ?) ");
+                    args.Add(levelId);
+                }
+                if (roomId > 0)
+                {
+                    sql.Append(" AND EXISTS (SELECT 1 FROM rel_pupil_class rpc INNER JOIN pupil_class pc ON pc.id = rpc.pupil_class_id WHERE rpc.pupil_id = pup.id AND pc.room_id = ?) ");
+                    args.Add(roomId);
+                }
+                if (pupilClassId > 0)
+                {
+                    sql.Append(" AND EXISTS (SELECT 1 FROM rel_pupil_class rpc WHERE rpc.pupil_id = pup.id AND rpc.pupil_class_id = ?) ");
+                    args.Add(pupilClassId);
+                }
+                if (personIdToSend > 0)
+                {
+                    sql.Append(" AND p.id = ? ");
+                    args.Add(personIdToSend);
+                }
+                if (accordId > 0)
+                {
+                    sql.Append(" AND pup.accord_id = ? ");
+                    args.Add(accordId);
+                }
+                if (pupilPay)
+                {
+                    sql.Append(" AND EXISTS (SELECT 1 FROM rel_pupil_scheme rps WHERE rps.pupil_id = pup.id AND rps.pay >= ? AND rps.pay < ?) ");
+                    args.Add(payInitialDate.Date);
+                    args.Add(payFinalDate.Date.AddDays(1));
+                }
+                if (pupilLastPresence)
+                {
+                    sql.Append(" AND NOT EXISTS (SELECT 1 FROM access_ticket t WHERE t.person_id = p.id AND t.ticket_date >= ?) ");
+                    args.Add(lastPresenceDate.Date);
+                }
+                if (birthDate)
+                {
+                    sql.Append(" AND p.birth_date >= ? AND p.birth_date < ? ");
+                    args.Add(birthInitialDate.Date);
+                    args.Add(birthFinalDate.Date.AddDays(1));
+                }
+            }
+            if (sendToEmployee)
+            {
+                if (sql.Length > 0)
+                    sql.Append(" UNION ");
+                sql.Append(" SELECT").Append(fields).Append(" FROM employee e INNER JOIN person p ON p.id = e.person_id WHERE e.status <> 0 ");
+            }
+            var contacts = new List<PersonModel>();
+            if (sql.Length == 0)
+                return contacts;
+            foreach (System.Data.DataRow row in Bridevan.Biblioteca.DatabaseLib.DataObject.DataObjectRow.DataSource(sql.ToString(), args.ToArray()).Tables[0].Rows)
+            {
+                contacts.Add(new PersonModel
+                {
+                    PersonId = DataConvert.ToInt64(row["ID"], 0),
+                    Code = row["CODE"] == DBNull.Value ? (long?)null : DataConvert.ToInt64(row["CODE"], 0),
+                    Name = DataConvert.ToString(row["NAME"], string.Empty),
+                    Mail = DataConvert.ToString(row["MAIL"], string.Empty),
+                    City = DataConvert.ToString(row["CITY"], string.Empty),
+                    MaritalStatus = DataConvert.ToString(row["MARITAL_STATUS"], string.Empty),
+                    Birthdate = row["BIRTH_DATE"] == DBNull.Value ? (DateTime?)null : DataConvert.ToDateTime(row["BIRTH_DATE"]),
+                    Cellphone = DataConvert.ToString(row["CELLPHONE"], string.Empty),
+                    Phone = DataConvert.ToString(row["PHONE"], string.Empty),
+                    Address = DataConvert.ToString(row["ADDRESS"], string.Empty),
+                    Comments = DataConvert.ToString(row["COMMENTS"], string.Empty),
+                    Cpf = DataConvert.ToString(row["CPF"], string.Empty)
+                });
+            }
+            return contacts;
+        }
     }
 }

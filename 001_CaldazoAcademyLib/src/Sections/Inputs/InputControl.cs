@@ -557,7 +557,8 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             UpdatingExisting = Edit, Modify = Edit, ModifyData = Edit, Alter = Edit, Alteration = Edit, ForEdit = Edit,
             Main = Edit, MultiPurpose = Edit, WindowMode = Edit, Refreshable = Edit,
             UPDATE_DATA = Edit, Change = Edit, AlterTable = Edit, Edition = Edit, Updation = Edit, Editing = Edit, Action = Edit,
-            ExternalSourceInput = Edit, Remover = Edit
+            ExternalSourceInput = Edit, Remover = Edit, EditInput = Edit, Query = Edit, UPDT = Edit, Normal = Edit,
+            Inserting = Insert, Creating = Insert
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Academy.Lib.Sections.Inputs;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls

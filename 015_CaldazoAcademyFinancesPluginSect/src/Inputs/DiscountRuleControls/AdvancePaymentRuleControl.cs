@@ -3,7 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using Caldazo.Academy.Lib.Controls.TextBox;
 using Caldazo.Academy.Lib.Sections.Inputs;
-using Caldazo.Academy.Lib.Util.Constants;
-using Caldazo.Academy.Lib.Interface;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
 {

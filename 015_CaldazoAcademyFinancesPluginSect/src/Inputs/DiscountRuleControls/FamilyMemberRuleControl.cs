@@ -2,8 +2,8 @@ using System.Collections;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
-using TalnoZa.ConstantsList;
+using static Caldazo.Academy.Lib.Util.Constants;
+using static TalnoZa.ConstantsList;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
 {

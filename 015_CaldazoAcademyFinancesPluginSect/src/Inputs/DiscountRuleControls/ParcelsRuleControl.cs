@@ -2,7 +2,7 @@ using System.Collections;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Academy.Lib.DataObjects;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls

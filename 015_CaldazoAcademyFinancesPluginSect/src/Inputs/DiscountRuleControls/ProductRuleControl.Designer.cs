@@ -38,7 +38,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbProduct
             // 
             this.htbProduct.Blocked = true;
-            this.htbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DataSource;
+            this.htbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbProduct.DataFieldText = "DESCRIPTION";
             this.htbProduct.DataFieldValue = "ID";
             this.htbProduct.DataTable = "PRODUCT";

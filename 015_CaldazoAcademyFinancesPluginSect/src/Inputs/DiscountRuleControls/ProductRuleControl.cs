@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using TalnoZa.KurupiText;
 
 #endregion

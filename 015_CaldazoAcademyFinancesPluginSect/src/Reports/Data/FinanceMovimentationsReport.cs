@@ -7,7 +7,7 @@ using Bridevan.Biblioteca.DatabaseLib.Factories;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Data.OleDb;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.Data
 {

@@ -7,9 +7,7 @@ using BarcodeLib.Symbologies;
 using Caldazo.Academy.FinancesPlugin.Sections.Reports.Razor;
 using Caldazo.Academy.Lib.Properties;
 using Caldazo.Academy.Lib.Sections.Filters;
-using Caldazo.Academy.Lib.Sections.Renderer.Reports.BodyDefiniton.BodyChartClassOcupation;
 using Caldazo.Academy.Lib.Sections.Reports;
-using Caldazo.Academy.Lib.Util.Razor;
 using WebChartsLib.Html;
 using IntelliBodyCode = BarcodeLib.Symbologies.IntelliBodyCode;
 

@@ -4,17 +4,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.Web.UI.WebControls;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.DataObjects.JoinObjects;
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;
-using Caldazo.Academy.Lib.Sections.Reports.RazorModel;
 using ComboBox = System.Windows.Forms.ComboBox;
 using System.Windows.Forms;
 using TalnoZa;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using TalnoZa.ComboBox;
 using WebChartsLib.Html;
-using Caldazo.Academy.FinancesPlugin.Reports;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.PupilClassReports
 {

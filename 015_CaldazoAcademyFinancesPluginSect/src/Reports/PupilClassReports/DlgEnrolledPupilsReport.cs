@@ -11,7 +11,7 @@ using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using TalnoZa.ComboBox;
 using ClassLevel = Caldazo.Academy.Lib.DataObjects.ClassLevel;
 using Room = Caldazo.Academy.Lib.DataObjects.Room;

@@ -7,10 +7,7 @@ using Caldazo.Academy.Lib.Sections.Reports;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa.ComboBox;
 using TalnoZa.KurupiText;
-using TalnoZa.ShortMessageBox;
 using WebChartsLib.Html;
-using Caldazo.Academy.Lib.Sections.Filters.PupilClass;
-using Caldazo.Academy.Lib.Sections.Filters.PupilClass.Enum;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.PupilReports
 {

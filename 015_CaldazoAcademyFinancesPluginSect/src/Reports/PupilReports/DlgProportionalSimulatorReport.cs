@@ -7,15 +7,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.PupilReports
     using System.Windows.Forms;
 
     using Caldazo.Academy.FinancesPlugin.Sections.Reports.Razor;
-    using Caldazo.Academy.Lib.AcademyContext.Sections;
     using Caldazo.Academy.Lib.DataObjects;
-    using Caldazo.Academy.Lib.Reports.Upk;
     using Caldazo.Academy.Lib.Sections.Filters;
     using Caldazo.Academy.Lib.Sections.Reports;
     using Caldazo.Academy.Lib.Sections.SubSections;
     using Caldazo.Academy.Lib.Util;
-    using Caldazo.Academy.Lib.Util.Common;
-    using Caldazo.Academy.Properties;
 
     using Caldazo.Academy.FinancesPlugin.Properties;
 
@@ -23,7 +19,6 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.PupilReports
 
     using WebChartsLib.Html;
     using TalnoZa.Patterns;
-    using Caldazo.Academy.Lib.AcademyContext.Sections.Reports;
 
     /// <summary>
     /// Report dialog that feeds the Razor template ProportinalSimulatorReport with one value typed

@@ -10,11 +10,8 @@ using Caldazo.Academy.Lib.Util;
 using TalnoZa.ComboBox;
 using TalnoZa.KurupiText;
 using TalnoZa.KurupiText.Data.TextBox;
-using TalnoZa.ShortMessageBox;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using WebChartsLib.Html;
-using Caldazo.Academy.Lib.Sections.Filters.PupilClass;
-using Caldazo.Academy.Lib.Sections.Filters.PupilClass.Enum;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.PupilReports
 {

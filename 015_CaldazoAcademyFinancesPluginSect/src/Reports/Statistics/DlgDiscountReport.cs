@@ -1,6 +1,5 @@
 using TalnoZa.ComboBox;
 using Caldazo.Academy.FinancesPlugin.Properties;
-using Caldazo.Academy.FinancesPlugin.Reports.Razor;
 using Caldazo.Academy.FinancesPlugin.Sections.Reports.Razor;
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;

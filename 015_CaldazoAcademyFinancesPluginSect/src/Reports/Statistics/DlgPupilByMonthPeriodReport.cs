@@ -7,7 +7,6 @@ using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports;
 using WebChartsLib.Html;
 using Caldazo.Academy.FinancesPlugin.Properties;
-using Caldazo.Academy.FinancesPlugin.Reports.Razor;
 using Caldazo.Academy.FinancesPlugin.Sections.Reports.Razor;
 using TalnoZa.ComboBox;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Academy.Lib.DataObjects;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.Statistics

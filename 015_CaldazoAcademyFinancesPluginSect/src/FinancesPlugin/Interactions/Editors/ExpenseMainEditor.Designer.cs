@@ -1,10 +1,7 @@
 using TalnoZa.KurupiText;
-using TalnoZa.KurupiText.Data.Control;
 using TalnoZa.KurupiText.Data.TextBox;
-using KurupiTextLib;
 using System.Windows.Forms;
 using TalnoZa.KurupiText.Data;
-using TalnoZa.KurupiText.Multiselect;
 
 namespace FinancesPlugin.Interactions.Editors
 {

@@ -2,11 +2,8 @@ using System;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Models.Finances;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Interaction.Lib.Interaction.Models;
-using Caldazo.Sofin.Lib.Bll;
-using Caldazo.Sofin.Lib.DataObjects;
-using TalnoZa.KurupiText.Data.Control;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 
 // ReSharper disable once CheckNamespace

@@ -1,11 +1,8 @@
 using Caldazo.Academy.Lib.Models.Finances;
-using Caldazo.Interaction.Lib.Interaction.Controls;
-using Caldazo.Interaction.Lib.Interaction.Events;
 using Caldazo.Interaction.Lib.Interaction.Items;
 using Caldazo.Interaction.Lib.Interaction.Queues;
 using FinancesPlugin.Interactions.Editors;
 using FinancesPlugin.Interactions.Items;
-using FinancesPlugin.Interactions.Lookups;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

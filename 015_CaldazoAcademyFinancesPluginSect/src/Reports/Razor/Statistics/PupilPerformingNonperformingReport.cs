@@ -6,7 +6,6 @@ using System.Linq;
 using Academy = Caldazo.Academy;
 using WebChartsLib.Html;
 using WebChartsLib;
-using WebChartsLib.Colors;
 using System.Web.UI.WebControls;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.Razor.Statistics

@@ -2,16 +2,12 @@ using System.Windows.Forms;
 
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.ExceptionsHandler;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.SubSections;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
-using Caldazo.Academy.Lib.Util.AppEvents;
-using Caldazo.Academy.Lib.SQLUtil;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 using TalnoZa;
-using Academy.Lib.Controls;
 using Caldazo.Academy.FinancesPlugin.Sections.SubSections;
 
 namespace Caldazo.Academy.Finances.Sections

@@ -11,7 +11,6 @@ using TalnoZa.Patterns;
 
 using Bridevan.Biblioteca.DatabaseLib;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using Bridevan.Biblioteca.DatabaseLib.Query;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 
 using Caldazo.Academy.Lib.DataObjects;

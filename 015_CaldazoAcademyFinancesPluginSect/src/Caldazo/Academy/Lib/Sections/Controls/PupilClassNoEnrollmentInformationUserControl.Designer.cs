@@ -274,7 +274,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbPupil
             // 
             this.htbPupil.Blocked = false;
-            this.htbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Replace;
+            this.htbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPupil.DataFieldOrderBy = "";
             this.htbPupil.DataFieldText = "per.NAME";
             this.htbPupil.DataFieldValue = "p.ID";

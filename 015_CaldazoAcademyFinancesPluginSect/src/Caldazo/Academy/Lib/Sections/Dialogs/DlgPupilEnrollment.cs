@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Academy.Lib.ScheduleActions;
 using TalnoZa;
 using System.Collections.Generic;
@@ -14,6 +14,7 @@ using System.Linq;
 using Caldazo.Academy.FinancesPlugin.Sections.Dialogs;
 using Caldazo.Academy.Lib.Controls;
 using Caldazo.Academy.Lib.Controls.Helpers;
+using PupilClassStatus = Caldazo.Academy.Lib.Controls.Helpers.PupilClassStatus;
 
 namespace Caldazo.Academy.Lib.Sections.Dialogs
 {
