@@ -146,7 +146,12 @@ namespace Caldazo.Tests.Plugins
             _timer.Tick += (sender, e) =>
             {
                 if (_steps.Count == 0)
+                {
+                    // A dialog left open after the last step fails the test instead of leaving it waiting.
+                    if (Top() != null && DateTime.Now - _since > TimeSpan.FromSeconds(30))
+                        Stop(new TimeoutException("Aberto sem passo: " + Top().GetType().Name + " " + Top().Text));
                     return;
+                }
                 if (!_steps.Peek().Item1())
                 {
                     // A dialog that never comes fails the test instead of leaving it waiting.
