@@ -3,16 +3,12 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Bridevan.Biblioteca.ShareDE;
 using Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Sections.Inputs.Action;
-using Caldazo.Academy.BodyBuilderPlugin.Reports;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Browse;
 using Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections;
 using Caldazo.Academy.Lib.Sections.SubSections;
 using Caldazo.Academy.BodyBuilderPlugin.Sections.Filters;

@@ -20,7 +20,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
         public GroupsSectionControl()
         {
             InitializeComponent();
-            AddInput(name: "Grupos", inputControl: new Sections.Inputs.GroupsInputControl());
+            AddInput("Grupos", new Sections.Inputs.GroupsInputControl());
             TabSelected = 0;
             FilterControl = _mobjFilter;
             ConfigGridHeaders();
@@ -33,7 +33,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
 
         private void ConfigGridHeaders()
         {
-            AddColumnField("Name", "Nome", width: 609);
+            AddColumnField("Name", "Nome", 609);
             SetImageIcon(imageListIcon);
         }
 

@@ -17,6 +17,7 @@ using Bridevan.Biblioteca.DatabaseLib.Util;
 using TalnoZa.Patterns;
 using Control = System.Windows.Forms.Control;
 using Bridevan.Biblioteca.DatabaseLib;
+using Caldazo.Academy.PhysicalAssessmentPlugin.Sections.SubSections;
 
 
 namespace Caldazo.Academy.BodyBuilderPlugin.Sections

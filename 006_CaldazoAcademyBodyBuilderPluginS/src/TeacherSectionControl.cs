@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using TalnoZa;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Networking.ObjectsExchange;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Sections.SubSections;
@@ -16,6 +15,7 @@ using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.BodyBuilderPlugin.Properties;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Bridevan.Biblioteca.DatabaseLib.Util;
+using Caldazo.Academy.PhysicalAssessmentPlugin.Sections.SubSections;
 
 namespace Caldazo.Academy.BodyBuilderPlugin.Sections
 {

@@ -566,6 +566,7 @@ namespace Caldazo.Academy.AppContainer
             if (dialogResult == null || (DialogResult)dialogResult != DialogResult.OK)
             {
                 Close();
+                return;
             }
 
             // Exibe dialog de início do programa
@@ -607,6 +608,7 @@ namespace Caldazo.Academy.AppContainer
             else
             {
                 Close();
+                return;
             }
             UpdateLoggedUser();
 

@@ -68,12 +68,10 @@ namespace Caldazo.Academy.AppContainer {
         private void lvPlugins_DoubleClick(object sender, EventArgs e) {
             if(lvPlugins.SelectedItems.Count == 0)
                 return;
-            DialogResult = DialogResult.OK;
             OpenSelectedModule();
         }
         private void OpenSelectedModule() {
             if(_selectedPlugin == null) {
-                _cancelFormClosing = true;
                 MessageBox.Show("Selecione algum módulo", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
@@ -81,7 +79,6 @@ namespace Caldazo.Academy.AppContainer {
                 _cancelFormClosing = false;
                 DialogResult = DialogResult.OK;
             } else { 
-                _cancelFormClosing = true;
                 MessageBox.Show("Você está sem permissão para acessar esse módulo", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);         
             }
         }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Forms;
-using ControlsLib.Properties;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.RegistryData;
@@ -145,7 +144,7 @@ namespace PersonalTrainerPlugin.Sections
                     }
                     // The receipt is built from the ticket id after the commit, so it is read from
                     // the saved ticket.
-                    var text = PersonalTrainerTicketUtil.MakeReceiptToPrint(ticketId);
+                    var text = PersonalTrainerTicketUtil.MakeReceiptToPrint(ticketId, SingletonPattern<PrintManager>.Instance.PrinterColumns);
                     SingletonPattern<PrintManager>.Instance.DefaultFont = new Font("Courier New", 8, FontStyle.Bold);
                     SingletonPattern<PrintManager>.Instance.Print(text, "Aula de Personal Trainer", "");
                     RefreshTable();

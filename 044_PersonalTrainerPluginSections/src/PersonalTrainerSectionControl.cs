@@ -19,9 +19,8 @@ using PersonalTrainerPlugin.Sections.Inputs;
 using PersonalTrainerPlugin.Sections.SubSections;
 using TalnoZa;
 using TalnoZa.Patterns;
+using Caldazo.Academy.AppContainerShareLib.Plugin;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using Bridevan.Biblioteca.DatabaseLib.Exceptions;
-using Bridevan.Biblioteca.DatabaseLib.Metadata;
 using DataConvert = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert;
 
 namespace PersonalTrainerPlugin.Sections
@@ -45,7 +44,7 @@ namespace PersonalTrainerPlugin.Sections
 
         private readonly GenericFilterControl _filter = new GenericFilterControl();
         private readonly PersonalTrainerDataInputControl _editControl = new PersonalTrainerDataInputControl();
-        private readonly SchemeSubTableControl _schemeSubTableControl = new SchemeSubTableControl();
+        private readonly SubTableControl _schemeSubTableControl = TeldazoPlugins.Instance.FinancesPlugin.CreateSchemeSubTableControl();
         private readonly PaymentSubTableControl _historySubTableControl = new PaymentSubTableControl();
         private readonly RelPersonalTrainerPupilSubTableControl _relPersonalTrainerPupilSubTableControl = new RelPersonalTrainerPupilSubTableControl();
         private readonly ToolStripButton _btnDoPayment;
@@ -171,7 +170,7 @@ namespace PersonalTrainerPlugin.Sections
                 // person record, not to the trainer id.
                 var person = new PersonalTrainer(DataConvert.ToInt64(dataRow["id"], 0)).PersonId;
 
-                using (var dlgPersonCredit = new DlgPersonCredit(PersonCreditUtil.GetPersonCredit(person)))
+                using (var dlgPersonCredit = new DlgPersonCredit(PersonCreditUtil.GetPersonCredit(person, Caldazo.Academy.Lib.EnumsUtil.EnumCreditType.PersonalTrainerCredit)))
                 {
                     dlgPersonCredit.ShowDialog();
                 }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Util;
-using Bridevan.Biblioteca.DatabaseLib.Exceptions;
 
 namespace PersonalTrainerPlugin.Sections
 {

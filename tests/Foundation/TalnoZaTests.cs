@@ -234,6 +234,22 @@ namespace Caldazo.Tests.Foundation
                 Assert.Equal("", list.Items[1].SubItems[1].Text);
                 Assert.Same(dataSet.Tables[0].Rows[1], list.Items[1].Tag);
                 Assert.True(list.Items[0].Selected);
+                Assert.Equal("05/03/2024", list.Items[0].SubItems["DEAL_DATE"].Text);
+            }
+
+            // With an icon field the list leads with the icon column, and its callers write the fields
+            // from SubItems[1] on (TableSectionControl.SetImageIcon, as the Catracas section does).
+            using (var list = new DataListView())
+            {
+                list.AddColumnField("NAME", "Descrição", 120);
+                list.AddColumnField("DEAL_DATE", "Vencimento", "{0:dd/MM/yyyy}", 80, HorizontalAlignment.Left);
+                list.IconField = "NO_FIELD";
+                list.ItemFill += (sender, e) => e.Item.SubItems[2].Text = "Vencida";
+
+                list.DataSource = Deals();
+
+                Assert.Equal(new[] { "", "Descrição", "Vencimento" }, list.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+                Assert.Equal(new[] { "", "Mensalidade", "Vencida" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text));
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using Caldazo.Academy.BodyBuilderPlugin.Sections.Controls;
-using Bridevan.Biblioteca.DatabaseLib.Criteria;
 using Caldazo.Academy.Lib.DataObjects;
 
 namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Controls

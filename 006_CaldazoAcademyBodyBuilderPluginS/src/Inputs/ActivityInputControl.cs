@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Inputs;
-using Bridevan.Biblioteca.DatabaseLib.Basic;
 using TalnoZa;
 
 namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs

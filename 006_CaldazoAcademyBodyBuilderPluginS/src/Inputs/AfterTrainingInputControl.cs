@@ -1,4 +1,4 @@
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs {
     public partial class AfterTrainingInputControl : TrainingInputControl

@@ -1,10 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Caldazo.Academy.BodyBuilderPlugin.Sections.UserControls;
 using Caldazo.Academy.Lib.DataObjects;
-using Bridevan.Biblioteca.ControlsLib.UserControls.Panels;
-using ComboBox = Bridevan.Biblioteca.DatabaseLib.Validation.ComboBox;
 using TalnoZa;
 namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 {

@@ -349,7 +349,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
             _employeeInfoUserControl.OfficeId = DataConvert.ToInt64(row["office_id"], 0);            
 
-            _employeeInfoUserControl.FingerPrintsCount = Convert.ToInt16(row["FINGER_PRINTS_COUNT"]);
+            _employeeInfoUserControl.FingerPrintsCount = DataConvert.ToInt32(row["FINGER_PRINTS_COUNT"], 0);
             _employeeInfoUserControl.UpdateIcons();
 
             Enabled = true;

@@ -74,6 +74,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             {
                 return 1;
             }
+            // Musculação registers teachers only: the office stays 1 whatever a loaded row holds.
+            set { }
         }
 
         public long Code

@@ -9,7 +9,6 @@ using TalnoZa.Patterns;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.RegistryData;
-using Caldazo.Academy.BodyBuilderPlugin.Lib.CloneFiche;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 
 namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs

@@ -375,7 +375,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // These columns are read with no DBNull check, so the query must always return a
             // person id and a fingerprint count.
             _pupilInfoUserControl.PersonId = Convert.ToInt64(row["person_ID"]);
-            _pupilInfoUserControl.FingerPrintsCount = Convert.ToInt16(row["FINGER_PRINTS_COUNT"]);
+            _pupilInfoUserControl.FingerPrintsCount = DataConvert.ToInt32(row["FINGER_PRINTS_COUNT"], 0);
             _pupilInfoUserControl.UpdateIcons();
 
             ((object)row["person_id"]).To<long>();

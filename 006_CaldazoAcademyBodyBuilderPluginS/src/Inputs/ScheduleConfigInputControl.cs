@@ -1,12 +1,7 @@
 using System;
-using ControlsLib.DataControl;
-using Caldazo.Academy.BodyBuilderPlugin.Sections.Grids;
 using Caldazo.Academy.Lib.Sections.Inputs;
-using Caldazo.Academy.Lib.Sections.Forms;
 using Caldazo.Academy.Lib.DataObjects;
-using ControlsLib.Report.Grids;
-using ControlsLib.MaskGenerator;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib;
 using TalnoZa;

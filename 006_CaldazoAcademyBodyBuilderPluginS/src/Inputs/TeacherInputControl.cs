@@ -1,9 +1,7 @@
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Inputs;
-using Caldazo.Academy.Lib.Sections.Table;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Language;
-using TalnoZa.ConstantsList;
+using static TalnoZa.ConstantsList;
 using TalnoZa.KurupiText;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Entities.EntityQueries;
 using Caldazo.Academy.Lib.RegistryData;
-using Caldazo.Academy.Lib.Sections.AcademyDataSetTableAdapters;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Util;
@@ -251,7 +250,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                 _relExerciseTraining.ExerciseRepeat = htbRepeat.Text;
                 _relExerciseTraining.ExerciseLoad = htbLoad.Text;
                 _relExerciseTraining.Observations = htbObservations.Text;
-                _relExerciseTraining.State = RelExerciseTraining.UpdatedRecord;
+                _relExerciseTraining.State = RelExerciseTraining.States.CHANGED;
 
                 // A new, non-null effort value different from the stored one flags the record for
                 // correction. Ticking "measurement corrected" overrides this: the effort is

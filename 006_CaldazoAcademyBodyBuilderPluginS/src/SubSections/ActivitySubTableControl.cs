@@ -3,14 +3,12 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using Bridevan.Biblioteca.DatabaseLib.Exceptions;
 
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs;
 using Caldazo.Academy.Lib.DataObjects;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Sections.Dialogs.Conditions;
 using Caldazo.Academy.Lib.Sections.SubSections;
 
 namespace Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections

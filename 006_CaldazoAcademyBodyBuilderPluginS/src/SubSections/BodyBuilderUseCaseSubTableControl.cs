@@ -1,12 +1,9 @@
 using System.Linq.Expressions;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
-using Caldazo.Academy.Lib.FlowGraph.Entities.UseCaseFlowGraph;
-using Caldazo.Academy.Lib.Repositories.UseCaseRepository;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.SubSections;
 using Caldazo.Academy.BodyBuilderPlugin.Util;
 using TalnoZa.Patterns;
-using Caldazo.Academy.Lib.ConfigurationTypes;
 
 namespace Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using Bridevan.Biblioteca.DatabaseLib.Exceptions;
 
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.DataObjects;

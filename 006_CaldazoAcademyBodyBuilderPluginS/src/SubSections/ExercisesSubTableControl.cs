@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Caldazo.Academy.Lib.Sections.Containers;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.SubSections;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs;
 using Caldazo.Academy.Lib.DataObjects;
-using Bridevan.Biblioteca.DatabaseLib.Criteria;
 using Caldazo.Academy.Lib.Singleton;
 using System.Windows.Forms;
-using Caldazo.Academy.BodyBuilderPlugin.Sections.Tabs;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 

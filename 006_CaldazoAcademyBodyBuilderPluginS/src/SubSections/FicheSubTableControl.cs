@@ -14,7 +14,6 @@ using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs;
 using Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs;
 using Caldazo.Academy.Lib.Print;
-using Caldazo.Academy.Lib.Calendars.Sources;
 
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.AccessProfilePermissions;

@@ -302,10 +302,9 @@ namespace Caldazo.Academy.BoutiquePlugin.App
         }
 
         /// <summary>
-        /// If the granted permission expires, the attribute asks for a log-off rather than a silent
-        /// denial.
+        /// Same permission and expiry action (0) as the income section's payment.
         /// </summary>
-        [PermissionRequired(@"Secretaria\Receitas e Despesas\Inserir", TimeToExpireAction = Action.LogOff)]
+        [PermissionRequired(@"Secretaria\Receitas e Despesas\Inserir", TimeToExpireAction = 0)]
         public void Payment()
         {
             using (var dlg = new DlgPaymentEx())

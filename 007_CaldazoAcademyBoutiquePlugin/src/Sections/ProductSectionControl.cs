@@ -15,9 +15,8 @@ using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Sections.SubSections;
-using Caldazo.Academy.Lib.SessionManagement;
 using Caldazo.Academy.Lib.Util;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using TalnoZa;
@@ -93,7 +92,7 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections
             _cmbStatusFilter.Width = 120;
             _cmbStatusFilter.Items.Add(menuItem);
 
-            foreach (StatusConst.Status status in StatusConst.Values)
+            foreach (int status in StatusConst.Values)
             {
                 menuItem = new ToolStripMenuItem(StatusConst.GetNameByValue(status)) { Tag = status };
                 _cmbStatusFilter.Items.Add(menuItem);
@@ -107,7 +106,7 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections
             InsertToolItem(0, _cmbStatusFilter);
             InsertToolItem(0, new ToolStripLabel("Status:"));
 
-            _editControl.InputRole = InputControl.InputRoles.Payment;
+            _editControl.InputRole = InputControl.InputRoles.Edit;
             AdjustEditBounds(_editControl);
             // Loads the first page as soon as the section is built, with the default status filter
             // already selected.

@@ -5,6 +5,8 @@ using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Entities;
+using EntityQueries = Caldazo.Academy.Lib.Entities.EntityQueries;
+using PersonContact = Caldazo.Academy.Lib.Entities.PersonContact;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Models.CustomerRelationship;
 using Caldazo.Academy.Lib.Singleton;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Caldazo.Wizard;
-using Caldazo.Subject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System.IO;
 using Caldazo.Academy.Lib.Dialogs;

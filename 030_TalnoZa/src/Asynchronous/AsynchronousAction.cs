@@ -15,6 +15,8 @@ namespace TalnoZa.Asynchronous
         private TaskScheduler _uiContext;
         private bool _stopped;
 
+        internal static readonly bool WithoutWindow = Type.GetType("Mono.Runtime") != null;
+
         public Func<object> Func { get; set; }
 
         /// <summary>
@@ -69,6 +71,15 @@ namespace TalnoZa.Asynchronous
             // Captured on this thread, so tasks scheduled through it run on the hidden form's
             // message loop.
             _uiContext = TaskScheduler.FromCurrentSynchronizationContext();
+
+            // Mono's X11 driver reads every window's events through one connection: a second message loop
+            // takes the events the screen thread waits for, and the screen hangs. There the form gets no
+            // window and starts each job itself.
+            if (WithoutWindow)
+            {
+                _manualResetEvent.Set();
+                return;
+            }
 
             if (!_form.IsHandleCreated)
             {

@@ -43,7 +43,8 @@ namespace TalnoZa.Asynchronous
 
                 if (_asyncAction.Return != null)
                 {
-                    Application.DoEvents();
+                    if (!AsynchronousAction.WithoutWindow)
+                        Application.DoEvents();
                     if (_asyncAction.Owner == null)
                     _asyncAction.Manager.MainForm.BeginInvoke
                     (
@@ -88,6 +89,11 @@ namespace TalnoZa.Asynchronous
         {
             _asyncAction = asyncAction;
             _thread = new Thread(AsyncProcess);
+            if (AsynchronousAction.WithoutWindow)
+            {
+                _thread.Start();
+                return;
+            }
 
             try
             {
@@ -125,6 +131,7 @@ namespace TalnoZa.Asynchronous
             }
 
             // Close is posted so that it runs on the form's own thread.
+            if (IsHandleCreated)
             BeginInvoke
             (
                 new Action(Close)

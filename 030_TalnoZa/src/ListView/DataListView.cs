@@ -43,11 +43,27 @@ namespace TalnoZa.ListView
         [DefaultValue(false)]
         public bool SelectFirstRowOnFill { get; set; }
 
+        private string _iconField;
+        private bool _iconColumn;
+
         /// <summary>
-        /// Field whose value is the index (or key) of the item's image in SmallImageList.
+        /// Field whose value is the index (or key) of the item's image in SmallImageList. A list with
+        /// an icon field gets a leading icon column: its fields are then SubItems[1], SubItems[2], ...
         /// </summary>
         [DefaultValue(null)]
-        public string IconField { get; set; }
+        public string IconField
+        {
+            get { return _iconField; }
+            set
+            {
+                _iconField = value;
+                if (!string.IsNullOrEmpty(value) && !_iconColumn)
+                {
+                    Columns.Insert(0, string.Empty, 22);
+                    _iconColumn = true;
+                }
+            }
+        }
 
         public void AddColumnField(string field, string caption, int width)
         {
@@ -127,13 +143,16 @@ namespace TalnoZa.ListView
         {
             item.Tag = row;
             item.SubItems.Clear();
+            item.Text = string.Empty;
             for (int i = 0; i < _columnFields.Count; i++)
             {
+                // Sub-items are named after their fields, so callers may reach them as SubItems["FIELD"].
                 string text = FormatValue(row, _columnFields[i]);
-                if (i == 0)
+                if (i == 0 && !_iconColumn)
                     item.Text = text;
                 else
                     item.SubItems.Add(text);
+                item.SubItems[item.SubItems.Count - 1].Name = _columnFields[i].Field;
             }
 
             string iconField = IconField == NoField ? Tag as string : IconField;

@@ -71,6 +71,17 @@ namespace OverviewPlugin.Sections
             ReloadData();
         }
 
+        /// <summary>
+        /// Mono raises no VisibleChanged when FrmMain.ShowSection adds the section to its visible
+        /// panel: the section is shown then, so it loads as on a show.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent != null && Visible)
+                OnVisibleChanged(e);
+        }
+
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);

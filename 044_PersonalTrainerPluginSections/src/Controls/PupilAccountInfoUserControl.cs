@@ -10,6 +10,7 @@ namespace PersonalTrainerPlugin.Sections.Controls
 
 	using TalnoZa;
     using Caldazo.Academy.Lib.Sections.Controls;
+    using Caldazo.Academy.FinancesPlugin.Sections.Inputs;
 	
     using IWin32Window = System.Windows.Forms.IWin32Window;
 

@@ -1,4 +1,5 @@
 using Caldazo.Academy.Lib.Sections.Controls;
+using Caldazo.Academy.FinancesPlugin.Sections.Inputs;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Sections.SubSections;

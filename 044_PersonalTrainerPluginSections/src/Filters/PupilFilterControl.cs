@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.Sections.Filters;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 
 namespace PersonalTrainerPlugin.Sections.Filters
 {

@@ -312,7 +312,10 @@ namespace PersonalTrainerPlugin.Sections.Inputs
         public override void Refresh()
         {
             base.Refresh();
-            LoadFields();
+            // Mono's Control.OnEnabledChanged calls Refresh, also on the insert panel (Confirm
+            // disables the control), where there is no row to reload.
+            if (InputDataRow != null)
+                LoadFields();
         }
 
         protected override void LoadFields()
@@ -367,11 +370,11 @@ namespace PersonalTrainerPlugin.Sections.Inputs
             _personalTrainerAccountInfoUserControl.InitialDate = (row["INITIAL_DATE"] != DBNull.Value) ? Convert.ToDateTime(row["INITIAL_DATE"]) : DateTime.Now;
             _personalTrainerAccountInfoUserControl.AccessControlMode = DataConvert.ToInt32(row["access_control_mode"], 0);
 
-            // person_ID and FINGER_PRINTS_COUNT are converted without a DBNull check, so the query
-            // row must always provide them.
+            // person_ID is converted without a DBNull check, so the query
+            // row must always provide it.
             _personalTrainerInfoUserControl.PersonId = Convert.ToInt64(row["person_ID"]);
 
-            _personalTrainerInfoUserControl.FingerPrintsCount = Convert.ToInt16(row["FINGER_PRINTS_COUNT"]);
+            _personalTrainerInfoUserControl.FingerPrintsCount = DataConvert.ToInt16(row["FINGER_PRINTS_COUNT"], 0);
             // Runs after the fingerprint count is set so the icons reflect the loaded count.
             _personalTrainerInfoUserControl.UpdateIcons();
 

@@ -5,12 +5,9 @@ using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa.Patterns;
-using Bridevan.Biblioteca.ControlsLib.Util;
 using System.Drawing;
-using Bridevan.Biblioteca.ControlsLib.Enums;
 using TalnoZa.KurupiText.Data.TextBox;
 using TalnoZa.KurupiText;
-using Caldazo.Academy.Lib.Enums;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 

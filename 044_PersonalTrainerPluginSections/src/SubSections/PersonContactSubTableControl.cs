@@ -11,11 +11,9 @@ using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Sections.SubSections;
 using Caldazo.Academy.Lib;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using ControlsLib.ListView;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.Sections;
-using PersonalTrainerPlugin.Calcs;
 using PersonalTrainerPlugin.Sections.Dialogs;
 
 namespace PersonalTrainerPlugin.Sections.SubSections

@@ -14,7 +14,6 @@ using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Sections.SubSections;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
-using ControlsLib.ListView;
 
 namespace PersonalTrainerPlugin.Sections.SubSections
 {    

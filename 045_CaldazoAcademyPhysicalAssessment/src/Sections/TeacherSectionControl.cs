@@ -6,7 +6,6 @@ using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.Db;
 using Caldazo.Academy.Lib.Messages;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.Dialogs;
@@ -17,6 +16,7 @@ using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa.ListView;
 using Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Inputs;
+using Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs;
 using Caldazo.Academy.PhysicalAssessmentPlugin.Sections.SubSections;
 using TalnoZa;
 

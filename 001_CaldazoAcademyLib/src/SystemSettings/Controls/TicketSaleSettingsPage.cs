@@ -123,7 +123,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
                 AcademyInfo academyInfo = context.AcademyInfos.FirstOrDefaultWithRetry();
                 if (academyInfo != null)
                 {
-                    htbCnpj.Text = academyInfo.Cnpj;
+                    htbCnpj.Text = academyInfo.Cnpj ?? string.Empty;
                     htbCityRegister.Text = academyInfo.CityRegister;
                     htbStateRegister.Text = academyInfo.StateRegister;
                     // TicketSaleTaxe goes through DataConvert, so a null rate shows as a formatted

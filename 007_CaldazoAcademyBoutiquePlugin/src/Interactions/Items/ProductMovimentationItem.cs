@@ -1,11 +1,9 @@
 using Caldazo.Academy.BoutiquePlugin.Models;
-using Caldazo.Interaction.Lib.DrawModelLib.Events;
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes;
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes.Base;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Positions;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Sizes;
-using Caldazo.Interaction.Lib.DrawModelLib.Primitives;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
 using Caldazo.Interaction.Lib.Interaction.Items;
 using Caldazo.Interaction.Lib.Interaction.Models;

@@ -5,7 +5,7 @@ using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Sections.Inputs;
-using Caldazo.Academy.Lib.Util.Constants;
+using static Caldazo.Academy.Lib.Util.Constants;
 using Caldazo.Academy.Lib.Interfaces;
 using TalnoZa.KurupiText;
 using TalnoZa.Patterns;
@@ -176,7 +176,7 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             base.RefreshTable();
             ClearFields();
 
-            this.ShowMessage(MessageTypes.Ok, string.Format("Dados  inseridos com sucesso!"));
+            this.ShowMessage(MessageTypes.Info, string.Format("Dados  inseridos com sucesso!"));
             htbDescription.Focus();
         }
 
@@ -190,7 +190,7 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             product.Update();
             this.RefreshRow(InputDataRow);
 
-            this.ShowMessage(MessageTypes.Ok, string.Format("Dados  alterados com sucesso!"));
+            this.ShowMessage(MessageTypes.Info, string.Format("Dados  alterados com sucesso!"));
             htbDescription.Focus();
         }
 

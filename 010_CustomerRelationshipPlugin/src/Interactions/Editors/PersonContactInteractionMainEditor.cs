@@ -173,7 +173,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             // ktbContactType
             // 
             this.ktbContactType.Blocked = false;
-            this.ktbContactType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AllItemsLoaded;
+            this.ktbContactType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbContactType.DataFieldOrderBy = "";
             this.ktbContactType.DataFieldText = "";
             this.ktbContactType.DataFieldValue = "";

@@ -8,6 +8,10 @@ using Caldazo.Academy.Lib.Models.CustomerRelationship;
 using Caldazo.Interaction.Lib.Extensions;
 using Caldazo.Interaction.Lib.Interaction.Editors;
 using Caldazo.Interaction.Lib.Interaction.Models;
+using TalnoZa.KurupiText;
+using ContactMotivation = Caldazo.Academy.Lib.Entities.ContactMotivation;
+using ContactNature = Caldazo.Academy.Lib.DataObjects.ContactNature;
+using ContactOrigin = Caldazo.Academy.Lib.DataObjects.ContactOrigin;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System;
 using System.Collections.Generic;
@@ -93,7 +97,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                 // the motivation the model points to, so a motivation id that is not in the cached
                 // list leaves the box unselected.
                 if (_contactMotivation.Any(item => item.Id.Equals(model.MotivationId)))
-                    box.SelectItemByText(((EnumPersonContactFinalResult)_contactMotivation.First(item => item.Id.Equals(model.MotivationId)).Status.ToInt())
+                    box.SelectItemByText(((EnumPersonContactFinalResult)_contactMotivation.First(item => item.Id.Equals(model.MotivationId)).Status.ToInt32())
                         .GetDescription());
             })
             .Validate(box => box.SelectedItem != null || !box.Visible, "Selecione um resultado.");
@@ -165,12 +169,12 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                 {
                     // Goes through the property so that loading a finished contact raises
                     // StatusChanged and shows the result fields.
-                    LastStatus = (EnumPersonContactStatus)model.Status.ToInt();
+                    LastStatus = (EnumPersonContactStatus)model.Status.ToInt32();
                     box.SelectItemByText(lastStatus.GetDescription());
                 })
                 .OnSave((box, model) =>
                 {
-                    model.Status = box.SelectedValue.ToInt();
+                    model.Status = box.SelectedValue.ToInt32();
                     model.ModelState = ModelStates.Dirty;
                 });
 
@@ -185,7 +189,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                 })
                 .OnSave((box, model) =>
                 {
-                    model.MotivationId = box.SelectedValue.ToInt();
+                    model.MotivationId = box.SelectedValue.ToInt32();
                     model.ModelState = ModelStates.Dirty;
                 })
                 .Validate(box => box.SelectedItem != null || !box.Visible, "Selecione um motivo.");

@@ -55,7 +55,7 @@ namespace CustomerRelationshipPlugin.Interactions.Items
             // The 40-pixel-wide yellow band on the left sits beneath the content, which starts at
             // MarginLeft 48, leaving an 8-pixel gap.
             var rectangle1 = new RectangleNode()
-                .Apply(node: (node) => node.Color = YELLOW_BACKGROUND_COLOR)
+                .Apply((node) => node.Color = YELLOW_BACKGROUND_COLOR)
                 .SetPosition(new RelativePosition(_filledNode))
                 .SetSize(new AbsoluteSize(new Size(40, _heigth)))
                 .AppendTo(_filledNode);

@@ -105,7 +105,7 @@ public class PersonContactReturnItem : EnumItemBase<PersonContactReturnModel>
                 x.Text = "Data do Retorno: ";
                 // Label offsets are relative to topLayout, which already sits 48 to the right
                 // inside horizontalStackLayout.
-                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.TopLeft, 48).Anchor(AnchorPoints.BottomLeft, 4);
+                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.TopLeft, 48).Anchor(AnchorPoints.Top, 4);
             })
             .AppendTo(stackTopLayout);
 

@@ -1,4 +1,4 @@
-using CustomerRelationshipPlugin.Interactions.Menus;
+using System;
 using System.Drawing;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib.Interactions.DrawNodes;
@@ -11,13 +11,9 @@ using Caldazo.Interaction.Lib.DrawModelLib.Nodes.Layouts;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Positions;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Sizes;
-using Caldazo.Interaction.Lib.Interaction.ContextMenu;
 using Caldazo.Interaction.Lib.Interaction.Items;
 using Caldazo.Interaction.Lib.Interaction.Models;
-using Caldazo.Interaction.Lib.EnumerationsLib;
-using Caldazo.Academy.Lib.Helpers;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
-using Caldazo.Academy.Lib.Interactions.Model;
 
 namespace CustomerRelationshipPlugin.Interactions.Items
 {

@@ -67,7 +67,7 @@ namespace CustomerRelationshipPlugin.Sections.Inputs {
             // htbDate
             // 
             htbDate.Blocked = false;
-            htbDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Automatic;
+            htbDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             htbDate.DontProcessValidating = false;
             htbDate.DontValidate = false;
             htbDate.IsDigits = false;
@@ -111,7 +111,7 @@ namespace CustomerRelationshipPlugin.Sections.Inputs {
             // ktbContactType
             // 
             ktbContactType.Blocked = false;
-            ktbContactType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            ktbContactType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             ktbContactType.DontProcessValidating = false;
             ktbContactType.DontValidate = false;
             ktbContactType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;

@@ -1,3 +1,4 @@
+using System;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;

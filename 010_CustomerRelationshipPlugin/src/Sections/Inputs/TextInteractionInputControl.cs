@@ -8,6 +8,7 @@ using Bridevan.Biblioteca.DatabaseLib.Util;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
+using AccessProfilePermissions = Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.Sections.Inputs;
 
 namespace CustomerRelationshipPlugin.Sections.Inputs

@@ -1,6 +1,7 @@
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Entities;
+using Person = Caldazo.Academy.Lib.DataObjects.Person;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Sections;

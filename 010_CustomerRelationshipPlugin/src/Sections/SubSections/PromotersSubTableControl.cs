@@ -86,7 +86,7 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
         {
             // Loads up to 10000 employees from offset 0, and only those can be offered in the
             // picker.
-            var employees = Employee.SelectToGridView(0, 10000);
+            var employees = Employee.SelectToGridView(0, 10000, "", -1);
 
             var dlgInsertSubRecord = new DlgInsertSubRecord()
             {
@@ -98,8 +98,8 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
                 QueryDataSet = employees
             };
 
-            dlgInsertSubRecord.AddColumn("code", "Código", 220);
-            dlgInsertSubRecord.AddColumn("name", "Nome", 100);
+            dlgInsertSubRecord.AddColumn("code", "Código", 220, null);
+            dlgInsertSubRecord.AddColumn("name", "Nome", 100, null);
 
             var result = dlgInsertSubRecord.ShowDialog(this);
 

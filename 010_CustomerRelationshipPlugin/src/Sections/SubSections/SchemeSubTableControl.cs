@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using Caldazo.Academy.Lib.Sections.Dialogs;
+using Caldazo.Academy.FinancesPlugin.Sections.Dialogs;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Util;
 using Bridevan.Biblioteca.DatabaseLib.Util;

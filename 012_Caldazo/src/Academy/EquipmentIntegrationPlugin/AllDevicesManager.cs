@@ -723,6 +723,10 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                                                {
                                                    RemoteMessageHandler = new RemoteMessageHandler(_channelFactory);
                                                    _uiContext = TaskScheduler.FromCurrentSynchronizationContext();
+                                                   // Mono's X11 driver reads every window's events through one connection: a
+                                                   // second message loop takes events the screen waits for and the screen
+                                                   // hangs. There the handler has no loop and sends on the caller's thread.
+                                                   if (Type.GetType("Mono.Runtime") == null)
                                                    Application.Run(RemoteMessageHandler);
                                                }) {Name = "Intellibody RemoteMessageHandler"};
 
@@ -783,7 +787,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                     if (RemoteMessageHandler != null)
                     {
                         RemoteMessageHandler.Terminate();
-                        if (_uiContext != null)
+                        if (_uiContext != null && RemoteMessageHandler.IsHandleCreated)
                         {
                             Task task = new Task(() =>
                             {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.DashboardCommon;
-using DevExpress.XtraEditors;
 using Caldazo.Academy.Lib.Entities.EntityQueries;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Util;

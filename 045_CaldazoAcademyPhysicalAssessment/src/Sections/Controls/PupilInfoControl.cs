@@ -2,13 +2,9 @@ using System;
 using System.ComponentModel;
 using System.IO.Ports;
 using System.Windows.Forms;
-using ControlsUtils = TalnoZa.Util.ControlsUtils;
-using Caldazo.Academy.Lib.CustomAttributes;
-using Caldazo.Academy.Lib.Printing;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.RegistryData;
-using Caldazo.Academy.Lib.Plans;
 using Caldazo.Academy.Lib.Sections.Controls;
 
 namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Controls

@@ -10,6 +10,7 @@ using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Controls;
+using Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs;
 using TalnoZa;
 using TalnoZa.Patterns;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
@@ -385,7 +386,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Inputs
             // The person id and the fingerprint count are read without a DBNull check, so the
             // query must always return values for them.
             _pupilInfoUserControl.PersonId = Convert.ToInt64(row["person_ID"]);
-            _pupilInfoUserControl.FingerPrintsCount = Convert.ToInt16(row["FINGER_PRINTS_COUNT"]);
+            _pupilInfoUserControl.FingerPrintsCount = DataConvert.ToInt32(row["FINGER_PRINTS_COUNT"], 0);
             _pupilInfoUserControl.UpdateIcons();
         }
 

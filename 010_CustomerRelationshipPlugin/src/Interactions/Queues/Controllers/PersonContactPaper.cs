@@ -22,7 +22,7 @@ namespace CustomerRelationshipPlugin.Interactions.Queues.Controllers
                 _highlightColor = value;
                 _activeSelRect = new SelectionRectangle(_highlightColor.Lighten(20));
                 _clickedSelRect = new SelectionRectangle(_highlightColor.Lighten(10));
-                _hoverSelRect = new SelectionRectangle(_highlightColor.Lighten(percentage: 5));
+                _hoverSelRect = new SelectionRectangle(_highlightColor.Lighten(5));
             }
         }
 

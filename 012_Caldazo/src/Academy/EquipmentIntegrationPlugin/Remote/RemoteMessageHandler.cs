@@ -22,7 +22,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Remote
     {
         private readonly DuplexChannelFactory<IRemoteTurnstileControl> _channelFactory;
         private IRemoteTurnstileControl _channel;
-        private readonly Timer _keepAliveTimer;
+        private readonly System.Timers.Timer _keepAliveTimer;
         private bool _terminated;
 
         public RemoteMessageHandler(DuplexChannelFactory<IRemoteTurnstileControl> channelFactory)
@@ -34,8 +34,8 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Remote
             ShowInTaskbar = false;
             Text = "Intellibody RemoteMessageHandler";
 
-            _keepAliveTimer = new Timer { Interval = 60000 };
-            _keepAliveTimer.Tick += (sender, e) => Send(channel => channel.KeepAlive());
+            _keepAliveTimer = new System.Timers.Timer(60000);
+            _keepAliveTimer.Elapsed += (sender, e) => Send(channel => channel.KeepAlive());
             _keepAliveTimer.Start();
             Load += (sender, e) => Send(channel => { });
         }

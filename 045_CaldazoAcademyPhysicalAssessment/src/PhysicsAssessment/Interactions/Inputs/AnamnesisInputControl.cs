@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Linq;
-using Caldazo.Academy.Lib.Models.Util;
 using Caldazo.Interaction.Lib.Interaction.Items;
 using Caldazo.Interaction.Lib.Interaction.Models;
 using Caldazo.Interaction.Lib.Interaction.Queues;
@@ -12,8 +11,6 @@ using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.In
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.AnamnesisGroup.IndexCoronary;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.AnamnesisGroup.IndexCoronary;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.AnamnesisGroup.IndexCoronary;
-using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.GeneralData;
-using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.GeneralData;
 
 namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs
 {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Caldazo.Interaction.Lib.Interaction.Queues;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.GeneralData;
-using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.AnamnesisGroup.IndexCoronary;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.GeneralData;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.GeneralData;
 

@@ -10,12 +10,12 @@ using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.Sections;
 using TalnoZa.Sections;
 using Caldazo.Academy.BodyBuilderPlugin.AppDebug;
-using TalnoZa.Sections.TextDialogs;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Print;
 using TalnoZa.Patterns;
 using Caldazo.Academy.BodyBuilderPlugin.Sections;
 using Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs;
+using ActivitySectionControl = Caldazo.Academy.FinancesPlugin.Sections.ActivitySectionControl;
 using TalnoZa.Asynchronous;
 using Caldazo.Academy.BodyBuilderPlugin.AppDebug.UI;
 

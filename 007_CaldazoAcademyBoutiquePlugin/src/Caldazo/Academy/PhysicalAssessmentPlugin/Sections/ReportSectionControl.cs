@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
-using Caldazo.Academy.Lib.AccessProfilePermissions.Interfaces;
 using global::Caldazo.Academy.Lib.Sections;
 using ElleFen.Assessments;
 

@@ -15,7 +15,7 @@ using TalnoZa.Sections;
 using OverviewPlugin.Sections;
 using OverviewPlugin.Sections.Dashboards;
 
-namespace Caldazo.Academy.AccessControlPlugin.App
+namespace OverviewPlugin.App
 {
     [AppPluginAttribute]
     public class OverviewAppPlugin : IAppPlugin, IDisposable, IOverviewPlugin
@@ -38,6 +38,15 @@ namespace Caldazo.Academy.AccessControlPlugin.App
         #region Implementation of IAppPlugin
 
         public void Main(IUserAppCredentials credentials)
+        {
+        }
+
+        public IAppStatus ProcessStatus(IUserAppCredentials credentials)
+        {
+            return null;
+        }
+
+        public void LoadMainArgs(string[] args)
         {
         }
 

@@ -1,16 +1,13 @@
-using Caldazo.Academy.AcademyLib.UI.Drawing.Nodes;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.DrawNodes;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.res;
 using Caldazo.Interaction.Lib.DrawModelLib;
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes;
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes.Base;
-using Caldazo.Interaction.Lib.DrawModelLib.Nodes.DelegatePaint;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Positions;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Sizes;
 using Caldazo.Interaction.Lib.Interaction;
 using Caldazo.Interaction.Lib.Interaction.Items;
-using Caldazo.Interaction.Lib.Interaction.Logic;
 using System.Drawing;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Mixed;
 

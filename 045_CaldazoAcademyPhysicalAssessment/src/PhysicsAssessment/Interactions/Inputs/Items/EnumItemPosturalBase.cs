@@ -88,13 +88,13 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 .AppendTo(_filledNode);
 
             // Silver rule along the bottom edge of the whole item.
-            new LineNode().SetColor(SILVER_LINE_COLOR).SetPosition1(new AnchoredPosition(_filledNode).Anchor(AnchorPoints.BottomLeft).Anchor(AnchorPoints.TopLeft))
-                .SetPosition2(new AnchoredPosition(_filledNode).Anchor(AnchorPoints.BottomRight).Anchor(AnchorPoints.TopLeft))
+            new LineNode().SetColor(SILVER_LINE_COLOR).SetPosition1(new AnchoredPosition(_filledNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(_filledNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             // Yellow rule drawn after the silver one so it lies over it under the square.
-            new LineNode().SetColor(YELLOW_LINE_COLOR).SetPosition1(new AnchoredPosition(rectNode).Anchor(AnchorPoints.BottomLeft).Anchor(AnchorPoints.TopLeft))
-                .SetPosition2(new AnchoredPosition(rectNode).Anchor(AnchorPoints.BottomRight).Anchor(AnchorPoints.TopLeft))
+            new LineNode().SetColor(YELLOW_LINE_COLOR).SetPosition1(new AnchoredPosition(rectNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(rectNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             var titleNode = new ShadowLabelNode().Apply(x =>
@@ -102,7 +102,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                 x.Text = FilledTitleText;
                 // Title sits 48 pixels right of the left edge and 4 pixels down from the top.
-                x.PositionHandler = new AnchoredPosition(_filledNode).Anchor(AnchorPoints.BottomLeft, 48).Anchor(AnchorPoints.TopRight, 4);              
+                x.PositionHandler = new AnchoredPosition(_filledNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);              
             }).AppendTo(_filledNode);
 
             // Value label is placed directly below the title, offset 1 pixel, in a font twice the
@@ -110,7 +110,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             new ShadowLabelNode().Apply(x =>
             {
                 x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
-                x.PositionHandler = new AnchoredPosition(titleNode).Anchor(AnchorPoints.BottomLeft, 0).Anchor(AnchorPoints.TopLeft, 1);
+                x.PositionHandler = new AnchoredPosition(titleNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
             })
             .Link(this, (node, model) =>
             {
@@ -143,12 +143,12 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
             // The silver rule anchors to the filled layer, which has the same position and size
             // handlers as the empty one, so it lands on the same bottom edge.
-            new LineNode().SetColor(SILVER_LINE_COLOR).SetPosition1(new AnchoredPosition(_filledNode).Anchor(AnchorPoints.BottomLeft).Anchor(AnchorPoints.TopLeft))
-               .SetPosition2(new AnchoredPosition(_filledNode).Anchor(AnchorPoints.BottomRight).Anchor(AnchorPoints.TopLeft))
+            new LineNode().SetColor(SILVER_LINE_COLOR).SetPosition1(new AnchoredPosition(_filledNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+               .SetPosition2(new AnchoredPosition(_filledNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                .AppendTo(_emptyNode);
 
-            new LineNode().SetColor(YELLOW_LINE_COLOR).SetPosition1(new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.BottomLeft).Anchor(AnchorPoints.TopLeft))
-                .SetPosition2(new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.BottomRight).Anchor(AnchorPoints.TopLeft))
+            new LineNode().SetColor(YELLOW_LINE_COLOR).SetPosition1(new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_emptyNode);
 
             new ShadowLabelNode().Apply(x =>
@@ -156,7 +156,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 x.Text = EmptyText;
                 x.Color = TITLE_COLOR;
                 x.ShadowColor = TITLE_SHADOW_COLOR;
-                x.PositionHandler = new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.BottomLeft, 48).Anchor(AnchorPoints.TopRight, 9);
+                x.PositionHandler = new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 9);
             }).AppendTo(_emptyNode);
         }
 

@@ -4,7 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.CardiorespiratoryGroup.TestingEfforts;
 using Caldazo.Interaction.Lib.Interaction.Editors.Bind;
-using System.EnumExtensions;
+using static System.EnumExtensions;
 using TalnoZa.KurupiText;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.Shared;

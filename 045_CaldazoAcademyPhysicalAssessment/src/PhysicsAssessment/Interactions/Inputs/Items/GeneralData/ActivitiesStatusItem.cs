@@ -1,3 +1,4 @@
+using System;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.GeneralData;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
 

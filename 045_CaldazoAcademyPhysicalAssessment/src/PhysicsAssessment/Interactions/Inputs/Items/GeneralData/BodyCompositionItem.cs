@@ -51,7 +51,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         /// </summary>
         public override void Load()
         {
-            _physicalAssessmentCalc.Calc(GetModel());
+            _physicalAssessmentCalc.Calc(Model);
             base.Load();
         }
 
@@ -372,7 +372,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         // The caption is chosen once, when the node is built, from the protocol's
                         // IdealWeightBased setting. If the protocol changes later, the caption
                         // stays the same, while the value beside it is refreshed through Link.
-                        x.Text = (Model.AnthropometryGroup.Protocol.IdealWeightBased == Enums.IdealWeightBased.AimBodyFat ? " % Gord. objetivado:" : " % Gord. ideal:");
+                        x.Text = (Model.AnthropometryGroup.Protocol.IdealWeightBased == Lib.Models.PhysicalAssessment.Enums.IdealWeightBased.AimBodyFat ? " % Gord. objetivado:" : " % Gord. ideal:");
                         x.PositionHandler =
                             new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 200).Anchor(AnchorPoints.SouthWest, 164);
                     })

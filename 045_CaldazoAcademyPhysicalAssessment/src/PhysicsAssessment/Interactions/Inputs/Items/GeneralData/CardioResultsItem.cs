@@ -1,13 +1,10 @@
 using System;
-using Caldazo.Interaction.Lib.Interaction.Items.Model;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment;
-using Caldazo.Interaction.Lib.DrawModelLib.Extensions;
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes;
 using Caldazo.Interaction.Lib.Interaction.Items;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Positions;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Sizes;
-using Caldazo.Interaction.Lib.Events.Controllers;
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes.Base;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.DrawNodes;
@@ -57,7 +54,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             if (Model.AnthropometryGroup.Protocol != null) {
                 classification = Model.AnthropometryGroup.Protocol.Classification;
             }             
-            _physicalAssessmentCalc.Calc(GetModel());
+            _physicalAssessmentCalc.Calc(Model);
             _vo2MaxProvided = PhysicalAssessmentCalc.CalcVoMaxProvided(Model.GeneralData.Gender, Model.GeneralData.Years, classification);
             _voMaxResult = PhysicalAssessmentCalc.VerifyCalcVoMax(Model.GeneralData.Gender, Model.GeneralData.Years, Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToDouble(_physicalAssessmentCalc.Vo2MaxByMass));            
             // The deficit compares the measured weight-corrected uptake with the predicted one for

@@ -3,13 +3,8 @@ using Caldazo.Academy.Lib.Models.PhysicalAssessment;
 
 using Caldazo.Interaction.Lib.Interaction.Models;
 using Caldazo.Interaction.Lib.Interaction.Items;
-using Caldazo.Interaction.Lib.Interaction.Items.SpecialForms;
 using Caldazo.Interaction.Lib.Interaction.Editors;
-using Caldazo.Interaction.Lib.Interaction.Models.SpecialForms;
-using Caldazo.Interaction.Lib.Interaction.Editors.SpecialForms;
-using Caldazo.Academy.Lib.Plugins;
 using TalnoZa;
-using Caldazo.Interaction.Lib.Types;
 
 
 namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.NeuroMuscular

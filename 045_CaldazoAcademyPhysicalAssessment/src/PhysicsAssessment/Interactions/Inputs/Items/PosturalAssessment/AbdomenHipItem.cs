@@ -1,14 +1,7 @@
-using Caldazo.Academy.Lib.Helpers;
 using Caldazo.Academy.Lib.Models;
-using Caldazo.Academy.Lib.Models.PhysicalAssessment.CoreGroup.StaticBalance;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.PosturalAnalisysGroup.PosturalAssessment;
-using Caldazo.AppContainer.ContainerShare.interactions.models;
 using Caldazo.Interaction.Lib.Interaction.Models;
-using Caldazo.AppContainer.ContainerShare.publicLibs;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
-using Caldazo.Interaction.Lib.Interaction.Interfaces;
-using Caldazo.Interaction.Lib.Interaction.Providers.InputCategories;
-using Caldazo.CaldaZo.Plugin.Extensibility.Types.Base;
 
 namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.PosturalAssessment
 {

@@ -1,14 +1,8 @@
 using System;
-using Caldazo.Academy.Lib.Helpers;
 using Caldazo.Academy.Lib.Models;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.CardiorespiratoryGroup.TestingEfforts;
-using Caldazo.AppContainer.ContainerShare.interactions.models;
 using Caldazo.Interaction.Lib.Interaction.Models;
-using Caldazo.AppContainer.ContainerShare.publicLibs;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
-using Caldazo.Interaction.Lib.Interaction.Interfaces;
-using Caldazo.Interaction.Lib.Interaction.Providers.InputCategories;
-using Caldazo.CaldaZo.Plugin.Extensibility.Types.Base;
 using System.Windows.Forms;
 
 namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.TestingEfforts

@@ -11,7 +11,6 @@ using TalnoZa.KurupiText;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.Shared;
 using Caldazo.Interaction.Lib.Interaction.Models;
 using Caldazo.Interaction.Lib.Interaction.Items;
-using Caldazo.Interaction.Lib.Interaction.Items.SpecialForms;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.AnamnesisGroup.Anamnesis;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums;
 
@@ -89,7 +88,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         /// <summary>
         /// True when another entry holds this reaction. Deleted entries, empty entries, entries of
         /// other model types and the model being edited (compared by reference) are skipped.
-        /// Undefined never counts as a duplicate, so several entries may stay Undefined.
+        /// "Outros" never counts as a duplicate, so several entries may stay "Outros".
         /// </summary>
         private bool HasSameValue(AllergicReactions allergicReactions, AllergicReactionsModel model)
         {
@@ -101,7 +100,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                     {
                         var m = (x.GetModel() as AllergicReactionsModel);
 
-                        return m != null && m.AllergicReaction == allergicReactions && m != model && m.AllergicReaction != AllergicReactions.Undefined;
+                        return m != null && m.AllergicReaction == allergicReactions && m != model && m.AllergicReaction != AllergicReactions.Others;
                     }
 
                     return false;

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Caldazo.Interaction.Lib.Interaction.Editors;
@@ -6,6 +7,7 @@ using Caldazo.Academy.Lib.Models.PhysicalAssessment.AnamnesisGroup.Anamnesis;
 using TalnoZa.KurupiText;
 using Caldazo.Interaction.Lib.Interaction.Items;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums;
+using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.Shared;
 
 namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.AnamnesisGroup.Anamnesis
 {
@@ -59,7 +61,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
         /// <summary>
         /// True when another live, non-empty entry in the parent queue already holds this
-        /// pathology. "NENHUMA" never counts as a duplicate, so it may repeat. Deleted and empty
+        /// pathology. "Outros" never counts as a duplicate, so it may repeat. Deleted and empty
         /// entries are skipped.
         /// </summary>
         private bool HasSameValue(Pathologies pathology, PathologyModel model)
@@ -75,7 +77,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         // itemModel != model excludes the entry being edited, so saving an
                         // existing entry unchanged does not flag itself. This is a reference
                         // comparison.
-                        ret = itemModel.Pathology == pathology && itemModel != model && itemModel.Pathology != Pathologies.NENHUMA;
+                        ret = itemModel.Pathology == pathology && itemModel != model && itemModel.Pathology != Pathologies.Others;
                     }
                     return ret;
                 }

@@ -10,9 +10,7 @@ using Caldazo.Interaction.Lib.DrawModelLib.Nodes;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Positions;
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes.Base;
 using Caldazo.Interaction.Lib.Interaction.Items;
-using Caldazo.Interaction.Lib.DrawModelLib.Segments;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Sizes;
-using Caldazo.Interaction.Lib.DrawModelLib.GraphicsLib.Primitives;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning;
 
 #endregion

@@ -1,3 +1,4 @@
+using System;
 using Caldazo.Interaction.Lib.Interaction.Items;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.AnamnesisGroup.Anamnesis;

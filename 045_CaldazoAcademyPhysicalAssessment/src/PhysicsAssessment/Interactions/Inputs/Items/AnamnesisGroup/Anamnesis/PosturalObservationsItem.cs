@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Caldazo.Academy.Lib.Controllers;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.AnamnesisGroup.Anamnesis;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.DrawNodes;
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes;

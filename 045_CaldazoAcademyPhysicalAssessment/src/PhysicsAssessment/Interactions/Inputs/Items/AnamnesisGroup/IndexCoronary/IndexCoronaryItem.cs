@@ -1,15 +1,11 @@
 using System;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib;
-using Caldazo.Academy.Lib.Bfda;
-using Caldazo.Academy.Lib.Models.Imc;
-using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Editors.Simpson;
-using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.WaistHipRelation;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
 using Caldazo.Interaction.Lib.Interaction.Editors;
 using Caldazo.Interaction.Lib.Interaction.Items;
 using ControlsLib;
-using System.EnumExtensions;
+using static System.EnumExtensions;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.AnamnesisGroup.IndexCoronary;
 
 namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.AnamnesisGroup.IndexCoronary

@@ -1,20 +1,16 @@
-using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Effects;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.AnthropometryGroup;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.DrawNodes;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
 using Caldazo.Interaction.Lib.Interaction.Models;
-using Caldazo.Interaction.Lib.Canvases;
-using Caldazo.Interaction.Lib.Interaction.Effects.Impl;
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes;
 using Caldazo.Interaction.Lib.DrawModelLib.Nodes.Base;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Positions;
 using Caldazo.Interaction.Lib.DrawModelLib.Positioning.Sizes;
 using Caldazo.Interaction.Lib.Interaction.Items;
-using Caldazo.Interaction.Lib.Items.Canvases.Dialog;
 using System.Drawing;
 using System;
-using System.EnumExtensions;
+using static System.EnumExtensions;
 
 namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.AnthropometryGroup.Skinfold {
 	[ItemCategory("Dobras Cutâneas", 40)]
@@ -93,7 +89,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                                   x.Text = "Equações para densidade corporal";
                                   x.PositionHandler = new AnchoredPosition(MainLayerNode).
                                                Anchor(AnchorPoints.TopLeft, 48).
-                                               Anchor(AnchorPoints.BottomRight, 4);
+                                               Anchor(AnchorPoints.Top, 4);
                              }).
                              AppendTo(_filledNode);
 
@@ -113,7 +109,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                             x.Text = "Classificação";
                             x.PositionHandler = new AnchoredPosition(MainLayerNode).
                                 Anchor(AnchorPoints.TopLeft, 48).
-                                Anchor(AnchorPoints.BottomRight, 40);
+                                Anchor(AnchorPoints.Top, 40);
                         }).
                         AppendTo(_filledNode);
 
@@ -132,7 +128,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                             x.Text = "Raça";
                             x.PositionHandler = new AnchoredPosition(MainLayerNode).
                                 Anchor(AnchorPoints.TopLeft, 348).
-                                Anchor(AnchorPoints.BottomRight, 40);
+                                Anchor(AnchorPoints.Top, 40);
                         }).
                         AppendTo(_filledNode);
 
@@ -152,7 +148,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                             x.Text = "% de Gord. por raça e idade";
                             x.PositionHandler = new AnchoredPosition(MainLayerNode).
                                 Anchor(AnchorPoints.TopLeft, 48).
-                                Anchor(AnchorPoints.BottomRight, 80);
+                                Anchor(AnchorPoints.Top, 80);
                         }).
                         AppendTo(_filledNode);
 
@@ -180,7 +176,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                                 x.Text = "Base para Peso Ideal";
                                 x.PositionHandler = new AnchoredPosition(MainLayerNode).
                                     Anchor(AnchorPoints.TopLeft, 348).
-                                    Anchor(AnchorPoints.BottomRight, 80);
+                                    Anchor(AnchorPoints.Top, 80);
                             }).
                             AppendTo(_filledNode);
 

@@ -1,11 +1,7 @@
-using System.EnumExtensions;
+using static System.EnumExtensions;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib;
-using Caldazo.Academy.Lib.Bfda;
-using Caldazo.Academy.Lib.Models.Imc;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.PosturalAnalisysGroup.HumanAnatomyDrawing;
-using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Editors.Simpson;
-using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.WaistHipRelation;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
 using Caldazo.Interaction.Lib.Interaction.Editors;
 using Caldazo.Interaction.Lib.Interaction.Items;

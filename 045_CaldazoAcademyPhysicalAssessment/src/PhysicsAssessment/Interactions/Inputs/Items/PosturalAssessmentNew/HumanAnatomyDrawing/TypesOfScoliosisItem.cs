@@ -1,3 +1,4 @@
+using System;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.PosturalAnalisysGroup.HumanAnatomyDrawing;
 using Caldazo.Interaction.Lib.Interaction.Attributes;
 

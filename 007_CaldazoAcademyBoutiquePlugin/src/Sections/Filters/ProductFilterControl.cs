@@ -1,0 +1,107 @@
+using System;
+using System.Windows.Forms;
+using Caldazo.Academy.Lib.Sections.Filters;
+
+namespace Caldazo.Academy.BoutiquePlugin.Sections.Filters
+{
+    /// <summary>
+    /// Filtro da seção de produtos: o texto procurado na descrição e no valor do produto.
+    /// </summary>
+    public class ProductFilterControl : FilterControl
+    {
+        private System.ComponentModel.IContainer components;
+        private TextBox htbSearch;
+        private Button btSearch;
+        private Label label1;
+
+        public ProductFilterControl()
+        {
+            InitializeComponent();
+
+            AddControlTip(btSearch, "F3 - Filtrar");
+        }
+
+        public override void SelectAll()
+        {
+            htbSearch.Focus();
+        }
+
+        public override string FilterText
+        {
+            get { return htbSearch.Text.Trim(); }
+        }
+
+        private void btSearch_Click(object sender, EventArgs e)
+        {
+            SectionOwner.RefreshTable();
+        }
+
+        private void htbSearch_Enter(object sender, EventArgs e)
+        {
+            htbSearch.Select(0, htbSearch.TextLength);
+        }
+
+        private void HtbSearchKeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyValue == Convert.ToInt32(Keys.Return))
+            {
+                SectionOwner.RefreshTable();
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.htbSearch = new System.Windows.Forms.TextBox();
+            this.btSearch = new System.Windows.Forms.Button();
+            this.label1 = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // htbSearch
+            // 
+            this.htbSearch.Location = new System.Drawing.Point(18, 24);
+            this.htbSearch.Name = "htbSearch";
+            this.htbSearch.Size = new System.Drawing.Size(523, 20);
+            this.htbSearch.TabIndex = 6;
+            this.htbSearch.Enter += new System.EventHandler(this.htbSearch_Enter);
+            this.htbSearch.KeyUp += new System.Windows.Forms.KeyEventHandler(this.HtbSearchKeyUp);
+            // 
+            // btSearch
+            // 
+            this.btSearch.Location = new System.Drawing.Point(547, 22);
+            this.btSearch.Name = "btSearch";
+            this.btSearch.Size = new System.Drawing.Size(75, 23);
+            this.btSearch.TabIndex = 7;
+            this.btSearch.Text = "&Filtrar";
+            this.btSearch.UseVisualStyleBackColor = true;
+            this.btSearch.Click += new System.EventHandler(this.btSearch_Click);
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(15, 8);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(368, 13);
+            this.label1.TabIndex = 8;
+            this.label1.Text = "Mostrar apenas os produtos que possuem alguma das seguintes ocorrências:";
+            // 
+            // ProductFilterControl
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.Controls.Add(this.htbSearch);
+            this.Controls.Add(this.btSearch);
+            this.Controls.Add(this.label1);
+            this.Name = "ProductFilterControl";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}

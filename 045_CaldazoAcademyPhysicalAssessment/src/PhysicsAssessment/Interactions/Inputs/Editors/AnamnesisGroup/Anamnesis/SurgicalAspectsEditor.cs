@@ -1,0 +1,159 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Caldazo.Academy.Lib.Models.PhysicalAssessment.GeneralData;
+using Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums;
+using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.Shared;
+using Caldazo.Interaction.Lib.Interaction.Editors.Bind;
+using TalnoZa.KurupiText;
+
+namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.AnamnesisGroup.Anamnesis
+{
+    /// <summary>
+    /// Aspectos cirúrgicos: cada cirurgia realizada, com observações.
+    /// </summary>
+    public class SurgicalAspectsEditor : GeneralPhysicalEditor
+    {
+        #region Fields
+        private IContainer components;
+        private TableLayoutPanel tableLayoutPanel1;
+        private Label label1;
+        private KurupiTextBox ktbSurgicalAspect;
+        private Label label2;
+        private KurupiTextBox ktbObs;
+        #endregion
+
+        public SurgicalAspectsEditor()
+        {
+            InitializeComponent();
+            InitializeBinder();
+        }
+
+        private void InitializeBinder()
+        {
+            BindHelper<SurgicalAspectModel> binder = CreateBinder<SurgicalAspectModel>();
+
+            binder.Bind(ktbSurgicalAspect)
+                  .OnLoad((box, model) => box.Text = model.SurgicalAspect)
+                  .OnSave((box, model) => model.SurgicalAspect = box.Text)
+                  .Validate(box => box.Text.Trim() != "", "Digite a cirurgia realizada!");
+
+            binder.Bind(ktbObs)
+                  .OnLoad((box, model) => box.Text = model.Observation)
+                  .OnSave((box, model) => model.Observation = box.Text);
+        }
+
+        protected override void OnCleanup()
+        {
+            ktbSurgicalAspect.Clear();
+            ktbObs.Clear();
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.tableLayoutPanel1 = new TableLayoutPanel();
+            this.label1 = new Label();
+            this.ktbSurgicalAspect = new KurupiTextBox();
+            this.label2 = new Label();
+            this.ktbObs = new KurupiTextBox();
+            this.pnlInternalContent.SuspendLayout();
+            this.tableLayoutPanel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlInternalContent
+            // 
+            this.pnlInternalContent.Controls.Add(this.tableLayoutPanel1);
+            this.pnlInternalContent.Size = new Size(902, 48);
+            // 
+            // tableLayoutPanel1
+            // 
+            this.tableLayoutPanel1.ColumnCount = 2;
+            this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
+            this.tableLayoutPanel1.Controls.Add(this.label1, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.ktbSurgicalAspect, 0, 1);
+            this.tableLayoutPanel1.Controls.Add(this.label2, 1, 0);
+            this.tableLayoutPanel1.Controls.Add(this.ktbObs, 1, 1);
+            this.tableLayoutPanel1.Dock = DockStyle.Fill;
+            this.tableLayoutPanel1.Location = new Point(0, 0);
+            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+            this.tableLayoutPanel1.Padding = new Padding(9, 4, 4, 4);
+            this.tableLayoutPanel1.RowCount = 2;
+            this.tableLayoutPanel1.RowStyles.Add(new RowStyle());
+            this.tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            this.tableLayoutPanel1.Size = new Size(902, 48);
+            this.tableLayoutPanel1.TabIndex = 3;
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new Point(12, 4);
+            this.label1.Name = "label1";
+            this.label1.TabIndex = 0;
+            this.label1.Text = "Já realizou alguma cirurgia? Qual?";
+            // 
+            // ktbSurgicalAspect
+            // 
+            this.ktbSurgicalAspect.Blocked = false;
+            this.ktbSurgicalAspect.Dock = DockStyle.Fill;
+            this.ktbSurgicalAspect.DontProcessValidating = true;
+            this.ktbSurgicalAspect.DontValidate = true;
+            this.ktbSurgicalAspect.IsDropDown = false;
+            this.ktbSurgicalAspect.Location = new Point(12, 20);
+            this.ktbSurgicalAspect.MaxTextLength = int.MaxValue;
+            this.ktbSurgicalAspect.Name = "ktbSurgicalAspect";
+            this.ktbSurgicalAspect.SelectedItem = null;
+            this.ktbSurgicalAspect.ShowPopDown = false;
+            this.ktbSurgicalAspect.Size = new Size(216, 21);
+            this.ktbSurgicalAspect.TabIndex = 1;
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new Point(463, 4);
+            this.label2.Name = "label2";
+            this.label2.TabIndex = 2;
+            this.label2.Text = "Observações:";
+            // 
+            // ktbObs
+            // 
+            this.ktbObs.Blocked = false;
+            this.ktbObs.Dock = DockStyle.Fill;
+            this.ktbObs.DontProcessValidating = true;
+            this.ktbObs.DontValidate = true;
+            this.ktbObs.IsDropDown = false;
+            this.ktbObs.Location = new Point(463, 20);
+            this.ktbObs.MaxTextLength = int.MaxValue;
+            this.ktbObs.Name = "ktbObs";
+            this.ktbObs.SelectedItem = null;
+            this.ktbObs.ShowPopDown = false;
+            this.ktbObs.Size = new Size(661, 21);
+            this.ktbObs.TabIndex = 3;
+            // 
+            // SurgicalAspectsEditor
+            // 
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.Name = "SurgicalAspectsEditor";
+            this.Size = new Size(904, 115);
+            this.pnlInternalContent.ResumeLayout(false);
+            this.tableLayoutPanel1.ResumeLayout(false);
+            this.tableLayoutPanel1.PerformLayout();
+            this.ResumeLayout(false);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion
+    }
+}

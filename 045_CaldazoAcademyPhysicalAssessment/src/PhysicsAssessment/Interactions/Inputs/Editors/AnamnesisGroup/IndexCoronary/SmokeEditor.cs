@@ -1,0 +1,136 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Caldazo.Academy.Lib.Models.PhysicalAssessment.AnamnesisGroup.IndexCoronary;
+using Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums;
+using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.Shared;
+using Caldazo.Interaction.Lib.Interaction.Editors.Bind;
+using TalnoZa.KurupiText;
+
+namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.AnamnesisGroup.IndexCoronary
+{
+    /// <summary>
+    /// Fumo ou tabagismo?
+    /// </summary>
+    public class SmokeEditor : GeneralPhysicalEditor
+    {
+        #region Fields
+        private IContainer components;
+        private TableLayoutPanel tableLayoutPanel1;
+        private Label label1;
+        private KurupiTextBox ktbSmoke;
+        #endregion
+
+        public SmokeEditor()
+        {
+            InitializeComponent();
+            InitialLoad();
+            InitializeBinder();
+        }
+
+        private void InitializeBinder()
+        {
+            BindHelper<SmokeModel> binder = CreateBinder<SmokeModel>();
+
+            binder.Bind(ktbSmoke)
+                  .OnLoad((box, model) => box.SelectItemByText(model.Smoke.GetDescription()))
+                  .OnSave((box, model) =>
+                  {
+                      model.Smoke = (Smoke)box.SelectedItem.Tag;
+                      // The shown description is saved with the value; the coronary result waits
+                      // for every factor's description.
+                      model.Description = box.Text;
+                  })
+                  .Validate(box => box.SelectedItem != null, "Selecione o consumo de fumo!");
+        }
+
+        protected override void OnCleanup()
+        {
+            ktbSmoke.ClearSelection();
+        }
+
+        protected void InitialLoad()
+        {
+            ktbSmoke.FillWithEnum<Smoke>();
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.tableLayoutPanel1 = new TableLayoutPanel();
+            this.label1 = new Label();
+            this.ktbSmoke = new KurupiTextBox();
+            this.pnlInternalContent.SuspendLayout();
+            this.tableLayoutPanel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlInternalContent
+            // 
+            this.pnlInternalContent.Controls.Add(this.tableLayoutPanel1);
+            this.pnlInternalContent.Size = new Size(902, 48);
+            // 
+            // tableLayoutPanel1
+            // 
+            this.tableLayoutPanel1.ColumnCount = 1;
+            this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            this.tableLayoutPanel1.Controls.Add(this.label1, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.ktbSmoke, 0, 1);
+            this.tableLayoutPanel1.Dock = DockStyle.Fill;
+            this.tableLayoutPanel1.Location = new Point(0, 0);
+            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+            this.tableLayoutPanel1.Padding = new Padding(9, 4, 4, 4);
+            this.tableLayoutPanel1.RowCount = 2;
+            this.tableLayoutPanel1.RowStyles.Add(new RowStyle());
+            this.tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            this.tableLayoutPanel1.Size = new Size(902, 48);
+            this.tableLayoutPanel1.TabIndex = 3;
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new Point(12, 4);
+            this.label1.Name = "label1";
+            this.label1.TabIndex = 0;
+            this.label1.Text = "Fumo ou tabagismo?";
+            // 
+            // ktbSmoke
+            // 
+            this.ktbSmoke.Blocked = false;
+            this.ktbSmoke.Dock = DockStyle.Fill;
+            this.ktbSmoke.DontProcessValidating = false;
+            this.ktbSmoke.DontValidate = false;
+            this.ktbSmoke.IsDropDown = true;
+            this.ktbSmoke.Location = new Point(12, 20);
+            this.ktbSmoke.MaxTextLength = int.MaxValue;
+            this.ktbSmoke.Name = "ktbSmoke";
+            this.ktbSmoke.SelectedItem = null;
+            this.ktbSmoke.ShowPopDown = true;
+            this.ktbSmoke.Size = new Size(400, 21);
+            this.ktbSmoke.TabIndex = 1;
+            // 
+            // SmokeEditor
+            // 
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.Name = "SmokeEditor";
+            this.Size = new Size(904, 115);
+            this.pnlInternalContent.ResumeLayout(false);
+            this.tableLayoutPanel1.ResumeLayout(false);
+            this.tableLayoutPanel1.PerformLayout();
+            this.ResumeLayout(false);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,128 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Caldazo.Academy.Lib.Models.PhysicalAssessment.AnthropometryGroup;
+using Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums;
+using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.Shared;
+using Caldazo.Interaction.Lib.Interaction.Editors.Bind;
+using TalnoZa.KurupiText;
+
+namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Editors.Skinfold
+{
+    /// <summary>
+    /// Dobra cutânea da coxa, em milímetros.
+    /// </summary>
+    public class ThighSkinfoldEditor : GeneralPhysicalEditor
+    {
+        #region Fields
+        private IContainer components;
+        private TableLayoutPanel tableLayoutPanel1;
+        private Label label1;
+        private KurupiTextBox ktbThighSkinfold;
+        #endregion
+
+        public ThighSkinfoldEditor()
+        {
+            InitializeComponent();
+            InitializeBinder();
+        }
+
+        private void InitializeBinder()
+        {
+            BindHelper<SkinfoldsModel> binder = CreateBinder<SkinfoldsModel>();
+
+            binder.Bind(ktbThighSkinfold)
+                  .OnLoad((box, model) => box.Text = model.ThighSkinfold > 0 ? Convert.ToString(model.ThighSkinfold) : string.Empty)
+                  .OnSave((box, model) =>
+                  {
+                      model.ThighSkinfold = Convert.ToDecimal(box.Text);
+                  })
+                  .Validate(box => box.Text != "", "Digite a dobra cutânea da coxa!")
+                  .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value) && value > 0; }, "Digite a dobra cutânea da coxa!");
+        }
+
+        protected override void OnCleanup()
+        {
+            ktbThighSkinfold.ClearSelection();
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.tableLayoutPanel1 = new TableLayoutPanel();
+            this.label1 = new Label();
+            this.ktbThighSkinfold = new KurupiTextBox();
+            this.pnlInternalContent.SuspendLayout();
+            this.tableLayoutPanel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlInternalContent
+            // 
+            this.pnlInternalContent.Controls.Add(this.tableLayoutPanel1);
+            this.pnlInternalContent.Size = new Size(902, 48);
+            // 
+            // tableLayoutPanel1
+            // 
+            this.tableLayoutPanel1.ColumnCount = 1;
+            this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            this.tableLayoutPanel1.Controls.Add(this.label1, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.ktbThighSkinfold, 0, 1);
+            this.tableLayoutPanel1.Dock = DockStyle.Fill;
+            this.tableLayoutPanel1.Location = new Point(0, 0);
+            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+            this.tableLayoutPanel1.Padding = new Padding(9, 4, 4, 4);
+            this.tableLayoutPanel1.RowCount = 2;
+            this.tableLayoutPanel1.RowStyles.Add(new RowStyle());
+            this.tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            this.tableLayoutPanel1.Size = new Size(902, 48);
+            this.tableLayoutPanel1.TabIndex = 3;
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new Point(12, 4);
+            this.label1.Name = "label1";
+            this.label1.TabIndex = 0;
+            this.label1.Text = "Qual é a dobra cutânea da coxa (mm)?";
+            // 
+            // ktbThighSkinfold
+            // 
+            this.ktbThighSkinfold.Blocked = false;
+            this.ktbThighSkinfold.Dock = DockStyle.Fill;
+            this.ktbThighSkinfold.DontProcessValidating = true;
+            this.ktbThighSkinfold.DontValidate = true;
+            this.ktbThighSkinfold.IsDropDown = false;
+            this.ktbThighSkinfold.Location = new Point(12, 20);
+            this.ktbThighSkinfold.MaxTextLength = int.MaxValue;
+            this.ktbThighSkinfold.Name = "ktbThighSkinfold";
+            this.ktbThighSkinfold.SelectedItem = null;
+            this.ktbThighSkinfold.ShowPopDown = false;
+            this.ktbThighSkinfold.Size = new Size(120, 21);
+            this.ktbThighSkinfold.TabIndex = 1;
+            // 
+            // ThighSkinfoldEditor
+            // 
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.Name = "ThighSkinfoldEditor";
+            this.Size = new Size(904, 115);
+            this.pnlInternalContent.ResumeLayout(false);
+            this.tableLayoutPanel1.ResumeLayout(false);
+            this.tableLayoutPanel1.PerformLayout();
+            this.ResumeLayout(false);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,472 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Bridevan.Biblioteca.DatabaseLib.DataObject;
+using Bridevan.Biblioteca.DatabaseLib.Factories;
+using Bridevan.Biblioteca.DatabaseLib.Updater;
+using Caldazo.Academy.AppContainer.Plugin;
+using Caldazo.Academy.AppContainerShareLib.Plugin;
+using Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs;
+using Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs;
+using Caldazo.Academy.Lib;
+using Caldazo.Academy.Lib.AccessProfilePermissions;
+using Caldazo.Academy.Lib.Data;
+using Caldazo.Academy.Lib.DataObjects;
+using Caldazo.Academy.Lib.EnumsUtil;
+using Caldazo.Academy.Lib.Interfaces;
+using Caldazo.Academy.Lib.Print;
+using Caldazo.Academy.Lib.RegistryData;
+using Caldazo.Academy.Lib.Sections.Inputs;
+using Caldazo.Academy.Lib.Singleton;
+using Caldazo.Academy.Lib.UserNotification;
+using Caldazo.Academy.Lib.Util;
+using FirebirdSql.Data.FirebirdClient;
+using KeyboardHook;
+using TalnoZa.KurupiText;
+using TalnoZa.Patterns;
+using TalnoZa.Sections;
+using Xunit;
+
+namespace Caldazo.Tests.Plugins
+{
+    /// <summary>
+    /// A database built by the program's own updates, shared by the Musculação and Avaliação
+    /// Física tests, with the default user logged in behind the licence check (the tests create
+    /// the plugins and their sections as FrmMain does after it), one pupil, and the workout
+    /// printer as a device printer: the equipment layer's place (Devices.Manager) holds a printer
+    /// stand-in that keeps what it is sent. The program runs on Brazilian Windows (its screens
+    /// parse dd/MM/yyyy dates), so the tests run in pt-BR.
+    /// </summary>
+    public class BodyBuilderDatabaseFixture : IDisposable
+    {
+        public const long PupilCode = 4321;
+
+        public string ConnectionString { get; }
+        public long PupilId { get; }
+        public long EmployeeId { get; }
+        public long ExerciseId { get; }
+        public DevicePrinter Printer { get; } = new DevicePrinter();
+        private readonly string _oldPrinterFicheName;
+        private readonly CultureInfo _oldCulture = Thread.CurrentThread.CurrentCulture;
+        private readonly CultureInfo _oldDefaultCulture = CultureInfo.DefaultThreadCurrentCulture;
+
+        public BodyBuilderDatabaseFixture()
+        {
+            var brazil = new CultureInfo("pt-BR");
+            Thread.CurrentThread.CurrentCulture = brazil;
+            CultureInfo.DefaultThreadCurrentCulture = brazil;
+
+            // As Program.Main does before any screen is built.
+            TalnoZa.Security.Registration.Instance.SetRegistration(Caldazo.Academy.Lib.Security.BlebsGen.Generate());
+
+            var dir = Environment.GetEnvironmentVariable("CALDAZO_DB_DIR") ?? "/tmp/caldazo-db";
+            // The program's arguments: local <host> <port> <path>; it adds ACADEMY.FDB to the path.
+            var args = new[] { "local", "127.0.0.1", "3050", dir + "/modules8-" + Guid.NewGuid().ToString("N") + "-" };
+            var manager = SingletonPattern<AllThingsManager>.Instance;
+            manager.SetupDatabaseConnection(ref args);
+            ConnectionString = manager.RemoteConnectionString;
+            FbConnection.CreateDatabase(ConnectionString, 16384, true, false);
+
+            // As AllThingsManager.InitializeRemoteDatabase and FrmMain.InitializeDatabase do.
+            IntelliConnection.ClearAllConnection();
+            IntelliConnection.PoolingActive = true;
+            FactoryManager.ExpandedEnabled = false;
+            FactoryManager.Instance.InstallFactory(ConnectionString);
+            SingletonPattern<AppRegistry>.Instance.StartDatabaseDictionary();
+            // DatabaseUpdater is a per-process singleton that read the version of the first
+            // database it met; it reads this one's, as it does when a new process starts.
+            typeof(DatabaseUpdater).GetMethod("Initialize", BindingFlags.NonPublic | BindingFlags.Instance)
+                                   .Invoke(DatabaseUpdater.Instance, null);
+            new DatabaseUpdates().UpdateVersion();
+
+            // The default user logs in (DlgLogin) and has just confirmed the password.
+            var personId = Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT PERSON_ID FROM USER_PASSPORT WHERE USER_NAME = ?", "caldazo"));
+            CurrentUser.Instance.Name = "caldazo";
+            CurrentUser.Instance.PersonId = personId;
+            CurrentUser.Instance.AccessProfileId = new List<long> { AccessProfile.GetAdminId() };
+            CurrentUser.Instance.SetSessionPermissonPassword(personId, DateTime.Now);
+            SingletonPattern<LastAuthenticatedPerson>.Instance.PersonId = personId;
+            EmployeeId = SingletonPattern<LastAuthenticatedPerson>.Instance.EmployeeId;
+
+            // A woman of 30 with a teacher, and an exercise of the muscle groups.
+            var person = new Person { Name = "Maria da Silva", Code = PupilCode, Gender = "F", BirthDate = DateTime.Today.AddYears(-30).AddDays(-10) };
+            person.Insert();
+            var pupil = new Pupil { PersonId = person.Id, RegistrationDate = DateTime.Now, DateInitial = DateTime.Today, Status = 0, TeacherEmployeeId = EmployeeId, VisibilityFactor = 100 };
+            pupil.Insert();
+            PupilId = pupil.Id;
+            var group = new GroupMuscle { Name = "PEITORAL" };
+            group.Insert();
+            var exercise = new Exercise { Name = "SUPINO RETO", GroupMuscleID = group.Id, Status = 1 };
+            exercise.Insert();
+            ExerciseId = exercise.Id;
+
+            // The modules are loaded and their use cases registered for the administrator, as the
+            // program's start does (AppLoader, then the profile update task FrmMain schedules).
+            AppLoader.Instance.LoadPlugins();
+            SingletonPattern<PermissionManager>.Instance.UpdateAllUseCases();
+            CurrentUser.Instance.AccessProfileId = new List<long> { AccessProfile.GetAdminId() };
+
+            // The equipment layer as the equipment module installs it, with the workout printer
+            // chosen among its device printers.
+            Devices.Instance.Manager = Printer;
+            _oldPrinterFicheName = AppRegistry.Instance.PrinterFicheName;
+            AppRegistry.Instance.PrinterFicheName = "ProviderId:1";
+        }
+
+        /// <summary>
+        /// Runs the action with the print manager started as FrmMain starts it, and stops it after.
+        /// Its window runs a second message loop on the X display; under Mono that loop can take the
+        /// X event a text box waits for while its window is created on the test's thread, so it
+        /// runs only while a test prints.
+        /// </summary>
+        public static void WithPrintManager(Action action)
+        {
+            var manager = SingletonPattern<PrintManager>.Instance;
+            var handler = typeof(PrintManager).GetField("_printManagerEventHandle", BindingFlags.NonPublic | BindingFlags.Instance);
+            manager.Initialize();
+            try
+            {
+                WaitFor(() => ((Control)handler.GetValue(manager)).IsHandleCreated);
+                action();
+            }
+            finally
+            {
+                manager.Terminate();
+                WaitFor(() => handler.GetValue(manager) == null);
+            }
+        }
+
+        public void Dispose()
+        {
+            Thread.CurrentThread.CurrentCulture = _oldCulture;
+            CultureInfo.DefaultThreadCurrentCulture = _oldDefaultCulture;
+            AppRegistry.Instance.PrinterFicheName = _oldPrinterFicheName ?? string.Empty;
+            Devices.Instance.Manager = null;
+            try
+            {
+                IntelliConnection.ClearAllConnection();
+                FbConnection.ClearAllPools();
+                FbConnection.DropDatabase(ConnectionString);
+            }
+            catch (FbException)
+            {
+                // A connection the library still holds keeps the file; it stays in CALDAZO_DB_DIR.
+            }
+        }
+
+        public static T Find<T>(Control root, string name = null) where T : Control
+        {
+            return All(root).OfType<T>().FirstOrDefault(c => name == null || c.Name == name);
+        }
+
+        public static IEnumerable<Control> All(Control root)
+        {
+            foreach (Control child in root.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
+        /// <summary>Pumps the message loop until the condition holds (or 30 s pass).</summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            var until = DateTime.Now.AddSeconds(30);
+            while (!condition() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Runs the steps one per timer tick while a modal dialog the test opens is up; each step
+        /// returns true when it is done. A step that throws, a step not done within 30 s, or a
+        /// dialog still open 30 s after the last step closes the open dialogs, and Dispose
+        /// rethrows the failure.
+        /// </summary>
+        public static Driver Drive(params Func<bool>[] steps)
+        {
+            return new Driver(steps);
+        }
+
+        public class Driver : IDisposable
+        {
+            private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 100 };
+            // Ticks while a step waits in a dialog it opened (the step timer does not tick again meanwhile).
+            private readonly System.Windows.Forms.Timer _watchdog = new System.Windows.Forms.Timer { Interval = 500 };
+            private readonly Func<bool>[] _steps;
+            private int _step;
+            private DateTime _since = DateTime.Now;
+            private Exception _failure;
+
+            public Driver(Func<bool>[] steps)
+            {
+                _steps = steps;
+                _timer.Tick += (sender, e) =>
+                {
+                    _timer.Stop();
+                    try
+                    {
+                        if (_step < _steps.Length && _steps[_step]())
+                        {
+                            _step++;
+                            _since = DateTime.Now;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Fail(ex);
+                    }
+                    if (_step < _steps.Length)
+                        _timer.Start();
+                };
+                _watchdog.Tick += (sender, e) =>
+                {
+                    var open = ModalForms();
+                    if ((_step < _steps.Length || open.Count > 0) && DateTime.Now - _since > TimeSpan.FromSeconds(30))
+                        Fail(new TimeoutException((_step < _steps.Length ? "Passo " + _step + " não concluído" : "Aberto sem passo") + ": "
+                                                  + string.Join(", ", open.Select(f => f.GetType().Name + " '" + f.Text + "'"))));
+                };
+                _timer.Start();
+                _watchdog.Start();
+            }
+
+            private static List<Form> ModalForms()
+            {
+                return Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
+            }
+
+            /// <summary>Keeps the first failure, ends the steps and cancels the open dialogs, the top one first.</summary>
+            private void Fail(Exception ex)
+            {
+                _failure = _failure ?? ex;
+                _step = _steps.Length;
+                _since = DateTime.Now.AddSeconds(-25);
+                foreach (var form in Enumerable.Reverse(ModalForms()))
+                    form.DialogResult = DialogResult.Cancel;
+            }
+
+            public void Dispose()
+            {
+                _timer.Dispose();
+                _watchdog.Dispose();
+                if (_failure != null)
+                    throw new Exception("A step failed", _failure);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A device printer in the equipment layer (the workout printer is named "ProviderId:1"); it
+    /// keeps the text of every job.
+    /// </summary>
+    public class DevicePrinter : IAllDevicesManager
+    {
+        public readonly List<string> Jobs = new List<string>();
+        public readonly List<IKeyboardIdentifier> KeyboardObservers = new List<IKeyboardIdentifier>();
+
+        public event Devices.DelegateTicketUpdated OnTicketUpdated;
+        public event Devices.DelegateResultCommand OnResultCommand;
+
+        public void Print(List<PrintPart> printParts, string title, string printerName)
+        {
+            lock (Jobs)
+                Jobs.Add(title + "\n" + string.Concat(printParts.Select(part => part.Text)));
+        }
+
+        public int? GetPrinterColumns(string printerName) { return 48; }
+        public void RegisterKeyboardObserver(IKeyboardIdentifier keyboardIdentifier) { KeyboardObservers.Add(keyboardIdentifier); }
+        public void UnregisterKeyboardObserver(IKeyboardIdentifier keyboardIdentifier) { KeyboardObservers.Remove(keyboardIdentifier); }
+        public void AddNotification(NotificationForm frmNotification) { }
+        public void FingerPrintLoad(FingerPrint fingerPrint) { }
+        public void FingerPrintRemove(FingerPrint fingerPrint) { }
+        public List<FingerPrint> FingerPrintCaptute(long code) { return new List<FingerPrint>(); }
+        public Dictionary<long, string> GetFingerPrintReaders() { return new Dictionary<long, string>(); }
+        public Dictionary<long, string> GetTurnstiles() { return new Dictionary<long, string>(); }
+        public long GetPersonByBiometrics(Control parentControl, string provider = "") { return 0; }
+        public string SelectBioProvider() { return string.Empty; }
+        public void RegisterBioObserver(IBioIdentifier bioObserver) { }
+        public void UnregisterBioObserver(IBioIdentifier bioObserver) { }
+        public void UnlockTurnstile(long turnstileId) { }
+        public void SetTurnstileState(long providerId, TurnstileSituation situation, EnumAccessError message, Hashtable specialFields) { }
+    }
+
+    /// <summary>The host's section area, as FrmMain hands it to a plugin.</summary>
+    public class HostSections : ISectionManager
+    {
+        public Control MainControl { get; } = new Panel();
+        public int Index { get; private set; } = -1;
+        public void SetSectionIndex(int intIndex) { Index = intIndex; }
+    }
+
+    [CollectionDefinition("Modules 8")]
+    public class BodyBuilderDatabaseCollection : ICollectionFixture<BodyBuilderDatabaseFixture>
+    {
+    }
+
+    [Collection("Modules 8")]
+    public class BodyBuilderTests
+    {
+        private readonly BodyBuilderDatabaseFixture _db;
+
+        public BodyBuilderTests(BodyBuilderDatabaseFixture db)
+        {
+            _db = db;
+        }
+
+        private static IAppPlugin Plugin(string name)
+        {
+            if (AppLoader.Instance.Plugins == null)
+                AppLoader.Instance.LoadPlugins();
+            return AppLoader.Instance.Plugins.Single(plugin => plugin.Name == name);
+        }
+
+        [Fact]
+        public void AppLoaderLoadsBothModulesWithTheirSections()
+        {
+            var bodyBuilder = Plugin("Musculação");
+            var assessment = Plugin("Avaliação Física");
+            Assert.True(bodyBuilder.CanAccessModule() && assessment.CanAccessModule());
+            Assert.NotNull(bodyBuilder.Icon);
+            Assert.NotNull(assessment.Icon);
+
+            // FrmMain hands over its section area before it asks for the sections.
+            bodyBuilder.SectionManager = new HostSections();
+            Assert.Equal(new[] { "Alunos", "Professores", "Configuração de Agendas", "Equipamentos", "Atividades", "Objetivos", "Grupos Musculares",
+                                 "Exercícios", "Anamnese", "Séries", "Relatórios", "Treinos Pré-Elaborados", "Perfis de Acesso" },
+                         bodyBuilder.SectionList.Select(section => section.Name));
+            Assert.Equal(new[] { "Aluno", "Professores", "Relatórios" }, assessment.SectionList.Select(section => section.Name));
+            bodyBuilder.DisposeSections();
+            assessment.DisposeSections();
+        }
+
+        /// <summary>
+        /// A workout sheet is made for the pupil (FicheInputControl), an exercise is added to its
+        /// training A (TrainingInputControl, as DlgFiche hosts it), the sheet is cloned for the
+        /// pupil (CloneFicheInputControl, from the pupil's sheets) and the clone is printed.
+        /// </summary>
+        [Fact]
+        public void WorkoutSheetIsBuiltClonedAndPrinted()
+        {
+            long ficheId;
+            using (var form = new Form())
+            {
+                var input = new FicheInputControl { PupilId = _db.PupilId, InputRole = InputControl.InputRoles.Insert, Dock = DockStyle.Fill };
+                form.Controls.Add(input);
+                form.Show();
+                BodyBuilderDatabaseFixture.Find<KurupiTextBox>(input, "ktbFicheName").Text = "HIPERTROFIA";
+                var days = BodyBuilderDatabaseFixture.Find<KurupiTextBox>(input, "htbDays");
+                days.SelectItemByText(EnumFicheDays.Weeks4.GetDescription());
+                input.ConfirmButton.PerformClick();
+                Application.DoEvents();
+
+                var fiche = Fiche.SelectByPupil(_db.PupilId).Single(f => f.Name == "HIPERTROFIA");
+                Assert.Equal((int)EnumFicheStatus.Next, fiche.Status);
+                ficheId = fiche.Id;
+            }
+
+            using (var form = new Form())
+            {
+                var training = new TrainingInputControl { FicheId = ficheId, Dock = DockStyle.Fill };
+                form.Controls.Add(training);
+                form.Show();
+                BodyBuilderDatabaseFixture.Find<KurupiTextBox>(training, "htbTraining").Text = "A";
+                ((TalnoZa.KurupiText.Data.TextBox.QueryKurupiTextBox)BodyBuilderDatabaseFixture.Find<KurupiTextBox>(training, "htbExercise"))
+                    .SetSelectedItem("SUPINO RETO (PEITORAL)", _db.ExerciseId);
+                BodyBuilderDatabaseFixture.Find<KurupiTextBox>(training, "htbRepeat").Text = "3x12";
+                BodyBuilderDatabaseFixture.Find<KurupiTextBox>(training, "htbLoad").Text = "20kg";
+                training.ConfirmButton.PerformClick();
+                Application.DoEvents();
+            }
+
+            var trainingA = Training.GetFromFiche(ficheId).Single();
+            Assert.Equal("A", trainingA.Name);
+            var rel = RelExerciseTraining.GetFromTraining(trainingA.Id).Single();
+            Assert.Equal(_db.ExerciseId, rel.ExerciseId);
+            Assert.Equal("3x12", rel.ExerciseRepeat);
+
+            long cloneId;
+            using (var form = new Form())
+            {
+                var clone = new CloneFicheInputControl(_db.PupilId) { PupilId = _db.PupilId, InputRole = InputControl.InputRoles.Insert, Dock = DockStyle.Fill };
+                form.Controls.Add(clone);
+                form.Show();
+                var fromPupil = BodyBuilderDatabaseFixture.Find<FicheFromPupilUserControl>(clone);
+                ((TalnoZa.KurupiText.Data.TextBox.QueryKurupiTextBox)fromPupil.HtbPupil).SetSelectedItem("Maria da Silva", _db.PupilId);
+                Application.DoEvents();
+                fromPupil.HtbFiche.SelectedItem = fromPupil.HtbFiche.Items.Cast<KurupiTextItem>().Single(item => item.Text.EndsWith("HIPERTROFIA"));
+                clone.ConfirmButton.PerformClick();
+                Application.DoEvents();
+
+                cloneId = Fiche.SelectByPupil(_db.PupilId).Max(f => f.Id);
+                Assert.NotEqual(ficheId, cloneId);
+            }
+            var clonedTraining = Training.GetFromFiche(cloneId).Single();
+            Assert.Equal("A", clonedTraining.Name);
+            Assert.Equal(_db.ExerciseId, RelExerciseTraining.GetFromTraining(clonedTraining.Id).Single().ExerciseId);
+
+            _db.Printer.Jobs.Clear();
+            BodyBuilderDatabaseFixture.WithPrintManager(() => new PrintFiche().Print(cloneId, clonedTraining.Id));
+
+            var job = _db.Printer.Jobs.Single();
+            Assert.StartsWith("Ficha de Maria da Silva", job);
+            Assert.Contains("SUPINO RETO", job);
+            Assert.Contains("3x12", job);
+        }
+
+        /// <summary>
+        /// The kiosk, started as the program starts it with "musculação autoatendimento": the
+        /// pupil types the code and Enter on the keypad, the sheet opens, and key 1 prints it.
+        /// </summary>
+        [Fact]
+        public void KioskFindsThePupilByCodeAndPrintsTheSheet()
+        {
+            Plugin("Musculação");
+            // A released sheet with one exercise, as the teacher leaves it.
+            var fiche = new Fiche { PupilId = _db.PupilId, Name = "KIOSK", Status = (int)EnumFicheStatus.Current, InitialDate = DateTime.Today, ExpirationDate = DateTime.Today.AddDays(30), Days = 30, CreateDate = DateTime.Now, SessionMax = 1000 };
+            fiche.Insert();
+            var training = new Training { FicheId = fiche.Id, Name = "B", TrainingType = Constants.TraningType.Training };
+            training.Insert();
+            new RelExerciseTraining { TrainingId = training.Id, ExerciseId = _db.ExerciseId, ExerciseRepeat = "4x10", ExerciseLoad = "30kg", ExerciseOrder = 1 }.Insert();
+            foreach (var other in Fiche.SelectByPupil(_db.PupilId).Where(f => f.Id != fiche.Id))
+            {
+                other.Status = (int)EnumFicheStatus.Expired;
+                other.Update();
+            }
+            _db.Printer.Jobs.Clear();
+
+            DlgSelfService kiosk = null;
+            Func<Form> sheet = () => Application.OpenForms.OfType<DlgSelfServiceFiche>().FirstOrDefault(f => f.Visible);
+            Action<Keys, char> key = (k, c) => kiosk.SendKey(new KeyboardWatcherArgs("teclado", KeyboardWatcherArgs.KeyEvents.KeyDown, k, c));
+            var driver = BodyBuilderDatabaseFixture.Drive(
+                () => (kiosk = Application.OpenForms.OfType<DlgSelfService>().FirstOrDefault()) != null && kiosk.Visible,
+                () =>
+                {
+                    foreach (var digit in BodyBuilderDatabaseFixture.PupilCode.ToString())
+                        key(Keys.D0 + (digit - '0'), digit);
+                    key(Keys.Return, '\r');
+                    return true;
+                },
+                () => sheet() != null,
+                () => { key(Keys.D1, '1'); return true; },
+                () => sheet() == null,
+                () => { kiosk.Close(); return true; });
+
+            BodyBuilderDatabaseFixture.WithPrintManager(() => AppLoader.Instance.LoadMainArgs(new[] { "musculação", "autoatendimento" }));
+            driver.Dispose();
+
+            var job = _db.Printer.Jobs.Single();
+            Assert.Contains("SUPINO RETO", job);
+            Assert.Contains("4x10", job);
+            Assert.DoesNotContain(kiosk, _db.Printer.KeyboardObservers);
+        }
+    }
+}
