@@ -95,7 +95,11 @@ namespace Caldazo.Mir.Client.Lib
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = ".NET design")]
         protected virtual void Dispose(bool disposing)
         {
-            lock (this)
+            // The links are disposed outside this instance's lock: Link.Dispose holds the link's lock and
+            // then calls Release, which takes this one, so holding it here deadlocks with a link that the
+            // far end closes at the same time.
+            KeyValuePair<ulong, Link>[] links;
+            lock (this) links = _peersMap.ToArray();
             {
                 //Libera recursos gerenciados  
                 if (disposing)
@@ -103,8 +107,8 @@ namespace Caldazo.Mir.Client.Lib
                     try
                     {
                         // Iterates a copy because each Link.Dispose calls Release, which removes
-                        // from _peersMap. The re-entrant lock lets that call run on this thread.
-                        foreach (var link in _peersMap.ToArray())
+                        // from _peersMap.
+                        foreach (var link in links)
                         {
                             link.Value.Dispose();
                         }
