@@ -150,25 +150,6 @@ namespace Caldazo.Tests.Plugins
                 Show();
                 SingletonPattern<AsynchronousActionManager>.Instance.MainForm = this;
             }
-
-            /// <summary>
-            /// Ends the asynchronous actions' threads; the manager starts afresh, as in a new
-            /// process (a terminated action would be handed out again and never run).
-            /// </summary>
-            public static void EndAsynchronousActions()
-            {
-                var manager = SingletonPattern<AsynchronousActionManager>.Instance;
-                manager.Terminate();
-                ((System.Collections.IList)typeof(AsynchronousActionManager)
-                    .GetField("_actionProcesses", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager)).Clear();
-            }
-
-            protected override void Dispose(bool disposing)
-            {
-                if (disposing)
-                    EndAsynchronousActions();
-                base.Dispose(disposing);
-            }
         }
 
         /// <summary>Pumps the message loop until the condition holds (or 30 s pass).</summary>
@@ -384,11 +365,8 @@ namespace Caldazo.Tests.Plugins
             steps.Enqueue(() => Top<DlgPaymentEx>(dialog =>
             {
                 ModulesDatabaseFixture.Find<QueryKurupiTextBox>(dialog, "ktbPerson").SetSelectedItem(client.Name, client.Id);
-                // The client's picture loads on an asynchronous action; once it is shown, its
-                // thread is ended (Mono's X11 driver hangs when a window is created while another
-                // thread runs a message loop).
+                // The client's picture loads on an asynchronous action.
                 ModulesDatabaseFixture.WaitFor(() => ModulesDatabaseFixture.Find<PictureBox>(dialog, "pbPicture").Image != null);
-                ModulesDatabaseFixture.MainWindow.EndAsynchronousActions();
                 ModulesDatabaseFixture.Find<DataKurupiTextBox>(dialog, "htbPaymentMethod").SetSelectedItem("Dinheiro Rápido", paymentMethodId);
                 ModulesDatabaseFixture.Find<Button>(dialog, "btnConfirm").PerformClick();
             }));

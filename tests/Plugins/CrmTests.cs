@@ -333,20 +333,6 @@ namespace Caldazo.Tests.Plugins
             Plugin().DisposeSections();
             SingletonPattern<TalnoZa.Asynchronous.AsynchronousActionManager>.Instance.MainForm = null;
             WaitThread.MainForm = null;
-            EndAsynchronousActions();
-        }
-
-        /// <summary>
-        /// Ends the background forms' message loops after each test: under Mono a second GUI thread
-        /// can take the X event a scroll waits for. The manager starts afresh, as in a new process
-        /// (a terminated action would be handed out again and never run).
-        /// </summary>
-        public static void EndAsynchronousActions()
-        {
-            var manager = SingletonPattern<TalnoZa.Asynchronous.AsynchronousActionManager>.Instance;
-            manager.Terminate();
-            ((System.Collections.IList)typeof(TalnoZa.Asynchronous.AsynchronousActionManager)
-                .GetField("_actionProcesses", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager)).Clear();
         }
 
         public static T Find<T>(Control root, string name = null) where T : Control

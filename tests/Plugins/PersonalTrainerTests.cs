@@ -163,7 +163,6 @@ namespace Caldazo.Tests.Plugins
         {
             Plugin().DisposeSections();
             SingletonPattern<TalnoZa.Asynchronous.AsynchronousActionManager>.Instance.MainForm = null;
-            CrmTests.EndAsynchronousActions();
         }
 
         private static IAppPlugin Plugin()

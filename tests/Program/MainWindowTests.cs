@@ -259,28 +259,6 @@ namespace Caldazo.Tests.AppContainer
                    && All(dialog).OfType<SubTableControl>().All(table => !(bool)tableLoading.GetValue(table));
         }
 
-        /// <summary>
-        /// Ends the asynchronous manager's background windows (the next background job starts a new
-        /// one) and tells when their threads are gone. Under Mono every thread with a message loop
-        /// reads the one X connection: one that takes the event a text box of the screen thread
-        /// waits for while it is built leaves the screen thread waiting for good, so the screen's
-        /// new text boxes are built while no other loop runs.
-        /// </summary>
-        private static Func<bool> EndBackgroundWindows()
-        {
-            var manager = SingletonPattern<TalnoZa.Asynchronous.AsynchronousActionManager>.Instance;
-            var actions = (List<TalnoZa.Asynchronous.AsynchronousAction>)typeof(TalnoZa.Asynchronous.AsynchronousActionManager)
-                .GetField("_actionProcesses", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
-            List<TalnoZa.Asynchronous.AsynchronousAction> ended;
-            lock (actions)
-            {
-                ended = actions.ToList();
-                actions.Clear();
-            }
-            ended.ForEach(action => action.Terminate());
-            return () => ended.All(action => !(action.ActiveThread is Thread thread && thread.IsAlive));
-        }
-
         private static IAppPlugin AccessControlPlugin()
         {
             return AppLoader.Instance.Plugins.Single(plugin => plugin.Name == "Controle de Acesso");
@@ -497,15 +475,13 @@ namespace Caldazo.Tests.AppContainer
             {
                 var table = Find<DataListView>(dialog, "dlvTable");
                 TriStateTreeView tree = null;
-                Func<bool> backgroundEnded = null;
                 Play(dialog, messages,
                     Step(() => table.Items.Cast<ListViewItem>().Any(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == profileId), () =>
                     {
                         table.Items.Cast<ListViewItem>().Single(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == profileId).Selected = true;
                     }),
                     // The user opens the profile's permissions once the profile has loaded.
-                    Step(() => Settled(dialog), () => backgroundEnded = EndBackgroundWindows()),
-                    Step(() => backgroundEnded(), () => All(dialog).OfType<MotionHiddenContainer>().Single(container => container.InnerControl is UseCaseSubTableControl).Expanded = true),
+                    Step(() => Settled(dialog), () => All(dialog).OfType<MotionHiddenContainer>().Single(container => container.InnerControl is UseCaseSubTableControl).Expanded = true),
                     Step(() => (tree = All(dialog).OfType<TriStateTreeView>().FirstOrDefault(t => t.Nodes.Count > 0 && t.Visible && t.IsHandleCreated)) != null
                                && tree.Nodes.Cast<TreeNode>().Any(node => node.Text == "Controle de Acesso"), () =>
                     {

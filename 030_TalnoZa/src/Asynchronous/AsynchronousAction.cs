@@ -15,7 +15,10 @@ namespace TalnoZa.Asynchronous
         private TaskScheduler _uiContext;
         private bool _stopped;
 
-        internal static readonly bool WithoutWindow = Type.GetType("Mono.Runtime") != null;
+        /// <summary>
+        /// Under Mono a form runs no message loop on a thread of its own (see Proc).
+        /// </summary>
+        public static readonly bool WithoutWindow = Type.GetType("Mono.Runtime") != null;
 
         public Func<object> Func { get; set; }
 

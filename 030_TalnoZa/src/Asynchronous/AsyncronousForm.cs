@@ -43,7 +43,7 @@ namespace TalnoZa.Asynchronous
 
                 if (_asyncAction.Return != null)
                 {
-                    if (!AsynchronousAction.WithoutWindow)
+                    if (IsHandleCreated)
                         Application.DoEvents();
                     if (_asyncAction.Owner == null)
                     _asyncAction.Manager.MainForm.BeginInvoke
@@ -89,7 +89,8 @@ namespace TalnoZa.Asynchronous
         {
             _asyncAction = asyncAction;
             _thread = new Thread(AsyncProcess);
-            if (AsynchronousAction.WithoutWindow)
+            // A form without a window (AsynchronousAction.WithoutWindow) starts the job itself.
+            if (!IsHandleCreated)
             {
                 _thread.Start();
                 return;

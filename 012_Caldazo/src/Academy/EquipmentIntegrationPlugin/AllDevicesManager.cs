@@ -726,7 +726,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                                                    // Mono's X11 driver reads every window's events through one connection: a
                                                    // second message loop takes events the screen waits for and the screen
                                                    // hangs. There the handler has no loop and sends on the caller's thread.
-                                                   if (Type.GetType("Mono.Runtime") == null)
+                                                   if (!TalnoZa.Asynchronous.AsynchronousAction.WithoutWindow)
                                                    Application.Run(RemoteMessageHandler);
                                                }) {Name = "Intellibody RemoteMessageHandler"};
 
