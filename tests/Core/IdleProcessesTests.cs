@@ -13,9 +13,11 @@ using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Factories;
 using Bridevan.Biblioteca.DatabaseLib.Updater;
 using Caldazo.Academy.Lib;
+using Caldazo.Academy.Lib.Backup;
 using Caldazo.Academy.Lib.Backup.GUI.CaldazoBackup;
 using Caldazo.Academy.Lib.Data;
 using Caldazo.Academy.Lib.DataObjects;
+using Caldazo.Academy.Lib.IdleProcesses;
 using Caldazo.Academy.Lib.Notification;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.ScheduleActions;
@@ -26,9 +28,11 @@ using Caldazo.Timeline.Api.Services;
 using Caldazo.Timeline.Api.Services.Models;
 using CaldazoFileServerStub;
 using FirebirdSql.Data.FirebirdClient;
+using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.Win32;
 using SmsApiStub;
 using SmtpServerStub;
+using SupportServiceStub;
 using TalnoZa.Patterns;
 using TimelineApiStub;
 using UpdateServiceStub;
@@ -39,8 +43,8 @@ namespace Caldazo.Tests.Core
     /// <summary>
     /// A database built by the program's own updates on this machine (it is the database and
     /// background server), the local stand-ins for the mail server, the SMS gateway, the Timeline
-    /// API and the backup file server, the settings that point the program at them, and the idle
-    /// processes registered as FrmMain registers them after login.
+    /// API, the backup file server and the support servers, the settings that point the program at
+    /// them, and the idle processes registered as FrmMain registers them after login.
     /// </summary>
     public class IdleProcessesFixture : IDisposable
     {
@@ -48,7 +52,7 @@ namespace Caldazo.Tests.Core
         public const string SmsUser = "academia";
         public const string SmsPassword = "sms123";
 
-        private static readonly string[] UserKeyValues = { "SmsApiUrl", "ErrorMailSmtp", "ErrorMailSmtpPort", "ErrorFilterUrl" };
+        private static readonly string[] UserKeyValues = { "SmsApiUrl", "ErrorMailSmtp", "ErrorMailSmtpPort", "ErrorFilterUrl", "SendDatabaseUrl", "CallServiceUrl" };
 
         public string Folder { get; }
         public string ConnectionString { get; }
@@ -58,6 +62,7 @@ namespace Caldazo.Tests.Core
         public CaldazoFileServer FileServer { get; }
         public string FileServerFolder { get; }
         public string ErrorFilterFile { get; }
+        public SupportServiceServer Support { get; }
 
         public IdleProcessesFixture()
         {
@@ -79,6 +84,8 @@ namespace Caldazo.Tests.Core
             FileServer = new CaldazoFileServer(FreePort(), FileServerFolder, 1L << 30);
             FileServer.Start();
             Environment.SetEnvironmentVariable("CALDAZO_FILESERVER_URL", FileServer.BaseAddress);
+            Support = new SupportServiceServer(FreePort(), Path.Combine(Folder, "support"));
+            Support.Start();
 
             ErrorFilterFile = Path.Combine(Folder, "filter.txt");
             File.WriteAllText(ErrorFilterFile, "Falha conhecida do leitor;IdleProc\n");
@@ -87,7 +94,12 @@ namespace Caldazo.Tests.Core
             userKey.SetValue("ErrorMailSmtp", "127.0.0.1");
             userKey.SetValue("ErrorMailSmtpPort", Smtp.Port);
             userKey.SetValue("ErrorFilterUrl", new Uri(ErrorFilterFile).AbsoluteUri);
+            userKey.SetValue("SendDatabaseUrl", Support.SendDatabaseUrl);
+            userKey.SetValue("CallServiceUrl", Support.CallServiceUrl);
             userKey.Flush();
+            // The machine setting of the installation (as the README's setup writes it): the folder
+            // of the local database, which the backups copy.
+            SingletonPattern<AppRegistry>.Instance.DatabaseLocation = Folder;
 
             // The program's start: local <host> <port> <path>, the database file ACADEMY.FDB in it.
             var args = new[] { "local", "127.0.0.1", "3050", Folder };
@@ -148,6 +160,7 @@ namespace Caldazo.Tests.Core
             Sms.Dispose();
             Timeline.Dispose();
             FileServer.Dispose();
+            Support.Dispose();
             try
             {
                 IntelliConnection.ClearAllConnection();
@@ -339,7 +352,6 @@ namespace Caldazo.Tests.Core
             File.Delete(copy);
             try
             {
-                SingletonPattern<AppRegistry>.Instance.DatabaseLocation = _fixture.Folder;
                 var file = SingletonPattern<AllThingsManager>.Instance.CreateDatabaseFileToBackup();
                 Assert.Equal(copy, file);
                 var handler = new IntelliBodyBackupHandler();
@@ -355,6 +367,58 @@ namespace Caldazo.Tests.Core
                 Registry.CurrentUser.DeleteSubKeyTree(backupKey, false);
                 File.Delete(copy);
             }
+        }
+
+        /// <summary>A backup file as a zip holding this database's file, whole.</summary>
+        private void AssertHoldsTheDatabase(string backup)
+        {
+            using (var zip = new ZipFile(backup))
+            {
+                Assert.True(zip.TestArchive(true));
+                var entry = zip.Cast<ZipEntry>().Single();
+                Assert.Equal("academy.fdb", entry.Name.ToLower());
+                Assert.Equal(new FileInfo(_fixture.Folder + "ACADEMY.FDB").Length, entry.Size);
+            }
+        }
+
+        [Fact]
+        public void ScheduledBackupWritesTheDatabaseIntoTheChosenFolder()
+        {
+            // Suporte Técnico > Backup: daily, into this folder. No backup made yet on this machine,
+            // so the idle process makes the first one at once.
+            var folder = Path.Combine(_fixture.Folder, "backups");
+            Directory.CreateDirectory(folder);
+            var properties = SimpleBackupCopyProvider.Instance.Properties;
+            properties.Online = true;
+            properties.BackupDir = folder;
+            BackupIdleProcess.BackupKey.CreateSubKey(SimpleBackupCopyProvider.PROVIDER_NAME).DeleteValue("SetNextExecution", false);
+            // The copy CreateDatabaseFileToBackup makes (and reuses for hours) is made of this database now.
+            File.Delete(SingletonPattern<AllThingsManager>.Instance.TempDirectory + "\\academy.fdb");
+            try
+            {
+                Registered("Backup").DoProcess();
+
+                AssertHoldsTheDatabase(Directory.GetFiles(folder, "Backup_*.ibk").Single());
+            }
+            finally
+            {
+                properties.Online = false;
+            }
+        }
+
+        [Fact]
+        public void SupportRequestUploadsTheDatabaseAndNamesItInTheCall()
+        {
+            // Suporte Técnico > Solicitar suporte técnico, call 4711, queues this job; the
+            // ScheduleAction process (at most once a minute) runs it on the database server.
+            new SendDatabase { CallId = 4711, AppVersion = Application.ProductVersion, ExecuteDate = DateTime.Now }.Save();
+            File.Delete(SingletonPattern<AllThingsManager>.Instance.TempDirectory + "\\academy.fdb");
+            for (var until = DateTime.Now.AddSeconds(90); _fixture.Support.CallText(4711) == "" && DateTime.Now < until; Thread.Sleep(1000))
+                Registered("ScheduleAction").DoProcess();
+
+            var upload = Directory.GetFiles(_fixture.Support.DatabasesFolder).Single();
+            AssertHoldsTheDatabase(upload);
+            Assert.Contains(_fixture.Support.SendDatabaseUrl + "databases/" + Path.GetFileName(upload), _fixture.Support.CallText(4711));
         }
 
         [Fact]

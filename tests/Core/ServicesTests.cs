@@ -1,30 +1,20 @@
 using System;
 using System.Collections;
-using System.IO;
-using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using Caldazo.Academy.Lib;
-using Caldazo.Academy.Lib.Backup;
 using Caldazo.Academy.Lib.DataObjects;
-using Caldazo.Academy.Lib.IdleProcesses;
-using Caldazo.Academy.Lib.Notification;
-using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Sections.Filters;
 using Caldazo.Academy.Lib.Sections.Reports.RazorUtils;
 using Caldazo.Academy.Lib.Util;
-using FirebirdSql.Data.FirebirdClient;
-using ICSharpCode.SharpZipLib.Zip;
 using RazorEngine;
-using TalnoZa.Patterns;
 using Xunit;
 
 namespace Caldazo.Tests.Core
 {
     /// <summary>
-    /// 001's services: the Razor reports (report base and printed receipt) and the local backup
-    /// idle process as the program registers it.
+    /// 001's services: the Razor reports (report base and printed receipt). The local backup is
+    /// tested with the idle processes (IdleProcessesTests), whose fixture holds the installation's
+    /// database folder.
     /// </summary>
     public class ServicesTests
     {
@@ -68,51 +58,6 @@ namespace Caldazo.Tests.Core
             Assert.Contains("Mensalidade de março", html);
             Assert.Contains("05/03/2024 10:30", html);
             Assert.Contains(140m.ToString("C"), html);
-        }
-
-        [Fact]
-        public void BackupIdleProcessWritesTheDatabaseCopyIntoTheBackupFolder()
-        {
-            var folder = Environment.GetEnvironmentVariable("CALDAZO_DB_DIR");
-            if (string.IsNullOrEmpty(folder))
-                folder = "/tmp/caldazo-db";
-            var dir = Path.Combine(folder, "backup-" + Guid.NewGuid().ToString("N")) + "/";
-            var target = dir + "copies";
-            Directory.CreateDirectory(target);
-            // The Firebird server (user firebird) creates the database file in this folder.
-            System.Diagnostics.Process.Start("chmod", "1777 " + dir).WaitForExit();
-
-            // The program's start: local <host> <port> <path>, the database file ACADEMY.FDB in it.
-            var args = new[] { "local", "127.0.0.1", "3050", dir };
-            var manager = SingletonPattern<AllThingsManager>.Instance;
-            manager.SetupDatabaseConnection(ref args);
-            FbConnection.CreateDatabase(manager.RemoteConnectionString, 4096, false, true);
-            try
-            {
-                // The settings the backup reads: where the database is, and where and whether to copy.
-                SingletonPattern<AppRegistry>.Instance.DatabaseLocation = dir;
-                SimpleBackupCopyProvider.Instance.Properties.BackupDir = target;
-                SimpleBackupCopyProvider.Instance.Properties.Online = true;
-                BackupIdleProcess.BackupKey.CreateSubKey(SimpleBackupCopyProvider.PROVIDER_NAME).DeleteValue("SetNextExecution", false);
-
-                manager.RegisterDatabaseIdleProcess();
-                NotificationSender.Instance.GetIdleProcesss("Backup").DoProcess();
-
-                var copy = Directory.GetFiles(target, "Backup_*.ibk").Single();
-                using (var zip = new ZipFile(copy))
-                {
-                    Assert.True(zip.TestArchive(true));
-                    var entry = zip.Cast<ZipEntry>().Single();
-                    Assert.EndsWith("academy.fdb", entry.Name.ToLower());
-                    Assert.Equal(new FileInfo(dir + "ACADEMY.FDB").Length, entry.Size);
-                }
-            }
-            finally
-            {
-                FbConnection.ClearAllPools();
-                FbConnection.DropDatabase(manager.RemoteConnectionString);
-                Directory.Delete(dir, true);
-            }
         }
     }
 }

@@ -263,12 +263,12 @@ namespace Caldazo.Academy.Lib.Backup
         }
 
         /// <summary>
-        /// Keeps only the text after the last backslash; entries are stored flat, so two source
-        /// files with the same name produce duplicate entries.
+        /// Keeps only the text after the last backslash or slash (paths under Mono use '/');
+        /// entries are stored flat, so two source files with the same name produce duplicate entries.
         /// </summary>
         private string GetFileNameFromFilePath(string filePath)
         {
-            int i = filePath.LastIndexOf("\\");
+            int i = filePath.LastIndexOfAny(new[] { '\\', '/' });
             string fileName = filePath.Substring(i + 1);
             return fileName;
         }
