@@ -638,5 +638,83 @@ namespace Caldazo.Tests.Plugins
             var ret = DataObjectRow.SelectSingle("SELECT * FROM CONTACT_RETURN WHERE PERSON_CONTACT_ID = ?", contactId);
             Assert.Equal(returnDate, Convert.ToDateTime(ret["RETURN_DATE"]));
         }
+
+        /// <summary>
+        /// Changes an open contact through the pupils' contact panel ("Alterar"): closed with a
+        /// positive result and its reason, its interaction, trial and return changed, saved with OK.
+        /// </summary>
+        [Fact]
+        public void ChangingAnOpenContactClosesItAndStoresTheChangedInteractionTrialAndReturn()
+        {
+            var pupilId = NewPupil("Carlos Dias");
+            var nature = new ContactNature { Description = "Telefonema" };
+            nature.Insert();
+            new ContactMotivation { Description = "Matriculou-se", Status = 0 }.Insert();
+            var activity = new Activity { Name = "Pilates" };
+            activity.Insert();
+            var trialDate = DateTime.Today.AddDays(4).AddHours(8);
+            var returnDate = DateTime.Today.AddDays(5).AddHours(17);
+            // The open contact as the dialog filed it earlier.
+            var ic = SingletonPattern<AllThingsManager>.Instance.GetIntelliContext();
+            var employeeId = SingletonPattern<LastAuthenticatedPerson>.Instance.EmployeeId;
+            var contact = new Caldazo.Academy.Lib.Entities.PersonContact { PersonId = PersonOfPupil(pupilId), ContactDate = DateTime.Today, ContactStatus = 0, ContactNatureId = nature.Id, EmployeeId = employeeId };
+            ic.Context.PersonContacts.Add(contact);
+            ic.Context.SaveChanges();
+            ic.Context.ContactInteractions.Add(new Caldazo.Academy.Lib.Entities.ContactInteraction { PersonContactId = contact.Id, ContactType = 0, ContactDate = DateTime.Today, Content = "Pediu os horários.", EmployeeId = employeeId });
+            ic.Context.ContactTrials.Add(new Caldazo.Academy.Lib.Entities.ContactTrial { PersonContactId = contact.Id, TrialDate = DateTime.Today.AddDays(1), ActivityId = activity.Id, EmployeeId = employeeId, Status = 0 });
+            ic.Context.ContactReturns.Add(new Caldazo.Academy.Lib.Entities.ContactReturn { PersonContactId = contact.Id, ReturnDate = DateTime.Today.AddDays(2) });
+            ic.Context.SaveChanges();
+            ic.Free();
+
+            using (var form = new Form { Width = 1000, Height = 700 })
+            {
+                var section = ShowPupil(form, pupilId);
+                using (var user = new CrmUser())
+                {
+                    user.On<DlgPersonContact>(dialog =>
+                    {
+                        var queue = Find<PersonContactInputControl>(dialog);
+                        dialog.WindowState = FormWindowState.Normal;
+                        dialog.SetBounds(0, 0, 1280, 2400);
+                        Application.DoEvents();
+                        EditItem<PersonContactMainItem, PersonContactMainEditor>(queue, editor =>
+                        {
+                            Find<TalnoZa.KurupiText.Data.TextBox.QueryKurupiTextBox>(editor, "ktbStatus").SelectItemByText("Fechado");
+                            Find<TalnoZa.KurupiText.Data.TextBox.QueryKurupiTextBox>(editor, "ktbFinalResult").SelectItemByText("Positivo");
+                            Find<KurupiTextBox>(editor, "ktbMotivation").SelectItemByText("Matriculou-se");
+                        });
+                        EditItem<PersonContactInteractionMainItem, PersonContactInteractionMainEditor>(queue, editor =>
+                            Find<TextBox>(editor, "txtContent").Text = "Vem amanhã para a matrícula.");
+                        EditItem<PersonContactTrialItem, PersonContactTrialEditor>(queue, editor =>
+                            Find<Control>(editor, "htbTrialDate").Text = trialDate.ToString("dd/MM/yyyy HH:mm"));
+                        EditItem<PersonContactReturnItem, PersonContactReturnEditor>(queue, editor =>
+                            Find<Control>(editor, "htbReturnDate").Text = returnDate.ToString("dd/MM/yyyy HH:mm"));
+                        Find<Button>(dialog, "btOK").PerformClick();
+                    })
+                    .On<Caldazo.Academy.Lib.Security.DlgBioAuthorization>(dialog =>
+                    {
+                        Find<TextBox>(dialog, "txtPassword").Text = "123";
+                        Find<Button>(dialog, "btOK").PerformClick();
+                    });
+
+                    var contacts = section.PersonContactSubTable;
+                    contacts.RefreshTable();
+                    var table = Find<DataListView>(contacts, "dlvTable");
+                    WaitFor(() => table.Items.Count == 1);
+                    All(contacts).OfType<ToolStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>()).Single(item => item.Text == "Alterar").PerformClick();
+                    WaitFor(() => user.Done);
+                    WaitFor(() => table.Items.Count == 1 && table.Items[0].SubItems["CONTACT_STATUS"].Text == "Fechado");
+                    Assert.Equal("Fechado", table.Items[0].SubItems["CONTACT_STATUS"].Text);
+                    Assert.Equal("Vem amanhã para a matrícula.", table.Items[0].SubItems["CONTENT_INTERACTIONS"].Text);
+                }
+            }
+
+            var stored = DataObjectRow.SelectSingle("SELECT * FROM PERSON_CONTACT WHERE ID = ?", contact.Id);
+            Assert.Equal(1, Convert.ToInt32(stored["CONTACT_STATUS"]));
+            Assert.Equal("Matriculou-se", new ContactMotivation(Convert.ToInt64(stored["CONTACT_MOTIVATION_ID"])).Description);
+            Assert.NotEqual(DBNull.Value, stored["FINAL_DATE"]);
+            Assert.Equal(trialDate, Convert.ToDateTime(DataObjectRow.ExecuteScalar("SELECT TRIAL_DATE FROM CONTACT_TRIAL WHERE PERSON_CONTACT_ID = ?", contact.Id)));
+            Assert.Equal(returnDate, Convert.ToDateTime(DataObjectRow.ExecuteScalar("SELECT RETURN_DATE FROM CONTACT_RETURN WHERE PERSON_CONTACT_ID = ?", contact.Id)));
+        }
     }
 }

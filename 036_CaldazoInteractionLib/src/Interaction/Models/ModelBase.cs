@@ -27,7 +27,17 @@ namespace Caldazo.Interaction.Lib.Interaction.Models
             }
         }
 
-        public ModelStates ModelState { get; set; }
+        private ModelStates _modelState;
+
+        public ModelStates ModelState
+        {
+            get { return _modelState; }
+            set
+            {
+                IsChanged |= value == ModelStates.Modified;
+                _modelState = value == ModelStates.Modified ? ModelStates.Edit : value;
+            }
+        }
 
         public bool IsChanged { get; set; }
 

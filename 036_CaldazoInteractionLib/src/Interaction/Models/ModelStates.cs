@@ -12,6 +12,10 @@ namespace Caldazo.Interaction.Lib.Interaction.Models
         // holds data being edited.
         Empty = New, EMPTY = New, Detached = New, UnInitialized = New, Unfilled = New, None = New,
         INSERT = New, Created = New, Blank = New, Meta = New,
-        Unchanged = Edit, Modified = Edit, Added = Edit, Dirty = Edit, Inserted = Edit
+        Unchanged = Edit, Added = Edit, Inserted = Edit,
+
+        // The mark an editor sets on a model whose data it changed; ModelBase keeps such a model
+        // as Edit with IsChanged set.
+        Modified, Dirty = Modified
     }
 }
