@@ -13,11 +13,13 @@ using Bridevan.Biblioteca.DatabaseLib.Updater;
 using Caldazo.Academy.AccessControlPlugin.Sections;
 using Caldazo.Academy.AppContainer.Plugin;
 using Caldazo.Academy.AppContainerShareLib.Plugin;
+using Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs;
 using Caldazo.Academy.EquipmentIntegrationPlugin;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Simul;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.Data;
+using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.FingerprintReader;
 using Caldazo.Academy.Lib.RegistryData;
@@ -30,8 +32,10 @@ namespace Caldazo.Tests.DeviceLayer
 {
     /// <summary>
     /// A database built by the program's updates, with a station that drives its own devices: the
-    /// "Simulador" turnstile and a "Simulador Biométrico" reader whose action releases that
-    /// turnstile. The plugins are loaded as the program loads them, which starts the device layer.
+    /// "Simulador" turnstile, a "Simulador Biométrico" reader whose action releases that
+    /// turnstile, and a "Teclado Numérico Padrão" keypad named as the keyboard hook names this
+    /// machine's keyboard. The plugins are loaded as the program loads them, which starts the
+    /// device layer.
     /// </summary>
     public class DevicesFixture : IDisposable
     {
@@ -79,6 +83,9 @@ namespace Caldazo.Tests.DeviceLayer
             ReaderId = Insert("FINGERPRINT_READER", "PROVIDER_NAME, ADDRESS, PROVIDER_CLASS, MODEL_NAME, STATUS, MANAGER_MODE, ACTION",
                               "Leitor Recepcao", "127.0.0.1", equipmentPath + ";Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Simul.FingerPrintSimulator",
                               "Simulador Biométrico", 1, 0, "AccessTurnstile:" + TurnstileId);
+            Insert("KEYBOARD", "PROVIDER_NAME, ADDRESS, PROVIDER_CLASS, MODEL_NAME, STATUS, MANAGER_MODE, PROVIDER_DATA",
+                   "Teclado Recepcao", "127.0.0.1", equipmentPath + ";Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Keyboard.KeyboardProvider",
+                   "Teclado Numérico Padrão", 1, 0, "Teclado do computador");
 
             // A plan whose product is released at any time (no category schedule).
             var activityId = Insert("ACTIVITY", "NAME, PHYSICAL_ASSESSMENT_MANDATORY", "Musculação", 0);
@@ -276,6 +283,37 @@ namespace Caldazo.Tests.DeviceLayer
             {
                 AllDevicesManager.Instance.OnTurnstileHashActionPerformed -= handler;
             }
+        }
+
+        /// <summary>
+        /// The kiosk, started as the program starts it with "musculação autoatendimento": a code
+        /// and Enter typed on the keyboard (real X key events into the kiosk's window) reach it
+        /// through the keypad; an unknown code is refused and the pupil's code opens the sheet.
+        /// </summary>
+        [Fact]
+        public void CodesTypedIntoTheKioskReachItThroughTheKeypad()
+        {
+            var personId = _db.AddPupil(506, "Fabiana Reis", true);
+            var pupilId = Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT ID FROM PUPIL WHERE PERSON_ID = ?", personId));
+            var fiche = new Fiche { PupilId = pupilId, Name = "KIOSK", Status = (int)EnumFicheStatus.Current, InitialDate = DateTime.Today, ExpirationDate = DateTime.Today.AddDays(30), Days = 30, CreateDate = DateTime.Now, SessionMax = 1000 };
+            fiche.Insert();
+            new Training { FicheId = fiche.Id, Name = "A", TrainingType = Constants.TraningType.Training }.Insert();
+
+            DlgSelfService kiosk = null;
+            Func<string> message = () => kiosk.Controls.Find("label1", true).Single().Text;
+            Func<Form> sheet = () => Application.OpenForms.OfType<DlgSelfServiceFiche>().FirstOrDefault(f => f.Visible);
+            Action<string> type = code => Process.Start(new ProcessStartInfo("xdotool", "windowfocus --sync " + kiosk.Handle + " key --delay 50 " + string.Join(" ", code.ToCharArray()) + " Return")
+                                                          { UseShellExecute = false }).WaitForExit();
+            var driver = Caldazo.Tests.Plugins.BodyBuilderDatabaseFixture.Drive(
+                () => (kiosk = Application.OpenForms.OfType<DlgSelfService>().FirstOrDefault()) != null && kiosk.Visible,
+                () => { type("999"); return true; },
+                () => message().EndsWith("Aluno inexistente !!!"),
+                () => { type("506"); return true; },
+                () => sheet() != null,
+                () => { sheet().Hide(); kiosk.Close(); return true; });
+
+            AppLoader.Instance.LoadMainArgs(new[] { "musculação", "autoatendimento" });
+            driver.Dispose();
         }
 
         [Fact]
