@@ -1,14 +1,24 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Bridevan.Biblioteca.DatabaseLib.DataObject;
+using Caldazo.Academy.AppContainer.Plugin;
+using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment;
+using Caldazo.Academy.Lib.Sections.Reports;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.AnthropometryGroup.AnthropometryGeneral;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.AnthropometryGroup.Skinfold;
+using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.AnamnesisGroup.Anamnesis;
+using Caldazo.Academy.PhysicalAssessmentPlugin.Sections;
+using Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Controls;
+using Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Inputs;
 using Caldazo.Academy.PhysicalAssessmentPlugin.Sections.SubSections;
+using ElleFen.Assessments;
 using Caldazo.Interaction.Lib.Containers;
 using Caldazo.Interaction.Lib.Interaction.Editors;
 using Caldazo.Interaction.Lib.Interaction.Queues;
@@ -64,6 +74,72 @@ namespace Caldazo.Tests.Plugins
             return Tuple.Create(name, text);
         }
 
+        /// <summary>The pupil's assessment panel, as the "Aluno" section shows it for the selected pupil.</summary>
+        private static AssessmentSubTableControl Assessments(Form form, long pupilId)
+        {
+            var assessments = new AssessmentSubTableControl { Dock = DockStyle.Fill };
+            form.Controls.Add(assessments);
+            form.Show();
+            var pupils = new DataTable();
+            pupils.Columns.Add("ID", typeof(long));
+            pupils.Rows.Add(pupilId);
+            assessments.Row = pupils.Rows[0];
+            Application.DoEvents();
+            return assessments;
+        }
+
+        /// <summary>
+        /// "Inserir" on the assessment panel: a new assessment (SelectAssessmentType), filled in the
+        /// dialog's queues, then saved.
+        /// </summary>
+        private static void Record(AssessmentSubTableControl assessments, Action<DlgPhysicalAssessment> fill)
+        {
+            var driver = BodyBuilderDatabaseFixture.Drive(
+                () =>
+                {
+                    var type = Application.OpenForms.OfType<SelectAssessmentType>().FirstOrDefault(f => f.Visible);
+                    if (type == null) return false;
+                    BodyBuilderDatabaseFixture.Find<Button>(type, "btOK").PerformClick();
+                    return true;
+                },
+                () =>
+                {
+                    var dialog = Application.OpenForms.OfType<DlgPhysicalAssessment>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return false;
+                    fill(dialog);
+                    BodyBuilderDatabaseFixture.Find<Button>(dialog, "btOK").PerformClick();
+                    return true;
+                });
+            assessments.ButtonClick("&Inserir");
+            driver.Dispose();
+        }
+
+        /// <summary>The queue of the dialog's tab (0 general data, 1 anamnesis, 2 anthropometry), its tab shown.</summary>
+        private static DynamicInteractionQueue Queue(DlgPhysicalAssessment dialog, int tab, string container, string queueTab)
+        {
+            BodyBuilderDatabaseFixture.Find<TabControl>(dialog, "tabAssessment").SelectedIndex = tab;
+            Application.DoEvents();
+            var queueContainer = BodyBuilderDatabaseFixture.Find<InteractionQueueTabContainer>(dialog, container);
+            ShowTab(queueContainer, queueTab);
+            return (DynamicInteractionQueue)queueContainer.InteractionQueue;
+        }
+
+        private static void MassAndStature(DlgPhysicalAssessment dialog, string mass, string stature)
+        {
+            var queue = Queue(dialog, 2, "containerAnthropometry", "Massa e Estatura");
+            Edit<MassItem>(queue, Box("ktbMass", mass));
+            Edit<StatureItem>(queue, Box("ktbStature", stature));
+        }
+
+        private static long NewPupil(string name)
+        {
+            var person = new Person { Name = name, Code = Person.GetFreeCode(5000), Gender = "M", BirthDate = DateTime.Today.AddYears(-40) };
+            person.Insert();
+            var pupil = new Pupil { PersonId = person.Id, RegistrationDate = DateTime.Now, DateInitial = DateTime.Today, Status = 0, VisibilityFactor = 100 };
+            pupil.Insert();
+            return pupil.Id;
+        }
+
         /// <summary>
         /// "Inserir" on the pupil's assessment panel: a new assessment (SelectAssessmentType), mass
         /// and stature, the Jackson, Pollock and Ward 3-fold protocol and its folds typed into the
@@ -77,50 +153,17 @@ namespace Caldazo.Tests.Plugins
         {
             using (var form = new Form())
             {
-                var assessments = new AssessmentSubTableControl { Dock = DockStyle.Fill };
-                form.Controls.Add(assessments);
-                form.Show();
-                var pupils = new DataTable();
-                pupils.Columns.Add("ID", typeof(long));
-                pupils.Rows.Add(_db.PupilId);
-                assessments.Row = pupils.Rows[0];
-                Application.DoEvents();
-
-                var driver = BodyBuilderDatabaseFixture.Drive(
-                    () =>
-                    {
-                        var type = Application.OpenForms.OfType<SelectAssessmentType>().FirstOrDefault(f => f.Visible);
-                        if (type == null) return false;
-                        BodyBuilderDatabaseFixture.Find<Button>(type, "btOK").PerformClick();
-                        return true;
-                    },
-                    () =>
-                    {
-                        var dialog = Application.OpenForms.OfType<DlgPhysicalAssessment>().FirstOrDefault(f => f.Visible);
-                        if (dialog == null) return false;
-
-                        BodyBuilderDatabaseFixture.Find<TabControl>(dialog, "tabAssessment").SelectedIndex = 2;
-                        Application.DoEvents();
-                        var container = BodyBuilderDatabaseFixture.Find<InteractionQueueTabContainer>(dialog, "containerAnthropometry");
-                        var queue = (DynamicInteractionQueue)container.InteractionQueue;
-
-                        ShowTab(container, "Massa e Estatura");
-                        Edit<MassItem>(queue, Box("ktbMass", "60"));
-                        Edit<StatureItem>(queue, Box("ktbStature", "165"));
-
-                        ShowTab(container, "Dobras Cutâneas");
-                        Edit<ProtocolItem>(queue, Box("ktbBodyDensity", "Jackson, Pollock e Ward - 3 dobras"), Box("ktbClassification", "Adultos"),
-                                           Box("ktbRace", "Branco"), Box("ktbPercentOfFatPerAgeRace", "% Gord (Siri, 1961) 20-80 anos"),
-                                           Box("ktbIdealWeightBased", "IMC Ideal"));
-                        Edit<TricepsItem>(queue, Box("ktbTriceps", "20"));
-                        Edit<SuprailiacItem>(queue, Box("ktbSuprailiac", "15"));
-                        Edit<ThighSkinfoldItem>(queue, Box("ktbThighSkinfold", "25"));
-
-                        BodyBuilderDatabaseFixture.Find<Button>(dialog, "btOK").PerformClick();
-                        return true;
-                    });
-                assessments.ButtonClick("&Inserir");
-                driver.Dispose();
+                Record(Assessments(form, _db.PupilId), dialog =>
+                {
+                    MassAndStature(dialog, "60", "165");
+                    var queue = Queue(dialog, 2, "containerAnthropometry", "Dobras Cutâneas");
+                    Edit<ProtocolItem>(queue, Box("ktbBodyDensity", "Jackson, Pollock e Ward - 3 dobras"), Box("ktbClassification", "Adultos"),
+                                       Box("ktbRace", "Branco"), Box("ktbPercentOfFatPerAgeRace", "% Gord (Siri, 1961) 20-80 anos"),
+                                       Box("ktbIdealWeightBased", "IMC Ideal"));
+                    Edit<TricepsItem>(queue, Box("ktbTriceps", "20"));
+                    Edit<SuprailiacItem>(queue, Box("ktbSuprailiac", "15"));
+                    Edit<ThighSkinfoldItem>(queue, Box("ktbThighSkinfold", "25"));
+                });
             }
 
             long assessmentId = Caldazo.Academy.Lib.DataObjects.PhysicalAssessment.GetLast(_db.PupilId);
@@ -138,6 +181,125 @@ namespace Caldazo.Tests.Plugins
             calc.Calc(model);
             Assert.Equal(1.0440221, calc.BodyDensityCalc, 7);
             Assert.Equal(24.13, calc.PercentFat, 2);
+        }
+
+        /// <summary>
+        /// Two assessments of one pupil through the same panel (its assessment dialog is opened a
+        /// second time), then "Comparar Avaliações" with both checked shows both masses.
+        /// </summary>
+        [Fact]
+        public void TwoAssessmentsOfAPupilAreRecordedAndCompared()
+        {
+            var pupilId = NewPupil("Carlos Comparado");
+            string html = null;
+            using (var form = new Form())
+            {
+                var assessments = Assessments(form, pupilId);
+                Record(assessments, dialog => MassAndStature(dialog, "81", "180"));
+                Record(assessments, dialog =>
+                {
+                    MassAndStature(dialog, "77", "180");
+                    // The reopened dialog shows each of its queue's tabs once.
+                    var tabs = BodyBuilderDatabaseFixture.Find<TabExControl>(BodyBuilderDatabaseFixture.Find<InteractionQueueTabContainer>(dialog, "containerAnthropometry"));
+                    Assert.Equal(tabs.Items.Count, tabs.Items.Cast<TabExItem>().Select(item => item.Title).Distinct().Count());
+                });
+
+                assessments.ButtonClick("Comparar Avaliações");
+                using (var compare = Application.OpenForms.OfType<CompareAssessmentsDlg>().Single())
+                {
+                    var list = BodyBuilderDatabaseFixture.Find<CheckedListBox>(compare, "checkedListBox1");
+                    for (int i = 0; i < list.Items.Count; i++)
+                        list.SetItemChecked(i, true);
+                    using (BodyBuilderDatabaseFixture.Drive())
+                        BodyBuilderDatabaseFixture.Find<ToolStrip>(compare, "toolBar").Items["btGenerateReport"].PerformClick();
+                    html = ReportHtml(compare);
+                }
+            }
+
+            Assert.Contains("Avaliações comparadas: 2", html);
+            Assert.Contains("Massa (kg)</td><td class=\"commom_cell\">81</td><td class=\"commom_cell\">77</td>", html);
+        }
+
+        /// <summary>
+        /// An assessment with one pathology typed in the anamnesis queue, then "Imprimir" on the
+        /// panel: the report lists that pathology alone, and no medicine or allergy.
+        /// </summary>
+        [Fact]
+        public void TheAssessmentReportShowsOnlyTheAnamnesisEntered()
+        {
+            var pupilId = NewPupil("Rita Anamnese");
+            string html = null;
+            using (var form = new Form())
+            {
+                var assessments = Assessments(form, pupilId);
+                Record(assessments, dialog =>
+                {
+                    MassAndStature(dialog, "70", "170");
+                    Edit<PathologyItem>(Queue(dialog, 1, "containerAnamnesis", "Anamnese"), Box("ktbPathology", "Diabetes (tipo 2)"), Box("ktbObs", "desde 2019"));
+                });
+
+                var table = BodyBuilderDatabaseFixture.Find<TalnoZa.ListView.DataListView>(assessments, "dlvTable");
+                BodyBuilderDatabaseFixture.WaitFor(() => table.Items.Count == 1);
+                table.Items[0].Selected = true;
+                var driver = BodyBuilderDatabaseFixture.Drive(() =>
+                {
+                    var report = Application.OpenForms.OfType<DlgPhysicalAssessmentReport>().FirstOrDefault(f => f.Visible);
+                    if (report == null || ReportHtml(report) == null) return false;
+                    html = System.Net.WebUtility.HtmlDecode(ReportHtml(report));
+                    report.Close();
+                    return true;
+                });
+                assessments.ButtonClick("Imprimir");
+                driver.Dispose();
+            }
+
+            Assert.Contains("<td>Patologias</td><td>Diabetes (tipo 2) (desde 2019)</td>", html);
+            Assert.Contains("<td>Medicamentos</td><td>Não há</td>", html);
+            Assert.Contains("<td>Reações alérgicas</td><td>Não há</td>", html);
+        }
+
+        /// <summary>The HTML the report dialog produced (under Mono its WebBrowser has no engine).</summary>
+        private static string ReportHtml(Form report)
+        {
+            return (string)typeof(DlgReportRazorBase).GetField("_reportHtml", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(report);
+        }
+
+        /// <summary>
+        /// The "Aluno" section of Avaliação Física: its insert panel (Ctrl+R) registers a pupil.
+        /// </summary>
+        [Fact]
+        public void APupilIsRegisteredInTheAssessmentModulesPupilSection()
+        {
+            var plugin = AppLoader.Instance.Plugins.Single(p => p.Name == "Avaliação Física");
+            try
+            {
+                using (var form = new Form { Width = 1000, Height = 700 })
+                {
+                    var section = plugin.SectionList.OfType<PupilSectionControl>().Single();
+                    section.Dock = DockStyle.Fill;
+                    form.Controls.Add(section);
+                    form.Show();
+                    section.HasUseStarted = true;
+                    Application.DoEvents();
+                    var input = BodyBuilderDatabaseFixture.All(section).OfType<PupilDataInputControl>().First(control => control != section.EditControl);
+                    section.SolveShortcut(section, new KeyEventArgs(Keys.Control | Keys.R));
+                    BodyBuilderDatabaseFixture.WaitFor(() => input.ConfirmButton.CanSelect);
+                    var info = BodyBuilderDatabaseFixture.Find<PupilInfoControl>(input);
+                    info.PersonName = "Joana Avaliada";
+                    info.Code = 4455;
+                    info.Gender = "F";
+                    info.BirthDate = new DateTime(1990, 5, 4);
+                    input.ConfirmButton.PerformClick();
+                }
+            }
+            finally
+            {
+                plugin.DisposeSections();
+            }
+
+            var personId = Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT ID FROM PERSON WHERE CODE = ?", 4455));
+            Assert.Equal("Joana Avaliada", Person.Select(personId).Name);
+            Assert.True(Pupil.GetByPersonId(personId).Id > 0);
         }
 
         /// <summary>

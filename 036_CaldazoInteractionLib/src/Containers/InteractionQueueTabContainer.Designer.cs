@@ -40,6 +40,11 @@ namespace Caldazo.Interaction.Lib.Containers
             {
                 base.InteractionQueue = value;
 
+                // The tabs are those of the queue now shown; a container may be emptied (null).
+                tabControl.Items.Clear();
+                if (value == null)
+                    return;
+
                 var items = InteractionQueue.InputItems.Select(item => item.Items).Cast<IEnumerable<InteractionItem>>().Aggregate((a,b) => a.Union(b)).ToArray();
 
                 var itemTypes = items.Where(x => x.GetType().GetCustomAttributes(typeof(ItemCategoryAttribute), false).Any()).Select(x => x.GetType());

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
@@ -237,6 +238,18 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment
             _model.PosturalAnalisysGroup = _posturalInput.BuildModel<PosturalAnalisysGroupModel>();
             _model.PupilId = PupilId;
 
+            // Each anamnesis list ends in the queue's blank row ("Nova Patologia", …, still New),
+            // which the built model holds too; only the entries typed in are saved.
+            var anamnesis = _model.AnamnesisGroup.Anamnesis;
+            anamnesis.Pathology = Entered(anamnesis.Pathology);
+            anamnesis.Medicine = Entered(anamnesis.Medicine);
+            anamnesis.AllergicReactions = Entered(anamnesis.AllergicReactions);
+            anamnesis.Pains = Entered(anamnesis.Pains);
+            anamnesis.AspectCardiorespiratory = Entered(anamnesis.AspectCardiorespiratory);
+            anamnesis.SkeletalMuscle = Entered(anamnesis.SkeletalMuscle);
+            anamnesis.OsteoArticular = Entered(anamnesis.OsteoArticular);
+            anamnesis.SurgicalAspects = Entered(anamnesis.SurgicalAspects);
+
             byte[] data;
             using (var stream = new MemoryStream())
             {
@@ -271,6 +284,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment
             transactionQueue.Execute();
 
             PhysicalAssessmentId = savedId;
+        }
+
+        private static T[] Entered<T>(T[] models) where T : ModelBase
+        {
+            return models == null ? null : models.Where(m => m.ModelState != ModelStates.New).ToArray();
         }
 
         private void btOK_Click(object sender, EventArgs e)

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Caldazo.Interaction.Lib.Interaction.Editors.Bind;
 using Caldazo.Interaction.Lib.Interaction.Items;
+using Caldazo.Interaction.Lib.Interaction.Models;
 using Caldazo.Interaction.Lib.Interaction.Queues;
 using TalnoZa;
 using TalnoZa.Messages;
@@ -141,8 +142,12 @@ namespace Caldazo.Interaction.Lib.Interaction.Editors
                 return false;
             }
             _binderInfo.SaveModel(item);
-            // This runs only after a successful save, so the item stops counting as empty.
+            // This runs only after a successful save, so the item stops counting as empty, and so
+            // does its model: items read a model still New back as the blank row.
             item.ClearEmpty();
+            var model = item.GetModel() as ModelBase;
+            if (model != null && model.ModelState == ModelStates.New)
+                model.ModelState = ModelStates.Edit;
             InvokeCommitItem(true);
             return true;
         }

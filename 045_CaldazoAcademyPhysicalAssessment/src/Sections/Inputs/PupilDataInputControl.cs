@@ -309,7 +309,10 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Inputs
         {
             base.Refresh();
 
-            LoadFields();
+            // Mono's Control.OnEnabledChanged calls Refresh, also on the insert panel (Confirm
+            // disables the control), where there is no row to reload.
+            if (InputDataRow != null)
+                LoadFields();
         }
 
         protected override void LoadFields()
