@@ -348,6 +348,36 @@ namespace Caldazo.Tests.Plugins
             assessment.DisposeSections();
         }
 
+        /// <summary>"Cadastrar..." in Musculação's Alunos without a name: the save is refused and the panel says why.</summary>
+        [Fact]
+        public void ThePupilPanelShowsWhyAPupilWithoutANameIsRefused()
+        {
+            var bodyBuilder = Plugin("Musculação");
+            bodyBuilder.SectionManager = new HostSections();
+            var section = bodyBuilder.SectionList.OfType<Caldazo.Academy.BodyBuilderPlugin.Sections.PupilSectionControl>().Single();
+            using (var form = new Form { Width = 1000, Height = 700 })
+            {
+                section.Dock = DockStyle.Fill;
+                form.Controls.Add(section);
+                form.Show();
+                BodyBuilderDatabaseFixture.Find<TalnoZa.MotionHiddenContainer>(section, "mhcInsert").Expanded = true;
+                var input = BodyBuilderDatabaseFixture.All(section).OfType<PupilDataInputControl>().Single(control => control.InputRole == InputControl.InputRoles.Insert);
+                BodyBuilderDatabaseFixture.WaitFor(() => input.ConfirmButton.CanSelect);
+                BodyBuilderDatabaseFixture.Find<Caldazo.Academy.Lib.Sections.Controls.PersonInfoUserControl>(input).Code = 4400;
+                input.ConfirmButton.PerformClick();
+                Application.DoEvents();
+
+                var message = BodyBuilderDatabaseFixture.Find<Control>(input, "msgCtrl");
+                Assert.True(message.Visible);
+                Assert.Equal("É necessário preencher o campo Nome.", message.GetType().GetProperty("Message").GetValue(message));
+                // The panels' motion (one timer shared by every section) ends before the form goes.
+                var moving = (ICollection)typeof(TalnoZa.MotionHiddenContainer).GetField("mhcTimerActivatedList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                BodyBuilderDatabaseFixture.WaitFor(() => moving.Count == 0);
+            }
+            bodyBuilder.DisposeSections();
+            Assert.Equal(0, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM PERSON WHERE CODE = ?", 4400)));
+        }
+
         /// <summary>
         /// A workout sheet is made for the pupil (FicheInputControl), an exercise is added to its
         /// training A (TrainingInputControl, as DlgFiche hosts it), the sheet is cloned for the

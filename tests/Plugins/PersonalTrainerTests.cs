@@ -263,6 +263,39 @@ namespace Caldazo.Tests.Plugins
             }
         }
 
+        /// <summary>Two trainers registered one after the other in the insert panel are two people.</summary>
+        [Fact]
+        public void TwoTrainersRegisteredOneAfterTheOtherAreTwoPeople()
+        {
+            using (var form = new Form { Width = 1000, Height = 700 })
+            {
+                var section = Section<PersonalTrainerSectionControl>(form);
+                var input = CrmTests.All(section).OfType<PersonalTrainerDataInputControl>().First(control => control != section.EditControl);
+                var info = CrmTests.Find<PersonalTrainerInfoUserControl>(input);
+                foreach (var name in new[] { "Rita Personal", "Caio Personal" })
+                {
+                    // "Cadastrar...".
+                    CrmTests.Find<TalnoZa.MotionHiddenContainer>(section, "mhcInsert").Expanded = true;
+                    CrmTests.WaitFor(() => input.ConfirmButton.CanSelect);
+                    info.PersonName = name;
+                    info.Code = name == "Rita Personal" ? 910 : 911;
+                    info.Gender = "F";
+                    info.BirthDate = new DateTime(1990, 4, 5);
+                    info.Status = 1;
+                    input.ConfirmButton.PerformClick();
+                    // The new trainer loads into the edit panel.
+                    CrmTests.WaitFor(() => section.EditControl != null && CrmTests.Find<PersonalTrainerInfoUserControl>(section.EditControl).PersonName == name);
+                }
+                // The panels' motion (one timer shared by every section) ends before the form goes.
+                var moving = (ICollection)typeof(TalnoZa.MotionHiddenContainer).GetField("mhcTimerActivatedList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                CrmTests.WaitFor(() => moving.Count == 0);
+            }
+
+            var names = DataObjectRow.DataSource("SELECT PE.NAME FROM PERSONAL_TRAINER T INNER JOIN PERSON PE ON PE.ID = T.PERSON_ID WHERE PE.CODE IN (910, 911) ORDER BY T.ID")
+                                     .Tables[0].Rows.Cast<DataRow>().Select(row => (string)row["NAME"]);
+            Assert.Equal(new[] { "Rita Personal", "Caio Personal" }, names);
+        }
+
         /// <summary>
         /// The lesson desk (Gerenciamento de Aulas): a trainer's entry registered 70 minutes ago,
         /// a pupil registered in the lesson, and the lesson closed: two credits (each started hour

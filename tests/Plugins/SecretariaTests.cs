@@ -14,6 +14,7 @@ using Caldazo.Academy.AppContainerShareLib.Plugin;
 using Caldazo.Academy.FinancesPlugin.Sections;
 using Caldazo.Academy.FinancesPlugin.Sections.Dialogs;
 using Caldazo.Academy.FinancesPlugin.Sections.Inputs;
+using Caldazo.Academy.FinancesPlugin.Sections.Reports.ReportUserControl.Controls;
 using Caldazo.Academy.FinancesPlugin.Sections.SubSections;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.Data;
@@ -407,18 +408,18 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
-        /// The Alunos section of the loaded plugin on a form, shown as FrmMain shows a section:
+        /// A section of the loaded plugin on a form, shown as FrmMain shows a section:
         /// docked in its area, marked in use and its table loaded. At the end the panels' motion
         /// (one timer shared by every section) is let finish before the form goes.
         /// </summary>
-        private sealed class PupilSectionHost : IDisposable
+        private class SectionHost<T> : IDisposable where T : Caldazo.Academy.Lib.Sections.TableSectionControl
         {
             private readonly Form _form = new Form { Width = 1000, Height = 700 };
-            public PupilSectionControl Section { get; }
+            public T Section { get; }
 
-            public PupilSectionHost()
+            public SectionHost()
             {
-                Section = Plugin().SectionList.OfType<PupilSectionControl>().Single();
+                Section = Plugin().SectionList.OfType<T>().Single();
                 Section.Dock = DockStyle.Fill;
                 _form.Controls.Add(Section);
                 _form.Show();
@@ -436,6 +437,35 @@ namespace Caldazo.Tests.Plugins
                 WaitFor(() => moving.Count == 0);
                 _form.Dispose();
             }
+        }
+
+        /// <summary>The Alunos section.</summary>
+        private sealed class PupilSectionHost : SectionHost<PupilSectionControl>
+        {
+        }
+
+        /// <summary>"Cadastrar..." in Visitantes e Acompanhantes: a visitor typed in and confirmed.</summary>
+        private static void InsertVisitor(VisitorSectionControl section, long code, string name, int visitorType)
+        {
+            Find<TalnoZa.MotionHiddenContainer>(section, "mhcInsert").Expanded = true;
+            var input = All(section).OfType<VisitorDataInputControl>().Single(control => control.InputRole == InputControl.InputRoles.Insert);
+            WaitFor(() => input.ConfirmButton.CanSelect);
+            var info = Find<VisitorInfoUserControl>(input);
+            info.Code = code;
+            info.PersonName = name;
+            info.BirthDate = new DateTime(1992, 7, 1);
+            info.Gender = "F";
+            info.VisitorType = visitorType;
+            input.ConfirmButton.PerformClick();
+            // The new visitor loads into the edit panel.
+            WaitFor(() => section.EditControl != null && Find<VisitorInfoUserControl>(section.EditControl).PersonName == name);
+        }
+
+        private static List<string> VisitorNames(params long[] codes)
+        {
+            return DataObjectRow.DataSource("SELECT PE.NAME FROM VISITOR V INNER JOIN PERSON PE ON PE.ID = V.PERSON_ID WHERE PE.CODE IN (" +
+                                            string.Join(",", codes.Select(code => "?")) + ") ORDER BY V.ID", codes.Cast<object>().ToArray())
+                                .Tables[0].Rows.Cast<DataRow>().Select(row => (string)row["NAME"]).ToList();
         }
 
         private static void SelectPupil(PupilSectionControl section, long code)
@@ -819,6 +849,67 @@ namespace Caldazo.Tests.Plugins
 
             Assert.Equal(135m, Convert.ToDecimal(DataObjectRow.ExecuteScalar("SELECT FINAL_AMOUNT FROM ACTIVE_CASHIER WHERE ID = ?", activeCashierId)));
             Assert.Equal(0m, new Cashier(cashierId).Amount);
+        }
+
+        /// <summary>Two visitors entered one after the other in the same insert panel are two people.</summary>
+        [Fact]
+        public void TwoVisitorsEnteredOneAfterTheOtherAreTwoPeople()
+        {
+            using (var host = new SectionHost<VisitorSectionControl>())
+            {
+                InsertVisitor(host.Section, 811, "Lucia Visitante", Constants.VisitorType.Visitor);
+                InsertVisitor(host.Section, 812, "Marcos Visitante", Constants.VisitorType.Visitor);
+            }
+            Assert.Equal(new[] { "Lucia Visitante", "Marcos Visitante" }, VisitorNames(811, 812));
+        }
+
+        /// <summary>
+        /// Relatórios › Visitantes › "Visitantes" › "Gerar Relatório": the visitors entered today
+        /// are listed with their type for today, and not for a period that ends yesterday.
+        /// </summary>
+        [Fact]
+        public void TheVisitorsReportListsTheVisitorsEnteredInItsPeriod()
+        {
+            using (var host = new SectionHost<VisitorSectionControl>())
+            {
+                InsertVisitor(host.Section, 821, "Paula Visitante", Constants.VisitorType.Visitor);
+                InsertVisitor(host.Section, 822, "Rui Acompanhante", Constants.VisitorType.Companion);
+            }
+
+            var reports = Plugin().SectionList.OfType<FinancesReportSectionControl>().Single();
+            using (var form = new Form { Width = 1000, Height = 700 })
+            using (var user = new SecretariaUser())
+            {
+                reports.Dock = DockStyle.Fill;
+                form.Controls.Add(reports);
+                form.Show();
+                var page = Find<VisitorsReportPage>(reports);
+                Find<TabControl>(reports).SelectedTab = (TabPage)page.Parent;
+                Application.DoEvents();
+                var link = Find<LinkLabel>(page, "lnkVisitors");
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                                 .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                using (var dialog = Application.OpenForms.OfType<ElleFen.Visitors.VisitorsReportDlg>().Single())
+                {
+                    Func<string> generate = () =>
+                    {
+                        Find<ToolStrip>(dialog, "toolBar").Items["btGenerateReport"].PerformClick();
+                        return System.Net.WebUtility.HtmlDecode((string)typeof(Caldazo.Academy.Lib.Sections.Reports.DlgReportRazorBase)
+                            .GetField("_reportHtml", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog));
+                    };
+                    var today = generate();
+                    Assert.Contains(">Paula Visitante</td><td class=\"commom_cell\">Visitante<", today);
+                    Assert.Contains(">Rui Acompanhante</td><td class=\"commom_cell\">Acompanhante<", today);
+
+                    var period = Find<ControlsLib.Date.DateRangeSelector>(dialog);
+                    period.StartDate = DateTime.Today.AddDays(-7);
+                    period.EndDate = DateTime.Today.AddDays(-1);
+                    var untilYesterday = generate();
+                    Assert.DoesNotContain("Paula Visitante", untilYesterday);
+                    Assert.DoesNotContain("Rui Acompanhante", untilYesterday);
+                }
+                Assert.Null(user.Error);
+            }
         }
     }
 }

@@ -240,7 +240,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         public override void Refresh()
         {
             base.Refresh();
-            LoadFields();
+            // Mono's Control.OnEnabledChanged calls Refresh, also on the insert panel (Confirm
+            // disables the control), where reloading would only hide the message just shown.
+            if (InputDataRow != null)
+                LoadFields();
         }
 
         private void mobjPupilInfoUserControl_OnPictureChanged(object sender, EventArgs e)

@@ -314,6 +314,12 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             {
                 _sectionOwner.AddNewRow(row);
             }
+            // The saved row now belongs to the section: an insert panel starts a new record, so
+            // nothing (a Refresh, Cancelar) reloads the saved one into it.
+            if (mudtInputRole == InputRoles.Insert)
+            {
+                mobjDataRow = null;
+            }
         }
 
         protected void AddNewRow(long id)
