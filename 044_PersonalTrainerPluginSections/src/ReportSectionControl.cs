@@ -40,6 +40,7 @@ namespace PersonalTrainerPlugin.Sections {
         }
 
         private void lnkPupilByPromoter_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
+            new ElleFen.Pupils.PupilByPromotersReportDlg().Show();
         }
 
         /// <summary>

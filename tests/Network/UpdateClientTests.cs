@@ -1,11 +1,16 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Windows.Forms;
+using Caldazo.Academy.Lib;
+using Caldazo.Academy.Lib.Update;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.Win32;
+using TalnoZa.Patterns;
 using UpdateServiceStub;
 using Xunit;
 
@@ -111,6 +116,76 @@ namespace Caldazo.Tests.Network
             string restarted = Path.Combine(baseDir, "restarted.txt");
             for (int i = 0; i < 50 && !File.Exists(restarted); i++) System.Threading.Thread.Sleep(100);
             Assert.Equal("um dois\ntres\n", File.ReadAllText(restarted));
+        }
+
+        [Fact]
+        public void AtualizarStartsTheUpdaterFromTheWorkFolderAndThePackIsApplied()
+        {
+            // The server offers a version above the running one.
+            using (var zip = new ZipOutputStream(File.Create(Path.Combine(Dir("server", "caldazo.bodybuilder"), "99.1.0.0.zip"))))
+            {
+                zip.PutNextEntry(new ZipEntry("atualizado-99.1.txt"));
+                byte[] data = Encoding.UTF8.GetBytes("versão 99.1");
+                zip.Write(data, 0, data.Length);
+            }
+            // The program's folder holds its update configuration, so it looks for updates.
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory + "/";
+            string config = Path.Combine(baseDir, UpdateConfiguration.FILE_NAME);
+            string deployed = Path.Combine(baseDir, "atualizado-99.1.txt");
+            File.WriteAllText(config, "<UpdateConfiguration><ApplicationNamespace>caldazo.bodybuilder</ApplicationNamespace>" +
+                "<InfoKey>chave</InfoKey><ProcessessToClose></ProcessessToClose></UpdateConfiguration>");
+            // The program's own domain has its folder, with the trailing '/', as its base.
+            var domain = AppDomain.CreateDomain("Caldazo.Tests", null, new AppDomainSetup { ApplicationBase = baseDir });
+            string updater = null;
+            try
+            {
+                domain.DoCallBack(Atualizar);
+                Assert.Null(domain.GetData("message"));
+                Assert.True((bool)domain.GetData("started"));
+                updater = ((string)domain.GetData("updater")).Replace('\\', '/');
+
+                Assert.Equal(File.ReadAllBytes(Path.Combine(baseDir, "UpdateClient.exe")), File.ReadAllBytes(updater));
+                Assert.Contains(Process.GetProcesses(), p => CommandLine(p).Contains(updater));
+                for (int i = 0; i < 1200 && !File.Exists(deployed); i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal("versão 99.1", File.ReadAllText(deployed));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                // The updater then restarts its owner, here the test host's domain name, which is
+                // no program: it is ended here.
+                foreach (var process in Process.GetProcesses().Where(p => updater != null && CommandLine(p).Contains(updater)))
+                    process.Kill();
+                File.Delete(config);
+                File.Delete(deployed);
+                if (updater != null)
+                    File.Delete(Path.Combine(Path.GetDirectoryName(updater), "packs", "99.1.0.0.zip"));
+            }
+        }
+
+        // FrmMain's "Atualizar", in the program's domain; a message box ("Não foi possivel executar
+        // a atualização") is answered and kept.
+        private static void Atualizar()
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
+                AppDomain.CurrentDomain.SetData("message", box.Text);
+                box.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+            AppDomain.CurrentDomain.SetData("started", UpdateConfiguration.Instance.ConfigFileExist() &&
+                new UpdateManager().ProcessQuickUpdate("caldazo.bodybuilder", UpdateConfiguration.Instance.InfoKey, true));
+            timer.Dispose();
+            AppDomain.CurrentDomain.SetData("updater", SingletonPattern<AllThingsManager>.Instance.WorkDirectory + "UpdateClient.exe");
+        }
+
+        private static string CommandLine(Process process)
+        {
+            try { return File.ReadAllText("/proc/" + process.Id + "/cmdline").Replace('\\', '/'); }
+            catch (IOException) { return string.Empty; }
         }
     }
 }

@@ -12,6 +12,7 @@ using Caldazo.Academy.BoutiquePlugin.Interactions.Editors;
 using Caldazo.Academy.BoutiquePlugin.Interactions.Inputs;
 using Caldazo.Academy.BoutiquePlugin.Sections.Dialogs;
 using Caldazo.Academy.BoutiquePlugin.Sections.Inputs;
+using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.Inputs;
 using Caldazo.Academy.BoutiquePlugin.Sections.SubSections;
 using Caldazo.Academy.Lib;
@@ -307,6 +308,53 @@ namespace Caldazo.Tests.Plugins
                 Application.DoEvents();
             }
             Assert.Equal(2m, new Product(towel.Id).Quantity);
+        }
+
+        [Fact]
+        public void AlterarValoresRaisesTheProductsValues()
+        {
+            var rope = NewProduct("Corda de Pular", 20m);
+
+            using (var main = ModulesDatabaseFixture.MainForm())
+            {
+                var boutique = AppLoaderPlugin("Boutique");
+                // Shown as FrmMain shows a table section.
+                var section = (TableSectionControl)boutique.SectionList.Single(s => s.Name == "Produtos");
+                section.Dock = DockStyle.Fill;
+                main.Controls.Add(section);
+                section.HasUseStarted = true;
+                section.RefreshTable();
+                var table = ModulesDatabaseFixture.Find<ListView>(section, "dlvTable");
+                ModulesDatabaseFixture.WaitFor(() => table.Items.Cast<ListViewItem>().Any(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == rope.Id));
+                table.Items.Cast<ListViewItem>().Single(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == rope.Id).Selected = true;
+
+                // The user gives 10% and confirms, and answers "Sim" to the question; anything
+                // left open after 30 s is cancelled.
+                var confirmed = false;
+                var until = DateTime.Now.AddSeconds(30);
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (sender, e) =>
+                {
+                    var top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                    if (top != null && DateTime.Now > until)
+                        top.DialogResult = DialogResult.Cancel;
+                    else if (top != null && top.GetType().Name == "MessageBoxForm")
+                        top.DialogResult = DialogResult.Yes;
+                    else if (!confirmed && Top<Caldazo.Academy.FinancesPlugin.Sections.Dialogs.DlgAlterProductValue>(dialog =>
+                    {
+                        ModulesDatabaseFixture.Find<TextBoxBase>(dialog, "htbPercentage").Text = "10";
+                        ModulesDatabaseFixture.Find<Button>(dialog, "btnConfirm").PerformClick();
+                    }))
+                        confirmed = true;
+                };
+                timer.Start();
+                ModulesDatabaseFixture.All(section).OfType<ToolStrip>().SelectMany(strip => strip.Items.OfType<ToolStripButton>())
+                                      .Single(button => button.Text == "Alterar Valores").PerformClick();
+                timer.Dispose();
+                boutique.DisposeSections();
+            }
+
+            Assert.Equal(22m, new Product(rope.Id).ProductValue);
         }
 
         private static string Trim(string text)

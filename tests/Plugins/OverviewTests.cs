@@ -223,6 +223,7 @@ namespace Caldazo.Tests.Plugins
                 Assert.Equal(2, rows.Single(row => row.Status == (int)EnumFicheStatus.Current).Total);
                 Assert.Equal("Vigente", rows.Single(row => row.Status == (int)EnumFicheStatus.Current).StatusName);
                 Assert.Equal("Sem professor", rows.Single(row => row.Status == (int)EnumFicheStatus.Expired).EmployeeName);
+                Assert.Equal("Treinos", viewer.Controls.OfType<Label>().First().Text);
             }
         }
 

@@ -21,6 +21,7 @@ using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.Print;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.ScheduleActions;
+using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.Sections.Controls;
 using Caldazo.Academy.Lib.Sections.Dialogs;
 using Caldazo.Academy.Lib.Sections.Inputs;
@@ -227,6 +228,34 @@ namespace Caldazo.Tests.Plugins
         {
             var creditId = PersonCreditUtil.GetPersonCredit(new PersonalTrainer(trainerId).PersonId, EnumCreditType.PersonalTrainerCredit);
             return Convert.ToDecimal(DataObjectRow.ExecuteScalar("SELECT COALESCE(SUM(OPERATION_AMOUNT), 0) FROM PERSON_CREDIT_OPERATION WHERE PERSON_CREDIT_ID = ?", creditId));
+        }
+
+        /// <summary>
+        /// Relatórios, "Alunos por Promotor": the report of the pupils each promoter brought (the
+        /// logged-in employee brought one).
+        /// </summary>
+        [Fact]
+        public void AlunosPorPromotorReportsThePupilsOfThePromoter()
+        {
+            var pupilId = NewPupil("Aluna Indicada");
+            var employeeId = SingletonPattern<LastAuthenticatedPerson>.Instance.EmployeeId;
+            DataObjectRow.ExecuteNonQuery("INSERT INTO REL_PUPIL_EMPLOYEE (PUPIL_ID, EMPLOYEE_ID) VALUES (?, ?)", pupilId, employeeId);
+
+            using (var form = new Form { Width = 1000, Height = 700 })
+            {
+                var link = CrmTests.Find<LinkLabel>(Section<ReportSectionControl>(form), "lnkPupilByPromoter");
+                // A LinkLabel has no PerformClick: the click raises LinkClicked for its link.
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                                 .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                using (var dialog = Application.OpenForms.OfType<ElleFen.Pupils.PupilByPromotersReportDlg>().Single())
+                {
+                    CrmTests.Find<ToolStrip>(dialog, "toolBar").Items["btGenerateReport"].PerformClick();
+                    var html = (string)typeof(Caldazo.Academy.Lib.Sections.Reports.DlgReportRazorBase)
+                        .GetField("_reportHtml", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    Assert.Contains("Relatório de Alunos por Promotores", html);
+                    Assert.Contains(Person.GetFromPupilId(pupilId).Code + "</td><td class=\"commom_cell\">Aluna Indicada", html);
+                }
+            }
         }
 
         /// <summary>

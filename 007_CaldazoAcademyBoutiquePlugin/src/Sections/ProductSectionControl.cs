@@ -248,6 +248,16 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections
 
         private void OnAlterValueClick(object sender, EventArgs e)
         {
+            // As the same button of Secretaria's product section (015) does.
+            if (SelectedRow() == null) return;
+            SingletonPattern<PermissionManager>.Instance.Evaluate(() => DoAlterValue());
+        }
+
+        [PermissionRequired("Secretaria\\Produtos\\Alterar")]
+        public void DoAlterValue()
+        {
+            new FinancesPlugin.Sections.Dialogs.DlgAlterProductValue().ShowDialog();
+            RefreshTable();
         }
 
         private void ConfigGridHeaders()

@@ -355,7 +355,7 @@ namespace OverviewPlugin.Sections.Dashboards
             dashboardLayoutGroup10});
             dashboardLayoutGroup8.Orientation = DevExpress.DashboardCommon.DashboardLayoutGroupOrientation.Vertical;
             this.LayoutRoot = dashboardLayoutGroup8;
-            this.Title.Text = "Vendas";
+            this.Title.Text = "Treinos";
             ((System.ComponentModel.ISupportInitialize)(dimension6)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(dimension7)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(measure12)).EndInit();
