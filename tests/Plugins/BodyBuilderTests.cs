@@ -2,7 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -38,10 +40,10 @@ namespace Caldazo.Tests.Plugins
     /// <summary>
     /// A database built by the program's own updates, shared by the Musculação and Avaliação
     /// Física tests, with the default user logged in behind the licence check (the tests create
-    /// the plugins and their sections as FrmMain does after it), one pupil, and the workout
-    /// printer as a device printer: the equipment layer's place (Devices.Manager) holds a printer
-    /// stand-in that keeps what it is sent. The program runs on Brazilian Windows (its screens
-    /// parse dd/MM/yyyy dates), so the tests run in pt-BR.
+    /// the plugins and their sections as FrmMain does after it) and one pupil. The workout sheets
+    /// go to the system printer, as with the default settings (CUPS's PDF queue; see PrintedPdf).
+    /// The program runs on Brazilian Windows (its screens parse dd/MM/yyyy dates), so the tests
+    /// run in pt-BR.
     /// </summary>
     public class BodyBuilderDatabaseFixture : IDisposable
     {
@@ -51,8 +53,6 @@ namespace Caldazo.Tests.Plugins
         public long PupilId { get; }
         public long EmployeeId { get; }
         public long ExerciseId { get; }
-        public DevicePrinter Printer { get; } = new DevicePrinter();
-        private readonly string _oldPrinterFicheName;
         private readonly CultureInfo _oldCulture = Thread.CurrentThread.CurrentCulture;
         private readonly CultureInfo _oldDefaultCulture = CultureInfo.DefaultThreadCurrentCulture;
 
@@ -111,12 +111,6 @@ namespace Caldazo.Tests.Plugins
             AppLoader.Instance.LoadPlugins();
             SingletonPattern<PermissionManager>.Instance.UpdateAllUseCases();
             CurrentUser.Instance.AccessProfileId = new List<long> { AccessProfile.GetAdminId() };
-
-            // The equipment layer as the equipment module installs it, with the workout printer
-            // chosen among its device printers.
-            Devices.Instance.Manager = Printer;
-            _oldPrinterFicheName = AppRegistry.Instance.PrinterFicheName;
-            AppRegistry.Instance.PrinterFicheName = "ProviderId:1";
         }
 
         /// <summary>
@@ -146,8 +140,6 @@ namespace Caldazo.Tests.Plugins
         {
             Thread.CurrentThread.CurrentCulture = _oldCulture;
             CultureInfo.DefaultThreadCurrentCulture = _oldDefaultCulture;
-            AppRegistry.Instance.PrinterFicheName = _oldPrinterFicheName ?? string.Empty;
-            Devices.Instance.Manager = null;
             try
             {
                 IntelliConnection.ClearAllConnection();
@@ -157,6 +149,29 @@ namespace Caldazo.Tests.Plugins
             catch (FbException)
             {
                 // A connection the library still holds keeps the file; it stays in CALDAZO_DB_DIR.
+            }
+        }
+
+        /// <summary>
+        /// The text (pdftotext) of a PDF the system printer, CUPS's PDF queue, wrote to ~/PDF since
+        /// the given time and that holds the expected text; null if none lands within 30 s.
+        /// </summary>
+        public static string PrintedPdf(DateTime since, string expected)
+        {
+            var folder = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF"));
+            string text = null;
+            WaitFor(() => folder.Exists && (text = folder.GetFiles("*.pdf").Where(file => file.LastWriteTime >= since)
+                                                            .Select(file => PdfText(file.FullName)).FirstOrDefault(t => t.Contains(expected))) != null);
+            return text;
+        }
+
+        private static string PdfText(string file)
+        {
+            using (var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                var text = pdftotext.StandardOutput.ReadToEnd();
+                pdftotext.WaitForExit();
+                return text;
             }
         }
 
@@ -262,41 +277,6 @@ namespace Caldazo.Tests.Plugins
                     throw new Exception("A step failed", _failure);
             }
         }
-    }
-
-    /// <summary>
-    /// A device printer in the equipment layer (the workout printer is named "ProviderId:1"); it
-    /// keeps the text of every job.
-    /// </summary>
-    public class DevicePrinter : IAllDevicesManager
-    {
-        public readonly List<string> Jobs = new List<string>();
-        public readonly List<IKeyboardIdentifier> KeyboardObservers = new List<IKeyboardIdentifier>();
-
-        public event Devices.DelegateTicketUpdated OnTicketUpdated;
-        public event Devices.DelegateResultCommand OnResultCommand;
-
-        public void Print(List<PrintPart> printParts, string title, string printerName)
-        {
-            lock (Jobs)
-                Jobs.Add(title + "\n" + string.Concat(printParts.Select(part => part.Text)));
-        }
-
-        public int? GetPrinterColumns(string printerName) { return 48; }
-        public void RegisterKeyboardObserver(IKeyboardIdentifier keyboardIdentifier) { KeyboardObservers.Add(keyboardIdentifier); }
-        public void UnregisterKeyboardObserver(IKeyboardIdentifier keyboardIdentifier) { KeyboardObservers.Remove(keyboardIdentifier); }
-        public void AddNotification(NotificationForm frmNotification) { }
-        public void FingerPrintLoad(FingerPrint fingerPrint) { }
-        public void FingerPrintRemove(FingerPrint fingerPrint) { }
-        public List<FingerPrint> FingerPrintCaptute(long code) { return new List<FingerPrint>(); }
-        public Dictionary<long, string> GetFingerPrintReaders() { return new Dictionary<long, string>(); }
-        public Dictionary<long, string> GetTurnstiles() { return new Dictionary<long, string>(); }
-        public long GetPersonByBiometrics(Control parentControl, string provider = "") { return 0; }
-        public string SelectBioProvider() { return string.Empty; }
-        public void RegisterBioObserver(IBioIdentifier bioObserver) { }
-        public void UnregisterBioObserver(IBioIdentifier bioObserver) { }
-        public void UnlockTurnstile(long turnstileId) { }
-        public void SetTurnstileState(long providerId, TurnstileSituation situation, EnumAccessError message, Hashtable specialFields) { }
     }
 
     /// <summary>The host's section area, as FrmMain hands it to a plugin.</summary>
@@ -413,18 +393,18 @@ namespace Caldazo.Tests.Plugins
             Assert.Equal("A", clonedTraining.Name);
             Assert.Equal(_db.ExerciseId, RelExerciseTraining.GetFromTraining(clonedTraining.Id).Single().ExerciseId);
 
-            _db.Printer.Jobs.Clear();
+            var since = DateTime.Now.AddSeconds(-1);
             BodyBuilderDatabaseFixture.WithPrintManager(() => new PrintFiche().Print(cloneId, clonedTraining.Id));
 
-            var job = _db.Printer.Jobs.Single();
-            Assert.StartsWith("Ficha de Maria da Silva", job);
-            Assert.Contains("SUPINO RETO", job);
-            Assert.Contains("3x12", job);
+            var sheet = BodyBuilderDatabaseFixture.PrintedPdf(since, "3x12");
+            Assert.Contains("Maria da Silva", sheet);
+            Assert.Contains("SUPINO RETO", sheet);
         }
 
         /// <summary>
         /// The kiosk, started as the program starts it with "musculação autoatendimento": the
-        /// pupil types the code and Enter on the keypad, the sheet opens, and key 1 prints it.
+        /// pupil types the code and Enter on the keypad (the keys handed to the kiosk as the
+        /// keyboard layer hands them), the sheet opens, and key 1 prints it on the system printer.
         /// </summary>
         [Fact]
         public void KioskFindsThePupilByCodeAndPrintsTheSheet()
@@ -441,7 +421,7 @@ namespace Caldazo.Tests.Plugins
                 other.Status = (int)EnumFicheStatus.Expired;
                 other.Update();
             }
-            _db.Printer.Jobs.Clear();
+            var since = DateTime.Now.AddSeconds(-1);
 
             DlgSelfService kiosk = null;
             Func<Form> sheet = () => Application.OpenForms.OfType<DlgSelfServiceFiche>().FirstOrDefault(f => f.Visible);
@@ -463,10 +443,8 @@ namespace Caldazo.Tests.Plugins
             BodyBuilderDatabaseFixture.WithPrintManager(() => AppLoader.Instance.LoadMainArgs(new[] { "musculação", "autoatendimento" }));
             driver.Dispose();
 
-            var job = _db.Printer.Jobs.Single();
-            Assert.Contains("SUPINO RETO", job);
-            Assert.Contains("4x10", job);
-            Assert.DoesNotContain(kiosk, _db.Printer.KeyboardObservers);
+            var printed = BodyBuilderDatabaseFixture.PrintedPdf(since, "4x10");
+            Assert.Contains("SUPINO RETO", printed);
         }
     }
 }

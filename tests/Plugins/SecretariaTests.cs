@@ -539,6 +539,7 @@ namespace Caldazo.Tests.Plugins
             var planId = NewPlan(pupilId, pilates, DateTime.Today);
             var money = NewPaymentMethod("Dinheiro");
             var activeCashierId = OpenCashier();
+            var since = DateTime.Now.AddSeconds(-1);
 
             using (var host = new PupilSectionHost())
             using (var user = new SecretariaUser())
@@ -559,11 +560,11 @@ namespace Caldazo.Tests.Plugins
                     })
                     .On<DlgConfirmPayment>(dialog =>
                     {
-                        // No receipt printed.
-                        Find<NumericUpDown>(dialog).Value = 0;
+                        // One receipt, on the system printer (the default settings).
+                        Find<NumericUpDown>(dialog).Value = 1;
                         Find<Button>(dialog, "btOK").PerformClick();
                     });
-                section.tlbToolbar.Items.Cast<ToolStripItem>().Single(item => item.Text == "Pagamento").PerformClick();
+                BodyBuilderDatabaseFixture.WithPrintManager(() => section.tlbToolbar.Items.Cast<ToolStripItem>().Single(item => item.Text == "Pagamento").PerformClick());
 
                 Assert.Null(user.Error);
                 Assert.True(user.Done);
@@ -577,6 +578,9 @@ namespace Caldazo.Tests.Plugins
             Assert.Equal(activeCashierId, Convert.ToInt64(deal["ACTIVE_CASHIER_PAID_ID"]));
             // The plan is paid up to the next month.
             Assert.Equal(DateTime.Today.AddMonths(1), new RelPupilScheme(planId).Pay.Date);
+            var receipt = BodyBuilderDatabaseFixture.PrintedPdf(since, "Carla Mendes");
+            Assert.Contains("Pilates 3x semana", receipt);
+            Assert.Contains("R$ 200,00", receipt);
         }
 
         /// <summary>

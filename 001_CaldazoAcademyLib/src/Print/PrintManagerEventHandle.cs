@@ -370,11 +370,15 @@ namespace Caldazo.Academy.Lib.Print
             {
                 // Leaves a 5 mm margin: 80 mm gives 75.
                 var innerPageWidth = (int)pageWidth.To<int>() - 5;
+                // Mono has no measurement graphics (NotImplementedException), and its printer graphics
+                // place text in points whatever the page unit: there the page keeps the printer's own
+                // paper size and the width is given in points.
+                var measurable = Type.GetType("Mono.Runtime") == null;
 
                 // Enqueued before BeginInvoke so the entry exists when PrintPage fires.
                 lock (_printQueue)
                 {
-                    _printQueue.Enqueue(new PrintInfo(printParts, innerPageWidth));
+                    _printQueue.Enqueue(new PrintInfo(printParts, measurable ? innerPageWidth : innerPageWidth * 72 / 25.4m));
                 }
 
                 BeginInvoke(new MethodInvoker(() =>
@@ -382,8 +386,9 @@ namespace Caldazo.Academy.Lib.Print
                     try
                     {
                         _printDocument.DocumentName = title;
-                        float width;
-                        float height;
+                        float width = 0;
+                        float height = 0;
+                        if (measurable)
                         using (var g = _printDocument.PrinterSettings.CreateMeasurementGraphics())
                         {
                             var pageUnitTemp = g.PageUnit;
@@ -404,9 +409,12 @@ namespace Caldazo.Academy.Lib.Print
                             height = rectF.Height;
                         }
 
-                        _printDocument.PrinterSettings.PrinterName = printerName;
+                        // An empty name is the system's default printer, as .NET takes it (Mono takes it
+                        // as no printer).
+                        _printDocument.PrinterSettings.PrinterName = printerName.IsEmpty() ? new PrinterSettings().PrinterName : printerName;
                         // PaperSize takes hundredths of an inch.
-                        _printDocument.DefaultPageSettings.PaperSize = new PaperSize("Custom", width.To<int>(), height.To<int>());
+                        if (measurable)
+                            _printDocument.DefaultPageSettings.PaperSize = new PaperSize("Custom", width.To<int>(), height.To<int>());
 
                         _printDocument.Print();
                     }
@@ -441,7 +449,7 @@ namespace Caldazo.Academy.Lib.Print
                         // PrintPage still lays out every part.
                         var image = TheArtOfDev.HtmlRenderer.WinForms.HtmlRender.RenderToImage(printParts[0].Text);
 
-                        _printDocument.PrinterSettings.PrinterName = printerName;
+                        _printDocument.PrinterSettings.PrinterName = printerName.IsEmpty() ? new PrinterSettings().PrinterName : printerName;
                         _printDocument.DefaultPageSettings.PaperSize = new PaperSize("Custom", image.Width, image.Height);
                         // Asks for high resolution while keeping the current X/Y DPI.
                         _printDocument.DefaultPageSettings.PrinterResolution = new PrinterResolution()
