@@ -10,18 +10,22 @@ using System.Windows.Forms;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Factories;
 using Bridevan.Biblioteca.DatabaseLib.Updater;
+using Caldazo.AccessControl.Providers.Simul;
 using Caldazo.Academy.AccessControlPlugin.Sections;
 using Caldazo.Academy.AppContainer.Plugin;
 using Caldazo.Academy.AppContainerShareLib.Plugin;
 using Caldazo.Academy.EquipmentIntegrationPlugin;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Simul;
+using Caldazo.Academy.EquipmentIntegrationPlugin.Sections;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.Data;
 using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.FingerprintReader;
 using Caldazo.Academy.Lib.RegistryData;
+using Caldazo.Academy.Lib.Sections.Reports;
 using Caldazo.Academy.Lib.Util;
+using ElleFen.Persons;
 using FirebirdSql.Data.FirebirdClient;
 using TalnoZa.Patterns;
 using Xunit;
@@ -62,9 +66,7 @@ namespace Caldazo.Tests.DeviceLayer
             new DatabaseUpdates().UpdateVersion();
             SingletonPattern<AppRegistry>.Instance.StartDatabaseDictionary();
 
-            // This station drives the devices (an equipment station, not a plain desktop) and is
-            // the remote-control server, on a free port of this machine.
-            manager.ApplicationType = EnumApplicationType.Admin;
+            // This station is the remote-control server, on a free port of this machine.
             SingletonPattern<AppRegistry>.Instance.RemoteServerAddress = "127.0.0.1";
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -238,6 +240,104 @@ namespace Caldazo.Tests.DeviceLayer
                 var shown = list.Items.Cast<ListViewItem>().Single(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == ticketId);
                 Assert.Equal("Carla Souza", ((DataRow)shown.Tag)["PUPIL_NAME"]);
                 Assert.Equal(0, list.Items.IndexOf(shown));
+            }
+        }
+
+        /// <summary>Pumps the screen's messages until the condition holds (or 20 s pass).</summary>
+        private static void WaitFor(Func<bool> condition)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>A button of the "Simulador" turnstile's window, with this code typed in its card box.</summary>
+        private static void OnTurnstile(string button, long code)
+        {
+            var turnstile = Application.OpenForms.OfType<TurnstileSimul>().Single();
+            turnstile.Controls.Find("tbCode", true).Single().Text = code.ToString();
+            ((Button)turnstile.Controls.Find(button, true).Single()).PerformClick();
+        }
+
+        [Fact]
+        public void APupilWhoPassesTheTurnstileIsListedOnceInTheAccessLog()
+        {
+            var personId = _db.AddPupil(506, "Fabio Nunes", true);
+            using (var form = new Form())
+            {
+                var section = new TicketAccessSectionControl { Dock = DockStyle.Fill };
+                form.Controls.Add(section);
+                form.Show();
+                Application.DoEvents();
+                var list = (ListView)section.Controls.Find("dlvTable", true).Single();
+
+                OnTurnstile("btnCard", 506);
+                var ticketId = Convert.ToInt64(WaitForTicket(personId)["ID"]);
+                Func<DataRow[]> listed = () => list.Items.Cast<ListViewItem>().Select(item => (DataRow)item.Tag).Where(row => Convert.ToInt64(row["ID"]) == ticketId).ToArray();
+                WaitFor(() => listed().Length > 0);
+                OnTurnstile("btnRotate", 506);
+                WaitFor(() => listed().Any(row => !(row["TRANSPASSED"] is DBNull)));
+
+                var shown = Assert.Single(listed());
+                Assert.Equal((int)EnumTurnstileTranspassed.TranspassedIn, Convert.ToInt32(shown["TRANSPASSED"]));
+                Assert.Equal((int)TurnstileSituation.Granted, Convert.ToInt32(shown["TICKET_SITUATION"]));
+            }
+        }
+
+        [Fact]
+        public void AccessReportShowsAReleasedPupilAndWhetherThePupilPassed()
+        {
+            _db.AddPupil(507, "Gabriela Reis", true);
+            var waiting = _db.AddPupil(508, "Hugo Alves", true);
+            OnTurnstile("btnCard", 507);
+            OnTurnstile("btnRotate", 507);
+            // Let through by the reader: waits to pass.
+            Access(508, waiting);
+
+            using (var dlg = new TicketAccessReportDlg())
+            {
+                dlg.Show();
+                Application.DoEvents();
+                ((ToolStrip)dlg.Controls.Find("toolBar", true).Single()).Items["btGenerateReport"].PerformClick();
+                var html = WebUtility.HtmlDecode((string)typeof(DlgReportRazorBase).GetField("_reportHtml", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg));
+
+                const string cell = "</td><td class=\"commom_cell\">";
+                Assert.Contains("Gabriela Reis" + cell + "Catraca Recepcao" + cell + "Liberado" + cell + "Sim" + cell, html);
+                Assert.Contains("Hugo Alves" + cell + "Catraca Recepcao" + cell + "Liberado" + cell + "Não" + cell, html);
+            }
+        }
+
+        [Fact]
+        public void ANewPrinterIsListedInThePrintersSection()
+        {
+            // Saved as the section's insert input saves it on "Confirmar" (driven here, the input would
+            // store the path of xunit's shadow copy of the assembly, too long for PROVIDER_CLASS).
+            var printerType = typeof(AllDevicesManager).Assembly.GetTypes().Single(type => type.Name == "GenericPrinterProvider");
+            new Caldazo.Academy.Lib.DataObjects.Printer
+            {
+                ProviderName = "Impressora Balcão",
+                Status = 0,
+                ManagerMode = 0,
+                ProviderClass = System.IO.Path.GetFileName(printerType.Assembly.Location) + ";" + printerType,
+                ModelName = "Impressora Genérica",
+                Address = Dns.GetHostName()
+            }.Insert();
+
+            using (var form = new Form())
+            {
+                // Shown as the main window shows a section.
+                var section = new PrinterSectionControl { Dock = DockStyle.Fill, HasUseStarted = true };
+                form.Controls.Add(section);
+                form.Show();
+                section.RefreshTable();
+                Application.DoEvents();
+
+                var list = (ListView)section.Controls.Find("dlvTable", true).Single();
+                var shown = list.Items.Cast<ListViewItem>().Single(item => ((DataRow)item.Tag)["PROVIDER_NAME"].ToString() == "Impressora Balcão");
+                Assert.Equal("Desconnectado", shown.SubItems[3].Text);
             }
         }
 

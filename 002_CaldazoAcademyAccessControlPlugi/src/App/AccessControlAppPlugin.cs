@@ -7,6 +7,8 @@ using Caldazo.Academy.AppContainerShareLib.Plugin;
 using Caldazo.Academy.AppContainerShareLib.Security;
 using Caldazo.Academy.EquipmentIntegrationPlugin;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Sections;
+using Caldazo.Academy.Lib;
+using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
 using Caldazo.Academy.Lib.Sections;
 using Caldazo.Academy.Lib.Sections.Dialogs;
@@ -108,12 +110,18 @@ namespace Caldazo.Academy.AccessControlPlugin.App
 
         /// <summary>
         /// Starts the device layer (AllDevicesManager.Initialize sets Devices.Instance.Manager) and
-        /// the keypads, and has the program's end stop it.
+        /// the keypads, and has the program's end stop it. The device layer decides at this start
+        /// which devices the station drives: this program is its Admin (the station's turnstiles,
+        /// readers, printers and keypads of manager mode 0, and the remote-control server unless the
+        /// remote server service, the Daemon, is used). Elsewhere it stays the Desktop program.
         /// </summary>
         public void StartBackgroundProcesses()
         {
+            var applicationType = SingletonPattern<AllThingsManager>.Instance.ApplicationType;
+            SingletonPattern<AllThingsManager>.Instance.ApplicationType = EnumApplicationType.Admin;
             AllDevicesManager.Instance.Initialize();
             AllDevicesManager.Instance.InitializeKeyboards();
+            SingletonPattern<AllThingsManager>.Instance.ApplicationType = applicationType;
             SingletonPattern<IntelliDispose>.Instance.Register(this);
         }
 

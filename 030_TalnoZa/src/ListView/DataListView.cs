@@ -184,10 +184,18 @@ namespace TalnoZa.ListView
         }
 
         /// <summary>
-        /// Puts a row in the list at index (at the end when index is past it).
+        /// Puts a row in the list at index (at the end when index is past it). A row whose ID is
+        /// already listed replaces that item's row instead (an access ticket updated after it was listed).
         /// </summary>
         public void InsertRow(DataRow row, int index)
         {
+            ListViewItem listed = row.Table != null && row.Table.Columns.Contains("ID") && !(row["ID"] is DBNull)
+                ? ItemOf(Convert.ToInt64(row["ID"])) : null;
+            if (listed != null)
+            {
+                FillItem(listed, row);
+                return;
+            }
             index = Math.Max(0, Math.Min(index, Items.Count));
             Items.Insert(index, CreateItem(row));
         }
@@ -209,14 +217,19 @@ namespace TalnoZa.ListView
         /// </summary>
         public void UpdateRow(long id, DataRow newRow)
         {
-            ListViewItem item = Items.Cast<ListViewItem>().FirstOrDefault(it =>
+            ListViewItem item = ItemOf(id);
+            if (item != null)
+                UpdateRow((DataRow)item.Tag, newRow);
+        }
+
+        private ListViewItem ItemOf(long id)
+        {
+            return Items.Cast<ListViewItem>().FirstOrDefault(it =>
                 {
                     var row = it.Tag as DataRow;
                     return row != null && row.Table != null && row.Table.Columns.Contains("ID") &&
                            !(row["ID"] is DBNull) && Convert.ToInt64(row["ID"]) == id;
                 });
-            if (item != null)
-                UpdateRow((DataRow)item.Tag, newRow);
         }
 
         private static void CopyValues(DataRow from, DataRow to)
