@@ -629,7 +629,13 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
             if (_notificationHandlerForm != null)
                 _notificationHandlerForm.Terminate();
 
+            // Mono's X11 driver crashes now and then (in XFilterEvent) with the handler's message loop on
+            // a second thread: there the handler is shown on the thread that starts the devices, and its
+            // notifications run on that thread's loop.
             if (SingletonPattern<AllThingsManager>.Instance.ApplicationType == EnumApplicationType.Admin)
+                if (TalnoZa.Asynchronous.AsynchronousAction.WithoutWindow)
+                    (_notificationHandlerForm = new NotificationMessageHander()).Show();
+                else
                 new Thread(StartNotificationHandler).Start();
         }
 

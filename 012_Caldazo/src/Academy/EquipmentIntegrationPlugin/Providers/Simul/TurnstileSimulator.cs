@@ -43,6 +43,13 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Simul
             _form = new TurnstileSimul {provider = this};
             _isRunning = true;
             Stopped = false;
+            // Mono's X11 driver crashes now and then (in XFilterEvent) with a second thread pumping
+            // windows: there the window is shown on the thread that starts the turnstile.
+            if (TalnoZa.Asynchronous.AsynchronousAction.WithoutWindow)
+            {
+                _form.Show();
+                return;
+            }
             // Background loop that pumps messages and re-shows the form every 100 ms until Stop
             // clears _isRunning.
             var thread = new System.Threading.Thread(() =>
@@ -63,6 +70,8 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Simul
         {
             _isRunning = false;
             Stopped = true;
+            if (TalnoZa.Asynchronous.AsynchronousAction.WithoutWindow)
+                _form.Close();
         }
 
         public override string ProviderData
