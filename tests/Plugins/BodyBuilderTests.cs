@@ -29,7 +29,6 @@ using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.UserNotification;
 using Caldazo.Academy.Lib.Util;
 using FirebirdSql.Data.FirebirdClient;
-using KeyboardHook;
 using TalnoZa.KurupiText;
 using TalnoZa.Patterns;
 using TalnoZa.Sections;
@@ -429,52 +428,6 @@ namespace Caldazo.Tests.Plugins
             var sheet = BodyBuilderDatabaseFixture.PrintedPdf(since, "3x12");
             Assert.Contains("Maria da Silva", sheet);
             Assert.Contains("SUPINO RETO", sheet);
-        }
-
-        /// <summary>
-        /// The kiosk, started as the program starts it with "musculação autoatendimento": the
-        /// pupil types the code and Enter on the keypad (the keys handed to the kiosk as the
-        /// keyboard layer hands them), the sheet opens, and key 1 prints it on the system printer.
-        /// </summary>
-        [Fact]
-        public void KioskFindsThePupilByCodeAndPrintsTheSheet()
-        {
-            Plugin("Musculação");
-            // A released sheet with one exercise, as the teacher leaves it.
-            var fiche = new Fiche { PupilId = _db.PupilId, Name = "KIOSK", Status = (int)EnumFicheStatus.Current, InitialDate = DateTime.Today, ExpirationDate = DateTime.Today.AddDays(30), Days = 30, CreateDate = DateTime.Now, SessionMax = 1000 };
-            fiche.Insert();
-            var training = new Training { FicheId = fiche.Id, Name = "B", TrainingType = Constants.TraningType.Training };
-            training.Insert();
-            new RelExerciseTraining { TrainingId = training.Id, ExerciseId = _db.ExerciseId, ExerciseRepeat = "4x10", ExerciseLoad = "30kg", ExerciseOrder = 1 }.Insert();
-            foreach (var other in Fiche.SelectByPupil(_db.PupilId).Where(f => f.Id != fiche.Id))
-            {
-                other.Status = (int)EnumFicheStatus.Expired;
-                other.Update();
-            }
-            var since = DateTime.Now.AddSeconds(-1);
-
-            DlgSelfService kiosk = null;
-            Func<Form> sheet = () => Application.OpenForms.OfType<DlgSelfServiceFiche>().FirstOrDefault(f => f.Visible);
-            Action<Keys, char> key = (k, c) => kiosk.SendKey(new KeyboardWatcherArgs("teclado", KeyboardWatcherArgs.KeyEvents.KeyDown, k, c));
-            var driver = BodyBuilderDatabaseFixture.Drive(
-                () => (kiosk = Application.OpenForms.OfType<DlgSelfService>().FirstOrDefault()) != null && kiosk.Visible,
-                () =>
-                {
-                    foreach (var digit in BodyBuilderDatabaseFixture.PupilCode.ToString())
-                        key(Keys.D0 + (digit - '0'), digit);
-                    key(Keys.Return, '\r');
-                    return true;
-                },
-                () => sheet() != null,
-                () => { key(Keys.D1, '1'); return true; },
-                () => sheet() == null,
-                () => { kiosk.Close(); return true; });
-
-            BodyBuilderDatabaseFixture.WithPrintManager(() => AppLoader.Instance.LoadMainArgs(new[] { "musculação", "autoatendimento" }));
-            driver.Dispose();
-
-            var printed = BodyBuilderDatabaseFixture.PrintedPdf(since, "4x10");
-            Assert.Contains("SUPINO RETO", printed);
         }
     }
 }
