@@ -238,12 +238,7 @@ namespace Caldazo.Tests.DeviceLayer
                 FingerOnReader(503);
                 var ticketId = Convert.ToInt64(WaitForTicket(personId)["ID"]);
 
-                var watch = Stopwatch.StartNew();
-                while (!list.Items.Cast<ListViewItem>().Any(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == ticketId) && watch.Elapsed < TimeSpan.FromSeconds(20))
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
-                }
+                WaitFor(() => list.Items.Cast<ListViewItem>().Any(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == ticketId));
                 var shown = list.Items.Cast<ListViewItem>().Single(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == ticketId);
                 Assert.Equal("Carla Souza", ((DataRow)shown.Tag)["PUPIL_NAME"]);
                 Assert.Equal(0, list.Items.IndexOf(shown));
@@ -394,7 +389,7 @@ namespace Caldazo.Tests.DeviceLayer
         [Fact]
         public void CodesTypedIntoTheKioskReachItThroughTheKeypad()
         {
-            var personId = _db.AddPupil(506, "Fabiana Reis", true);
+            var personId = _db.AddPupil(509, "Fabiana Reis", true);
             var pupilId = Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT ID FROM PUPIL WHERE PERSON_ID = ?", personId));
             var fiche = new Fiche { PupilId = pupilId, Name = "KIOSK", Status = (int)EnumFicheStatus.Current, InitialDate = DateTime.Today, ExpirationDate = DateTime.Today.AddDays(30), Days = 30, CreateDate = DateTime.Now, SessionMax = 1000 };
             fiche.Insert();
@@ -416,7 +411,7 @@ namespace Caldazo.Tests.DeviceLayer
                 () => (kiosk = Application.OpenForms.OfType<DlgSelfService>().FirstOrDefault()) != null && kiosk.Visible,
                 () => { type("9 9 9 Return"); return true; },
                 () => message().EndsWith("Aluno inexistente !!!"),
-                () => { type("5 0 6 Return"); return true; },
+                () => { type("5 0 9 Return"); return true; },
                 () => sheet() != null,
                 () => { type("1"); return true; },
                 () => sheet() == null,

@@ -189,8 +189,8 @@ namespace TalnoZa.ListView
         /// </summary>
         public void InsertRow(DataRow row, int index)
         {
-            ListViewItem listed = row.Table != null && row.Table.Columns.Contains("ID") && !(row["ID"] is DBNull)
-                ? ItemOf(Convert.ToInt64(row["ID"])) : null;
+            var id = IdOf(row);
+            ListViewItem listed = id == null ? null : ItemOf(id.Value);
             if (listed != null)
             {
                 FillItem(listed, row);
@@ -224,12 +224,15 @@ namespace TalnoZa.ListView
 
         private ListViewItem ItemOf(long id)
         {
-            return Items.Cast<ListViewItem>().FirstOrDefault(it =>
-                {
-                    var row = it.Tag as DataRow;
-                    return row != null && row.Table != null && row.Table.Columns.Contains("ID") &&
-                           !(row["ID"] is DBNull) && Convert.ToInt64(row["ID"]) == id;
-                });
+            return Items.Cast<ListViewItem>().FirstOrDefault(it => IdOf(it.Tag as DataRow) == id);
+        }
+
+        /// <summary>The row's ID, or null when it has none.</summary>
+        private static long? IdOf(DataRow row)
+        {
+            if (row == null || row.Table == null || !row.Table.Columns.Contains("ID") || row["ID"] is DBNull)
+                return null;
+            return Convert.ToInt64(row["ID"]);
         }
 
         private static void CopyValues(DataRow from, DataRow to)
