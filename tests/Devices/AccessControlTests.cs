@@ -47,6 +47,9 @@ namespace Caldazo.Tests.DeviceLayer
         public long TurnstileId { get; }
         public long ReaderId { get; }
         public long ProductId { get; }
+        public long PrinterId { get; }
+        /// <summary>The generic printer's port: a file here, as a device file or a shared printer is.</summary>
+        public string PrinterPort { get; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "impressora-" + Guid.NewGuid().ToString("N") + ".txt");
         /// <summary>The ambient transaction the thread that loaded the plugins was left with.</summary>
         public System.Transactions.Transaction AmbientTransactionAfterStart { get; }
 
@@ -88,6 +91,9 @@ namespace Caldazo.Tests.DeviceLayer
             Insert("KEYBOARD", "PROVIDER_NAME, ADDRESS, PROVIDER_CLASS, MODEL_NAME, STATUS, MANAGER_MODE, PROVIDER_DATA",
                    "Teclado Recepcao", "127.0.0.1", equipmentPath + ";Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Keyboard.KeyboardProvider",
                    "Teclado Numérico Padrão", 1, 0, "Teclado do computador");
+            PrinterId = Insert("PRINTER", "PROVIDER_NAME, ADDRESS, PROVIDER_CLASS, MODEL_NAME, STATUS, MANAGER_MODE, PROVIDER_DATA",
+                               "Impressora Recepcao", "127.0.0.1", equipmentPath + ";Caldazo.Academy.EquipmentIntegrationPlugin.Providers.GenericPrinter.GenericPrinterProvider",
+                               "Impressora Genérica", 1, 0, PrinterPort + ";40;false;0;false");
 
             // A plan whose product is released at any time (no category schedule).
             var activityId = Insert("ACTIVITY", "NAME, PHYSICAL_ASSESSMENT_MANDATORY", "Musculação", 0);
@@ -341,6 +347,21 @@ namespace Caldazo.Tests.DeviceLayer
                 var shown = list.Items.Cast<ListViewItem>().Single(item => ((DataRow)item.Tag)["PROVIDER_NAME"].ToString() == "Impressora Balcão");
                 Assert.Equal("Desconnectado", shown.SubItems[3].Text);
             }
+        }
+
+        /// <summary>
+        /// A text the print manager gets for the station's "Impressora Genérica" goes through the equipment layer to
+        /// that printer, which the module's start started, and out of its port.
+        /// </summary>
+        [Fact]
+        public void ATextPrintedOnTheGenericPrinterLeavesThroughItsPort()
+        {
+            Caldazo.Tests.Plugins.BodyBuilderDatabaseFixture.WithPrintManager(() =>
+            {
+                SingletonPattern<Caldazo.Academy.Lib.Print.PrintManager>.Instance.Print("RECIBO DE TESTE", "Recibo", "ProviderId:" + _db.PrinterId);
+                WaitFor(() => System.IO.File.Exists(_db.PrinterPort));
+            });
+            Assert.Contains("RECIBO DE TESTE", System.IO.File.ReadAllText(_db.PrinterPort));
         }
 
         [Fact]

@@ -114,9 +114,7 @@ namespace Caldazo.Tests.Plugins
 
         /// <summary>
         /// Runs the action with the print manager started as FrmMain starts it, and stops it after.
-        /// Its window runs a second message loop on the X display; under Mono that loop can take the
-        /// X event a text box waits for while its window is created on the test's thread, so it
-        /// runs only while a test prints.
+        /// Under Mono its hidden window is made on the test's thread, whose loop runs the jobs.
         /// </summary>
         public static void WithPrintManager(Action action)
         {
@@ -359,8 +357,8 @@ namespace Caldazo.Tests.Plugins
 
         /// <summary>
         /// A workout sheet is made for the pupil (FicheInputControl), an exercise is added to its
-        /// training A (TrainingInputControl, as DlgFiche hosts it), the sheet is cloned for the
-        /// pupil (CloneFicheInputControl, from the pupil's sheets) and the clone is printed.
+        /// training A (TrainingInputControl, as DlgFiche hosts it), the sheet is cloned with the
+        /// pupil section's "Clonar" and the clone is printed.
         /// </summary>
         [Fact]
         public void WorkoutSheetIsBuiltClonedAndPrinted()
@@ -402,22 +400,59 @@ namespace Caldazo.Tests.Plugins
             Assert.Equal(_db.ExerciseId, rel.ExerciseId);
             Assert.Equal("3x12", rel.ExerciseRepeat);
 
+            // Alunos › the pupil › Fichas de Treinamento › "Clonar": the sheet to copy is chosen in the dialog,
+            // and the new sheet's window opens with the copied exercise.
             long cloneId;
-            using (var form = new Form())
+            var bodyBuilder = Plugin("Musculação");
+            bodyBuilder.SectionManager = new HostSections();
+            var section = bodyBuilder.SectionList.OfType<Caldazo.Academy.BodyBuilderPlugin.Sections.PupilSectionControl>().Single();
+            using (var form = new Form { Width = 1000, Height = 700 })
             {
-                var clone = new CloneFicheInputControl(_db.PupilId) { PupilId = _db.PupilId, InputRole = InputControl.InputRoles.Insert, Dock = DockStyle.Fill };
-                form.Controls.Add(clone);
+                section.Dock = DockStyle.Fill;
+                form.Controls.Add(section);
                 form.Show();
-                var fromPupil = BodyBuilderDatabaseFixture.Find<FicheFromPupilUserControl>(clone);
-                ((TalnoZa.KurupiText.Data.TextBox.QueryKurupiTextBox)fromPupil.HtbPupil).SetSelectedItem("Maria da Silva", _db.PupilId);
+                // As FrmMain opens a section.
+                section.HasUseStarted = true;
+                section.RefreshTable();
+                var table = BodyBuilderDatabaseFixture.Find<TalnoZa.ListView.DataListView>(section, "dlvTable");
+                BodyBuilderDatabaseFixture.WaitFor(() => table.Items.Count > 0);
+                table.Items.Cast<ListViewItem>().Single(item => Convert.ToInt64(((DataRow)item.Tag)["CODE"]) == BodyBuilderDatabaseFixture.PupilCode).Selected = true;
                 Application.DoEvents();
-                fromPupil.HtbFiche.SelectedItem = fromPupil.HtbFiche.Items.Cast<KurupiTextItem>().Single(item => item.Text.EndsWith("HIPERTROFIA"));
-                clone.ConfirmButton.PerformClick();
-                Application.DoEvents();
+
+                Func<FicheFromPupilUserControl> fromPupil = () => BodyBuilderDatabaseFixture.Find<FicheFromPupilUserControl>(
+                    Application.OpenForms.OfType<Caldazo.Academy.Lib.Sections.Dialogs.DlgFastInputControlContainer>().Single());
+                using (BodyBuilderDatabaseFixture.Drive(
+                    () =>
+                    {
+                        ((TalnoZa.KurupiText.Data.TextBox.QueryKurupiTextBox)fromPupil().HtbPupil).SetSelectedItem("Maria da Silva", _db.PupilId);
+                        return true;
+                    },
+                    () =>
+                    {
+                        var sheet = fromPupil().HtbFiche.Items.Cast<KurupiTextItem>().FirstOrDefault(item => item.Text.EndsWith("HIPERTROFIA"));
+                        if (sheet == null)
+                            return false;
+                        fromPupil().HtbFiche.SelectedItem = sheet;
+                        Application.OpenForms.OfType<Caldazo.Academy.Lib.Sections.Dialogs.DlgFastInputControlContainer>().Single().InnerControl.ConfirmButton.PerformClick();
+                        return true;
+                    }))
+                {
+                    var fiches = BodyBuilderDatabaseFixture.Find<Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections.FicheSubTableControl>(section);
+                    BodyBuilderDatabaseFixture.Find<ToolStrip>(fiches).Items.Cast<ToolStripItem>().Single(item => item.Text == "Clonar").PerformClick();
+                }
 
                 cloneId = Fiche.SelectByPupil(_db.PupilId).Max(f => f.Id);
                 Assert.NotEqual(ficheId, cloneId);
+                using (var newSheet = Application.OpenForms.OfType<DlgFiche>().Single())
+                {
+                    var exercises = BodyBuilderDatabaseFixture.Find<TalnoZa.ListView.DataListView>(newSheet, "dlvTable");
+                    BodyBuilderDatabaseFixture.WaitFor(() => exercises.Items.Count > 0);
+                    Assert.Equal("SUPINO RETO", ((DataRow)exercises.Items.Cast<ListViewItem>().Single().Tag)["EXERCISE_NAME"]);
+                }
+                BodyBuilderDatabaseFixture.WaitFor(() => ((ICollection)typeof(TalnoZa.MotionHiddenContainer)
+                    .GetField("mhcTimerActivatedList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count == 0);
             }
+            bodyBuilder.DisposeSections();
             var clonedTraining = Training.GetFromFiche(cloneId).Single();
             Assert.Equal("A", clonedTraining.Name);
             Assert.Equal(_db.ExerciseId, RelExerciseTraining.GetFromTraining(clonedTraining.Id).Single().ExerciseId);

@@ -396,10 +396,11 @@ namespace Caldazo.Tests.Plugins
             return input;
         }
 
+        /// <summary>The message the panel shows; null while it is hidden.</summary>
         private static string InputMessage(InputControl input)
         {
             var message = Find<Control>(input, "msgCtrl");
-            return (string)message.GetType().GetProperty("Message").GetValue(message);
+            return message.Visible ? (string)message.GetType().GetProperty("Message").GetValue(message) : null;
         }
 
         private static int PupilsWithCode(long code)
@@ -855,14 +856,58 @@ namespace Caldazo.Tests.Plugins
             Assert.Equal(0m, new Cashier(cashierId).Amount);
         }
 
-        /// <summary>Two visitors entered one after the other in the same insert panel are two people.</summary>
+        /// <summary>
+        /// "Cadastrar" in Pessoas: a person without a name is refused with the panel's message; with a name the
+        /// person is saved, and the panel says so when opened again.
+        /// </summary>
+        [Fact]
+        public void APersonIsEnteredInPessoas()
+        {
+            using (var host = new SectionHost<IndividualPersonSectionControl>())
+            {
+                var insert = Find<TalnoZa.MotionHiddenContainer>(host.Section, "mhcInsert");
+                insert.Expanded = true;
+                var input = All(host.Section).OfType<IndividualPersonDataInputControl>().Single(control => control.InputRole == InputControl.InputRoles.Insert);
+                WaitFor(() => input.ConfirmButton.CanSelect);
+                var info = Find<PersonInfoUserControl>(input);
+                info.Code = 831;
+                input.ConfirmButton.PerformClick();
+                Application.DoEvents();
+                Assert.Equal("É necessário preencher o campo Nome.", InputMessage(input));
+
+                info.PersonName = "Ana Pessoa";
+                input.ConfirmButton.PerformClick();
+                insert.Expanded = true;
+                WaitFor(() => InputMessage(input) != null);
+                Assert.Equal("'Ana Pessoa' cadastrado com sucesso!", InputMessage(input));
+            }
+            Assert.Equal("Ana Pessoa", DataObjectRow.ExecuteScalar("SELECT NAME FROM PERSON WHERE CODE = ?", 831));
+        }
+
+        /// <summary>
+        /// A visitor without a name is refused with the panel's message; two visitors entered one after the
+        /// other in the same insert panel are two people, and the panel says the last one was saved.
+        /// </summary>
         [Fact]
         public void TwoVisitorsEnteredOneAfterTheOtherAreTwoPeople()
         {
             using (var host = new SectionHost<VisitorSectionControl>())
             {
+                Find<TalnoZa.MotionHiddenContainer>(host.Section, "mhcInsert").Expanded = true;
+                var input = All(host.Section).OfType<VisitorDataInputControl>().Single(control => control.InputRole == InputControl.InputRoles.Insert);
+                WaitFor(() => input.ConfirmButton.CanSelect);
+                Find<VisitorInfoUserControl>(input).Code = 810;
+                input.ConfirmButton.PerformClick();
+                Application.DoEvents();
+                Assert.Equal("É necessário preencher o campo Nome.", InputMessage(input));
+
                 InsertVisitor(host.Section, 811, "Lucia Visitante", Constants.VisitorType.Visitor);
                 InsertVisitor(host.Section, 812, "Marcos Visitante", Constants.VisitorType.Visitor);
+
+                // The edit panel takes the place of "Cadastrar", which says the last one was saved when opened again.
+                Find<TalnoZa.MotionHiddenContainer>(host.Section, "mhcInsert").Expanded = true;
+                WaitFor(() => InputMessage(input) != null);
+                Assert.Equal("Visitante 'Marcos Visitante' cadastrado com sucesso!", InputMessage(input));
             }
             Assert.Equal(new[] { "Lucia Visitante", "Marcos Visitante" }, VisitorNames(811, 812));
         }

@@ -21,9 +21,17 @@ namespace Caldazo.Academy.Lib.Print
         [STAThread]
         private void StartEventHandle()
         {
+            _printManagerEventHandle = new PrintManagerEventHandle();
+            // Mono's X11 driver crashes now and then (in XFilterEvent) with a second thread pumping
+            // windows: there the hidden window is made on the thread that starts the manager, and
+            // that thread's loop runs the jobs.
+            if (TalnoZa.Asynchronous.AsynchronousAction.WithoutWindow)
+            {
+                var handle = _printManagerEventHandle.Handle;
+                return;
+            }
             // The handler form runs its own message loop on a new thread, and print calls are
             // forwarded to it.
-            _printManagerEventHandle = new PrintManagerEventHandle();
             new Thread(() =>
                 System.Windows.Forms.Application.Run(_printManagerEventHandle)).Start();
         }

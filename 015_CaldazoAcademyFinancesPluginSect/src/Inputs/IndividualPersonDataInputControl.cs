@@ -53,6 +53,9 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             InitializeComponent();
 
             _personInfoUserControl = new PersonInfoUserControl();
+            // Starts on the avatar, as the other panels' info controls do: an insert saves the
+            // shown picture, and an empty box has none to save.
+            _personInfoUserControl.Picture = null;
             _personAddressInfoUserControl = new PersonAddressInfoUserControl();
             _personContactInfoUserControl = new PersonContactInfoUserControl();
  
@@ -251,8 +254,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         public override void Refresh()
         {
             base.Refresh();
-            // Reloads the person from the database by the id in InputDataRow.
-            LoadFields();
+            // Reloads the person from the database by the id in InputDataRow. Mono's
+            // Control.OnEnabledChanged calls Refresh also on the insert panel, where there is none.
+            if (InputDataRow != null)
+                LoadFields();
         }
 
         protected override void LoadFields()

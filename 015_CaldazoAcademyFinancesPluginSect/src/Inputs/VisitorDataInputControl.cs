@@ -303,7 +303,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         public override void Refresh()
         {
             base.Refresh();
-            LoadFields();
+            // Mono's Control.OnEnabledChanged calls Refresh, also on the insert panel (Confirm
+            // disables the control), where reloading would only hide the message just shown.
+            if (InputDataRow != null)
+                LoadFields();
         }
 
         /// <summary>

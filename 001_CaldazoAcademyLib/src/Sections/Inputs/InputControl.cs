@@ -315,8 +315,9 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                 _sectionOwner.AddNewRow(row);
             }
             // The saved row now belongs to the section: an insert panel starts a new record, so
-            // nothing (a Refresh, Cancelar) reloads the saved one into it.
-            if (mudtInputRole == InputRoles.Insert)
+            // nothing (a Refresh, Cancelar) reloads the saved one into it. A dialog's caller
+            // still reads it.
+            if (mudtInputRole == InputRoles.Insert && _sectionOwner is TableSectionControl)
             {
                 mobjDataRow = null;
             }

@@ -39,6 +39,15 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.GenericPrinter
         [STAThread]
         public override void Start()
         {
+            // Mono's X11 driver crashes now and then (in XFilterEvent) with a second thread pumping
+            // windows: there the handler's hidden window is made on the thread that starts the
+            // printer, whose message loop runs the jobs.
+            if (TalnoZa.Asynchronous.AsynchronousAction.WithoutWindow)
+            {
+                var handle = (this._providerFormHandler = new ProviderFormHandler(this)).Handle;
+                Situation = Lib.Util.Constants.ProviderSituation.Connected;
+                return;
+            }
             // The handler form runs its own message loop on a dedicated thread. Print relies on
             // the handler created there, so it only works after Start.
             this._stateMachineThread = new Thread(StateMachine)
