@@ -325,9 +325,11 @@ namespace Caldazo.Tests.Plugins
             assessment.DisposeSections();
         }
 
-        /// <summary>"Cadastrar..." in Musculação's Alunos without a name: the save is refused and the panel says why.</summary>
-        [Fact]
-        public void ThePupilPanelShowsWhyAPupilWithoutANameIsRefused()
+        /// <summary>
+        /// Runs the action on Musculação's Alunos section, shown as FrmMain shows a section (docked in its area,
+        /// in use, its table loaded); the panels' motion (one timer shared by every section) ends before the form goes.
+        /// </summary>
+        private static void WithPupilSection(Action<Caldazo.Academy.BodyBuilderPlugin.Sections.PupilSectionControl> action)
         {
             var bodyBuilder = Plugin("Musculação");
             bodyBuilder.SectionManager = new HostSections();
@@ -337,6 +339,21 @@ namespace Caldazo.Tests.Plugins
                 section.Dock = DockStyle.Fill;
                 form.Controls.Add(section);
                 form.Show();
+                section.HasUseStarted = true;
+                section.RefreshTable();
+                action(section);
+                var moving = (ICollection)typeof(TalnoZa.MotionHiddenContainer).GetField("mhcTimerActivatedList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                BodyBuilderDatabaseFixture.WaitFor(() => moving.Count == 0);
+            }
+            bodyBuilder.DisposeSections();
+        }
+
+        /// <summary>"Cadastrar..." in Musculação's Alunos without a name: the save is refused and the panel says why.</summary>
+        [Fact]
+        public void ThePupilPanelShowsWhyAPupilWithoutANameIsRefused()
+        {
+            WithPupilSection(section =>
+            {
                 BodyBuilderDatabaseFixture.Find<TalnoZa.MotionHiddenContainer>(section, "mhcInsert").Expanded = true;
                 var input = BodyBuilderDatabaseFixture.All(section).OfType<PupilDataInputControl>().Single(control => control.InputRole == InputControl.InputRoles.Insert);
                 BodyBuilderDatabaseFixture.WaitFor(() => input.ConfirmButton.CanSelect);
@@ -347,11 +364,7 @@ namespace Caldazo.Tests.Plugins
                 var message = BodyBuilderDatabaseFixture.Find<Control>(input, "msgCtrl");
                 Assert.True(message.Visible);
                 Assert.Equal("É necessário preencher o campo Nome.", message.GetType().GetProperty("Message").GetValue(message));
-                // The panels' motion (one timer shared by every section) ends before the form goes.
-                var moving = (ICollection)typeof(TalnoZa.MotionHiddenContainer).GetField("mhcTimerActivatedList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                BodyBuilderDatabaseFixture.WaitFor(() => moving.Count == 0);
-            }
-            bodyBuilder.DisposeSections();
+            });
             Assert.Equal(0, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM PERSON WHERE CODE = ?", 4400)));
         }
 
@@ -402,25 +415,16 @@ namespace Caldazo.Tests.Plugins
 
             // Alunos › the pupil › Fichas de Treinamento › "Clonar": the sheet to copy is chosen in the dialog,
             // and the new sheet's window opens with the copied exercise.
-            long cloneId;
-            var bodyBuilder = Plugin("Musculação");
-            bodyBuilder.SectionManager = new HostSections();
-            var section = bodyBuilder.SectionList.OfType<Caldazo.Academy.BodyBuilderPlugin.Sections.PupilSectionControl>().Single();
-            using (var form = new Form { Width = 1000, Height = 700 })
+            WithPupilSection(section =>
             {
-                section.Dock = DockStyle.Fill;
-                form.Controls.Add(section);
-                form.Show();
-                // As FrmMain opens a section.
-                section.HasUseStarted = true;
-                section.RefreshTable();
                 var table = BodyBuilderDatabaseFixture.Find<TalnoZa.ListView.DataListView>(section, "dlvTable");
                 BodyBuilderDatabaseFixture.WaitFor(() => table.Items.Count > 0);
                 table.Items.Cast<ListViewItem>().Single(item => Convert.ToInt64(((DataRow)item.Tag)["CODE"]) == BodyBuilderDatabaseFixture.PupilCode).Selected = true;
                 Application.DoEvents();
 
-                Func<FicheFromPupilUserControl> fromPupil = () => BodyBuilderDatabaseFixture.Find<FicheFromPupilUserControl>(
-                    Application.OpenForms.OfType<Caldazo.Academy.Lib.Sections.Dialogs.DlgFastInputControlContainer>().Single());
+                Func<Caldazo.Academy.Lib.Sections.Dialogs.DlgFastInputControlContainer> dialog =
+                    () => Application.OpenForms.OfType<Caldazo.Academy.Lib.Sections.Dialogs.DlgFastInputControlContainer>().Single();
+                Func<FicheFromPupilUserControl> fromPupil = () => BodyBuilderDatabaseFixture.Find<FicheFromPupilUserControl>(dialog());
                 using (BodyBuilderDatabaseFixture.Drive(
                     () =>
                     {
@@ -433,7 +437,7 @@ namespace Caldazo.Tests.Plugins
                         if (sheet == null)
                             return false;
                         fromPupil().HtbFiche.SelectedItem = sheet;
-                        Application.OpenForms.OfType<Caldazo.Academy.Lib.Sections.Dialogs.DlgFastInputControlContainer>().Single().InnerControl.ConfirmButton.PerformClick();
+                        dialog().InnerControl.ConfirmButton.PerformClick();
                         return true;
                     }))
                 {
@@ -441,18 +445,15 @@ namespace Caldazo.Tests.Plugins
                     BodyBuilderDatabaseFixture.Find<ToolStrip>(fiches).Items.Cast<ToolStripItem>().Single(item => item.Text == "Clonar").PerformClick();
                 }
 
-                cloneId = Fiche.SelectByPupil(_db.PupilId).Max(f => f.Id);
-                Assert.NotEqual(ficheId, cloneId);
                 using (var newSheet = Application.OpenForms.OfType<DlgFiche>().Single())
                 {
                     var exercises = BodyBuilderDatabaseFixture.Find<TalnoZa.ListView.DataListView>(newSheet, "dlvTable");
                     BodyBuilderDatabaseFixture.WaitFor(() => exercises.Items.Count > 0);
                     Assert.Equal("SUPINO RETO", ((DataRow)exercises.Items.Cast<ListViewItem>().Single().Tag)["EXERCISE_NAME"]);
                 }
-                BodyBuilderDatabaseFixture.WaitFor(() => ((ICollection)typeof(TalnoZa.MotionHiddenContainer)
-                    .GetField("mhcTimerActivatedList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count == 0);
-            }
-            bodyBuilder.DisposeSections();
+            });
+            var cloneId = Fiche.SelectByPupil(_db.PupilId).Max(f => f.Id);
+            Assert.NotEqual(ficheId, cloneId);
             var clonedTraining = Training.GetFromFiche(cloneId).Single();
             Assert.Equal("A", clonedTraining.Name);
             Assert.Equal(_db.ExerciseId, RelExerciseTraining.GetFromTraining(clonedTraining.Id).Single().ExerciseId);

@@ -380,12 +380,19 @@ namespace Caldazo.Tests.Plugins
             return menu.Items.Cast<ToolStripItem>().Single(item => item.Text == text);
         }
 
+        /// <summary>Opens the section's insert panel ("Cadastrar...") and gives its input once it can be used.</summary>
+        private static T OpenInsert<T>(Control section) where T : InputControl
+        {
+            Find<TalnoZa.MotionHiddenContainer>(section, "mhcInsert").Expanded = true;
+            var input = All(section).OfType<T>().Single(control => control.InputRole == InputControl.InputRoles.Insert);
+            WaitFor(() => input.ConfirmButton.CanSelect);
+            return input;
+        }
+
         /// <summary>Types a pupil in the section's insert input ("Inserir") and confirms it.</summary>
         private static PupilDataInputControl InsertThroughTheSection(PupilSectionControl section, long code, string name, DateTime birthDate)
         {
-            Find<TalnoZa.MotionHiddenContainer>(section, "mhcInsert").Expanded = true;
-            var input = All(section).OfType<PupilDataInputControl>().Single(control => control.InputRole == InputControl.InputRoles.Insert);
-            WaitFor(() => input.ConfirmButton.CanSelect);
+            var input = OpenInsert<PupilDataInputControl>(section);
             var info = Find<PupilInfoUserControl>(input);
             info.Code = code;
             info.PersonName = name;
@@ -448,9 +455,7 @@ namespace Caldazo.Tests.Plugins
         /// <summary>"Cadastrar..." in Visitantes e Acompanhantes: a visitor typed in and confirmed.</summary>
         private static void InsertVisitor(VisitorSectionControl section, long code, string name, int visitorType)
         {
-            Find<TalnoZa.MotionHiddenContainer>(section, "mhcInsert").Expanded = true;
-            var input = All(section).OfType<VisitorDataInputControl>().Single(control => control.InputRole == InputControl.InputRoles.Insert);
-            WaitFor(() => input.ConfirmButton.CanSelect);
+            var input = OpenInsert<VisitorDataInputControl>(section);
             var info = Find<VisitorInfoUserControl>(input);
             info.Code = code;
             info.PersonName = name;
@@ -865,10 +870,7 @@ namespace Caldazo.Tests.Plugins
         {
             using (var host = new SectionHost<IndividualPersonSectionControl>())
             {
-                var insert = Find<TalnoZa.MotionHiddenContainer>(host.Section, "mhcInsert");
-                insert.Expanded = true;
-                var input = All(host.Section).OfType<IndividualPersonDataInputControl>().Single(control => control.InputRole == InputControl.InputRoles.Insert);
-                WaitFor(() => input.ConfirmButton.CanSelect);
+                var input = OpenInsert<IndividualPersonDataInputControl>(host.Section);
                 var info = Find<PersonInfoUserControl>(input);
                 info.Code = 831;
                 input.ConfirmButton.PerformClick();
@@ -877,7 +879,7 @@ namespace Caldazo.Tests.Plugins
 
                 info.PersonName = "Ana Pessoa";
                 input.ConfirmButton.PerformClick();
-                insert.Expanded = true;
+                OpenInsert<IndividualPersonDataInputControl>(host.Section);
                 WaitFor(() => InputMessage(input) != null);
                 Assert.Equal("'Ana Pessoa' cadastrado com sucesso!", InputMessage(input));
             }
@@ -893,9 +895,7 @@ namespace Caldazo.Tests.Plugins
         {
             using (var host = new SectionHost<VisitorSectionControl>())
             {
-                Find<TalnoZa.MotionHiddenContainer>(host.Section, "mhcInsert").Expanded = true;
-                var input = All(host.Section).OfType<VisitorDataInputControl>().Single(control => control.InputRole == InputControl.InputRoles.Insert);
-                WaitFor(() => input.ConfirmButton.CanSelect);
+                var input = OpenInsert<VisitorDataInputControl>(host.Section);
                 Find<VisitorInfoUserControl>(input).Code = 810;
                 input.ConfirmButton.PerformClick();
                 Application.DoEvents();
@@ -905,7 +905,7 @@ namespace Caldazo.Tests.Plugins
                 InsertVisitor(host.Section, 812, "Marcos Visitante", Constants.VisitorType.Visitor);
 
                 // The edit panel takes the place of "Cadastrar", which says the last one was saved when opened again.
-                Find<TalnoZa.MotionHiddenContainer>(host.Section, "mhcInsert").Expanded = true;
+                OpenInsert<VisitorDataInputControl>(host.Section);
                 WaitFor(() => InputMessage(input) != null);
                 Assert.Equal("Visitante 'Marcos Visitante' cadastrado com sucesso!", InputMessage(input));
             }
