@@ -244,7 +244,7 @@ namespace Caldazo.Academy.Lib.AccessProfilePermissions
         // Clear permissions history
         private void ClearOldPermissionsHistory()
         {
-            PermissionHistory.ClearOlds(DateTime.Now.AddMonths(3));
+            PermissionHistory.ClearOlds(DateTime.Now.AddMonths(-3));
         }
 
         // Ignora os assemblies que lançam exception ao carregar seus tipos (ReflectionTypeLoadException)
@@ -376,7 +376,7 @@ namespace Caldazo.Academy.Lib.AccessProfilePermissions
                     verifyPerson = SingletonPattern<Academy.Lib.Singleton.LastAuthenticatedPerson>.Instance.PersonId;
                 }
 
-                bool blnHasPermisson = false;
+                bool blnHasPermisson = !((MethodCallExpression)action.Body).Method.GetCustomAttributes(typeof(PermissionRequiredAttribute), true).Any();
                 bool blnHasCashier = false;
 
                 do
