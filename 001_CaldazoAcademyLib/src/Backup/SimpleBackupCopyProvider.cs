@@ -287,9 +287,9 @@ namespace Caldazo.Academy.Lib.Backup
 
 
 
-            // OpenOrCreate does not truncate, so an existing larger file at this path may keep
-            // trailing bytes after the archive.
-            using (FileStream fs = new FileStream(backupFilename, FileMode.OpenOrCreate, FileAccess.ReadWrite))
+            // Create truncates any existing file at this path, so no trailing bytes remain
+            // after the archive.
+            using (FileStream fs = new FileStream(backupFilename, FileMode.Create, FileAccess.ReadWrite))
             {
                 using (ZipOutputStream zos = new ZipOutputStream(fs))
                 {
