@@ -31,6 +31,7 @@ namespace Caldazo.Academy.Lib.Controls.Helpers
             _pupilClasses = PupilClass.GetPupilClassByPupil(filter.PupilId, filter.MinDate,
                 PupilClass.FilterClasses.ClassesAcceptExtra);
             _relPupilClasses = RelPupilClass.SelectByPupil(filter.PupilId);
+            _extraClassesFromPupil = null;
 
             var availableClasses = PupilClass.GetAvailableForPupilDataSet(filter.SelectedSchemeItemId > 0, filter.PupilId,
                 filter.SelectedActivityId,
@@ -65,6 +66,7 @@ namespace Caldazo.Academy.Lib.Controls.Helpers
         {
             _pupilClasses = PupilClass.GetSchedulePupilClassByPupil(filter.PupilId, classesScheduleId);
             _relPupilClasses = RelPupilClass.SelectByPupilAndScheduleClasses(filter.PupilId, classesScheduleId);
+            _extraClassesFromPupil = null;
 
             var availableClasses = PupilClass.GetAvailableClassesScheduleForPupilDataSet(filter.SelectedSchemeItemId > 0,
                 filter.PupilId,
@@ -198,7 +200,10 @@ namespace Caldazo.Academy.Lib.Controls.Helpers
                           finalTimeTable <= Convert.ToDateTime(x["FINAL_TIMETABLE"]))
                          ||
                          (finalTimeTable > Convert.ToDateTime(x["INITIAL_TIMETABLE"]) &&
-                          finalTimeTable < Convert.ToDateTime(x["FINAL_TIMETABLE"])))) &&
+                          finalTimeTable < Convert.ToDateTime(x["FINAL_TIMETABLE"]))
+                         ||
+                         (initialTimetable < Convert.ToDateTime(x["FINAL_TIMETABLE"]) &&
+                          finalTimeTable > Convert.ToDateTime(x["INITIAL_TIMETABLE"])))) &&
                 (occupancy + occupiedReplacementVacancies) < vacancies)
                 status = PupilClassStatus.Available;
 
