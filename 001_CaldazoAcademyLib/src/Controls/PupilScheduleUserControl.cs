@@ -181,7 +181,11 @@ namespace Caldazo.Academy.Lib.Controls
             try
             {
                 // With no classes nothing is drawn and the display list from the previous paint is
-                // kept.
+                // cleared.
+                if (_classes == null || _classes.Count == 0)
+                {
+                    _scheduleDisplays = null;
+                }
                 if (_classes != null && _classes.Count != 0)
                 {
                     // Layout is refreshed on every paint so size and row height changes are
@@ -207,7 +211,11 @@ namespace Caldazo.Academy.Lib.Controls
                 Clipboard.SetText(ex.StackTrace);
             }
             
-            innerControl.Select();
+            _hasLoaded = true;
+            if (ContainsFocus)
+            {
+                innerControl.Select();
+            }
         }
 
         private void OnHeaderPaint(object sender, PaintEventArgs e)
@@ -218,7 +226,7 @@ namespace Caldazo.Academy.Lib.Controls
             e.Graphics.FillRectangle(_headerBackColorBrush, 0, 0, pnlHeader.Width ,pnlHeader.Height);
             DrawGridHeader(e.Graphics);
             ControlPaint.DrawBorder3D(e.Graphics, new Rectangle(0, 0, pnlHeader.Width, pnlHeader.Height), Border3DStyle.RaisedInner, Border3DSide.Bottom); 
-            // Only set here, and the header panel is only visible in Grid mode.
+            // Also set by the content paint, since the header panel is only visible in Grid mode.
             _hasLoaded = true;
         }
 
