@@ -422,7 +422,7 @@ namespace Caldazo.Academy.Lib.Data
             {
                 // Only triggers whose names start with TC_ are dropped. All drops share one
                 // transaction, and any failure rolls all of them back without rethrowing.
-                var triggers = DataObjectRow.Select("select rdb$trigger_name, rdb$relation_name  from rdb$triggers where rdb$trigger_name like 'TC_%';", transaction);
+                var triggers = DataObjectRow.Select("select rdb$trigger_name, rdb$relation_name  from rdb$triggers where rdb$trigger_name starting with 'TC_';", transaction);
 
                 foreach (var trigger in triggers)
                 {
@@ -455,7 +455,7 @@ namespace Caldazo.Academy.Lib.Data
                                 group by f.rdb$relation_name , f.rdb$field_name 
                                 HAVING f.rdb$field_name = 'ID' order by f.rdb$relation_name;", transaction);
 
-                var triggers = DataObjectRow.Select("select rdb$trigger_name, rdb$relation_name  from rdb$triggers where rdb$trigger_name like 'TC_%';", transaction);
+                var triggers = DataObjectRow.Select("select rdb$trigger_name, rdb$relation_name  from rdb$triggers where rdb$trigger_name starting with 'TC_';", transaction);
 
                 var triggerCount = triggers.Count;
 
