@@ -111,8 +111,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static int GetPagesCount(int rowsPerPage, string find, string strProductType)
         {
             // The cache key joins page size, search text and product type. Example: 20, "yoga" and
-            // "" give "20_yoga_". Entries are never removed, so added or deleted profiles do not
-            // change a count already cached for the same key.
+            // "" give "20_yoga_". Entries are cleared when profiles are inserted, updated or deleted
+            // through this class, so counts follow those changes.
             string key = string.Format("{0}_{1}_{2}", rowsPerPage, find, strProductType);
             // Only the dictionary access is locked; two callers missing the same key may both run
             // the count, and the later write wins with the same value.
@@ -232,6 +232,26 @@ namespace Caldazo.Academy.Lib.DataObjects
 		public static void Delete(AccessProfile t)
 		{
             t.Delete();
+		}
+
+		public override DataObject Insert()
+		{
+			var result = base.Insert();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override DataObject Update()
+		{
+			var result = base.Update();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override void Delete()
+		{
+			base.Delete();
+			lock (SyncObject) GetPagesCountCache.Clear();
 		}
 
         #endregion
