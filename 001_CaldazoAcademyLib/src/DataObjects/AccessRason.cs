@@ -105,7 +105,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             var obDataObject = new AccessRason();
 
             var sqlCount = new System.Text.StringBuilder();
-            var ArrCols = new string[] { "NAME" };
+            var ArrCols = new string[] { "description" };
             sqlCount.Append(" SELECT ");
             sqlCount.Append(" COUNT(ACT.ID)");
             sqlCount.Append(" FROM ");
@@ -196,6 +196,26 @@ namespace Caldazo.Academy.Lib.DataObjects
             a.Delete();
         }
 
+        public override DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
+        }
+
         /// <summary>
         /// Carrega um DataObjectRow passando como parâmetro
         /// o ID do motivo de acesso.
@@ -271,7 +291,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             SQL += @")
 
-            ORDER BY ACT.NAME ASC";
+            ORDER BY ACT.description ASC";
 
             return new AccessRason().SelectInternal(new List<AccessRason>(), SQL, Constants.Status.Enable) as List<AccessRason>;
         }
