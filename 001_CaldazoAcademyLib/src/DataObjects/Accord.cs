@@ -21,8 +21,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         private static readonly object SyncObject = new object();
 
         /// <summary>
-        /// Page counts keyed by rows-per-page, search text and product type. Entries are never
-        /// removed, so a count stays the same after rows are inserted or deleted.
+        /// Page counts keyed by rows-per-page, search text and product type. Entries are cleared
+        /// when rows are inserted, updated or deleted through this class.
         /// </summary>
         private static readonly Dictionary<string, int> GetPagesCountCache = new Dictionary<string, int>();
 
@@ -369,6 +369,26 @@ namespace Caldazo.Academy.Lib.DataObjects
 		public static void Delete(Accord t)
 		{
 			t.Delete();
+		}
+
+		public override Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject Insert()
+		{
+			var result = base.Insert();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject Update()
+		{
+			var result = base.Update();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override void Delete()
+		{
+			base.Delete();
+			lock (SyncObject) GetPagesCountCache.Clear();
 		}
 
 		#endregion
