@@ -148,8 +148,8 @@ namespace Caldazo.Academy.Lib.DataObjects
 		public static List<ActiveCashier> SelectAll()
 		{
 			List<ActiveCashier> rv = new List<ActiveCashier>();
-			// Only ID is selected, so each returned object holds just its key.
-			return new ActiveCashier().SelectInternal(rv, "SELECT ID FROM ACTIVE_CASHIER") as List<ActiveCashier>;
+			// Every column is selected, so each returned object holds the full row.
+			return new ActiveCashier().SelectInternal(rv, "SELECT * FROM ACTIVE_CASHIER") as List<ActiveCashier>;
 		}
 		
 		[DataObjectMethod(DataObjectMethodType.Insert)]
