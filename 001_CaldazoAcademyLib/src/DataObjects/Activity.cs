@@ -156,7 +156,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static int GetPagesCount(int rowsPerPage, string find, string strProductType)
         {
             // Same caching rules as in Accord: strProductType is part of the key but not the
-            // query, and cached counts never expire.
+            // query, and cached counts are cleared when activities are inserted, updated or deleted here.
             string key = string.Format("{0}_{1}_{2}", rowsPerPage, find, strProductType);
             lock (SyncObject)
             {
@@ -272,6 +272,26 @@ namespace Caldazo.Academy.Lib.DataObjects
 		public static void Delete(Activity a)
 		{
 			a.Delete();
+		}
+
+		public override Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject Insert()
+		{
+			var result = base.Insert();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject Update()
+		{
+			var result = base.Update();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override void Delete()
+		{
+			base.Delete();
+			lock (SyncObject) GetPagesCountCache.Clear();
 		}
 		#endregion
 	
