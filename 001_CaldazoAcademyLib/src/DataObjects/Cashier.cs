@@ -61,8 +61,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         // Internal Variables & Properties
         private static readonly object SyncObject = new object();
         /// <summary>
-        /// Page counts are cached per rows-per-page, filter and product type for the life of the
-        /// process, so rows inserted or deleted later are not reflected in a cached count.
+        /// Page counts are cached per rows-per-page, filter and product type, and the cache is
+        /// cleared when a cashier is inserted, updated or deleted through this class.
         /// </summary>
         private static readonly Dictionary<string, int> GetPagesCountCache = new Dictionary<string, int>();
         protected override string[] ReadOnlyFields
@@ -177,6 +177,26 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static void Delete(Cashier e)
         {
             e.Delete();
+        }
+
+        public override DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
         }
 
         public static DataObjectRow Select(long lngCashierId)
