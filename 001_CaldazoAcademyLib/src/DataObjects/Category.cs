@@ -157,6 +157,26 @@ namespace Caldazo.Academy.Lib.DataObjects
             objCategory.Delete();
         }
 
+        public override Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
+        }
+
         public static DataObjectRow Select(long lngCategoryId)
         {
             StringBuilder sb = new StringBuilder();
