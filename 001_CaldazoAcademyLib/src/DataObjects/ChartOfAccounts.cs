@@ -203,13 +203,33 @@ namespace Caldazo.Academy.Lib.DataObjects
 			t.Delete();
 		}
 
+		public override Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject Insert()
+		{
+			var result = base.Insert();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject Update()
+		{
+			var result = base.Update();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override void Delete()
+		{
+			base.Delete();
+			lock (SyncObject) GetPagesCountCache.Clear();
+		}
+
 		static readonly Dictionary<string, int> GetPagesCountCache = new Dictionary<string, int>();
 		private static readonly object SyncObject = new object();
 
 		public static int GetPagesCount(int rowsPerPage, string find, string strProductType)
 		{
 			// The key holds every argument, so each mix of page size, search text and product type
-			// is counted once and then served from memory for the life of the process.
+			// is counted once and then served from memory until an account is inserted, updated or deleted here.
 			string strKey = string.Format("{0}_{1}_{2}", rowsPerPage, find, strProductType);
 			// The lock guards only the dictionary. Two threads that miss at the same time both run
 			// the count, and the later write replaces the earlier one with the same value.
