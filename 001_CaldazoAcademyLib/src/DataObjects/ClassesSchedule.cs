@@ -47,8 +47,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectField(true)]
         public int ActionAfter
         {
-            get { return Convert.ToInt32(this["ACTION_AFTER "]); }
-            set { this["ACTION_AFTER "] = value; }
+            get { return Convert.ToInt32(this["ACTION_AFTER"]); }
+            set { this["ACTION_AFTER"] = value; }
         }
 
         public DateTime ScheduleDate
@@ -140,8 +140,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             // The hour is left-padded to two digits so HORARIO sorts correctly as text. With
             // padding, "09:00 - 10:00" sorts before "14:00 - 15:00"; without it, "9" would sort
             // after "14".
-            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
-            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
+            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
+            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
             // NULL counts become 0 and a NULL code becomes "-". Grid columns can then read these
             // values without null checks.
             strSql.Append(" COALESCE(PC.VACANCIES, 0) AS VACANCIES_CORRECT, ");
@@ -194,14 +194,16 @@ namespace Caldazo.Academy.Lib.DataObjects
             string[] campos = { "PER.NAME", "PER.CODE" };
             List<Object> lstParametros = new List<object>();
             strSql.Append(" SELECT ");
+            strSql.Append(SQLFormat.Limit(length));
+            strSql.Append(SQLFormat.OffSet(offset));
             // LIST collapses the day numbers of each grouped class into one comma-separated value.
             // rel_pupil_class_id is combined the same way.
             strSql.Append(@" RPS.PAY,PER.NAME AS PERSON_NAME, PUP.ID as PUPIL_ID, PER.CODE AS PERSON_CODE,  PER.PHONE || ' / '|| per.cellphone as contact, 
                           LIST( PC.DAY_OF_WEEK) as DAY_OF_WEEK, AC.NAME AS ACTIVITY_NAME, 
                           CL.DESCRIPTION AS LEVEL_NAME, RO.DESCRIPTION AS ROOM_NAME,
                            PC.ACTIVITY_ID,PC.ROOM_ID,PC.LEVEL_ID,");
-            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
-            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
+            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
+            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
             strSql.Append(" COALESCE(PC.CODE, '-') AS CODE_CORRECT, LIST(rpc.id) as rel_pupil_class_id  ");
             strSql.Append(" FROM ");
             strSql.Append(" REL_CLASSES_SCHEDULE RCS INNER JOIN  PUPIL_CLASS PC ON (RCS.PUPIL_CLASS_ID=PC.ID AND RCS.CLASSES_SCHEDULE_ID=?)");
@@ -267,8 +269,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSql.Append(@" rps.pay,PER.NAME AS PERSON_NAME,PER.CODE AS PERSON_CODE,LIST( PC.DAY_OF_WEEK) as DAY_OF_WEEK, AC.NAME AS ACTIVITY_NAME, CL.DESCRIPTION AS LEVEL_NAME, RO.DESCRIPTION AS ROOM_NAME, 
                         PER.PHONE ||' / ' || per.cellphone as contact,  PC.ACTIVITY_ID,PC.ROOM_ID,PC.LEVEL_ID,");
             
-            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
-            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
+            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
+            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
             strSql.Append(" COALESCE(PC.CODE, '-') AS CODE_CORRECT, list(rpc.id) as rel_pupil_class_id,  ");
             
             strSql.Append(@" P.id as pupil_id 
@@ -357,8 +359,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSql.Append(SQLFormat.OffSet(offset));
             strSql.Append(@" rps.pay,PER.NAME AS PERSON_NAME,PER.CODE AS PERSON_CODE,LIST( PC.DAY_OF_WEEK) as DAY_OF_WEEK, AC.NAME AS ACTIVITY_NAME, CL.DESCRIPTION AS LEVEL_NAME, RO.DESCRIPTION AS ROOM_NAME, 
                           PER.PHONE || ' / ' || per.cellphone as contact, ");
-            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
-            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
+            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
+            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
             strSql.Append(" COALESCE(PC.CODE, '-') AS CODE_CORRECT, list(rpc.id) as rel_pupil_class_id, ");
             
             strSql.Append(@" P.id as pupil_id 
@@ -436,8 +438,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSql.Append(SQLFormat.OffSet(offset));
             strSql.Append(@" PER.NAME AS PERSON_NAME,PER.CODE AS PERSON_CODE,LIST( PC.DAY_OF_WEEK) as DAY_OF_WEEK, AC.NAME AS ACTIVITY_NAME, CL.DESCRIPTION AS LEVEL_NAME, RO.DESCRIPTION AS ROOM_NAME, 
                           PER.PHONE || ' / ' || per.cellphone as contact, PC.ACTIVITY_ID,PC.ROOM_ID,PC.LEVEL_ID, ");
-            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
-            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
+            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
+            strSql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
             strSql.Append(" COALESCE(PC.CODE, '-') AS CODE_CORRECT, list(rpc.id) as rel_pupil_class_id,  ");
             strSql.Append(@" pup.id as pupil_id 
 
