@@ -107,7 +107,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             }
             ContactNature obj = new ContactNature();
             StringBuilder sb = new StringBuilder();
-            string[] strField = new String[] { "NAME" };
+            string[] strField = new String[] { "description" };
             sb.Append(" SELECT ");
             sb.Append(" COUNT(CMT.ID)");
             sb.Append(" FROM ");
@@ -192,6 +192,26 @@ namespace Caldazo.Academy.Lib.DataObjects
 		public static void Delete(ContactNature obj)
 		{
 			obj.Delete();
+		}
+
+		public override DataObject Insert()
+		{
+			var result = base.Insert();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override DataObject Update()
+		{
+			var result = base.Update();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override void Delete()
+		{
+			base.Delete();
+			lock (SyncObject) GetPagesCountCache.Clear();
 		}
 		
 		public static DataObjectRow Select(Int64 contact_natureId)
