@@ -115,7 +115,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             var obDataObject = new ContactOrigin();
 
             var sqlCount = new System.Text.StringBuilder();
-            var ArrCols = new string[] { "NAME" };
+            var ArrCols = new string[] { "description" };
             sqlCount.Append(" SELECT ");
             sqlCount.Append(" COUNT(CMT.ID)");
             sqlCount.Append(" FROM ");
@@ -204,6 +204,26 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static void Delete(ContactOrigin a)
         {
             a.Delete();
+        }
+
+        public override DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
         }
 
         /// <summary>
