@@ -20,8 +20,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         /// </summary>
         private static readonly object SyncObject = new object();
         /// <summary>
-        /// Maps "rows_find_type" keys to page counts. Entries are never removed, so a count stays
-        /// as first computed even after discounts are added or deleted.
+        /// Maps "rows_find_type" keys to page counts. Entries are cleared when a discount is
+        /// inserted, updated or deleted through this class.
         /// </summary>
         private static readonly Dictionary<string, int> GetPagesCountCache = new Dictionary<string, int>();
 
@@ -263,6 +263,26 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static void Delete(Discount t)
         {
             t.Delete();
+        }
+
+        public override DatabaseLib.DataObject.DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DatabaseLib.DataObject.DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
         }
 
         public static DatabaseLib.DataObject.DataObjectRow Select(long lngAccordId)
