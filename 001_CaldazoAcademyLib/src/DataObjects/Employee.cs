@@ -24,10 +24,11 @@ namespace Caldazo.Academy.Lib.DataObjects
         {}
 
         /// <summary>
-        /// The transaction argument is not passed on; the row is read outside it.
+        /// The row is read within the given transaction, if any.
         /// </summary>
         public Employee(long id, IDbTransaction transaction = null) : this()
         {
+            Transaction = transaction;
             string strSQL = string.Format("SELECT * FROM EMPLOYEE WHERE id={0}", id);
             SelectInternal(strSQL);
         }
@@ -72,9 +73,9 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectField(false)] 
         public decimal Commission
         {
-            // The value is truncated to an integer before it is returned as a decimal, so a stored
-            // 12.5 reads as 12. NULL reads as 0.
-            get { return (base["COMMISSION"] == DBNull.Value) ? 0 : Convert.ToInt32(base["COMMISSION"]); }
+            // The value is returned as a decimal with its fractional part, so a stored 12.5 reads
+            // as 12.5. NULL reads as 0.
+            get { return (base["COMMISSION"] == DBNull.Value) ? 0 : Convert.ToDecimal(base["COMMISSION"]); }
             set { this["COMMISSION"] = value; }
         }
 
@@ -581,8 +582,8 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             // The day count is formatted straight into the SQL as a divisor and includes both
             // ends, so 1 March to 31 March gives 30 days + 1 = 31. The time of day counts, so 1
-            // March 00:00 to 1 March 12:00 gives 1.5, and its text follows the current culture.
-            sql = string.Format(sql, (finalDate - initialDate).TotalDays + 1);
+            // March 00:00 to 1 March 12:00 gives 1.5, and its text uses the invariant culture.
+            sql = string.Format(CultureInfo.InvariantCulture, sql, (finalDate - initialDate).TotalDays + 1);
             sql += @"  group by p.name,p.id,gec.employee_id
                           order by p.name ";
             return DataObjectRow.DataSource(sql, initialDate, finalDate);
