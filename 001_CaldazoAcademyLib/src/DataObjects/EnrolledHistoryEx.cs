@@ -107,9 +107,9 @@ namespace Caldazo.Academy.Lib.DataObjects
                               ) eh2
                 ON  ( eh1.id=eh2.id AND
                       eh1.pupil_id=eh2.pupil_id  AND
-                      eh1.pupil_class_id = eh2.pupil_class_id AND
-                      eh1.teacher_employee_id = eh2.teacher_employee_id AND
-                      eh1.activity_id = eh2.activity_id AND
+                      coalesce( eh1.pupil_class_id,0) = coalesce( eh2.pupil_class_id,0) AND
+                      coalesce( eh1.teacher_employee_id,0) = coalesce( eh2.teacher_employee_id,0) AND
+                      coalesce( eh1.activity_id,0) = coalesce( eh2.activity_id,0) AND
                       coalesce( eh1.scheme_item_id,0) =coalesce( eh2.scheme_item_id,0)
                         )
             ";
