@@ -59,8 +59,8 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         private static readonly Object SyncObject = new Object();
         /// <summary>
-        /// Page counts are cached per rowsPerPage, search text and product type for the life of the
-        /// process.
+        /// Page counts are cached per rowsPerPage, search text and product type until a row is
+        /// inserted, updated or deleted through this class.
         /// </summary>
         private static readonly Dictionary<string, int> GetPagesCountCache = new Dictionary<string, int>();
         [DataObjectMethod(DataObjectMethodType.Select)]
@@ -201,6 +201,26 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static void Delete(Examination a)
         {
             a.Delete();
+        }
+
+        public override DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
         }
 
         public static DataObjectRow Select(long lngExaminationId)
