@@ -61,9 +61,8 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         public DateTime? MeasurementDate
         {
-            // This getter reads the column as a non-nullable DateTime, so a null column yields
-            // that type's default value rather than null.
-            get { return this.GetOrDefault<DateTime>("MEASUREMENT_DATE"); }
+            // This getter reads the column as a nullable DateTime, so a null column yields null.
+            get { return this.GetOrDefault<DateTime?>("MEASUREMENT_DATE"); }
             set { this["MEASUREMENT_DATE"] = value; }
         }
         #endregion
