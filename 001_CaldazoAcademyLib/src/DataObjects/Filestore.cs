@@ -128,8 +128,8 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         /// <summary>
         /// Page counts are cached per process by row count, search text and product type. Entries
-        /// are never removed, so inserts and deletes are not reflected until restart, and every
-        /// distinct search text adds a key.
+        /// are cleared when a file is inserted, updated or deleted through this class, and
+        /// every distinct search text adds a key.
         /// </summary>
         private static readonly Dictionary<string, int> GetPagesCountCache = new Dictionary<string, int>();
         private static readonly object SyncObject = new object();
@@ -251,6 +251,26 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             a.Delete();
         }//fim metodo Delete
+
+        public override DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
+        }
 
         public static DataObjectRow Select(long filestoreId)
         {
