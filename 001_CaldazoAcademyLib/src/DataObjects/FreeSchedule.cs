@@ -103,9 +103,10 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static DataSet SelectToGridView(int offset, int length, string strFind, long levelId, string strDayOfWeek)
         {
             StringBuilder objSQL = new StringBuilder();
-            objSQL.Append(" SELECT FS.* ");
+            objSQL.Append(" SELECT ");
             objSQL.Append(SQLFormat.Limit(length));
             objSQL.Append(SQLFormat.OffSet(offset));
+            objSQL.Append(" FS.* ");
             objSQL.Append(" FROM FREE_SCHEDULE FS ");
             objSQL.Append(" ORDER BY FS.DAY_OF_WEEK ASC ");
 
