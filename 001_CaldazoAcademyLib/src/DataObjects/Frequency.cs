@@ -159,13 +159,13 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSql.Append(" INNER JOIN PUPIL p ON (f.PUPIL_ID = p.ID)");
             objSql.Append(" INNER JOIN PERSON per ON (per.ID=p.PERSON_ID)");
             objSql.Append(" WHERE p.ID = ").Append(lngPupilId);
-            objSql.Append(" AND f.FREQUENCY_DATE = ?;  ");
+            objSql.Append(" AND f.FREQUENCY_DATE >= ? AND f.FREQUENCY_DATE < ?;  ");
 
             DataObjectRow objDataObjectRow = null;
 
             try
             {
-                objDataObjectRow = DataObjectRow.SelectSingle(objSql.ToString(), DateTime.Now);
+                objDataObjectRow = DataObjectRow.SelectSingle(objSql.ToString(), DateTime.Today, DateTime.Today.AddDays(1));
             }
             catch (Exception ex)
             {
@@ -220,13 +220,13 @@ namespace Caldazo.Academy.Lib.DataObjects
             sql.Append("INNER JOIN PUPIL p ON (f.pupil_id = p.id) ");
             sql.Append("INNER JOIN PERSON per ON (per.ID=p.PERSON_ID) ");
             sql.Append(" WHERE p.id = ?");
-            sql.Append(" AND f.frequency_date = ?;  ");
+            sql.Append(" AND f.frequency_date >= ? AND f.frequency_date < ?;  ");
 
             try
             {
                 Frequency f = new Frequency();
 
-                List<Frequency> lsf = (List<Frequency>)f.SelectInternal(new List<Frequency>(), sql.ToString(), lngPupilId, DateTime.Now);
+                List<Frequency> lsf = (List<Frequency>)f.SelectInternal(new List<Frequency>(), sql.ToString(), lngPupilId, DateTime.Today, DateTime.Today.AddDays(1));
 
                 // Returns a record only when exactly one row matches. Both zero rows and several
                 // rows give null.
