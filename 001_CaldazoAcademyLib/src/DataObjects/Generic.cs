@@ -66,7 +66,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         public override DataObject CreateNew()
         {
-            return new Repeat();
+            return new Generic();
         }
 
         protected override string[] ReadOnlyFields
