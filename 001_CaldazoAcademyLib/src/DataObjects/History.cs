@@ -127,7 +127,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static System.Collections.Generic.List<History> SelectAll()
         {
             History rec =new History();
-            return   rec.SelectInternal(new System.Collections.Generic.List<History>(), "select id from HISTORY") as System.Collections.Generic.List<History>;
+            return   rec.SelectInternal(new System.Collections.Generic.List<History>(), "select * from HISTORY") as System.Collections.Generic.List<History>;
         }
 
 
