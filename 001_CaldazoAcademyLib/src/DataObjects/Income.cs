@@ -88,9 +88,9 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             strSQL.Append(" SELECT * ");
             strSQL.Append(" FROM ");
-            // This grid query reads FIXED_EXPENSE, not INCOME, while the filter still uses
+            // This grid query reads INCOME, and the filter uses
             // DEAL_ID.
-            strSQL.Append(" FIXED_EXPENSE ");
+            strSQL.Append(" INCOME ");
             strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrBase, strFind, SQLFormat.EnumSQLLogic.Or));
             return DataObjectRow.DataSource(strSQL.ToString());
         }
