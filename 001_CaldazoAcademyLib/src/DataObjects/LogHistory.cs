@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.ComponentModel;
 using System.Text;
+using System.Globalization;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Util;
 using System.Collections.Generic;
@@ -161,9 +162,8 @@ namespace Caldazo.Academy.Lib.DataObjects
       {
           LogHistory fi = new LogHistory();
           StringBuilder strCommandText = new StringBuilder();
-          // The count searches ID while SelectToGridView searches DESCRIPTION, so the two may
-          // disagree for the same text; productType is not used.
-          string[] tokensToSearch = new string[1] { "ID" };
+          // The count searches DESCRIPTION, as SelectToGridView does; productType is not used.
+          string[] tokensToSearch = new string[1] { "DESCRIPTION" };
           strCommandText.Append(" SELECT ");
           strCommandText.Append(" COUNT(LOG_HISTORY.ID)");
           strCommandText.Append(" FROM ");
@@ -318,14 +318,13 @@ namespace Caldazo.Academy.Lib.DataObjects
 
       public static DataSet LogHistoryReport(DateTime startDate, DateTime endDate, long lngPersonId,  int nature)
       {
-        // The dates are written as MM/dd/yyyy text literals, so the database must read that
-        // month-first order; ToString uses the current culture for the separator.
+        // The dates are written as yyyy-MM-dd text literals, formatted with the invariant culture.
         string strCommandText =@" Select P.NAME ,  LH.DESCRIPTION, LH.LOG_DATE, LH.NATURE" +
                                " FROM Log_History LH  " +
                                " Inner join person P on (P.id = LH.person_id) " +
                                " WHERE" +
-                               " LH.LOG_DATE >= '" + startDate.ToString("MM/dd/yyyy") + "'" +
-                               " AND LH.LOG_DATE <=  '" + endDate.AddDays(1).ToString("MM/dd/yyyy") + "' ";
+                               " LH.LOG_DATE >= '" + startDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'" +
+                               " AND LH.LOG_DATE <=  '" + endDate.AddDays(1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "' ";
       // 0 means all people.
       if (lngPersonId != 0)
           strCommandText += " AND LH.person_id=" + lngPersonId;
