@@ -12,8 +12,8 @@ namespace Caldazo.Academy.Lib.DataObjects
 	{
 		private static readonly object SyncObject = new object();
 		/// <summary>
-		/// Page counts keyed by rows per page, search text and product type; entries are never
-		/// removed, so counts do not follow later inserts or deletes.
+		/// Page counts keyed by rows per page, search text and product type; entries are cleared
+		/// by Insert, Update and Delete, and only the latest key is kept.
 		/// </summary>
 		private static readonly Dictionary<string, int> GetPagesCountCache = new Dictionary<string, int>();
 
@@ -182,6 +182,26 @@ namespace Caldazo.Academy.Lib.DataObjects
 		{
 			a.Delete();
 		}
+
+		public override DataObject Insert()
+		{
+			var result = base.Insert();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override DataObject Update()
+		{
+			var result = base.Update();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override void Delete()
+		{
+			base.Delete();
+			lock (SyncObject) GetPagesCountCache.Clear();
+		}
 		
 		public static DataObjectRow Select(long lngLooseClassId)
 		{
@@ -237,6 +257,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             int retorno = (int)DataObjectUtils.CalculatePagesCount(intQtd, rowsPerPage);
             lock(SyncObject)
             {
+                if (!GetPagesCountCache.ContainsKey(key))
+                    GetPagesCountCache.Clear();
                 GetPagesCountCache[key] = retorno;
             }
             return retorno;
