@@ -223,6 +223,26 @@ namespace Caldazo.Academy.Lib.DataObjects
           loyaltyAward.Delete();
       }
 
+      public override DataObject Insert()
+      {
+          var result = base.Insert();
+          lock (SyncObject) GetPagesCountCache.Clear();
+          return result;
+      }
+
+      public override DataObject Update()
+      {
+          var result = base.Update();
+          lock (SyncObject) GetPagesCountCache.Clear();
+          return result;
+      }
+
+      public override void Delete()
+      {
+          base.Delete();
+          lock (SyncObject) GetPagesCountCache.Clear();
+      }
+
         public static DataObjectRow Select(long loyalty_awardId)
         {
             StringBuilder strSQL = new StringBuilder();
