@@ -99,9 +99,9 @@ namespace Caldazo.Academy.Lib.DataObjects
 
 		private static readonly Dictionary<string, int> GetPagesCountCache = new Dictionary<string, int>();
 		/// <summary>
-		/// The result is cached for the life of the process, keyed by rowsPerPage, find and
-		/// strProductType. Inserts and deletes do not clear the cache, so a stale count can be
-		/// returned. strProductType only separates cache entries; it is not used in the query.
+		/// The result is cached, keyed by rowsPerPage, find and strProductType, until a register
+		/// is inserted, updated or deleted through this class.
+		/// strProductType only separates cache entries; it is not used in the query.
 		/// </summary>
 		public static int GetPagesCount(int rowsPerPage, string find, string strProductType)
 		{
@@ -157,6 +157,26 @@ namespace Caldazo.Academy.Lib.DataObjects
 			e.Delete();
 		}
 
+		public override DataObject Insert()
+		{
+			var result = base.Insert();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override DataObject Update()
+		{
+			var result = base.Update();
+			lock (SyncObject) GetPagesCountCache.Clear();
+			return result;
+		}
+
+		public override void Delete()
+		{
+			base.Delete();
+			lock (SyncObject) GetPagesCountCache.Clear();
+		}
+
 		public static DataObjectRow Select(long lngCashierId)
 		{
 			StringBuilder strSQL = new StringBuilder();
@@ -201,12 +221,12 @@ namespace Caldazo.Academy.Lib.DataObjects
                                                 FROM MULTIPLE_CASHIER 
                                                 WHERE cast( ? as date) = cast( multiple_cashier_date as date)
                                                 AND CLOSED = ? ", dateTime, closed ? 1 : 0);
-			// If no row was found, a new register is inserted. It is stamped with the current
-			// time, not dateTime, and the closed flag is not set. So asking for a past day, or for
-			// a closed register, creates one dated today.
+			// If no row was found, a new register is inserted with the requested closed flag. It is
+			// stamped with the current time, as its callers ask for today's register.
 			if (objMultipleCashier.Id <= 0)
 			{
 				objMultipleCashier.MultipleCashierDate = System.DateTime.Now;
+				objMultipleCashier.Closed = closed ? 1 : 0;
 				objMultipleCashier.Insert();
 			}
 			return objMultipleCashier;
