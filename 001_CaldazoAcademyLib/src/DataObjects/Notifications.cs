@@ -202,10 +202,9 @@ namespace Caldazo.Academy.Lib.DataObjects
           // The instance is only needed to reach InternalExecuteScalar; it holds no row.
           Notifications fi = new Notifications();
           StringBuilder strCommandText = new StringBuilder();
-          // The page count searches on ID, not DESCRIPTION as SelectToGridView does, so the page
-          // total can differ from the rows the grid shows for the same text; productType is not
+          // The page count searches on DESCRIPTION, as SelectToGridView does; productType is not
           // used.
-          string[] tokensToSearch = new string[1] { "ID" };
+          string[] tokensToSearch = new string[1] { "DESCRIPTION" };
           strCommandText.Append(" SELECT ");
           strCommandText.Append(" COUNT(NOTIFICATIONS.ID)");
           strCommandText.Append(" FROM ");
