@@ -156,6 +156,26 @@ namespace Caldazo.Academy.Lib.DataObjects
             e.Delete();
         }
 
+        public override DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
+        }
+
         /// <summary>
         /// Seleciona os registros que atendem ao filtro.
         /// </summary>
@@ -172,8 +192,8 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         private static readonly object SyncObject = new object();
         /// <summary>
-        /// Page counts are cached for the life of the process with no way to clear them, so inserts
-        /// and deletes after the first call do not change the result for the same key.
+        /// Page counts are cached and cleared whenever a record is inserted, updated or deleted
+        /// through this class.
         /// </summary>
         private static readonly Dictionary<String, int> GetPagesCountCache = new Dictionary<string, int>();
 
