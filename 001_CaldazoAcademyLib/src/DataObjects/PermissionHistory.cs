@@ -99,7 +99,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             PermissionHistory p = new PermissionHistory();
             StringBuilder sb = new StringBuilder();
-            string[] field = { "ID" };
+            string[] field = { "EMPLOYEE_NAME" };
 
             sb.Append(" SELECT ");
             sb.Append(" COUNT(PERMISSION_HISTORY.ID)");
@@ -211,7 +211,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static List<PermissionHistory> SelectAll()
         {
             string sql =
-            @"SELECT PC.* FROM PUPIL_CLASS PC;  ";
+            @"SELECT PH.* FROM PERMISSION_HISTORY PH;  ";
 
             return new PermissionHistory().SelectInternal(new List<PermissionHistory>(), sql) as List<PermissionHistory>;
         }
