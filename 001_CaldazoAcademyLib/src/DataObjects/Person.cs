@@ -1148,6 +1148,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             DataObjectRow.ExecuteNonQuery("UPDATE PUPIL SET PERSON_ID=? WHERE PERSON_ID=?", transaction, personId1, personId2);
             DataObjectRow.ExecuteNonQuery("UPDATE VISITOR SET PERSON_ID=? WHERE PERSON_ID=?", transaction, personId1, personId2);
             DataObjectRow.ExecuteNonQuery("UPDATE EMPLOYEE SET PERSON_ID=? WHERE PERSON_ID=?", transaction, personId1, personId2);
+            DataObjectRow.ExecuteNonQuery("UPDATE PERSONAL_TRAINER SET PERSON_ID=? WHERE PERSON_ID=?", transaction, personId1, personId2);
             DataObjectRow.ExecuteNonQuery("UPDATE ACCESS_TICKET SET PERSON_ID=? WHERE PERSON_ID=?", transaction, personId1, personId2);
             DataObjectRow.ExecuteNonQuery("UPDATE LOG_HISTORY SET PERSON_ID=? WHERE PERSON_ID=?", transaction, personId1, personId2);
             DataObjectRow.ExecuteNonQuery("UPDATE PERSON_MONEY_ACCOUNT SET PERSON_ID=? WHERE PERSON_ID=?", transaction, personId1, personId2);
