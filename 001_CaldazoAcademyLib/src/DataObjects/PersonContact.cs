@@ -131,7 +131,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static List<PersonContact> SelectAll()
         {
             return new PersonContact().SelectInternal(new List<PersonContact>(),
-                    "select id, name from PERSON_CONTACT") as List<PersonContact>;
+                    "select * from PERSON_CONTACT") as List<PersonContact>;
         }
 
         [DataObjectMethod(DataObjectMethodType.Insert)]
@@ -195,8 +195,9 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             StringBuilder SQL = new StringBuilder();
 
-            SQL.Append(" SELECT rpa.id,rpa.employee_id,a.name as employee_name");
+            SQL.Append(" SELECT rpa.id,rpa.employee_id,p.name as employee_name");
             SQL.Append(" FROM person_contact rpa INNER JOIN  employee a ON (rpa.employee_id=a.id) ");
+            SQL.Append("                             INNER JOIN  person p ON (a.person_id=p.id) ");
             SQL.Append(" WHERE  rpa.ID=").Append(lngID);
 
             DataObjectRow obj = null;
