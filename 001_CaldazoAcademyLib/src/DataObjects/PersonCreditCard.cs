@@ -196,9 +196,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         }
 
         /// <summary>
-        /// Returns a page count, not a row count. The status filter here tests whether a
-        /// transaction link exists and the dates compare DEAL_DATE, whereas SelectToGridView tests
-        /// tt.status and PAY_DATE, so the two results can disagree.
+        /// Returns a page count, not a row count. The status filter tests tt.status and the dates
+        /// compare PAY_DATE, as SelectToGridView does.
         /// </summary>
         public static int GetGridViewCount(int rowsPerPage, string strFind, DateTime? startDate, DateTime? finalDate, int intStatus)
         {
@@ -230,20 +229,26 @@ namespace Caldazo.Academy.Lib.DataObjects
             if (intStatus >= 0)
             {
                 if (intStatus > 0)
-                    sSQL.Append(" AND rccd.ID is not null ");
+                {
+                    sSQL.Append(" AND tt.status = ? ");
+                    parameters.Add(100);
+                }
                 else
-                    sSQL.Append(" AND rccd.ID is null ");
+                {
+                    sSQL.Append(" AND ( (tt.status is null ) or  (tt.status <> ? )) ");
+                    parameters.Add(100);
+                }
             }
 
             if (startDate.HasValue)
             {
                 parameters.Add(startDate);
-                sSQL.Append(" AND d.DEAL_DATE >= ? ");
+                sSQL.Append(" AND d.PAY_DATE >= ? ");
             }
             if (finalDate.HasValue)
             {
                 parameters.Add(finalDate);
-                sSQL.Append(" AND d.DEAL_DATE <= ? ");
+                sSQL.Append(" AND d.PAY_DATE <= ? ");
             }
 
 
