@@ -144,7 +144,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             StringBuilder strSQL = new StringBuilder();
 
-            string[] strPesquisa = { "PROVIDER_NAME" };
+            string[] strPesquisa = { "PERSON_ID" };
 
             strSQL.Append(" SELECT * ");
             strSQL.Append(" FROM ");
