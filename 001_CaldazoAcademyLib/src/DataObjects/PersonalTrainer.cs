@@ -318,9 +318,9 @@ namespace Caldazo.Academy.Lib.DataObjects {
             sb.Append("INNER JOIN PERSONAL_TRAINER_CLASS PC ON (PC.ID=RPC.PERSONAL_TRAINER_CLASS_ID) ");
             sb.Append("INNER JOIN ACTIVITY ACT ON (ACT.ID=PC.ACTIVITY_ID").Append(") ");
             sb.Append("INNER JOIN ACCESS_TICKET ACC ON (ACC.PERSONAL_TRAINER_ID=PUP.ID) ");
-            sb.Append(activityId > 0 ? " WHERE ACT.ID=?" : String.Empty);
+            sb.Append(activityId > 0 ? " WHERE ACT.ID=? AND " : " WHERE ");
+            sb.Append("NOT EXISTS (SELECT 1 FROM ACCESS_TICKET A2 WHERE A2.PERSONAL_TRAINER_ID=PUP.ID AND A2.TICKET_DATE >= ?) ");
             sb.Append("GROUP BY ACT.NAME ");
-            sb.Append("HAVING MAX(ACC.TICKET_DATE) < ?");
 
             paramList.Add(DateTime.Today.AddDays(-days));
 
@@ -505,7 +505,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
         }
 
         public static void SetStatus(long lngPersonalTrainerId, int intStatus) {
-            DataObjectRow.ExecuteNonQuery("UPDATE pupil SET STATUS=? WHERE id=?",
+            DataObjectRow.ExecuteNonQuery("UPDATE PERSONAL_TRAINER SET STATUS=? WHERE id=?",
                                           intStatus,
                                           lngPersonalTrainerId);
         }
@@ -523,7 +523,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
                                                    ( P.DATE_INITIAL  IS NULL  OR P.DATE_INITIAL < ? ) and  ( p.status < 10 or p.status is null) 
                                                   AND P.ID NOT IN (SELECT RPC.PERSONAL_TRAINER_ID FROM  REL_PERSONAL_TRAINER_CLASS RPC WHERE RPC.SCHEME_ITEM_ID<=0 ))
                                               AND
-                                                 ( P.ID NOT IN (select f.pupil_id from frequency f where f.frequency_date <  ? and f.pupil_id=p.id ) ) 
+                                                 ( P.ID NOT IN (select f.personal_trainer_id from frequency f where f.frequency_date <  ? and f.personal_trainer_id=p.id ) ) 
                                                AND
                                                  ( P.ID NOT IN (select fc.pupil_id from fiche fc where
                                                                (fc.expiration_date <  ?  OR ( fc.session_max >1 and fc.session_count>(fc.session_max+20) ))
