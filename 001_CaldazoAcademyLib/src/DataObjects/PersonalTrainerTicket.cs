@@ -161,7 +161,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // The joined trainer id is exposed again as personal_trainer_id, shadowing the
             // ticket's column of the same name in rpa.*.
             objSbSql.Append(" SELECT rpa.*,per.name as pupil_name,pup.id as personal_trainer_id");
-            objSbSql.Append(" FROM personal_trainer_ticket rpa INNER JOIN  personal_trainer pup ON (rpa.pupil_id=pup.id)  inner join person per on per.id=pup.person_id ");
+            objSbSql.Append(" FROM personal_trainer_ticket rpa INNER JOIN  personal_trainer pup ON (rpa.personal_trainer_id=pup.id)  inner join person per on per.id=pup.person_id ");
             // The long id is appended as digits.
             objSbSql.Append(" WHERE  rpa.ID=").Append(lngID);
             DataObjectRow objDataRow = null;
