@@ -11,7 +11,7 @@ namespace Caldazo.Academy.Lib.DataObjects
     [DataObject]
     public class Prospect : DataObject
     {
-        public Prospect() : base("Prospecto", null)
+        public Prospect() : base("PROSPECT", null)
         {
         }
 
