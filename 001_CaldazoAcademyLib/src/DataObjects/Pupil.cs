@@ -1898,7 +1898,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             var objParams = new List<object>();
             var strSQL = new StringBuilder();
             // The activity id must be the first parameter, because its placeholder in WHERE comes
-            // before the HAVING date.
+            // before the ticket date.
             if (activityId > 0) objParams.Add(activityId);
             strSQL.Append("SELECT ACT.NAME AS ACTIVITY_NAME, COUNT (DISTINCT PUP.ID) AS MISSING_PUPILS ");
             strSQL.Append("FROM PUPIL PUP ");
@@ -1907,13 +1907,11 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append("INNER JOIN ACTIVITY ACT ON (ACT.ID=PC.ACTIVITY_ID");
             strSQL.Append(") ");
             strSQL.Append("INNER JOIN ACCESS_TICKET ACC ON (ACC.PUPIL_ID=PUP.ID) ");
-            // There is no trailing space before GROUP BY; the "?" is followed directly by the
-            // keyword.
-            strSQL.Append(activityId > 0 ? " WHERE ACT.ID=?" : string.Empty);
+            // Missing means that the pupil's latest access ticket is older than days before today.
+            // Pupils with no ticket are not counted.
+            strSQL.Append(activityId > 0 ? " WHERE ACT.ID=? AND " : " WHERE ");
+            strSQL.Append("NOT EXISTS (SELECT 1 FROM ACCESS_TICKET A2 WHERE A2.PUPIL_ID=PUP.ID AND A2.TICKET_DATE >= ?) ");
             strSQL.Append("GROUP BY ACT.NAME ");
-            // Missing means that the latest access ticket is older than days before today. Pupils
-            // with no ticket are not counted.
-            strSQL.Append("HAVING MAX(ACC.TICKET_DATE) < ?");
             objParams.Add(DateTime.Today.AddDays(-days));
             return DataObjectRow.DataSource(strSQL.ToString(), objParams.ToArray());
         }
@@ -2820,13 +2818,13 @@ namespace Caldazo.Academy.Lib.DataObjects
         
         public static void SetStatus(long lngPupilId, int intStatus, IDbTransaction transaction = null)
         {
-            DataObjectRow.ExecuteNonQuery("UPDATE pupil SET STATUS=? WHERE id=?", intStatus, lngPupilId);
+            DataObjectRow.ExecuteNonQuery("UPDATE pupil SET STATUS=? WHERE id=?", transaction, intStatus, lngPupilId);
         }
 
         public static void SetStatus(long lngPupilId, int intStatus, int subStatus, IDbTransaction transaction = null)
         {
-            // Sets status and sub-status together, outside the transaction argument.
-            DataObjectRow.ExecuteNonQuery("UPDATE pupil SET STATUS=?, SUB_STATUS = ? WHERE id=?", intStatus, subStatus, lngPupilId);
+            // Sets status and sub-status together, inside the transaction argument.
+            DataObjectRow.ExecuteNonQuery("UPDATE pupil SET STATUS=?, SUB_STATUS = ? WHERE id=?", transaction, intStatus, subStatus, lngPupilId);
         }
 
         /// <summary>
@@ -2969,7 +2967,9 @@ namespace Caldazo.Academy.Lib.DataObjects
             var objParams = new List<object>();
             var withActiveFrequencySql = GetWithFrequencySql(objParams);
             // The frequency parameter comes before the two statuses, in placeholder order.
-            var strSQL = string.Format("select p.* from pupil p inner join ({0}) X on (X.pupil_id=p.id) where  p.status = ? or p.status = ?", withActiveFrequencySql);
+            var strSQL = string.Format("select p.* from pupil p inner join ({0}) X on (X.pupil_id=p.id) where  ( p.status = ? or p.status = ? )", withActiveFrequencySql);
+            if (pupilId > 0)
+                strSQL += string.Format(" and p.id = {0} ", pupilId);
             objParams.Add(Constants.PupilStatus.Off);
             objParams.Add(Constants.PupilStatus.Evaluation);
 
@@ -3159,6 +3159,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             DataObjectRow.ExecuteNonQuery("UPDATE REL_HISTORY_PUPIL SET PUPIL_ID=? WHERE PUPIL_ID=?", transaction, pupilId1, pupilId2);
             DataObjectRow.ExecuteNonQuery("UPDATE REL_PUPIL_CLASS SET PUPIL_ID=? WHERE PUPIL_ID=?", transaction, pupilId1, pupilId2);
             DataObjectRow.ExecuteNonQuery("UPDATE REL_PUPIL_VISITOR SET PUPIL_ID=? WHERE PUPIL_ID=?", transaction, pupilId1, pupilId2);
+            DataObjectRow.ExecuteNonQuery("UPDATE REL_PUPIL_EMPLOYEE SET PUPIL_ID=? WHERE PUPIL_ID=?", transaction, pupilId1, pupilId2);
+            DataObjectRow.ExecuteNonQuery("UPDATE ACCESS_TICKET SET PUPIL_ID=? WHERE PUPIL_ID=?", transaction, pupilId1, pupilId2);
             // Deletes the duplicate only after all references to it have been moved.
             DataObjectRow.ExecuteNonQuery("DELETE FROM PUPIL WHERE ID = ?", transaction, pupilId2);
         }
@@ -3635,8 +3637,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         /// <returns>SQL da consulta</returns>
         private static string GetWithAnyRelationsSql(List<object> parameters, long pupilId)
         {
-            // The per-pupil branch drops the status filter on schemes, so any scheme counts. The
-            // all-pupils branch keeps it.
+            // Neither branch filters schemes by status, so any scheme counts.
             parameters.Add(Constants.Status.Enable);
             if (pupilId > 0)
                 return string.Format(@"SELECT distinct pupil_id from
@@ -3653,7 +3654,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             return @"SELECT distinct pupil_id from
                                     (
-                                        SELECT RPS.PUPIL_ID FROM REL_PUPIL_SCHEME RPS WHERE RPS.STATUS <= 10 
+                                        SELECT RPS.PUPIL_ID FROM REL_PUPIL_SCHEME RPS 
                                         union    
                                         SELECT RPC.PUPIL_ID FROM  REL_PUPIL_CLASS RPC inner join pupil_class pc on (pc.id=rpc.pupil_class_id and pc.status = ? )WHERE RPC.SCHEME_ITEM_ID<=0 
                                         union                                        
