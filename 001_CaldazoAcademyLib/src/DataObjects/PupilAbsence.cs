@@ -143,6 +143,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             sb.Append("SELECT DISTINCT PA.* FROM PUPIL_ABSENCE PA ");
             sb.Append("INNER JOIN PUPIL PUP ON (PA.PUPIL_ID=?) ");
+            sb.Append("WHERE PA.REPLACEMENT_DATE BETWEEN ? AND ? ");
 
             return new PupilAbsence().SelectInternal(new System.Collections.Generic.List<PupilAbsence>(), sb.ToString(), pupilId, firstDayOfWeek, lastDayOfWeek) as System.Collections.Generic.List<PupilAbsence>;
         }
@@ -159,8 +160,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static DataSet SelectByPupilId(long pupilId)
         {
             string sql = string.Format(@"SELECT PA.ID, PA.ABSENCE_DATE AS REFERRED_DATE,
-                        LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' ||
-                        LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS SCHEDULE,
+                        LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' ||
+                        LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS SCHEDULE,
                         AC.NAME AS ACTIVITY_NAME, 
                         RO.DESCRIPTION AS ROOM_NAME, 
                         PER.NAME AS TEACHER_NAME, 
