@@ -126,8 +126,8 @@ namespace Caldazo.Academy.Lib.DataObjects {
         }
         [DataObjectField(false)]
         public decimal Commission {
-            // The value is read through an Int32 conversion, so any fraction is lost.
-            get { return (decimal)(base["COMMISSION"] == DBNull.Value ? 0 : DataConvert.ToInt32(base["COMMISSION"], 0)); }
+            // A null commission reads as 0.
+            get { return base["COMMISSION"] == DBNull.Value ? 0m : Convert.ToDecimal(base["COMMISSION"], CultureInfo.InvariantCulture); }
             set { this["COMMISSION"] = value; }
         }
 
@@ -201,10 +201,9 @@ namespace Caldazo.Academy.Lib.DataObjects {
             sql.Append(SQLFormat.Limit(length));
             sql.Append(SQLFormat.OffSet(offset));
             sql.Append(" PC.*, AC.*, CL.DESCRIPTION AS LEVEL_NAME, RO.DESCRIPTION AS ROOM_NAME, ");
-            // Builds "HH:MM - HH:MM". RPAD puts the zero after a one-digit minute, so 9:05 shows
-            // as "09:50".
-            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
-            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
+            // Builds "HH:MM - HH:MM", with hours and minutes zero-padded on the left.
+            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
+            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
             sql.Append(" COALESCE(PC.VACANCIES, 0) AS VACANCIES_CORRECT, ");
             sql.Append(" COALESCE(PC.REPLACEMENT_VACANCIES, 0) AS REPLACEMENT_VACANCIES_CORRECT, ");
             sql.Append(" COALESCE(PC.OCCUPANCY, 0) AS OCCUPANCY_CORRECT, ");
@@ -336,8 +335,8 @@ namespace Caldazo.Academy.Lib.DataObjects {
 
             sql.Append(" SELECT ");
             sql.Append(" PC.*, AC.*, CL.DESCRIPTION AS LEVEL_NAME, RO.DESCRIPTION AS ROOM_NAME, ");
-            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
-            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
+            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
+            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
             sql.Append(" COALESCE(PC.VACANCIES, 0) AS VACANCIES_CORRECT, ");
             sql.Append(" COALESCE(PC.REPLACEMENT_VACANCIES, 0) AS REPLACEMENT_VACANCIES_CORRECT, ");
             sql.Append(" COALESCE(PC.OCCUPANCY, 0) AS OCCUPANCY_CORRECT, ");
@@ -445,8 +444,8 @@ namespace Caldazo.Academy.Lib.DataObjects {
             var sql = new StringBuilder();
             sql.Append(" SELECT ");
             sql.Append(" PC.*, AC.*, CL.DESCRIPTION AS LEVEL_NAME, RO.DESCRIPTION AS ROOM_NAME, ");
-            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
-            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
+            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || ");
+            sql.Append(" LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS HORARIO, ");
             sql.Append(" COALESCE(PC.VACANCIES, 0) AS VACANCIES_CORRECT, ");
             sql.Append(" COALESCE(PC.REPLACEMENT_VACANCIES, 0) AS REPLACEMENT_VACANCIES_CORRECT, ");
             sql.Append(" COALESCE(PC.OCCUPANCY, 0) AS OCCUPANCY_CORRECT, ");
@@ -530,7 +529,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
             var listValues = new List<object>();
 
             sql.Append("SELECT ");
-            sql.Append("LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS SCHEDULE, ACT.NAME AS ACTIVITY_NAME, ");
+            sql.Append("LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS SCHEDULE, ACT.NAME AS ACTIVITY_NAME, ");
             sql.Append("RO.DESCRIPTION AS ROOM_NAME, PER.NAME AS TEACHER_NAME, PC.DAY_OF_WEEK, PC.INITIAL_TIMETABLE, PC.FINAL_TIMETABLE, PC.TYPE_OF_CLASS, ");
             sql.Append("PC.ID, PC.OCCUPANCY, PC.CODE, PC.EXTRA_CLASS_STATUS, PC.REPLACEMENT_VACANCIES, PC.VACANCIES, ");
             sql.Append("PC.COMMISSION, CL.DESCRIPTION AS LEVEL_NAME, 0 AS DATE_TIME, 0 AS EXTRA_CLASS, ");
@@ -576,7 +575,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
             List<Object> listValues = new List<Object>();
 
             sql.Append("SELECT ");
-            sql.Append("LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS SCHEDULE, ACT.NAME AS ACTIVITY_NAME, ");
+            sql.Append("LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS SCHEDULE, ACT.NAME AS ACTIVITY_NAME, ");
             sql.Append("RO.DESCRIPTION AS ROOM_NAME, PER.NAME AS TEACHER_NAME, PC.DAY_OF_WEEK, PC.INITIAL_TIMETABLE, PC.FINAL_TIMETABLE, PC.TYPE_OF_CLASS, ");
             sql.Append("PC.ID, PC.OCCUPANCY, PC.CODE, PC.EXTRA_CLASS_STATUS, PC.REPLACEMENT_VACANCIES, PC.VACANCIES, ");
             sql.Append("PC.COMMISSION, CL.DESCRIPTION AS LEVEL_NAME, 0 AS DATE_TIME, 0 AS EXTRA_CLASS, ");
@@ -608,12 +607,12 @@ namespace Caldazo.Academy.Lib.DataObjects {
 
             var sql = new StringBuilder();
 
-            sql.Append("SELECT PC.* ");
+            sql.Append("SELECT DISTINCT PC.* ");
 
             sql.Append(" FROM PUPIL_CLASS PC ");
 
-            // The scheme joins can repeat one class once for each matching scheme item, and this
-            // query has no DISTINCT.
+            // The scheme joins can repeat one class once for each matching scheme item, and
+            // DISTINCT removes the repeats.
             if (useSchemeItens) {
                 sql.Append(string.Format("INNER JOIN PRODUCT PROD ON (PROD.ACTIVITY_ID=PC.ACTIVITY_ID)"));
                 sql.Append(string.Format("INNER JOIN SCHEME_ITEM SI ON (SI.PRODUCT_ID=PROD.ID)"));
@@ -788,7 +787,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
                 // first. The subquery counts make-up bookings on the class's own weekday, taking
                 // minDate as the start of the week. For example, day 3 plus minDate gives the
                 // third day after it.
-                sql.AppendFormat("PEC.EXTRA_CLASS_DATE = DATEADD(PC.DAY_OF_WEEK DAY TO CAST ('{0}' AS TIMESTAMP))", minDate.ToString("MM/dd/yyyy"));
+                sql.AppendFormat("PEC.EXTRA_CLASS_DATE = DATEADD(PC.DAY_OF_WEEK DAY TO CAST ('{0}' AS TIMESTAMP))", minDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture));
                 sql.Append("GROUP BY PC.ID) WHERE ID=PC.ID) ");
             }
             else
@@ -825,7 +824,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
                                         "                                        ON PEC.PUPIL_CLASS_ID=PC.ID \r\n" +
                                         "                                        WHERE PEC.EXTRA_CLASS_DATE > CAST ('{1}' AS TIMESTAMP)\r\n" +
                                         "                                        AND PEC.EXTRA_CLASS_DATE < CAST ('{2}' AS TIMESTAMP)\r\n" +
-                                        "                                        AND PEC.PUPIL_ID={0})", pupilId, minDate.ToString("MM/dd/yyyy"), maxDate.ToString("MM/dd/yyyy")));
+                                        "                                        AND PEC.PUPIL_ID={0})", pupilId, minDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), maxDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture)));
 
             sql.Append((levelId == 0 ? "" : string.Format(" AND PC.LEVEL_ID={0}", levelId)));
             sql.Append((roomId == 0 ? "" : string.Format(" AND PC.ROOM_ID={0}", roomId)));
@@ -845,11 +844,11 @@ namespace Caldazo.Academy.Lib.DataObjects {
             sql.Append(" FROM ");
             sql.Append(" PUPIL pup INNER JOIN PERSON PER ON (PER.ID = PUP.PERSON_ID) ");
             // Reads the instance Id, so it must be loaded or set before the call. The RPS join is
-            // on scheme only, so each pupil may repeat once for every pupil linked to that scheme.
+            // limited to the listed pupil's own link to the scheme.
             sql.Append(string.Format(" INNER JOIN REL_PUPIL_CLASS RPC ON (RPC.PUPIL_ID=PUP.ID AND RPC.PUPIL_CLASS_ID={0}) ", Id));
             sql.Append(" LEFT JOIN SCHEME_ITEM  SI ON (RPC.SCHEME_ITEM_ID=SI.ID) ");
             sql.Append("               LEFT JOIN SCHEME  S ON (SI.SCHEME_ID=S.ID) ");
-            sql.Append("               LEFT JOIN REL_PUPIL_SCHEME RPS ON (RPS.SCHEME_ID=S.ID) ");
+            sql.Append("               LEFT JOIN REL_PUPIL_SCHEME RPS ON (RPS.SCHEME_ID=S.ID AND RPS.PUPIL_ID=PUP.ID) ");
             sql.Append(" ORDER BY NAME");
             DataSet dataSet = DataObjectRow.DataSource(sql.ToString());
             return dataSet;
@@ -887,7 +886,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
                 sql.Append("INNER JOIN PUPIL PUP ON (PUP.ID = PEC.PUPIL_ID) ");
                 sql.Append("INNER JOIN PERSON PER ON (PER.ID = PUP.PERSON_ID)  ");
                 sql.Append("WHERE  ");
-                sql.AppendFormat("PEC.EXTRA_CLASS_DATE = DATEADD(PC.DAY_OF_WEEK DAY TO CAST ('{0}' AS TIMESTAMP))", minDate.ToString("MM/dd/yyyy"));
+                sql.AppendFormat("PEC.EXTRA_CLASS_DATE = DATEADD(PC.DAY_OF_WEEK DAY TO CAST ('{0}' AS TIMESTAMP))", minDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture));
                 sql.Append("GROUP BY PC.ID) WHERE ID=PC.ID) ");
             }
             else
@@ -904,7 +903,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
             sql.Append("INNER JOIN CLASS_LEVEL CL ON (CL.ID = PC.LEVEL_ID) ");
             sql.AppendFormat("WHERE PEC.EXTRA_CLASS_DATE > CAST ('{1}' AS TIMESTAMP)\r\n" +
                             "                            AND PEC.EXTRA_CLASS_DATE < CAST ('{2}' AS TIMESTAMP)\r\n" +
-                            "                            AND PEC.PUPIL_ID = {0} ", pupilId, minDate.ToString("MM/dd/yyyy"), maxDate.ToString("MM/dd/yyyy"));
+                            "                            AND PEC.PUPIL_ID = {0} ", pupilId, minDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), maxDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture));
             DataSet dataSet = DataObjectRow.DataSource(sql.ToString());
             return dataSet;
         }
@@ -982,8 +981,8 @@ namespace Caldazo.Academy.Lib.DataObjects {
         }
         public static DataObjectRow SelectPupilClassToControl(long lgnPupilClassId) {
             return DataObjectRow.SelectSingle(@"SELECT PC.CODE AS CODE, P.NAME AS TEACHER_NAME, AC.NAME AS ACTIVITY_NAME, PC.ACTIVITY_ID,pc.status,
-                                    LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') AS INITIAL_TIMETABLE,
-                                    LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS FINAL_TIMETABLE,
+                                    LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') AS INITIAL_TIMETABLE,
+                                    LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS FINAL_TIMETABLE,
                                     CL.DESCRIPTION AS LEVEL_NAME, PC.VACANCIES AS VACANCIES, R.DESCRIPTION AS ROOM_NAME, PC.DAY_OF_WEEK AS DAY_OF_WEEK,
                                     PC.OCCUPANCY AS OCCUPANCY, PC.COMMISSION AS COMMISSION, PC.REPLACEMENT_VACANCIES AS REPLACEMENT_VACANCIES, PC.ADDITIONAL_MINUTES_TOLERANCE, 
                                     PC.EXTRA_CLASS_STATUS,
@@ -1143,9 +1142,9 @@ namespace Caldazo.Academy.Lib.DataObjects {
 
             sql.Append("PE.NAME AS TEACHER_NAME, PC.INITIAL_TIMETABLE, PC.FINAL_TIMETABLE, ");
             sql.Append("CL.DESCRIPTION AS CLASS_LEVEL_NAME, AC.NAME AS ACTIVITY_NAME, RM.DESCRIPTION AS ROOM_NAME, ");
-            // LIST is an aggregate here even when useGroup is false, and the query has no GROUP BY
-            // in that case.
-            sql.Append("PC.CODE AS CODE, LIST(PC.VACANCIES - PC.OCCUPANCY) AS VACANCIES, ");
+            // LIST is used only in grouped mode, since the ungrouped query has no GROUP BY.
+            sql.Append("PC.CODE AS CODE, ");
+            sql.Append(useGroup ? "LIST(PC.VACANCIES - PC.OCCUPANCY) AS VACANCIES, " : "(PC.VACANCIES - PC.OCCUPANCY) AS VACANCIES, ");
 
             if (useGroup) {
                 sql.Append("LIST(PC.DAY_OF_WEEK, ',') AS DAY_OF_WEEK ");
@@ -1253,10 +1252,9 @@ namespace Caldazo.Academy.Lib.DataObjects {
             sql.Append("INNER JOIN ROOM R ON R.ID = PC.ROOM_ID ");
             sql.Append("INNER JOIN PERSON TEACHER ON TEACHER.ID = E.PERSON_ID ");
 
-            // No space follows the status clause, so "ORDER BY" runs straight on after the status
-            // number.
+            // The ORDER BY text starts with a space, so it stays apart from the status number.
             sql.Append(status < 0 ? "" : string.Format(" where PC.status={0}", status));
-            sql.Append("ORDER BY OCCUPATION ");
+            sql.Append(" ORDER BY OCCUPATION ");
             sql.Append(") ");
             // Filters apply only when both bounds are set. Ranges are half-open except at the top,
             // so 100% lands in the last bucket only. For example, 50..100 keeps 100 but 50..75
