@@ -68,7 +68,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectMethod(DataObjectMethodType.Select)]
         static public List<PupilDependencies> SelectAll()
         {
-            return new PupilDependencies().SelectInternal(new System.Collections.Generic.List<PupilDependencies>(), "SELECT ID FROM PUPIL_DEPENDENCIES") as System.Collections.Generic.List<PupilDependencies>;
+            return new PupilDependencies().SelectInternal(new System.Collections.Generic.List<PupilDependencies>(), "SELECT * FROM PUPIL_DEPENDENCIES") as System.Collections.Generic.List<PupilDependencies>;
         }
 
         [DataObjectMethod(DataObjectMethodType.Insert)]
