@@ -187,10 +187,10 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append("SELECT DISTINCT PEC.* FROM " + DTB.PUPIL_EXTRA_CLASSES + " PEC ");
             strSQL.Append("INNER JOIN " + DTB.PUPIL + " PUP ON (PEC.PUPIL_ID=?) ");
             strSQL.Append(" WHERE ");
-            // Both bounds are strict. Because stored dates have no time part, rows dated exactly
-            // firstDayOfWeek or lastDayOfWeek do not match. For example, with Monday the 1st, only
-            // rows dated the 2nd to the 6th are returned.
-            strSQL.Append(" EXTRA_CLASS_DATE > ? AND EXTRA_CLASS_DATE < ?");
+            // Both bounds are inclusive. Because stored dates have no time part, rows dated exactly
+            // firstDayOfWeek or lastDayOfWeek match. For example, with Monday the 1st, rows dated
+            // the 1st to the 7th are returned.
+            strSQL.Append(" EXTRA_CLASS_DATE >= ? AND EXTRA_CLASS_DATE <= ?");
             List<PupilExtraClass> t = new PupilExtraClass().SelectInternal(new List<PupilExtraClass>(), strSQL.ToString(), pupilId, firstDayOfWeek, lastDayOfWeek) as List<PupilExtraClass>;
             return t;
         }
@@ -224,8 +224,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             // Because of the LEFT JOIN, a booking with no absence still appears, with a NULL
             // absence_date.
             string strSQL = String.Format(@"SELECT PEC.ID AS ID, PEC.PUPIL_CLASS_ID, PEC.EXTRA_CLASS_DATE AS REFERRED_DATE, 
-                        LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' ||
-                        LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS SCHEDULE,
+                        LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' ||
+                        LPAD(EXTRACT(HOUR FROM PC.FINAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.FINAL_TIMETABLE), 2, '0') AS SCHEDULE,
                         AC.NAME AS ACTIVITY_NAME,
                         RO.DESCRIPTION AS ROOM_NAME, 
                         PER.NAME AS TEACHER_NAME, 
