@@ -363,8 +363,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         }
 
         /// <summary>
-        /// Returns locks that overlap the range: the lock ends inside it, starts inside it, or lies
-        /// wholly inside it. All comparisons are strict. For example, with a range of 1 to 31 Jan,
+        /// Returns locks that overlap the range: the lock ends inside it, starts inside it, or covers
+        /// it wholly. All comparisons include the boundaries. For example, with a range of 1 to 31 Jan,
         /// a lock from 10 Jan to 5 Feb matches because it starts inside. A lockMotive below 0, the
         /// default -1, means any motive.
         /// </summary>
@@ -372,9 +372,9 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             System.Collections.Generic.List<object> lsParms = new System.Collections.Generic.List<object>();
             string sql = @"Select * from PUPIL_LOCK_HISTORY phl
-                                 where ((phl.final_date > ? and phl.final_date < ?) 
-                                 or (phl.initial_date > ? and phl.initial_date < ?) 
-                                 or (phl.initial_date > ? and phl.final_date < ?)) ";
+                                 where ((phl.final_date >= ? and phl.final_date <= ?) 
+                                 or (phl.initial_date >= ? and phl.initial_date <= ?) 
+                                 or (phl.initial_date <= ? and phl.final_date >= ?)) ";
 
             // The three conditions each need the start/end pair, so the pair is added three times
             // in marker order.
