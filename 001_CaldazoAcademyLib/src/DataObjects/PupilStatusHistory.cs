@@ -62,15 +62,14 @@ namespace Caldazo.Academy.Lib.DataObjects
         }
 
         /// <summary>
-        /// Returns the status date of one row that has a previous status. With no ORDER BY, which
-        /// matching row is returned is not fixed.
+        /// Returns the earliest status date of the rows that have a previous status.
         /// </summary>
         public static DateTime GetFirstPossibleDate()
         {
             PupilStatusHistory pupilStatusHistory = new PupilStatusHistory();
             StringBuilder sSQL = new StringBuilder();
 
-            sSQL.Append("SELECT FIRST 1 * FROM PUPIL_STATUS_HISTORY WHERE NOT PREVIOUS_STATUS IS NULL");
+            sSQL.Append("SELECT FIRST 1 * FROM PUPIL_STATUS_HISTORY WHERE NOT PREVIOUS_STATUS IS NULL ORDER BY STATUS_DATE");
             pupilStatusHistory.SelectInternal(sSQL.ToString());
 
             // MinValue means nothing was read; DateTime.MaxValue is then returned, so a test like
