@@ -182,7 +182,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         public override DataObject CreateNew()
         {
-            return new AcademyInfo();
+            return new Receipt();
         }
 
         /// <summary>
