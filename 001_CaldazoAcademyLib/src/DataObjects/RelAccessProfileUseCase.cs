@@ -272,6 +272,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(string.Format(" AND  ("));
             int count = 0;
             lngAccessProfileId.ToList().ForEach(accessProfileId => strSQL.Append(string.Format(" {0} RAU.ACCESS_PROFILE_ID={1}  ", count++ > 0 ? " OR " : string.Empty, accessProfileId)));
+            if (count == 0) strSQL.Append(" 1=0 ");
             strSQL.Append(string.Format(" ) "));
             return new RelAccessProfileUseCase().SelectInternal(strSQL.ToString()) as RelAccessProfileUseCase;
         }
@@ -285,6 +286,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                 
             int count = 0;
             lngAccessProfileId.ToList().ForEach(accessProfileId => strSQL.Append(string.Format(" {0} RAU.ACCESS_PROFILE_ID={1}  ", count++ > 0 ? " OR " : string.Empty, accessProfileId)));
+            if (count == 0) strSQL.Append(" 1=0 ");
             strSQL.Append(string.Format(" ) "));
             return DataObject.SelectInternalList<UseCase>(null, strSQL.ToString());
         }
