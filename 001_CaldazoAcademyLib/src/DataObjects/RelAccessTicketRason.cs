@@ -88,9 +88,9 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static DataSet SelectToGridView(string strFind)
         {
             StringBuilder strSQL = new StringBuilder();
-            string[] strFindFields = new string[] { "ACCESS_PROFILE_ID" };
+            string[] strFindFields = new string[] { "DESCRIPTION" };
 
-            strSQL.Append(" SELECT UC.DESCRIPTION, RAU.* FROM REL_ACCESS_TICKET_RASON RAU INNER JOIN USE_CASE UC ON (RAU.USE_CASE_ID=UC.ID) ");
+            strSQL.Append(" SELECT AR.DESCRIPTION, RAU.* FROM REL_ACCESS_TICKET_RASON RAU INNER JOIN ACCESS_RASON AR ON (RAU.ACCESS_RASON_ID=AR.ID) ");
 
             strSQL
                 .Append(" WHERE ")
@@ -225,8 +225,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             StringBuilder strSQL = new StringBuilder();
 
-            strSQL.Append(" SELECT RAU.ID, RAU.ACCESS_PROFILE_ID, RAU.USE_CASE_ID, UC.DESCRIPTION AS USE_CASE_DESCRIPTION ");
-            strSQL.Append(" FROM REL_ACCESS_TICKET_RASON RAU INNER JOIN USE_CASE UC ON (RAU.USE_CASE_ID=UC.ID) ");
+            strSQL.Append(" SELECT RAU.ID, RAU.ACCESS_TICKET_ID, RAU.ACCESS_RASON_ID, AR.DESCRIPTION AS ACCESS_RASON_DESCRIPTION ");
+            strSQL.Append(" FROM REL_ACCESS_TICKET_RASON RAU INNER JOIN ACCESS_RASON AR ON (RAU.ACCESS_RASON_ID=AR.ID) ");
             strSQL.Append(" WHERE RAU.ID=").Append(lngId);
 
             DataObjectRow objData = null;
