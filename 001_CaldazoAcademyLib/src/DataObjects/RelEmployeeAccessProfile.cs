@@ -190,7 +190,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			StringBuilder sSql = new StringBuilder();
 			// Adds the profile description under the alias ACCESS_PROFILE_DESCRIPTION, so callers
 			// can read it by that name.
-			sSql.Append(" SELECT REA.ID, REA.EMPLOYEE, REA.ACCESS_PROFILE_ID, AP.DESCRIPTION AS ACCESS_PROFILE_DESCRIPTION ");
+			sSql.Append(" SELECT REA.ID, REA.EMPLOYEE_ID, REA.ACCESS_PROFILE_ID, AP.DESCRIPTION AS ACCESS_PROFILE_DESCRIPTION ");
 			sSql.Append(" FROM REL_EMPLOYEE_ACCESS_PROFILE REA INNER JOIN ACCESS_PROFILE AP ON (REA.ACCESS_PROFILE_ID=AP.ID) ");
 			sSql.Append(" WHERE REA.ID=").Append(lngId);
 			DataObjectRow dataObjectRow = null;
