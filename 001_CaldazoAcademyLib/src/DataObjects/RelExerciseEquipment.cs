@@ -96,7 +96,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectMethod(DataObjectMethodType.Select)]
         public static List<RelExerciseEquipment> SelectAll()
         {
-            return new RelExerciseEquipment().SelectInternal(new List<RelExerciseEquipment>(), "select id, name from Rel_Exercise_Equipment") as List<RelExerciseEquipment>;
+            return new RelExerciseEquipment().SelectInternal(new List<RelExerciseEquipment>(), "select id, exercise_id, equipment_id from Rel_Exercise_Equipment") as List<RelExerciseEquipment>;
         }
         [DataObjectMethod(DataObjectMethodType.Insert)]
         public static RelExerciseEquipment Insert(RelExerciseEquipment r)
