@@ -546,7 +546,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                              {
                                  if(Convert.IsDBNull(row.exercise_sub_order)) { return 0; }
                                  return Convert.ToInt32(row.exercise_sub_order);
-                             });
+                             }).ToArray();
             
             return tuples;
         }
