@@ -186,9 +186,10 @@ namespace Caldazo.Academy.Lib.DataObjects
         }
 
         /// <summary>
-        /// The page count is cached per rowsPerPage, search text and strProductType for the life of
-        /// the process. Inserts and deletes do not refresh it, so a cached count can fall behind
-        /// the table. strProductType only takes part in the key and never in the query.
+        /// The page count is cached per rowsPerPage, search text and strProductType until a row is
+        /// inserted, updated or deleted through this class; changes made by other paths do not
+        /// clear it. strProductType only takes part in the key and
+        /// never in the query.
         /// </summary>
         public static int GetPagesCount(int rowsPerPage, string find, string strProductType)
         {
@@ -313,6 +314,26 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static void Delete(RelPersonWithPerson t)
         {
             t.Delete();
+        }
+
+        public override DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
         }
 
 
