@@ -61,9 +61,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectMethod(DataObjectMethodType.Select)]
         public static List<RelPersonalTrainerPupil> SelectAll()
         {
-            // Only id and name are selected, so the other mapped properties of these rows have no
-            // column to read.
-            return (new RelPersonalTrainerPupil()).SelectInternal(new List<RelPersonalTrainerPupil>(), "select id, name from REL_PERSONAL_TRAINER_PUPIL") as List<RelPersonalTrainerPupil>;
+            // Every mapped column is selected, so each property of these rows has a column to read.
+            return (new RelPersonalTrainerPupil()).SelectInternal(new List<RelPersonalTrainerPupil>(), "select id, pupil_id, personal_trainer_id from REL_PERSONAL_TRAINER_PUPIL") as List<RelPersonalTrainerPupil>;
         }
 
         [DataObjectMethod(DataObjectMethodType.Insert)]
