@@ -273,7 +273,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // 0 stands for Sunday. A row without a class gives an empty string through COALESCE
             // rather than null.
             sb.Append("LIST(COALESCE(IIF( PC.DAY_OF_WEEK = 1, 'Seg', IIF(PC.DAY_OF_WEEK = 2, 'Ter', IIF(PC.DAY_OF_WEEK = 3, 'Qua', IIF(PC.DAY_OF_WEEK = 4, 'Qui', IIF(PC.DAY_OF_WEEK = 5, 'Sex', IIF(PC.DAY_OF_WEEK = 6, 'Sáb', IIF(PC.DAY_OF_WEEK = 0, 'Dom', ''))))))) ");
-            sb.Append("|| ' - ' || LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0'), ''), '\n') AS DETAILS, ");
+            sb.Append("|| ' - ' || LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0'), ''), '\n') AS DETAILS, ");
             sb.Append("P.PHONE,p.cellphone,p.BUSINESS_PHONE,p.mother_phone,p.father_phone, P.MAIL ");
             sb.Append("FROM PERSON P ");
             sb.Append("INNER JOIN PERSONAL_TRAINER PUP ON (PUP.PERSON_ID = P.ID) ");
