@@ -81,9 +81,9 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectMethod(DataObjectMethodType.Select)]
         public static List<RelPupilActivity> SelectAll()
         {
-            // Only id and name are read, so PupilId, ActivityId and Frequency are not loaded in
+            // Id, PupilId, ActivityId and Frequency are all loaded in
             // these objects.
-            return new RelPupilActivity().SelectInternal(new List<RelPupilActivity>(), "select id, name from REL_PUPIL_ACTIVITY") as List<RelPupilActivity>;
+            return new RelPupilActivity().SelectInternal(new List<RelPupilActivity>(), "select id, pupil_id, activity_id, frequency from REL_PUPIL_ACTIVITY") as List<RelPupilActivity>;
         }
 
         [DataObjectMethod(DataObjectMethodType.Insert)]
