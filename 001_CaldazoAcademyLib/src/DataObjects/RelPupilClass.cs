@@ -306,10 +306,10 @@ namespace Caldazo.Academy.Lib.DataObjects
                                         FROM access_ticket act inner join pupil pup on (pup.person_id = act.person_id) 
                                         WHERE  datediff(minute,act.ticket_date,
                                                 dateadd(extract(minute from pc.initial_timetable) minute to 
-                                                 dateadd (extract(hour from pc.initial_timetable) hour to cast( ? as timestamp)))) < 180
+                                                 dateadd (extract(hour from pc.initial_timetable) hour to cast( ? as timestamp)))) < 30
                                         AND    datediff(minute,act.ticket_date,
                                                 dateadd(extract(minute from pc.initial_timetable) minute to 
-                                                 dateadd (extract(hour from pc.initial_timetable) hour to cast( ? as timestamp)))) > -30
+                                                 dateadd (extract(hour from pc.initial_timetable) hour to cast( ? as timestamp)))) > -180
                                         AND act.ticket_situation=?
                                         
                                     )";
