@@ -98,7 +98,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static List<RelPupilEmployee> SelectAll()
         {
             return new RelPupilEmployee().SelectInternal(new List<RelPupilEmployee>(),
-                    "select id, name from REL_PUPIL_EMPLOYEE") as List<RelPupilEmployee>;
+                    "select id, pupil_id, employee_id from REL_PUPIL_EMPLOYEE") as List<RelPupilEmployee>;
         }
 
         [DataObjectMethod(DataObjectMethodType.Insert)]
@@ -148,14 +148,15 @@ namespace Caldazo.Academy.Lib.DataObjects
         }//fim metodo SelectToGridView  
 
         /// <summary>
-        /// Returns a single joined row by id, with the employee name read from the employee table.
+        /// Returns a single joined row by id, with the employee name read from the person table.
         /// </summary>
         public static DataObjectRow Select(long lngID)
         {
             StringBuilder SQL = new StringBuilder();
 
-            SQL.Append(" SELECT rpa.id,rpa.employee_id,a.name as employee_name");
+            SQL.Append(" SELECT rpa.id,rpa.employee_id,p.name as employee_name");
             SQL.Append(" FROM rel_pupil_employee rpa INNER JOIN  employee a ON (rpa.employee_id=a.id) ");
+            SQL.Append("                             INNER JOIN  person p ON (a.person_id=p.id) ");
             SQL.Append(" WHERE  rpa.ID=").Append(lngID);
 
             DataObjectRow obj = null;
