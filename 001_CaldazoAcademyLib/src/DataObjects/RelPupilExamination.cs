@@ -103,9 +103,8 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectMethod(DataObjectMethodType.Select)]
         public static List<RelPupilExamination> SelectAll()
         {
-            // Only the ID column is fetched, so the other properties of the returned objects are
-            // not populated and their getters may throw.
-            return (new RelPupilExamination().SelectInternal(new List<RelPupilExamination>(), @"SELECT ID FROM REL_PUPIL_EXAMINATION") as List<RelPupilExamination>);
+            // All columns are fetched, so every property of the returned objects is populated.
+            return (new RelPupilExamination().SelectInternal(new List<RelPupilExamination>(), @"SELECT * FROM REL_PUPIL_EXAMINATION") as List<RelPupilExamination>);
         }
         #endregion
 
@@ -139,9 +138,9 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static DataObjectRow Select(long lngId)
         {
             StringBuilder strSQL = new StringBuilder();
-            // The date column selected here comes from EXAMINATION, not from the relation row, and
-            // the expiry date is not selected.
-            strSQL.Append("SELECT RPE.ID, RPE.PUPIL_ID, RPE.EXAMINATION_ID, E.NAME AS EXAMINATION_NAME, E.EXAMINATION_DATE AS EXAMINATION_DATE ");
+            // The date column selected here comes from the relation row, and the expiry date is
+            // not selected.
+            strSQL.Append("SELECT RPE.ID, RPE.PUPIL_ID, RPE.EXAMINATION_ID, E.NAME AS EXAMINATION_NAME, RPE.EXAMINATION_DATE AS EXAMINATION_DATE ");
             strSQL.Append("FROM REL_PUPIL_EXAMINATION RPE INNER JOIN EXAMINATION E ON (RPE.EXAMINATION_ID=E.ID) ");
             strSQL.Append("WHERE RPE.ID=").Append(lngId);
             try
