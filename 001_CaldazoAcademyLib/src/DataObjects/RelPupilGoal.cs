@@ -95,7 +95,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectMethod(DataObjectMethodType.Select)]
         public static List<RelPupilGoal> SelectAll()
         {
-            return new RelPupilGoal().SelectInternal(new List<RelPupilGoal>(), "select id, name from REL_PUPIL_GOAL") as List<RelPupilGoal>;
+            return new RelPupilGoal().SelectInternal(new List<RelPupilGoal>(), "select id, pupil_id, goal_id from REL_PUPIL_GOAL") as List<RelPupilGoal>;
         }
         [DataObjectMethod(DataObjectMethodType.Insert)]
         public static RelPupilGoal Insert(RelPupilGoal r)
