@@ -96,7 +96,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectMethod(DataObjectMethodType.Select)]
         public static List<RelPupilIllnessAnswer> SelectAll()
         {
-            return new RelPupilIllnessAnswer().SelectInternal(new List<RelPupilIllnessAnswer>(), "select id, name from REL_PUPIL_ILLNESS_ANSWER") as List<RelPupilIllnessAnswer>;
+            return new RelPupilIllnessAnswer().SelectInternal(new List<RelPupilIllnessAnswer>(), "select id, pupil_id, illness_answer_id from REL_PUPIL_ILLNESS_ANSWER") as List<RelPupilIllnessAnswer>;
         }
         [DataObjectMethod(DataObjectMethodType.Insert)]
         public static RelPupilIllnessAnswer Insert(RelPupilIllnessAnswer r)
