@@ -407,7 +407,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sql.Append(@"SELECT P.CODE, P.NAME AS NAME, RPS.PAY AS DEAL_DATE, S.DESCRIPTION,s.cost,pup.status, pup.sub_status, sf.DESCRIPTION as FIDELITY_DESCRIPTION,");
 
             sql.Append(@"LIST(COALESCE(IIF( PC.DAY_OF_WEEK = 1, 'Seg', IIF(PC.DAY_OF_WEEK = 2, 'Ter', IIF(PC.DAY_OF_WEEK = 3, 'Qua', IIF(PC.DAY_OF_WEEK = 4, 'Qui', IIF(PC.DAY_OF_WEEK = 5, 'Sex', IIF(PC.DAY_OF_WEEK = 6, 'Sáb', IIF(PC.DAY_OF_WEEK = 0, 'Dom', ''))))))) ");
-            sql.Append(@"|| ' - ' || LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0'), ''), '\n') AS DETAILS, ");
+            sql.Append(@"|| ' - ' || LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0'), ''), '\n') AS DETAILS, ");
             sql.Append(@"P.PHONE,p.cellphone,p.BUSINESS_PHONE,p.mother_phone,p.father_phone, P.MAIL ");
 
             sql.Append(@"FROM PERSON P ");
@@ -515,7 +515,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sql.Append(@"SELECT P.CODE,P.initial_date, P.NAME AS NAME, RPS.PAY AS DEAL_DATE, RPS.INITIAL_DATE as START_DATE, S.DESCRIPTION,s.cost,pup.status, sf.DESCRIPTION as FIDELITY_DESCRIPTION,");
 
             sql.Append(@"LIST(COALESCE(IIF( PC.DAY_OF_WEEK = 1, 'Seg', IIF(PC.DAY_OF_WEEK = 2, 'Ter', IIF(PC.DAY_OF_WEEK = 3, 'Qua', IIF(PC.DAY_OF_WEEK = 4, 'Qui', IIF(PC.DAY_OF_WEEK = 5, 'Sex', IIF(PC.DAY_OF_WEEK = 6, 'Sáb', IIF(PC.DAY_OF_WEEK = 0, 'Dom', ''))))))) ");
-            sql.Append(@"|| ' - ' || LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0'), ''), '\n') AS DETAILS, ");
+            sql.Append(@"|| ' - ' || LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0'), ''), '\n') AS DETAILS, ");
             sql.Append(@"P.PHONE,p.cellphone,p.BUSINESS_PHONE,p.mother_phone,p.father_phone, P.MAIL ");
 
             sql.Append(@"FROM PERSON P ");
