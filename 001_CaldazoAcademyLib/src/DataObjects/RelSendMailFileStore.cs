@@ -101,7 +101,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static List<RelSendMailFileStore> SelectAll()
         {
             return new RelSendMailFileStore().SelectInternal(new List<RelSendMailFileStore>(),
-                    "select id, name from REL_SEND_MAIL_FILESTORE") as List<RelSendMailFileStore>;
+                    "select id, filestore_id, send_mail_id from REL_SEND_MAIL_FILESTORE") as List<RelSendMailFileStore>;
         }
 
         [DataObjectMethod(DataObjectMethodType.Insert)]
@@ -150,14 +150,14 @@ namespace Caldazo.Academy.Lib.DataObjects
         }//fim metodo SelectToGridView  
 
         /// <summary>
-        /// Returns a single joined row by id, with the employee name read from the employee table.
+        /// Returns a single row by id, with its file and e-mail ids.
         /// </summary>
         public static DataObjectRow Select(long lngID)
         {
             StringBuilder SQL = new StringBuilder();
 
-            SQL.Append(" SELECT rpa.id,rpa.employee_id,a.name as employee_name");
-            SQL.Append(" FROM rel_send_mail_filestore rpa INNER JOIN  employee a ON (rpa.employee_id=a.id) ");
+            SQL.Append(" SELECT rpa.id,rpa.filestore_id,rpa.send_mail_id");
+            SQL.Append(" FROM rel_send_mail_filestore rpa ");
             SQL.Append(" WHERE  rpa.ID=").Append(lngID);
 
             DataObjectRow obj = null;
