@@ -138,6 +138,23 @@ namespace Caldazo.Academy.Lib.DataObjects {
             obj.Delete();
         }
 
+        public override DataObject Insert() {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update() {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete() {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
+        }
+
         public static DataObjectRow Select(long lngScheduleConfigId) {
             StringBuilder oSb = new StringBuilder();
             oSb.Append(" SELECT ");
