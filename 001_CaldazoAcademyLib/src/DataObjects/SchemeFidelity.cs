@@ -184,6 +184,26 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             e.Delete();
         }
+
+        public override DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
+        }
         #endregion 
 
         public static DataObjectRow Select(long lngSchemeFidelityId)
