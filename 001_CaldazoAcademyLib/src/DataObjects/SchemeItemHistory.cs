@@ -184,6 +184,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			strSQL.Append("WHERE SCH.ID = ").Append(lngSchemeId);
 			strSQL.Append(" AND ");
 			strSQL.Append(" PUP.ID = ").Append(lngPupilId);
+			strSQL.Append(" AND RPS.PUPIL_ID = PUP.ID");
 
 			return DataObjectRow.DataSource(strSQL.ToString());
 		}
@@ -192,7 +193,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		internal static decimal GetLastPayed(DateTime objDate, long schemeItemId, IDbTransaction transaction)
 		{
 			return DataConvert.ToDecimal(
-				DataObjectRow.ExecuteScalar("SELECT PAYED_value FROM SCHEME_ITEM_HISTORY WHERE PAYED_DATE > ? and scheme_item_id=? ORDER BY PAYED_DATE",transaction,objDate,schemeItemId));
+				DataObjectRow.ExecuteScalar("SELECT PAYED_value FROM SCHEME_ITEM_HISTORY WHERE PAYED_DATE > ? and scheme_item_id=? ORDER BY PAYED_DATE DESC",transaction,objDate,schemeItemId));
 		}
 
 		//-------------------------------------------
