@@ -237,6 +237,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append("WHERE SCH.ID = ").Append(lngSchemeId);
             strSQL.Append(" AND ");
             strSQL.Append(" PUP.ID = ").Append(lngPupilId);
+            strSQL.Append(" AND RPS.PUPIL_ID = PUP.ID");
             return DataObjectRow.DataSource(strSQL.ToString());
         }
     }
