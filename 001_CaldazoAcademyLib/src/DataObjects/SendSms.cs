@@ -109,7 +109,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             var args = new List<object>();
 
             // The search text is matched against both the phone number and the joined person's
-            // name, and both conditions must hold.
+            // name, and either condition may hold.
             string[] strFields = { "s.cellphone", "p.name" };
 
             sbSQL.Append(" SELECT  ");
@@ -122,7 +122,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // A left join keeps messages that have no person attached; their name column comes
             // back null.
             sbSQL.Append(" Send_Sms s left join person p on p.id=s.person_id ");
-            sbSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.LIKE, SQLFormat.EnumSQLLogic.AND));
+            sbSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
             // The status is added as a positional parameter, so its place must match the order of
             // the question marks in the text.
             if (status > -1)
@@ -345,7 +345,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" SELECT count(s.id) ");
             strSQL.Append(" FROM ");
             strSQL.Append(" Send_Sms s left join person p on p.id=s.person_id ");
-            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, find, SQLFormat.EnumSQLLogic.LIKE, SQLFormat.EnumSQLLogic.AND));
+            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, find, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
             if (status > -1)
             {
                 strSQL.Append(" and sms_status = ? ");
