@@ -322,7 +322,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                                 {
                                     // Dates use a fixed day-first format, whatever the current
                                     // culture, e.g. "05/03/2024 14:07:00".
-                                    upPackModel.FieldValue = ((DateTime)restRow[DataConvert.ToString(item["COLUMN_NAME"], "").Trim()]).ToString("dd/MM/yyyy HH:mm:ss");
+                                    upPackModel.FieldValue = ((DateTime)restRow[DataConvert.ToString(item["COLUMN_NAME"], "").Trim()]).ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                                 }
                                 else
                                 {
