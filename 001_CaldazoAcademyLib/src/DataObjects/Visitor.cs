@@ -341,8 +341,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             List<object> parameters = new List<object>();
             StringBuilder query = new StringBuilder();
 
-            // The activity id goes into the list before the cutoff date because the WHERE
-            // placeholder comes before the HAVING placeholder. When activityId is zero or less,
+            // The cutoff date is placed before the activity id because the join placeholder
+            // comes before the WHERE placeholder. When activityId is zero or less,
             // neither the filter nor its parameter is added.
             if (activityId > 0)
             {
@@ -355,17 +355,15 @@ namespace Caldazo.Academy.Lib.DataObjects
             query.Append("INNER JOIN VISITOR_CLASS PC ON (PC.ID=RPC.VISITOR_CLASS_ID) ");
             query.Append("INNER JOIN ACTIVITY ACT ON (ACT.ID=PC.ACTIVITY_ID");
             query.Append(") ");
-            query.Append("INNER JOIN ACCESS_TICKET ACC ON (ACC.VISITOR_ID=PUP.ID) ");
+            query.Append("INNER JOIN (SELECT VISITOR_ID, MAX(TICKET_DATE) AS LAST_DATE FROM ACCESS_TICKET GROUP BY VISITOR_ID) ACC ON (ACC.VISITOR_ID=PUP.ID AND ACC.LAST_DATE < ?) ");
             // The ternary leaves no space after "?", so this fragment relies on the "GROUP BY"
             // text that follows starting with a keyword.
             query.Append(activityId > 0 ? " WHERE ACT.ID=?" : string.Empty);
 
             query.Append("GROUP BY ACT.NAME ");
-            // HAVING is applied to each activity group as a whole, so a group is returned only
-            // when the latest ticket across all of that group's visitors is before the cutoff. An
-            // activity with even one recent check-in is left out entirely.
-            query.Append("HAVING MAX(ACC.TICKET_DATE) < ?");
-            parameters.Add(DateTime.Today.AddDays(-days));
+            // Each visitor's latest ticket is compared with the cutoff in the join, so every
+            // activity counts only those of its visitors who have not checked in since then.
+            parameters.Insert(0, DateTime.Today.AddDays(-days));
 
             return DataObjectRow.DataSource(query.ToString(), parameters.ToArray());
         }
@@ -584,7 +582,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         public static void SetStatus(long lngVisitorId, int intStatus)
         {
-            DataObjectRow.ExecuteNonQuery("UPDATE pupil SET STATUS=? WHERE id=?", intStatus, lngVisitorId);
+            DataObjectRow.ExecuteNonQuery("UPDATE VISITOR SET STATUS=? WHERE id=?", intStatus, lngVisitorId);
         }
 
         /// <summary>
