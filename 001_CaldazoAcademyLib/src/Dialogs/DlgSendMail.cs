@@ -81,6 +81,7 @@ namespace Caldazo.Academy.Lib.Dialogs
                 if (smtp.Host == "")
                 {
                     MessageBox.Show("Você deve cadastrar o Smtp do seu e-mail em 'Manutenção -> Configurações do sistema'.", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    DialogResult = DialogResult.None;
                     return;
                 }
 
@@ -88,12 +89,14 @@ namespace Caldazo.Academy.Lib.Dialogs
                 if (credentials.UserName == "")
                 {
                     MessageBox.Show("Você deve cadastrar o e-mail da academia em 'Manutenção -> Configurações do sistema'.", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    DialogResult = DialogResult.None;
                     return;
                 }
 
                 if (credentials.Password == "")
                 {
                     MessageBox.Show("Você deve cadastrar a senha do e-mail da academia em 'Manutenção -> Configurações do sistema'.", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    DialogResult = DialogResult.None;
                     return;
                 }
 
@@ -105,8 +108,8 @@ namespace Caldazo.Academy.Lib.Dialogs
                 string baseSubject = txtSubject.Text;
                 short priority = DataConvert.ToInt16(ktbPriotiry.SelectedValue, 0);
 
-                baseContent = baseContent.Replace("$NOME_DO_ALUNO$", "{0}").Replace("$NOME_DA_ACADEMIA$", "{1}");
-                baseSubject = baseSubject.Replace("$NOME_DO_ALUNO$", "{0}").Replace("$NOME_DA_ACADEMIA$", "{1}");
+                baseContent = baseContent.Replace("{", "{{").Replace("}", "}}").Replace("$NOME_DO_ALUNO$", "{0}").Replace("$NOME_DA_ACADEMIA$", "{1}");
+                baseSubject = baseSubject.Replace("{", "{{").Replace("}", "}}").Replace("$NOME_DO_ALUNO$", "{0}").Replace("$NOME_DA_ACADEMIA$", "{1}");
 
                 _dlgProgress = new DlgProgress();
                 if (!_dlgProgress.IsHandleCreated)
@@ -145,6 +148,13 @@ namespace Caldazo.Academy.Lib.Dialogs
                                 Application.DoEvents();
                             }
                         }
+                    }
+                    catch (Exception ex)
+                    {
+                        WaitThread.MainForm.BeginInvoke(new Action(() =>
+                        {
+                            MessageBox.Show(ex.Message, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }));
                     }
                     finally
                     {
