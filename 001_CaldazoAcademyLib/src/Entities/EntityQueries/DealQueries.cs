@@ -198,6 +198,7 @@ namespace Caldazo.Academy.Lib.Entities.EntityQueries
             }
             catch
             {
+                return false;
             }
             finally
             {
