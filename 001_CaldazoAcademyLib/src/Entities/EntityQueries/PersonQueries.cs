@@ -143,6 +143,7 @@ namespace Caldazo.Academy.Lib.Entities.EntityQueries
                 model = pupilPersonModels.ToList();
             }
 
+            context.Free();
             return model;
         }
 
@@ -217,6 +218,7 @@ namespace Caldazo.Academy.Lib.Entities.EntityQueries
             var personListToReturn = personList.ToListWithRetry();
             if (personListToReturn.Count > 0)
             {
+                context.Free();
                 return personListToReturn[0];     
             }
             context.Free();
