@@ -9,8 +9,8 @@ namespace Caldazo.Academy.Lib.Entities.EntityQueries
     {
         /// <summary>
         /// Sets repetitions, load and rest interval on each listed exercise-training row. An empty
-        /// string or a null interval leaves that field as it is. Any failure is swallowed, and
-        /// nothing is saved.
+        /// string or a null interval leaves that field as it is. Any failure is passed on to the
+        /// caller, and nothing is saved.
         /// </summary>
         public static void Update(long[] ids, string repeat, string load, TimeSpan? resInterval)
         {
@@ -55,7 +55,7 @@ namespace Caldazo.Academy.Lib.Entities.EntityQueries
             }
             catch (Exception)
             {
-
+                throw;
             }
             finally
             {
