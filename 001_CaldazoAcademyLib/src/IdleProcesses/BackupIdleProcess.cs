@@ -428,7 +428,7 @@ namespace Caldazo.Academy.Lib.IdleProcesses
         private static readonly TimeSpan _BACKUP_TIMEOUT = TimeSpan.FromHours(24);
 
         private static readonly Regex _PARAM_REGEX = new Regex(
-            @"(?<name>[A-Za-z0-9]+)[\s]*\=[\s]*(?:""(?<value>[^""]*)""|'(?<value>[^']*)'|(?<value>[^\s\>]+))\s*($|\;  )",
+            @"(?<name>[A-Za-z0-9]+)[\s]*\=[\s]*(?:""(?<value>[^""]*)""|'(?<value>[^']*)'|(?<value>[^\s\>\;]+))\s*($|\;)",
             RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         #endregion
