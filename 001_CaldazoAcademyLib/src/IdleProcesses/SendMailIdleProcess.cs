@@ -269,8 +269,8 @@ namespace Caldazo.Academy.Lib.IdleProcesses
                     string url = string.Format(urlSms, username, password, destino, msg);
                     string resultadoStr = webClient.DownloadString(url);
                     // Only the first space-separated token of the reply is read as the result
-                    // code; an unparsable token becomes 0.
-                    resultado = DataConvert.ToInt32(resultadoStr.Split(' ')[0], 0);
+                    // code; an unparsable token becomes MinValue.
+                    resultado = DataConvert.ToInt32(resultadoStr.Split(' ')[0], int.MinValue);
                 }
                 catch
                 {
