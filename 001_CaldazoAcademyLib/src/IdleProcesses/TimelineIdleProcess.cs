@@ -753,7 +753,8 @@ user09@company.example;PASSWORD_PLACEHOLDER;intellibody.desktop;2
             {
                 var person = sync.GetPerson();
                 var pupil = person.GetPupil();
-                // The finally clears the profile flag even when the person is skipped by continue,
+                var done = false;
+                // The finally clears the profile flag only when the person is skipped by continue,
                 // so invalid or disabled people are not checked again on every cycle.
                 try
                 {
@@ -765,10 +766,14 @@ user09@company.example;PASSWORD_PLACEHOLDER;intellibody.desktop;2
                     {
                         continue;
                     }
+                    done = true;
                 }
                 finally
                 {
-                    TimelinePersonSync.SetProfileChanged(sync.Id, false);
+                    if (!done)
+                    {
+                        TimelinePersonSync.SetProfileChanged(sync.Id, false);
+                    }
                 }
 
                 var userProfile = new UserProfileModel { Info = new LocalInfo { Id = person.Id.ToString(CultureInfo.InvariantCulture) }, Name = person.Name };
@@ -1204,7 +1209,7 @@ user09@company.example;PASSWORD_PLACEHOLDER;intellibody.desktop;2
                         // Events with the same moment and the same payload, per GenKey, are
                         // collapsed to the first one, so a repeated delivery writes history only
                         // once.
-                        var eventss = events.GroupBy(x => GenKey(x)).Select(x =>
+                        var eventss = events.Where(x => x.Moment <= maxDate).GroupBy(x => GenKey(x)).Select(x =>
                         {
                             if (x.Count() > 1)
                             {
@@ -1233,11 +1238,12 @@ user09@company.example;PASSWORD_PLACEHOLDER;intellibody.desktop;2
                             var padlist = DataObjectRow.Select(query);
                             rels_rows.AddRange(padlist);
                         }
-                        // The loop repeats until every event has been removed. An exception whose
-                        // message does not mention the missing foreign key keeps the event in the
-                        // list, so that event is tried again on the next pass.
+                        // The loop repeats while events remain and a pass removes at least one. An
+                        // exception whose message does not mention the missing foreign key keeps the
+                        // event in the list, so that event is tried again on the next pass.
                         while (eventss.Count > 0)
                         {
+                            int countBefore = eventss.Count;
                             int idx = 0;
                             foreach (var wrapper in eventss.ToArray())
                             {
@@ -1317,6 +1323,10 @@ user09@company.example;PASSWORD_PLACEHOLDER;intellibody.desktop;2
                                     }
                                     System.Diagnostics.Trace.WriteLine($"ERRO>{ex.Message}\r\n\r\n{ex}");
                                 }
+                            }
+                            if (eventss.Count == countBefore)
+                            {
+                                break;
                             }
                         }
                         // Always false, so a bulk retrieve never counts as a sync.
