@@ -58,11 +58,14 @@ namespace Caldazo.Academy.Lib.Interactions.Inputs.Editors
                                                     box.Text = model.Credits.ToString(CultureInfo.InvariantCulture);
                                                 }).OnSave((box, model) =>
                                                               {
-                                                                  // Credits are read back as Int16 with 0 as the
-                                                                  // fallback, so a computed total that is not a whole
-                                                                  // number, or that exceeds the Int16 range, is saved
-                                                                  // as 0.
-                                                                  model.Credits = DataConvert.ToInt16(this.KtbCredits.Text, (short)0);
+                                                                  // Credits are read back as a decimal and rounded to
+                                                                  // Int16, with 0 as the fallback for text that does not
+                                                                  // parse or a total that exceeds the Int16 range.
+                                                                  decimal credits;
+                                                                  model.Credits = decimal.TryParse(this.KtbCredits.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out credits)
+                                                                                  && credits >= short.MinValue && credits <= short.MaxValue
+                                                                                      ? (short)Math.Round(credits)
+                                                                                      : (short)0;
                                                               });
            
         }
