@@ -15,7 +15,7 @@ namespace Caldazo.Academy.Lib.Models.Finances
         {
             // Amount is decimal, so == compares the numeric value. For example, 10.0m equals
             // 10.00m.
-            return PaymentMethodId == other.PaymentMethodId && Amount == other.Amount && string.Equals(Description, other.Description) && DealDate.Equals(other.DealDate) && PayStatus.Equals(other.PayStatus) && base.Equals(other);
+            return PaymentMethodId == other.PaymentMethodId && ChartOfAccountsId == other.ChartOfAccountsId && Amount == other.Amount && string.Equals(Description, other.Description) && DealDate.Equals(other.DealDate) && PayStatus.Equals(other.PayStatus) && base.Equals(other);
         }
 
         public override int GetHashCode()
