@@ -52,8 +52,11 @@ namespace Caldazo.Academy.Lib.Models.Finances
         {
             unchecked
             {
-                // Uses the array's reference hash, not the hashes of its entries.
-                var hashCode = ExpenseMainModels != null ? ExpenseMainModels.GetHashCode() : 0;
+                // Combines the hashes of the entries, in order.
+                var hashCode = ExpenseMainModels != null ? 17 : 0;
+                if (ExpenseMainModels != null)
+                    foreach (var entry in ExpenseMainModels)
+                        hashCode = (hashCode * 397) ^ (entry != null ? entry.GetHashCode() : 0);
                 return hashCode;
             }
         }
