@@ -84,7 +84,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         OnePoint = 1
     }
     /// <summary>
-    /// For this question the labels give 0, 2 and 3 points, but the numeric values are 0, 1 and 1.
+    /// For this question the labels give 0, 2 and 3 points, but the numeric values are 0, 1 and 3.
     /// Read the label to learn the points.
     /// </summary>
     public enum SecondQuestion
@@ -94,7 +94,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("2 pontos: 10-60 minutos por semana")]
         TwoPoints = 1,
         [Description("3 pontos: Mais de 1 hora por semana")]
-        ThreePoints = 1
+        ThreePoints = 3
     }
     /// <summary>
     /// Every value equals its points, and 1 to 3 are skipped. A sum over the three questions
