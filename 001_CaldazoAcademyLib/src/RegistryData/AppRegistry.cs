@@ -1940,8 +1940,7 @@ namespace Caldazo.Academy.Lib.RegistryData
         }
 
         /// <summary>
-        /// The stored value is parsed as Int64, so a fractional value such as "2.5" throws even
-        /// though the property is double.
+        /// The stored value is parsed as a double with the invariant culture, matching the setter.
         /// </summary>
         public double TurnstileMinutesTolerance
         {
@@ -1949,7 +1948,7 @@ namespace Caldazo.Academy.Lib.RegistryData
             {
                 string valueStr = GetValue("TurnstileMinutesTolerance", "");
 
-                return (valueStr != string.Empty) ? Convert.ToInt64(valueStr) : 0;
+                return (valueStr != string.Empty) ? Convert.ToDouble(valueStr, CultureInfo.InvariantCulture) : 0;
             }
 
             set { SetValue("TurnstileMinutesTolerance", value.ToString(CultureInfo.InvariantCulture)); }
@@ -1960,7 +1959,7 @@ namespace Caldazo.Academy.Lib.RegistryData
             {
                 string valueStr = GetValue("TurnstileFinalMinutesTolerance", "");
 
-                return (valueStr != string.Empty) ? Convert.ToInt64(valueStr) : 0;
+                return (valueStr != string.Empty) ? Convert.ToDouble(valueStr, CultureInfo.InvariantCulture) : 0;
             }
 
             set { SetValue("TurnstileFinalMinutesTolerance", value.ToString(CultureInfo.InvariantCulture)); }
@@ -2197,9 +2196,7 @@ namespace Caldazo.Academy.Lib.RegistryData
         }
 
         /// <summary>
-        /// -100 when not set. The setter writes with the invariant culture, but Convert.ToDecimal
-        /// parses with the current culture, so a locale with ',' as the decimal separator will
-        /// misread fractional values.
+        /// -100 when not set. Written and parsed with the invariant culture.
         /// </summary>
         public decimal PaymentSettingsInitialDiscountRange
         {
@@ -2207,7 +2204,7 @@ namespace Caldazo.Academy.Lib.RegistryData
             {
                 string valueStr = GetValue("PaymentSettingsInitialDiscountRange", "");
 
-                return (string.IsNullOrEmpty(valueStr)) ? (-100) : Convert.ToDecimal(valueStr);
+                return (string.IsNullOrEmpty(valueStr)) ? (-100) : Convert.ToDecimal(valueStr, CultureInfo.InvariantCulture);
             }
 
             set { SetValue("PaymentSettingsInitialDiscountRange", value.ToString(CultureInfo.InvariantCulture)); }
@@ -2245,7 +2242,7 @@ namespace Caldazo.Academy.Lib.RegistryData
             {
                 string valueStr = GetValue("PaymentSettingsFinalDiscountRange", "");
 
-                return (string.IsNullOrEmpty(valueStr)) ? 100 : Convert.ToDecimal(valueStr);
+                return (string.IsNullOrEmpty(valueStr)) ? 100 : Convert.ToDecimal(valueStr, CultureInfo.InvariantCulture);
             }
 
             set { SetValue("PaymentSettingsFinalDiscountRange", value.ToString(CultureInfo.InvariantCulture)); }
@@ -3357,9 +3354,10 @@ namespace Caldazo.Academy.Lib.RegistryData
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(HashtableSerailizable));
 
-                FileStream fs = System.IO.File.OpenRead(_fileName);
+                FileStream fs = null;
                 try
                 {
+                    fs = System.IO.File.OpenRead(_fileName);
                     // The "as" cast yields null if the file holds some other root type.
                     _machineKey = serializer.Deserialize(fs) as HashtableSerailizable;
 
@@ -3371,7 +3369,8 @@ namespace Caldazo.Academy.Lib.RegistryData
                 {
                     // Closes the stream in finally so a parse error does not leave the file locked
                     // for the next write.
-                    fs.Close();
+                    if (fs != null)
+                        fs.Close();
                 }
             }
             Monitor.Exit(_synkMachine);
@@ -3562,7 +3561,8 @@ namespace Caldazo.Academy.Lib.RegistryData
                 }
                 // Updates the cache right away so later reads in this process see the new value
                 // without waiting for the next ten-minute refresh.
-                _dictionary[key] = value;
+                lock (_dictionary)
+                    _dictionary[key] = value;
             }
         }
 
@@ -3578,7 +3578,8 @@ namespace Caldazo.Academy.Lib.RegistryData
             // ten minutes old, so any read may start a database query on the thread pool.
             if (LicenseManager.UsageMode != LicenseUsageMode.Designtime && VerifyUpdateDictionary())
             {
-                return _dictionary.ContainsKey(key) ? _dictionary[key] : strDefault;
+                lock (_dictionary)
+                    return _dictionary.ContainsKey(key) ? _dictionary[key] : strDefault;
             }
 
             return strDefault;
