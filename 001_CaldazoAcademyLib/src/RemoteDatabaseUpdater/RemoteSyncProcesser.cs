@@ -233,6 +233,7 @@ namespace Caldazo.Academy.Lib.RemoteDatabaseUpdater
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
