@@ -90,9 +90,21 @@ namespace Caldazo.Academy.Lib.Reports.DataProviders
                 int totalDays = tmpResult.Count;
                 pc["TotalDays"] = totalDays.ToString();
 
+                // An open bound is taken from the pupil's first or last visit in the result.
+                DateTime periodStart = dateStart;
+                DateTime periodEnd = dateEnd;
+                foreach (DataObjectRow visit in tmpResult)
+                {
+                    DateTime visitDate = Convert.ToDateTime(visit["FREQUENCY_DATE"]);
+                    if (parameters[0] == "" && (periodStart == DateTime.MinValue || visitDate < periodStart))
+                        periodStart = visitDate;
+                    if (parameters[1] == "" && (periodEnd == DateTime.MaxValue || visitDate > periodEnd))
+                        periodEnd = visitDate;
+                }
+
                 // The span has no extra day added, so a one-week range from the 1st to the 8th is
                 // 7 days.
-                TimeSpan totalPeriodDays = dateEnd - dateStart;
+                TimeSpan totalPeriodDays = periodEnd - periodStart;
 
                 double perFrequency = 0;
                 // With zero span or no declared frequency the percentage stays 0 and avoids
