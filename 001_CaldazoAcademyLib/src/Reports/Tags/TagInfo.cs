@@ -78,9 +78,9 @@ namespace Caldazo.Academy.Lib.Reports.Tags
 					if(attrValue == null)
 					{
 						// set default value if there is one.
-						if(defaultValue == null)
+						if(!match.Groups["default"].Success)
 						{
-							throw new ReportTagException(String.Format("O parâmetro interno '{0}' não existe e não tem nenhum valor default.", defaultValue));
+							throw new ReportTagException(String.Format("O parâmetro interno '{0}' não existe e não tem nenhum valor default.", parameterName));
 						}
 						attrValue = defaultValue;
 					}
