@@ -80,7 +80,8 @@ namespace Caldazo.Academy.Lib.Schedule
         protected override void OnItemCreating(CalendarItemCancelEventArgs e)
         {
             base.OnItemCreating(e);
-            _items.Add(e.Item);
+            if (!e.Cancel)
+                _items.Add(e.Item);
         }
         protected override void OnItemDeleted(CalendarItemEventArgs e)
         {
@@ -135,7 +136,7 @@ namespace Caldazo.Academy.Lib.Schedule
 
             //Raise the event to enable custom mapping of schedules
             CalendarItemCancelEventArgs itemCreateEventArgs = new CalendarItemCancelEventArgs(item);
-            // This also adds the item to _items, even if a handler cancels it.
+            // This also adds the item to _items, unless a handler cancels it.
             OnItemCreating(itemCreateEventArgs);
             if (!itemCreateEventArgs.Cancel)
             {
