@@ -236,11 +236,13 @@ namespace Caldazo.Academy.Lib.Sections.Controls
         /// <summary>
         /// Proposes a status from the due date and the payment method. The handlers are detached
         /// while it sets the fields, so its own selections do not re-enter it. They are reattached
-        /// only if it completes.
+        /// when it returns or throws.
         /// </summary>
         private void FixFields(object sender)
         {
             this.EnableEvents(true);
+            try
+            {
 
             long paymentMethodId = DataConvert.ToInt64(htbPaymentMethod.SelectedValue, 0);
 
@@ -275,7 +277,11 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             if (DataConvert.ToInt32(htbStatus.SelectedValue, 0) != Constants.PayStatus.NotPaid && sender != htbStatus)//pode ser paga ou paga programada
                 PayParcelStatus = (Convert.ToDateTime(htbDealDate.Text) <= DateTime.Today ? Constants.PayStatus.Paid : PaymentUtil.IsPaymentMethodDocumented(Convert.ToInt64(htbPaymentMethod.SelectedValue)) ? Constants.PayStatus.PaidSchedule : Constants.PayStatus.Paid);
 
-            this.EnableEvents(false);
+            }
+            finally
+            {
+                this.EnableEvents(false);
+            }
         }
 
         /// <summary>
