@@ -111,16 +111,18 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 			}
 		}
 
+		private string _mail = string.Empty;
+
 		public string Mail
 		{
 			get
 			{
-                return htbCep.Text.Replace("-", "").Replace(" ", "");
+                return _mail;
 			}
 
 			set
 			{
-				htbCep.Text = value;
+				_mail = value;
 			}
 		}
 
