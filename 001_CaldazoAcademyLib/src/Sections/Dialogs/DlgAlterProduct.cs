@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
+using System.Globalization;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Singleton;
@@ -68,7 +69,13 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
 		#region control events
 		void BtOkClick(object sender, EventArgs e)
 		{
-			this.ProductValue = Convert.ToDecimal(this.txtProductValue.Text.Replace("R$", ""));
+			decimal parsedValue;
+			if (!decimal.TryParse(this.txtProductValue.Text.Replace("R$", ""), NumberStyles.Currency, CultureInfo.CurrentCulture, out parsedValue))
+			{
+				this.DialogResult = DialogResult.None;
+				return;
+			}
+			this.ProductValue = parsedValue;
 		}
 		void TxtProductValueValidating(object sender, CancelEventArgs e)
 		{
