@@ -298,7 +298,9 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
         /// </summary>
         private void btFilter_Click(object sender, EventArgs e)
         {
-            RefreshList(txtFilter.Text);
+            // With CheckOnClick the CheckedChanged handler already reloads the list.
+            if (!btFilter.CheckOnClick)
+                RefreshList(txtFilter.Text);
         }
 
         /// <summary>
