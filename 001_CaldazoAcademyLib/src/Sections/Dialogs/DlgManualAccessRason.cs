@@ -55,6 +55,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs {
 
         public DlgManualAccessRason( AccessTicket accessTicket ) {
             InitializeComponent();
+            ktbPassword.TextChanged += ( sender , args ) => _biometricConfirmed = false;
             chkBiometric.Checked = SingletonPattern<AppRegistry>.Instance.UseBioAuthorization;
             UpdateProvider();
             _accessTicket = accessTicket;
