@@ -435,13 +435,15 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // With a fixed pay day, the date moves to that day. It stays in the same month when
             // its day is after FineDay and goes to the previous month when it is before. Day 20
             // with FineDay 10 becomes the 10th of the same month. Day 5 becomes the 10th of the
-            // month before. new DateTime throws when FineDay does not exist in that month, e.g. 30
-            // in February.
+            // month before. When FineDay does not exist in that month, e.g. 30 in February, the
+            // last day of that month is used.
             if (SingletonPattern<AppRegistry>.Instance.FixedPayDate && _nextPay.Day != SingletonPattern<AppRegistry>.Instance.FineDay)
             {
                 _nextPay = new DateTime(_nextPay.AddMonths((_nextPay.Day < SingletonPattern<AppRegistry>.Instance.FineDay) ? -1 : 0).Year,
                         _nextPay.AddMonths((_nextPay.Day < SingletonPattern<AppRegistry>.Instance.FineDay) ? -1 : 0).Month,
-                        (int)SingletonPattern<AppRegistry>.Instance.FineDay);
+                        Math.Min((int)SingletonPattern<AppRegistry>.Instance.FineDay,
+                            DateTime.DaysInMonth(_nextPay.AddMonths((_nextPay.Day < SingletonPattern<AppRegistry>.Instance.FineDay) ? -1 : 0).Year,
+                                _nextPay.AddMonths((_nextPay.Day < SingletonPattern<AppRegistry>.Instance.FineDay) ? -1 : 0).Month)));
 
                 // For plans longer than PaymentfractionateMaxPeriod, a shift that would start the
                 // covered period before the current paid-up date is undone by moving one month
@@ -907,7 +909,12 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // With more than one parcel, the user reviews or edits them before going on.
             if (_parcelsData.Count > 1)
             {
-                ShowParcelsValues();
+                var oldFinalValue = FinalValue;
+                if (!ShowParcelsValues())
+                {
+                    FinalValue = oldFinalValue;
+                    return;
+                }
             }
             // Stops when a recurring method is used and no card is linked.
             if (!VerifyRepeatingPayments(_parcelsData))
@@ -1396,6 +1403,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
                         {
                             if (dealsAchieved[i].PaymentMethodId != _paymentMethodsMoneyAccount[0].Id)
                             {
+                                var parcelIndex = _parcelsData.FindIndex(item => item.DealId == dealsAchieved[i].Id);
                                 if (dealsAchieved[i].Amount > creditsIncreaseValue) //quando o troco é menor que a parcela, separa os lancamentos de forma distinta
                                 {
                                     // In the split, the paid deal keeps 150 and its product links
@@ -1403,11 +1411,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
                                     // is inserted with its own income and links.
                                     dealsAchieved[i].Amount = Math.Round(dealsAchieved[i].Amount - creditsIncreaseValue, 2);
                                     dealsAchieved[i].Update();
-                                    _parcelsData[i].Value = Math.Round(_parcelsData[i].Value - creditsIncreaseValue, 2);
+                                    _parcelsData[parcelIndex].Value = Math.Round(_parcelsData[parcelIndex].Value - creditsIncreaseValue, 2);
                                     //tira qualquer lancamento de referencia em relincomeproduct para refazer o lancamento corretamente
-                                    RelIncomeProduct.Delete(_parcelsData[i].IncomeId, transaction);
+                                    RelIncomeProduct.Delete(_parcelsData[parcelIndex].IncomeId, transaction);
 
-                                    InsertRelIncomeProduct(_parcelsData, i, _parcelsData[i].IncomeId, relPersonScheme, transaction);
+                                    InsertRelIncomeProduct(_parcelsData, parcelIndex, _parcelsData[parcelIndex].IncomeId, relPersonScheme, transaction);
 
                                     //Lancando creditos
                                     var creditPmoa = new PersonMoneyAccount()
@@ -1433,9 +1441,9 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
                                     dealsAchieved[i].Insert();
                                     var creditIncome = new Income() { Transaction = transaction, ReceiptId = receipt.Id };
                                     dealsAchieved.Insert(0, dealsAchieved[i]);
-                                    creditIncome.DealId = dealsAchieved[i].Id;
+                                    creditIncome.DealId = dealsAchieved[0].Id;
                                     creditIncome.Insert();
-                                    InsertRelIncomeProduct(_parcelsData, i, creditIncome.Id, relPersonScheme, transaction);
+                                    InsertRelIncomeProduct(_parcelsData, 0, creditIncome.Id, relPersonScheme, transaction);
                                     // Only one split is made, and it ends the walk.
                                     break;
                                 }
@@ -1450,7 +1458,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
                                 pmoa.Insert();
                                 //Dinheiro não antecipado em banco troca a forma de pagamento para troco e define
                                 //os valores extraordinarios como troco em crédito na caderneta do aluno
-                                _parcelsData[i].PaymentMethodId = _paymentMethodsMoneyAccount[0].Id;
+                                _parcelsData[parcelIndex].PaymentMethodId = _paymentMethodsMoneyAccount[0].Id;
 
                                 dealsAchieved[i].PaymentMethodId = _paymentMethodsMoneyAccount[0].Id;
                                 dealsAchieved[i].Update();
