@@ -81,7 +81,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
                     {
                         EnableAll(true);
                         // Reloads the stored photo so any picture saved by the operation shows.
-                        ShowPersonPicture();
+                        this.BeginInvoke((Action)ShowPersonPicture);
 
                         if (command == 10001)
                             MessageBox.Show("Cadastro efetuado com sucesso");
