@@ -127,6 +127,23 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                     return false;
                 }
 
+                //Valida se o método de pagamento foi selecionado.
+                if (achieveDealUserControl.HtbPaymentMethod.SelectedItem == null)
+                {
+                    ShowMessage(MessageTypes.Error, string.Format("Selecione o Método de Pagamento de '{0}'", achieveDealUserControl.Description));
+                    achieveDealUserControl.HtbPaymentMethod.Focus();
+                    return false;
+                }
+
+                //Valida se valor pago e desconto são válidos.
+                decimal parsedValue;
+                if (!decimal.TryParse(achieveDealUserControl.HtbValuePaid.Text.Replace("R$ ", ""), out parsedValue) || (achieveDealUserControl.HtbDiscount.Text != "" && !decimal.TryParse(achieveDealUserControl.HtbDiscount.Text.Replace("R$ ", ""), out parsedValue)))
+                {
+                    ShowMessage(MessageTypes.Error, string.Format("O Valor Pago ou Desconto de '{0}' é inválido", achieveDealUserControl.Description));
+                    achieveDealUserControl.HtbValuePaid.Focus();
+                    return false;
+                }
+
                 //Valida se valor é válido.
                 try
                 {
@@ -170,13 +187,13 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
         protected override void OnConfirmClicked()
         {
             // Nothing is written until every row passes validation.
-            if (!ValidateFields()) return;
+            if (!ValidateFields() || this.pnlContent.Controls.Count == 0) return;
 
             //Lista de PAYMENTMETHODS
             List<PaymentMethod> paymentMethodsMoneyAccount = PaymentMethod.SelectAll().Where(item => item.PaymentType == Constants.PaymentType.MoneyAccount).ToList();
             List<Deal> parcels = pnlContent.Controls.Cast<AchieveDealUserControl>().ToList().Select(item => item.Deal).ToList();
 
-            decimal totalValue = parcels.Sum(item => item.Amount);
+            decimal totalValue = pnlContent.Controls.Cast<AchieveDealUserControl>().Sum(item => Convert.ToDecimal(item.HtbValuePaid.Text.Replace("R$ ", "")));
 
             //Cria objeto com as informaçoes do caixa e pega pelo id =>  ACTIVECASHIERID
             Cashier cashier = new Cashier(new ActiveCashier(Convert.ToInt64(SingletonPattern<LastAuthenticatedPerson>.Instance.ActiveCashierId), null).CashierId, null);
