@@ -108,7 +108,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
         public void UpdateDistrict()
         {
             var districtDescription = DistrictText;
-            // The district is looked up by its description at load, not by the row's Id.
+            // The district is looked up by its description at load or last save, not by the row's Id.
             var distrcitToUpdate = District.GetDistrictFromDescription(_lastDistrict);
             distrcitToUpdate.Description = districtDescription;
             var districtsExists = District.SelectAll();
@@ -122,6 +122,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                 return;
             }
             distrcitToUpdate.Update();
+            _lastDistrict = districtDescription;
             RefreshTable();
             // Unlike insert, the field is not cleared, so the edited row stays shown.
             RefreshRow(InputDataRow);
