@@ -127,6 +127,17 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                     courseUC.HtbPaymentMethod.Focus();
                     return false;
                 }
+
+                try
+                {
+                    Convert.ToDecimal(courseUC.HtbValuePaid.Text.Replace("R$ ", ""));
+                }
+                catch
+                {
+                    ShowMessage(MessageTypes.Error, String.Format("O Valor Pago de '{0}' é inválido", courseUC.Description));
+                    courseUC.HtbValuePaid.Focus();
+                    return false;
+                }
             }
             return true;
         }
