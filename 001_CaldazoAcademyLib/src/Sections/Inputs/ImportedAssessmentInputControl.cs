@@ -114,8 +114,8 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
 
             _physicalAssessment.Insert();
             RefreshTable();
-            // Resets only the dates; the evaluator and Data keep their last values, so the next
-            // Insert reuses the same file unless another is attached.
+            // Resets the dates and Data; the evaluator keeps its last value, so the next
+            // Insert stores no file unless another is attached.
             ClearFields();
             HideMessage();
         }
@@ -153,6 +153,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             ktbDate.Text = DateTime.Now.ToString("dd/MM/yyyy");
             // Default reassessment is three months ahead, e.g. 10/01/2024 gives 10/04/2024.
             ktbNextDate.Text = DateTime.Now.AddMonths(3).ToString("dd/MM/yyyy");
+            Data = null;
 
 
         }
