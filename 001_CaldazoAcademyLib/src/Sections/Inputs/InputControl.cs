@@ -457,6 +457,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                         else
                         {
                             _loading = false;
+                            Action enableAction = () => { Enabled = true; };
+                            if (Created)
+                                BeginInvoke(enableAction);
+                            else
+                                enableAction();
                         }
                     });
             }
