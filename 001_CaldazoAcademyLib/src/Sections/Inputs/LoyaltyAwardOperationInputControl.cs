@@ -82,6 +82,12 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             if (ErrorOnTextEmpty(ktbLoyaltyAward, true, true, "É necessário selecionar um prêmio."))
                 return false;
 
+            if (DataConvert.ToDecimal(htbValue.Text) > new PersonCredit(PersonCreditId).Amount)
+            {
+                MessageBox.Show("Crédito insuficiente para retirar este prêmio.");
+                return false;
+            }
+
             return true;
         }
 
