@@ -71,10 +71,12 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             {
                 case InputRoles.Insert:
                     // Insert runs through the permission manager rather than directly, so the
-                    // permission check tied to its attribute applies. Only the Insert role is
-                    // handled: with any other role, Confirm does nothing after validation and
-                    // Update is never reached from here.
+                    // permission check tied to its attribute applies. Only the Insert and Update
+                    // roles are handled: with any other role, Confirm does nothing after validation.
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => Insert(), TimeSpan.Zero, false, 0, true);
+                    break;
+                case InputRoles.Update:
+                    SingletonPattern<PermissionManager>.Instance.Evaluate(() => Update(), TimeSpan.Zero, false, 0, true);
                     break;
             }
         }
