@@ -62,12 +62,15 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
         {
             if ( ValidateFields( ) )
             {
-                // Only Insert is dispatched; other roles leave this method without doing anything.
+                // Insert and Update are dispatched; other roles leave this method without doing anything.
                 switch ( InputRole )
                 {
                     case InputRoles.Insert:
                         //Este insert se refere a permissão de inserir crediário
                         SingletonPattern<PermissionManager>.Instance.Evaluate( ( ) => Insert( ) );
+                        break;
+                    case InputRoles.Update:
+                        SingletonPattern<PermissionManager>.Instance.Evaluate( ( ) => Update( ) );
                         break;
                 }
             }
