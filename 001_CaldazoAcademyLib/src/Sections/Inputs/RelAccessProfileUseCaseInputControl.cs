@@ -43,10 +43,8 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                         }.Insert();
                         break;
                     case InputControl.InputRoles.Edit:
-                        new RelAccessProfileUseCase()
-                        {
-                            UseCaseId = Convert.ToInt64(htbUseCase.SelectedValue),
-                        }.Update();
+                        mobjRelAccessProfileUseCase.UseCaseId = Convert.ToInt64(htbUseCase.SelectedValue);
+                        mobjRelAccessProfileUseCase.Update();
                         break;
                 }
             }
