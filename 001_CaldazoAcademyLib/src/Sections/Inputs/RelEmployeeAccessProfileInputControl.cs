@@ -43,10 +43,8 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                         }.Insert();
                         break;
                     case InputControl.InputRoles.Edit:
-                        new RelEmployeeAccessProfile()
-                        {
-                            AccessProfileId = Convert.ToInt64(htbUseCase.SelectedValue),
-                        }.Update();
+                        mobjRelEmployeeAccessProfile.AccessProfileId = Convert.ToInt64(htbUseCase.SelectedValue);
+                        mobjRelEmployeeAccessProfile.Update();
                         break;
                 }
             }
