@@ -60,7 +60,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             {
                 string url = string.Format(urlRequestCode, System.Web.HttpUtility.UrlEncode(_smsUser), System.Web.HttpUtility.UrlEncode(_smsPassword), destination, msg);
                 string result = wc.DownloadString(url);
-                resultCode = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToInt32(result.Split(' ')[0], 0);
+                resultCode = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToInt32(result.Split(' ')[0], resultCode);
             }
             catch
             {
