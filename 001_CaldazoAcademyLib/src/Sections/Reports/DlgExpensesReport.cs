@@ -48,7 +48,7 @@ namespace Caldazo.Academy.Lib.Sections.Reports
             else
             {
                 // Pra garantir que vai haver resultado do SQL
-                if (end == start)
+                if (end >= start)
                     end = end.AddDays(1).AddSeconds(-1);
             }
 
