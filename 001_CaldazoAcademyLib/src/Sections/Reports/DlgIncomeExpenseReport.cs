@@ -19,8 +19,8 @@ namespace Caldazo.Academy.Lib.Sections.Reports
 
             // Resseta os valores do filtro
             dtpStart.Value = DateTime.Now.Date;
-            // Start and end both begin as today at midnight, which triggers the same-day widening
-            // below unless one is changed.
+            // Start and end both begin as today at midnight; the end is widened to the end of its
+            // day below.
             dtpEnd.Value = DateTime.Now.Date;
             numMonthsYear.Value = DateTime.Now.Year;
         }
@@ -49,7 +49,7 @@ namespace Caldazo.Academy.Lib.Sections.Reports
             else
             {
                 // Pra garantir que vai haver resultado do SQL
-                if (end == start)
+                if (end >= start)
                     end = end.AddDays(1).AddSeconds(-1);
             }
 
