@@ -38,7 +38,7 @@ namespace Caldazo.Academy.Lib.Sections.Reports
                 dtEnd = dtStart.AddMonths(1).AddSeconds(-1);
             }
 
-            if (dtEnd == dtStart)
+            if (!radMonth.Checked)
             {
                 dtEnd = dtEnd.AddDays(1).AddSeconds(-1);
             }
