@@ -52,8 +52,8 @@ namespace Caldazo.Academy.Lib.Sections.Reports
                 // 31/03/2011 23:59:59.
                 endDate = startDate.AddMonths(1).AddSeconds(-1);
             }
-            else if (endDate == startDate)
-                // se inicio e fim são iguais, inclui todos os dados do dia de fim
+            else if (endDate >= startDate)
+                // inclui todos os dados do dia de fim
                 endDate = endDate.AddDays(1).AddSeconds(-1);
 
 
