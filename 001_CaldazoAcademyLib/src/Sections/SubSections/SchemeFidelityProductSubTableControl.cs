@@ -235,7 +235,7 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
         /// TimeToExpireAction = 0 is set only on insert; the other actions use the attribute's
         /// default.
         /// </summary>
-        [PermissionRequired("Secretaria\\Alunos\\Pagamentos\\Inserir", TimeToExpireAction = 0)]
+        [PermissionRequired("Secretaria\\Alunos\\Planos\\Produtos\\Inserir", TimeToExpireAction = 0)]
         public void InsertSchemeFidelityProduct()
         {
             var id = DataConvert.ToInt64(Row["ID"]);
