@@ -158,7 +158,6 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
         /// </summary>
         protected virtual void OnRefreshTableRequest(string filter, DataRow row)
         {
-            this.RefreshTable();
         }
 
         protected virtual void OnAsyncRefreshTableRequest(string filter, DataRow row)
