@@ -56,9 +56,22 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
                                       {
                                           while (_isRunnning)
                                           {
-                                              while (_useCaseDeniedActionQueue.Count > 0)
+                                              while (true)
                                               {
-                                                  Execute(_useCaseDeniedActionQueue.Dequeue());
+                                                  UseCaseDeniedAction action;
+                                                  lock (_useCaseDeniedActionQueue)
+                                                  {
+                                                      if (_useCaseDeniedActionQueue.Count == 0) break;
+                                                      action = _useCaseDeniedActionQueue.Dequeue();
+                                                  }
+                                                  try
+                                                  {
+                                                      Execute(action);
+                                                  }
+                                                  catch (Exception)
+                                                  {
+                                                      // A failed action is dropped so the worker keeps running.
+                                                  }
                                               }
                                               // Wakes as soon as a toggle or Terminate sets the
                                               // event; otherwise it polls again after 60 seconds.
@@ -165,6 +178,7 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
                 // unchecked node queues a delete.
                 if (e.Node.Checked)
                 {
+                    lock (_useCaseDeniedActionQueue)
                     _useCaseDeniedActionQueue.Enqueue(new UseCaseDeniedAction
                                                           {
                                                               ActionType =
@@ -177,6 +191,7 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
                 }
                 else
                 {
+                    lock (_useCaseDeniedActionQueue)
                     _useCaseDeniedActionQueue.Enqueue(new UseCaseDeniedAction
                                                           {
                                                               ActionType =
