@@ -54,14 +54,28 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
             // loop can end.
             SingletonPattern<TalnoZa.Dispose.IntelliDispose>.Instance.Register(this, int.MaxValue);
             // Worker loop: it drains the queue, then waits until AfterCheck signals or 60 seconds
-            // pass. The queue is used without a lock by this thread and the UI thread.
+            // pass. The queue is shared with the UI thread and is used under its own lock.
             _process = new Thread(() =>
             {
                 while (_isRunnning)
                 {
-                    while (_useCaseActionQueue.Count > 0)
+                    while (true)
                     {
-                        Execute(_useCaseActionQueue.Dequeue());
+                        UseCaseAction action;
+                        lock (_useCaseActionQueue)
+                        {
+                            if (_useCaseActionQueue.Count == 0)
+                                break;
+                            action = _useCaseActionQueue.Dequeue();
+                        }
+                        try
+                        {
+                            Execute(action);
+                        }
+                        catch (Exception)
+                        {
+                            // A failed change is skipped so the remaining ones are still saved.
+                        }
                     }
                     _autoResetEvent.WaitOne(TimeSpan.FromSeconds(60));
                 }
@@ -155,14 +169,20 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
                 // Any change other than a check, including a null node, is queued as a delete.
                 if (e.Node != null && e.Node.Checked == true)
                 {
-                    this._useCaseActionQueue.Enqueue(new UseCaseAction() { ActionType = UseCaseAction.EnumActionType.Insert, AccessProfileId = Convert.ToInt64(this.Row["ID"]), UseCaseId = Convert.ToInt64(((DataRow)e.Node.Tag)["ID"]) });
+                    lock (this._useCaseActionQueue)
+                    {
+                        this._useCaseActionQueue.Enqueue(new UseCaseAction() { ActionType = UseCaseAction.EnumActionType.Insert, AccessProfileId = Convert.ToInt64(this.Row["ID"]), UseCaseId = Convert.ToInt64(((DataRow)e.Node.Tag)["ID"]) });
+                    }
                     // Wakes the worker so the change is saved at once rather than after the
                     // 60-second wait.
                     this._autoResetEvent.Set();
                 }
                 else
                 {
-                    this._useCaseActionQueue.Enqueue(new UseCaseAction() { ActionType = UseCaseAction.EnumActionType.Delete, AccessProfileId = Convert.ToInt64(this.Row["ID"]), UseCaseId = Convert.ToInt64(((DataRow)e.Node.Tag)["ID"]) });
+                    lock (this._useCaseActionQueue)
+                    {
+                        this._useCaseActionQueue.Enqueue(new UseCaseAction() { ActionType = UseCaseAction.EnumActionType.Delete, AccessProfileId = Convert.ToInt64(this.Row["ID"]), UseCaseId = Convert.ToInt64(((DataRow)e.Node.Tag)["ID"]) });
+                    }
                     this._autoResetEvent.Set();
                 }
             }
