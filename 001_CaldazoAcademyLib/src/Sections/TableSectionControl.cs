@@ -549,6 +549,7 @@ namespace Caldazo.Academy.Lib.Sections
                             {
                                 var iTablePagesCount = OnTableUpdateRequest(RowsPerPage*_currentPage, RowsPerPage,
                                                                             mhcFilter.Expanded);
+                                UpdatePagesControl(iTablePagesCount);
                             }));
         }
 
