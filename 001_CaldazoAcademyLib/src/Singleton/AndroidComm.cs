@@ -78,7 +78,7 @@ namespace Caldazo.Academy.Lib.Singleton
         public void Start()
         {
             listener = new HttpListener();
-            if (firstRun)
+            if (firstRun || listener.Prefixes.Count == 0)
             {
                 listener.Prefixes.Add(prefixes);
             }
