@@ -30,7 +30,7 @@ namespace Caldazo.Academy.Lib.Singleton
             _objSingleton = new ModuleControl();
         }
 
-        public ModuleControl Instance
+        public static ModuleControl Instance
         {
             get
             {
