@@ -292,7 +292,7 @@ O erro derrubou o programa ? {4}
                 string url = Convert.ToString(AppRegistry.Instance.UserKey.GetValue("ErrorFilterUrl", "http://filters.example/errorfilter/filter.txt"));
 
                 WebClient webC = new WebClient();
-                var strings = webC.DownloadString(url).Split('\n').Where(a => !string.IsNullOrEmpty(a)).Select(a => a.Trim());
+                var strings = webC.DownloadString(url).Split('\n').Select(a => a.Trim()).Where(a => !string.IsNullOrEmpty(a));
 
                 foreach (string str in strings)
                 {
