@@ -56,10 +56,15 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
         {
             try
             {
-                // The parsed value is thrown away. The call only checks that the text parses as an
-                // Int32, and an exception of any kind fails validation. For example, "45" passes
-                // and "abc" fails.
+                // The parsed values are thrown away. The calls only check that each text parses as
+                // the type FlushInformation uses, and an exception of any kind fails validation.
+                // For example, "45" passes and "abc" fails.
                 Convert.ToInt32(htbInactivationThreshold.Text);
+                Convert.ToInt32(htbReserveEnroll.Text);
+                Convert.ToInt64(tbInitialPupilCode.Text);
+                Convert.ToInt64(tbInitialEmployeeCode.Text);
+                Convert.ToInt64(tbInitialVisitorCode.Text);
+                Convert.ToInt64(tbExcessVacancies.Text);
             }
             catch (Exception)
             {
@@ -81,9 +86,8 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
 
         public override void FlushInformation()
         {
-            // This runs without a try block, and only the inactivation threshold is checked by
-            // ValidateFields. Text in the reserve, code or vacancy boxes that is not a number
-            // makes Convert throw here, after the earlier registry values have already been set.
+            // This runs without a try block. ValidateFields checks that the numeric boxes read
+            // with Convert here hold numbers, so these conversions do not throw after validation.
             SingletonPattern<AppRegistry>.Instance.InactivationThreshold = Convert.ToInt32(htbInactivationThreshold.Text);
             // This is the one numeric field saved through DataConvert with a default of 0, so
             // blank or bad text here stores 0 instead of throwing.
