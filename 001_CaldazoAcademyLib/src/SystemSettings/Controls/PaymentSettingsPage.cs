@@ -116,7 +116,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
         public override void FlushInformation()
         {
             SingletonPattern<AppRegistry>.Instance.FineDay = Convert.ToInt32(htbFineDay.Text);
-            SingletonPattern<AppRegistry>.Instance.FineValue = Convert.ToInt32(htbFineValue.Text);
+            SingletonPattern<AppRegistry>.Instance.FineValue = Convert.ToInt32(Convert.ToDecimal(htbFineValue.Text));
             SingletonPattern<AppRegistry>.Instance.FixedPayDate = rbHasFixedPayDate.Checked;
             SingletonPattern<AppRegistry>.Instance.LatePaymentDays = Convert.ToInt32(htbLatePaymentDays.Text);
             SingletonPattern<AppRegistry>.Instance.PaymentSettingsInitialDiscountRange = Convert.ToDecimal(tbInitialDiscountRange.Text);
@@ -165,9 +165,9 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
         }
 
         /// <summary>
-        /// Copies the stored settings into the controls. Numbers are written with the invariant
-        /// culture, while ValidateFields and FlushInformation parse them with Convert, which uses
-        /// the current culture.
+        /// Copies the stored settings into the controls. Most numbers are written with the invariant
+        /// culture, the discount ranges with the current culture, while ValidateFields and
+        /// FlushInformation parse them with Convert, which uses the current culture.
         /// </summary>
         protected void InitialLoad()
         {
@@ -175,8 +175,8 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             htbFineDay.Text = AppRegistry.Instance.FineDay.ToString(System.Globalization.CultureInfo.InvariantCulture);
             htbFineValue.Text = AppRegistry.Instance.FineValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
             htbLatePaymentDays.Text = AppRegistry.Instance.LatePaymentDays.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            tbInitialDiscountRange.Text = AppRegistry.Instance.PaymentSettingsInitialDiscountRange.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            tbFinalDiscountRange.Text = AppRegistry.Instance.PaymentSettingsFinalDiscountRange.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            tbInitialDiscountRange.Text = AppRegistry.Instance.PaymentSettingsInitialDiscountRange.ToString(System.Globalization.CultureInfo.CurrentCulture);
+            tbFinalDiscountRange.Text = AppRegistry.Instance.PaymentSettingsFinalDiscountRange.ToString(System.Globalization.CultureInfo.CurrentCulture);
             chkBlockPersonWithPendencies.Checked = AppRegistry.Instance.BlockPersonWithPendencies;
             chkHasLoyalty.Checked = AppRegistry.Instance.HasLoyalty;
             chkFirtParcelAlwaysPaid.Checked = AppRegistry.Instance.FirtParcelAlwaysPaid;
