@@ -184,12 +184,12 @@ namespace Caldazo.Academy.Lib.Tef
                 tefTransaction.TransactionXML = retorno;
 
                 
-                // "FA" is checked before ToInt32, which would throw on it. Any other non-numeric
-                // lr also throws here.
-                if (result.Autorizacao.lr != "FA")
+                // "FA" and any other non-numeric lr are recorded as refused.
+                int lr;
+                if (result.Autorizacao.lr != "FA" && int.TryParse(result.Autorizacao.lr, out lr))
                 {
                     // Only lr 0 or 3 (for example "00" or "03") counts as approved.
-                    if (System.Convert.ToInt32(result.Autorizacao.lr) == 3 || System.Convert.ToInt32(result.Autorizacao.lr) == 0)
+                    if (lr == 3 || lr == 0)
                     {
                         tefTransaction.Status = 100;
                     }
