@@ -71,7 +71,7 @@ namespace Caldazo.Academy.Lib.Tef
             if (response.StatusCode.Equals(System.Net.HttpStatusCode.PaymentRequired))
             {
                 var result1 = JsonConvert.DeserializeAnonymousType(response.Content, new { code = "", message = "", details = new[] { new { description = "" } } });
-                if (result1.details[0].description != null)
+                if (result1 != null && result1.details != null && result1.details.Length > 0 && result1.details[0] != null && result1.details[0].description != null)
                     return result1.details[0].description;
             }
 
