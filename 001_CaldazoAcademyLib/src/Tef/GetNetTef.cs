@@ -64,7 +64,7 @@ namespace Caldazo.Academy.Lib.Tef
                 // details[0].antifraud instead.
                 var result2 = JsonConvert.DeserializeAnonymousType(response.Content, new { code = "", message = "", details = new[] { new { antifraud = new { description = "" } } }});
 
-                description = result2.details[0].antifraud.description ?? string.Empty;
+                description = result2.details[0].antifraud?.description ?? string.Empty;
 
                 if(description.Trim() != "")
                     return "Antifraude - " + description;
