@@ -31,7 +31,7 @@ namespace Caldazo.Academy.Lib.TicketSaleXml
             {
                 return oAD.XMLDocAssinado.OuterXml;
             }
-            return XmlDoc.OuterXml;
+            throw new CryptographicException("Falha ao assinar o documento XML.");
         }
 		//
 		// Assina XmlDoc conforme documento > SEFAZ
@@ -94,7 +94,6 @@ namespace Caldazo.Academy.Lib.TicketSaleXml
 				objSig.AppendChild(objXmlDoc.ImportNode(objKeyInfo, true));
 
 				objElemento.ParentNode.InsertAfter(objSig, objElemento);
-				objXmlDoc.Save("c:\\temp\\teste.xml");
                
 			}
         }
