@@ -33,9 +33,9 @@ namespace Caldazo.Academy.Lib.Util
             lock (_fingerPrints)
             {
                 var position = GetPriorityPosition(fingerPrint.Priority);
-                // When the computed slot is at or past the end, the entry goes one place earlier
+                // When the computed slot is past the end, the entry goes one place earlier
                 // instead.
-                if (_fingerPrints.Count <= position)
+                if (_fingerPrints.Count < position)
                 {
                     position--;
                 }
@@ -80,7 +80,10 @@ namespace Caldazo.Academy.Lib.Util
                                                         item.Id == fingerPrint.Id).ToArray();
                 foreach (var item in itensToRemove)
                 {
-                    _priorityCount[(int) item.Priority]--;
+                    if (item.Priority < _priorityCount.Length)
+                    {
+                        _priorityCount[(int) item.Priority]--;
+                    }
                     _fingerPrints.Remove(item);
                 }
             }
