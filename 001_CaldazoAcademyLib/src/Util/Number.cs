@@ -7,7 +7,7 @@ namespace Caldazo.Academy.Lib.Util
     {
         /// <summary>
         /// Rounds to the nearest whole number, with exactly .5 and below going down; for example
-        /// 2.5 gives 2.99 and then 3. DBNull gives 0.
+        /// 2.5 gives 2.99 and then 2. DBNull gives 0.
         /// </summary>
         public static float Round(object objValue)
         {
@@ -16,7 +16,7 @@ namespace Caldazo.Academy.Lib.Util
 
             float a = Convert.ToSingle(objValue) + (float)0.49;
 
-            return (float)Convert.ToInt64(a);
+            return (float)Convert.ToInt64(Math.Floor(a));
         }
     }
 }
