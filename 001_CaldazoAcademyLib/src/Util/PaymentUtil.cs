@@ -187,9 +187,9 @@ namespace Caldazo.Academy.Lib.Util
                         } else {
                             dealInfo.Value = normalParcelValue;
                             // With a fixed pay date, every parcel except the first is moved to the
-                            // configured fine day of its month.
+                            // configured fine day of its month, or its last day when the month is shorter.
                             if (SingletonPattern<AppRegistry>.Instance.FixedPayDate)
-                                dealInfo.DealDate = new DateTime(dealInfo.DealDate.Year, dealInfo.DealDate.Month, fineDay);
+                                dealInfo.DealDate = new DateTime(dealInfo.DealDate.Year, dealInfo.DealDate.Month, Math.Min(fineDay, DateTime.DaysInMonth(dealInfo.DealDate.Year, dealInfo.DealDate.Month)));
                         }
 
                         if (i == 0) {
@@ -290,6 +290,8 @@ namespace Caldazo.Academy.Lib.Util
                         productsList.Add(MakeRelProductDealInfo( singleParcelTotalValue, extraProductPercent, extraProductValue, item));
                     }
                 }
+                if (dealInfoList.Count == 0)
+                    return;
                 var dealIndex = 0;
                 // Extras are placed greedily in parcel order. Parcels that are already full are
                 // skipped. The method returns when all parcels are full, so any remaining extras
