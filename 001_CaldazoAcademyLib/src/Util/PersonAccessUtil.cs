@@ -147,7 +147,7 @@ namespace Caldazo.Academy.Lib.Util
                         if ((relation.AccessMode & 2) > 0)
                         {
                             EnumAccessError message2 = EnumAccessError.None;
-                            if (PersonCanAccess(relation.SecondPersonId, out personType, out message2, out productId, specialFields, false))
+                            if (PersonCanAccess(relation.SecondPersonId, out personType, out message2, out productId, specialFields, false, date))
                             {
                                 // The message reports the caller's own pendencies, but personType
                                 // and productId come from the related person.
@@ -165,7 +165,7 @@ namespace Caldazo.Academy.Lib.Util
                         if ((relation.AccessMode & 1) > 0)
                         {
                             EnumAccessError message2 = EnumAccessError.None;
-                            if (PersonCanAccess(relation.FirstPersonId, out personType, out message2, out productId, specialFields, false))
+                            if (PersonCanAccess(relation.FirstPersonId, out personType, out message2, out productId, specialFields, false, date))
                             {
                                 message = PersonUtil.GetPendencies(personId, 0, 0, specialFields);
                                 return true;
