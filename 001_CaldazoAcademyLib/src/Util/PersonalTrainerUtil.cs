@@ -176,7 +176,7 @@ namespace Caldazo.Academy.Lib.Util
             DataSet dataset = RelPupilScheme.GetAllPupilPaymentVeryArrears(false, 0, -1L);
             for (int i = 0; i < dataset.Tables[0].Rows.Count; i++)
             {
-                CancelRelPersonalTrainerScheme(Convert.ToInt64(dataset.Tables[0].Rows[i]["ID"]), 0L);
+                PupilUtil.CancelRelPupilScheme(Convert.ToInt64(dataset.Tables[0].Rows[i]["ID"]), 0L);
             }
         }
 
@@ -256,11 +256,11 @@ namespace Caldazo.Academy.Lib.Util
                         ChampList champArray = (ChampList)serializer.ReadObject(memoryStream);
                         try
                         {
-                            // The invariant text is turned into a decimal comma before conversion,
-                            // so Convert.ToDecimal parses it under the current culture. An empty
+                            // The values are written and parsed with the invariant culture, so the
+                            // dot decimal separator is read the same on any machine. An empty
                             // results array throws here, and the person is skipped in silence.
-                            _person.Latitude = Convert.ToDecimal(champArray.results[0].geometry.location.lat.ToString(CultureInfo.InvariantCulture).Replace(".", ","));
-                            _person.Longitude = Convert.ToDecimal(champArray.results[0].geometry.location.lng.ToString(CultureInfo.InvariantCulture).Replace(".", ","));
+                            _person.Latitude = Convert.ToDecimal(champArray.results[0].geometry.location.lat.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                            _person.Longitude = Convert.ToDecimal(champArray.results[0].geometry.location.lng.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 
                             lock (person = _person)
                             {
@@ -828,10 +828,10 @@ namespace Caldazo.Academy.Lib.Util
             {
                 verifyDate = Convert.ToDateTime(date);
             }
-            // Free schedule windows let any Normal-status trainer in. The comparison is by whole
-            // hours, with a tolerance given in minutes subtracted from an hour.
+            // Free schedule windows let any Normal-status trainer in. The start is compared by
+            // time of day, opened early by a tolerance in minutes, the end by whole hours.
             if (freeSchedule.Any(x => x.DayOfWeek == Convert.ToInt32(verifyDate.DayOfWeek)
-                && verifyDate.Hour > x.InitialTimetable.Hour - AppRegistry.Instance.TurnstileMinutesTolerance
+                && verifyDate.TimeOfDay >= x.InitialTimetable.AddMinutes(-AppRegistry.Instance.TurnstileMinutesTolerance).TimeOfDay
                 && verifyDate.Hour < x.FinalTimetable.Hour) && personalTrainer.Status == Constants.PupilStatus.Normal)
             {
                 return true;
@@ -1169,7 +1169,7 @@ namespace Caldazo.Academy.Lib.Util
 
             foreach (RelPupilScheme relPupilScheme in relPupilSchemes)
             {
-                CancelRelPersonalTrainerScheme(relPupilScheme.Id, employeeId);
+                PupilUtil.CancelRelPupilScheme(relPupilScheme.Id, employeeId);
 
             }
 
