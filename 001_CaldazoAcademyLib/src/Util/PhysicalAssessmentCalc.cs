@@ -657,9 +657,9 @@ namespace Caldazo.Academy.Lib.Util
                 return "Bom";
             if (functionalDeficit <= 25 && functionalDeficit >= 0)
                 return "Déficit funcional aeróbio não-significativo";
-            if (functionalDeficit <= 40.99 && functionalDeficit >= 26)
+            if (functionalDeficit < 41 && functionalDeficit > 25)
                 return "Déficit funcional aeróbio leve";
-            if (functionalDeficit <= 54.99 && functionalDeficit > 41)
+            if (functionalDeficit <= 54.99 && functionalDeficit >= 41)
                 return "Déficit funcional aeróbio moderado";
             if (functionalDeficit <= 67.99 && functionalDeficit >= 55)
                 return "Déficit funcional aeróbio alto";
@@ -964,7 +964,7 @@ namespace Caldazo.Academy.Lib.Util
                         // which contributes 10 at the 0.1 factor.
                         double lastCalc = (3.5 + SecuryDivision((Convert.ToDouble(stressTest.Speed) * 1000), 60) * 0.1
                                                     + SecuryDivision(Convert.ToDouble(stressTest.Inclination), 100)
-                                                    * (SecuryDivision(SecuryDivision(Convert.ToDouble(stressTest.Speed) * 1000, 1000), 60) * 1.8));
+                                                    * (SecuryDivision(Convert.ToDouble(stressTest.Speed) * 1000, 60) * 1.8));
                         // Only the first collected heart-rate sample is used for this protocol.
                         decimal fcEffort = stressTest.DataCollect[0].FcEffort;
 
@@ -976,7 +976,7 @@ namespace Caldazo.Academy.Lib.Util
                         // factor (0.9) compared with phase 1.
                         double lastCalc = (3.5 + SecuryDivision((Convert.ToDouble(stressTest.Speed) * 1000), 60) * 0.2
                                                     + SecuryDivision(Convert.ToDouble(stressTest.Inclination), 100)
-                                                    * (SecuryDivision(SecuryDivision(Convert.ToDouble(stressTest.Speed) * 1000, 1000), 60) * 0.9));
+                                                    * (SecuryDivision(Convert.ToDouble(stressTest.Speed) * 1000, 60) * 0.9));
 
                         return SecuryDivision(fcMaxim - cardiorespiratory.FcRest, Convert.ToDouble(stressTest.DataCollect[0].FcEffort) - cardiorespiratory.FcRest) * lastCalc;
                     }
@@ -1021,7 +1021,7 @@ namespace Caldazo.Academy.Lib.Util
                     if (pupilGender.ToLower() == "f")
                         gender = 0;
 
-                    return 132.853 - Convert.ToDouble(imcModel.Mass) * 0.169 - years * 0.388 - SecuryDivision(Convert.ToDouble(minutes) + (Convert.ToDouble(seconds) * 100), 0) *
+                    return 132.853 - Convert.ToDouble(imcModel.Mass) * 0.169 - years * 0.388 - (Convert.ToDouble(minutes) + SecuryDivision(Convert.ToDouble(seconds), 60)) *
                                             3.265 - Convert.ToDouble(stressTest.DataCollect[0].FcEffort) * 0.157 + gender * 6.315;
                 }
                 if (fieldTest == FieldTest.Racing24Km)
@@ -1134,10 +1134,10 @@ namespace Caldazo.Academy.Lib.Util
                     wR = 125;
 
                     // The workload is fixed at 175, so the load term is always 0.129 + 0.014 × 175
-                    // = 2.579. The effort heart rate is fixed at 50.
+                    // = 2.579. The effort heart rate is the first collected sample.
                     wC = wR + 25 + 25;
 
-                    double YmcaTeste = SecuryDivision(fcMaxim - cardiorespiratory.FcRest, 50 - cardiorespiratory.FcRest) * (0.129 + 0.014 * wC);
+                    double YmcaTeste = SecuryDivision(fcMaxim - cardiorespiratory.FcRest, Convert.ToDouble(stressTest.DataCollect[0].FcEffort) - cardiorespiratory.FcRest) * (0.129 + 0.014 * wC);
 
                     if (years >= 25)
                         return SecuryDivision(YmcaTeste * (-0.009 * years + 1.212) * 1000, Convert.ToDouble(imcModel.Mass));
@@ -1186,7 +1186,7 @@ namespace Caldazo.Academy.Lib.Util
                     if (modelSpecification == ModelSpecification.ModelForPercentFat)
                         return 50.513 + 1.589 * questions - 0.289 * years - 0.552 * percentFat + 5.863 * gender;
                     if (modelSpecification == ModelSpecification.ModelForImc)
-                        return 56.363 + 1.921 * questions - 0.381 * years - 0.754 * Convert.ToDouble(imcModel.Mass) + 10.987 * gender;
+                        return 56.363 + 1.921 * questions - 0.381 * years - 0.754 * Convert.ToDouble(imcModel.Imc) + 10.987 * gender;
                 }
                 if (testWithoutExercise == TestWithoutExercise.Whaley)
                 {
@@ -1811,7 +1811,7 @@ namespace Caldazo.Academy.Lib.Util
             decimal skinfoldJackson1978Man4D = skinfold.Triceps + skinfold.Suprailiac + skinfold.Abdominal + skinfold.ThighSkinfold;
 
             return 1.0960950000 -
-                   0.00043499 * Convert.ToDouble(skinfoldJackson1978Man4D) +
+                   0.0006952 * Convert.ToDouble(skinfoldJackson1978Man4D) +
                    0.0000011 * Math.Pow(Convert.ToDouble(skinfoldJackson1978Man4D), 2) - (0.0000714 * years);
         }
 
@@ -1831,10 +1831,10 @@ namespace Caldazo.Academy.Lib.Util
         public static double GetEndomorphy(SkinfoldsModel skinfold, ImcModel imc)
         {
             // The skinfold sum is scaled by 170.18 / stature in cm before the cubic is applied. A
-            // stature of 0 makes the scale 0, giving 0.7182.
+            // stature of 0 makes the scale 0, giving −0.7182.
             double quantity = Convert.ToDouble((skinfold.Suprailiac + skinfold.Triceps + skinfold.Subscapularis)
                                                 * Convert.ToDecimal(SecuryDivision(170.18, Convert.ToDouble(imc.Stature))));
-            return Math.Round(0.1451 * quantity - 0.00068 * Math.Pow(quantity, 2) + 0.0000014 * Math.Pow(quantity, 3) + 0.7182, 2);
+            return Math.Round(0.1451 * quantity - 0.00068 * Math.Pow(quantity, 2) + 0.0000014 * Math.Pow(quantity, 3) - 0.7182, 2);
         }
 
         /// <summary>
@@ -1913,7 +1913,7 @@ namespace Caldazo.Academy.Lib.Util
                         0.00800 * Math.Pow(Convert.ToDouble(skinfold.Triceps + skinfold.Subscapularis), 2) - 6.80000);
 
             if (pupilGender.ToLower() == "f" && classification == Classification.YouthAndAdolescents)
-                return (0.54600 * Convert.ToDouble(skinfold.Triceps + skinfold.Subscapularis) - 9.70000);
+                return (0.54600 * Convert.ToDouble(skinfold.Triceps + skinfold.Subscapularis) + 9.70000);
 
             return 0;
         }
@@ -1934,8 +1934,8 @@ namespace Caldazo.Academy.Lib.Util
                         Math.Pow(Convert.ToDouble(skinfold.Triceps + skinfold.Subscapularis), 2) - 5.5);
 
             if (pupilGender.ToLower() == "f" && classification == Classification.YouthAndAdolescents)
-                return 1.330 * (Convert.ToDouble(skinfold.Triceps + skinfold.Subscapularis) - 0.013
-                       * Math.Pow(Convert.ToDouble(skinfold.Triceps + skinfold.Subscapularis), 2)) - 2.5;
+                return 1.330 * Convert.ToDouble(skinfold.Triceps + skinfold.Subscapularis) - 0.013
+                       * Math.Pow(Convert.ToDouble(skinfold.Triceps + skinfold.Subscapularis), 2) - 2.5;
             return 0;
         }
 
