@@ -78,11 +78,10 @@ namespace Caldazo.Academy.Lib.Util
                             // loop moves on.
                             try
                             {
-                                // Convert.ToDecimal parses with the current culture, so the
-                                // invariant dot is swapped for a comma to suit a culture that uses
-                                // a comma decimal separator, e.g. -23.55 becomes "-23,55".
-                                personPupil.Latitude = Convert.ToDecimal(obj.results[0].geometry.location.lat.ToString(CultureInfo.InvariantCulture).Replace(".", ","));
-                                personPupil.Longitude = Convert.ToDecimal(obj.results[0].geometry.location.lng.ToString(CultureInfo.InvariantCulture).Replace(".", ","));
+                                // The values are written and parsed with the invariant culture, so
+                                // the dot decimal separator is read the same on any machine.
+                                personPupil.Latitude = Convert.ToDecimal(obj.results[0].geometry.location.lat.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                                personPupil.Longitude = Convert.ToDecimal(obj.results[0].geometry.location.lng.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 
                                 bool lockTaken = false;
                                 try
