@@ -61,16 +61,16 @@ namespace Caldazo.Academy.Lib.Util
                 verifyDate = DataConvert.ToDateTime(date);
             }
 
-            // Free hours admit only a pupil whose status is Normal. The hour test compares whole
-            // hours, so the tolerance, counted in minutes, is subtracted from an hour value: with
-            // a start of 14:00 and a tolerance of 10 the bound is hour 4, which admits from 05:00.
+            // Free hours admit only a pupil whose status is Normal. The lower test opens the free
+            // period early by the tolerance in minutes: with a start of 14:00 and a tolerance of
+            // 10, access is admitted from 13:50.
             // The upper test is strict, so 17:xx is refused when the free period ends at 17:30.
             if (frees.Any(
                     x =>
                         x.DayOfWeek == DataConvert.ToInt32(verifyDate.DayOfWeek) &&
-                        (verifyDate.Hour >
-                         x.InitialTimetable.Hour -
-                         SingletonPattern<RegistryData.AppRegistry>.Instance.TurnstileMinutesTolerance &&
+                        (verifyDate.TimeOfDay >=
+                         x.InitialTimetable.AddMinutes(
+                         -SingletonPattern<RegistryData.AppRegistry>.Instance.TurnstileMinutesTolerance).TimeOfDay &&
                          verifyDate.Hour < x.FinalTimetable.Hour)) && pupil.Status == Constants.PupilStatus.Normal)
                 return true;
 
