@@ -361,7 +361,7 @@ namespace Caldazo.Academy.Lib.Util {
                     (short)Constants.PupilMailType.ExpirationNotice);
                 // A pupil with an earlier notice is skipped while the computed day difference is
                 // below the configured number of days.
-                if (mailHistory.Id != 0 && (mailHistory.HistoryDate - DateTime.Now).TotalDays < AppRegistry.Instance.MissingDaysExpirationNoticeToSendEmail)
+                if (mailHistory.Id != 0 && (DateTime.Now - mailHistory.HistoryDate).TotalDays < AppRegistry.Instance.MissingDaysExpirationNoticeToSendEmail)
                     continue;
                 var mail = new SendMail
                 {
@@ -409,7 +409,7 @@ namespace Caldazo.Academy.Lib.Util {
                 var text = GetMailContentForPupilPerson(person, AppRegistry.Instance.MessageToSendToExaminationNotice,
                     (short)Constants.PupilMailType.ExaminationCloseToMaturity);
                 // Same skip rule as the expiration notice, with its own day setting.
-                if (mailHistory.Id != 0 && (mailHistory.HistoryDate - DateTime.Now).TotalDays < AppRegistry.Instance.MissingDaysExaminationCloseToMaturity)
+                if (mailHistory.Id != 0 && (DateTime.Now - mailHistory.HistoryDate).TotalDays < AppRegistry.Instance.MissingDaysExaminationCloseToMaturity)
                     continue;
                 var mail = new SendMail
                 {
