@@ -68,9 +68,8 @@ namespace Caldazo.Academy.Lib.Util
 
             using (AcademyEntities context = new AcademyEntities())
             {
-                // Only active paid contracts are loaded here, so the Cost == 0 courtesy branch
-                // below is never reached from this list.
-                var relPupilSchemeQuery = context.RelPupilSchemes.Where(rps => rps.Cost > 0 && rps.DateDisable == null);
+                // Active contracts are loaded here, paid ones and Cost == 0 courtesy ones.
+                var relPupilSchemeQuery = context.RelPupilSchemes.Where(rps => rps.Cost >= 0 && rps.DateDisable == null);
                 // Pay holds the payment day; a null value is read as DateTime.MinValue below and
                 // makes the pupil late.
                 var relPupilSchemeList = relPupilSchemeQuery.Select(rps => new { rps.PupilId, Pay = rps.PaymentDay, rps.Cost }).ToListWithRetry();
@@ -468,7 +467,7 @@ namespace Caldazo.Academy.Lib.Util
                     hps.Quantity
                 });
 
-                var pupilQueryPart3 = pupilQueryPart2.AsEnumerable().Select(hps => new
+                var pupilQueryPart3 = pupilQueryPart2.AsEnumerable().Where(hps => hps.HistoryPupilDate != null).Select(hps => new
                 {
                     HistoryPupilDate = DateTime.Now.Date - TimeSpan.FromDays(hps.HistoryPupilDate.Value),
                     Quantity = (short)(Math.Round(hps.Quantity / 10.0) * 10),
