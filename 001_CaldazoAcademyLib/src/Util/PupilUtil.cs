@@ -458,12 +458,14 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         public static void CancelLoyaltyCredits(long pupilId = -1)
         {
-            // Every operation with this description is deleted for all pupils, whatever pupilId
-            // is.
+            // The operations with this description are deleted for the given pupil, or for all
+            // pupils when no pupil is given, and inserted again below for the same pupils.
             string sql = " delete from person_credit_operation "
-                       + " where description = 'Pontos cancelados pela inativação do aluno' ";
+                       + " where description = 'Pontos cancelados após 30 dias de vencimento do pagamento' ";
+            if (pupilId > 0)
+                sql += " and person_credit_id in (select pc.id from person_credit pc inner join pupil pup on pup.person_id = pc.person_id where pup.id = ?) ";
 
-            DataObjectRow.ExecuteNonQuery(sql);
+            DataObjectRow.ExecuteNonQuery(sql, pupilId > 0 ? new object[] { pupilId } : new object[0]);
 
             //busca os creditos que foram inativos a mais de 30 dias
             List<PersonCredit> creditList = PersonCredit.SelectAllAllDisablePupils(1, pupilId);
