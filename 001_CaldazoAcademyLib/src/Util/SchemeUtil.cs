@@ -92,9 +92,9 @@ namespace Caldazo.Academy.Lib.Util
             {
                 if (DateTime.Now.Day <= AppRegistry.Instance.UseStartPupilSchemeDayWhen)
                 {
-                    // The constructor throws when StartPupilSchemeDay is higher than the number of
-                    // days in the current month, for example 31 in April.
-                    var date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, AppRegistry.Instance.StartPupilSchemeDay);
+                    // When StartPupilSchemeDay is higher than the number of days in the current
+                    // month, for example 31 in April, the last day of the month is used.
+                    var date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, Math.Min(AppRegistry.Instance.StartPupilSchemeDay, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)));
                     relPupilScheme.InitialDate = date;
                     relPupilScheme.Pay = date;
                 }
@@ -129,7 +129,7 @@ namespace Caldazo.Academy.Lib.Util
             {
                 if (DateTime.Now.Day <= AppRegistry.Instance.UseStartPupilSchemeDayWhen)
                 {
-                    var date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, AppRegistry.Instance.StartPupilSchemeDay);
+                    var date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, Math.Min(AppRegistry.Instance.StartPupilSchemeDay, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)));
                     relPersonalTrainerScheme.InitialDate = date;
                     relPersonalTrainerScheme.Pay = date;
                 }
@@ -291,6 +291,7 @@ namespace Caldazo.Academy.Lib.Util
                 cost += schemeItem.Cost;
             }
             scheme.SystemDiscount = du.GetPlanDiscount(an);
+            cost = cost * scheme.MonthPeriod;
             scheme.BruteValue = cost;
             scheme.Cost = cost - (cost * (scheme.SystemDiscount + scheme.ExtraDiscount) / 100);
 
