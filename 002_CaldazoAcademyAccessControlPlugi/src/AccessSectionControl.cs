@@ -214,8 +214,13 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
                 {
                     EditControl = _viewVisitorControl;
                 }
+                else
+                {
+                    EditControl = null;
+                }
 
-                EditControl.InputDataRow = dataRow;
+                if (EditControl != null)
+                    EditControl.InputDataRow = dataRow;
             }
             else
                 EditControl = null;
@@ -243,8 +248,9 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
                         MessageBox.Show("Acesso liberado", "Controle de Acesso", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show("Erro ao liberar o acesso: " + ex.Message, "Controle de Acesso", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
