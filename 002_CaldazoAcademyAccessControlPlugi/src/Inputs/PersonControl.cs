@@ -146,8 +146,9 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
 
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("Erro ao liberar o acesso: " + ex.Message, "Controle de Acesso", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             }
         }
