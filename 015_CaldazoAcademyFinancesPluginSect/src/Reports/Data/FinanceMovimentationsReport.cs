@@ -704,9 +704,8 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.Data
             // other value gives an empty day name. A plan with no linked class produces NULL
             // parts, which the outer COALESCE turns into ''.
             strSQL.Append("LIST(COALESCE(IIF( PC.DAY_OF_WEEK = 1, 'Seg', IIF(PC.DAY_OF_WEEK = 2, 'Ter', IIF(PC.DAY_OF_WEEK = 3, 'Qua', IIF(PC.DAY_OF_WEEK = 4, 'Qui', IIF(PC.DAY_OF_WEEK = 5, 'Sex', IIF(PC.DAY_OF_WEEK = 6, 'Sáb', IIF(PC.DAY_OF_WEEK = 0, 'Dom', ''))))))) ");
-            // LPAD pads the hour on the left, so 9 becomes "09". The minute uses RPAD, which pads
-            // on the right, so 5 becomes "50". The text is built exactly as shown.
-            strSQL.Append("|| ' - ' || LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || R.DESCRIPTION, ''), '\n') AS DETAILS, ");
+            // LPAD pads the hour and the minute on the left, so 9 becomes "09" and 5 becomes "05".
+            strSQL.Append("|| ' - ' || LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0') || ' - ' || R.DESCRIPTION, ''), '\n') AS DETAILS, ");
             strSQL.Append("P.PHONE, P.MAIL ");
             strSQL.Append("FROM PERSON P ");
             strSQL.Append("INNER JOIN PUPIL PUP ON (PUP.PERSON_ID = P.ID) ");
