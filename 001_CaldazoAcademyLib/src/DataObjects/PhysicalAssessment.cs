@@ -382,7 +382,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sql.Append("LIST(COALESCE(IIF( PC.DAY_OF_WEEK = 1, 'Seg', IIF(PC.DAY_OF_WEEK = 2, 'Ter', IIF(PC.DAY_OF_WEEK = 3, 'Qua', IIF(PC.DAY_OF_WEEK = 4, 'Qui', IIF(PC.DAY_OF_WEEK = 5, 'Sex', IIF(PC.DAY_OF_WEEK = 6, 'Sáb', IIF(PC.DAY_OF_WEEK = 0, 'Dom', ''))))))) ");
             // The hour is left-padded to two digits, e.g. 7 becomes "07". Schedules are joined
             // with newlines into DETAILS.
-            sql.Append("|| ' - ' || LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || RPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0'), ''), '\n') AS DETAILS, ");
+            sql.Append("|| ' - ' || LPAD(EXTRACT(HOUR FROM PC.INITIAL_TIMETABLE), 2, '0') || ':' || LPAD(EXTRACT(MINUTE FROM PC.INITIAL_TIMETABLE), 2, '0'), ''), '\n') AS DETAILS, ");
 
             sql.Append("P.PHONE,p.cellphone,p.BUSINESS_PHONE,p.mother_phone,p.father_phone, P.MAIL, ");
 
