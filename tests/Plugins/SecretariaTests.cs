@@ -19,6 +19,7 @@ using Caldazo.Academy.FinancesPlugin.Sections.SubSections;
 using Caldazo.Academy.Lib;
 using Caldazo.Academy.Lib.Data;
 using Caldazo.Academy.Lib.DataObjects;
+using Caldazo.Academy.Lib.EnumsUtil;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.ScheduleActions;
 using Caldazo.Academy.Lib.Sections.Controls;
@@ -959,6 +960,79 @@ namespace Caldazo.Tests.Plugins
                 }
                 Assert.Null(user.Error);
             }
+        }
+
+        /// <summary>A class of the teacher on Mondays, from start to end, as the class input saves one.</summary>
+        private static PupilClass NewPupilClass(string code, long teacherId, TimeSpan start, TimeSpan end, decimal commission)
+        {
+            var activity = new Activity { Name = "TURMA " + code };
+            activity.Insert();
+            var level = new ClassLevel { Description = "Nível " + code };
+            level.Insert();
+            var room = new Room { Description = "Sala " + code };
+            room.Insert();
+            var pupilClass = new PupilClass
+            {
+                ActivityId = activity.Id, LevelId = level.Id, RoomId = room.Id, TeacherId = teacherId, Code = code, Status = 1, Vacancies = 10,
+                DayOfWeek = 1, InitialTimetable = DateTime.MinValue.Add(start), FinalTimetable = DateTime.MinValue.Add(end), Commission = commission
+            };
+            pupilClass.Insert();
+            return pupilClass;
+        }
+
+        [Fact]
+        public void TheClassesSectionShowsAClassStartingFivePastTheHourAtThatTime()
+        {
+            NewPupilClass("T905", _db.EmployeeId, new TimeSpan(9, 5, 0), new TimeSpan(10, 5, 0), 0m);
+
+            using (var host = new SectionHost<PupilClassSectionControl>())
+            {
+                var table = Find<DataListView>(host.Section, "dlvTable");
+                Func<ListViewItem, bool> isT905 = item => (string)((DataRow)item.Tag)["CODE_CORRECT"] == "T905";
+                WaitFor(() => table.Items.Cast<ListViewItem>().Any(isT905));
+                Assert.Equal("09:05 - 10:05", table.Items.Cast<ListViewItem>().Single(isT905).SubItems["HORARIO"].Text);
+            }
+        }
+
+        [Fact]
+        public void TheTeachersCommissionPeriodKeepsTheCentsOfTheRate()
+        {
+            var pupilId = NewPupil("Caio Ramos", 631);
+            var planId = NewPlan(pupilId, NewMonthlyService("FUNCIONAL", "Funcional mensal", 100m), DateTime.Today);
+            var schemeItemId = Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT SI.ID FROM SCHEME_ITEM SI INNER JOIN REL_PUPIL_SCHEME R ON R.SCHEME_ID = SI.SCHEME_ID WHERE R.ID = ?", planId));
+            // One teacher earns the same rate on all classes, the other the rate of each class.
+            var sameRate = new Employee(Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT ID FROM EMPLOYEE WHERE PERSON_ID = ?", NewEmployeeInProfile("Lia Professora", AccessProfile.GetAdminId()))))
+                { CommissionType = Constants.EmployeeCommissionType.SameOnAllPupilClasses, Commission = 12.5m };
+            sameRate.Update();
+            var byClass = new Employee(Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT ID FROM EMPLOYEE WHERE PERSON_ID = ?", NewEmployeeInProfile("Rui Professor", AccessProfile.GetAdminId()))))
+                { CommissionType = Constants.EmployeeCommissionType.ByPupilClasses };
+            byClass.Update();
+
+            foreach (var pupilClass in new[] { NewPupilClass("C125", sameRate.Id, new TimeSpan(7, 0, 0), new TimeSpan(8, 0, 0), 0m),
+                                               NewPupilClass("C075", byClass.Id, new TimeSpan(8, 0, 0), new TimeSpan(9, 0, 0), 7.5m) })
+            {
+                new RelPupilClass { PupilId = pupilId, PupilClassId = pupilClass.Id, SchemeItemId = schemeItemId }.Insert();
+                // As the class input does when a class is saved.
+                CommissionManager.UpdatePupilClass(pupilClass.Id, DateTime.Now);
+            }
+
+            Assert.Equal(12.5m, Convert.ToDecimal(DataObjectRow.ExecuteScalar("SELECT COMMISSION FROM EMPLOYEE_COMMISSION WHERE EMPLOYEE_ID = ?", sameRate.Id)));
+            Assert.Equal(7.5m, Convert.ToDecimal(DataObjectRow.ExecuteScalar("SELECT COMMISSION FROM EMPLOYEE_COMMISSION WHERE EMPLOYEE_ID = ?", byClass.Id)));
+        }
+
+        [Fact]
+        public void AdjustingARecessFindsTheRecessLocksOfThoseDates()
+        {
+            var pupilId = NewPupil("Bia Lopes", 621);
+            var planId = NewPlan(pupilId, NewMonthlyService("YOGA", "Yoga mensal", 120m), DateTime.Today);
+            var start = DateTime.Today.AddDays(10);
+            var end = DateTime.Today.AddDays(20);
+            // "Trancar" in Trancamento de Plano records each plan's recess lock so.
+            SchemeUtil.LockSchemePeriod(start, end, planId, "Recesso", EnumLockMotive.RecessLock, _db.EmployeeId);
+
+            // "Ajustar" lists the recess locks to undo: for the same dates, and for dates inside the lock.
+            Assert.Equal(planId, Assert.Single(SchemeUtil.GetIntersectedRecessLock(start, end)).RelPupilSchemeIId);
+            Assert.Equal(planId, Assert.Single(SchemeUtil.GetIntersectedRecessLock(start.AddDays(2), end.AddDays(-2))).RelPupilSchemeIId);
         }
     }
 }
