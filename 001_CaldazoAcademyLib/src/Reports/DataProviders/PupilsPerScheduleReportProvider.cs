@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
+using System.Globalization;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 
 namespace Caldazo.Academy.Lib.Reports.DataProviders
@@ -51,7 +52,7 @@ namespace Caldazo.Academy.Lib.Reports.DataProviders
             sb.Append(" INNER JOIN FREQUENCY F ON (F.PUPIL_ID = P.ID)");
             // The end date gets one day added and a strict less-than, so every visit on the last
             // day is counted, e.g. end 03/15 becomes < 03/16.
-            sb.Append(string.Format(" WHERE F.FREQUENCY_DATE >= '{0}' AND F.FREQUENCY_DATE < '{1}'", dateStart.ToString("MM/dd/yyyy"), dateEnd.AddDays(1).ToString("MM/dd/yyyy")));
+            sb.Append(string.Format(" WHERE F.FREQUENCY_DATE >= '{0}' AND F.FREQUENCY_DATE < '{1}'", dateStart.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), dateEnd.AddDays(1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)));
             // The end hour is exclusive: start 8 and end 12 keeps hours 08 to 11.
             sb.Append(string.Format(" AND EXTRACT(HOUR FROM F.FREQUENCY_DATE) BETWEEN '{0}' AND '{1}'", hourStartFrequency.ToString("HH"), hourEndFrequency.AddHours(-1).ToString("HH")));
             sb.Append(" AND EXTRACT(MINUTE FROM F.FREQUENCY_DATE) BETWEEN '00' AND '30' GROUP BY FREQ_HOUR");
@@ -75,7 +76,7 @@ namespace Caldazo.Academy.Lib.Reports.DataProviders
             else
                 sb.Append(" FROM PUPIL P");
             sb.Append(" INNER JOIN FREQUENCY F ON (F.PUPIL_ID = P.ID)");
-            sb.Append(string.Format(" WHERE F.FREQUENCY_DATE >= '{0}' AND F.FREQUENCY_DATE < '{1}'", dateStart.ToString("MM/dd/yyyy"), dateEnd.AddDays(1).ToString("MM/dd/yyyy")));
+            sb.Append(string.Format(" WHERE F.FREQUENCY_DATE >= '{0}' AND F.FREQUENCY_DATE < '{1}'", dateStart.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), dateEnd.AddDays(1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)));
             sb.Append(string.Format(" AND EXTRACT(HOUR FROM F.FREQUENCY_DATE) BETWEEN '{0}' AND '{1}'", hourStartFrequency.ToString("HH"), hourEndFrequency.AddHours(-1).ToString("HH")));
             sb.Append(" AND EXTRACT(MINUTE FROM F.FREQUENCY_DATE) BETWEEN '31' AND '59' GROUP BY FREQ_HOUR)");
             sb.Append(" ORDER BY FREQ_HOUR ASC");
