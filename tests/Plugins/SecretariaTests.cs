@@ -1034,5 +1034,24 @@ namespace Caldazo.Tests.Plugins
             Assert.Equal(planId, Assert.Single(SchemeUtil.GetIntersectedRecessLock(start, end)).RelPupilSchemeIId);
             Assert.Equal(planId, Assert.Single(SchemeUtil.GetIntersectedRecessLock(start.AddDays(2), end.AddDays(-2))).RelPupilSchemeIId);
         }
+
+        /// <summary>
+        /// Joining two records of one person (Pessoas › Remover › "Unificar", PersonUtil.Union as
+        /// DlgPersonUnion calls it): the removed record's personal trainer moves to the person
+        /// that stays.
+        /// </summary>
+        [Fact]
+        public void JoiningTwoPeopleKeepsThePersonalTrainerOfTheRemovedOne()
+        {
+            var keptPersonId = new Pupil(NewPupil("Rosa Unida", 841)).PersonId;
+            var removed = new Person { Name = "Rosa Unida", Code = 842, Gender = "F", BirthDate = new DateTime(1990, 5, 17) };
+            removed.Insert();
+            var trainer = new PersonalTrainer { PersonId = removed.Id, Status = 1 };
+            trainer.Insert();
+
+            Assert.True(PersonUtil.Union(keptPersonId, removed.Id));
+
+            Assert.Equal(keptPersonId, Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT PERSON_ID FROM PERSONAL_TRAINER WHERE ID = ?", trainer.Id)));
+        }
     }
 }
