@@ -465,5 +465,32 @@ namespace Caldazo.Tests.Plugins
             Assert.Contains("Maria da Silva", sheet);
             Assert.Contains("SUPINO RETO", sheet);
         }
+
+        /// <summary>
+        /// The sheet window's grouping button (DlgFiche) groups the last two exercises of a training
+        /// and then ungroups them: each keeps its place in the training.
+        /// </summary>
+        [Fact]
+        public void ExercisesGroupedAndUngroupedKeepTheirPlaceInTheTraining()
+        {
+            var fiche = new Fiche { PupilId = _db.PupilId, Name = "CIRCUITO", Status = (int)EnumFicheStatus.Next };
+            fiche.Insert();
+            var training = new Training { FicheId = fiche.Id, Name = "A" };
+            training.Insert();
+            var ids = Enumerable.Range(1, 3).Select(order =>
+            {
+                var rel = new RelExerciseTraining { TrainingId = training.Id, ExerciseId = _db.ExerciseId, ExerciseOrder = order, ExerciseRepeat = order + "x10" };
+                rel.Insert();
+                return (int)rel.ID;
+            }).ToArray();
+            Func<string> orders = () => string.Join(" ", RelExerciseTraining.GetFromTraining(training.Id).OrderBy(rel => rel.ID)
+                                                                              .Select(rel => rel.ExerciseOrder + "/" + rel.ExerciseSubOrder));
+
+            RelExerciseTraining.GroupExercises(new[] { ids[1], ids[2] });
+            Assert.Equal("1/ 2/1 2/2", orders());
+
+            RelExerciseTraining.UngroupExercises(new[] { ids[1], ids[2] });
+            Assert.Equal("1/ 2/ 3/", orders());
+        }
     }
 }
