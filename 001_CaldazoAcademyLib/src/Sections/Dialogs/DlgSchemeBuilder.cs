@@ -564,14 +564,14 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // If both settings are positive and today's day is at most UseStartPupilSchemeDayWhen,
             // the start date moves to StartPupilSchemeDay of this month. For example, with limit
             // 10 and day 1, the 7th gives the 1st and the 12th keeps today. A StartPupilSchemeDay
-            // beyond the month's length makes the DateTime constructor throw.
+            // beyond the month's length gives the month's last day.
             string strcurrentDate = DateTime.Now.ToString("dd/MM/yyyy");
             //Verifica se existe data de inicio nos planos e se existe vencimento aluno para o plano
             if (SingletonPattern<AppRegistry>.Instance.UseStartPupilSchemeDayWhen > 0 && SingletonPattern<AppRegistry>.Instance.StartPupilSchemeDay > 0)
             {
                 if (DateTime.Now.Day <= SingletonPattern<AppRegistry>.Instance.UseStartPupilSchemeDayWhen)
                 {
-                    strcurrentDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, SingletonPattern<AppRegistry>.Instance.StartPupilSchemeDay).ToString("dd/MM/yyyy");
+                    strcurrentDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, Math.Min(SingletonPattern<AppRegistry>.Instance.StartPupilSchemeDay, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month))).ToString("dd/MM/yyyy");
                 }
             }
 
@@ -1130,8 +1130,8 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
 
             if (SingletonPattern<AppRegistry>.Instance.FixedPayDate && nextPayDate.Day != SingletonPattern<AppRegistry>.Instance.FineDay)
             {
-                // A FineDay beyond the target month's length makes the DateTime constructor throw.
-                nextPayDate = new DateTime(nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0)).Year, nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0)).Month, SingletonPattern<AppRegistry>.Instance.FineDay);
+                // A FineDay beyond the target month's length gives that month's last day.
+                nextPayDate = new DateTime(nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0)).Year, nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0)).Month, Math.Min(SingletonPattern<AppRegistry>.Instance.FineDay, DateTime.DaysInMonth(nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0)).Year, nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0)).Month)));
                 // For periods above PaymentfractionateMaxPeriod, the snapped date moves a month
                 // later when this check lands before the pay date.
                 if (period > SingletonPattern<AppRegistry>.Instance.PaymentfractionateMaxPeriod)
