@@ -620,6 +620,51 @@ namespace Caldazo.Tests.Plugins
             Assert.Contains("R$ 200,00", receipt);
         }
 
+        [Fact]
+        public void AFixedPayDayPastTheMonthsEndFallsOnItsLastDay()
+        {
+            // Pay day 31 fixed, and a plan paid up to the 10th of the last month with fewer days.
+            var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            while (DateTime.DaysInMonth(month.Year, month.Month) == 31)
+                month = month.AddMonths(-1);
+            var pupilId = NewPupil("Elisa Prado", 703);
+            NewPlan(pupilId, NewMonthlyService("YOGA", "Yoga 2x semana", 120m), month.AddDays(9));
+            string nextPay = null;
+            SingletonPattern<AppRegistry>.Instance.FixedPayDate = true;
+            SingletonPattern<AppRegistry>.Instance.FineDay = 31;
+            try
+            {
+                using (var host = new PupilSectionHost())
+                using (var user = new SecretariaUser())
+                {
+                    var section = host.Section;
+                    SelectPupil(section, 703);
+
+                    user.On<Caldazo.Academy.Lib.Security.DlgBioAuthorization>(dialog =>
+                        {
+                            Find<TextBox>(dialog, "txtPassword").Text = "123";
+                            Find<Button>(dialog, "btOK").PerformClick();
+                        })
+                        .On<DlgPupilPayment>(dialog =>
+                        {
+                            nextPay = Find<KurupiTextBox>(dialog, "htbNextPay").Text;
+                            Find<Button>(dialog, "btnClose").PerformClick();
+                        });
+                    section.tlbToolbar.Items.Cast<ToolStripItem>().Single(item => item.Text == "Pagamento").PerformClick();
+
+                    Assert.Null(user.Error);
+                    Assert.True(user.Done);
+                }
+            }
+            finally
+            {
+                SingletonPattern<AppRegistry>.Instance.FixedPayDate = false;
+                SingletonPattern<AppRegistry>.Instance.FineDay = 5;
+            }
+
+            Assert.Equal(month.AddMonths(1).AddDays(-1).ToString("dd/MM/yyyy"), nextPay);
+        }
+
         /// <summary>
         /// Abrir Caixa from the module's menu, then Consultar ou Encerrar Caixa; returns the texts
         /// of the messages seen on the way.

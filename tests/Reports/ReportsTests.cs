@@ -144,12 +144,32 @@ namespace Caldazo.Tests.Reports
                 Find<Button>(dlg, "btGenerateReport").PerformClick();
                 var html = ReportHtml(dlg, typeof(DlgReportBase));
 
-                Assert.Contains("Período: 01/03/2024 00:00:00 a 31/03/2024 00:00:00", html);
+                Assert.Contains("Período: 01/03/2024 00:00:00 a 31/03/2024 23:59:59", html);
                 Assert.Contains("<td>05/03/2024 10:00:00</td><td>Mensalidade de março</td><td align=\"right\">" + 150m.ToString("C") + "</td>", html);
                 Assert.Contains("<b>Total: " + 150m.ToString("C") + "</b>", html);
                 Assert.DoesNotContain("Conta de luz", html);
                 Assert.DoesNotContain("Mensalidade de abril", html);
                 Assert.DoesNotContain("<$", html);
+            }
+        }
+
+        [Fact]
+        public void ExpensesReportCountsTheLastDayOfThePeriod()
+        {
+            using (BrazilianCulture())
+            using (var dlg = new DlgExpensesReport())
+            {
+                Show(dlg);
+                Find<RadioButton>(dlg, "radPeriod").Checked = true;
+                Find<DateTimePicker>(dlg, "dtpStart").Value = new DateTime(2024, 3, 1);
+                // The bill was paid on the 7th at 9:00.
+                Find<DateTimePicker>(dlg, "dtpEnd").Value = new DateTime(2024, 3, 7);
+                Find<Button>(dlg, "btGenerateReport").PerformClick();
+                var html = ReportHtml(dlg, typeof(DlgReportBase));
+
+                Assert.Contains("Período: 01/03/2024 00:00:00 a 07/03/2024 23:59:59", html);
+                Assert.Contains("<td>07/03/2024 09:00:00</td><td>Conta de luz de março</td>", html);
+                Assert.Contains("<b>Total: " + 80m.ToString("C") + "</b>", html);
             }
         }
 
