@@ -113,6 +113,34 @@ namespace Caldazo.Tests.Core
         }
 
         [Fact]
+        public void InputControlRenamesItsRecordTwiceInARow()
+        {
+            GrantProfile(@"Secretaria\Bairros\Alterar");
+            LogIn();
+            DataObjectRow.ExecuteNonQuery("INSERT INTO DISTRICT (DESCRIPTION) VALUES (?)", "Centro");
+            var district = new DataTable();
+            district.Columns.Add("ID", typeof(long));
+            district.Rows.Add(Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT ID FROM DISTRICT")));
+
+            using (var form = new Form())
+            {
+                var input = new DistrictInputControl { InputRole = InputControl.InputRoles.Edit, Dock = DockStyle.Fill };
+                input.InputDataRow = district.Rows[0];
+                form.Controls.Add(input);
+                form.Show();
+                Application.DoEvents();
+
+                input.DistrictText = "Centro Velho";
+                input.ConfirmButton.PerformClick();
+                input.DistrictText = "Centro Histórico";
+                input.ConfirmButton.PerformClick();
+                Application.DoEvents();
+
+                Assert.Equal(new[] { "Centro Histórico" }, DataObjectRow.DataSource("SELECT DESCRIPTION FROM DISTRICT").Tables[0].Rows.Cast<DataRow>().Select(row => (string)row["DESCRIPTION"]).ToArray());
+            }
+        }
+
+        [Fact]
         public void AccessProfileUseCasesShowAsACheckedTree()
         {
             DataObjectRow.ExecuteNonQuery("INSERT INTO USE_CASE (DESCRIPTION) VALUES (?)", @"Secretaria\Alunos\Remover");
