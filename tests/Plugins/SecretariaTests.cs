@@ -666,6 +666,47 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
+        /// "Outros › Caderneta" on a pupil: an entry changed there with "Alterar" is saved.
+        /// </summary>
+        [Fact]
+        public void AnEntryChangedInTheCadernetaIsSaved()
+        {
+            var pupilId = NewPupil("Bruna Alves", 705);
+            var entry = new PersonMoneyAccount
+            {
+                PersonId = new Pupil(pupilId).PersonId, Description = "Troco", MoneyValue = 20m, OperationDate = DateTime.Today, EmployeeId = _db.EmployeeId
+            };
+            entry.Insert();
+
+            using (var host = new PupilSectionHost())
+            using (var user = new SecretariaUser())
+            {
+                SelectPupil(host.Section, 705);
+                user.On<DlgPersonMoneyAccount>(dialog =>
+                    {
+                        var entries = Find<DataListView>(dialog, "dlvTable");
+                        WaitFor(() => entries.Items.Count == 1);
+                        entries.Items[0].Selected = true;
+                        Find<ToolStrip>(dialog, "tsMenuBar").Items["tsEdit"].PerformClick();
+                    })
+                    .On<DlgFastInputControlContainer>(dialog =>
+                    {
+                        Find<TalnoZa.HyperTextBox>(dialog, "htbDescription").Text = "Troco da mensalidade";
+                        dialog.InnerControl.ConfirmButton.PerformClick();
+                        dialog.Close();
+                    })
+                    .On<DlgPersonMoneyAccount>(dialog => Find<Button>(dialog, "btOK").PerformClick());
+                var others = (ToolStripMenuItem)host.Section.tlbToolbar.Items.Cast<ToolStripItem>().Single(item => item.Text == "Outros");
+                others.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "Caderneta").PerformClick();
+
+                Assert.Null(user.Error);
+                Assert.True(user.Done);
+            }
+
+            Assert.Equal("Troco da mensalidade", new PersonMoneyAccount(entry.Id).Description);
+        }
+
+        /// <summary>
         /// Abrir Caixa from the module's menu, then Consultar ou Encerrar Caixa; returns the texts
         /// of the messages seen on the way.
         /// </summary>
