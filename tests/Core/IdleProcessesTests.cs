@@ -329,6 +329,38 @@ namespace Caldazo.Tests.Core
         }
 
         [Fact]
+        public void ErrorIsMailedWhenTheFilterListHasWindowsLineEndsAndABlankLine()
+        {
+            File.WriteAllText(_fixture.ErrorFilterFile, "Falha conhecida do leitor;IdleProc\r\n\r\n");
+            try
+            {
+                var error = new InvalidOperationException("Falha nova do caixa");
+                SingletonPattern<IntelliTreatment>.Instance.Treat(error, false, "> IdleProc 'SendMailIdleProcess' Com erro: Falha nova do caixa.", false);
+
+                Assert.Contains(_fixture.Smtp.Messages, m => m.Body.Contains("Message: Falha nova do caixa"));
+            }
+            finally
+            {
+                File.WriteAllText(_fixture.ErrorFilterFile, "Falha conhecida do leitor;IdleProc\n");
+            }
+        }
+
+        [Fact]
+        public void PermissionsTaskClearsOnlyThePermissionHistoryOlderThanThreeMonths()
+        {
+            // Two authorizations, as PermissionManager.Evaluate records them: today and five months ago.
+            var recent = new PermissionHistory { EmployeeName = "Recepção", PermissionStatus = 1, PermissionDate = DateTime.Now };
+            recent.Insert();
+            var old = new PermissionHistory { EmployeeName = "Recepção", PermissionStatus = 1, PermissionDate = DateTime.Now.AddMonths(-5) };
+            old.Insert();
+
+            new UpdatePermissionsTask { ProductVersion = Application.ProductVersion }.Execute();
+
+            Assert.Equal(1, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM PERMISSION_HISTORY WHERE ID = ?", recent.Id)));
+            Assert.Equal(0, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM PERMISSION_HISTORY WHERE ID = ?", old.Id)));
+        }
+
+        [Fact]
         public void CloudBackupWithoutLicenceSendsNothing()
         {
             var stored = Path.Combine(_fixture.FileServerFolder, "data");
