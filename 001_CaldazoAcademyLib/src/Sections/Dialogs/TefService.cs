@@ -189,8 +189,9 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
                 tid.TransactionXML = responseFromServer;
 
                 // Return codes 0 and 3 are both treated as authorized and set status 100, which is
-                // the value that makes a deal count as already paid.
-                if (System.Convert.ToInt32(transacao.Autorizacao.lr) == 3 || System.Convert.ToInt32(transacao.Autorizacao.lr) == 0)
+                // the value that makes a deal count as already paid. A non-numeric lr is refused.
+                int lr;
+                if (int.TryParse(transacao.Autorizacao.lr, out lr) && (lr == 3 || lr == 0))
                 {
                     tid.Status = 100;
                 }
