@@ -1153,7 +1153,6 @@ namespace NfeLib
                 objSignature.AppendChild(objSignatureValue);
                 objSignature.AppendChild(objXmlDoc.ImportNode(objKeyInfoElement, true));
                 objElement.ParentNode.InsertAfter(objSignature, objElement);
-                objXmlDoc.Save(@"c:\temp\teste.xml");
             }
         }
 
