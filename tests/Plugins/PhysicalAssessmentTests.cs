@@ -314,6 +314,26 @@ namespace Caldazo.Tests.Plugins
             Assert.Equal(1.1422 - 0.0544 * Math.Log10(40), (double)PhysicalAssessmentCalc.DurninWomersleyMan("M", folds, 30), 6);
             Assert.Equal(0m, PhysicalAssessmentCalc.DurninWomersleyMan("M", new Caldazo.Academy.Lib.Models.PhysicalAssessment.AnthropometryGroup.SkinfoldsModel(), 30));
         }
+
+        /// <summary>
+        /// The skinfold equations as published. Slaughter (girls): triceps + subscapular 20 + 20 =
+        /// 40 mm gives 0.546·40 + 9.7 = 31.54 %, 10 + 10 = 20 mm gives 1.33·20 − 0.013·20² − 2.5 =
+        /// 18.9 %. Heath-Carter endomorphy at 170.18 cm, folds 10 + 10 + 10 = 30 mm:
+        /// −0.7182 + 0.1451·30 − 0.00068·30² + 0.0000014·30³ = 3.06. Jackson, Pollock and Ward,
+        /// women, 4 folds 15 each (60 mm) at 30: 1.096095 − 0.0006952·60 + 0.0000011·60² − 0.0000714·30 = 1.056201.
+        /// </summary>
+        [Fact]
+        public void SlaughterEndomorphyAndJacksonPollockWomenFollowThePublishedEquations()
+        {
+            var youth = Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums.Classification.YouthAndAdolescents;
+            var over35 = new Caldazo.Academy.Lib.Models.PhysicalAssessment.AnthropometryGroup.SkinfoldsModel { Triceps = 20, Subscapularis = 20 };
+            var upTo35 = new Caldazo.Academy.Lib.Models.PhysicalAssessment.AnthropometryGroup.SkinfoldsModel { Triceps = 10, Subscapularis = 10, Suprailiac = 10 };
+            Assert.Equal(31.54, PhysicalAssessmentCalc.SlaughterMore36("F", youth, 0, over35), 6);
+            Assert.Equal(18.9, PhysicalAssessmentCalc.SlaughterTo35("F", youth, 0, upTo35), 6);
+            Assert.Equal(3.06, PhysicalAssessmentCalc.GetEndomorphy(upTo35, new Caldazo.Academy.Lib.Models.PhysicalAssessment.AnthropometryGroup.ImcModel { Stature = 170.18m }), 6);
+            var fourFolds = new Caldazo.Academy.Lib.Models.PhysicalAssessment.AnthropometryGroup.SkinfoldsModel { Triceps = 15, Suprailiac = 15, Abdominal = 15, ThighSkinfold = 15 };
+            Assert.Equal(1.056201, PhysicalAssessmentCalc.JacksonPollock1980WomanAtletic4D("F", default(Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums.BodyDensity), fourFolds, 30), 6);
+        }
     }
 
     internal static class SubTableExtensions

@@ -1139,5 +1139,34 @@ namespace Caldazo.Tests.Plugins
 
             Assert.Equal(keptPersonId, Convert.ToInt64(DataObjectRow.ExecuteScalar("SELECT PERSON_ID FROM PERSONAL_TRAINER WHERE ID = ?", trainer.Id)));
         }
+
+        /// <summary>
+        /// "Atualizar status" of a pupil Off for over 30 days cancels the pupil's loyalty points
+        /// (Pontos Fidelidade): once, however often it runs, and updating one pupil leaves another
+        /// pupil's cancellation in place.
+        /// </summary>
+        [Fact]
+        public void UpdatingTheStatusOfInactivePupilsCancelsEachOnesLoyaltyPointsOnce()
+        {
+            Func<long, long> inactiveWithPoints = pupilId =>
+            {
+                var pupil = new Pupil(pupilId) { Status = Constants.PupilStatus.Off };
+                pupil.Update();
+                var credit = new PersonCredit { PersonId = pupil.PersonId, Amount = 100, CreditType = (short)Caldazo.Academy.Lib.EnumsUtil.EnumCreditType.PersonLoyalty };
+                credit.Insert();
+                return credit.Id;
+            };
+            long first = NewPupil("Igor Inativo", 611), second = NewPupil("Lia Inativa", 612);
+            long firstCredit = inactiveWithPoints(first), secondCredit = inactiveWithPoints(second);
+
+            PupilUtil.UpdatePupilStatus(second);
+            PupilUtil.UpdatePupilStatus(first);
+            PupilUtil.UpdatePupilStatus(first);
+
+            Func<long, decimal> cancelled = creditId => Convert.ToDecimal(DataObjectRow.ExecuteScalar(
+                "SELECT COALESCE(SUM(OPERATION_AMOUNT), 0) FROM PERSON_CREDIT_OPERATION WHERE PERSON_CREDIT_ID = ?", creditId));
+            Assert.Equal(-100m, cancelled(firstCredit));
+            Assert.Equal(-100m, cancelled(secondCredit));
+        }
     }
 }
