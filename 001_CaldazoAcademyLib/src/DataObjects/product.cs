@@ -326,8 +326,8 @@ namespace Caldazo.Academy.Lib.DataObjects
 
 
         /// <summary>
-        /// Results are cached per page size, search text, type and status for the life of the
-        /// process, so inserts or deletes are not reflected until restart. The lock only guards the
+        /// Results are cached per page size, search text, type and status until a product
+        /// is inserted, updated or deleted through this class. The lock only guards the
         /// dictionary; two callers can both miss and run the count, and the later write wins with
         /// the same value.
         /// </summary>
@@ -489,6 +489,26 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static void Delete(Product t)
         {
             t.Delete();
+        }
+
+        public override DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
         }
 
         public static List<Product> GetFromIncome(long incomeId)
