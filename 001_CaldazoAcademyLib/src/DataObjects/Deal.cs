@@ -510,8 +510,8 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         /// <summary>
         /// Page count for a DESCRIPTION search. Results are cached per (rowsPerPage, find,
-        /// strProductType) for the life of the process and are never cleared, so inserts or deletes
-        /// made later do not change a cached answer. strProductType is only part of the cache key
+        /// strProductType) until a deal is inserted, updated or deleted through
+        /// this class. strProductType is only part of the cache key
         /// and does not affect the query.
         /// </summary>
         public static int GetPagesCount(Int32 rowsPerPage, String find, string strProductType)
@@ -739,6 +739,26 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static void Delete(Deal t)
         {
             t.Delete();
+        }
+
+        public override Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject Insert()
+        {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject Update()
+        {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete()
+        {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
         }
         #endregion
 
