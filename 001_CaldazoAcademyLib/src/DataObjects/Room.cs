@@ -81,8 +81,8 @@ namespace Caldazo.Academy.Lib.DataObjects {
         }
 
         /// <summary>
-        /// Results are cached per rows-per-page, find text and third argument for the life of the
-        /// process; inserts or deletes after the first call do not change the cached page count.
+        /// Results are cached per rows-per-page, find text and third argument until a room is
+        /// inserted, updated or deleted through this class.
         /// </summary>
         static public int GetPagesCount(int rowsPerPage, string find, string strProductType) {
             // The third argument only shapes the cache key; it is not used in the query, so
@@ -208,6 +208,23 @@ namespace Caldazo.Academy.Lib.DataObjects {
         [DataObjectMethod(DataObjectMethodType.Delete)]
         static public void Delete(Room t) {
             t.Delete();
+        }
+
+        public override DataObject Insert() {
+            var result = base.Insert();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override DataObject Update() {
+            var result = base.Update();
+            lock (SyncObject) GetPagesCountCache.Clear();
+            return result;
+        }
+
+        public override void Delete() {
+            base.Delete();
+            lock (SyncObject) GetPagesCountCache.Clear();
         }
 
         static public DataObjectRow Select(long lngAccordId) {
