@@ -949,6 +949,34 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
+        /// Caixas: with a full first page, a register entered in "Cadastrar" gives the list a second page.
+        /// </summary>
+        [Fact]
+        public void ARegisterEnteredPastAFullPageOpensASecondPage()
+        {
+            using (var host = new SectionHost<CashierSectionControl>())
+            {
+                // The sections' page size, which the Receitas e Despesas section sets for all of them.
+                var rowsPerPage = (int)typeof(Caldazo.Academy.Lib.Sections.TableSectionControl)
+                    .GetField("RowsPerPage", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                for (var count = Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM CASHIER")); count < rowsPerPage; count++)
+                    NewCashier("Caixa " + count, 0m);
+                host.Section.RefreshTable();
+                // The section's own page links, below its list.
+                var pages = host.Section.Controls.OfType<TalnoZa.Navigation.Pages.LinkPageControl>().Single();
+                Assert.Equal(1, pages.PagesCount);
+
+                var input = OpenInsert<CashierInputControl>(host.Section);
+                Find<TalnoZa.HyperTextBox>(input, "htbName").Text = "Caixa Extra";
+                Find<TalnoZa.HyperTextBox>(input, "htbAmount").Text = "0,00";
+                input.ConfirmButton.PerformClick();
+                Application.DoEvents();
+
+                Assert.Equal(2, pages.PagesCount);
+            }
+        }
+
+        /// <summary>
         /// "Cadastrar" in Pessoas: a person without a name is refused with the panel's message; with a name the
         /// person is saved, and the panel says so when opened again.
         /// </summary>
