@@ -75,6 +75,13 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectField(false)]
         public string CardNumber { get { return DataConvert.ToString(this["CARD_NUMBER"], ""); } set { this["CARD_NUMBER"] = value; } }
 
+        /// <summary>A decrypted card number as the card lists show it: only its last four digits.</summary>
+        public static string MaskCardNumber(string cardNumber)
+        {
+            string digits = cardNumber ?? string.Empty;
+            return digits.Length > 4 ? "**** " + digits.Substring(digits.Length - 4) : "****";
+        }
+
         [DataObjectField(false)]
         public string SecurityCode { get { return DataConvert.ToString(this["SECURITY_CODE"], ""); } set { this["SECURITY_CODE"] = value; } }
 

@@ -172,7 +172,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs {
                 {
 
                     string item = personCC.Name + personCC.PersonCreditCard.Priority.ToString() + " - " + ((EnumsUtil.EnumCreditCardBrand)personCC.PersonCreditCard.CreditCardBrand).GetDescription() + " - " +
-                                         MaskCardNumber(SoftwareERP.Lib.Security.RijnDaelEncryption.Decrypt(personCC.PersonCreditCard.CardNumber, AllThingsManager.CriptoKey)) + " - " +
+                                         PersonCreditCard.MaskCardNumber(SoftwareERP.Lib.Security.RijnDaelEncryption.Decrypt(personCC.PersonCreditCard.CardNumber, AllThingsManager.CriptoKey)) + " - " +
                                          "***" + " - " +
                                          DataConvert.ToDateTime(personCC.PersonCreditCard.ExpirationMonth + "/" + personCC.PersonCreditCard.ExpirationYear).ToString("MM/yyyy");
                     ktbRepeatingMethod.Items.Add(new TalnoZa.KurupiText.KurupiTextItem(item, personCC.PersonCreditCard.Id));
@@ -181,11 +181,6 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs {
                 if (personCCs.Count > 0)
                     ktbRepeatingMethod.SelectItemByText(ktbRepeatingMethod.Items[0].Text);
             }
-        }
-
-        private static string MaskCardNumber(string cardNumber) {
-            if (string.IsNullOrEmpty(cardNumber) || cardNumber.Length <= 4) return "****";
-            return new string('*', cardNumber.Length - 4) + cardNumber.Substring(cardNumber.Length - 4);
         }
 
         private void lstDeals_ItemCheck(object sender, ItemCheckEventArgs e) {

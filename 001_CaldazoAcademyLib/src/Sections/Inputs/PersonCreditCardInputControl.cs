@@ -224,7 +224,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
 
             for (int i = 0; i < lst.Count; i++)
             {
-                string condDesc = lst[i].Priority.ToString() + " - " + ((EnumsUtil.EnumCreditCardBrand)lst[i].CreditCardBrand).GetDescription() + " - " + MaskCardNumber(RijnDaelEncryption.Decrypt(lst[i].CardNumber, AllThingsManager.CriptoKey)) + " - " + DataConvert.ToDateTime(lst[i].ExpirationMonth + "/" + lst[i].ExpirationYear).ToString("MM/yyyy");
+                string condDesc = lst[i].Priority.ToString() + " - " + ((EnumsUtil.EnumCreditCardBrand)lst[i].CreditCardBrand).GetDescription() + " - " + PersonCreditCard.MaskCardNumber(RijnDaelEncryption.Decrypt(lst[i].CardNumber, AllThingsManager.CriptoKey)) + " - " + DataConvert.ToDateTime(lst[i].ExpirationMonth + "/" + lst[i].ExpirationYear).ToString("MM/yyyy");
                 this.ktbRepeatingMethod.Items.Add(new KurupiTextItem(condDesc, lst[i].Id));
 
                 if (i == 0)
@@ -232,12 +232,6 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                     this.ktbRepeatingMethod.SelectItemByText(condDesc);
                 }
             }
-        }
-
-        private static string MaskCardNumber(string cardNumber)
-        {
-            string digits = cardNumber ?? string.Empty;
-            return digits.Length > 4 ? "**** " + digits.Substring(digits.Length - 4) : "****";
         }
 
         private void ktbRepeatingMethod_SelectionChanged(object sender, EventArgs e)
