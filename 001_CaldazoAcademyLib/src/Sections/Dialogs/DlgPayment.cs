@@ -439,11 +439,9 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // last day of that month is used.
             if (SingletonPattern<AppRegistry>.Instance.FixedPayDate && _nextPay.Day != SingletonPattern<AppRegistry>.Instance.FineDay)
             {
-                _nextPay = new DateTime(_nextPay.AddMonths((_nextPay.Day < SingletonPattern<AppRegistry>.Instance.FineDay) ? -1 : 0).Year,
-                        _nextPay.AddMonths((_nextPay.Day < SingletonPattern<AppRegistry>.Instance.FineDay) ? -1 : 0).Month,
-                        Math.Min((int)SingletonPattern<AppRegistry>.Instance.FineDay,
-                            DateTime.DaysInMonth(_nextPay.AddMonths((_nextPay.Day < SingletonPattern<AppRegistry>.Instance.FineDay) ? -1 : 0).Year,
-                                _nextPay.AddMonths((_nextPay.Day < SingletonPattern<AppRegistry>.Instance.FineDay) ? -1 : 0).Month)));
+                var payMonth = _nextPay.AddMonths((_nextPay.Day < SingletonPattern<AppRegistry>.Instance.FineDay) ? -1 : 0);
+                _nextPay = new DateTime(payMonth.Year, payMonth.Month,
+                        Math.Min((int)SingletonPattern<AppRegistry>.Instance.FineDay, DateTime.DaysInMonth(payMonth.Year, payMonth.Month)));
 
                 // For plans longer than PaymentfractionateMaxPeriod, a shift that would start the
                 // covered period before the current paid-up date is undone by moving one month

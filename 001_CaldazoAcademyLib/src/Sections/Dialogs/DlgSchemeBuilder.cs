@@ -1131,7 +1131,8 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             if (SingletonPattern<AppRegistry>.Instance.FixedPayDate && nextPayDate.Day != SingletonPattern<AppRegistry>.Instance.FineDay)
             {
                 // A FineDay beyond the target month's length gives that month's last day.
-                nextPayDate = new DateTime(nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0)).Year, nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0)).Month, Math.Min(SingletonPattern<AppRegistry>.Instance.FineDay, DateTime.DaysInMonth(nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0)).Year, nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0)).Month)));
+                var payMonth = nextPayDate.AddMonths((nextPayDate.Day < SingletonPattern<AppRegistry>.Instance.FineDay ? -1 : 0));
+                nextPayDate = new DateTime(payMonth.Year, payMonth.Month, Math.Min(SingletonPattern<AppRegistry>.Instance.FineDay, DateTime.DaysInMonth(payMonth.Year, payMonth.Month)));
                 // For periods above PaymentfractionateMaxPeriod, the snapped date moves a month
                 // later when this check lands before the pay date.
                 if (period > SingletonPattern<AppRegistry>.Instance.PaymentfractionateMaxPeriod)
