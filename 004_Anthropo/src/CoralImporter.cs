@@ -29,6 +29,8 @@ namespace Anthropo
             if(_isRunning)
                 return;
             _isRunning = true;
+            try
+            {
 
             var databaseName = _config.DatabaseName;
             var dataimportAll = new List<string[]>();
@@ -49,7 +51,11 @@ namespace Anthropo
                     break;
                 ImportPhysicalAssessment(dataimport, messageObserver);
             }
-            _isRunning = false;
+            }
+            finally
+            {
+                _isRunning = false;
+            }
         }
 
         private void ImportPhysicalAssessment(string[] dataimport, IMessageObserver messageObserver)
