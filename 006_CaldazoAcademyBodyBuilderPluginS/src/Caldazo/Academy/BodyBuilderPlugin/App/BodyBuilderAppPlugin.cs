@@ -155,9 +155,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.App
                 Name = "Alunos",
                 Parent = SectionManager.MainControl
             };
-            // A request to open a workout from the pupil screen switches the manager to index 1;
-            // this relies on index 1 being the section that shows workouts, so reordering the
-            // additions below can change where this lands.
+            // A request to open a workout from the pupil screen switches the manager to the index
+            // of the section that shows workouts, looked up in the listed sections.
             sectionPupil.OnGoToFicheRequested += new EventHandler(OnOpenFicheRequested);
             _sectionList.Add(sectionPupil);
 
@@ -206,7 +205,11 @@ namespace Caldazo.Academy.BodyBuilderPlugin.App
             {
                 // The null check covers requests raised before a section manager has been
                 // assigned.
-                SectionManager.SetSectionIndex(1);
+                int ficheIndex = SectionList.FindIndex(section => section is FicheSectionControl);
+                if (ficheIndex >= 0)
+                {
+                    SectionManager.SetSectionIndex(ficheIndex);
+                }
             }
         }
         #endregion
