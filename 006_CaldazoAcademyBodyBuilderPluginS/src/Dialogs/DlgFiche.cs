@@ -754,6 +754,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
                 {
                     action();
                 }
+                catch (Exception)
+                {
+                    // The caller sees the missing result instead of the process ending.
+                }
                 finally
                 {
                     // Closing goes through Invoke because the wait dialog belongs to the UI
@@ -764,7 +768,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
             });
 
             // Blocks here until the worker closes the dialog; any exception thrown by the action
-            // is raised on the pool thread, not on this caller.
+            // is caught on the pool thread and not raised on this caller.
             _dlgWaitThread.ShowDialog(this);
         }
         
