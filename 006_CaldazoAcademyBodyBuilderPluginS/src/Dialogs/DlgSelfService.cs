@@ -31,8 +31,6 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
             if (AppRegistry.Instance.TotemBiometric)
             {
                 ProviderName = Devices.Instance.Manager.SelectBioProvider();
-
-            Devices.Instance.Manager.RegisterBioObserver(this);
             }
             
             if (AppRegistry.Instance.TotemTouchscreen)
@@ -84,12 +82,20 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
             // Paired with the registration in OnLoad, so keystrokes reach this form only between
             // load and closing.
             Devices.Instance.Manager.UnregisterKeyboardObserver(this);
+            if (AppRegistry.Instance.TotemBiometric)
+            {
+                Devices.Instance.Manager.UnregisterBioObserver(this);
+            }
         }
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
             Devices.Instance.Manager.RegisterKeyboardObserver(this);
+            if (AppRegistry.Instance.TotemBiometric)
+            {
+                Devices.Instance.Manager.RegisterBioObserver(this);
+            }
         }
 
         /// <summary>
