@@ -333,6 +333,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 
         private void timerClose_Tick(object sender, EventArgs e)
         {
+            timerClose.Stop();
             HideWithoutFocus();
         }
 
