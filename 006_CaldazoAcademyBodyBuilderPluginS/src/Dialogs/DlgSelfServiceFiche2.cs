@@ -457,11 +457,17 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 		/// </summary>
 		private void Async(Action action)
 		{
+			Exception error = null;
 			ThreadPool.QueueUserWorkItem(delegate
 			{
 				try
 				{
 					action();
+				}
+				catch (Exception ex)
+				{
+					// Kept and raised again on the UI thread once the wait dialog has closed.
+					error = ex;
 				}
 				finally
 				{
@@ -471,6 +477,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 				}
 			});
 			this._dlgWaitThread.ShowDialog(this);
+			if (error != null)
+			{
+				throw error;
+			}
 		}
 
 		private void FillFicheTable(bool hasFilter = false, string filterText = "")
