@@ -75,7 +75,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // Any earlier message is cleared, so only the result of this check is shown.
             HideMessage();
 
-            if (_objCurrentUserControl is FicheFromPupilUserControl)
+            if (_objCurrentUserControl is ExercisesFromPupilUserControl)
             {
                 if (_objFicheFromPupilUserControl.FicheText == string.Empty)
                 {
@@ -83,7 +83,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                     return false;
                 }
             }
-            else if (_objCurrentUserControl is FicheFromDefaultUserControl)
+            else if (_objCurrentUserControl is ExercisesFromDefaultUserControl)
             {
                 if (_objFicheFromDefaultUserControl.FicheText == string.Empty)
                 {

@@ -91,6 +91,9 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             }
         }
 
-        public string FicheText{get;set;}
+        public string FicheText
+        {
+            get { return htbFiche.Text; }
+        }
     }
 }
