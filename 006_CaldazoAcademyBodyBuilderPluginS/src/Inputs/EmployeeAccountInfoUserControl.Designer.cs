@@ -21,7 +21,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs {
                 return Convert.ToDecimal(htbCommission.Text == string.Empty ? "0" : htbCommission.Text);
             }
             set {
-                htbCommission.Text = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                htbCommission.Text = value.ToString(System.Globalization.CultureInfo.CurrentCulture);
             }
         }
 
