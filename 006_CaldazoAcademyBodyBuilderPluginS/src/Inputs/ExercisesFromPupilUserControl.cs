@@ -36,7 +36,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         {
             get
             {
-                return (new Fiche(DataConvert.ToInt64(htbFiche.SelectedValue,0))).Name ; 
+                return (new Fiche(FicheId)).Name ; 
             }
         }
         public ExercisesFromPupilUserControl()
