@@ -46,7 +46,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
         public virtual string NewFicheName
         {
-            get { return new Fiche(htbFiche.SelectedValue.ToInt64()).Name; }
+            get { return new Fiche(FicheId).Name; }
         }
 
         public FicheFromPupilUserControl(long? pupilId, bool basic = false)
