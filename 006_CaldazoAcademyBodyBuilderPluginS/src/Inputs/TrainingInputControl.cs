@@ -225,7 +225,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                         CallOnSuccessConfirmed(EventArgs.Empty);
                         break;
                     case InputRoles.Edit:
-                        EditTraining(trainingId);
+                        if (trainingId != -1 || IsMultipleEdit)
+                            EditTraining(trainingId);
                         break;
                 }
 
@@ -613,11 +614,11 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // For drop-down boxes a selection whose tag is missing from the new list is cleared,
             // so a stale equipment pick cannot survive a change of exercise. The check runs after
             // Items.Clear and keeps the old SelectedItem only if its tag is still offered. Tags
-            // are compared as objects, so boxed ids match only when they are the same instance.
+            // are compared by value.
             if (textBox.IsDropDown)
             {
                 var selectedItem = textBox.SelectedItem;
-                if (selectedItem != null && itemsArray.All(item => item.Tag != selectedItem.Tag))
+                if (selectedItem != null && itemsArray.All(item => !Equals(item.Tag, selectedItem.Tag)))
                 {
                     textBox.Clear();
                     textBox.SelectedItem = null;
