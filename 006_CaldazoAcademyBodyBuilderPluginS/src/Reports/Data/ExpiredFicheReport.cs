@@ -26,9 +26,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Reports.Data
             queryBuild.Append(@"FROM FICHE F ");
             queryBuild.Append(@"INNER JOIN PUPIL P ON (P.ID=F.PUPIL_ID) ");
             queryBuild.Append(@"INNER JOIN PERSON PER ON (PER.ID= P.PERSON_ID) ");
-            // A sheet counts as expired only when its expiration date is strictly before the given
-            // date, so one expiring on that exact date is left out.
-            queryBuild.Append(@"WHERE F.EXPIRATION_DATE < @INITIAL_DATE ");
+            queryBuild.Append(@"WHERE 1=1 ");
 
             // An employee id of zero or below means every teacher, so the teacher filter is added
             // only for positive ids.
@@ -40,6 +38,9 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Reports.Data
             // Rows are grouped by name alone, so two pupils sharing the same name fall into one
             // row with the maxima of both.
             queryBuild.Append(@"GROUP BY PER.NAME ");
+            // A pupil counts as expired only when the latest expiration date is strictly before the given
+            // date, so one expiring on that exact date is left out.
+            queryBuild.Append(@"HAVING MAX(F.EXPIRATION_DATE) < @INITIAL_DATE ");
             queryBuild.Append(@"ORDER BY PUPIL_NAME ");
 
             adapter.SelectCommand.CommandText = queryBuild.ToString();
