@@ -98,8 +98,8 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
                 base.LoadFields();
 
                 // The product is loaded again by the ID of the selected row, so the fields show
-                // the stored record and not the grid copy. Any failure in this method is swallowed
-                // by the empty catch, which can leave the fields half filled with no message.
+                // the stored record and not the grid copy. Any failure in this method clears the
+                // fields and shows an error message.
                 var product = Lib.DataObjects.Product.SelectProductToControl(Convert.ToInt64(this.InputDataRow["ID"]));
 
                 htbDescription.Text = product["DESCRIPTION"] != DBNull.Value ? Convert.ToString(product["DESCRIPTION"]) : string.Empty;
@@ -120,8 +120,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
                 // combos may not raise SelectionChanged.
                 UpdateServicesVisible();
             }
-            catch
+            catch (Exception ex)
             {
+                ClearFields();
+                this.ShowMessage(MessageTypes.Error, "Erro ao carregar os dados do produto: " + ex.Message);
             }
         }
 
