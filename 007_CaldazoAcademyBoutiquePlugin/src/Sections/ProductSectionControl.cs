@@ -221,7 +221,8 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections
         protected override bool OnRowRemoved(DataRow dataRow)
         {
             // RemoveProduct runs only if the permission check passes. If it is denied,
-            // _wasProductRemoved stays at its last value.
+            // _wasProductRemoved stays false.
+            _wasProductRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate((() => RemoveProduct(dataRow)));
             return _wasProductRemoved;
         }
