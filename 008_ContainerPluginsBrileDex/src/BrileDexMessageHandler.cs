@@ -607,6 +607,18 @@ namespace ContainerPlugins.BrileDex
                     };
                 }
             }
+            else
+            {
+                action = new ResultCommandAction
+                {
+                    Identifier =
+                            specialFields["identifier"].ToString(),
+                    Success = false,
+                    Message = "Leitor de face não configurado no software",
+                    Step = 4,
+                    Command = 0
+                };
+            }
             
             Caldazo.Academy.EquipmentIntegrationPlugin.AllDevicesManager.Instance.AddAction(action);
         }
