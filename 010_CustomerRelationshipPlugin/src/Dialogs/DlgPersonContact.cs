@@ -245,7 +245,7 @@ namespace CustomerRelationshipPlugin.Dialogs
 
             if (!model.Equals(_previousModel))
             {
-                if (_previousModel == null)
+                if (_previousModel == null || _previousModel.MainModel.PersonContactId == null)
                 {
                     if (!SingletonPattern<PermissionManager>.Instance.Evaluate(() => InsertPersonContact(model), TimeSpan.Zero, false, 0L, true))
                         return false;
