@@ -75,10 +75,9 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             .Bind(htbStartDate)
             .OnLoad((box, model) =>
             {
-                // The date is loaded through the default culture's ToString, which may carry
-                // seconds or a different order than the mask "00/00/0000 00:00"; the save side
-                // parses whatever text the masked box holds.
-                var value = model.ContactDate.ToDateTime().ToString();
+                // The date is loaded in the same day/month/year hour:minute order as the mask
+                // "00/00/0000 00:00"; the save side parses whatever text the masked box holds.
+                var value = model.ContactDate.ToDateTime().ToString("dd'/'MM'/'yyyy HH:mm");
                 htbStartDate.Text = value;
             })
             .OnSave((box, model) => model.ContactDate = htbStartDate.Text.ToDateTime())
