@@ -30,9 +30,9 @@ namespace CustomerRelationshipPlugin.Sections.Inputs {
             base.LoadFields();
             _personContact = new PersonContact(System.Convert.ToInt64(InputDataRow["id"]));
             tbContent.Text = _personContact.Content;
-            // Edit mode shows the date only, while a new entry shows date and time, so saving an
-            // edited record keeps just the day part of what is shown.
-            htbDate.Text = _personContact.ContactDate.ToString("dd/MM/yyyy");
+            // Edit mode shows date and time, like a new entry, so saving an edited record keeps
+            // the time of day that is shown.
+            htbDate.Text = _personContact.ContactDate.ToString("dd/MM/yyyy HH:mm");
             ktbContactType.SelectItemByText(((EnumPersonContactType)_personContact.ContactType).GetDescription());
         }
 
