@@ -134,6 +134,7 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
 
         protected override DataRow[] OnRemoveRecord(DataRow[] rows)
         {
+            _removedRows = new DataRow[] { };
             SingletonPattern<Caldazo.Academy.Lib.AccessProfilePermissions.PermissionManager>.Instance.Evaluate(() => RemovePupilEmployee(rows), TimeSpan.FromSeconds(SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>.Instance.TimeSessionCritical));
             // Returns the rows RemovePupilEmployee left in _removedRows, which is empty when the
             // user declined.
