@@ -203,11 +203,13 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
                 endDate = Convert.ToDateTime(row["RELEASE_DATE"]);
             }
             // A lock date takes precedence over the cancellation note written above. If
-            // RELEASE_DATE is null, endDate stays MinValue, so the "currently locked" test fails
-            // and the row reads as scheduled, with the end shown as 01/01/0001.
+            // RELEASE_DATE is null, endDate stays MinValue and a lock already started is shown
+            // without an end date.
             if (iniDate != DateTime.MinValue) {
-                if (iniDate < DateTime.Now && DateTime.Now < endDate) {
-                    item.SubItems[7].Text = string.Format("Trancado de {0} até {1}", iniDate.ToString("dd/MM/yyyy"), endDate.ToString("dd/MM/yyyy"));
+                if (iniDate < DateTime.Now && (endDate == DateTime.MinValue || DateTime.Now < endDate)) {
+                    item.SubItems[7].Text = endDate == DateTime.MinValue
+                        ? string.Format("Trancado desde {0}", iniDate.ToString("dd/MM/yyyy"))
+                        : string.Format("Trancado de {0} até {1}", iniDate.ToString("dd/MM/yyyy"), endDate.ToString("dd/MM/yyyy"));
                 }
                 else {
                     item.SubItems[7].Text = string.Format("Agendado para trancar de {0} até {1}", iniDate.ToString("dd/MM/yyyy"), endDate.ToString("dd/MM/yyyy"));
