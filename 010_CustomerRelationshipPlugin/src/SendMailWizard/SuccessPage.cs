@@ -156,20 +156,24 @@ namespace CustomerRelationshipPlugin.SendMailWizard
                                 family_name = nameArray[nameArray.Length - 1];
                             }
 
-                            // A missing birthdate is written as today's date, not left blank.
-                            var birthday = item.Birthdate ?? DateTime.Now;
+                            // A missing birthdate is left blank.
+                            var birthday = item.Birthdate?.ToString("yyyy-MM-dd") ?? "";
 
-                            // Comments and Address are wrapped in quotes so that commas inside
-                            // them do not shift columns. Name and Mail are not quoted, so a comma
-                            // in either of them would shift every column that follows. Phone
+                            // Text fields are wrapped in quotes, with inner quotes doubled, so that
+                            // commas, quotes and line breaks inside them do not shift columns. Phone
                             // numbers keep only their digits.
-                            var line = $"{item.Name},{given_name},,{family_name},,,,,,,,,,,{birthday:yyyy-MM-dd},,,,,,,,,,,\"{item.Comments}\",* My Contacts,* Home,{item.Mail},Mobile,{StringUtil.GetOnlyNumbers(item.Cellphone)},Home,{StringUtil.GetOnlyNumbers(item.Phone)},Home,\"{item.Address}\",\"{item.Address}\",,,,,,";
+                            var line = $"{Csv(item.Name)},{Csv(given_name)},,{Csv(family_name)},,,,,,,,,,,{birthday},,,,,,,,,,,{Csv(item.Comments)},* My Contacts,* Home,{Csv(item.Mail)},Mobile,{StringUtil.GetOnlyNumbers(item.Cellphone)},Home,{StringUtil.GetOnlyNumbers(item.Phone)},Home,{Csv(item.Address)},{Csv(item.Address)},,,,,,";
 
                             txt.WriteLine(line);
                         }
                     }
                 }
             }
+        }
+
+        private static string Csv(object value)
+        {
+            return "\"" + Convert.ToString(value).Replace("\"", "\"\"") + "\"";
         }
 
         private void WriteMail()
