@@ -90,7 +90,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.DataObject
 
 		public object Get(string strName, decimal defaultValue)
 		{
-			return this[strName];
+			return this[strName] != null && this[strName] != DBNull.Value ? this[strName] : defaultValue;
 		}
 		/// <summary>
 		/// An absent field returns string.Empty and a DBNull field returns defaultValue. Any other
@@ -1391,7 +1391,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.DataObject
 							else
 							{
 								reader.Close();
-								comm.ExecuteReader();
+								reader = comm.ExecuteReader();
 							}
 
 							reader.Close();
