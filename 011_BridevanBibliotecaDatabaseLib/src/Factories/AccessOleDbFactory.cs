@@ -196,8 +196,19 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
 
         private void BackupThread(object state)
         {
-            CreateBackup();
-            CleanBackups();
+            try
+            {
+                CreateBackup();
+                CleanBackups();
+            }
+            catch (IOException)
+            {
+                // The next tick tries again.
+            }
+            catch (UnauthorizedAccessException)
+            {
+                // The next tick tries again.
+            }
         }
         
     }
