@@ -166,7 +166,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, byte[] columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.Array, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.Binary, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
         }
 
         /// <summary>
