@@ -106,7 +106,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
             // Current gives "CodigoCurrent", so both can sit in one command. SourceColumn and
             // SourceVersion let a data adapter take the value from that column and version of each
             // row during an update.
-            return new OleDbParameter(columName + version.ToString(), OleDbType.VarWChar, columnSize, ParameterDirection.Input, isNullable, 0, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.VarWChar, columnSize, direction, isNullable, 0, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Cria um parametro para ser utilizado na construção de uma string para alimentar um objeto que tenha relação com o banco de dados.
@@ -121,7 +121,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         {
             // Naming and source mapping work as in the string overload; only the OLE DB type, size
             // and value differ.
-            return new OleDbParameter(columName + version.ToString(), OleDbType.Integer, 4, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.Integer, 4, direction, isNullable, 10, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Cria um parametro para ser utilizado na construção de uma string para alimentar um objeto que tenha relação com o banco de dados.
@@ -134,7 +134,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// <returns>Retorna um parametro que será adicionado na collection Parameters do command</returns>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, bool columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OleDbParameter(columName + version.ToString(), OleDbType.Boolean, 1, ParameterDirection.Input, isNullable, 5, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.Boolean, 1, direction, isNullable, 5, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Cria um parametro para ser utilizado na construção de uma string para alimentar um objeto que tenha relação com o banco de dados.
@@ -147,7 +147,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// <returns>Retorna um parametro que será adicionado na collection Parameters do command</returns>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, short columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OleDbParameter(columName + version.ToString(), OleDbType.SmallInt, 2, ParameterDirection.Input, isNullable, 5, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.SmallInt, 2, direction, isNullable, 5, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Cria um parametro para ser utilizado na construção de uma string para alimentar um objeto que tenha relação com o banco de dados.
@@ -160,7 +160,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// <returns>Retorna um parametro que será adicionado na collection Parameters do command</returns>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, long columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OleDbParameter(columName + version.ToString(), OleDbType.BigInt, 8, ParameterDirection.Input, isNullable, 0, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.BigInt, 8, direction, isNullable, 0, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Cria um parametro para ser utilizado na construção de uma string para alimentar um objeto que tenha relação com o banco de dados.
@@ -173,7 +173,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// <returns>Retorna um parametro que será adicionado na collection Parameters do command</returns>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, byte columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OleDbParameter(columName + version.ToString(), OleDbType.TinyInt, 1, ParameterDirection.Input, isNullable, 5, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.TinyInt, 1, direction, isNullable, 5, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Cria um parametro para ser utilizado na construção de uma string para alimentar um objeto que tenha relação com o banco de dados.
@@ -186,7 +186,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// <returns>Retorna um parametro que será adicionado na collection Parameters do command</returns>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, float columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OleDbParameter(columName + version.ToString(), OleDbType.Single, 4, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.Single, 4, direction, isNullable, 10, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Cria um parametro para ser utilizado na construção de uma string para alimentar um objeto que tenha relação com o banco de dados.
@@ -199,7 +199,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// <returns>Retorna um parametro que será adicionado na collection Parameters do command</returns>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, DateTime columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OleDbParameter(columName + version.ToString(), OleDbType.Date, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.Date, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Cria um parametro para ser utilizado na construção de uma string para alimentar um objeto que tenha relação com o banco de dados.
@@ -212,7 +212,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// <returns>Retorna um parametro que será adicionado na collection Parameters do command</returns>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, TimeSpan columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OleDbParameter(columName + version.ToString(), OleDbType.DBTime, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.DBTime, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Cria um parametro para ser utilizado na construção de uma string para alimentar um objeto que tenha relação com o banco de dados.
@@ -225,7 +225,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// <returns>Retorna um parametro que será adicionado na collection Parameters do command</returns>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, byte[] columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OleDbParameter(columName + version.ToString(), OleDbType.VarBinary, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.VarBinary, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         #region IDisposable Members
@@ -291,12 +291,12 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, double columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OleDbParameter(columName + version.ToString(), OleDbType.Double, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.Double, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, decimal columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OleDbParameter(columName + version.ToString(), OleDbType.Decimal, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OleDbParameter(columName + version.ToString(), OleDbType.Decimal, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public DbParameter CreateDbParameter(string name, object value)
