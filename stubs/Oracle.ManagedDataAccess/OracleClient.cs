@@ -12,7 +12,7 @@ namespace Oracle.ManagedDataAccess.Client
 {
     public enum OracleDbType
     {
-        Blob, Byte, Decimal, Double, Int16, Int32, Int64, Single, TimeStamp, Varchar2
+        Blob, Byte, Decimal, Double, Int16, Int32, Int64, IntervalDS, Single, TimeStamp, Varchar2
     }
 
     public sealed class OracleConnection : DbConnection

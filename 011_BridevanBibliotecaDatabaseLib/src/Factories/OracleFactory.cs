@@ -141,7 +141,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, TimeSpan columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.TimeStamp, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.IntervalDS, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, byte[] columnValue, ParameterDirection direction, DataRowVersion version)
@@ -189,7 +189,6 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
             sb.Append("' ");
             sb.Append(",\r\n                        'ÁÇÉÍÓÚÀÈÌÒÙÂÊÎÔÛÃÕËÜáçéíóúàèìòùâêîôûãõëü',\r\n                        'ACEIOUAEIOUAEIOUAOEUaceiouaeiouaeiouaoeu'))");
 
-            sb.Append(")");
             return sb.ToString();
         }
 
