@@ -146,10 +146,12 @@ public class SQLFormat
         InstallFactory();
         var connection = FactoryManager.Instance.DefaultFactory;
 
-        // An empty separator array splits on white space. Adjacent spaces give empty terms, and an
-        // empty expression gives one empty term; each is still emitted as its own LIKE. Example:
+        // An empty separator array splits on white space. Empty terms from adjacent spaces are
+        // dropped, and an empty expression still gives one empty term, emitted as its own LIKE. Example:
         // "red car" with AND gives "((like red) AND (like car))".
-        string[] objTexts = strFindExpression.Split(new char[] { });
+        string[] objTexts = strFindExpression.Split(new char[] { }, System.StringSplitOptions.RemoveEmptyEntries);
+        if (objTexts.Length == 0)
+            objTexts = new string[] { "" };
 
         StringBuilder strExpression = new StringBuilder();
 
