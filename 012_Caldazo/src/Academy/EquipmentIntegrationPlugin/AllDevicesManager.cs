@@ -259,7 +259,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                                    OriginAddress = SingletonPattern<AllThingsManager>.Instance.GetLocalIp()
                                };
 
-                    if (_udtRemoteResponsibility == EnumRemoteResponsibility.Server)
+                    if (_udtRemoteResponsibility != EnumRemoteResponsibility.Client)
                     {
                         if (args.Action is HashAction)
                             TurnstileHashActionPerformed(args);
@@ -341,6 +341,11 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                         {
                             return EnumAccessError.ConcludePhysicalAssessment;
                         }
+                    }
+                    if (pupilId == 0)
+                    {
+                        var pupil = Pupil.SelectByPerson(personId);
+                        pupilId = pupil != null ? pupil.Id : 0;
                     }
                     if (pupilId > 0)
                     {
@@ -848,7 +853,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
         {
             Trace.WriteLine($"SetTurnstileState({providerId}, {situation})");
 
-            if (_udtRemoteResponsibility == EnumRemoteResponsibility.Server)
+            if (_udtRemoteResponsibility != EnumRemoteResponsibility.Client)
             {
                 Trace.WriteLine($"_udtRemoteResponsibility = {_udtRemoteResponsibility}");
                 var action = new ChangeStateAction
@@ -880,7 +885,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
         {
             Trace.WriteLine($"SetTurnstileState({providerId}, {situation})");
 
-            if (_udtRemoteResponsibility == EnumRemoteResponsibility.Server)
+            if (_udtRemoteResponsibility != EnumRemoteResponsibility.Client)
             {
                 Trace.WriteLine($"_udtRemoteResponsibility = {_udtRemoteResponsibility}");
                 var action = new ChangeStateAction
@@ -910,7 +915,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
 
         public void SetTurnstileMessage(long providerId, string message)
         {
-            if (_udtRemoteResponsibility == EnumRemoteResponsibility.Server)
+            if (_udtRemoteResponsibility != EnumRemoteResponsibility.Client)
             {
                 var action = new ChangeMessageAction
                 {
