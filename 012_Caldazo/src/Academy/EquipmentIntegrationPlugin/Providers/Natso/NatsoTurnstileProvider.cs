@@ -496,9 +496,9 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Natso
                     // 24, 28, 32 and 36 ms.
                     Thread.Sleep((int)(waitAnswer * (1 + (tent * 1F / 5F))));
 
-                    // Reading also stops after 6 collected bytes; if byte 88 has not come by then,
-                    // the try counts as failed.
-                    while (arrData.Count < 6) //Lê 6 caracteres no minimo conforme documentacao
+                    // Reading goes on until byte 88 arrives at or after minLength bytes; a read
+                    // timeout before that counts the try as failed.
+                    while (!_isStateMachineStopped) //Lê 6 caracteres no minimo conforme documentacao
                     {
                         // ReadByte throws TimeoutException after _answerTime ms without data; the
                         // catch below turns that into one failed try.
