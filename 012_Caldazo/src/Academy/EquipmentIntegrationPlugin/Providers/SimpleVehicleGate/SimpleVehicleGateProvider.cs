@@ -347,7 +347,8 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.SimpleVehicleGate
                 rxBuff = buffer.Skip(3).ToArray(); //Adquire os bytes de resposta do controlador de acesso;
                 rxBuff = rxBuff.Take(rxBuff.Count() - 2).ToArray(); //Remove os bytes de checksum e terminador;
 
-                if (SendCommand(new byte[] { _bytHead[0], _bytHead[1], 0x49, 0x31, 0x72, 0x03 }, "Confirmar Recebimento",
+                byte[] confirm = _bytHead.Concat(new byte[] { 0x49, 0x31 }).ToArray();
+                if (SendCommand(confirm.Concat(new byte[] { CalcChecksum(confirm), 0x03 }).ToArray(), "Confirmar Recebimento",
                     50) == null)
                     return;
 
@@ -491,9 +492,9 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.SimpleVehicleGate
                     // and 36 ms.
                     Thread.Sleep((int)(waitAnswer * (1 + (float)comTry / 5.0)));
 
-                    // Collection also stops at 6 bytes without a terminator. That try then counts
-                    // as failed and the frame is resent.
-                    while (outBuffer.Count < 6)
+                    // Collection goes on until the terminator arrives or a read times out. A
+                    // timed-out try counts as failed and the frame is resent.
+                    while (!commReady)
                     {
                         // A read timeout throws and ends this try. The catch below turns it into a
                         // retry.
