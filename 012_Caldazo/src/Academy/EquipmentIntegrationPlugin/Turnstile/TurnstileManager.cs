@@ -4,6 +4,7 @@ using Caldazo.Academy.EquipmentIntegrationPlugin.Util;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Providers;
 using Caldazo.Academy.Lib.Util;
 using System.Runtime.Serialization;
+using System.Diagnostics;
 using Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile.Actions;
 
 namespace Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile
@@ -209,20 +210,23 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile
         #region Initialize
         public bool HasSuccessfullyInitialized { get; set; }
 
+        private bool _providerLoadFailed;
+
         /// <summary>
         /// Registers only enabled turnstiles that this station owns by address and manager mode.
         /// Already-registered ids are skipped, so calling this again adds only new ones.
         /// </summary>
         public void Initialize()
         {
+            _providerLoadFailed = false;
             Academy.Lib.DataObjects.Turnstile.SelectAllEnable().ForEach(turnstile =>
             {
                 if (AllDevicesManager.Instance.VerifyEquipamentOwner(turnstile.Address, turnstile.ManagerMode))
                     AddProvider(turnstile);
             });
 
-        // Set even when some providers failed to load, since AddProvider swallows their errors.
-        HasSuccessfullyInitialized = true;
+        // Reports failure when any provider failed to load in AddProvider.
+        HasSuccessfullyInitialized = !_providerLoadFailed;
 
         }
 
@@ -241,8 +245,8 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile
             {
                 return;
             }
-            // Any load or configuration failure is swallowed, leaving that turnstile unregistered
-            // with no error reported.
+            // Any load or configuration failure leaves that turnstile unregistered; the error is
+            // traced and marks initialization as failed.
             try
             {
                 var provider = EquipmentUtil.LoadInstance(turnstile.ProviderClass) as ITurnstileProvider;
@@ -260,7 +264,11 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Turnstile
                     AddProvider(turnstile.Id, provider);
                 }
             }
-            catch {}
+            catch (Exception ex)
+            {
+                _providerLoadFailed = true;
+                Trace.TraceError(ex.ToString());
+            }
         }
 
         /// <summary>
