@@ -16,6 +16,7 @@ namespace Caldazo.Academy.Lib.FingerprintReader
         private readonly Dictionary<long, IFingerprintReaderProvider> _fingerprintReaderProviderList = new Dictionary<long, IFingerprintReaderProvider>();
         private static readonly FingerprintReaderManager _instance; 
         private bool _hasSuccessfullyInitialized;
+        private bool _providerLoadFailed;
         #endregion
 
         #region Events Trhead
@@ -94,8 +95,10 @@ namespace Caldazo.Academy.Lib.FingerprintReader
                     provider.OnFingerprintVerification += new EventHandler(FingerprintVerification);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                _providerLoadFailed = true;
+                System.Diagnostics.Trace.TraceError(String.Format("Falha ao carregar o provedor '{0}': {1}", fingerprintReader.ProviderClass, ex));
             }
         }
 
@@ -122,7 +125,7 @@ namespace Caldazo.Academy.Lib.FingerprintReader
         /// </summary>
         public void Initialize()
         {
-            
+            _providerLoadFailed = false;
             Caldazo.Academy.Lib.DataObjects.FingerprintReader.SelectAllEnable().ForEach(fingerPrintReader => { if(AllDevicesManager.Instance.VerifyEquipamentOwner(fingerPrintReader.Address, fingerPrintReader.ManagerMode)) AddProvider(fingerPrintReader); });
 
             foreach (var p in _fingerprintReaderProviderList.Values)
@@ -130,7 +133,7 @@ namespace Caldazo.Academy.Lib.FingerprintReader
                 p.Start();
             }
 
-            HasSuccessfullyInitialized = true;
+            HasSuccessfullyInitialized = !_providerLoadFailed;
         }
 
         /// <summary>
