@@ -196,24 +196,23 @@ namespace Caldazo.AccessControl.Providers.Cqs2
                 code.Add(0x39);
 
                 var dtNow = DateTime.Now;
-                // Each date field is sent as two ASCII digits, tens then units. The "/ 10F" value
-                // is rounded by Convert.ToInt32 rather than truncated, so day 17 gives 1.7, which
-                // rounds to 2.
-                code.Add((byte)(Convert.ToInt32(dtNow.Day / 10F) + 0x30));
+                // Each date field is sent as two ASCII digits, tens then units. The tens digit is
+                // taken by integer division, so day 17 gives 1.
+                code.Add((byte)((dtNow.Day / 10) + 0x30));
                 code.Add((byte)((dtNow.Day % 10) + 0x30));
-                code.Add((byte)(Convert.ToInt32(dtNow.Month / 10F) + 0x30));
+                code.Add((byte)((dtNow.Month / 10) + 0x30));
                 code.Add((byte)((dtNow.Month % 10) + 0x30));
                 // The bytes 0x32 and 0x30 are the fixed century digits "20", and the year's last
                 // two digits follow them.
                 code.Add((byte)0x32);
                 code.Add((byte)0x30);
-                code.Add((byte)(Convert.ToInt32((dtNow.Year - 2000) / 10F) + 0x30));
+                code.Add((byte)(((dtNow.Year - 2000) / 10) + 0x30));
                 code.Add((byte)((dtNow.Year % 10) + 0x30));
-                code.Add((byte)(Convert.ToInt32(dtNow.Hour / 10F) + 0x30));
+                code.Add((byte)((dtNow.Hour / 10) + 0x30));
                 code.Add((byte)((dtNow.Hour % 10) + 0x30));
-                code.Add((byte)(Convert.ToInt32(dtNow.Minute / 10F) + 0x30));
+                code.Add((byte)((dtNow.Minute / 10) + 0x30));
                 code.Add((byte)((dtNow.Minute % 10) + 0x30));
-                code.Add((byte)(Convert.ToInt32(dtNow.Second / 10F) + 0x30));
+                code.Add((byte)((dtNow.Second / 10) + 0x30));
                 code.Add((byte)((dtNow.Second % 10) + 0x30));
                 code.Add(CalcChecksum(code.ToArray()));
                 code.Add(0x03);
@@ -524,6 +523,7 @@ namespace Caldazo.AccessControl.Providers.Cqs2
                 action.MessageError = messageError;
                 action.ProductId = productId;
 
+                this._lastAction = action;
                 AllDevicesManager.Instance.AddAction(action);
             }
 
@@ -537,8 +537,7 @@ namespace Caldazo.AccessControl.Providers.Cqs2
         /// <summary>
         /// Writes the frame and reads back one reply frame, retrying up to five times. Returns the
         /// reply from header to terminator inclusive, or null when no terminated reply was read. A
-        /// reply whose checksum fails still returns the buffer if it was the last attempt, since
-        /// only the checksum match breaks out early.
+        /// reply whose checksum fails is discarded and the command is sent again.
         /// </summary>
         private byte[] SendCommand(byte[] inBuffer, int minLength, String commandName = "Nenhum")
         {
@@ -620,6 +619,7 @@ namespace Caldazo.AccessControl.Providers.Cqs2
                         break;
                     }
                     communicationError++;
+                    hasSucess = false;
                 }
 
             }
@@ -643,19 +643,19 @@ namespace Caldazo.AccessControl.Providers.Cqs2
 
             var dat = DateTime.Now;
 
-            bytDateTime.Add((byte)(Convert.ToInt32(dat.Day / 10F) + 0x30));
+            bytDateTime.Add((byte)((dat.Day / 10) + 0x30));
             bytDateTime.Add((byte)((dat.Day % 10) + 0x30));
 
-            bytDateTime.Add((byte)(Convert.ToInt32(dat.Month / 10F) + 0x30));
+            bytDateTime.Add((byte)((dat.Month / 10) + 0x30));
             bytDateTime.Add((byte)((dat.Month % 10) + 0x30));
 
-            bytDateTime.Add((byte)(Convert.ToInt32((dat.Year - 2000) / 10F) + 0x30));
+            bytDateTime.Add((byte)(((dat.Year - 2000) / 10) + 0x30));
             bytDateTime.Add((byte)((dat.Year % 10) + 0x30));
 
-            bytDateTime.Add((byte)(Convert.ToInt32(dat.Hour / 10F) + 0x30));
+            bytDateTime.Add((byte)((dat.Hour / 10) + 0x30));
             bytDateTime.Add((byte)((dat.Hour % 10) + 0x30));
 
-            bytDateTime.Add((byte)(Convert.ToInt32(dat.Minute / 10F) + 0x30));
+            bytDateTime.Add((byte)((dat.Minute / 10) + 0x30));
             bytDateTime.Add((byte)((dat.Minute % 10) + 0x30));
 
             return bytDateTime.ToArray();
