@@ -507,6 +507,7 @@ namespace Caldazo.AccessControl.Providers.CqsTurnstile
 					MessageError = personMessageError,
 					ProductId = personProductId
 				};
+				_lastAction = action;
 				AllDevicesManager.Instance.AddAction(action);
 			}
 		}
