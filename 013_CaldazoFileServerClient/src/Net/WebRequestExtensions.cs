@@ -21,7 +21,7 @@ namespace Caldazo.FileServer.Client.Net
         }
 
         /// <summary>
-        /// On timeout the async operation is left running and End is never called. The caller gets
+        /// On timeout the request is aborted and the async operation is ended. The caller gets
         /// a WebException with status Timeout.
         /// </summary>
         private static T AsyncToSyncWithTimeout<T>(Func<AsyncCallback, object, IAsyncResult> begin, Func<IAsyncResult, T> end, int millisecondsTimeout)
@@ -30,6 +30,23 @@ namespace Caldazo.FileServer.Client.Net
 
             if (!result.AsyncWaitHandle.WaitOne(millisecondsTimeout))
             {
+                var webRequest = begin.Target as WebRequest;
+                if (webRequest != null)
+                {
+                    webRequest.Abort();
+                }
+                try
+                {
+                    var late = end(result);
+                    var disposable = late as IDisposable;
+                    if (disposable != null)
+                    {
+                        disposable.Dispose();
+                    }
+                }
+                catch (WebException)
+                {
+                }
                 var timeoutException = new TimeoutException();
                 throw new WebException(timeoutException.Message, timeoutException, WebExceptionStatus.Timeout, null);
             }
