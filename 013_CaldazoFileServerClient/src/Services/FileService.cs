@@ -105,7 +105,7 @@ namespace Caldazo.FileServer.Client.Services
 
 			// FileShare.None keeps other openers out while the caller holds the stream; the caller
 			// owns and must dispose it.
-			var stream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.None);
+			var stream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.None, 4096, FileOptions.DeleteOnClose);
 			return stream;
 		}
 
