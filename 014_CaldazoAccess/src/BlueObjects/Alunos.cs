@@ -729,10 +729,10 @@ namespace Caldazo.Access.BlueObjects
         protected override string[] ReadOnlyFields { get { return new string[] { "NroMatr" }; } }
 
         /// <summary>
-        /// The key field listed is CdAlunos, not NroMatr, so updates and deletes built from this
+        /// The key field listed is NroMatr, so updates and deletes built from this
         /// list use that column name.
         /// </summary>
-        protected override string[] PrimaryKeyFields { get { return new string[] { "CdAlunos" }; } }
+        protected override string[] PrimaryKeyFields { get { return new string[] { "NroMatr" }; } }
 
         #endregion
 
