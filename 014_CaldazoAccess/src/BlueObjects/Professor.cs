@@ -214,9 +214,12 @@ namespace Caldazo.Access.BlueObjects
         {
             get
             {
-                // FoneProf has no null check or catch: a null reads as 0, but a non-numeric value
+                // FoneProf has no catch: a null reads as 0, but a non-numeric value
                 // throws, unlike the text fields.
-                return Convert.ToInt32(this["FONEPROF"]);
+                if (this["FONEPROF"] != DBNull.Value)
+                    return Convert.ToInt32(this["FONEPROF"]);
+                else
+                    return 0;
             }
             set
             {
