@@ -298,12 +298,12 @@ namespace Caldazo.Access.ScaeObjects
 
 		protected override string[] ReadOnlyFields
 		{ 
-			get { return new string[] { "CdAlunos" }; }
+			get { return new string[] { "CdAluno" }; }
 		}
 
 		protected override string[] PrimaryKeyFields
 		{ 
-			get { return new string[] { "CdAlunos" }; }
+			get { return new string[] { "CdAluno" }; }
 		}
 
 		#endregion
