@@ -15,8 +15,8 @@ namespace Caldazo.Access.ScaeObjects
 
 		public Configuracao( string strId ) : this()
 		{
-			string strSQL = string.Format("SELECT * FROM Configuracao WHERE NmEmpresa={0}", strId);
-			this.SelectInternal( strSQL );
+			string strSQL = "SELECT * FROM Configuracao WHERE NmEmpresa=?";
+			this.SelectInternal( strSQL, strId );
 		}
 
        #region Properties
