@@ -15,8 +15,8 @@ namespace Caldazo.Access.ScaeObjects
 
 		public Feriados( string strId ) : this()
 		{
-			string strSQL = string.Format("SELECT * FROM Feriados WHERE DtFeriado={0}", strId);
-			this.SelectInternal( strSQL );
+			string strSQL = "SELECT * FROM Feriados WHERE DtFeriado=?";
+			this.SelectInternal( strSQL, strId );
 		}
 	
        #region Properties
