@@ -15,7 +15,7 @@ namespace Caldazo.Access.ScaeObjects
 
 		public ListaEspera( string strId ) : this()
 		{
-			string strSQL = string.Format("SELECT * FROM ListaEspera WHERE CdTurma={0}", strId);
+			string strSQL = string.Format("SELECT * FROM ListaEspera WHERE CdTurma={0}", Convert.ToInt32(strId));
 			this.SelectInternal( strSQL );
 		}
 	
