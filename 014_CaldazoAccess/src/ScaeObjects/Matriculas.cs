@@ -343,8 +343,8 @@ namespace Caldazo.Access.ScaeObjects
         public Senhas(string strId)
             : this()
         {
-            string sql = string.Format("SELECT * FROM Senhas WHERE Chave={0}", strId);
-            SelectInternal(sql);
+            string sql = "SELECT * FROM Senhas WHERE Chave=?";
+            SelectInternal(sql, strId);
         }
 
         [DataObjectField(true)]
