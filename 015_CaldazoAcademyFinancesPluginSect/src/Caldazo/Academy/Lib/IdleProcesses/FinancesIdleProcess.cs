@@ -33,6 +33,11 @@ namespace Caldazo.Academy.Lib.IdleProcesses
 		{
 			if (_dtNextVerify >= DateTime.Now)
 			{
+				if (_nextCloseDate < DateTime.Now.Date)
+				{
+					_nextCloseDate = DateTime.Now.Date;
+				}
+
 				// Before the wait ends, only the last 30 minutes of _nextCloseDate's day gets
 				// through, and moving the date forward keeps this to once per night.
 				if (_nextCloseDate == DateTime.Now.Date)
