@@ -256,6 +256,8 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
         private void OnPreviousPupilClassExRequested(object sender, EventArgs e)
         {
             var pupilClassEx = GetNextOrPreviousPupilClassEx(_pupilClassesDaysOfWeekBackwardEnum.GetEnumerator());
+            if (pupilClassEx == null)
+                return;
 
             // The date only moves when the dialog was opened with one. DateTime.MinValue means the
             // dialog is showing a class without a date.
@@ -270,6 +272,8 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
         private void OnNextPupilClassExRequested(object sender, EventArgs e)
         {
             var pupilClassEx = GetNextOrPreviousPupilClassEx(_pupilClassesDaysOfWeekForwardEnum.GetEnumerator());
+            if (pupilClassEx == null)
+                return;
 
             if (_dlgPupilClassInformation.PupilClassDate != DateTime.MinValue)
             {
@@ -409,6 +413,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             cmbTeacher.SelectedValueChanged += OnCmbTeacherSelectedValueChanged;
             cmbCategory.SelectedValueChanged += OnCmbCategorySelectedValueChanged;
 
+            RefreshScheduleRules();
             RefreshScheduleUserControl();
         }
 
