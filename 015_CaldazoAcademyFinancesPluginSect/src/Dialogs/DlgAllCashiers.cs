@@ -292,11 +292,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             // selection for the new date.
             LoadMultipleCashier();
             ReloadTables();
+            RefreshButtons();
         }
 
         private void ktbMultipleCashier_SelectionChanged(object sender, EventArgs e)
         {
             ReloadTables();
+            RefreshButtons();
         }
 
 
