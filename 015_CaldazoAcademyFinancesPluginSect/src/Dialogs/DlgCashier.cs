@@ -136,7 +136,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             }
             else
             {
-                htbFinalDate.Text = DateTime.Now.ToString("dd/MM/yyyy HH:mm");
+                htbFinalDate.Text = _activeCashier.FinalDate.ToString("dd/MM/yyyy HH:mm");
             }
 
             // The expected cash is the opening amount plus the session's balance, e.g. 100.00 +
