@@ -16,6 +16,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
@@ -109,11 +110,20 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
         /// </summary>
         private void Async(Action action)
         {
+            if (!IsHandleCreated)
+            {
+                CreateHandle();
+            }
+            Exception error = null;
             ThreadPool.QueueUserWorkItem(state =>
             {
                  try
                  {
                      action();
+                 }
+                 catch (Exception ex)
+                 {
+                     error = ex;
                  }
                  finally
                  {
@@ -123,6 +133,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                  }
             });
             _dlgWaitThread.ShowDialog(this);
+            if (error != null)
+            {
+                throw new TargetInvocationException(error);
+            }
         }
 
 
