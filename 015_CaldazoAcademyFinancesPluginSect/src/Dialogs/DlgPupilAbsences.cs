@@ -216,6 +216,8 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                     break;
                 case PupilAbsencesStates.WaitingForPupil:
                     Dictionary<string, long> barCodeInfo2;
+                    long currentPupilClassId = _pupilClassId;
+                    DateTime currentDate = _date;
                     if (IsValidPupil(textBox.Text, out barCodeInfo2))
                     {
                         SelectPupil(barCodeInfo2);
@@ -226,6 +228,8 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                             "você está lançando as faltas.", "Atenção",
                             MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
+                    _pupilClassId = currentPupilClassId;
+                    _date = currentDate;
                     break;
             }
         }
