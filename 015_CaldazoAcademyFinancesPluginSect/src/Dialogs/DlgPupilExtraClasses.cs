@@ -183,9 +183,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
 
                     if (EnrollmentRequested != null && pupilClassEx.Status == PupilClassStatus.Free)
                     {
-                        // The reason is read from the combo's position at click time and is what
-                        // ScheduleExtraClass saves.
-                        _reason = (ExtraClassesReasons) cmbReason.SelectedIndex;
+                        // Unless a reason was preset, the reason is read from the combo's position
+                        // at click time and is what ScheduleExtraClass saves.
+                        if (cmbReason.Enabled)
+                        {
+                            _reason = (ExtraClassesReasons) cmbReason.SelectedIndex;
+                        }
+
                         EnumTypeOfClass? typeOfClass = pupilClassEx.TypeOfClass;
                         EnumTypeOfClass enumTypeOfClass = EnumTypeOfClass.CourseClass;
 
@@ -248,8 +252,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                 PupilClassBox pupilClassBox = e.ClassDisplay as PupilClassBox;
                 PupilClassEx pupilClassEx = pupilClassBox.PupilClassEx;
 
-                if (EnrollmentRequested != null)
+                if (EnrollmentRequested != null && pupilClassEx.Status == PupilClassStatus.Free)
                 {
+                    if (cmbReason.Enabled)
+                    {
+                        _reason = (ExtraClassesReasons) cmbReason.SelectedIndex;
+                    }
+
                     EnrollmentRequested(sender, new PupilEnrollmentEventArgs
                     {
                         Operation = PupilEnrollmentEventArgs.Operations.Enroll,
@@ -288,7 +297,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                                 ? PupilEnrollmentEventArgs.Operations.Cancel
                                 : PupilEnrollmentEventArgs.Operations.Enroll);
                         _dlgPupilClassInformation.PupilName = _pupilName;
-                        _dlgPupilClassInformation.PupilClassDate = _scheduleContainerDate;
+                        _dlgPupilClassInformation.PupilClassDate =
+                            _dlgScheduleContainer != null && _dlgScheduleContainer.Visible
+                                ? _scheduleContainerDate
+                                : pupilClassBox.Date;
                         _dlgPupilClassInformation.EnrollmentRequested += OnEnrollmentRequested;
                         _dlgPupilClassInformation.PupilClassEx = pupilClassEx1;
                         _dlgPupilClassInformation.ShowDialog();
@@ -298,7 +310,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             else if (e.ClassDisplay is PupilClassContainer)
             {
                 PupilClassContainer pupilClassContainer = e.ClassDisplay as PupilClassContainer;
-                _reason = (ExtraClassesReasons) cmbReason.SelectedIndex;
+
+                if (cmbReason.Enabled)
+                {
+                    _reason = (ExtraClassesReasons) cmbReason.SelectedIndex;
+                }
 
                 if (pupilClassContainer.PupilClasses.Count == 1)
                 {
@@ -353,6 +369,12 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
         {
             PupilClassEx nextOrPreviousPupilClassEx =
                 GetNextOrPreviousPupilClassEx(_pupilClassesDaysOfWeekBackwardEnum.GetEnumerator());
+
+            if (nextOrPreviousPupilClassEx == null)
+            {
+                return;
+            }
+
             DateTime previousPupilClassDate = GetPreviousPupilClassDate(nextOrPreviousPupilClassEx);
             _dlgPupilClassInformation.PupilClassDate = previousPupilClassDate;
             _dlgPupilClassInformation.PupilClassEx = nextOrPreviousPupilClassEx;
@@ -362,6 +384,12 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
         {
             PupilClassEx nextOrPreviousPupilClassEx =
                 GetNextOrPreviousPupilClassEx(_pupilClassesDaysOfWeekForwardEnum.GetEnumerator());
+
+            if (nextOrPreviousPupilClassEx == null)
+            {
+                return;
+            }
+
             DateTime nextPupilClassDate = GetNextPupilClassDate(nextOrPreviousPupilClassEx);
             _dlgPupilClassInformation.PupilClassDate = nextPupilClassDate;
             _dlgPupilClassInformation.PupilClassEx = nextOrPreviousPupilClassEx;
@@ -565,8 +593,8 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                 // Here the reason is read from the selected tag, not from _reason.
                 if ((ExtraClassesReasons) cmbReason.SelectedValue == ExtraClassesReasons.Experimental)
                 {
-                    // This dialog is closed before asking about the enrollment.
-                    base.Dispose();
+                    // This dialog is asked to close before asking about the enrollment.
+                    Close();
 
                     if (MessageBox.Show(
                             "A aula experimental não garante a reserva das vagas do aluno. Deseja fazer a reserva de vagas?",
