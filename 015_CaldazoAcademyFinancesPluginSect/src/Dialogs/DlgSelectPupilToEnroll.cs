@@ -148,6 +148,9 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs {
                     Caldazo.Academy.Lib.DataObjects.Person person = new Caldazo.Academy.Lib.DataObjects.Person(inputControl.InsertedPupil.PersonId);
                     htbPupil.SetSelectedItem($"{person.Name} - {person.Code}", inputControl.InsertedPupil.Id);
                     PupilId = System.Convert.ToInt64(htbPupil.SelectedValue);
+                    RefreshSchemeItemComboBox();
+                    _pupilClasses = Caldazo.Academy.Lib.DataObjects.RelPupilClass.SelectByPupil(PupilId);
+                    FillTables();
                 }
             }
         }
