@@ -212,8 +212,9 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("Erro ao remover as notas selecionadas do lote: " + ex.Message, "Lote", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
