@@ -90,10 +90,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
 				return false;
 			}
 
-			// This only checks that the text parses as a number. The 0 to 100 range is checked in
-			// htbDiscount_Validating.
+			// This checks that the text parses as a number and lies in the 0 to 100 range.
 			try {
-				Convert.ToDouble(htbDiscount.Text);
+				Double discount = Convert.ToDouble(htbDiscount.Text);
+				if(discount < 0 || discount > 100) {
+					ShowMessage(MessageTypes.Error, "Desconto Inválido");
+					htbDiscount.Focus();
+					return false;
+				}
 			}
 			catch(Exception) {
 				ShowMessage(MessageTypes.Error, "Campo Desconto em formato incorreto!");
