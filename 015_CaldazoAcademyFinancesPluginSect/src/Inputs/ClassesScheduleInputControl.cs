@@ -46,8 +46,25 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         private bool ValidateFields()
         {
             base.HideMessage();
-            // Returns false when the schedule date box is empty, which stops the save.
-            return !base.ErrorOnTextEmpty(this.htbScheduleDate, true, true, "É necessário preencher o campo Nome.");
+            // Returns false when a date box is empty or does not hold a date, which stops the save.
+            return !base.ErrorOnTextEmpty(this.htbScheduleDate, true, true, "É necessário preencher o campo Nome.")
+                && !base.ErrorOnTextEmpty(this.htbReserveDate, true, true, "É necessário preencher o campo Reservar vagas até.")
+                && !base.ErrorOnTextEmpty(this.hyperTextBox2, true, true, "É necessário preencher o campo Garantir vagas para pagamentos até.")
+                && this.IsDate(this.htbScheduleDate)
+                && this.IsDate(this.htbReserveDate)
+                && this.IsDate(this.hyperTextBox2);
+        }
+
+        private bool IsDate(HyperTextBox box)
+        {
+            DateTime date;
+            if (DateTime.TryParse(box.Text, out date))
+            {
+                return true;
+            }
+            base.ShowMessage(MessageTypes.Error, "Data inválida.");
+            box.Focus();
+            return false;
         }
 
         [PermissionRequired("Secretaria\\Turmas\\Programação\\Inserir")]
