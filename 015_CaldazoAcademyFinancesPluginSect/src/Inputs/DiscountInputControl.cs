@@ -146,7 +146,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             newDiscount.Insert();            
             AddNewRow(Discount.SelectRow(newDiscount.Id));
 
-            // Only description, impact and percentage are cleared; the product selection and any
+            // Only description, percentage and an unlocked impact are cleared; the product selection and any
             // read-only state set by SetProduct are kept for the next insert.
             ClearFields();
             HideMessage();
@@ -187,7 +187,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         private void ClearFields()
         {
             htbDescription.Clear();
-            htbImpact.Clear();
+            if (!htbImpact.ReadOnly)
+            {
+                htbImpact.Clear();
+            }
             htbDiscountValue.Clear();
         }
         #endregion
