@@ -33,12 +33,17 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             }
             set
             {
-                // Only the period box is set from the parsed rules. The condition selection is
-                // left as it is.
+                // The condition selection and the period box are set from the parsed rules.
                 Hashtable dcHt = DiscountUtil.GetRules(value);
                 if (dcHt["AdvancePayment"] != null)
                 {
-                    htbPeriod.SelectItemByText(dcHt["AdvancePayment"].ToString());
+                    string[] parts = dcHt["AdvancePayment"].ToString().Split(',');
+                    int code;
+                    if (parts.Length > 1 && int.TryParse(parts[0].Trim(), out code))
+                    {
+                        htbIncludingRule.SelectItemByText(InclusionRoleConst.GetNameByValue(code));
+                    }
+                    htbPeriod.Text = parts[parts.Length - 1].Trim();
                 }
             }
         }
@@ -53,8 +58,20 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
 
         public bool ValidateFields()
         {
-            // Only the period is checked. The condition selection is not validated here.
+            // The period must be a whole number, as RuleString writes it, and the condition must be
+            // chosen.
             if (InputControl.ErrorOnTextEmpty(htbPeriod, true, true, "É necessário preencher o tempo de fidelidade que deseja."))
+            {
+                return false;
+            }
+            short period;
+            if (!short.TryParse(htbPeriod.Text, out period))
+            {
+                InputControl.ShowMessage(Lib.Sections.Inputs.InputControl.MessageTypes.Error, "O tempo de fidelidade deve ser um número inteiro válido.");
+                htbPeriod.Focus();
+                return false;
+            }
+            if (InputControl.ErrorOnTextEmpty(htbIncludingRule, true, true, "É necessário escolher a condição lógica."))
             {
                 return false;
             }
