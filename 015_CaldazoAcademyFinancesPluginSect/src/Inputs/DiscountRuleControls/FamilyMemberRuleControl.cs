@@ -33,12 +33,22 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             }
             set
             {
-                // The stored value is matched against the item text. A string with no FamilyMember
+                // The stored value is matched against the option tag. A string with no FamilyMember
                 // entry leaves the current selection as it is.
                 Hashtable rules = DiscountUtil.GetRules(value);
                 if (rules["FamilyMember"] != null)
                 {
-                    htbFamilyMember.SelectItemByText(rules["FamilyMember"].ToString());
+                    string stored = rules["FamilyMember"].ToString().Trim();
+                    string text = stored;
+                    foreach (NameValue item in FamilyMemberConst.GetNameValues())
+                    {
+                        if (item.Value != null && item.Value.ToString() == stored)
+                        {
+                            text = item.Name;
+                            break;
+                        }
+                    }
+                    htbFamilyMember.SelectItemByText(text);
                 }
             }
         }
