@@ -37,7 +37,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
 				// If the parsed rules have no "Gender" entry, the current selection stays as it
 				// is.
 				if (rules["Gender"]!= null)
-					htbGender.SelectItemByText(rules["Gender"].ToString());
+				{
+					string gender = rules["Gender"].ToString();
+					htbGender.SelectItemByText(gender == "M" ? "Masculino" : gender == "F" ? "Feminino" : gender);
+				}
 			}
 		}
 
