@@ -48,7 +48,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
 				// If the parsed rules have no "Parcels" entry, the current selection stays as it
 				// is.
 				if (rules["Parcels"]!= null)
-					htbParcels.SelectItemByText(rules["Parcels"].ToString());
+				{
+					string[] parts = rules["Parcels"].ToString().Split(',');
+					htbIncludingRule.SelectItemByText(InclusionRoleConst.GetNameByValue(int.Parse(parts[0])));
+					htbParcels.SelectItemByText(int.Parse(parts[1]).ToString("d2"));
+				}
 			}
 		}
 
@@ -65,7 +69,9 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
 
 		public bool ValidateFields()
 		{
-            // Only the instalment box is checked here.
+            // Both the condition box and the instalment box are checked here.
+            if (InputControl.ErrorOnTextEmpty(htbIncludingRule, true, true, "É necessário escolher a condição lógica."))
+                return false;
             if (InputControl.ErrorOnTextEmpty(htbParcels, true, true, "É necessário selecionar a quantidade de parcelas que deseja."))
                 return false;
 
