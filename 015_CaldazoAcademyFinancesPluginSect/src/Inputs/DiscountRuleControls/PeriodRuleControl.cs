@@ -51,7 +51,17 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
 
                 if (rules["Period"] != null)
                 {
-                    htbPeriod.SelectItemByText(rules["Period"].ToString());
+                    var parts = rules["Period"].ToString().Split(',');
+                    if (parts.Length > 1)
+                        htbIncludingRule.SelectItemByText(InclusionRoleConst.GetNameByValue(int.Parse(parts[0])));
+                    foreach (SchemeFidelity schemeFidelity in SchemeFidelity.SelectAll())
+                    {
+                        if (schemeFidelity.FidelityTime.ToString().Replace(",", ".") == parts[parts.Length - 1])
+                        {
+                            htbPeriod.SelectItemByText(schemeFidelity.Description);
+                            break;
+                        }
+                    }
                 }
             }
         }
@@ -66,8 +76,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
 
         public bool ValidateFields()
         {
-            // Only the period is checked here.
+            // The period and the logical condition are checked here.
             if (InputControl.ErrorOnTextEmpty(htbPeriod, true, true, "É necessário preencher o tempo de fidelidade que deseja."))
+                return false;
+
+            if (InputControl.ErrorOnTextEmpty(htbIncludingRule, true, true, "É necessário escolher a condição lógica."))
                 return false;
 
             return true;
