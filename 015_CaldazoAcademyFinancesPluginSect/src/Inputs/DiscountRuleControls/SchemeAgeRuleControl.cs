@@ -69,6 +69,19 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             if (InputControl.ErrorOnTextEmpty(htbPeriod, true, true, "É necessário preencher a idade do plano."))
                 return false;
 
+            // RuleString writes the age as a whole number, so other text is refused rather than
+            // saved as 0.
+            short period;
+            if (!short.TryParse(htbPeriod.Text, out period))
+            {
+                InputControl.ShowMessage(InputControl.MessageTypes.Error, "A idade do plano deve ser um número inteiro válido.");
+                htbPeriod.Focus();
+                return false;
+            }
+
+            if (InputControl.ErrorOnTextEmpty(htbIncludingRule, true, true, "É necessário escolher a condição lógica."))
+                return false;
+
             return true;
         }
 
