@@ -131,6 +131,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             if (nudProrated.Value > 1)
             {
                 ShowParcels();
+                if (_parcelsData.Count == 0) return;
             }
             foreach (DealInfo parcel in _parcelsData)
             {
@@ -206,7 +207,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                 dlg.MaximizeBox = dlg.MinimizeBox = dlg.ShowInTaskbar = false;
                 dlg.StartPosition = FormStartPosition.CenterScreen;
 
-                if (dlg.ShowDialog(this) != DialogResult.OK) return;
+                if (dlg.ShowDialog(this) != DialogResult.OK) { _parcelsData.Clear(); return; }
             }
         }
 
@@ -284,9 +285,9 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             htbChartOfAccounts.Clear();
             htbPaymentMethod.Clear();
             htbDealDate.Clear();
-            // After clearing, the parcel count is 2, not the designer default of 1, so the next
-            // entry is split unless the user changes it.
-            nudProrated.Value = 2;
+            // After clearing, the parcel count returns to the designer default of 1, so the next
+            // entry is a single parcel unless the user changes it.
+            nudProrated.Value = 1;
         }
 
         /// <summary>
