@@ -217,10 +217,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
                 deal.Amount = Convert.ToDecimal(htbAmount.Text.Replace("R$ ", ""));
                 deal.Description = htbDescription.Text;
-                deal.DealDate = DateTime.Now;
+                deal.DealDate = Convert.ToDateTime(htbDealDate.Text);
                 deal.OperationType = 1;
                 deal.Prorated = false;
-                deal.PaymentMethodId = Convert.ToInt64(htbPaymentMethod.SelectedItem.Tag);
+                if (htbPaymentMethod.SelectedItem != null)
+                {
+                    deal.PaymentMethodId = Convert.ToInt64(htbPaymentMethod.SelectedItem.Tag);
+                }
                 deal.ActiveCashierDealId = SingletonPattern<LastAuthenticatedPerson>.Instance.ActiveCashierId;
                 deal.IsPropPayment = false;
                 deal.UseAccord = false;
