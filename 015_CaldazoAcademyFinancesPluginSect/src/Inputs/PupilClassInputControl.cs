@@ -95,6 +95,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			if (this.ErrorOnTextEmpty(pupilClassTypeComplement1.htbDayOfWeek, false, true, "É necessário preencher o campo Dia da Semana."))
 				return false;
 
+			if (pupilClassTypeComplement1.htbDayOfWeek.SelectedItem == null)
+			{
+				ShowMessage(MessageTypes.Error, "Dia da Semana Inválido!");
+				pupilClassTypeComplement1.htbDayOfWeek.Focus();
+				return false;
+			}
+
 			if (this.ErrorOnTextEmpty(htbLevel, false, true, "É necessário preencher um Nível de Turma."))
 				return false;
 
