@@ -56,7 +56,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         [PermissionRequired("Secretaria\\Alunos\\Dependentes\\Alterar")]
         public void UpdatePupilDependencies() 
         {
-            _objPupilDependencies.Id = Convert.ToInt64(htbParent.SelectedValue);
+            _objPupilDependencies.PupilDependentId = Pupil.GetByPersonId(Convert.ToInt64(htbParent.SelectedValue)).Id;
            
             _objPupilDependencies.Update();
             
