@@ -51,11 +51,15 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         private void OnChangePupilSelected(Pupil pupil, Person person)
         {
             Comments = person.Comments;
-            // Comments are always replaced. Status is only replaced for an existing pupil (Id >
-            // 0), so a person who is not yet a pupil keeps the current selection.
+            // Comments are always replaced. Status comes from an existing pupil (Id > 0); a
+            // person who is not yet a pupil gets the default "Prospecto".
             if (pupil.Id > 0)
             {
                 this.Status = pupil.Status;
+            }
+            else
+            {
+                htbPupilStatus.SelectItemByText("Prospecto");
             }
         }
 
