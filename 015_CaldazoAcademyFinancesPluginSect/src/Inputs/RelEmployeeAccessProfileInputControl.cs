@@ -57,10 +57,8 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
                     //Atualização
                     case InputRoles.Update:
-                        var objRelEmployeeAccessProfile = new RelEmployeeAccessProfile
-                        {
-                            AccessProfileId = Convert.ToInt64(htbUseCase.SelectedValue)
-                        };
+                        var objRelEmployeeAccessProfile = this.mobjRelEmployeeAccessProfile;
+                        objRelEmployeeAccessProfile.AccessProfileId = Convert.ToInt64(htbUseCase.SelectedValue);
                         objRelEmployeeAccessProfile.Update();
 
                         break;
