@@ -73,7 +73,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // Uses the selected row's ID; ValidateFields has already rejected an empty exam.
             _objRelPupilExamination.ExaminationId = Convert.ToInt64(htbExamination.SelectedValue);
             _objRelPupilExamination.ExaminationDate = Convert.ToDateTime(htbExaminationDate.Text);
-            _objRelPupilExamination.ExpirationDate = _objRelPupilExamination.ExaminationDate.Add(_objRelPupilExamination.ExpirationDate.Subtract(_objRelPupilExamination.ExaminationDate));
+            _objRelPupilExamination.ExpirationDate = Convert.ToDateTime(htbExpirationDate.Text);
             _objRelPupilExamination.Update();
             HideMessage();
         }
@@ -131,6 +131,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             DataObjectRow dataObjectRow = RelPupilExamination.Select(Convert.ToInt64(InputDataRow["ID"]));
             htbExamination.Text = dataObjectRow["EXAMINATION_NAME"].ToString();
             htbExaminationDate.Text = dataObjectRow["EXAMINATION_DATE"].ToString();
+            htbExpirationDate.Text = _objRelPupilExamination.ExpirationDate.ToString();
         }
 
         #endregion
