@@ -82,7 +82,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             // the rows per page, the filter text (or an empty string) and "1".
             var wait = new WaitThread<int, GetPagesCountHandler>(this,
                                                                  PaymentMethod.GetPagesCount);
-            return wait.Execute(rowsPerPage, hasFilter ? _filter.FilterText : string.Empty, "1");
+            return wait.Execute(rowsPerPage, hasFilter ? _objFilter.FilterText : string.Empty, "1");
         }
 
         /// <summary>
@@ -132,6 +132,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         /// </summary>
         protected override bool OnRowRemoved(DataRow dataRow)
         {
+            _wasPaymentMethodRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemovePaymentMethod((dataRow)));
             return _wasPaymentMethodRemoved;
         }
