@@ -468,6 +468,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         {
             // Evaluate calls RemovePupil only when the permission check passes. The result is read
             // from _wasPupilRemoved, which RemovePupil sets.
+            _wasPupilRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => this.RemovePupil(dataRow));
            return _wasPupilRemoved;
         }
