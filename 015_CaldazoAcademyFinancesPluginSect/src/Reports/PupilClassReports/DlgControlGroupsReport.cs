@@ -103,7 +103,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.PupilClassReports
             ComboBoxItem itemTime = new ComboBoxItem { Id = 0, Text = "Todos" };
             cmbInitialTimeTable.Items.Add(itemTime);
 
-            for (int row = 1; row < ds.Tables[0].Rows.Count; row++)
+            for (int row = 0; row < ds.Tables[0].Rows.Count; row++)
             {
                 // The Id keeps the raw column value while the text shows only hours and minutes,
                 // so equal HH:mm values can appear as separate items.
