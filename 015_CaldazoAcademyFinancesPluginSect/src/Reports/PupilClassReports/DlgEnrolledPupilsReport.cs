@@ -84,7 +84,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.PupilClassReports
 
             cmbDay.SelectedIndex = 0;
 
-            for (var year = 2013; year < 2030; year++)
+            for (var year = 2013; year < Math.Max(2030, DateTime.Now.Year + 1); year++)
             {
                 cmbYear.Items.Add(new ComboBoxItem(year.ToString(), year));
             }
