@@ -94,7 +94,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.PupilClassReports
             cboItem = new ComboBoxItem { Id = 0, Text = "Todos" };
             cmbInitialTimeTable.Items.Add(cboItem);
 
-            for (int i = 1; i < initialTimeTables.Tables[0].Rows.Count; i++)
+            for (int i = 0; i < initialTimeTables.Tables[0].Rows.Count; i++)
             {
                 cboItem = new ComboBoxItem { Id = initialTimeTables.Tables[0].Rows[i]["INITIAL_TIMETABLE"], Text = Convert.ToDateTime(initialTimeTables.Tables[0].Rows[i]["INITIAL_TIMETABLE"]).ToString("HH:mm") };
                 cmbInitialTimeTable.Items.Add(cboItem);
