@@ -26,11 +26,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.Statistics
 
             // Years are added in ascending order from 2013, so an item's index is its year minus
             // 2013.
-            for (int i = 2013; i < 2030; i++)
+            for (int i = 2013; i <= Math.Max(2029, DateTime.Now.Year); i++)
                 cmbYear.Items.Add(new ComboBoxItem(i.ToString(), i));
 
-            // For example, 2025 gives index 12. This only works while the current year is between
-            // 2013 and 2029; outside that range, setting SelectedIndex throws.
+            // For example, 2025 gives index 12. This only works while the current year is 2013
+            // or later; before that, setting SelectedIndex throws.
             cmbYear.SelectedIndex = DateTime.Now.Year - 2013;
             // Defaults to 1 January of the previous year, for example 01/01/2024 when run in 2025.
             dtpInitialDate.Value = new DateTime( DateTime.Now.Year - 1, 1, 1 );
