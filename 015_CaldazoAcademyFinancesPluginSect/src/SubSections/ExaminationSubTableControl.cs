@@ -94,7 +94,9 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
 
         protected override DataRow[] OnRemoveRecord(DataRow[] rows)
         {
-            // Returns whatever RemovePupilExamination last left in _rowsToRemove.
+            // Returns what RemovePupilExamination left in _rowsToRemove, which stays empty when it
+            // does not run.
+            _rowsToRemove = new DataRow[0];
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemovePupilExamination(rows));
             return _rowsToRemove;
         }
@@ -124,7 +126,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Warning);
 
-                        _rowsToRemove = new DataRow[0];
+                        _rowsToRemove = removedRows.ToArray();
                     }
                 }
             }
