@@ -180,13 +180,18 @@ namespace Caldazo.Academy.Lib.DataObjects
         /// Seleciona os registros que atendem ao filtro.
         /// </summary>
         /// <returns>DataSet com registros obtidos.</returns>
-        public static DataSet SelectToGridView(string strFind)
+        public static DataSet SelectToGridView(string strFind, long accountId = 0)
         {
             StringBuilder strSQL = new StringBuilder();
             string[] arrBase = new string[] { "NAME" };
 
             strSQL.Append("SELECT * FROM PAYMENT_METHOD pm ");
             strSQL.Append("WHERE ").Append(SQLFormat.SuperLike(arrBase, strFind, SQLFormat.EnumSQLLogic.Or));
+            if (accountId > 0)
+            {
+                strSQL.Append(" AND pm.ACCOUNT_ID = ? ");
+                return DataObjectRow.DataSource(strSQL.ToString(), accountId);
+            }
             return DataObjectRow.DataSource(strSQL.ToString());
         }
 

@@ -34,7 +34,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
             {
                 var AccountID = Convert.ToInt64(row["ID"]);
 
-                FillTable(PaymentMethod.SelectToGridView(filter));
+                FillTable(PaymentMethod.SelectToGridView(filter, AccountID));
             }
         }
 
