@@ -145,6 +145,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
     
         protected override DataRow[] OnRemoveRecord(DataRow[] rows)
         {
+            this._rowsToRemove = new DataRow[0];
             SingletonPattern<PermissionManager>.Instance.Evaluate(
                 () => this.RemoveActivityExamination(rows));
 
