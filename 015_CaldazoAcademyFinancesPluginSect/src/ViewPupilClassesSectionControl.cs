@@ -352,9 +352,12 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             } while (enumerator.MoveNext());
             
             // The result comes from the grid's current model, not from _pupilClassByCode. A
-            // session hidden by the active filters gives null. If the current day was never met
-            // before the sequence ended, the id stays 0.
-            return _pupilScheduleDataModel.PupilClasses.Find(x => x.Id == nextPupilClassId);
+            // session hidden by the active filters keeps the class the dialog shows. If the current
+            // day was never met before the sequence ended, the id stays 0.
+            var result = _pupilScheduleDataModel.PupilClasses.Find(x => x.Id == nextPupilClassId);
+            if (result != null)
+                return result;
+            return typeOfClass == 0 ? _dlgPupilClassInformation.PupilClassEx : _dlgPupilClassNoEnrollmentInformation.PupilClassEx;
         }
 
         private void OnRefreshRequested(object sender, EventArgs e)
@@ -374,12 +377,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                 };
             }
 
-            if (_dlgPupilClassInformation != null)
+            if (_dlgPupilClassInformation != null && !_dlgPupilClassInformation.IsDisposed)
             {
-                // Re-fetches the shown class by Id from the refreshed data. List.Find yields null
-                // when the class is no longer in the grid.
-                _dlgPupilClassInformation.PupilClassEx =
+                // Re-fetches the shown class by Id from the refreshed data. A class no longer in
+                // the grid keeps the one the dialog shows.
+                var pupilClassEx =
                     _pupilScheduleDataModel.PupilClasses.Find(x => x.Id == _dlgPupilClassInformation.PupilClassEx.Id);
+                if (pupilClassEx != null)
+                    _dlgPupilClassInformation.PupilClassEx = pupilClassEx;
             }
         }
 
