@@ -303,7 +303,7 @@ namespace Ginasium
                                     SchemeId = scheme.Id,
                                     PupilId = pupil.Id,
                                     InitialDate = deal.PayDate,
-                                    Pay = pupilConnection["AluDataFimPlano"].ToDateTime(),
+                                    Pay = pupilConnection != null ? pupilConnection["AluDataFimPlano"].ToDateTime() : DateTime.MinValue,
                                     Status = 0
                                 };
                                 // Keeps the start date from being later than the due date. If the
