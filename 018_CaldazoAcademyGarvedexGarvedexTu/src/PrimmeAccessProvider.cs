@@ -619,6 +619,7 @@ namespace Caldazo.Academy.Garvedex.GarvedexTurnstileProvider
                     _port = frm.Port;
                     _academyName = frm.AcademyName;
                     _openTime = frm.OpenTime;
+                    _freeDirection = frm.FreeDirection;
                     _bioOnline = frm.BioOnline;
                     _templateType = frm.TemplateType;
                 }
@@ -675,6 +676,12 @@ namespace Caldazo.Academy.Garvedex.GarvedexTurnstileProvider
                                 // duplicate copies of the same print are also removed.
                                 for (int count = _templatesTotal; count > 0; count--)
                                     _allFingerPrintsList.Remove(finger);
+                            }
+                            else if (finger.FingerPrintAction == EnumFingerPrintAction.Update)
+                            {
+                                for (int count = _templatesTotal; count > 0; count--)
+                                    _allFingerPrintsList.Remove(finger);
+                                _allFingerPrintsList.Insert(finger);
                             }
                         }
                         // The count is refreshed after each drain because the Remove loop above
