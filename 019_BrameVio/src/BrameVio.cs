@@ -528,12 +528,12 @@ namespace BrameVio
             }
             if (description.IndexOf("ANO")>0)
             {
-                period = 3;
+                period = 12;
                 description = description.Replace("ANO", " ");
             }
             if (description.IndexOf("ANUAL") > 0)
             {
-                period = 3;
+                period = 12;
                 description = description.Replace("ANUAL", " ");
             }
 
@@ -761,7 +761,7 @@ namespace BrameVio
             {
                 if (!_isRunning)
                     break;
-                // A bad row, such as a code shorter than three digits, is skipped without stopping
+                // A bad row, such as a code shorter than two digits, is skipped without stopping
                 // the loop.
                 try
                 {
@@ -770,11 +770,11 @@ namespace BrameVio
                         string valcod = DataConvert.ToString(row["codusuario"], "");
                         long valor = 0;
                         Person person = new Person();
-                        // The first three digits give the kind of person and the rest gives the
+                        // The first two digits give the kind of person and the rest gives the
                         // source code. For example, "11000123" has prefix 11 and code 123. Prefix
                         // 11 means pupils, 10 employees and 13 visitors.
-                        valor = DataConvert.ToInt64(row["codusuario"].ToString().Substring(3), 0);
-                        int valcod1 = DataConvert.ToInt32(row["codusuario"].ToString().Substring(0, 3), 0);
+                        valor = DataConvert.ToInt64(row["codusuario"].ToString().Substring(2), 0);
+                        int valcod1 = DataConvert.ToInt32(row["codusuario"].ToString().Substring(0, 2), 0);
 
                         if (valcod1 == 11)
                         {
@@ -846,6 +846,8 @@ namespace BrameVio
                     if (DataConvert.ToInt64(row["aluno"], 0) > 0)
                     {
                         Pupil pupil = Pupil.GetByCode(DataConvert.ToInt64(row["aluno"], 0) + PUPIL_ADD_CODE);
+                        if (pupil.Id <= 0)
+                            continue;
                         Deal deal = new Deal();
                         deal.PersonId = pupil.PersonId;
                         deal.DealDate = DataConvert.ToDateTime(row["DATA_INI"]);
@@ -1548,22 +1550,28 @@ namespace BrameVio
                     person.Latitude = null;
                     person.Longitude = null;
                     person.Cep = row["cep"].ToString().Trim();
-                    ControlsLib.ZipCode.ZipCodeFinder finder = new ControlsLib.ZipCode.ZipCodeFinder();
-                    finder.ZipCode = person.Cep;
-                    finder.LoadByZipCode();
-
-                    person.City = finder.City;
-                    person.State = finder.Uf;
-                    District district = District.GetDistrictFromDescription(finder.District);
-                    if (district.Id <= 0)
+                    try
                     {
-                        district.Description = finder.District;
-                        district.Insert();
+                        ControlsLib.ZipCode.ZipCodeFinder finder = new ControlsLib.ZipCode.ZipCodeFinder();
+                        finder.ZipCode = person.Cep;
+                        finder.LoadByZipCode();
 
+                        person.City = finder.City;
+                        person.State = finder.Uf;
+                        District district = District.GetDistrictFromDescription(finder.District);
+                        if (district.Id <= 0)
+                        {
+                            district.Description = finder.District;
+                            district.Insert();
+
+                        }
+                        person.DistrictId = district.Id;
+
+                        finder = null;
                     }
-                    person.DistrictId = district.Id;
-
-                    finder = null;
+                    catch (Exception exc)
+                    {
+                    }
 
                     string[] phones = {  PersonUtil.GetCorrectPhoneNumber(row["telefone1"].ToString().Trim()),
                         PersonUtil.GetCorrectPhoneNumber(row["telefone2"].ToString().Trim())};
@@ -1681,22 +1689,28 @@ namespace BrameVio
                     person.Latitude = null;
                     person.Longitude = null;
                     person.Cep = row["cep"].ToString().Trim();
-                    ControlsLib.ZipCode.ZipCodeFinder finder = new ControlsLib.ZipCode.ZipCodeFinder();
-                    finder.ZipCode = person.Cep;
-                    finder.LoadByZipCode();
-
-                    person.City = finder.City;
-                    person.State = finder.Uf;
-                    District district = District.GetDistrictFromDescription(finder.District);
-                    if (district.Id <= 0)
+                    try
                     {
-                        district.Description = finder.District;
-                        district.Insert();
+                        ControlsLib.ZipCode.ZipCodeFinder finder = new ControlsLib.ZipCode.ZipCodeFinder();
+                        finder.ZipCode = person.Cep;
+                        finder.LoadByZipCode();
 
+                        person.City = finder.City;
+                        person.State = finder.Uf;
+                        District district = District.GetDistrictFromDescription(finder.District);
+                        if (district.Id <= 0)
+                        {
+                            district.Description = finder.District;
+                            district.Insert();
+
+                        }
+                        person.DistrictId = district.Id;
+
+                        finder = null;
                     }
-                    person.DistrictId = district.Id;
-
-                    finder = null;
+                    catch (Exception exc)
+                    {
+                    }
 
                     string[] phones = {  PersonUtil.GetCorrectPhoneNumber(row["telefone1"].ToString().Trim()),
                         PersonUtil.GetCorrectPhoneNumber(row["telefone2"].ToString().Trim())};
@@ -1802,6 +1816,8 @@ namespace BrameVio
                 person.Latitude = null;
                 person.Longitude = null;
                 person.Cep = row["cep"].ToString().Trim();
+                try
+                {
                     ControlsLib.ZipCode.ZipCodeFinder finder = new ControlsLib.ZipCode.ZipCodeFinder();
                     finder.ZipCode = person.Cep;
                     finder.LoadByZipCode();
@@ -1818,6 +1834,10 @@ namespace BrameVio
                     person.DistrictId = district.Id;
 
                 finder = null;
+                }
+                catch (Exception exc)
+                {
+                }
 
                     string[] phones = {  PersonUtil.GetCorrectPhoneNumber(row["telefone1"].ToString().Trim()),
                         PersonUtil.GetCorrectPhoneNumber(row["telefone2"].ToString().Trim()) };
