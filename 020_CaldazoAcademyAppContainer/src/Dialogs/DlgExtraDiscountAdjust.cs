@@ -36,8 +36,11 @@ namespace Caldazo.Academy.AppContainer.Dialogs
                 _value = value;
 
                 // Evaluate delegate
-                Invoke(new EventHandler(
-                    UpdateValue));
+                if (InvokeRequired)
+                    Invoke(new EventHandler(
+                        UpdateValue));
+                else
+                    UpdateValue(this, EventArgs.Empty);
             }
         }
 
