@@ -18,8 +18,8 @@ namespace Caldazo.Academy.AppContainer {
             int students = Pupil.GetCountFromStatus(Constants.PupilStatus.Normal);
             headerControl1.Title = AcademyInfo.SelectAll(null)[0].Name + "      " + students + " alunos ativos agora";
         }
-        protected override void OnClosing(CancelEventArgs e){
-            base.OnClosing(e);
+        protected override void OnFormClosed(FormClosedEventArgs e){
+            base.OnFormClosed(e);
             if (SingletonPattern<OverviewPluginBridge>.Instance.Manager == null)
                 return;
             SingletonPattern<OverviewPluginBridge>.Instance.Manager.AbortDashboards();
