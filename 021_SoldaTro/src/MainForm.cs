@@ -261,7 +261,7 @@ namespace SoldaTro {
                 var info = accessProfile.SelectedItems[0].Tag as DatabaseInfo;
                 bool mCloudMode = info != null && _externalIp != info.InternetIp;
                 if (info != null) {
-                    if (!mCloudMode || (_statusServers[info].Password == txtPassword.Text || htbEmail.Text.ToLower() == "intelliuser") && txtPassword.Text != string.Empty) {
+                    if (!mCloudMode || (_statusServers[info].Password == txtPassword.Text && txtPassword.Text != string.Empty)) {
                         var parameters = new List<object>();
                         if (mCloudMode) {
                             ServerData data  = _statusServers[info];
