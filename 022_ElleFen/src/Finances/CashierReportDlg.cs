@@ -36,15 +36,17 @@ namespace ElleFen.Finances
             cmbOrderBy.Items.Add(new ComboBoxItem("Nome", "p.name"));
             cmbOrderBy.Items.Add(new ComboBoxItem("Forma de pagamento", "D.payment_method_id"));
             cmbOrderBy.Items.Add(new ComboBoxItem("Número do recibo", "i.receipt_id"));
+            string savedOrderBy = SingletonPattern<AppRegistry>.Instance.ChashierReportOrderBy;
             cmbOrderBy.SelectedIndex = 0;
 
             int index = 0;
             foreach(ComboBoxItem item in cmbOrderBy.Items)
             {
-                if (SingletonPattern<AppRegistry>.Instance.ChashierReportOrderBy == item.Id.ToString())
+                if (savedOrderBy == item.Id.ToString())
                 {
-                    cmbOrderBy.SelectedIndex = index++;
+                    cmbOrderBy.SelectedIndex = index;
                 }
+                index++;
            }
 
             ktbPreference.Items.Add(new KurupiTextItem("Normal", 0));
