@@ -42,7 +42,7 @@ namespace ElleFen.Pupils {
                 // value is what GetFilter sends as "Month".
                 cmbMonth.Items.Add(new TalnoZa.ComboBox.ComboBoxItem(MonthsConst.GetNameByValue(item), item));
             }
-            cmbMonth.SelectedIndex = DateTime.Now.Month - 1;
+            cmbMonth.SelectedIndex = DateTime.Now.Month;
 
             #endregion
 
