@@ -107,8 +107,9 @@ namespace ElleFen.Pupils
                 #region Column #2, the "bar+number" table
 
                 // The bar width is the row's share of the maximum, scaled to 90%. For example, a
-                // count of 30 against a maximum of 60 gives 45%. The largest row always gets 90%.
-                decimal bar_pct_width = Convert.ToDecimal(dr["frequency_count"]) / frequencyMaxCount * 90;
+                // count of 30 against a maximum of 60 gives 45%. The largest row gets 90%, unless
+                // every count is zero, in which case every bar is 0%.
+                decimal bar_pct_width = frequencyMaxCount == 0 ? 0 : Convert.ToDecimal(dr["frequency_count"]) / frequencyMaxCount * 90;
 
                 newTableCell = new TableCell();
                 newTableCell.CssClass = "commom_cell";
