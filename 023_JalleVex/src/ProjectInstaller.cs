@@ -26,7 +26,12 @@ namespace JalleVex
 			ManagementObject tempService = new ManagementObject("Win32_Service.Name='" + serviceMainInstaller.ServiceName + "'");
 			ManagementBaseObject inParams = tempService.GetMethodParameters("Change");
 			inParams["DesktopInteract"] = true;
-			tempService.InvokeMethod("Change", inParams, null);
+			ManagementBaseObject outParams = tempService.InvokeMethod("Change", inParams, null);
+			uint returnValue = System.Convert.ToUInt32(outParams["ReturnValue"]);
+			if (returnValue != 0)
+			{
+				Context?.LogMessage("Não foi possível permitir a interação com a área de trabalho no serviço '" + serviceMainInstaller.ServiceName + "' (código " + returnValue + "); serviços interativos exigem a conta LocalSystem.");
+			}
 		}
 
 		protected override void Dispose(bool disposing)
