@@ -34,6 +34,9 @@ namespace Caldazo.FileServer.Client.Backup.Lib.Serialization
             {
                 var objPropValueToSave = propInfo.GetValue(o, null);
 
+                if (objPropValueToSave == null)
+                    continue;
+
                 // Each value is written under the property name, so Deserialize must read the same
                 // names from the same key.
                 _registryKey.SetValue(propInfo.Name, objPropValueToSave);
