@@ -44,6 +44,7 @@ namespace Caldazo.FileServer.Client.Backup.Lib.Threading.Ui
                 // Blocks the caller until the action has run on the GUI thread; exceptions from
                 // the action surface here.
                 method.RunSynchronously(_uiTaskSched);
+                method.Wait();
             }
             catch (Exception)
             {
