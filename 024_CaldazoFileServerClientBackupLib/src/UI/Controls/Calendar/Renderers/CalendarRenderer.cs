@@ -201,9 +201,8 @@ namespace Caldazo.FileServer.Client.Backup.Lib.UI.Controls.Calendar.Renderers
 			{
 				var hr = new HeaderRenderer();
 				hr.Model = (DayOfWeek) col;
-				// The headers sit at y = 0 instead of the bounds' top, so they line up only when
-				// the bounds start at 0.
-				hr.BoundsF = new RectangleF(new PointF(col*cellSizeF.Width + rectangleF.Left, 0),
+				// The headers sit directly above the date grid, at the bounds' top.
+				hr.BoundsF = new RectangleF(new PointF(col*cellSizeF.Width + rectangleF.Left, rectangleF.Top - headerSizeF.Height),
 				                            headerSizeF);
 
 				_headerRenderers[col] = hr;
