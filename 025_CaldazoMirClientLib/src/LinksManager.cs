@@ -16,6 +16,7 @@ namespace Caldazo.Mir.Client.Lib
     {
         private readonly Dictionary<ulong, HashSet<ulong>> _linksMap = new Dictionary<ulong, HashSet<ulong>>();
         private readonly Dictionary<ulong, Link> _peersMap = new Dictionary<ulong, Link>();
+        private readonly Dictionary<ulong, ulong> _peerLinkIds = new Dictionary<ulong, ulong>();
         private readonly ISocketHandlerContainer _socketsContainer;
         private readonly ITransactionQueue _transactionQueue;
         private bool _isDisposed;
@@ -52,7 +53,15 @@ namespace Caldazo.Mir.Client.Lib
                 var link = new Link(mode, _socketsContainer, _transactionQueue, this, socket, linkId, peerId, targetPeerId);
 
                 // If the peer id is already present, the new link replaces the old entry.
+                ulong oldLinkId;
+                if (_peerLinkIds.TryGetValue(peerId, out oldLinkId) && oldLinkId != linkId && _linksMap.ContainsKey(oldLinkId))
+                {
+                    _linksMap[oldLinkId].Remove(peerId);
+                    if (!_linksMap[oldLinkId].Any())
+                        _linksMap.Remove(oldLinkId);
+                }
                 _peersMap[peerId] = link;
+                _peerLinkIds[peerId] = linkId;
 
                 if (!_linksMap.ContainsKey(linkId))
                     _linksMap[linkId] = new HashSet<ulong>();
@@ -72,7 +81,10 @@ namespace Caldazo.Mir.Client.Lib
             lock (this)
             {
                 if (!_peersMap.ContainsKey(peerId)) return;
+                ulong currentLinkId;
+                if (_peerLinkIds.TryGetValue(peerId, out currentLinkId) && currentLinkId != linkId) return;
                 _peersMap.Remove(peerId);
+                _peerLinkIds.Remove(peerId);
 
                 if (!_linksMap.ContainsKey(linkId)) return;
                 var peerSet = _linksMap[linkId];
