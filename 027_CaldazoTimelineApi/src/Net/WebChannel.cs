@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -208,8 +209,8 @@ namespace Caldazo.Timeline.Api.Net
             // not turned into WebChannelException.
             var responseBytes = webClient.UploadValues(uri, postData);
 
-            // The reply is decoded as ASCII, so any non-ASCII characters in it become '?'.
-            String responseText = Encoding.ASCII.GetString(responseBytes);
+            // The reply is decoded as UTF-8.
+            String responseText = Encoding.UTF8.GetString(responseBytes);
 
             var serializer = new JavaScriptSerializer();
             TModel retVal = serializer.Deserialize<TModel>(responseText);
@@ -244,14 +245,23 @@ namespace Caldazo.Timeline.Api.Net
 
             AutoResetEvent resetEvent = new AutoResetEvent(false);
 
+            Exception downloadError = null;
+
+            // The handler is attached before the download starts, so a download that finishes at
+            // once still signals WaitOne.
+            webClient.DownloadFileCompleted += delegate(object sender, AsyncCompletedEventArgs args)
+            {
+                downloadError = args.Error;
+                resetEvent.Set();
+            };
             webClient.DownloadFileAsync(uri, filename);
-            // The handler is attached after the download starts, so a download that finishes at
-            // once could complete before it is added and WaitOne would not return.
-            webClient.DownloadFileCompleted += delegate { resetEvent.Set(); };
 
             // Blocks the calling thread until the asynchronous download completes, making the call
             // synchronous.
             resetEvent.WaitOne();
+
+            if (downloadError != null)
+                DealWithCommException(downloadError);
 
         }
 
