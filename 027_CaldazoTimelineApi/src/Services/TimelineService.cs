@@ -98,6 +98,7 @@ namespace Caldazo.Timeline.Api.Services
                 switch ((int)response.StatusCode)
                 {
                     case _EVENT_TARGET_NOT_FOUND:
+                        response.Close();
                         throw new InvalidEventTargetException();
                     case _ADD_EVENT_ERROR:
                         // The error body is read before the exception is thrown, because it is
