@@ -274,12 +274,14 @@ namespace Caldazo.Timeline.Api.IntelliBody
 		}
 
 		/// <summary>
-		/// The query sets no namespace or filter, so the first event returned is taken as the fiche
-		/// whatever its kind.
+		/// The query is limited to fiche events, and the first event returned is taken as the
+		/// latest fiche.
 		/// </summary>
 		public FicheModel GetLastFiche() 
 		{
 			var queryInfo = new EventQueryInfo();
+			queryInfo.ProviderNamespace = _INTELLIBODY_PROVIDER_NS;
+			queryInfo.EventNamespace = _EV_NS_FICHE;
 			IEnumerable<BinEventModel> evts = _timelineService.QueryEvents (queryInfo);
 
 			BinEventModel last = evts.FirstOrDefault ();
@@ -339,7 +341,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 			IEnumerable<BinEventModel> events;
 			if (index.HasValue) 
 			{
-				events = GetEventsAfterIndex (_INTELLIBODY_PROVIDER_NS, evNs, index.Value);
+				events = GetEvents (_INTELLIBODY_PROVIDER_NS, evNs, string.Format("i>{0}", index.Value), childrenEvents);
 			} 
 			else 
 			{
