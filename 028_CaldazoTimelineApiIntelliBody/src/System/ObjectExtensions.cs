@@ -142,7 +142,14 @@ namespace System
 		public static byte[] GetBytes(this Stream stream)
 		{
 			byte[] bytes = new byte[stream.Length];
-			stream.Read(bytes, 0, bytes.Length);
+			stream.Position = 0;
+			int offset = 0;
+			while (offset < bytes.Length)
+			{
+				int read = stream.Read(bytes, offset, bytes.Length - offset);
+				if (read == 0) break;
+				offset += read;
+			}
 			return bytes;
 		}
 
