@@ -35,6 +35,7 @@ namespace Caldazo.Academy.Bematech.TelbeVo {
 
         private SerialProviderFormHandler _providerFormHandler;
         private Thread _stateMachineThread;
+        private readonly ManualResetEvent _handlerReady = new ManualResetEvent(false);
         private String _providerName;
         private String _providerData;
 
@@ -53,8 +54,10 @@ namespace Caldazo.Academy.Bematech.TelbeVo {
 
         [STAThread]
         public override void Start() {
+            _handlerReady.Reset();
             _stateMachineThread = new Thread(StateMachine) { Name = _providerName };
             _stateMachineThread.Start();
+            _handlerReady.WaitOne();
             Situation = ProviderSituation.Connected;
         }
 
@@ -63,7 +66,11 @@ namespace Caldazo.Academy.Bematech.TelbeVo {
         /// opened and used from here until the loop ends.
         /// </summary>
         private void StateMachine() {
-            _providerFormHandler = new SerialProviderFormHandler(this);
+            try {
+                _providerFormHandler = new SerialProviderFormHandler(this);
+            } finally {
+                _handlerReady.Set();
+            }
 
             MP2032.ConfiguraModeloImpressora(_providerFormHandler.GetModelByName(PrinterModel));
 
