@@ -25,6 +25,7 @@ namespace Caldazo.Academy.Bematech.TelbeVo
             // after it.
             this.panelPort.ControlBorderEx(Border3DSide.Bottom, Border3DStyle.Etched);
             this.panelFormat.ControlBorderEx(Border3DSide.Bottom, Border3DStyle.Etched);
+            this.txtIpImpressora.TextChanged += (s, e) => RefreshButtonStates();
         }
         /// <summary>
         /// Gets or sets the print port for the printer configuration.
@@ -187,7 +188,7 @@ namespace Caldazo.Academy.Bematech.TelbeVo
         private void ktbPorta_SelectionChanged(object sender, EventArgs e)
         {
             bool selecionouEthernet = IsEthernetSelected();
-            // The IP box visibility and the OK button state are refreshed only from this handler.
+            // The IP box visibility is refreshed only from this handler; the OK button state is also refreshed when the IP text changes.
             this.txtIpImpressora.Visible = selecionouEthernet;
             RefreshButtonStates();
         }
