@@ -150,9 +150,10 @@ namespace TalnoZa.Asynchronous
                     // The thread should get shutdown because of the call to tell the
                     // the form to stop, but I am adding this just to be safe. No problem
                     // using abort because the AsyncronousForm terminates it's self anyway.
-                    if (!_thread.Join(TimeSpan.FromSeconds(6)))
+                    var thread = _thread;
+                    if (thread != null && !thread.Join(TimeSpan.FromSeconds(6)))
                     {
-                        _thread.Abort();
+                        thread.Abort();
                     }
                     _thread = null;
                 }
