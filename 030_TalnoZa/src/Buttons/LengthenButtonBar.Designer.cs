@@ -133,6 +133,11 @@ namespace TalnoZa.Buttons
 
         private void DrawButtonImage(LengthenButton lengthenButton, Graphics g, Rectangle rect)
         {
+            if (lengthenButton.Picture == null)
+            {
+                return;
+            }
+
             float  buttonWidth  = ( float ) lengthenButton.Picture.Width;
             float  buttonHeight = ( float ) lengthenButton.Picture.Height ;
             float  WidthToHeightRatio = buttonWidth / buttonHeight;
