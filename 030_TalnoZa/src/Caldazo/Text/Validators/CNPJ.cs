@@ -7,11 +7,11 @@ namespace Caldazo.Text.Validators
 		/// <summary>
 		/// Expects the masked form 00.000.000/0000-00.
 		/// </summary>
-		private static Regex mobjRegexCNPJ = new Regex(@"\d\d\.\d\d\d\.\d\d\d\/\d\d\d\d\-\d\d", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+		private static Regex mobjRegexCNPJ = new Regex(@"^\d\d\.\d\d\d\.\d\d\d\/\d\d\d\d\-\d\d\z", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 
 		public static bool IsValid(string input)
 		{
-			// Matches the pattern anywhere in the string. Null input throws.
+			// The whole string must match the pattern. Null input throws.
 			return mobjRegexCNPJ.IsMatch(input);
 		}
 	}
