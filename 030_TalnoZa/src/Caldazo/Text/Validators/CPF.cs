@@ -19,11 +19,11 @@ namespace Caldazo.Text.Validators
 		/// <summary>
 		/// Expects the masked form 000.000.000-00.
 		/// </summary>
-		private static Regex mobjRegexCPF = new Regex(@"\d\d\d\.\d\d\d\.\d\d\d\-\d\d", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+		private static Regex mobjRegexCPF = new Regex(@"^\d\d\d\.\d\d\d\.\d\d\d\-\d\d\z", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 
 		public static bool IsValid(string input)
 		{
-			// IsMatch succeeds when the pattern appears anywhere in the string. Null input throws.
+			// IsMatch succeeds only when the whole string is the masked form. Null input throws.
 			return mobjRegexCPF.IsMatch(input);
 		}
 
