@@ -104,10 +104,11 @@ namespace TalnoZa.Data.TextBox
 
     protected override void OnCollectionFillRequired(CollectionFillRequireArgs e)
     {
-      // Additional items are always listed first, in every fill, including the fixed-item mode.
-      // They are added on every page request, not only the first.
-      foreach (HyperTextItem item in AdditionalItems)
-        e.ItemsList.Add(item);
+      // Additional items are listed first, on the first page, including the fixed-item mode.
+      // They are added only on the first page request, not on later ones.
+      if (e.Offset == 0)
+        foreach (HyperTextItem item in AdditionalItems)
+          e.ItemsList.Add(item);
       if (!_mblnDatabaseLoadDisable)
       {
         //prepare the query
@@ -175,7 +176,7 @@ namespace TalnoZa.Data.TextBox
         e.ReturnLength = 1;
       }
       // The additional items are added to every count, so the reported length stays consistent
-      // with the fill, which always includes them.
+      // with the fill, which includes them once, on the first page.
       e.ReturnLength += AdditionalItems.Count;
     }
 
