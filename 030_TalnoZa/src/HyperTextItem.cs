@@ -34,12 +34,12 @@ namespace TalnoZa {
         /// Equality compares Text only, and Tag is ignored.
         /// </summary>
         public override bool Equals( Object obj ) {
-            HyperTextItem item = (HyperTextItem)obj;
-            return item.mstrText == this.mstrText;
+            HyperTextItem item = obj as HyperTextItem;
+            return item != null && item.mstrText == this.mstrText;
         }
 
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return this.mstrText == null ? 0 : this.mstrText.GetHashCode();
         }
     }
 }
