@@ -177,7 +177,12 @@ namespace TalnoZa.IntelliText.Hyper
         {
           // Results are marshalled back to the UI thread; the popdown is never touched from the
           // worker.
-          this.BeginInvoke(new WaitCallback(ShowSearchResults), objSearchController);
+          try
+          {
+            this.BeginInvoke(new WaitCallback(ShowSearchResults), objSearchController);
+          }
+          catch (ObjectDisposedException) { }
+          catch (InvalidOperationException) { }
         }
       }
     }
@@ -491,9 +496,9 @@ namespace TalnoZa.IntelliText.Hyper
           {
             return;
           }
-          // With AcceptOnlyNumbers on, backspace and other control characters are rejected too,
-          // because char.IsNumber is false for them.
-          if (mblnAcceptOnlyNumbers && !char.IsNumber(chrWParam))
+          // With AcceptOnlyNumbers on, only digits and control characters such as backspace
+          // are accepted.
+          if (mblnAcceptOnlyNumbers && !char.IsNumber(chrWParam) && !char.IsControl(chrWParam))
           {
             return;
           }
@@ -510,6 +515,11 @@ namespace TalnoZa.IntelliText.Hyper
       if (disposing && components != null)
       {
         components.Dispose();
+      }
+      if (disposing)
+      {
+        mobjWaitTypingTimer.Dispose();
+        mobjPopDown.Dispose();
       }
       base.Dispose(disposing);
     }
