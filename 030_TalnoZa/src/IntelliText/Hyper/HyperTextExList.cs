@@ -97,6 +97,7 @@ namespace TalnoZa.IntelliText.Hyper
                 int max = CalculateScrollMaximum(mobjResult.ResultItems.Length);
 
                 vScroll.Maximum = max;
+                vScroll.LargeChange = 1;
                 vScroll.Visible = (max > 0);
             }
             else
@@ -940,6 +941,17 @@ namespace TalnoZa.IntelliText.Hyper
         {
             ChangeOffsetIndex(vScroll.Value);
         }        
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+
+            if (vScroll != null)
+            {
+                ProcessVScroll();
+                ChangeOffsetIndex(vScroll.Value);
+            }
+        }
         
         /// <summary>
         /// Scrolls UP
@@ -989,8 +1001,9 @@ namespace TalnoZa.IntelliText.Hyper
             {
                 mintLineIndexPreSelected = 0;
                 mintOffsetIndex = 0;
+                vScroll.Value = 0;
 
-                while (LineIndex2RectangleIndex(mintLineIndexPreSelected) == NONE)
+                while (GetLineRectangles().Length > 0 && LineIndex2RectangleIndex(mintLineIndexPreSelected) == NONE)
                 {
                     ScrollUp();
                 }
@@ -1011,7 +1024,7 @@ namespace TalnoZa.IntelliText.Hyper
 
             // Each ScrollUp moves the offset by one line through ValueChanged, until the
             // pre-selected item falls inside the visible lines.
-            while (LineIndex2RectangleIndex(mintLineIndexPreSelected) == NONE)
+            while (GetLineRectangles().Length > 0 && LineIndex2RectangleIndex(mintLineIndexPreSelected) == NONE)
             {
                 ScrollUp();
             }
@@ -1028,8 +1041,9 @@ namespace TalnoZa.IntelliText.Hyper
             {
                 mintLineIndexPreSelected = 0;
                 mintOffsetIndex = 0;
+                vScroll.Value = 0;
 
-                while (LineIndex2RectangleIndex(mintLineIndexPreSelected) == NONE)
+                while (GetLineRectangles().Length > 0 && LineIndex2RectangleIndex(mintLineIndexPreSelected) == NONE)
                 {
                     ScrollDown();
                 }
@@ -1049,7 +1063,7 @@ namespace TalnoZa.IntelliText.Hyper
 
             mintLineIndexPreSelected = newValue;
 
-            while (LineIndex2RectangleIndex(mintLineIndexPreSelected) == NONE)
+            while (GetLineRectangles().Length > 0 && LineIndex2RectangleIndex(mintLineIndexPreSelected) == NONE)
             {
                 ScrollDown();
             }
