@@ -56,9 +56,9 @@ namespace TalnoZa.IntelliText
                 // Verify if there is a match with the column
                 lstrTemp = CaldazoUtils.RemoveAccents(mobjDataRow[lColumnName].ToString());
                 mchCollection = lregExp.Matches(lstrTemp);
-                // An entry is stored even with zero matches. The comparer indexes MatchesByMembers
-                // for every column in SearchColumns and ColumnNames, so an item built without one
-                // of those columns throws KeyNotFoundException during the sort.
+                // An entry is stored even with zero matches. The comparer reads MatchesByMembers
+                // for every column in SearchColumns and ColumnNames, and treats a column without
+                // an entry as having no match.
                 mobjMatchesByMembers.Add(lColumnName, mchCollection);
                 if (mchCollection.Count > 0)
                 {
@@ -172,8 +172,9 @@ namespace TalnoZa.IntelliText
                     // least one match. The number of matches does not count.
                     foreach (string lCol in mobjColToCompareList)
                     {
-                        if (x.MatchesByMembers[lCol].Count > 0) lIntResult--;
-                        if (y.MatchesByMembers[lCol].Count > 0) lIntResult++;
+                        MatchCollection lMatches;
+                        if (x.MatchesByMembers.TryGetValue(lCol, out lMatches) && lMatches.Count > 0) lIntResult--;
+                        if (y.MatchesByMembers.TryGetValue(lCol, out lMatches) && lMatches.Count > 0) lIntResult++;
 
                         if (lIntResult != 0) break;
                     }
