@@ -24,7 +24,6 @@ namespace TalnoZa.KurupiText.Data.TextBox
         private readonly List<KurupiTextItem> _mobjItemsListWhenDatabaseLoadDisable = new List<KurupiTextItem>();
         private static readonly Regex WhereRegex = new Regex("where", RegexOptions.IgnoreCase);
         private static readonly Regex OrderByRegex = new Regex("order by", RegexOptions.IgnoreCase);
-        // ReSharper disable once NotAccessedField.Local
         private static readonly Regex GroupByRegex = new Regex("group by", RegexOptions.IgnoreCase);
         private static readonly Regex SelectRegex = new Regex("select", RegexOptions.IgnoreCase);
         private static readonly Regex FromRegex = new Regex("from", RegexOptions.IgnoreCase);
@@ -70,6 +69,15 @@ namespace TalnoZa.KurupiText.Data.TextBox
                 strSql2 = strSql2.Substring(0, strSql2.ToLower().IndexOf("order by"));
             }
 
+            // GROUP BY is held apart so the filter condition is placed before it.
+            string strGroupBy = string.Empty;
+            if (GroupByRegex.IsMatch(strSql2))
+            {
+                int groupByIndex = GroupByRegex.Match(strSql2).Index;
+                strGroupBy = " " + strSql2.Substring(groupByIndex);
+                strSql2 = strSql2.Substring(0, groupByIndex);
+            }
+
             // Only the first "where" is wrapped in parentheses, so an OR in the original condition
             // cannot swallow the AND filter appended below.
             if (WhereRegex.IsMatch(strSql2))
@@ -86,10 +94,18 @@ namespace TalnoZa.KurupiText.Data.TextBox
 
             var stbSql = new StringBuilder();
 
-            stbSql.Append(" SELECT ");
-            stbSql.Append(" COUNT(");
-            stbSql.Append(_mstrDataFieldValue);
-            stbSql.Append(")");
+            // With GROUP BY each group is one row of the list, so the groups are counted.
+            if (strGroupBy.Length > 0)
+            {
+                stbSql.Append(" SELECT COUNT(*) FROM (SELECT 1 AS LINHA");
+            }
+            else
+            {
+                stbSql.Append(" SELECT ");
+                stbSql.Append(" COUNT(");
+                stbSql.Append(_mstrDataFieldValue);
+                stbSql.Append(")");
+            }
             stbSql.Append(" FROM ");
             stbSql.Append(strSql2.Substring(sqlInititalIndex + 4));
 
@@ -99,6 +115,11 @@ namespace TalnoZa.KurupiText.Data.TextBox
                 // gets a second " WHERE " here.
                 stbSql.Append(strSql2.IndexOf("where") < 0 ? " WHERE " : " AND ");
                 stbSql.Append(SQLFormat.SuperLike(_mstrDataFieldText,e.FilterText));
+            }
+
+            if (strGroupBy.Length > 0)
+            {
+                stbSql.Append(strGroupBy).Append(") GRUPOS");
             }
 
             object objLength;
@@ -130,6 +151,15 @@ namespace TalnoZa.KurupiText.Data.TextBox
                 strSql2 = strSql2.Substring(0, strSql2.ToLower().IndexOf("order by"));
             }
 
+            // GROUP BY is held apart so the filter condition is placed before it.
+            string strGroupBy = string.Empty;
+            if (GroupByRegex.IsMatch(strSql2))
+            {
+                int groupByIndex = GroupByRegex.Match(strSql2).Index;
+                strGroupBy = " " + strSql2.Substring(groupByIndex);
+                strSql2 = strSql2.Substring(0, groupByIndex);
+            }
+
             if (WhereRegex.IsMatch(strSql2))
             {
                 strSql2 =
@@ -154,6 +184,8 @@ namespace TalnoZa.KurupiText.Data.TextBox
                 stbSql.Append(strSql2.IndexOf("where") < 0 ? " WHERE " : " AND ");
                 stbSql.Append(SQLFormat.SuperLike(_mstrDataFieldText, e.FilterText));
             }
+
+            stbSql.Append(strGroupBy);
 
             // With no ORDER BY in the query and none set, the page is sorted by the text field, so
             // page offsets stay stable between requests.
