@@ -137,10 +137,14 @@ namespace TalnoZa.KurupiText.IntelliText
                 if (compareResult == 0)
                 {
                     // Second rule: any pattern match in the column. MatchesByMembers only holds
-                    // search columns, so a row column without a search column entry would throw
+                    // search columns, so row columns without a search column entry are skipped
                     // here.
                     foreach (string colName in mobjColToCompareList)
                     {
+                        if (!mobjSearchResult.HasSearchColumn(colName))
+                        {
+                            continue;
+                        }
                         if (resultItem1.MatchesByMembers[colName].Count > 0)
                         {
                             compareResult--;
