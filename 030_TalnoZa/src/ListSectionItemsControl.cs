@@ -105,6 +105,12 @@ namespace TalnoZa
             {
                 this.SelectedIndex = -1;
             }
+            else if (index < this.SelectedIndex)
+            {
+                // The same item stays selected at its new index, so no change is raised here,
+                // before the item is removed.
+                miSelectedIndex--;
+            }
         }
 
         void mobjItemCollection_OnRemoveCompleteEvent(int index, object value)
@@ -117,6 +123,12 @@ namespace TalnoZa
             if (index == this.SelectedIndex)
             {
                 this.SelectedIndex = -1;
+            }
+            else if (index < this.SelectedIndex)
+            {
+                // The same item stays selected at its new index, so no change is raised here,
+                // before the item is inserted.
+                miSelectedIndex++;
             }
         }
 
@@ -442,7 +454,7 @@ namespace TalnoZa
 
         private Rectangle GetDownButtonRect()
         {
-            return new Rectangle(0, Bounds.Bottom - NavButtonsHeigth, Width, NavButtonsHeigth);
+            return new Rectangle(0, Height - NavButtonsHeigth, Width, NavButtonsHeigth);
         }
 
         private void DrawNavButtons(Graphics g, Rectangle upBtRect, Rectangle dnBtRect)
