@@ -106,7 +106,8 @@ namespace TalnoZa.ListView
       // returns without editing.
       int index = 0; 
       int sumColumnsWidth = this.Columns[index].Width;
-      while (e.X > sumColumnsWidth)
+      int clickX = (item != null) ? e.X - item.Bounds.Left : e.X;
+      while (clickX > sumColumnsWidth)
       {
         if (index + 1 >= this.Columns.Count) return;                
 
