@@ -137,9 +137,16 @@ namespace TalnoZa.MeldelixText.IntelliText.Meldelix
             {
                 if (!objSearchController.Cancelled)
                 {
-                    // BeginInvoke marshals the result back to the UI thread, the only thread
-                    // allowed to update the drop-down.
-                    this.BeginInvoke(new WaitCallback(ShowSearchResults), new object[] { objSearchController });
+                    try
+                    {
+                        // BeginInvoke marshals the result back to the UI thread, the only thread
+                        // allowed to update the drop-down.
+                        this.BeginInvoke(new WaitCallback(ShowSearchResults), new object[] { objSearchController });
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The control has no handle any more, so the result is dropped.
+                    }
                 }
             }
         }
@@ -543,7 +550,7 @@ namespace TalnoZa.MeldelixText.IntelliText.Meldelix
 
                         // Characters rejected here return before the base call, so they never
                         // reach the text.
-                        if (mblnAcceptOnlyNumbers && !Char.IsNumber(cKeyChar))
+                        if (mblnAcceptOnlyNumbers && !Char.IsNumber(cKeyChar) && !Char.IsControl(cKeyChar))
                         {
                             return;
                         }
@@ -566,6 +573,11 @@ namespace TalnoZa.MeldelixText.IntelliText.Meldelix
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                this.mobjWaitTypingTimer.Dispose();
+                this.mobjPopDown.Dispose();
             }
             base.Dispose(disposing);
         }
