@@ -130,6 +130,7 @@ namespace TalnoZa.MeldelixText.IntelliText.Meldelix
                 // visible lines give a maximum of 16, and offset 16 shows items 16 to 24.
                 int maxScroll = CalculateScrollMaximum(mobjResult.ResultItems.Length);
                 vScroll.Maximum = maxScroll;
+                vScroll.LargeChange = 1;
                 vScroll.Visible = maxScroll > 0;
             }
             else
@@ -793,6 +794,17 @@ namespace TalnoZa.MeldelixText.IntelliText.Meldelix
             ChangeOffsetIndex(vScroll.Value);
         }
 
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+
+            if (vScroll != null)
+            {
+                ProcessVScroll();
+                ChangeOffsetIndex(vScroll.Value);
+            }
+        }
+
         #endregion
 
         #region - Selection Actions -
@@ -846,6 +858,7 @@ namespace TalnoZa.MeldelixText.IntelliText.Meldelix
             {
                 mintLineIndexPreSelected = 0;
                 mintOffsetIndex = 0;
+                vScroll.Value = 0;
             }
 
             // Moving up can only leave the line above the top, so scroll up one line at a time
@@ -878,6 +891,7 @@ namespace TalnoZa.MeldelixText.IntelliText.Meldelix
             {
                 mintLineIndexPreSelected = 0;
                 mintOffsetIndex = 0;
+                vScroll.Value = 0;
             }
 
             //Here, mintLineIndexPreSelected is grater than or equals to offset.
