@@ -59,7 +59,7 @@ namespace TalnoZa.MeldelixText.IntelliText.Meldelix
             base.OnPaint(e);
 
             //Paint border rectangle
-            Rectangle clip = e.ClipRectangle;
+            Rectangle clip = this.ClientRectangle;
             // Shrunk by one because DrawRectangle with a 1-pixel pen covers one pixel past Width
             // and Height.
             clip.Width -= 1;
