@@ -76,14 +76,17 @@ namespace TalnoZa.Navigation.Pages {
 
             set {
                 if ( mintPagesCount != value ) {
-                    if ( mintPageOffset > mintPagesCount ) {
-                        int newPageOffset = mintPagesCount - LinkPageControl.MAX_PAGES;
+                    mintPagesCount = value;
+                    // A lower count moves the window to the last pages, and a current page past
+                    // them to the last page.
+                    if ( mintPageOffset >= value || mintCurrentPage >= value ) {
+                        int newPageOffset = value - LinkPageControl.MAX_PAGES;
                         if ( newPageOffset < 0 ) {
                             newPageOffset = 0;
                         }
-                        this.CurrentPage = newPageOffset;
+                        mintPageOffset = newPageOffset;
+                        this.CurrentPage = Math.Max( Math.Min( mintCurrentPage, value - 1 ), 0 );
                     }
-                    mintPagesCount = value;
                     // The first nonzero count selects page 0 directly, without raising
                     // CurrentPageChanged.
                     if ( mintPagesCount > 0 && mintCurrentPage == -1 ) {
