@@ -40,10 +40,10 @@ namespace TalnoZa.Progressions {
                 while ( gblnIsProgressionThreadRunning ) {
                     if ( gobjProgressionsRunningList.Count > 0 ) {
                         // Handlers run inside the lock. Start or Stop called from a handler
-                        // changes the list during the foreach, and the ArrayList enumerator then
-                        // throws.
+                        // changes the list, so the loop walks a copy taken before the
+                        // handlers run.
                         lock ( gobjProgressionsRunningList.SyncRoot ) {
-                            foreach ( ProgressionBase objProgression in gobjProgressionsRunningList ) {
+                            foreach ( ProgressionBase objProgression in gobjProgressionsRunningList.ToArray() ) {
                                 dblNext = objProgression.GetNextProgression();
                                 objProgression.mdblValue = dblNext;
                                 objProgression.OnValueChanged();
