@@ -38,7 +38,7 @@ namespace System
         public static string GetAbbreviation(this Enum @enum)
         {
             var field = @enum.GetType().GetField(@enum.ToString());
-            var abbreviationAttributes = (TalnoZa.Attributes.AbbreviationAttribute[])field.GetCustomAttributes(typeof(TalnoZa.Attributes.AbbreviationAttribute), false);
+            var abbreviationAttributes = field == null ? null : (TalnoZa.Attributes.AbbreviationAttribute[])field.GetCustomAttributes(typeof(TalnoZa.Attributes.AbbreviationAttribute), false);
             if (abbreviationAttributes != null && abbreviationAttributes.Length > 0)
                 return abbreviationAttributes[0].Text;
             return @enum.ToString();
@@ -65,7 +65,7 @@ namespace System
         {
             var field = @enum.GetType().GetField(@enum.ToString());
 
-            var xmlAttributes = (XmlEnumAttribute[])field.GetCustomAttributes(typeof(XmlEnumAttribute), false);
+            var xmlAttributes = field == null ? null : (XmlEnumAttribute[])field.GetCustomAttributes(typeof(XmlEnumAttribute), false);
             if (xmlAttributes != null && xmlAttributes.Length > 0)
                 return xmlAttributes[0].Name;
 
