@@ -163,7 +163,10 @@ namespace System
         public static byte[] GetBytes(this Stream stream)
         {
             byte[] bytes = new byte[stream.Length];
-            stream.Read(bytes, 0, bytes.Length);
+            stream.Position = 0;
+            int offset = 0, read;
+            while (offset < bytes.Length && (read = stream.Read(bytes, offset, bytes.Length - offset)) > 0)
+                offset += read;
             return bytes;
         }
         public static int IndexOf<TArray>(this TArray[] o, TArray value)
