@@ -219,11 +219,11 @@ namespace TalnoZa.ToolTips
             {
                 Rectangle parentRect = tmp.RectangleToScreen(new Rectangle(Point.Empty, tmp.Size));
                 Rectangle rect = control.RectangleToScreen(new Rectangle(Point.Empty, control.Size));
-                // Intersect clips rect to the parent, so Contains is false only when a clipped
+                // Intersect clips a copy of rect to the parent, so it differs from rect only when
                 // part of the control was outside.
-                rect.Intersect(parentRect);
+                Rectangle clipped = Rectangle.Intersect(rect, parentRect);
                 // ignora o pnlContainer interno
-                if (tmp.Name != "pnlContainer" && !parentRect.Contains(rect))
+                if (tmp.Name != "pnlContainer" && clipped != rect)
                     return false;
             }
             // A control with no parent is always reported visible.
