@@ -21,6 +21,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
         public event EventHandler OnFingerprintEntered;
         public long TurnstileId { get; set; }
         private ManualResetEvent _enrollResetEvent = new ManualResetEvent(false);
+        private ManualResetEvent _handlerReadyEvent = new ManualResetEvent(false);
         private ProviderFormNBioApiHandler _providerFormHandler;
         private Thread _stateMachineThread;
         private string _providerName;
@@ -52,11 +53,13 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
         [STAThread]
         public void Start()
         {
+            _handlerReadyEvent.Reset();
             _stateMachineThread = new Thread(StateMachine);
             _stateMachineThread.Name = _providerName;
             _stateMachineThread.Start();
-            // Stopped is cleared before the thread has built the handler, so calls made right
-            // after Start can still find it null.
+            // Wait until the thread has built the handler, so calls made right after Start find
+            // it set.
+            _handlerReadyEvent.WaitOne();
             Stopped = false;
         }
 
@@ -70,6 +73,8 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
             _providerFormHandler.OnFingerprintVerification += OnFingerprintVerification;
 
             _providerFormHandler.OnFingerprintEnrolled += new EventHandler(_providerFormHandler_OnFingerprintEnrolled);
+
+            _handlerReadyEvent.Set();
 
             // Blocks until the form's message loop ends; the thread lives as long as the form.
             Application.Run(_providerFormHandler);
