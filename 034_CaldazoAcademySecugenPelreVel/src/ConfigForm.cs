@@ -99,7 +99,7 @@ namespace Caldazo.Academy.Secugen.PelreVel {
 
         public string Identifier {
             get {
-                return CanSetIdentifier
+                return CanSetIdentifier && cmbIdentifier.SelectedItem != null
                     ? DataConvert.ToString(((ComboBoxItem) cmbIdentifier.SelectedItem).Id, "")
                     : _identifier;
             }
