@@ -101,6 +101,7 @@ namespace Caldazo.Academy.Secugen.PelreVel
             // The thread is named after the provider. Each Start creates a fresh thread and,
             // through StateMachine, a fresh form.
             _stateMachineThread = new Thread(StateMachine) { Name = _providerName };
+            _stateMachineThread.SetApartmentState(ApartmentState.STA);
             _stateMachineThread.Start();
             Stopped = false;
         }
