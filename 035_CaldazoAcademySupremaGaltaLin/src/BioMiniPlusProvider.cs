@@ -21,6 +21,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
         private string _hostName;
         private string _providerData;
         private readonly ManualResetEvent _enrollResetEvent = new ManualResetEvent(false);
+        private readonly ManualResetEvent _handlerCreatedEvent = new ManualResetEvent(false);
         private bool _enrolling;
 
         public long TurnstileId { get; set; }
@@ -67,11 +68,12 @@ namespace Caldazo.Academy.Suprema.GaltaLin
         public void Start()
         {
 
-            // The form handler is created on this thread, so _providerFormHandler stays null until
-            // the thread has run far enough; Stop, Identify and Capture dereference it without a
-            // check.
+            // The form handler is created on this thread; Start waits until it exists, so Stop,
+            // Identify and Capture can dereference it without a check.
+            _handlerCreatedEvent.Reset();
             _stateMachineThread = new Thread(StateMachine) { Name = _providerName };
             _stateMachineThread.Start();
+            _handlerCreatedEvent.WaitOne();
             Stopped = false;
         }
         [STAThread]
@@ -85,6 +87,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
             // because the event's current delegate value is copied here.
             _providerFormHandler.OnFingerprintEntered += OnFingerprintEntered;
             _providerFormHandler.OnFingerprintEnrolled += _providerFormHandler_OnFingerprintEnrolled;
+            _handlerCreatedEvent.Set();
             Application.Run(_providerFormHandler);
         }
 
