@@ -65,6 +65,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
         }
         
         private System.Threading.Thread _stateMachineThread;
+        private readonly System.Threading.ManualResetEvent _formCreatedEvent = new System.Threading.ManualResetEvent(false);
         private string _providerName;
         private string _providerData;
      
@@ -84,11 +85,13 @@ namespace Caldazo.Academy.Suprema.GaltaLin
         [STAThread]
         public void Start()
         {
+            _formCreatedEvent.Reset();
             _stateMachineThread = new System.Threading.Thread(StateMachine)
             {
                 Name = _providerName
             };
             _stateMachineThread.Start();
+            _formCreatedEvent.WaitOne();
             Stopped = false;
         }
 
@@ -103,6 +106,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
             // handlers added later are not passed on.
             _providerFormHandler.OnFingerprintEntered += OnFingerprintEntered;
             _providerFormHandler.OnFingerprintEnrolled += _providerFormHandler_OnFingerprintEnrolled;
+            _formCreatedEvent.Set();
             Application.Run(_providerFormHandler);
         }
 
