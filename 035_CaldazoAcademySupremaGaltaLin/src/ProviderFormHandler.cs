@@ -233,6 +233,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
                             {
                                 _allFingerPrintsList.Remove(command);
                             }
+                            _templatesTotal = _allFingerPrintsList.FingerPrints.Count();
 
                         }
                     }
