@@ -45,7 +45,7 @@ namespace Caldazo.Interaction.Lib.Containers
                 if (value == null)
                     return;
 
-                var items = InteractionQueue.InputItems.Select(item => item.Items).Cast<IEnumerable<InteractionItem>>().Aggregate((a,b) => a.Union(b)).ToArray();
+                var items = InteractionQueue.InputItems.Select(item => item.Items).Cast<IEnumerable<InteractionItem>>().Aggregate(Enumerable.Empty<InteractionItem>(), (a,b) => a.Union(b)).ToArray();
 
                 var itemTypes = items.Where(x => x.GetType().GetCustomAttributes(typeof(ItemCategoryAttribute), false).Any()).Select(x => x.GetType());
 
