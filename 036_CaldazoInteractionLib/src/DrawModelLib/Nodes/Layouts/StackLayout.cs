@@ -54,6 +54,7 @@ namespace Caldazo.Interaction.Lib.DrawModelLib.Nodes.Layouts
             {
                 //Apply the Left|Top margins to the drawfront
                 var margins = childNode.LayoutInfo as IDictionary<String,Object>;
+                var slot = lastSize;
 
                 // LayoutInfo holds margins as an IDictionary of strings to objects; missing keys
                 // read as default values.
@@ -65,10 +66,10 @@ namespace Caldazo.Interaction.Lib.DrawModelLib.Nodes.Layouts
                     // Left and top margins push the slot inward and shrink it by the same amount,
                     // so its right and bottom edges stay put. For example, marginLeft 5 moves X
                     // from 0 to 5 and Width from 100 to 95.
-                    lastSize.Offset(marginLeft, marginTop);
+                    slot.Offset(marginLeft, marginTop);
 
-                    lastSize.Width -= marginLeft;
-                    lastSize.Height -= marginTop;
+                    slot.Width -= marginLeft;
+                    slot.Height -= marginTop;
                 }
 
 
@@ -76,7 +77,8 @@ namespace Caldazo.Interaction.Lib.DrawModelLib.Nodes.Layouts
                 var positionedNode = childNode as PositionedDrawNode;
                 var sizedNode = childNode as SizedDrawNode;
 
-                var actualRectF = childNode.Measure(lastSize, context);                
+                var actualRectF = childNode.Measure(slot, context);
+                var measuredSize = actualRectF.Size;
 
                 // Right and bottom margins widen the measured extent, so the next child starts
                 // after the margin.
@@ -94,10 +96,12 @@ namespace Caldazo.Interaction.Lib.DrawModelLib.Nodes.Layouts
                 if (Orientation == Orientations.Horizontal && actualRectF.Right > rectF.Right)
                 {
                     //Excess of bounds
-                    actualRectF.X = rectF.X;
-                    actualRectF.Y = rectF.Y + contentSize.Height;
+                    slot.Offset(rectF.X - lastSize.X, rectF.Y + contentSize.Height - lastSize.Y);
+                    lastSize.Location = new PointF(rectF.X, rectF.Y + contentSize.Height);
+                    var marginSize = actualRectF.Size - measuredSize;
 
-                    actualRectF = childNode.Measure(actualRectF, context);
+                    actualRectF = childNode.Measure(slot, context);
+                    actualRectF.Size += marginSize;
                 }
 
                 if (positionedNode != null)
@@ -118,10 +122,10 @@ namespace Caldazo.Interaction.Lib.DrawModelLib.Nodes.Layouts
                 switch (Orientation)
                 {
                     case Orientations.Vertical:
-                        offsetPoint.Y += actualRectF.Height;
+                        offsetPoint.Y += actualRectF.Height + (slot.Y - lastSize.Y);
                         break;
                     case Orientations.Horizontal:
-                        offsetPoint.X += actualRectF.Width;
+                        offsetPoint.X += actualRectF.Width + (slot.X - lastSize.X);
                         break;
                     default:
                         throw new ArgumentOutOfRangeException();
