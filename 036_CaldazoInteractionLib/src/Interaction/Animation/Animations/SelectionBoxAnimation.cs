@@ -73,6 +73,8 @@ namespace Caldazo.Interaction.Lib.Interaction.Animation.Animations
         {
             if (isInstantTransition)
             {
+                _topFrames.Clear();
+                _heightFrames.Clear();
                 _currentRect = newRect;
                 return;
             }
