@@ -65,10 +65,10 @@ namespace Caldazo.Interaction.Lib.Interaction.Animation
 
         void _motionTimer_Tick(object sender, EventArgs e)
         {
-            // All must call NextFrame on every animation, since it stops at the first one that
-            // returns true; finished animations are kept and removed together only when none
+            // NextFrame is called on every animation before All runs, since All stops at the first
+            // one that returns true; finished animations are kept and removed together only when none
             // advance.
-            if (_animations.All(x => !x.Animation.NextFrame()))
+            if (_animations.Select(x => x.Animation.NextFrame()).ToArray().All(advanced => !advanced))
             {
                 // Copied first so removal does not break the enumeration, and so callbacks that
                 // start new animations are not removed in this pass.
