@@ -131,7 +131,7 @@ namespace Caldazo.Interaction.Lib.Interaction.Queues
 			// ProcessKeyPreview is reached for key messages of child controls too, so ctrl+enter
 			// confirms even while a child has focus. Returning true keeps the child from handling
 			// it.
-			if (ModifierKeys == Keys.Control && key == Keys.Return)
+			if (m.Msg == WM_KEYDOWN && ModifierKeys == Keys.Control && key == Keys.Return)
 			{
 				// ctrl + enter
 				_queueController.Confirm();
@@ -571,9 +571,9 @@ namespace Caldazo.Interaction.Lib.Interaction.Queues
 			if (!InhibitInput)
 			{
 				// Math.Min clamps indices that went stale when the visible list shrank.
-				_activeSelRect.Bounds = _activeSelIndex == NONE ? Rectangle.Empty : rects[Math.Min(_activeSelIndex, rects.Length - 1)];
-				_hoverSelRect.Bounds = _hoverIndex == NONE ? Rectangle.Empty : rects[Math.Min(_hoverIndex, rects.Length - 1)];
-				_clickedSelRect.Bounds = _clickedIndex == NONE ? Rectangle.Empty : rects[Math.Min(_clickedIndex, rects.Length - 1)];
+				_activeSelRect.Bounds = _activeSelIndex == NONE || rects.Length == 0 ? Rectangle.Empty : rects[Math.Min(_activeSelIndex, rects.Length - 1)];
+				_hoverSelRect.Bounds = _hoverIndex == NONE || rects.Length == 0 ? Rectangle.Empty : rects[Math.Min(_hoverIndex, rects.Length - 1)];
+				_clickedSelRect.Bounds = _clickedIndex == NONE || rects.Length == 0 ? Rectangle.Empty : rects[Math.Min(_clickedIndex, rects.Length - 1)];
 
 				// Order matters: fills go under the items, outlines are drawn after them so they
 				// stay on top.
