@@ -347,9 +347,8 @@ namespace Caldazo.Interaction.Lib.Interaction.Queues
                         var item = Activator.CreateInstance(inputItem.ItemType, modelValue) as InteractionItem;
                         Items.Add(item);
 
-                        // Uses the first binding with this item type, which is inputItem itself
-                        // only when no earlier binding shares the type.
-                        InputItems.First(x => x.ItemType == item.GetType()).Items.Add(item);
+                        // Attached to the binding it was loaded for.
+                        inputItem.Items.Add(item);
                     }
                 }
                 else
@@ -359,7 +358,7 @@ namespace Caldazo.Interaction.Lib.Interaction.Queues
                     var item = Activator.CreateInstance(inputItem.ItemType) as InteractionItem;
                     Items.Add(item);
 
-                    InputItems.First(x => x.ItemType == item.GetType()).Items.Add(item);
+                    inputItem.Items.Add(item);
 
                     if (!item.IsMultiItem)
                     {           
