@@ -256,6 +256,7 @@ namespace PrireTro
             }
             _messageObserver.SendMessage("Sincronização finalizada");
             _isRunning = false;
+            _messageObserver.IsRunning = false;
         }
 
         /// <summary>
@@ -2150,7 +2151,8 @@ namespace PrireTro
                             Training trein = treinos.FirstOrDefault(x => x.Name == TrainningNumberToChar(DataConvert.ToString(exercicio["Sessao"], "")) && (x.TrainingType == Constants.TraningType.Training ? "N" : "S") == "N");
                             if (trein != null)
                             {
-                                Exercise exerc = Exercise.SelectByName(DataConvert.ToString(exercicio["programa"], "")).FirstOrDefault();
+                                DataObjectRow local = localRows.FirstOrDefault(x => DataConvert.ToString(x["codigo"], "") == DataConvert.ToString(exercicio["programa"], ""));
+                                Exercise exerc = local == null ? null : Exercise.SelectByName(DataObject.GetStringDefaultFormat(((object)local["descricao"]).ToString())).FirstOrDefault();
                                 if (exerc != null)
                                 {
                                 
