@@ -34,6 +34,8 @@ namespace FenmeTec
                 return;
 
             _isRunning = true;
+            try
+            {
             string filePath = _config.DatabaseName;
             List<string[]> lines = new List<string[]>();
 			// Reads with the system's default ANSI code page, so the file is expected in that
@@ -66,7 +68,11 @@ namespace FenmeTec
 					ImportLine(dataimport, this._messageObserver);
 				}
             }
-            _isRunning = false;
+            }
+            finally
+            {
+                _isRunning = false;
+            }
         }
 
         /// <summary>
