@@ -97,9 +97,8 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         {
             // Empty text reads as zero instead of going to the conversion.
             get { return (htbCommission.Text == string.Empty ? "0" : htbCommission.Text).ToDecimal(0, int.MaxValue); }
-            // Invariant culture writes 12.5 as "12.5" even where the machine culture would write
-            // "12,5".
-            set { htbCommission.Text = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+            // Written in the current culture, the one the getter reads it back with.
+            set { htbCommission.Text = value.ToString(System.Globalization.CultureInfo.CurrentCulture); }
         }
 
         /// <summary>
