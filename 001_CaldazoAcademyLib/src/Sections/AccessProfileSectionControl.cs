@@ -322,8 +322,9 @@ namespace Caldazo.Academy.Lib.Sections
         {
             // PermissionManager runs RemoveAccessProfile and sets _wasAccessProfileRemoved as a
             // side effect, so the flag is read only after Evaluate returns. RemoveAccessProfile
-            // resets the flag to false on every path that does not delete, so a removal from an
-            // earlier call cannot leak into this result.
+            // resets the flag to false on every path that does not delete, and the flag is cleared
+            // here too, so a removal from an earlier call cannot leak into a denied one.
+            _wasAccessProfileRemoved = false;
             PermissionManager.Instance.Evaluate(() => RemoveAccessProfile(dataRow));
             return _wasAccessProfileRemoved;
         }
