@@ -102,8 +102,9 @@ namespace Caldazo.Academy.Lib.Sections
 
         protected override bool OnRowRemoved(DataRow dataRow)
         {
-            // RemoveDiscount only runs if the permission check allows it; otherwise the flag keeps
-            // its last value.
+            // RemoveDiscount only runs if the permission check allows it; otherwise the flag stays
+            // false.
+            _wasScheduleConfigRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemoveDiscount(dataRow));
 
             return _wasScheduleConfigRemoved;
