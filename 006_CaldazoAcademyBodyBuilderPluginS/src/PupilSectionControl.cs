@@ -363,12 +363,12 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
 
         protected override bool OnRowRemoved(DataRow dataRow)
         {
+            _wasPupilRemoved = false;
             SingletonPattern<PermissionManager>.Instance.
                 Evaluate(() => RemovePupil(dataRow));
 
             // RemovePupil runs only if the permission check passes, so the result comes through
-            // this field. If permission is denied, the field keeps the value from an earlier
-            // removal.
+            // this field. If permission is denied, the field stays false.
             return _wasPupilRemoved;
         }
         [PermissionRequired(@"Musculação\Alunos\Remover")]
