@@ -107,6 +107,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         {
             // RemoveAccord carries its own Remover permission attribute, so it is invoked through
             // Evaluate rather than called directly.
+            _wasAccordRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemoveAccord(dataRow));
             // Returns the flag that RemoveAccord sets. It is true only when the user confirmed and
             // Delete ran.
