@@ -147,6 +147,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         /// </summary>
         protected override bool OnRowRemoved(DataRow dataRow)
         {
+            _wasActivityRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate
             (
                 () => RemoveActivity(dataRow)
