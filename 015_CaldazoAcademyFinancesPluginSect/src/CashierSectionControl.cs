@@ -160,6 +160,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         /// </summary>
         protected override bool OnRowRemoved(DataRow dataRow)
         {
+            _wasCashierRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate
             (
                 () => RemoveCashier(dataRow)
