@@ -82,6 +82,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         {
             // Removal runs only through the permission manager, which checks the
             // PermissionRequired attribute on RemoveChartOfAccounts.
+            _wasChartOfAccountsRemoved = false;
             Patterns.SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemoveChartOfAccounts(dataRow));
             return _wasChartOfAccountsRemoved;
         }
