@@ -101,6 +101,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
 
         protected override bool OnRowRemoved(DataRow dataRow)
         {
+            _wasDiscountRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemoveDiscount((dataRow)));
             return _wasDiscountRemoved;
         }
