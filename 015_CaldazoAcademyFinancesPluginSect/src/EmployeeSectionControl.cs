@@ -138,6 +138,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections {
         protected override bool OnRowRemoved(DataRow dataRow) {
             // RemoveEmployee runs inside a delegate, so its result reaches the caller through
             // _wasEmployeeRemoved.
+            _wasEmployeeRemoved = false;
             PermissionManager.Instance.Evaluate(() => RemoveEmployee(dataRow));
 
             return _wasEmployeeRemoved;
