@@ -136,6 +136,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         {
             // RemoveExamination reports its outcome through _wasExaminationRemoved, which is read
             // once Evaluate returns.
+            _wasExaminationRemoved = false;
             PermissionManager.Instance.Evaluate(() => this.RemoveExamination(dataRow));
 
             return _wasExaminationRemoved;
