@@ -129,6 +129,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             // Goes through PermissionManager.Evaluate as an expression, and RemovePerson carries
             // the Remover permission.
             Expression<Action> removePersonExpression = () => RemovePerson(dataRow);
+            _wasPersonRemoved = false;
 
             SingletonPattern<PermissionManager>.Instance.Evaluate(
                 removePersonExpression);
