@@ -75,6 +75,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
 
         protected override bool OnRowRemoved(DataRow dataRow)
         {
+            _wasLoyaltyAwardRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemoveLoyaltyAward(dataRow));
             return _wasLoyaltyAwardRemoved;
         }
