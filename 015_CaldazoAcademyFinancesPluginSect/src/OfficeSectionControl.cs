@@ -143,6 +143,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections {
         protected override bool OnRowRemoved(DataRow dataRow)
         {
             // Verifica a permissão...
+            _wasOfficeRemoved = false;
             SingletonPattern<PermissionManager>.
                 Instance.Evaluate(() => RemoveOffice(dataRow));
             // RemoveOffice sets this flag inside Evaluate. The method returns whether a delete
