@@ -310,6 +310,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         /// </summary>
         protected override bool OnRowRemoved(DataRow dataRow)
         {
+            _wasProductRemoved = false;
             PermissionManager.Instance.Evaluate(() => RemoveProduct(dataRow));
 
             return _wasProductRemoved;
