@@ -263,6 +263,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         {
             // RemovePupilClass reports its outcome through _wasPupilClassRemoved, which is read
             // once Evaluate returns.
+            _wasPupilClassRemoved = false;
             PermissionManager.Instance.Evaluate(() => this.RemovePupilClass(dataRow));
 
             return _wasPupilClassRemoved;
