@@ -107,6 +107,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         /// </summary>
         protected override bool OnRowRemoved(DataRow dataRow)
         {
+            _wasRoomRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemoveRoom((dataRow)));
             return _wasRoomRemoved;
         }
