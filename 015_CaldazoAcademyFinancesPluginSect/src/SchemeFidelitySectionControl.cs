@@ -103,6 +103,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         {
             // The return value comes from _wasSchemeFidelityRemoved, which RemoveSchemeFidelity
             // sets on both the confirm path and the cancel path.
+            _wasSchemeFidelityRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemoveSchemeFidelity(dataRow));
             return _wasSchemeFidelityRemoved;
         }
