@@ -261,7 +261,8 @@ namespace PersonalTrainerPlugin.Sections
         protected override bool OnRowRemoved(DataRow dataRow)
         {
             // Evaluate runs RemovePersonalTrainer only when permitted; the flag it sets tells the
-            // grid whether to drop the row. If the call is denied the flag keeps its last value.
+            // grid whether to drop the row. If the call is denied the flag stays false.
+            _wasPersonalTrainerRemoved = false;
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemovePersonalTrainer(dataRow));
             return _wasPersonalTrainerRemoved;
         }
