@@ -181,6 +181,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections
         protected override bool OnRowRemoved(System.Data.DataRow dataRow)
         {
             var row = dataRow;
+            this._wasPupilRemoved = false;
             SingletonPattern<Caldazo.Academy.Lib.AccessProfilePermissions.PermissionManager>.Instance.Evaluate(() => this.RemovePupil(row));
             return this._wasPupilRemoved;
         }
