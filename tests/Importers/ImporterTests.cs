@@ -189,6 +189,32 @@ namespace Caldazo.Tests.Importers
         }
 
         [Fact]
+        public void CoralSyncsAgainAfterARunWhoseFileWasMissing()
+        {
+            var importer = SingletonPattern<Anthropo.CoralImporter>.Instance;
+            ((Anthropo.ConfigForm)importer.ConfigForm).DatabaseName = Path.Combine(Path.GetTempPath(), "coral-" + Guid.NewGuid().ToString("N") + ".csv");
+            Assert.ThrowsAny<IOException>(() => importer.Sincronize(new Observer()));
+
+            var file = WriteFile(".csv", new[]
+            {
+                "Relatório de alunos",
+                Columns(103, ';', new Dictionary<int, string> { { 0, "Código" }, { 1, "Nome" } }),
+                Columns(103, ';', new Dictionary<int, string> { { 0, "7002" }, { 1, "Davi Coral" } })
+            });
+            try
+            {
+                ((Anthropo.ConfigForm)importer.ConfigForm).DatabaseName = file;
+                importer.Sincronize(new Observer());
+
+                Assert.Equal("Davi Coral", Pupils("p.code = ?", 7002L).Single()["name"]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void AnthropoImportsAnAssessmentOfAPupilOnceADate()
         {
             var person = new Caldazo.Academy.Lib.DataObjects.Person { Code = 7101, Name = "Fabio Anthropo", Gender = "M", BirthDate = new DateTime(1990, 1, 1) };
