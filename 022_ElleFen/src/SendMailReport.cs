@@ -64,7 +64,7 @@ namespace ElleFen
 
                 // The largest count fills 90% of the cell. For example, with a max of 200, a count
                 // of 50 gives 22.5. Convert.ToInt32 rounds that to even, so the width is 22%.
-                Decimal percent = (System.Convert.ToDecimal(dr["mail_count"]) / dbl) * 90;
+                Decimal percent = dbl == 0 ? 0 : (System.Convert.ToDecimal(dr["mail_count"]) / dbl) * 90;
                 cell = new System.Web.UI.WebControls.TableCell();
                 cell.CssClass = "commom_cell";
                 cell.Style.Add("text-align", "left");
