@@ -174,6 +174,27 @@ namespace Caldazo.Tests.Reports
         }
 
         [Fact]
+        public void FrequencyReportOfAllPeriodsWithNoAttendanceShowsAZeroRow()
+        {
+            // The body building module's "Frequência" report, all years and months at once: the
+            // database has no access yet, so the count is one row of 0.
+            using (BrazilianCulture())
+            using (var dlg = new ElleFen.Pupils.FrequencyReportDlg())
+            {
+                Show(dlg);
+                Find<TalnoZa.KurupiText.KurupiTextBox>(dlg, "ktbYear").SelectItemByText("Todos");
+                Find<TalnoZa.KurupiText.KurupiTextBox>(dlg, "ktbMonth").SelectItemByText("Todos");
+                using (AnswerDialogs(dlg, null))
+                    Find<ToolStrip>(dlg, "toolBar").Items["btGenerateReport"].PerformClick();
+                var html = ReportHtml(dlg, typeof(DlgReportRazorBase));
+
+                Assert.NotNull(html);
+                Assert.Contains("Frequência de Alunos", WebUtility.HtmlDecode(html));
+                Assert.Contains("<table width='0%'", html);
+            }
+        }
+
+        [Fact]
         public void SavedPdfHoldsTheGeneratedReport()
         {
             var file = Path.Combine(Path.GetTempPath(), "fluxo-" + Guid.NewGuid().ToString("N") + ".pdf");
