@@ -433,6 +433,35 @@ namespace Caldazo.Tests.AppContainer
         }
 
         [Fact]
+        public void AdministratorWhoStaysOnTheStartScreenKeepsItsDashboard()
+        {
+            LogIn("caldazo", AccessProfile.GetAdminId());
+            var messages = new List<string>();
+            var overview = SingletonPattern<OverviewPluginBridge>.Instance.Manager;
+            using (FrmStartup startup = new FrmStartupAdministrator { Plugins = AppLoader.Instance.Plugins })
+            {
+                Control viewer = null, viewerAfterRefusal = null;
+                var result = Play(startup, messages,
+                    Step(() =>
+                    {
+                        viewer = overview.GetDashboards();
+                        // Cancelar asks whether to leave the program; the answer is not Yes.
+                        Find<Button>(startup, "btCancel").PerformClick();
+                    }),
+                    Step(() => messages.Count == 1, () =>
+                    {
+                        Assert.True(startup.Visible);
+                        viewerAfterRefusal = overview.GetDashboards();
+                        Find<ListView>(startup, "lvPlugins").Items.Cast<ListViewItem>().Single(item => item.Text == "Controle de Acesso").Selected = true;
+                        Find<Button>(startup, "btOK").PerformClick();
+                    }));
+                Assert.Equal(DialogResult.OK, result);
+                // The form stayed open with the dashboard it shows.
+                Assert.Same(viewer, viewerAfterRefusal);
+            }
+        }
+
+        [Fact]
         public void SystemSettingIsSavedToTheKeyTableAndReadBack()
         {
             LogIn("caldazo", AccessProfile.GetAdminId());
