@@ -949,6 +949,46 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
+        /// "Inserir Despesa" in Receitas e Despesas: the dialog stays open for the next expense, and that one,
+        /// entered without touching the parcel count, is saved once, as the first one is.
+        /// </summary>
+        [Fact]
+        public void TheNextExpenseEnteredInTheSameDialogIsSavedOnce()
+        {
+            OpenCashier();
+            var money = NewPaymentMethod("Dinheiro Despesas");
+            var chart = new ChartOfAccounts { Name = "Despesas Gerais" };
+            chart.Insert();
+
+            using (var host = new SectionHost<IncomeExpenseSectionControl>())
+            using (var user = new SecretariaUser())
+            {
+                user.On<Caldazo.Academy.Lib.Sections.Dialogs.DlgFastInputControlContainer>(dialog =>
+                {
+                    var input = Find<ExpenseInputControl>(dialog);
+                    foreach (var expense in new[] { Tuple.Create("Material de limpeza", "30,00"), Tuple.Create("Conta de luz", "120,00") })
+                    {
+                        Find<TalnoZa.KurupiText.KurupiTextBox>(input, "htbDescription").Text = expense.Item1;
+                        Find<TalnoZa.KurupiText.KurupiTextBox>(input, "htbAmount").Text = expense.Item2;
+                        Find<TalnoZa.KurupiText.KurupiTextBox>(input, "htbDealDate").Text = DateTime.Today.ToString("dd/MM/yyyy");
+                        Find<DataKurupiTextBox>(input, "htbPaymentMethod").SetSelectedItem("Dinheiro Despesas", money);
+                        Find<DataKurupiTextBox>(input, "htbChartOfAccounts").SetSelectedItem("Despesas Gerais", chart.Id);
+                        input.ConfirmButton.PerformClick();
+                    }
+                    dialog.DialogResult = DialogResult.Cancel;
+                });
+                host.Section.tlbToolbar.Items.Cast<ToolStripItem>().Single(item => item.Text == "Inserir Despesa").PerformClick();
+
+                Assert.Null(user.Error);
+                Assert.True(user.Done);
+            }
+
+            const string deals = "SELECT COUNT(*) FROM DEAL D INNER JOIN EXPENSE E ON E.DEAL_ID = D.ID WHERE D.DESCRIPTION = ? AND D.AMOUNT = ?";
+            Assert.Equal(1, Convert.ToInt32(DataObjectRow.ExecuteScalar(deals, "Material de limpeza", 30m)));
+            Assert.Equal(1, Convert.ToInt32(DataObjectRow.ExecuteScalar(deals, "Conta de luz", 120m)));
+        }
+
+        /// <summary>
         /// Caixas: with a full first page, a register entered in "Cadastrar" gives the list a second page.
         /// </summary>
         [Fact]
