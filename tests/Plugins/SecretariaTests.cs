@@ -949,6 +949,47 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
+        /// Operações, "Gerenciamento de Caixa": picked in the list, today's open session offers "Encerrar" and
+        /// a session closed earlier today does not, so its registers are not counted into it a second time.
+        /// </summary>
+        [Fact]
+        public void ASessionClosedEarlierTodayOffersNoClosingInTheCashierManagement()
+        {
+            CloseOpenCashiers();
+            var cashierId = NewCashier("Caixa Madrugada", 0m);
+            var closed = new MultipleCashier { MultipleCashierDate = DateTime.Now.AddMinutes(-2), MultipleCashierCloseDate = DateTime.Now.AddMinutes(-1), Closed = 1 };
+            closed.Insert();
+            DataObjectRow.ExecuteNonQuery("INSERT INTO ACTIVE_CASHIER (EMPLOYEE_ID, CASHIER_ID, INITIAL_DATE, INITIAL_AMOUNT, FINAL_DATE, FINAL_AMOUNT, MULTIPLE_CASHIER_ID) VALUES (?, ?, ?, 0, ?, 40, ?)",
+                                          _db.EmployeeId, cashierId, closed.MultipleCashierDate, closed.MultipleCashierCloseDate, closed.Id);
+            var open = new MultipleCashier { MultipleCashierDate = DateTime.Now };
+            open.Insert();
+            DataObjectRow.ExecuteNonQuery("UPDATE ACTIVE_CASHIER SET MULTIPLE_CASHIER_ID = ? WHERE ID = ?", open.Id, OpenCashier());
+            var menu = new MenuStrip();
+            Plugin().LoadMenu(menu);
+
+            var offered = new List<bool>();
+            using (var user = new SecretariaUser())
+            {
+                user.On<DlgAllCashiers>(dialog =>
+                {
+                    var sessions = Find<KurupiTextBox>(dialog, "ktbMultipleCashier");
+                    var close = Find<Button>(dialog, "btnClose");
+                    foreach (var session in new[] { open.Id, closed.Id })
+                    {
+                        sessions.SelectedItem = sessions.Items.Cast<KurupiTextItem>().Single(item => Convert.ToInt64(item.Tag) == session);
+                        offered.Add(close.Visible);
+                    }
+                    dialog.DialogResult = DialogResult.Cancel;
+                });
+                ((ToolStripMenuItem)MenuItem(menu, "Operações")).DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "Gerenciamento de Caixa").PerformClick();
+                Assert.Null(user.Error);
+                Assert.True(user.Done);
+            }
+
+            Assert.Equal(new[] { true, false }, offered);
+        }
+
+        /// <summary>
         /// "Inserir Despesa" in Receitas e Despesas: the dialog stays open for the next expense, and that one,
         /// entered without touching the parcel count, is saved once, as the first one is.
         /// </summary>
