@@ -49,11 +49,11 @@ namespace ElleFen.Statistics
             // months in calendar order starting at January.
             cmbMonth.SelectedIndex = DateTime.Now.Month - 1;
 
-            for (int i = 2013; i < 2030; i++)
+            for (int i = 2013; i < Math.Max(2030, DateTime.Now.Year + 1); i++)
                 cmbYear.Items.Add(new TalnoZa.ComboBox.ComboBoxItem(i.ToString(), i));
 
-            // Years run from 2013 to 2029, so the index is year minus 2013; a clock year outside
-            // that range gives an index out of bounds and the dialog fails to open.
+            // Years run from 2013 to 2029, or to the current year when later, so the index is
+            // year minus 2013.
             cmbYear.SelectedIndex = DateTime.Now.Year - 2013;
 
             // The Id values 0 to 4 are what the template receives as "Type", so their numbers must
