@@ -39,7 +39,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.FinancesReports
         {
             // Index i holds year 2000+i. The selections below and GetFilter depend on this
             // mapping.
-            for (var i = 0; i <= 30; i++)
+            for (var i = 0; i <= Math.Max(30, DateTime.Now.Year - 2000); i++)
             {
                 this.cmbYear.Items.Add("20" + (i.ToString(CultureInfo.InvariantCulture)).PadLeft(2, '0'));
             }
