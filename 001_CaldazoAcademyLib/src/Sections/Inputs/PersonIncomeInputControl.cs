@@ -173,9 +173,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             var deal = new Deal();
             deal.Amount = Convert.ToDecimal(htbAmount.Text.Replace("R$ ", ""));
             deal.Description = htbDescription.Text;
-            // The stored deal date is the moment of insertion, not the Vencimento text typed on
-            // screen. UpdateIncome, by contrast, does use that text.
-            deal.DealDate = DateTime.Now;
+            deal.DealDate = Convert.ToDateTime(htbDealDate.Text);
             deal.OperationType = 1;
             deal.Prorated = false;
             deal.PaymentMethodId = Convert.ToInt64(htbPaymentMethod.SelectedItem.Tag);
