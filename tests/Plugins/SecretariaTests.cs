@@ -1189,6 +1189,39 @@ namespace Caldazo.Tests.Plugins
             }
         }
 
+        /// <summary>
+        /// "Cadastrar" in Turmas: a weekday typed that is not one of the list's days is refused with
+        /// the panel's message, and no class is saved.
+        /// </summary>
+        [Fact]
+        public void AClassWithAWeekdayNotInTheListIsRefusedInTurmas()
+        {
+            var activity = new Activity { Name = "TURMA DIA" };
+            activity.Insert();
+            var level = new ClassLevel { Description = "Nível Dia" };
+            level.Insert();
+            var room = new Room { Description = "Sala Dia" };
+            room.Insert();
+
+            using (var host = new SectionHost<PupilClassSectionControl>())
+            {
+                var input = OpenInsert<PupilClassInputControl>(host.Section);
+                Find<DataKurupiTextBox>(input, "htbActivity").SetSelectedItem(activity.Name, activity.Id);
+                Find<QueryKurupiTextBox>(input, "htbTeacher").SetSelectedItem("caldazo", _db.EmployeeId);
+                Find<DataKurupiTextBox>(input, "htbRoom").SetSelectedItem(room.Description, room.Id);
+                Find<DataKurupiTextBox>(input, "htbLevel").SetSelectedItem(level.Description, level.Id);
+                Find<KurupiTextBox>(input, "htbInitialTimetable").Text = "07:30";
+                Find<KurupiTextBox>(input, "htbFinalTimetable").Text = "08:30";
+                Find<KurupiTextBox>(input, "htbDayOfWeek").Text = "Segunda";
+                Find<KurupiTextBox>(input, "htbVacancies").Text = "10";
+                input.ConfirmButton.PerformClick();
+                Application.DoEvents();
+
+                Assert.Equal("Dia da Semana Inválido!", InputMessage(input));
+            }
+            Assert.Equal(0, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM PUPIL_CLASS WHERE ACTIVITY_ID = ?", activity.Id)));
+        }
+
         [Fact]
         public void TheTeachersCommissionPeriodKeepsTheCentsOfTheRate()
         {
