@@ -149,8 +149,8 @@ namespace Caldazo.FileServer.Client.Net
 
             var responseData = webClient.UploadValues(uri, nameValueCollection);
 
-            // The reply is decoded as ASCII, so any non-ASCII characters in the JSON become '?'.
-            var result = Encoding.ASCII.GetString(responseData);
+            // The reply is decoded as UTF-8.
+            var result = Encoding.UTF8.GetString(responseData);
 
             var jsonSerializer = new JavaScriptSerializer();
             var model = jsonSerializer.Deserialize<TModel>(result);
