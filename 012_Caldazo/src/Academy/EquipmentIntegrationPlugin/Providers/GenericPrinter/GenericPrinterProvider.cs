@@ -18,6 +18,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.GenericPrinter
         private long _id = 0;
         private ProviderFormHandler _providerFormHandler;
         private Thread _stateMachineThread;
+        private readonly ManualResetEvent _handlerReady = new ManualResetEvent(false);
         private string _providerData;
 
         public event EventHandler OnFingerprintEntered;
@@ -49,18 +50,21 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.GenericPrinter
                 return;
             }
             // The handler form runs its own message loop on a dedicated thread. Print relies on
-            // the handler created there, so it only works after Start.
+            // the handler created there, so Start waits until it exists.
+            this._handlerReady.Reset();
             this._stateMachineThread = new Thread(StateMachine)
             {
                 Name = _providerName
             };
             this._stateMachineThread.Start();
+            this._handlerReady.WaitOne();
             Situation = Lib.Util.Constants.ProviderSituation.Connected;
         }
 
         private void StateMachine()
         {
             this._providerFormHandler = new ProviderFormHandler(this);
+            this._handlerReady.Set();
             Application.Run(this._providerFormHandler);
         }
 
