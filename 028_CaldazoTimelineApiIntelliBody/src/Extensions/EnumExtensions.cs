@@ -33,6 +33,7 @@ namespace Caldazo.Timeline.Api.IntelliBody.Extensions
 		{
 			Type type = @enum.GetType();
 			FieldInfo fieldInfo = type.GetField(@enum.ToString());
+			if (fieldInfo == null) return new object[0];
 			var x = fieldInfo.GetCustomAttributes(attributeType, true);
 			return x;
 		}
@@ -48,6 +49,7 @@ namespace Caldazo.Timeline.Api.IntelliBody.Extensions
 		{
 			Type type = @enum.GetType();
 			FieldInfo fieldInfo = type.GetField(@enum.ToString());
+			if (fieldInfo == null) return new TAttribute[0];
 			var x = fieldInfo.GetCustomAttributes(typeof(TAttribute), true)
 				.Cast<TAttribute>()
 				.ToArray();
