@@ -196,6 +196,50 @@ namespace Caldazo.Tests.Foundation
             }
         }
 
+        [Fact]
+        public void QueryKurupiTextBox_searches_a_grouped_query_one_item_per_group()
+        {
+            string folder = Environment.GetEnvironmentVariable("CALDAZO_DB_DIR");
+            if (string.IsNullOrEmpty(folder))
+                folder = "/tmp/caldazo-db";
+            Directory.CreateDirectory(folder);
+            string connectionString = "ServerType=0;User=SYSDBA;Password=masterkey;Dialect=3;DataSource=127.0.0.1;Port=3050;Database=" +
+                                      Path.Combine(folder, "talnoza_" + Guid.NewGuid().ToString("N") + ".fdb") +
+                                      ";Connection lifetime=120;Pooling=true;MinPoolSize=0;MaxPoolSize=50;Packet Size=8192;";
+            FbConnection.CreateDatabase(connectionString, 4096, false, true);
+            try
+            {
+                FactoryManager.Instance.InstallFactory(connectionString);
+                DataObjectRow.ExecuteNonQuery("CREATE TABLE PERSON (ID INTEGER NOT NULL PRIMARY KEY, NAME VARCHAR(100), STATUS SMALLINT)");
+                string[] names = { "Maria Souza", "Maria Souza", "Paulo Costa", "Marcos Dias", "Ana Maria" };
+                for (int i = 0; i < names.Length; i++)
+                    DataObjectRow.ExecuteNonQuery("INSERT INTO PERSON (ID, NAME, STATUS) VALUES (?, ?, ?)", i + 1, names[i], i == 3 ? 0 : 1);
+
+                using (var form = new Form())
+                {
+                    var box = new QueryKurupiTextBox { DataFieldText = "NAME", DataFieldValue = "ID" };
+                    box.QuerySQL = "SELECT MIN(ID) AS ID, NAME FROM PERSON WHERE STATUS = ? GROUP BY NAME";
+                    box.QueryParams.Add(1);
+                    form.Controls.Add(box);
+                    form.Show();
+                    box.Focus();
+                    Application.DoEvents();
+                    box.Text = "mar";
+                    Application.DoEvents();
+
+                    ItemsResultsControl list = Application.OpenForms.OfType<PopupContainer>().Single(p => p.Visible)
+                                                          .Controls.OfType<ItemsResultsControl>().Single();
+                    Assert.Equal(new[] { "Ana Maria", "Maria Souza" }, list.Items.Select(item => item.ToString()).OrderBy(n => n));
+                }
+            }
+            finally
+            {
+                IntelliConnection.ClearAllConnection();
+                FbConnection.ClearAllPools();
+                FbConnection.DropDatabase(connectionString);
+            }
+        }
+
         private static DataSet Deals()
         {
             var table = new DataTable("DEAL");
