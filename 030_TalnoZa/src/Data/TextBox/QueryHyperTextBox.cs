@@ -142,6 +142,15 @@ namespace TalnoZa.Data.TextBox
 
         string strSql = _mstrQuerySql;
 
+        // GROUP BY is held apart so the filter condition is placed before it.
+        string strGroupBy = string.Empty;
+        if (GroupByRegex.IsMatch(strSql))
+        {
+          int intGroupByPosition = GroupByRegex.Match(strSql).Index;
+          strGroupBy = " " + strSql.Substring(intGroupByPosition);
+          strSql = strSql.Substring(0, intGroupByPosition);
+        }
+
         // The first "where" in the query, matched in any case, is replaced by "where (" and a
         // closing parenthesis is appended at the end. The original condition stays grouped when
         // the filter is added with AND. Only the first match is replaced, so a "where" inside a
@@ -172,6 +181,7 @@ namespace TalnoZa.Data.TextBox
           strTemp.Append((strSql.IndexOf("where") < 0) ? " WHERE " : " AND ");
           strTemp.Append(SQLFormat.SuperLike(_mstrDataFieldText, e.FilterText, SQLFormat.EnumSQLLogic.AND));
         }
+        strTemp.Append(strGroupBy);
         strTemp.Append(" ORDER BY ").Append((_mstrDataFieldOrderBy == string.Empty) ? _mstrDataFieldText : _mstrDataFieldOrderBy);
         DataSet objTableSource = DataObjectRow.DataSource(strTemp.ToString(), _mobjQueryParams.ToArray());
         //Preenche pelo banco de dados
@@ -212,6 +222,15 @@ namespace TalnoZa.Data.TextBox
       {
         string strSql = _mstrQuerySql;
 
+        // GROUP BY is held apart so the filter condition is placed before it.
+        string strGroupBy = string.Empty;
+        if (GroupByRegex.IsMatch(strSql))
+        {
+          int intGroupByPosition = GroupByRegex.Match(strSql).Index;
+          strGroupBy = " " + strSql.Substring(intGroupByPosition);
+          strSql = strSql.Substring(0, intGroupByPosition);
+        }
+
         if (WhereRegex.IsMatch(strSql))
         {
           strSql = WhereRegex.Replace(strSql, "where (", 1);
@@ -224,10 +243,18 @@ namespace TalnoZa.Data.TextBox
         int intFromPosition = objFromMatch.Index;
         //prepare the query
         StringBuilder strTemp = new StringBuilder();
-        strTemp.Append(" SELECT ");
-        strTemp.Append(" COUNT(");
-        strTemp.Append(_mstrDataFieldValue);
-        strTemp.Append(")");
+        // With GROUP BY each group is one row of the list, so the groups are counted.
+        if (strGroupBy.Length > 0)
+        {
+          strTemp.Append(" SELECT COUNT(*) FROM (SELECT 1 AS LINHA");
+        }
+        else
+        {
+          strTemp.Append(" SELECT ");
+          strTemp.Append(" COUNT(");
+          strTemp.Append(_mstrDataFieldValue);
+          strTemp.Append(")");
+        }
         strTemp.Append(" FROM ");
         // Adds 4 to skip the letters of "from". The rest keeps the joins and the wrapped where
         // clause.
@@ -237,6 +264,10 @@ namespace TalnoZa.Data.TextBox
         {
           strTemp.Append((strSql.IndexOf("where") < 0) ? " WHERE " : " AND ");
           strTemp.Append(SQLFormat.SuperLike(_mstrDataFieldText, e.FilterText, SQLFormat.EnumSQLLogic.AND));
+        }
+        if (strGroupBy.Length > 0)
+        {
+          strTemp.Append(strGroupBy).Append(") GRUPOS");
         }
         Object objReturn = DataObjectRow.ExecuteScalar(strTemp.ToString(), _mobjQueryParams.ToArray());
         // A null scalar counts as zero rows.
@@ -279,6 +310,7 @@ namespace TalnoZa.Data.TextBox
     }
 
     private static readonly Regex WhereRegex = new Regex("where", RegexOptions.IgnoreCase);
+    private static readonly Regex GroupByRegex = new Regex("group by", RegexOptions.IgnoreCase);
     private static readonly Regex SelectRegex = new Regex("select", RegexOptions.IgnoreCase);
     private static readonly Regex FromRegex = new Regex("from", RegexOptions.IgnoreCase);
   }
