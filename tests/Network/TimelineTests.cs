@@ -81,6 +81,27 @@ namespace Caldazo.Tests.Network
         }
 
         [Fact]
+        public void SyncWithChildrenEventsReadsTheEventsOfRelatedUsers()
+        {
+            var gym = CreateAndLogin();
+            var pupil = new IntelliBodyClient();
+            Assert.True(pupil.CreateUser("aluno@teste.local", Password, IntelliBodyClient.EntityType.User.TypeName).Success);
+            pupil.Login("aluno@teste.local", Password, IntelliBodyClient.EntityType.User);
+            gym.MakeRelationFrom(pupil.UserSig, IntelliBodyClient.RelationTypes.Parent);
+
+            pupil.AddChangeExerciseDataEvent(long.Parse(pupil.UserSig), new ExerciseDataModel { LocalId = "42" }, null);
+
+            var models = new List<ExerciseDataModel>();
+            gym.WrapEventsAndSync<ExerciseDataModel>(IntelliBodyClient.EventTypes.ExerciseChangedEvent, events =>
+            {
+                models.AddRange(events.Select(wrapper => wrapper.Model));
+                return true;
+            }, null, true);
+
+            Assert.Equal("42", Assert.Single(models).LocalId);
+        }
+
+        [Fact]
         public void ServerRefusalsBecomeTheClientsExceptions()
         {
             var client = CreateAndLogin();
