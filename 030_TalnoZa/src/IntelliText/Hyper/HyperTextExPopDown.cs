@@ -52,7 +52,7 @@ namespace TalnoZa.IntelliText.Hyper
         {
             base.OnPaint(e);
 
-            Rectangle clientRect = e.ClipRectangle;
+            Rectangle clientRect = this.ClientRectangle;
             // DrawRectangle covers Width + 1 by Height + 1 pixels, so shrinking by one keeps the
             // right and bottom edges visible. Padding of 1 keeps the docked children off this
             // border.
