@@ -49,6 +49,11 @@ namespace TalnoZa.MeldelixText
 
         }
 
+        public override int GetHashCode()
+        {
+            return Text == null ? 0 : Text.GetHashCode();
+        }
+
 
     }
 }
