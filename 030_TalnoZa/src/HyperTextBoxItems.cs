@@ -953,7 +953,7 @@ namespace TalnoZa {
                     }
 
                     public override int GetHashCode() {
-                        return base.GetHashCode();
+                        return this._mstrText == null ? 0 : this._mstrText.GetHashCode();
                     }
                 }
             #endregion Inner Class FilterInfo
