@@ -831,8 +831,7 @@ namespace DALRIRA
             description = description.ToUpper();
             int period = 0;
 
-            // The test is > 0, so a word at the very start of the description is not counted.
-            if (description.IndexOf("MENSAL") > 0)
+            if (description.IndexOf("MENSAL") >= 0)
             {
                 period = 1;
                 // Each keyword found is replaced by a space so that a shorter keyword checked
@@ -841,67 +840,67 @@ namespace DALRIRA
                 description = description.Replace("MENSAL", " ");
             }
 
-            if (description.IndexOf("TRIMESTRE") > 0)
+            if (description.IndexOf("TRIMESTRE") >= 0)
             {
                 period = 3;
                 description = description.Replace("TRIMESTRE", " ");
             }
 
-            if (description.IndexOf("TRIMESTRAL") > 0)
+            if (description.IndexOf("TRIMESTRAL") >= 0)
             {
                 period = 3;
                 description = description.Replace("TRIMESTRAL", " ");
             }
 
-            if (description.IndexOf("TRIM") > 0)
+            if (description.IndexOf("TRIM") >= 0)
             {
                 period = 3;
                 description = description.Replace("TRIM", " ");
             }
 
-            if (description.IndexOf("QUADRIMESTRAL") > 0)
+            if (description.IndexOf("QUADRIMESTRAL") >= 0)
             {
                 period = 4;
                 description = description.Replace("QUADRIMESTRAL", " ");
             }
 
-            if (description.IndexOf("QUADRI") > 0)
+            if (description.IndexOf("QUADRI") >= 0)
             {
                 period = 4;
                 description = description.Replace("QUADRI", " ");
             }
 
-            if (description.IndexOf("QUADRIMESTRE") > 0)
+            if (description.IndexOf("QUADRIMESTRE") >= 0)
             {
                 period = 4;
                 description = description.Replace("QUADRIMESTRE", " ");
             }
 
-            if (description.IndexOf("SEMESTRE") > 0)
+            if (description.IndexOf("SEMESTRE") >= 0)
             {
                 period = 6;
                 description = description.Replace("SEMESTRE", " ");
             }
 
-            if (description.IndexOf("SEMESTRAL") > 0)
+            if (description.IndexOf("SEMESTRAL") >= 0)
             {
                 period = 6;
                 description = description.Replace("SEMESTRAL", " ");
             }
 
-            if (description.IndexOf("SEM") > 0)
+            if (description.IndexOf("SEM") >= 0)
             {
                 period = 6;
                 description = description.Replace("SEM", " ");
             }
 
-            if (description.IndexOf("ANO") > 0)
+            if (description.IndexOf("ANO") >= 0)
             {
                 period = 12;
                 description = description.Replace("ANO", " ");
             }
 
-            if (description.IndexOf("ANUAL") > 0)
+            if (description.IndexOf("ANUAL") >= 0)
             {
                 period = 12;
                 description = description.Replace("ANUAL", " ");
