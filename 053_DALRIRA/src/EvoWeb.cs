@@ -429,42 +429,42 @@ namespace DALRIRA
         private int GetPeriod(string description)
         {
             int retorno = 1;
-            if (description.IndexOf("TRIMESTRE") > 0)
+            if (description.IndexOf("TRIMESTRE") >= 0)
             {
                 retorno = 3;
                 description = description.Replace("TRIMESTRE", " ");
             }
-            if (description.IndexOf("TRIMESTRAL") > 0)
+            if (description.IndexOf("TRIMESTRAL") >= 0)
             {
                 retorno = 3;
                 description = description.Replace("TRIMESTRAL", " ");
             }
-            if (description.IndexOf("TRIM") > 0)
+            if (description.IndexOf("TRIM") >= 0)
             {
                 retorno = 3;
                 description = description.Replace("TRIM", " ");
             }
-            if (description.IndexOf("SEMESTRE") > 0)
+            if (description.IndexOf("SEMESTRE") >= 0)
             {
                 retorno = 3;
                 description = description.Replace("SEMESTRE", " ");
             }
-            if (description.IndexOf("SEMESTRAL") > 0)
+            if (description.IndexOf("SEMESTRAL") >= 0)
             {
                 retorno = 3;
                 description = description.Replace("SEMESTRAL", " ");
             }
-            if (description.IndexOf("SEM") > 0)
+            if (description.IndexOf("SEM") >= 0)
             {
                 retorno = 3;
                 description = description.Replace("SEM", " ");
             }
-            if (description.IndexOf("ANO") > 0)
+            if (description.IndexOf("ANO") >= 0)
             {
                 retorno = 3;
                 description = description.Replace("ANO", " ");
             }
-            if (description.IndexOf("ANUAL") > 0)
+            if (description.IndexOf("ANUAL") >= 0)
             {
                 retorno = 3;
                 description = description.Replace("ANUAL", " ");
