@@ -115,6 +115,7 @@ namespace DALRIRA
             }
             this._messageObserver.SendMessage("Sincronização finalizada");
             this._isRunning = false;
+            this._messageObserver.IsRunning = false;
 
         }
         #endregion Interface
