@@ -56,6 +56,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
             _handlerReadyEvent.Reset();
             _stateMachineThread = new Thread(StateMachine);
             _stateMachineThread.Name = _providerName;
+            _stateMachineThread.SetApartmentState(ApartmentState.STA);
             _stateMachineThread.Start();
             // Wait until the thread has built the handler, so calls made right after Start find
             // it set.
