@@ -90,6 +90,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
             {
                 Name = _providerName
             };
+            _stateMachineThread.SetApartmentState(System.Threading.ApartmentState.STA);
             _stateMachineThread.Start();
             _formCreatedEvent.WaitOne();
             Stopped = false;
