@@ -72,6 +72,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
             // Identify and Capture can dereference it without a check.
             _handlerCreatedEvent.Reset();
             _stateMachineThread = new Thread(StateMachine) { Name = _providerName };
+            _stateMachineThread.SetApartmentState(ApartmentState.STA);
             _stateMachineThread.Start();
             _handlerCreatedEvent.WaitOne();
             Stopped = false;
