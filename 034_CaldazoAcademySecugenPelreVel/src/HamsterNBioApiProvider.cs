@@ -15,6 +15,7 @@ namespace Caldazo.Academy.Secugen.PelreVel
     {
         private ProviderFormNBioApiHandler _providerFormHandler;
         private readonly ManualResetEvent _enrollResetEvent = new ManualResetEvent(false);
+        private readonly ManualResetEvent _handlerCreatedEvent = new ManualResetEvent(false);
 
         private Thread _stateMachineThread;
         private string _providerName;
@@ -100,9 +101,11 @@ namespace Caldazo.Academy.Secugen.PelreVel
             
             // The thread is named after the provider. Each Start creates a fresh thread and,
             // through StateMachine, a fresh form.
+            _handlerCreatedEvent.Reset();
             _stateMachineThread = new Thread(StateMachine) { Name = _providerName };
             _stateMachineThread.SetApartmentState(ApartmentState.STA);
             _stateMachineThread.Start();
+            _handlerCreatedEvent.WaitOne();
             Stopped = false;
         }
 
@@ -118,6 +121,7 @@ namespace Caldazo.Academy.Secugen.PelreVel
             _providerFormHandler.OnFingerprintEntered += OnFingerprintEntered;
             _providerFormHandler.OnFingerprintVerification += OnFingerprintVerification;
             _providerFormHandler.OnFingerprintEnrolled += _providerFormHandler_OnFingerprintEnrolled;
+            _handlerCreatedEvent.Set();
             Application.Run(_providerFormHandler);
         }
 
