@@ -17,6 +17,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
         private string _providerName;
         private string _providerData;
         private ManualResetEvent _enrollResetEvent = new ManualResetEvent(false);
+        private ManualResetEvent _handlerCreatedEvent = new ManualResetEvent(false);
         private bool _enrolling = false;
         private string _hostName;
         public event EventHandler OnFingerprintVerification;
@@ -48,8 +49,11 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
         [STAThread]
         public void Start()
         {
+            _handlerCreatedEvent.Reset();
             _stateMachineThread = new Thread(StateMachine) { Name = _providerName };
+            _stateMachineThread.SetApartmentState(ApartmentState.STA);
             _stateMachineThread.Start();
+            _handlerCreatedEvent.WaitOne();
             Stopped = false;
         }
 
@@ -65,6 +69,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
             // OnFingerprintEntered after this line are not passed on.
             _providerFormHandler.OnFingerprintEntered += OnFingerprintEntered;
             _providerFormHandler.OnFingerprintEnrolled += _providerFormHandler_OnFingerprintEnrolled;
+            _handlerCreatedEvent.Set();
             Application.Run(_providerFormHandler);
         }
 
@@ -83,7 +88,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
 
         public void Identify()
         {
-            // Throws if called before the state machine thread has created the handler.
+            // Throws if called before Start.
             _providerFormHandler.CurrentState = ProviderFormHandler.FingerprintReaderStates.Identify;
         }
 
