@@ -143,6 +143,14 @@ namespace Caldazo.Tests.Network
             Assert.Equal("Plano Semestral", unchanged);
         }
 
+        [Fact]
+        public void ImporterUtil_GetPeriod_ReadsAPeriodThatOpensTheDescription()
+        {
+            string description = "Trimestral Musculação";
+            Assert.Equal(3, ImporterUtil.GetPeriod(ref description));
+            Assert.Equal("  MUSCULAÇÃO", description);
+        }
+
         private static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
