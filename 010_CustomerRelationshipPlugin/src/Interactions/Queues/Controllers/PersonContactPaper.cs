@@ -62,16 +62,14 @@ namespace CustomerRelationshipPlugin.Interactions.Queues.Controllers
                     {
                         var dynAppItem = Activator.CreateInstance(item.ItemType, new object[] { propValue }) as InteractionItem;
                         Items.Add(dynAppItem);
-                        // Looks the list up by runtime type rather than using item, so the new
-                        // item joins the first input whose ItemType matches exactly.
-                        InputItems.First(x => x.ItemType == dynAppItem.GetType()).Items.Add(dynAppItem);
+                        item.Items.Add(dynAppItem);
                     }
                 }
                 else
                 {
                     var dynAppItem = Activator.CreateInstance(item.ItemType) as InteractionItem;
                     Items.Add(dynAppItem);
-                    InputItems.First(x => x.ItemType == dynAppItem.GetType()).Items.Add(dynAppItem);
+                    item.Items.Add(dynAppItem);
 
                     if (!dynAppItem.IsMultiItem)
                     {
