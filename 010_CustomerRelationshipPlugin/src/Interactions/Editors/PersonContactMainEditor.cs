@@ -140,7 +140,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             bind.Bind(htbStartDate)
                 .OnLoad((box, model) =>
                 {
-                    box.Text = model.StartDate.ToDateTime().ToString();
+                    box.Text = model.StartDate.ToDateTime().ToString("dd'/'MM'/'yyyy HH:mm");
                 })
                 .OnSave((box, model) =>
                 {
@@ -157,7 +157,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                     if (model.FinalDate == DateTime.MinValue)
                         box.Text = "";
                     else
-                        box.Text = model.FinalDate.ToString();
+                        box.Text = model.FinalDate?.ToString("dd'/'MM'/'yyyy HH:mm") ?? "";
                 })
               .OnSave((box, model) =>
               {
