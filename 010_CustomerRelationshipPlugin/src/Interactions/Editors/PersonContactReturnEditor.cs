@@ -32,7 +32,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             .Bind(htbReturnDate)
                 .OnLoad((box, model) =>
                 {
-                    box.Text = DataConvert.ToDateTime(model.ReturnDate).ToString();
+                    box.Text = DataConvert.ToDateTime(model.ReturnDate).ToString("dd'/'MM'/'yyyy HH:mm");
                 })
                 .OnSave((box, model) =>
                 {
