@@ -64,7 +64,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             .Bind(htbTrialDate)
                 .OnLoad((box, model) =>
                 {
-                    box.Text = DataConvert.ToDateTime(model.TrialDate).ToString();
+                    box.Text = DataConvert.ToDateTime(model.TrialDate).ToString("dd'/'MM'/'yyyy HH:mm");
                 })
                 .OnSave((box, model) =>
                 {
