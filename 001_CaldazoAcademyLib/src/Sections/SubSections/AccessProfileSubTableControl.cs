@@ -93,8 +93,8 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
 
         protected override DataRow[] OnRemoveRecord(DataRow[] rows)
         {
-            // If the permission check does not run the method, _removedRows keeps its value from
-            // the previous call and that array is returned.
+            // If the permission check does not run the method, no row is removed.
+            _removedRows = new DataRow[0];
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemoveEmployeeAccessProfile(rows));
 
             return _removedRows;
