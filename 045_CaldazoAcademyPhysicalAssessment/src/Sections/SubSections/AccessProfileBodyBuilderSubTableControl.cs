@@ -24,11 +24,12 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.SubSections
 
         /// <summary>
         /// _removedRows is returned after Evaluate. If permission is denied, the removal method
-        /// does not run and whatever the field already holds is returned.
+        /// does not run and no row is returned.
         /// </summary>
         protected override DataRow[] OnRemoveRecord(DataRow[] rows)
         {
             var tempRows = rows;
+            _removedRows = new DataRow[0];
 
             SingletonPattern<PermissionManager>.Instance.Evaluate(
                () => this.RemoveEmployeeAccessProfile(tempRows));
