@@ -232,7 +232,8 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
         {
 
             // Evaluate takes an action with no result, so the removed rows come back through
-            // _removedRows. The return is whatever RemovePupilScheme last stored there.
+            // _removedRows, which stays empty when RemovePupilScheme does not run.
+            _removedRows = new DataRow[0];
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemovePupilScheme(rows));
             return _removedRows;
         }
