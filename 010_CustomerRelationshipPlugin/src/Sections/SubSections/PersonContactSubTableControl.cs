@@ -187,7 +187,9 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
         protected override DataRow[] OnRemoveRecord(DataRow[] rows)
         {
             // Remove runs through the permission manager with the critical session timeout;
-            // OnRemoveRecord then returns whatever Remove left in _removedRows.
+            // OnRemoveRecord then returns whatever Remove left in _removedRows, empty when Remove
+            // does not run.
+            _removedRows = new DataRow[] { };
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => Remove(rows), TimeSpan.FromSeconds(SingletonPattern<AppRegistry>.Instance.TimeSessionCritical));
             // Holds the rows removed by the last confirmed Remove, or an empty array if the user
             // answered No.
