@@ -358,14 +358,16 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
                 releaseDate = Convert.ToDateTime(row["RELEASE_DATE"]);
             }
 
-            // A lock note replaces any cancel note in column 7. It reads as active only while now
-            // lies strictly between LOCK_DATE and RELEASE_DATE. Past locks, future locks and locks
-            // with no RELEASE_DATE (MinValue) all use the scheduled wording.
+            // A lock note replaces any cancel note in column 7. It reads as active while now lies
+            // strictly between LOCK_DATE and RELEASE_DATE, or after LOCK_DATE when there is no
+            // RELEASE_DATE (MinValue); past and future locks use the scheduled wording.
             if (lockDate != DateTime.MinValue)
             {
-                if (lockDate < DateTime.Now && DateTime.Now < releaseDate)
+                if (lockDate < DateTime.Now && (releaseDate == DateTime.MinValue || DateTime.Now < releaseDate))
                 {
-                    item.SubItems[7].Text = string.Format("Trancado de {0} até {1}", lockDate.ToString("dd/MM/yyyy"), releaseDate.ToString("dd/MM/yyyy"));
+                    item.SubItems[7].Text = releaseDate == DateTime.MinValue
+                        ? string.Format("Trancado desde {0}", lockDate.ToString("dd/MM/yyyy"))
+                        : string.Format("Trancado de {0} até {1}", lockDate.ToString("dd/MM/yyyy"), releaseDate.ToString("dd/MM/yyyy"));
                 }
                 else
                 {
