@@ -202,13 +202,15 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
             }
 
             // The lock note runs after the status switch, so on a cancelled plan with a LOCK_DATE
-            // it replaces the cancel note. Without RELEASE_DATE the release stays MinValue, the
-            // range test fails and the scheduled text is shown.
+            // it replaces the cancel note. Without RELEASE_DATE the release stays MinValue and a
+            // lock already started is shown without an end date.
             if (dtScheduledDate != DateTime.MinValue)
             {
-                if ((dtScheduledDate < DateTime.Now) && (DateTime.Now < dtScheduledRelease))
+                if ((dtScheduledDate < DateTime.Now) && (dtScheduledRelease == DateTime.MinValue || DateTime.Now < dtScheduledRelease))
                 {
-                    item.SubItems[7].Text = string.Format("Trancado de {0} até {1}", dtScheduledDate.ToString("dd/MM/yyyy"), dtScheduledRelease.ToString("dd/MM/yyyy"));
+                    item.SubItems[7].Text = dtScheduledRelease == DateTime.MinValue
+                        ? string.Format("Trancado desde {0}", dtScheduledDate.ToString("dd/MM/yyyy"))
+                        : string.Format("Trancado de {0} até {1}", dtScheduledDate.ToString("dd/MM/yyyy"), dtScheduledRelease.ToString("dd/MM/yyyy"));
                 }
                 else
                 {
