@@ -209,13 +209,15 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
             }            
 
             // The lock block runs after the cancel case, so when LOCK_DATE is set its text
-            // replaces "Cancelado em". A null RELEASE_DATE stays MinValue, so the current-lock
-            // test fails and the scheduled text is shown.
+            // replaces "Cancelado em". A null RELEASE_DATE stays MinValue, and a lock already
+            // started is shown without an end date.
             if (lockDate != DateTime.MinValue)
             {
-                if (lockDate < DateTime.Now && DateTime.Now < releaseDate)
+                if (lockDate < DateTime.Now && (releaseDate == DateTime.MinValue || DateTime.Now < releaseDate))
                 {
-                    item.SubItems[5].Text = String.Format(
+                    item.SubItems[5].Text = releaseDate == DateTime.MinValue
+                        ? String.Format("Trancado desde {0}", lockDate.ToString("dd/MM/yyyy"))
+                        : String.Format(
                             "Trancado de {0} até {1}",
                             lockDate.ToString("dd/MM/yyyy"),
                             releaseDate.ToString("dd/MM/yyyy"));
