@@ -180,13 +180,15 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
                 releaseDate = DataConvert.ToDateTime(row["RELEASE_DATE"]);
 
 
-            // Only rows with a LOCK_DATE get lock text. The row reads as locked only while now
-            // lies strictly between the two dates. A null RELEASE_DATE stays MinValue, so the
-            // second test fails and the scheduled wording is used.
+            // Only rows with a LOCK_DATE get lock text. The row reads as locked while now lies
+            // strictly between the two dates, or after LOCK_DATE when RELEASE_DATE is null
+            // (MinValue), which is shown without an end date.
             if (lockDate != DateTime.MinValue)
             {
-                if (lockDate < DateTime.Now && DateTime.Now < releaseDate)
-                    item.SubItems[5].Text = string.Format("Trancado de {0} até {1}", lockDate.ToString("dd/MM/yyyy"), releaseDate.ToString("dd/MM/yyyy"));
+                if (lockDate < DateTime.Now && (releaseDate == DateTime.MinValue || DateTime.Now < releaseDate))
+                    item.SubItems[5].Text = releaseDate == DateTime.MinValue
+                        ? string.Format("Trancado desde {0}", lockDate.ToString("dd/MM/yyyy"))
+                        : string.Format("Trancado de {0} até {1}", lockDate.ToString("dd/MM/yyyy"), releaseDate.ToString("dd/MM/yyyy"));
                 else
                     item.SubItems[5].Text = string.Format("Agendado para trancar de {0} até {1}", lockDate.ToString("dd/MM/yyyy"), releaseDate.ToString("dd/MM/yyyy"));
             }
