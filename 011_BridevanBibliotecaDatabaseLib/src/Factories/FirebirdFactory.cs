@@ -93,16 +93,16 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         {
             // The name is the column plus the DataRowVersion name, so "NAME" with Current becomes
             // "NAMECurrent". This lets an Original and a Current parameter for one column share a
-            // command. The direction argument is not used; the parameter is always Input.
+            // command. The parameter takes the given direction.
             // SourceColumn stays the bare column name.
-            return new FbParameter(columName + version.ToString(), FbDbType.VarChar, columnSize, ParameterDirection.Input, isNullable, 0, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.VarChar, columnSize, direction, isNullable, 0, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Create a new FbParameter
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, int columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.Integer, 4, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.Integer, 4, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, long columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.BigInt, 8, ParameterDirection.Input, isNullable, 0, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.BigInt, 8, direction, isNullable, 0, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, short columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.SmallInt, 2, ParameterDirection.Input, isNullable, 5, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.SmallInt, 2, direction, isNullable, 5, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, Byte columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.Numeric, 1, ParameterDirection.Input, isNullable, 1, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.Numeric, 1, direction, isNullable, 1, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, bool columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.Numeric, 1, ParameterDirection.Input, isNullable, 1, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.Numeric, 1, direction, isNullable, 1, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, float columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.Decimal, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.Decimal, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, DateTime columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.TimeStamp, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.TimeStamp, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, TimeSpan columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.Time, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.Time, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, byte[] columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.Binary, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.Binary, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -289,12 +289,12 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, double columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.Decimal, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.Decimal, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, decimal columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new FbParameter(columName + version.ToString(), FbDbType.Decimal, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new FbParameter(columName + version.ToString(), FbDbType.Decimal, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
         #endregion
 
