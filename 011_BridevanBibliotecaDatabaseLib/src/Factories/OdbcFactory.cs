@@ -103,29 +103,29 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         public IDbDataParameter CreateDataParameter(string columName, int columnSize, bool isNullable, string columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
             // The name is the column plus the DataRowVersion name, for example "NAMEOriginal". The
-            // direction argument is not used; the parameter is always Input.
-            return new OdbcParameter(columName + version.ToString(), OdbcType.VarChar, columnSize, ParameterDirection.Input, isNullable, 0, 0, columName, version, columnValue);
+            // parameter takes the given direction.
+            return new OdbcParameter(columName + version.ToString(), OdbcType.VarChar, columnSize, direction, isNullable, 0, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Create a new OdbcDataParameter
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, int columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new OdbcParameter(columName + version.ToString(), OdbcType.Int, 4, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.Int, 4, direction, isNullable, 10, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Create a new OdbcDataParameter
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, long columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new OdbcParameter(columName + version.ToString(), OdbcType.BigInt, 8, ParameterDirection.Input, isNullable, 0, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.BigInt, 8, direction, isNullable, 0, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Create a new OdbcDataParameter
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, bool columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new OdbcParameter(columName + version.ToString(), OdbcType.Bit, 1, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.Bit, 1, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, short columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new OdbcParameter(columName + version.ToString(), OdbcType.SmallInt, 2, ParameterDirection.Input, isNullable, 5, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.SmallInt, 2, direction, isNullable, 5, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Create a new OdbcDataParameter
@@ -141,35 +141,35 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, Byte columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
             // byte maps to ODBC TinyInt with size 1 and precision 1.
-            return new OdbcParameter(columName + version.ToString(), OdbcType.TinyInt, 1, ParameterDirection.Input, isNullable, 1, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.TinyInt, 1, direction, isNullable, 1, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Create a new OdbcDataParameter
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, float columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new OdbcParameter(columName + version.ToString(), OdbcType.Decimal, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.Decimal, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Create a new OdbcDataParameter
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, DateTime columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new OdbcParameter(columName + version.ToString(), OdbcType.DateTime, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.DateTime, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Create a new OdbcDataParameter
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, TimeSpan columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new OdbcParameter(columName + version.ToString(), OdbcType.Time, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.Time, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
         /// <summary>
         /// Create a new OdbcDataParameter
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, byte[] columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new OdbcParameter(columName + version.ToString(), OdbcType.Binary, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.Binary, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public DbParameter CreateDbParameter(string name, object value)
@@ -240,12 +240,12 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, double columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new OdbcParameter(columName + version.ToString(), OdbcType.Decimal, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.Decimal, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, decimal columnValue, System.Data.ParameterDirection direction, System.Data.DataRowVersion version)
         {
-            return new OdbcParameter(columName + version.ToString(), OdbcType.Decimal, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OdbcParameter(columName + version.ToString(), OdbcType.Decimal, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
         #endregion
 
