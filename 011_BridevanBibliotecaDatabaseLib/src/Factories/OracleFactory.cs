@@ -88,42 +88,42 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, int columnSize, bool isNullable, string columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.Varchar2, columnSize, ParameterDirection.Input, isNullable, 0, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.Varchar2, columnSize, direction, isNullable, 0, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, int columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.Int32, 4, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.Int32, 4, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, short columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.Int16, 2, ParameterDirection.Input, isNullable, 5, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.Int16, 2, direction, isNullable, 5, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, long columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.Int64, 8, ParameterDirection.Input, isNullable, 0, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.Int64, 8, direction, isNullable, 0, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, byte columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.Byte, 1, ParameterDirection.Input, isNullable, 1, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.Byte, 1, direction, isNullable, 1, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, float columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.Single, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.Single, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, double columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.Double, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.Double, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, decimal columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.Decimal, 8, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.Decimal, 8, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         /// <summary>
@@ -131,22 +131,22 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
         /// </summary>
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, bool columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.Byte, 1, ParameterDirection.Input, isNullable, 1, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.Byte, 1, direction, isNullable, 1, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, DateTime columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.TimeStamp, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.TimeStamp, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, TimeSpan columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.IntervalDS, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.IntervalDS, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public IDbDataParameter CreateDataParameter(string columName, bool isNullable, byte[] columnValue, ParameterDirection direction, DataRowVersion version)
         {
-            return new OracleParameter(columName + version.ToString(), OracleDbType.Blob, 0, ParameterDirection.Input, isNullable, 10, 0, columName, version, columnValue);
+            return new OracleParameter(columName + version.ToString(), OracleDbType.Blob, 0, direction, isNullable, 10, 0, columName, version, columnValue);
         }
 
         public DbParameter CreateDbParameter(string name, object value)
