@@ -368,16 +368,12 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Natso
                 byte[] cardData = answer.Skip(3).ToArray();
                 cardData = cardData.Take(cardData.Count() - 2).ToArray();
 
-                byte[] confirmData = new byte[6];
-                confirmData[0] = _bytHead[0];
-                confirmData[1] = _bytHead[1];
-                confirmData[2] = 73;
-                confirmData[3] = 49;
-                confirmData[4] = 114;
+                List<byte> confirmData = new List<byte>(_bytHead) { 73, 49 };
+                confirmData.Add(CalcChecksum(confirmData.ToArray()));
                 // ETX
-                confirmData[5] = 3;
+                confirmData.Add(3);
 
-                if (SendCommand(confirmData, "Confirmar Recebimento", 50) == null)
+                if (SendCommand(confirmData.ToArray(), "Confirmar Recebimento", 50) == null)
                     return;
 
                 // Any error in parsing or in the access check ends this poll silently, without
