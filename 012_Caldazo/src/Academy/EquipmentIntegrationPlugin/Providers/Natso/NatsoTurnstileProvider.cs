@@ -685,6 +685,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Natso
 
                 };
 
+                _lastAction = action;
                 AllDevicesManager.Instance.AddAction(action);
             
             }
