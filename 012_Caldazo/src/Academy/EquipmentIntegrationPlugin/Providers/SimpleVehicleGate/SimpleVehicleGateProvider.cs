@@ -445,6 +445,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.SimpleVehicleGate
                     MessageError = errorMessage,
                     ProductId = productId
                 };
+                _lastAction = action;
                 AllDevicesManager.Instance.AddAction(action);
             }
         }
