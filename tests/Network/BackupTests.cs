@@ -141,6 +141,23 @@ namespace Caldazo.Tests.Network
         }
 
         [Fact]
+        public void ADownloadedBackupLeavesNoTemporaryFileOnceRead()
+        {
+            var backupInterface = NewAccount(NewEmail());
+            backupInterface.Append(WriteBackupFile(BackupFilename, "cópia"), false);
+            var mark = MarksOf(backupInterface, backupInterface.GetLastBackupDate().Value).Single();
+
+            string fileName;
+            using (var stream = (FileStream) backupInterface.DownloadRef(mark.Id))
+            {
+                fileName = stream.Name;
+                Assert.Equal("cópia", new StreamReader(stream, Encoding.UTF8).ReadToEnd());
+            }
+
+            Assert.False(File.Exists(fileName));
+        }
+
+        [Fact]
         public void HandlerCreatesTheAccountOnceAndSendsTheBackupUnderItsName()
         {
             var productNs = "caldazo.teste." + Guid.NewGuid().ToString("N");
