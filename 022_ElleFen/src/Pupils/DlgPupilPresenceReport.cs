@@ -55,7 +55,7 @@ namespace ElleFen.Pupils {
             itemYear.Text = "Todos";
             cmbYear.Items.Add(itemYear);
             // Carrega todos os anos
-            for (int ano = 2013; ano < 2030; ano++) {
+            for (int ano = 2013; ano < Math.Max(2030, DateTime.Now.Year + 1); ano++) {
                 cmbYear.Items.Add(new TalnoZa.ComboBox.ComboBoxItem(ano.ToString(), ano));
             }
             cmbYear.SelectedIndex = (DateTime.Now.Year - 2013) + 1;
