@@ -488,50 +488,49 @@ namespace BrameVio
             }
         }
         /// <summary>
-        /// Returns 0 when no keyword appears. Because IndexOf must be greater than 0, a keyword at
-        /// the very start of the description is not counted.
+        /// Returns 0 when no keyword appears.
         /// </summary>
         private int GetPeriod(string description)
         {
             int period = 0;
             
 
-			if (description.IndexOf("TRIMESTRE")>0)
+			if (description.IndexOf("TRIMESTRE")>=0)
             {
                 period = 3;
                 description = description.Replace("TRIMESTRE", " ");
             }
-			if (description.IndexOf("TRIMESTRAL")>0)
+			if (description.IndexOf("TRIMESTRAL")>=0)
             {
                 period = 3;
                 description = description.Replace("TRIMESTRAL", " ");
             }
-            if (description.IndexOf ("TRIM")>0)
+            if (description.IndexOf ("TRIM")>=0)
             {
                 period = 3;
                 description = description.Replace("TRIM", " ");
             }
-            if (description.IndexOf("SEMESTRE")>0)
+            if (description.IndexOf("SEMESTRE")>=0)
             {
                 period = 3;
                 description = description.Replace("SEMESTRE", " ");
             }
-            if (description.IndexOf("SEMESTRAL") > 0)
+            if (description.IndexOf("SEMESTRAL") >= 0)
             {
                 period = 3;
                 description = description.Replace("SEMESTRAL", " ");
             }
-            if (description.IndexOf ("SEM")>0)
+            if (description.IndexOf ("SEM")>=0)
             {
                 period = 3;
                 description = description.Replace("SEM", " ");
             }
-            if (description.IndexOf("ANO")>0)
+            if (description.IndexOf("ANO")>=0)
             {
                 period = 12;
                 description = description.Replace("ANO", " ");
             }
-            if (description.IndexOf("ANUAL") > 0)
+            if (description.IndexOf("ANUAL") >= 0)
             {
                 period = 12;
                 description = description.Replace("ANUAL", " ");
