@@ -80,8 +80,8 @@ namespace Caldazo.Academy.Lib.Sections.SubSections
 
         protected override DataRow[] OnRemoveRecord(DataRow[] rows)
         {
-            // If permission is denied, RemoveDistrict does not run and the array left from the
-            // previous call is returned.
+            // If permission is denied, RemoveDistrict does not run and no row is removed.
+            _rowsToRemove = new DataRow[0];
             SingletonPattern<PermissionManager>.Instance.Evaluate(() => RemoveDistrict(rows));
             return _rowsToRemove;
         }
