@@ -100,7 +100,8 @@ namespace PersonalTrainerPlugin.Sections.SubSections
         protected override DataRow[] OnRemoveRecord(DataRow[] rows)
         {
             // Removal runs through PermissionManager so the Remover permission is evaluated. If
-            // the call does not run, the previous contents of _rowsToRemove are returned.
+            // the call does not run, no row is removed.
+            _rowsToRemove = new DataRow[0];
             PermissionManager.Instance.Evaluate(() => RemovePupilExamination(rows));           
             return _rowsToRemove;
         }
