@@ -148,56 +148,34 @@ namespace Caldazo.Tests.Foundation
         [Fact]
         public void QueryKurupiTextBox_searches_its_query_in_the_database_as_text_is_typed()
         {
-            string folder = Environment.GetEnvironmentVariable("CALDAZO_DB_DIR");
-            if (string.IsNullOrEmpty(folder))
-                folder = "/tmp/caldazo-db";
-            Directory.CreateDirectory(folder);
-            string connectionString = "ServerType=0;User=SYSDBA;Password=masterkey;Dialect=3;DataSource=127.0.0.1;Port=3050;Database=" +
-                                      Path.Combine(folder, "talnoza_" + Guid.NewGuid().ToString("N") + ".fdb") +
-                                      ";Connection lifetime=120;Pooling=true;MinPoolSize=0;MaxPoolSize=50;Packet Size=8192;";
-            FbConnection.CreateDatabase(connectionString, 4096, false, true);
-            try
+            string[] names = { "Maria Souza", "Mário Lima", "Paulo Costa", "Marcos Dias", "Ana Maria" };
+            TypeMarInQueryBox(names, "SELECT ID, NAME FROM PERSON WHERE STATUS = ?", (box, list) =>
             {
-                FactoryManager.Instance.InstallFactory(connectionString);
-                DataObjectRow.ExecuteNonQuery("CREATE TABLE PERSON (ID INTEGER NOT NULL PRIMARY KEY, NAME VARCHAR(100), STATUS SMALLINT)");
-                string[] names = { "Maria Souza", "Mário Lima", "Paulo Costa", "Marcos Dias", "Ana Maria" };
-                for (int i = 0; i < names.Length; i++)
-                    DataObjectRow.ExecuteNonQuery("INSERT INTO PERSON (ID, NAME, STATUS) VALUES (?, ?, ?)", i + 1, names[i], i == 3 ? 0 : 1);
+                Assert.Equal(new[] { "Ana Maria", "Maria Souza", "Mário Lima" }, list.Items.Select(item => item.ToString()).OrderBy(n => n));
 
-                using (var form = new Form())
-                {
-                    var box = new QueryKurupiTextBox { DataFieldText = "NAME", DataFieldValue = "ID" };
-                    box.QuerySQL = "SELECT ID, NAME FROM PERSON WHERE STATUS = ?";
-                    box.QueryParams.Add(1);
-                    form.Controls.Add(box);
-                    form.Show();
-                    box.Focus();
-                    Application.DoEvents();
-                    box.Text = "mar";
-                    Application.DoEvents();
+                PressKey(box, Keys.Down);
+                PressKey(box, Keys.Return);
+                Application.DoEvents();
 
-                    ItemsResultsControl list = Application.OpenForms.OfType<PopupContainer>().Single(p => p.Visible)
-                                                          .Controls.OfType<ItemsResultsControl>().Single();
-                    Assert.Equal(new[] { "Ana Maria", "Maria Souza", "Mário Lima" }, list.Items.Select(item => item.ToString()).OrderBy(n => n));
-
-                    PressKey(box, Keys.Down);
-                    PressKey(box, Keys.Return);
-                    Application.DoEvents();
-
-                    Assert.Equal(list.Items.First().ToString(), box.SelectedText);
-                    Assert.Equal((Array.IndexOf(names, box.SelectedText) + 1).ToString(), box.SelectedValue);
-                }
-            }
-            finally
-            {
-                IntelliConnection.ClearAllConnection();
-                FbConnection.ClearAllPools();
-                FbConnection.DropDatabase(connectionString);
-            }
+                Assert.Equal(list.Items.First().ToString(), box.SelectedText);
+                Assert.Equal((Array.IndexOf(names, box.SelectedText) + 1).ToString(), box.SelectedValue);
+            });
         }
 
         [Fact]
         public void QueryKurupiTextBox_searches_a_grouped_query_one_item_per_group()
+        {
+            string[] names = { "Maria Souza", "Maria Souza", "Paulo Costa", "Marcos Dias", "Ana Maria" };
+            TypeMarInQueryBox(names, "SELECT MIN(ID) AS ID, NAME FROM PERSON WHERE STATUS = ? GROUP BY NAME", (box, list) =>
+                Assert.Equal(new[] { "Ana Maria", "Maria Souza" }, list.Items.Select(item => item.ToString()).OrderBy(n => n)));
+        }
+
+        /// <summary>
+        /// A database of its own with a PERSON table of these names (the fourth one inactive), and a
+        /// QueryKurupiTextBox on that query (status 1) in which "mar" is typed; check gets the box and its
+        /// open result list.
+        /// </summary>
+        private static void TypeMarInQueryBox(string[] names, string querySql, Action<QueryKurupiTextBox, ItemsResultsControl> check)
         {
             string folder = Environment.GetEnvironmentVariable("CALDAZO_DB_DIR");
             if (string.IsNullOrEmpty(folder))
@@ -211,14 +189,13 @@ namespace Caldazo.Tests.Foundation
             {
                 FactoryManager.Instance.InstallFactory(connectionString);
                 DataObjectRow.ExecuteNonQuery("CREATE TABLE PERSON (ID INTEGER NOT NULL PRIMARY KEY, NAME VARCHAR(100), STATUS SMALLINT)");
-                string[] names = { "Maria Souza", "Maria Souza", "Paulo Costa", "Marcos Dias", "Ana Maria" };
                 for (int i = 0; i < names.Length; i++)
                     DataObjectRow.ExecuteNonQuery("INSERT INTO PERSON (ID, NAME, STATUS) VALUES (?, ?, ?)", i + 1, names[i], i == 3 ? 0 : 1);
 
                 using (var form = new Form())
                 {
                     var box = new QueryKurupiTextBox { DataFieldText = "NAME", DataFieldValue = "ID" };
-                    box.QuerySQL = "SELECT MIN(ID) AS ID, NAME FROM PERSON WHERE STATUS = ? GROUP BY NAME";
+                    box.QuerySQL = querySql;
                     box.QueryParams.Add(1);
                     form.Controls.Add(box);
                     form.Show();
@@ -229,7 +206,7 @@ namespace Caldazo.Tests.Foundation
 
                     ItemsResultsControl list = Application.OpenForms.OfType<PopupContainer>().Single(p => p.Visible)
                                                           .Controls.OfType<ItemsResultsControl>().Single();
-                    Assert.Equal(new[] { "Ana Maria", "Maria Souza" }, list.Items.Select(item => item.ToString()).OrderBy(n => n));
+                    check(box, list);
                 }
             }
             finally
