@@ -6,6 +6,7 @@ using System.Data;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
+using TalnoZa.KurupiText.Data.TextBox;
 
 namespace TalnoZa.Data.TextBox
 {
@@ -143,13 +144,7 @@ namespace TalnoZa.Data.TextBox
         string strSql = _mstrQuerySql;
 
         // GROUP BY is held apart so the filter condition is placed before it.
-        string strGroupBy = string.Empty;
-        if (GroupByRegex.IsMatch(strSql))
-        {
-          int intGroupByPosition = GroupByRegex.Match(strSql).Index;
-          strGroupBy = " " + strSql.Substring(intGroupByPosition);
-          strSql = strSql.Substring(0, intGroupByPosition);
-        }
+        string strGroupBy = QueryKurupiTextBox.TakeGroupBy(ref strSql);
 
         // The first "where" in the query, matched in any case, is replaced by "where (" and a
         // closing parenthesis is appended at the end. The original condition stays grouped when
@@ -223,13 +218,7 @@ namespace TalnoZa.Data.TextBox
         string strSql = _mstrQuerySql;
 
         // GROUP BY is held apart so the filter condition is placed before it.
-        string strGroupBy = string.Empty;
-        if (GroupByRegex.IsMatch(strSql))
-        {
-          int intGroupByPosition = GroupByRegex.Match(strSql).Index;
-          strGroupBy = " " + strSql.Substring(intGroupByPosition);
-          strSql = strSql.Substring(0, intGroupByPosition);
-        }
+        string strGroupBy = QueryKurupiTextBox.TakeGroupBy(ref strSql);
 
         if (WhereRegex.IsMatch(strSql))
         {
@@ -310,7 +299,6 @@ namespace TalnoZa.Data.TextBox
     }
 
     private static readonly Regex WhereRegex = new Regex("where", RegexOptions.IgnoreCase);
-    private static readonly Regex GroupByRegex = new Regex("group by", RegexOptions.IgnoreCase);
     private static readonly Regex SelectRegex = new Regex("select", RegexOptions.IgnoreCase);
     private static readonly Regex FromRegex = new Regex("from", RegexOptions.IgnoreCase);
   }

@@ -27,6 +27,21 @@ namespace TalnoZa.KurupiText.Data.TextBox
         private static readonly Regex GroupByRegex = new Regex("group by", RegexOptions.IgnoreCase);
         private static readonly Regex SelectRegex = new Regex("select", RegexOptions.IgnoreCase);
         private static readonly Regex FromRegex = new Regex("from", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// Cuts the GROUP BY clause off the query and returns it with a leading space (empty when the
+        /// query has none), so that a filter condition can go before it.
+        /// </summary>
+        internal static string TakeGroupBy(ref string sql)
+        {
+            if (!GroupByRegex.IsMatch(sql))
+                return string.Empty;
+            int groupByIndex = GroupByRegex.Match(sql).Index;
+            string groupBy = " " + sql.Substring(groupByIndex);
+            sql = sql.Substring(0, groupByIndex);
+            return groupBy;
+        }
+
         private const int LIMIT = 10;
         private int _mintLimit = LIMIT;
         private readonly SimpleCacheManager _cacheManager = new SimpleCacheManager(20); 
@@ -70,13 +85,7 @@ namespace TalnoZa.KurupiText.Data.TextBox
             }
 
             // GROUP BY is held apart so the filter condition is placed before it.
-            string strGroupBy = string.Empty;
-            if (GroupByRegex.IsMatch(strSql2))
-            {
-                int groupByIndex = GroupByRegex.Match(strSql2).Index;
-                strGroupBy = " " + strSql2.Substring(groupByIndex);
-                strSql2 = strSql2.Substring(0, groupByIndex);
-            }
+            string strGroupBy = TakeGroupBy(ref strSql2);
 
             // Only the first "where" is wrapped in parentheses, so an OR in the original condition
             // cannot swallow the AND filter appended below.
@@ -152,13 +161,7 @@ namespace TalnoZa.KurupiText.Data.TextBox
             }
 
             // GROUP BY is held apart so the filter condition is placed before it.
-            string strGroupBy = string.Empty;
-            if (GroupByRegex.IsMatch(strSql2))
-            {
-                int groupByIndex = GroupByRegex.Match(strSql2).Index;
-                strGroupBy = " " + strSql2.Substring(groupByIndex);
-                strSql2 = strSql2.Substring(0, groupByIndex);
-            }
+            string strGroupBy = TakeGroupBy(ref strSql2);
 
             if (WhereRegex.IsMatch(strSql2))
             {
