@@ -341,7 +341,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 			IEnumerable<BinEventModel> events;
 			if (index.HasValue) 
 			{
-				events = GetEvents (_INTELLIBODY_PROVIDER_NS, evNs, string.Format("i>{0}", index.Value), childrenEvents);
+				events = GetEventsAfterIndex (_INTELLIBODY_PROVIDER_NS, evNs, index.Value, childrenEvents);
 			} 
 			else 
 			{
@@ -480,13 +480,12 @@ namespace Caldazo.Timeline.Api.IntelliBody
 		}
 
 		/// <summary>
-		/// The filter "i&gt;n" selects events by index, e.g. index 9 gives "i&gt;9"; children are
-		/// never included.
+		/// The filter "i&gt;n" selects events by index, e.g. index 9 gives "i&gt;9".
 		/// </summary>
-		IEnumerable<BinEventModel> GetEventsAfterIndex(string providerNs, string eventNs, long index)
+		IEnumerable<BinEventModel> GetEventsAfterIndex(string providerNs, string eventNs, long index, bool inherit)
 		{
 			string filter = string.Format("i>{0}", index);
-			return GetEvents(providerNs, eventNs, filter, false);
+			return GetEvents(providerNs, eventNs, filter, inherit);
 		}
 
 		IEnumerable<BinEventModel> GetEvents(string providerNs, string eventNs, string filter, bool inherit)
