@@ -230,9 +230,9 @@ namespace WebChartsLib
                             if (group2.Any())
                             {
                                 double somatorio = group2.Sum(x => x.Y);
-                                if (somatorio > ScaleDivisionY)
+                                if (somatorio > _maxLimitY)
                                 {
-                                    // ScaleDivisionY only carries the running maximum here;
+                                    // ScaleDivisionY is overwritten here;
                                     // DrawYScale recomputes it.
                                     ScaleDivisionY = somatorio;
                                     _maxLimitY = somatorio;
