@@ -10,13 +10,21 @@ namespace NfeLib.Models.NfeXml
 		private decimal _vIPI;
 
 		/// <summary>
-		/// CST is an int, so 0 is written as "0"; the string CST in CofinsAliq and PisNt keeps
-		/// leading zeros.
+		/// CST is an int; it is written through CSTXml as two digits, so leading zeros are kept
+		/// as with the string CST in CofinsAliq and PisNt.
 		/// </summary>
+		[XmlIgnore]
 		public int CST
 		{
 			get { return _CST; }
 			set { _CST = value; }
+		}
+
+		[XmlElement("CST")]
+		public string CSTXml
+		{
+			get { return _CST.ToString("00"); }
+			set { _CST = int.Parse(value); }
 		}
 
 		public decimal vBC
