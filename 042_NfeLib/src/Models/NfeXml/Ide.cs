@@ -85,7 +85,7 @@ namespace NfeLib.Models.NfeXml
 		{
 			get
 			{
-				string data = dhSaiEnt.ToString("yyyy-MM-dd'T'HH:mm") + ":00-02:00";
+				string data = dhEmi.ToString("yyyy-MM-dd'T'HH:mm") + ":00-03:00";
 				return data;
 			}
 			// Parsing keeps the clock time as written and drops the offset, so
