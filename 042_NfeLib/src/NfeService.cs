@@ -125,12 +125,12 @@ namespace NfeLib
             // first.
             uf = uf.ToUpper();
 
-            // When the envelope is missing, it is injected right after the exact declaration <?xml
-            // version="1.0"?>. A different declaration, or none at all, leaves the opening tag out
-            // while the closing tag is still appended, so LoadXml fails.
+            // When the envelope is missing, it is injected right after the XML declaration, or at
+            // the start when there is no declaration, and the closing tag is appended.
             if (xml.IndexOf("enviNFe") < 0)
             {
-                xml = xml.Replace("<?xml version=\"1.0\"?>", "<?xml version=\"1.0\"?>" +
+                var declarationEnd = xml.TrimStart().StartsWith("<?xml") ? xml.IndexOf("?>") + 2 : 0;
+                xml = xml.Insert(declarationEnd,
                                                              "<enviNFe xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"3.10\">" +
                                                              "<idLote>000000000000001</idLote>" +
                                                              "<indSinc>0</indSinc>");
@@ -189,7 +189,7 @@ namespace NfeLib
 
                         }
 
-                        error = response.cStat + "  " + response.infRec.tMed;
+                        error = response.cStat + " - " + result["xMotivo"].InnerText;
 
                     }
                     catch (Exception ex)
@@ -229,7 +229,7 @@ namespace NfeLib
 
                         }
 
-                        error = response.cStat + "  " + response.infRec.tMed;
+                        error = response.cStat + " - " + result["xMotivo"].InnerText;
                     }
                     catch (Exception ex)
                     {
@@ -332,7 +332,7 @@ namespace NfeLib
                         // Wraps the original NFe and the returned protNFe in nfeProc. Because
                         // xmlNfe is passed by ref, the caller's string is replaced only on
                         // success.
-                        xmlNfe = string.Format(
+                        xmlNfe = (
                             @"<nfeProc xmlns=""http://www.portalfiscal.inf.br/nfe"" versao=""3.10"">" +
                                 originalNfeChildNodes.OuterXml +
                                 protNfeStr +
@@ -396,7 +396,7 @@ namespace NfeLib
                         originalDocument = new XmlDocument();
                         originalDocument.LoadXml(xmlNfe);
 
-                        xmlNfe = string.Format(
+                        xmlNfe = (
                             @"<nfeProc xmlns=""http://www.portalfiscal.inf.br/nfe"" versao=""3.10"">" +
                                 originalNfeChildNodes.OuterXml +
                                 protNfeStr +
