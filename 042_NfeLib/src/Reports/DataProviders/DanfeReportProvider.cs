@@ -22,7 +22,7 @@ namespace NfeLib.Reports.DataProviders
 
         /// <summary>
         /// parameters[0] must be the XML file path; further parameters are ignored. Fields read
-        /// without a null check, such as ICMSSN102 on each item, throw when absent.
+        /// without a null check throw when absent.
         /// </summary>
         public List<DataObjectRow> GetData(params string[] parameters)
         {
@@ -57,7 +57,7 @@ namespace NfeLib.Reports.DataProviders
                 // PIS CST is taken from the first group present, in the order PISNT, PISOutr,
                 // PISAliq; if none is present this throws.
                 lobjDataObjectRow["CST"] = detalhamentoItem.imposto.PIS.PISNT != null ? detalhamentoItem.imposto.PIS.PISNT.CST : detalhamentoItem.imposto.PIS.PISOutr != null ? detalhamentoItem.imposto.PIS.PISOutr.CST.ToString() : detalhamentoItem.imposto.PIS.PISAliq.CST;
-                lobjDataObjectRow["CSOSN"] = detalhamentoItem.imposto.ICMS.ICMSSN102.CSOSN;
+                lobjDataObjectRow["CSOSN"] = detalhamentoItem.imposto.ICMS.ICMSSN102 != null ? detalhamentoItem.imposto.ICMS.ICMSSN102.CSOSN : "&nbsp;";
                 lobjDataObjectRow["CFOP"] = detalhamentoItem.prod.CFOP;
                 lobjDataObjectRow["uCom"] = detalhamentoItem.prod.uCom;
                 lobjDataObjectRow["qCom"] = detalhamentoItem.prod.qCom;
