@@ -71,6 +71,7 @@ namespace NfeLib.Reports.Tags
               throw new ReportTagException(string.Format("O provider '{0}' não foi encontrado.", provider));
 
           List<string> parameters = new List<string>();
+          List<int> indices = new List<int>();
 
           foreach (string tagName in tagInfo.AttributeNames)
           {
@@ -80,17 +81,15 @@ namespace NfeLib.Reports.Tags
               {
                   int idx = Convert.ToInt32(m.Groups["index"].Value);
 
-                  // Attribute order varies, so an index below the current count is inserted at
-                  // that slot and any other is appended; for example param1 then param0 gives
-                  // [param0, param1].
-                  if (idx < parameters.Count)
+                  // Attribute order varies, so each value is inserted before the first value with a
+                  // higher index; for example param1 then param0 gives [param0, param1].
+                  int pos = indices.FindIndex(delegate(int k) { return k > idx; });
+                  if (pos < 0)
                   {
-                      parameters.Insert(idx, tagInfo[tagName]);
+                      pos = indices.Count;
                   }
-                  else
-                  {
-                      parameters.Add(tagInfo[tagName]);
-                  }
+                  indices.Insert(pos, idx);
+                  parameters.Insert(pos, tagInfo[tagName]);
               }
           }
 
@@ -111,9 +110,10 @@ namespace NfeLib.Reports.Tags
         string lastPageBreak = string.Empty;
 
         // Each pass renders one page and consumes up to pageLen rows, so the loop ends when the
-        // list is empty.
+        // list is empty or when a pass consumes no rows.
         while (list.Count > 0)
         {
+          int rowsBefore = list.Count;
           string html = tagInfo.Content;
           // Inner tag positions are offsets in the whole template; minIndex moves them to be
           // relative to this tag's content.
@@ -275,6 +275,8 @@ namespace NfeLib.Reports.Tags
             }
           }
           finalText.Append(html);
+          if (list.Count == rowsBefore)
+            break;
         }
       }
       else
