@@ -10,7 +10,7 @@ namespace NfeLib.Reports.Tags
   public class ResImageTag : ReportTag
   {
     /// <summary>
-    /// Static and unlocked, so the map is shared by every render in the process.
+    /// Static, so the map is shared by every render in the process; access is locked on the map.
     /// </summary>
     private static Dictionary<string, string> mobjImageFileNameMap = new Dictionary<string, string>();
 
@@ -50,6 +50,9 @@ namespace NfeLib.Reports.Tags
         throw new ReportTagException("Não existe nenhuma imagem no resource com o namespace '" + nameSpace + "'");
 
       string fileName;
+      string src;
+      lock (mobjImageFileNameMap)
+      {
       if (!mobjImageFileNameMap.ContainsKey(nameSpace))
       {
         fileName = Path.GetTempFileName();
@@ -57,7 +60,7 @@ namespace NfeLib.Reports.Tags
         CopyStreamToFile(imageStream, fileName);
       }
 
-      string src = mobjImageFileNameMap[nameSpace];
+      src = mobjImageFileNameMap[nameSpace];
 
       // A cached temp file may have been deleted since; in that case it is written again under a
       // new name.
@@ -69,6 +72,7 @@ namespace NfeLib.Reports.Tags
       }
 
       src = mobjImageFileNameMap[nameSpace];
+      }
       string result = string.Format("<IMG BORDER='0' SRC='{0}' />", src);
     
     return result;
