@@ -232,10 +232,9 @@ namespace OverviewPlugin.App
                     dashboard.Aborted = true;
                     // The viewer is given the dashboard while Aborted is true, so assigning it and
                     // setting the dates below does not start a data load with the old range.
-                    _generalDashboardViewer.Dashboard = dashboard;
-                    // This reads the dashboard back from the viewer passed in, which may not be
-                    // the cached viewer assigned above; if it holds no GeneralDashboard the setup
-                    // stops here.
+                    dashboardViewer.Dashboard = dashboard;
+                    // This reads the dashboard back from the viewer passed in; if it holds no
+                    // GeneralDashboard the setup stops here.
                     var d = dashboardViewer.Dashboard as GeneralDashboard;
                     if (d == null) return;
                     d.GroupBy = DashboardGroupDateBy.Month;
