@@ -133,8 +133,10 @@ namespace PersonalTrainerPlugin.Sections
                                                     credits, transaction);                        
                         transaction.Commit();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {                        
+                        MessageBox.Show(this, ex.Message, @"Fechar a aula do Personal Trainer", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                     finally
                     {
@@ -193,7 +195,8 @@ namespace PersonalTrainerPlugin.Sections
 
         protected override void OnItemFill(ListViewItem item, DataRow row)
         {
-            UpdateItemTimes(item);
+            if (DataConvert.ToDateTime(row["end_date"]) == DateTime.MinValue)
+                UpdateItemTimes(item);
         }
 
         public override void OnRowUpdateRequest(DataRow oldDataRow)
