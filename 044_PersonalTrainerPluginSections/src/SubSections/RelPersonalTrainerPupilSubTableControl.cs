@@ -68,11 +68,11 @@ namespace PersonalTrainerPlugin.Sections.SubSections
 
         protected override void OnInsertRecord()
         {
-            InsertPupilExamination();
+            PermissionManager.Instance.Evaluate(() => InsertPupilExamination());
         }
 
         /// <summary>
-        /// Insertion is gated by this permission path; OnInsertRecord calls the method directly.
+        /// Insertion is gated by this permission path; OnInsertRecord runs it through PermissionManager.
         /// </summary>
         [PermissionRequired("Personal Trainer\\Alunos\\Inserir")]
         public void InsertPupilExamination()
