@@ -113,7 +113,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public override void LoadModel(object model)
         {
             base.LoadModel(model);
-            base.UpdateVisibleItems();
+            this.UpdateVisibleItems();
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             var result = base.CommitSelectedItem();
 
             if (result)
-                base.UpdateVisibleItems();
+                this.UpdateVisibleItems();
 
             return result;
         }
