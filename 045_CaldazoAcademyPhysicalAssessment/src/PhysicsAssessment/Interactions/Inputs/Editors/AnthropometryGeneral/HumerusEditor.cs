@@ -30,7 +30,13 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             binder.Bind(ktbHumerus).
                 OnLoad((box, model) => { box.Text = Convert.ToString(model.Humerus); }).
                 OnSave((box, model) => { model.Humerus = Convert.ToDecimal(box.Text); }).
-                Validate((box) => box.Text != "", "Digite o diâmetro do úmero!");
+                Validate((box) => box.Text != "" && IsDecimal(box.Text), "Digite o diâmetro do úmero!");
+        }
+
+        private static bool IsDecimal(string text)
+        {
+            decimal value;
+            return decimal.TryParse(text, out value);
         }
 
         protected override void OnCleanup()
