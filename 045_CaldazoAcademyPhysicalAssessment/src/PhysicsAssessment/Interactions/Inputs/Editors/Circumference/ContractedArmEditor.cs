@@ -18,17 +18,17 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
         private void InitializeBinder() {
             var binder = CreateBinder<DoublePartsModel>();
-            // Validation only rejects empty text. Parsing uses the current culture's decimal
-            // separator.
+            // Validation rejects text that does not parse as a decimal. Parsing uses the current
+            // culture's decimal separator.
             binder.Bind(ktbContractedArmRight)
                 .OnLoad((box, model) => box.Text = Convert.ToString(model.ContractedArmCircumference.Right))
                 .OnSave((box, model) => model.ContractedArmCircumference.Right = Convert.ToDecimal(box.Text))
-                .Validate(box => box.Text != "", "Digite a circunferência do braço direito contraído!");
+                .Validate(box => IsDecimal(box.Text), "Digite a circunferência do braço direito contraído!");
 
             binder.Bind(ktbContractedArmLeft)
                 .OnLoad((box, model) => box.Text = Convert.ToString(model.ContractedArmCircumference.Left))
                 .OnSave((box, model) => model.ContractedArmCircumference.Left = Convert.ToDecimal(box.Text))
-                .Validate(box => box.Text != "", "Digite a circunferência do braço esquerdo contraído!");
+                .Validate(box => IsDecimal(box.Text), "Digite a circunferência do braço esquerdo contraído!");
 
             // This box is read-only and filled by the text-changed handlers, so the saved
             // difference is the rounded value shown.
@@ -57,6 +57,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         "    Diferença: " + model.ContractedArmCircumference.Difference +
                         " Média: " + model.ContractedArmCircumference.Average;
                 });
+        }
+
+        private static bool IsDecimal(string text) {
+            decimal value;
+            return decimal.TryParse(text, out value);
         }
 
         protected override void OnCleanup() {
