@@ -160,7 +160,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             this.tableLayoutPanel1.Controls.Add(this.label3, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.label5, 2, 0);
             this.tableLayoutPanel1.Controls.Add(this.ktbDaily, 1, 1);
-            this.tableLayoutPanel1.Controls.Add(this.ktbTimePerSession, 1, 1);
+            this.tableLayoutPanel1.Controls.Add(this.ktbTimePerSession, 2, 1);
             this.tableLayoutPanel1.Controls.Add(this.ktbWeekly, 0, 1);
             this.tableLayoutPanel1.Dock = DockStyle.Top;
             this.tableLayoutPanel1.Location = new Point(0, 0);
