@@ -136,7 +136,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 100F));
 			tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
 			tableLayoutPanel1.Controls.Add(ktbAssessmentDate, 0, 1);
-			tableLayoutPanel1.Controls.Add(ktbNextAssessmentDate, 0, 1);
+			tableLayoutPanel1.Controls.Add(ktbNextAssessmentDate, 1, 1);
 			tableLayoutPanel1.Controls.Add(label1, 0, 0);
 			tableLayoutPanel1.Controls.Add(label2, 1, 0);
 			tableLayoutPanel1.Dock = DockStyle.Top;
