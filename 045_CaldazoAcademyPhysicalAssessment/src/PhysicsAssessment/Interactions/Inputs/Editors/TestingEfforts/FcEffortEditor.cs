@@ -32,9 +32,9 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         private void InitializeBinder()
         {
             BindHelper<DataCollectModel> binder = base.CreateBinder<DataCollectModel>();
-            // Only emptiness is checked, so text such as "12a" passes validation and then makes
-            // Convert.ToDecimal throw on save.
-            binder.Bind<TalnoZa.KurupiText.KurupiTextBox>(this.ktbFcEffort).OnLoad<DataCollectModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => box.Text = Convert.ToString(model.FcEffort), (Action<TalnoZa.KurupiText.KurupiTextBox, DataCollectModel>)null).OnSave<DataCollectModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => model.FcEffort = Convert.ToDecimal(box.Text), (Action<TalnoZa.KurupiText.KurupiTextBox, DataCollectModel>)null).Validate<DataCollectModel, TalnoZa.KurupiText.KurupiTextBox>((box => box.Text != ""), "Digite o FC esforço (bpm)!");
+            // Validation requires text that parses as a decimal, so Convert.ToDecimal can
+            // convert it on save.
+            binder.Bind<TalnoZa.KurupiText.KurupiTextBox>(this.ktbFcEffort).OnLoad<DataCollectModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => box.Text = Convert.ToString(model.FcEffort), (Action<TalnoZa.KurupiText.KurupiTextBox, DataCollectModel>)null).OnSave<DataCollectModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => model.FcEffort = Convert.ToDecimal(box.Text), (Action<TalnoZa.KurupiText.KurupiTextBox, DataCollectModel>)null).Validate<DataCollectModel, TalnoZa.KurupiText.KurupiTextBox>((box => { decimal parsed; return decimal.TryParse(box.Text, out parsed); }), "Digite o FC esforço (bpm)!");
             // Blood pressure is copied as raw text in both directions, with no parsing and no
             // required check.
             binder.Bind<TalnoZa.KurupiText.KurupiTextBox>(this.ktbPa).OnLoad<DataCollectModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => box.Text = Convert.ToString(model.Pa), (Action<TalnoZa.KurupiText.KurupiTextBox, DataCollectModel>)null).OnSave<DataCollectModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => model.Pa = box.Text, (Action<TalnoZa.KurupiText.KurupiTextBox, DataCollectModel>)null);
@@ -103,7 +103,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             TableLayoutColumnStyleCollection styles3 = this.tableLayoutPanel1.ColumnStyles;
             ColumnStyle style5 = new ColumnStyle(SizeType.Absolute, 20f);
             styles3.Add(style5);
-            this.tableLayoutPanel1.Controls.Add(this.ktbPa, 0, 1);
+            this.tableLayoutPanel1.Controls.Add(this.ktbPa, 1, 1);
             this.tableLayoutPanel1.Controls.Add(this.label1, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.label2, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.label3, 2, 0);
