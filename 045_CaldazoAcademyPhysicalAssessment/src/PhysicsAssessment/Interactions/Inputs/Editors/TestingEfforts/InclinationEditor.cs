@@ -26,9 +26,15 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
         private void InitializeBinder()
         {
-            // Incline is required; only emptiness is checked, so non-numeric text passes and
-            // Convert.ToDecimal throws on save. A loaded value of zero shows as "0", not blank.
-            base.CreateBinder<StressTestModel>().Bind<TalnoZa.KurupiText.KurupiTextBox>(this.ktbInclination).OnLoad<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => box.Text = Convert.ToString(model.Inclination), (Action<TalnoZa.KurupiText.KurupiTextBox, StressTestModel>)null).OnSave<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => model.Inclination = Convert.ToDecimal(box.Text), (Action<TalnoZa.KurupiText.KurupiTextBox, StressTestModel>)null).Validate<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box => box.Text != ""), "Digite a inclinação (%)!");
+            // Incline is required; the text must be a decimal number, so empty or non-numeric
+            // text fails validation. A loaded value of zero shows as "0", not blank.
+            base.CreateBinder<StressTestModel>().Bind<TalnoZa.KurupiText.KurupiTextBox>(this.ktbInclination).OnLoad<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => box.Text = Convert.ToString(model.Inclination), (Action<TalnoZa.KurupiText.KurupiTextBox, StressTestModel>)null).OnSave<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => model.Inclination = Convert.ToDecimal(box.Text), (Action<TalnoZa.KurupiText.KurupiTextBox, StressTestModel>)null).Validate<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box => IsDecimal(box.Text)), "Digite a inclinação (%)!");
+        }
+
+        private static bool IsDecimal(string text)
+        {
+            decimal value;
+            return decimal.TryParse(text, out value);
         }
 
         /// <summary>
