@@ -30,7 +30,13 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
       binder.Bind(this.ktbSeatHeight)
           .OnLoad((box, model) => box.Text = Convert.ToString(model.SeatHeight))
           .OnSave((box, model) => model.SeatHeight = Convert.ToDecimal(box.Text))
-          .Validate(box => box.Text != "", "Digite a altura do banco (cm)!");
+          .Validate(box => box.Text != "" && IsDecimal(box.Text), "Digite a altura do banco (cm)!");
+    }
+
+    private static bool IsDecimal(string text)
+    {
+      decimal value;
+      return decimal.TryParse(text, out value);
     }
 
     protected override void OnCleanup()
