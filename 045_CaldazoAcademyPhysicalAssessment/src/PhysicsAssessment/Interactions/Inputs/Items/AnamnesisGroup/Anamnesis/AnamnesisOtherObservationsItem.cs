@@ -21,7 +21,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
 			// The empty state is fixed at construction from the model's state, and OriginalSize
 			// and the rendered node depend on it.
-			IsEmpty = model.ModelState == Interaction.Lib.Interaction.Models.ModelStates.Empty;
+			IsEmpty = model.ModelState == Interaction.Lib.Interaction.Models.ModelStates.EMPTY;
         }
 
         public AnamnesisOtherObservationsItem() : this(new AnamnesisOtherObservationsModel())
