@@ -65,8 +65,8 @@ namespace SCA
                 List<DataObjectRow> movimentosRows = new List<DataObjectRow>();
                 List<DataObjectRow> pagamentosRows = new List<DataObjectRow>();
 
-                // Any load failure is swallowed. Lists not yet filled stay empty, so their import
-                // steps process nothing.
+                // Any load failure is passed on, so the import stops before the target is
+                // initialised.
                 try
                 {
                     _messageObserver.SendMessage("Carregando Alunos");
@@ -101,7 +101,7 @@ namespace SCA
                 }
                 catch 
                 {
-
+                    throw;
                 }
 
                 SingletonPattern<AllThingsManager>.Instance.DatabaseHost = 
@@ -791,16 +791,16 @@ namespace SCA
                     }
                     else
                     {
-                        // On a match, only the first relation returned for the pupil is extended,
-                        // and only when the row's Vencimento is later than its due date.
-                        var datePlan = rps[0].Pay;
+                        // On a match, only the matched relation is extended, and only when the
+                        // row's Vencimento is later than its due date.
+                        var datePlan = listPlan[0].Pay;
 
                         if (DataConvert.ToDateTime(item["Vencimento"]) > datePlan)
                         {
-                            rps[0].Pay = DataConvert.ToDateTime(item["Vencimento"]);
-                            rps[0].Update();
+                            listPlan[0].Pay = DataConvert.ToDateTime(item["Vencimento"]);
+                            listPlan[0].Update();
 
-                            new Scheme( rps[0].SchemeId , null){ 
+                            new Scheme( listPlan[0].SchemeId , null){ 
                                 Description = DataConvert.ToString(item["plano"],"")
                             }.Update();
 
