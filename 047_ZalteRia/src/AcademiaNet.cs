@@ -628,21 +628,24 @@ namespace ZalteRia
                             }
                         }
 
-                        var historicos = HistoryProduct.SelectByProduct(produtoManter.Id);
-
-                        foreach(HistoryProduct historico in historicos)
+                        foreach (Product produtoRemover in produtos_Rowsets.Where(p => p.Id != produtoManter.Id))
                         {
-                            historico.Delete();
+                            var historicos = HistoryProduct.SelectByProduct(produtoRemover.Id);
+
+                            foreach(HistoryProduct historico in historicos)
+                            {
+                                historico.Delete();
+                            }
+
+                            var schemeItens = SchemeItem.GetFromProduct(produtoRemover.Id);
+
+                            foreach(SchemeItem schemeItem in schemeItens)
+                            {
+                                schemeItem.Delete();
+                            }
+
+                            produtoRemover.Delete();
                         }
-
-                        var schemeItens = SchemeItem.GetFromProduct(produtoManter.Id);
-
-                        foreach(SchemeItem schemeItem in schemeItens)
-                        {
-                            schemeItem.Delete();
-                        }
-
-                        produtoManter.Delete();
                     }
                     _messageObserver.SendMessage(String.Format("Ignorando o produto {0}", produtoDescricao));
                 }
@@ -1355,6 +1358,7 @@ namespace ZalteRia
                     }
                     else if (personRow.Cep != String.Empty)
                     {
+                        cep.ZipCode = personRow.Cep;
                         cep.LoadByZipCode();
                         personRow.City = cep.City;
                         personRow.State = cep.Uf;
