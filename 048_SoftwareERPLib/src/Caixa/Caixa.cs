@@ -60,8 +60,8 @@ namespace SoftwareERP.Lib.Caixa
                     Stream stream = webMethods.Post( ref currentUri, ref body, keyValues );
                     tsFin = DateTime.Now - dtmIni;
                     
-                    // The response is read as UTF-7; the reader also disposes the returned stream.
-                    using ( StreamReader sr = new StreamReader( stream, Encoding.UTF7 ) )
+                    // The response is read as UTF-8; the reader also disposes the returned stream.
+                    using ( StreamReader sr = new StreamReader( stream, Encoding.UTF8 ) )
                     {
                         string strRetorno = sr.ReadToEnd();
                         Trace.WriteLine( tsFin.ToString() + " - " + currentUri.ToString() );
