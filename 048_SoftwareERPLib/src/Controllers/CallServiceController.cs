@@ -315,7 +315,6 @@ namespace SoftwareERP.Lib.Controllers
             objCallService.MyType = intType;
             objCallService.Nature = intNature;
             objCallService.CompanyID = lngCompanyID;
-            objCallService.MyType = Constants.CallService.Normal;
             // Staff-created calls start in Em_Atendimento, already assigned to the given employee.
             objCallService.Status = Constants.CallService.Em_Atendimento;
             objCallService.EmployeeID = lngEmployeeID;
