@@ -632,10 +632,10 @@ namespace SoftwareERP.Lib.DataObjects
 
         public static CallService SelectByStatusAndCutommer(int status, long customerId, int nature)
         {
-            const string query = " SELECT * FROM CALL_SERVICE WHERE \r\n" + "\t\t\t\t\t\t\t\tstatus=? and customer_id=? ";
+            const string query = " SELECT * FROM CALL_SERVICE WHERE \r\n" + "\t\t\t\t\t\t\t\tstatus=? and customer_id=? and nature=? ";
            
             var objRetorno = new CallService();
-            objRetorno.SelectInternal(query, status,customerId);
+            objRetorno.SelectInternal(query, status,customerId,nature);
             return objRetorno;
         }
 
