@@ -279,11 +279,11 @@ namespace SoftwareERP.Lib.DataObjects
 
 		public static DataObjectRow CheckLogin(string strEmail, string strPassword)
 		{
-			string strSQL = "select * from employee where " + SQLFormat.Like("email", strEmail, false, false);
+			string strSQL = "select * from employee where " + SQLFormat.Like("email", strEmail, false, false) + " and password=?";
 			DataObjectRow objEmployee = null;
 			try
 			{
-				objEmployee = DataObjectRow.SelectSingle(strSQL.ToString(), strEmail);
+				objEmployee = DataObjectRow.SelectSingle(strSQL.ToString(), strPassword);
 			}
 			catch (Exception e)
 			{
