@@ -1868,7 +1868,7 @@ namespace SoftwareERP.Lib.DataObjects
                 sqlCommand += " inner join rel_profile_company  rpc on (rpc.company_id=p.company_id and rpc.profile_id=? ) ";
                 arrParameters.Add(SoftwareErpDataObject.ProfileID);
             }
-            sqlCommand += "  inner join paymant_type pt on (pt.id=p.paymant_id )\r\n" +
+            sqlCommand += "  inner join paymant_type pt on (pt.id=p.paymant_type_id )\r\n" +
                           "                               WHERE p.status=? \r\n                           ";
             arrParameters.Add((int)Constants.EnumPurchaseStatus.Waiting);
             // The payment type is matched by "type=" plus the value passed, found anywhere in
