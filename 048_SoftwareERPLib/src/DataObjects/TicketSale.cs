@@ -394,11 +394,11 @@ namespace SoftwareERP.Lib.DataObjects
         {
             IList<object> list = new List<object>();
 
-            string strSQL = @"SELECT * from ticket_sale where ticket_sale_date >=? and ticket_sale_date <=?   ";
+            string strSQL = @"SELECT * from ticket_sale where ticket_sale_date >=? and ticket_sale_date <?   ";
             list.Add(startDate);
             // The upper bound becomes midnight after endDate, e.g. an endDate of 10 March gives 11
-            // March 00:00. Because the test is <=, an invoice dated exactly at that midnight is
-            // included too.
+            // March 00:00. Because the test is <, an invoice dated exactly at that midnight is
+            // left out.
             list.Add(endDate.Date.AddDays(1));
 
             if (lngNewCustomerID > 0)
