@@ -395,14 +395,14 @@ namespace SoftwareERP.Lib.DataObjects
 		#region  Methods
 			public static DataObjectRow CheckLogin(string strEmail, string strPassword)
 			{ 
-				string strSql = @"SELECT * FROM vendor WHERE " + SQLFormat.Like("email", strEmail, false, false); ;
+				string strSql = @"SELECT * FROM vendor WHERE " + SQLFormat.Like("email", strEmail, false, false) + " and password=?";
 
 
 				DataObjectRow objClient = null;
 
 				try
 				{
-					objClient = SelectSingle(strSql,strEmail);
+					objClient = SelectSingle(strSql,strPassword);
 					
 				}
 				catch (Exception ex)
