@@ -1,5 +1,6 @@
 using SoftwareERP.Lib.DataObjects;
 using System;
+using System.Globalization;
 using ControlsLib.Text;
 
 namespace SoftwareERP.Lib.Itau
@@ -19,7 +20,7 @@ namespace SoftwareERP.Lib.Itau
             string TPDOCUMENTO = "";
             
             //Campo 3
-            string VALOR = value.ToString("n").Replace(".", "");
+            string VALOR = value.ToString("n", new CultureInfo("pt-BR")).Replace(".", "");
 
             // Campo 5
             string NOMESACADO = StringUtil.BreakString(customer.Name, 30).Trim();
