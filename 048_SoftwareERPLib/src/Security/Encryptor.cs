@@ -33,7 +33,7 @@ namespace SoftwareERP.Lib.Security
 		public static void Encrypt( string fileIn, string fileOut, string Password )
 		{
 			FileStream fsIn = new FileStream( fileIn, FileMode.Open, FileAccess.Read );
-			FileStream fsOut = new FileStream( fileOut, FileMode.OpenOrCreate, FileAccess.Write );
+			FileStream fsOut = new FileStream( fileOut, FileMode.Create, FileAccess.Write );
 			PasswordDeriveBytes pdb = new PasswordDeriveBytes( Password, new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 } );
 			Rijndael alg = Rijndael.Create();
 			alg.Key = pdb.GetBytes( 32 );
@@ -65,8 +65,8 @@ namespace SoftwareERP.Lib.Security
 		public static string Decrypt( string cipherText, string Password )
 		{
 			byte[] cipherBytes = System.Convert.FromBase64String( cipherText );
-			PasswordDeriveBytes pdb = new PasswordDeriveBytes( Password, new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 } );
-			byte[] decryptedData = Decrypt( cipherBytes, pdb.GetBytes( 32 ), pdb.GetBytes( 16 ) );
+			PasswordDeriveBytes pdb = new PasswordDeriveBytes( Password, new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 } );
+			byte[] decryptedData = Decrypt( cipherBytes, pdb.GetBytes( 16 ), pdb.GetBytes( 16 ) );
 			return System.Text.Encoding.Unicode.GetString( decryptedData );
 		}
 		public static byte[] Decrypt( byte[] cipherData, string Password )
@@ -77,7 +77,7 @@ namespace SoftwareERP.Lib.Security
 		public static void Decrypt( string fileIn, string fileOut, string Password )
 		{
 			FileStream fsIn = new FileStream( fileIn, FileMode.Open, FileAccess.Read );
-			FileStream fsOut = new FileStream( fileOut, FileMode.OpenOrCreate, FileAccess.Write );
+			FileStream fsOut = new FileStream( fileOut, FileMode.Create, FileAccess.Write );
 			PasswordDeriveBytes pdb = new PasswordDeriveBytes( Password, new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 } );
 			Rijndael alg = Rijndael.Create();
 			alg.Key = pdb.GetBytes( 32 );
