@@ -72,7 +72,7 @@ namespace SoftwareERP.Lib.Web.Email
                 client.Port = 587;
 
                 // Include credentials if the server requires them.
-                NetworkCredential SMTPUserInfo = new NetworkCredential("info@contoso.example", "SMTP_PASSWORD_PLACEHOLDER");
+                NetworkCredential SMTPUserInfo = new NetworkCredential("info@contoso.example", Environment.GetEnvironmentVariable("SMTP_PASSWORD"));
                 client.UseDefaultCredentials = false;
                 client.Credentials = SMTPUserInfo;
                 client.Send(message);
