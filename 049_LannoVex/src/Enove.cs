@@ -139,8 +139,8 @@ namespace LannoVex
                 var itensFichasRows = new List<DataObjectRow>();
                 var itensfichasespeciaisRows = new List<DataObjectRow>();
                 var registrosTreinosRows = new List<DataObjectRow>();
-                // Any failure while reading the source database is swallowed, and the lists loaded
-                // up to that point are kept. Later steps then work on partial or empty lists.
+                // Any failure while reading the source database is reported and rethrown, so the
+                // import stops instead of working on partial or empty lists.
                 try
                 {
                     this._messageObserver.SendMessage("Carregando alunos");
@@ -171,8 +171,10 @@ namespace LannoVex
                     itensfichasespeciaisRows = DataObjectRow.Select("select * from itensfichaespeciais");
                     registrosTreinosRows = DataObjectRow.Select("select idficha , count(idregistrotreino) as total from registrotreinos group by idficha");
                 }
-                catch
+                catch (Exception ex)
                 {
+                    this._messageObserver.SendMessage("Erro ao carregar dados de origem: " + ex.Message);
+                    throw;
                 }
 
                 AllThingsManager.Instance.DatabaseHost = AppRegistry.Instance.DatabaseServerAddress;
@@ -639,10 +641,14 @@ namespace LannoVex
 
                         exerciseName = DataObject.GetStringDefaultFormat(exerciseName);
 
-                        // The exercise is found in the target by its formatted name, so it must
-                        // already exist; a missing one throws, and the catch below drops the rest
-                        // of the sheet after the sheet and its trainings were already inserted.
-                        var exercicioTecnofit = Exercise.SelectByName(exerciseName).First();
+                        // The exercise is found in the target by its formatted name; a missing
+                        // one is reported and skipped, and the sheet's other items still go in.
+                        var exercicioTecnofit = Exercise.SelectByName(exerciseName).FirstOrDefault();
+                        if (exercicioTecnofit == null)
+                        {
+                            this._messageObserver.SendMessage("Exercicio não encontrado :" + exerciseName);
+                            continue;
+                        }
                         var rel = new RelExerciseTraining
                         {
                             TrainingId = training.Id,
@@ -665,8 +671,9 @@ namespace LannoVex
                         rel.Insert();
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    this._messageObserver.SendMessage("Erro ao importar Ficha  :" + DataConvert.ToString(item["nomeficha"]) + " " + ex.Message);
                 }
             }
         }
@@ -793,7 +800,17 @@ namespace LannoVex
                 var name = DataObject.GetStringDefaultFormat(item["nome"].ToString());
                 if (Exercise.SelectByName(name).Count == 0)
                 {
-                    var grupoMuscular = this.GetGroupMuscle(DataConvert.ToInt64(item["idgrupomuscular"]), gruposMuscularesRows);
+                    GroupMuscle grupoMuscular;
+                    try
+                    {
+                        grupoMuscular = this.GetGroupMuscle(DataConvert.ToInt64(item["idgrupomuscular"]), gruposMuscularesRows);
+                    }
+                    catch (Exception ex)
+                    {
+                        this._messageObserver.SendMessage("Ignorando Exercicio :" + name + " " + ex.Message);
+                        continue;
+                    }
+
                     var e = new Exercise { GroupMuscleID = grupoMuscular.Id, Name = name };
                     e.Insert();
                     this._messageObserver.SendMessage("Importando Exercicio :" + name);
