@@ -90,8 +90,9 @@ namespace Caldazo.Academy.TopData.TopDataLibVer202
                                     ret = m_IndexSearch.AddFIR(hFIRExport, Convert.ToUInt32(hamsterFingerPrint.Id), out fp_info);
                                     if (ret != 0)
                                     {
-                                        // A failed AddFIR ends the drain; the remaining items stay
-                                        // queued for the next call.
+                                        // A failed AddFIR ends the drain; this item and the remaining
+                                        // items stay queued for the next call.
+                                        _fingerPrintQueue.Enqueue(hamsterFingerPrint);
                                         return;
                                     }
                                 }
@@ -99,9 +100,10 @@ namespace Caldazo.Academy.TopData.TopDataLibVer202
                             catch (Exception)
                             {
                                 m_IndexSearch = indexSearch;
-                                // A thrown item goes back on the tail of the queue, so if it
-                                // always throws, this loop keeps picking it up again.
+                                // A thrown item goes back on the tail of the queue and the drain
+                                // ends, so it is retried on the next call.
                                 _fingerPrintQueue.Enqueue(hamsterFingerPrint);
+                                break;
                             }
                         }
                         else if (hamsterFingerPrint.FingerPrintAction == EnumFingerPrintAction.REMOVE)
