@@ -90,7 +90,7 @@ namespace Caldazo.Academy.TopData.TopDataLibVer602
 
         /// <summary>
         /// Applies queued inserts and deletes to the index. It stops early when the queue is empty,
-        /// when _isRunning is false, or when AddFIR fails.
+        /// when _isRunning is false, or when AddFIR fails or an insert throws.
         /// </summary>
         public void DequeueNews()
         {
@@ -119,8 +119,9 @@ namespace Caldazo.Academy.TopData.TopDataLibVer602
                                     NBioAPI.IndexSearch.FP_INFO[] fpInfo;
                                     if (m_IndexSearch.AddFIR(hFir, Convert.ToUInt32(fingerPrint.Id), out fpInfo) != NBioAPI.Error.NONE)
                                     {
-                                        // Leaves the loop with the remaining items still queued,
-                                        // and _lastDequeueTime is not updated.
+                                        // Leaves the loop with this item and the remaining items still
+                                        // queued, and _lastDequeueTime is not updated.
+                                        _fingerPrintQueue.Enqueue(fingerPrint);
                                         return;
                                     }
                                 }
@@ -128,9 +129,10 @@ namespace Caldazo.Academy.TopData.TopDataLibVer602
                             catch (Exception)
                             {
                                 m_IndexSearch = previousIndexSearch;
-                                // The failed item goes to the back of the queue. A template that
-                                // always throws keeps cycling while the loop runs.
+                                // The failed item goes to the back of the queue and is retried
+                                // on a later drain.
                                 _fingerPrintQueue.Enqueue(fingerPrint);
+                                return;
                             }
                         }
                         else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Delete)
