@@ -116,8 +116,8 @@ namespace Caldazo.Academy.TopData.TopDataLibVer602
 
         public List<FingerPrint> GetFingerPrints(FingerPrint.EnumTemplateType udtTemplateType)
         {
-            // Returns at most the first 10 templates of the requested type.
-            return FingerPrint.SelectAll(udtTemplateType).Take(10).ToList();
+            // Returns every template of the requested type.
+            return FingerPrint.SelectAll(udtTemplateType).ToList();
         }
 
         public long GetCodeByPersonFingerPrintId(uint personFingerPrintId)
