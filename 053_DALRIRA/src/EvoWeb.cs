@@ -56,6 +56,8 @@ namespace DALRIRA
 
             this._isRunning = true;
             messageObserver.IsRunning = true;
+            try
+            {
 
             this._messageObserver = messageObserver;
 
@@ -114,8 +116,12 @@ namespace DALRIRA
                 this.ImportFiches();
             }
             this._messageObserver.SendMessage("Sincronização finalizada");
-            this._isRunning = false;
-            this._messageObserver.IsRunning = false;
+            }
+            finally
+            {
+                this._isRunning = false;
+                this._messageObserver.IsRunning = false;
+            }
 
         }
         #endregion Interface
@@ -447,27 +453,28 @@ namespace DALRIRA
             }
             if (description.IndexOf("SEMESTRE") >= 0)
             {
-                retorno = 3;
+                retorno = 6;
                 description = description.Replace("SEMESTRE", " ");
             }
             if (description.IndexOf("SEMESTRAL") >= 0)
             {
-                retorno = 3;
+                retorno = 6;
                 description = description.Replace("SEMESTRAL", " ");
             }
+            description = description.Replace("SEMANA", " ");
             if (description.IndexOf("SEM") >= 0)
             {
-                retorno = 3;
+                retorno = 6;
                 description = description.Replace("SEM", " ");
             }
-            if (description.IndexOf("ANO") >= 0)
+            if (description.IndexOf(" ANO") >= 0)
             {
-                retorno = 3;
-                description = description.Replace("ANO", " ");
+                retorno = 12;
+                description = description.Replace(" ANO", " ");
             }
             if (description.IndexOf("ANUAL") >= 0)
             {
-                retorno = 3;
+                retorno = 12;
                 description = description.Replace("ANUAL", " ");
             }
             return retorno;
@@ -656,7 +663,7 @@ namespace DALRIRA
                         return activity;
                     }
                 }
-                if (description.ToLower().IndexOf("Horario") == 0 || description.ToLower().IndexOf("Horário") == 0 || description.ToLower().IndexOf("Plano") == 0)
+                if (description.ToLower().IndexOf("horario") == 0 || description.ToLower().IndexOf("horário") == 0 || description.ToLower().IndexOf("plano") == 0)
                 {
                     description = "Musculação";
                 }
@@ -1208,11 +1215,18 @@ namespace DALRIRA
                 Image img = null;
                 if (resultado.Success)
                 {
-                    Uri fotoUrl = new Uri(resultado.ToString());
-                    string cookie = string.Empty;
-                    var client = new WebClient();
-                    var dataStream = new MemoryStream(client.DownloadData(fotoUrl));
-                    img = Image.FromStream(dataStream);
+                    try
+                    {
+                        Uri fotoUrl = new Uri(resultado.ToString());
+                        string cookie = string.Empty;
+                        var client = new WebClient();
+                        var dataStream = new MemoryStream(client.DownloadData(fotoUrl));
+                        img = Image.FromStream(dataStream);
+                    }
+                    catch
+                    {
+
+                    }
                 }
                 if (person.Id > 0)
                 {
