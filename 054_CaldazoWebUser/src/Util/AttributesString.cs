@@ -37,7 +37,8 @@ namespace Caldazo.Web.User.Util
             {
                 key = t;
                 value = _attributes[key];
-                sb.Append(key).Append("='").Append(value).Append("';");
+                char quote = value != null && value.Contains("'") ? '"' : '\'';
+                sb.Append(key).Append('=').Append(quote).Append(value).Append(quote).Append(';');
             }
             return sb.ToString();
         }
