@@ -24,8 +24,8 @@ namespace Caldazo.Web.User
 
         public WebUserData(string userString)
         {
-            UserString = userString;
             _privileges.OnPrivilegesChanged += new EventHandler(_privileges_OnPrivilegesChanged);
+            UserString = userString;
         }
 
         public WebUserData()
@@ -64,10 +64,12 @@ namespace Caldazo.Web.User
             set
             {
                 _attrString.AttrString = DecryptUserString(value);
+                _privileges.OnPrivilegesChanged -= new EventHandler(_privileges_OnPrivilegesChanged);
                 if (String.IsNullOrEmpty(_attrString.Attributes[PRIVILEGES_ATTRIBUTE]))
                     _privileges = new Privileges(String.Empty);
                 else
                     _privileges = new Privileges(_attrString.Attributes[PRIVILEGES_ATTRIBUTE]);
+                _privileges.OnPrivilegesChanged += new EventHandler(_privileges_OnPrivilegesChanged);
             }
 
             get
