@@ -89,9 +89,10 @@ namespace Caldazo.Academy.Lib.Reports.Tags
             if (rows.Count > 0)
             {
                 // Each pass renders the whole template once and removes the rows it used from the
-                // list, so the loop ends when they run out.
+                // list, so the loop ends when they run out or when a pass uses no rows.
                 while (rows.Count > 0)
                 {
+                    int rowsBefore = rows.Count;
                     string newText = tagInfo.Content;
                     // Inner tag offsets are relative to the full text, so the position right after
                     // the opening tag is passed to each replacement.
@@ -233,6 +234,8 @@ namespace Caldazo.Academy.Lib.Reports.Tags
                     }
 
                     sb.Append(newText);
+                    if (rows.Count == rowsBefore)
+                        break;
                 }
             }
             else
