@@ -58,6 +58,48 @@ namespace Caldazo.Tests.Foundation
             }
         }
 
+        private static int TopmostRow(Bitmap bitmap, Color color)
+        {
+            for (int y = 0; y < bitmap.Height; y++)
+                for (int x = 0; x < bitmap.Width; x++)
+                    if (bitmap.GetPixel(x, y).ToArgb() == color.ToArgb())
+                        return y;
+            return bitmap.Height;
+        }
+
+        [Fact]
+        public void LineChart_ScalesYToTheSetLimitAndToTheLargestSum()
+        {
+            // Limits set by hand with AutoScale off: the sums (at most 30) stay in the lower
+            // third of a Y range that reaches 100.
+            var chart = new DateLineWebChart
+            {
+                Width = 300, Height = 200,
+                MarginLeft = 40, MarginRight = 20, MarginTop = 40, MarginBottom = 30,
+                AutoScale = false, ShowLegend = false,
+                MinLimitX = 1, MaxLimitX = 3, MinLimitY = 0, MaxLimitY = 100
+            };
+            chart.AddItem("Alunos", 1, 10);
+            chart.AddItem("Alunos", 2, 30);
+            chart.AddItem("Alunos", 3, 20);
+            using (var image = LoadImageOf(chart.RenderToHtml()))
+                Assert.True(TopmostRow(image, chart.getLightColor(chart.Colors[0], 55)) > 40 + 130 / 2);
+
+            // Two items at the same X sum to 35, above every single Y; a Y step set by hand does
+            // not keep the line from reaching that sum inside the area.
+            chart = new DateLineWebChart
+            {
+                Width = 300, Height = 200,
+                MarginLeft = 40, MarginRight = 20, MarginTop = 40, MarginBottom = 30,
+                AutoScale = true, ShowLegend = false, ScaleDivisionY = 50
+            };
+            chart.AddItem("Alunos", 1, 10);
+            chart.AddItem("Alunos", 1, 25);
+            chart.AddItem("Alunos", 2, 5);
+            using (var image = LoadImageOf(chart.RenderToHtml()))
+                Assert.True(TopmostRow(image, chart.getLightColor(chart.Colors[0], 55)) > 40 - 5);
+        }
+
         [Fact]
         public void PieChart_DrawsEachItemAsASliceOfItsShare()
         {
