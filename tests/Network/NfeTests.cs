@@ -127,6 +127,60 @@ namespace Caldazo.Tests.Network
             Assert.True(pdf.Length > 2000);
         }
 
+        [Fact]
+        public void CreateTicketSaleXML_WritesTheIssueDateAndATwoDigitIpiCst()
+        {
+            var purchase = Purchase();
+            purchase.Items[0].IPI = new Ipi { cEnq = 999, IPITrib = new IPITrib { CST = 0 } };
+            var maker = new TicketSaleMaker(TicketSaleMaker.EnumMode.Producao, _certificate);
+            var model = maker.CreateTicketSaleXML(purchase, 1, 126, new DateTime(2024, 5, 10, 14, 30, 0), false, new TicketSaleMaker.TicketSaleModel());
+
+            var doc = new XmlDocument();
+            doc.LoadXml(model.Xml);
+            var ns = new XmlNamespaceManager(doc.NameTable);
+            ns.AddNamespace("n", "http://www.portalfiscal.inf.br/nfe");
+            Assert.Equal("2024-05-10T14:30:00-03:00", doc.SelectSingleNode("//n:ide/n:dhEmi", ns).InnerText);
+            Assert.Equal("00", doc.SelectSingleNode("//n:IPI/n:IPITrib/n:CST", ns).InnerText);
+        }
+
+        [Fact]
+        public void NFeAutorizacao_WrapsAnNfeWhoseDeclarationNamesItsEncoding()
+        {
+            var maker = new TicketSaleMaker(TicketSaleMaker.EnumMode.Producao, _certificate);
+            var model = maker.CreateTicketSaleXML(Purchase(), 1, 127, new DateTime(2024, 5, 10, 14, 30, 0), false, new TicketSaleMaker.TicketSaleModel());
+            var nfe = new XmlDocument();
+            nfe.LoadXml(model.Xml);
+
+            // The batch reaches the SEFAZ service (here its stand-in, which answers with an error).
+            string error = null;
+            string receipt = new NfeService { Certificate = _certificate }.NFeAutorizacao(
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + nfe.DocumentElement.OuterXml, "PR", "11222333000181", TicketSaleMaker.EnumMode.Producao, ref error);
+
+            Assert.Equal("", receipt);
+            Assert.Contains("nfeAutorizacaoLote", error);
+        }
+
+        [Fact]
+        public void CreateNfeDanfe_WritesThePdfOfAnNfeTaxedUnderIcmssn900()
+        {
+            var purchase = Purchase();
+            purchase.Items[0].ICMS = new Icmssn900 { orig = 0, CSOSN = 900, modBC = 3, vBC = 150.00m, pICMS = 18.00m, vICMS = 27.00m };
+            var maker = new TicketSaleMaker(TicketSaleMaker.EnumMode.Producao, _certificate);
+            var model = maker.CreateTicketSaleXML(purchase, 1, 128, new DateTime(2024, 5, 10, 14, 30, 0), false, new TicketSaleMaker.TicketSaleModel());
+
+            var nfe = new XmlDocument();
+            nfe.LoadXml(model.Xml);
+            string xmlPath = Path.Combine(_dir, "nota900.xml");
+            File.WriteAllText(xmlPath, "<nfeProc xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"3.10\">" + nfe.DocumentElement.OuterXml
+                + "<protNFe versao=\"3.10\"><infProt><tpAmb>1</tpAmb><verAplic>PR-v3</verAplic><chNFe>" + nfe.DocumentElement.FirstChild.Attributes["Id"].Value.Substring(3)
+                + "</chNFe><dhRecbto>2024-05-10T14:35:00-03:00</dhRecbto><nProt>141240000012346</nProt><digVal>x</digVal><cStat>100</cStat><xMotivo>Autorizado o uso da NF-e</xMotivo></infProt></protNFe></nfeProc>");
+
+            string pdfPath = TicketSaleMaker.CreateNfeDanfe(xmlPath);
+
+            Assert.Equal(Path.Combine(_dir, "nota900.pdf"), pdfPath);
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdfPath), 0, 4));
+        }
+
         private static TicketSaleMaker.PurchaseModel Purchase()
         {
             return new TicketSaleMaker.PurchaseModel
