@@ -26,12 +26,12 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             binder.Bind(ktbStature).
                 OnLoad((box, model) => { box.Text = Convert.ToString(model.Stature); }).
                 OnSave((box, model) => { model.Stature = Convert.ToDecimal(box.Text); }).
-                Validate((box) => box.Text != "", "Digite a estatura!");
+                Validate((box) => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a estatura!");
 
             binder.Bind(ktbWeight).
                 OnLoad((box, model) => { box.Text = Convert.ToString(model.Mass); }).
                 OnSave((box, model) => { model.Mass = Convert.ToDecimal(box.Text); }).
-                Validate((box) => box.Text != "", "Digite o peso!");
+                Validate((box) => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite o peso!");
 
             // This field takes no validation of its own, since its text is computed from the other
             // two fields.
