@@ -24,11 +24,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             bindHelper.Bind(ktbArmRight)
                       .OnLoad((box, model) => box.Text = Convert.ToString(model.ArmCircumference.Right))
                       .OnSave((box, model) => model.ArmCircumference.Right = Convert.ToDecimal(box.Text))
-                      .Validate(box => box.Text != "", "Digite a circunferência do braço direito!");
+                      .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência do braço direito!");
 
             bindHelper.Bind(ktbArmLeft).OnLoad((box, model) => box.Text = Convert.ToString(model.ArmCircumference.Left))
                       .OnSave((box, model) => model.ArmCircumference.Left = Convert.ToDecimal(box.Text))
-                      .Validate(box => box.Text != "", "Digite a circunferência do braço esquerdo!");
+                      .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência do braço esquerdo!");
 
             // The difference box is read-only and filled by the TextChanged handlers, so its saved
             // value comes from those handlers.
