@@ -38,7 +38,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             binder.Bind(ktbRight)
                   .OnLoad((box, model) => box.Text = model.CalfCircumference.Right > 0 ? Convert.ToString(model.CalfCircumference.Right) : string.Empty)
                   .OnSave((box, model) => model.CalfCircumference.Right = Convert.ToDecimal(box.Text))
-                  .Validate(box => box.Text != "", "Digite a circunferência: panturrilha direito(a)!");
+                  .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência: panturrilha direito(a)!");
 
             binder.Bind(ktbLeft)
                   .OnLoad((box, model) => box.Text = model.CalfCircumference.Left > 0 ? Convert.ToString(model.CalfCircumference.Left) : string.Empty)
@@ -53,7 +53,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                                                  "    Diferença: " + model.CalfCircumference.Difference +
                                                  " Média: " + model.CalfCircumference.Average;
                   })
-                  .Validate(box => box.Text != "", "Digite a circunferência: panturrilha esquerdo(a)!");
+                  .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência: panturrilha esquerdo(a)!");
         }
 
         protected override void OnCleanup()
