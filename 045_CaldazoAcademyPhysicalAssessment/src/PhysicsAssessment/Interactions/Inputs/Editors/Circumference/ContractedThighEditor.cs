@@ -38,7 +38,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             binder.Bind(ktbRight)
                   .OnLoad((box, model) => box.Text = model.ContractedThighCircumference.Right > 0 ? Convert.ToString(model.ContractedThighCircumference.Right) : string.Empty)
                   .OnSave((box, model) => model.ContractedThighCircumference.Right = Convert.ToDecimal(box.Text))
-                  .Validate(box => box.Text != "", "Digite a circunferência: coxa contraída direito(a)!");
+                  .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência: coxa contraída direito(a)!");
 
             binder.Bind(ktbLeft)
                   .OnLoad((box, model) => box.Text = model.ContractedThighCircumference.Left > 0 ? Convert.ToString(model.ContractedThighCircumference.Left) : string.Empty)
@@ -53,7 +53,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                                                  "    Diferença: " + model.ContractedThighCircumference.Difference +
                                                  " Média: " + model.ContractedThighCircumference.Average;
                   })
-                  .Validate(box => box.Text != "", "Digite a circunferência: coxa contraída esquerdo(a)!");
+                  .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência: coxa contraída esquerdo(a)!");
         }
 
         protected override void OnCleanup()
