@@ -38,7 +38,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             binder.Bind(ktbRight)
                   .OnLoad((box, model) => box.Text = model.ForeArmCircumference.Right > 0 ? Convert.ToString(model.ForeArmCircumference.Right) : string.Empty)
                   .OnSave((box, model) => model.ForeArmCircumference.Right = Convert.ToDecimal(box.Text))
-                  .Validate(box => box.Text != "", "Digite a circunferência: antebraço direito(a)!");
+                  .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência: antebraço direito(a)!");
 
             binder.Bind(ktbLeft)
                   .OnLoad((box, model) => box.Text = model.ForeArmCircumference.Left > 0 ? Convert.ToString(model.ForeArmCircumference.Left) : string.Empty)
@@ -53,7 +53,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                                                  "    Diferença: " + model.ForeArmCircumference.Difference +
                                                  " Média: " + model.ForeArmCircumference.Average;
                   })
-                  .Validate(box => box.Text != "", "Digite a circunferência: antebraço esquerdo(a)!");
+                  .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência: antebraço esquerdo(a)!");
         }
 
         protected override void OnCleanup()
