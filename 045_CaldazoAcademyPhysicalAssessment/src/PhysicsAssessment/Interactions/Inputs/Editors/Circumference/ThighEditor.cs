@@ -38,7 +38,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             binder.Bind(ktbRight)
                   .OnLoad((box, model) => box.Text = model.ThighCircumference.Right > 0 ? Convert.ToString(model.ThighCircumference.Right) : string.Empty)
                   .OnSave((box, model) => model.ThighCircumference.Right = Convert.ToDecimal(box.Text))
-                  .Validate(box => box.Text != "", "Digite a circunferência: coxa direito(a)!");
+                  .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência: coxa direito(a)!");
 
             binder.Bind(ktbLeft)
                   .OnLoad((box, model) => box.Text = model.ThighCircumference.Left > 0 ? Convert.ToString(model.ThighCircumference.Left) : string.Empty)
@@ -53,7 +53,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                                                  "    Diferença: " + model.ThighCircumference.Difference +
                                                  " Média: " + model.ThighCircumference.Average;
                   })
-                  .Validate(box => box.Text != "", "Digite a circunferência: coxa esquerdo(a)!");
+                  .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência: coxa esquerdo(a)!");
         }
 
         protected override void OnCleanup()
