@@ -13,6 +13,7 @@ using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.AnthropometryGroup.AnthropometryGeneral;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.AnthropometryGroup.Skinfold;
+using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.AnthropometryGroup.Circumference;
 using Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interactions.Inputs.Items.AnamnesisGroup.Anamnesis;
 using Caldazo.Academy.PhysicalAssessmentPlugin.Sections;
 using Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Controls;
@@ -52,6 +53,13 @@ namespace Caldazo.Tests.Plugins
         /// </summary>
         private static void Edit<TItem>(DynamicInteractionQueue queue, params Tuple<string, string>[] boxes)
         {
+            Assert.True(Type<TItem>(queue, boxes));
+            Application.DoEvents();
+        }
+
+        /// <summary>As <see cref="Edit{TItem}"/>; false when the editor refuses what was typed and stays open.</summary>
+        private static bool Type<TItem>(DynamicInteractionQueue queue, params Tuple<string, string>[] boxes)
+        {
             var visible = queue.Items.Where(item => item.Visible && !item.IsDeleted).ToList();
             queue.SelectedIndex = visible.FindIndex(item => item is TItem);
             queue.Edit();
@@ -65,8 +73,7 @@ namespace Caldazo.Tests.Plugins
                 else
                     textBox.Text = box.Item2;
             }
-            Assert.True(queue.CommitSelectedItem());
-            Application.DoEvents();
+            return queue.CommitSelectedItem();
         }
 
         private static Tuple<string, string> Box(string name, string text)
@@ -181,6 +188,65 @@ namespace Caldazo.Tests.Plugins
             calc.Calc(model);
             Assert.Equal(1.0440221, calc.BodyDensityCalc, 7);
             Assert.Equal(24.13, calc.PercentFat, 2);
+        }
+
+        /// <summary>
+        /// On "Dobras Cutâneas", confirming the Durnin and Womersley protocol shows its folds at
+        /// once (biceps, which the default Pollock and Schild protocol does not ask for, and no
+        /// thigh), so its biceps fold is typed and saved with no other tab shown in between.
+        /// </summary>
+        [Fact]
+        public void AConfirmedProtocolShowsItsSkinfoldsAtOnce()
+        {
+            var pupilId = NewPupil("Bruno Protocolo");
+            using (var form = new Form())
+            {
+                Record(Assessments(form, pupilId), dialog =>
+                {
+                    MassAndStature(dialog, "80", "178");
+                    var queue = Queue(dialog, 2, "containerAnthropometry", "Dobras Cutâneas");
+                    Edit<ProtocolItem>(queue, Box("ktbBodyDensity", "Durnin e Womersley - 4 dobras"), Box("ktbClassification", "Adultos"),
+                                       Box("ktbRace", "Branco"), Box("ktbPercentOfFatPerAgeRace", "% Gord (Siri, 1961) 20-80 anos"),
+                                       Box("ktbIdealWeightBased", "IMC Ideal"));
+                    var shown = queue.Items.Where(item => item.Visible).Select(item => item.GetType()).ToList();
+                    Assert.Contains(typeof(BicepsItem), shown);
+                    Assert.DoesNotContain(typeof(ThighSkinfoldItem), shown);
+                    Edit<BicepsItem>(queue, Box("ktbBiceps", "6"));
+                });
+            }
+
+            var model = PhysicalAssessmentUtil.MountModel(Caldazo.Academy.Lib.DataObjects.PhysicalAssessment.GetLast(pupilId));
+            Assert.Equal(6m, model.AnthropometryGroup.Skinfolds.Biceps);
+        }
+
+        /// <summary>
+        /// A bone diameter or a circumference typed with a letter is refused and its editor stays
+        /// open, instead of the save failing on the conversion; the number typed then is saved.
+        /// </summary>
+        [Fact]
+        public void AMeasureTypedWithALetterIsRefusedAndTheNumberTypedThenIsSaved()
+        {
+            var pupilId = NewPupil("Paulo Perimetro");
+            using (var form = new Form())
+            {
+                Record(Assessments(form, pupilId), dialog =>
+                {
+                    MassAndStature(dialog, "75", "175");
+                    var bones = Queue(dialog, 2, "containerAnthropometry", "Diâmetros Ósseos");
+                    Assert.False(Type<HumerusItem>(bones, Box("ktbHumerus", "7a")));
+                    Edit<HumerusItem>(bones, Box("ktbHumerus", "7"));
+                    var girths = Queue(dialog, 2, "containerAnthropometry", "Perímetros Corporais");
+                    Assert.False(Type<ContractedArmItem>(girths, Box("ktbContractedArmRight", "3l"), Box("ktbContractedArmLeft", "31")));
+                    Edit<ContractedArmItem>(girths, Box("ktbContractedArmRight", "32"), Box("ktbContractedArmLeft", "31"));
+                    Assert.False(Type<ForearmItem>(girths, Box("ktbRight", "25"), Box("ktbLeft", "2S")));
+                    Edit<ForearmItem>(girths, Box("ktbRight", "25"), Box("ktbLeft", "26"));
+                });
+            }
+
+            var parts = PhysicalAssessmentUtil.MountModel(Caldazo.Academy.Lib.DataObjects.PhysicalAssessment.GetLast(pupilId)).AnthropometryGroup;
+            Assert.Equal(7m, parts.SimpleParts.Humerus);
+            Assert.Equal(32m, parts.DoubleParts.ContractedArmCircumference.Right);
+            Assert.Equal(26m, parts.DoubleParts.ForeArmCircumference.Left);
         }
 
         /// <summary>
