@@ -401,7 +401,7 @@ namespace DALRIRA
                     var fiche = new Fiche {PupilId = pupilId};
                     fiche.InitialDate = initialDate;
                     fiche.ExpirationDate = DataConvert.ToDateTime(treino["validade"]);
-                    fiche.SessionCount = DataConvert.ToInt32(treino["[QTD_SESSOES]"], 0);
+                    fiche.SessionCount = DataConvert.ToInt32(treino["QTD_SESSOES"], 0);
                     fiche.Name = DataConvert.ToString(treino["ds_treino"], "");
                     fiche.Status = (int)Constants.FicheStatuses.Enable;
                     // The length is rounded down to whole weeks. 30 days between the dates gives 4
@@ -503,7 +503,7 @@ namespace DALRIRA
             }
             // When no employee has that name, a new person and employee are created with office 1.
             // Later calls with the same name will find this employee by name.
-            if(employeeId == 0)
+            if(employeeId == 0 && rowFuncionario != null)
             {
                 var person = new Person();
                 person.Name = DataConvert.ToString(rowFuncionario["nm_funcionario"],"");
@@ -888,16 +888,17 @@ namespace DALRIRA
                 description = description.Replace("SEMESTRAL", " ");
             }
 
+            description = description.Replace("SEMANA", " ");
             if (description.IndexOf("SEM") >= 0)
             {
                 period = 6;
                 description = description.Replace("SEM", " ");
             }
 
-            if (description.IndexOf("ANO") >= 0)
+            if (description.IndexOf(" ANO") >= 0)
             {
                 period = 12;
-                description = description.Replace("ANO", " ");
+                description = description.Replace(" ANO", " ");
             }
 
             if (description.IndexOf("ANUAL") >= 0)
@@ -1609,6 +1610,7 @@ namespace DALRIRA
                     }
                     else if (person.Cep != string.Empty)
                     {
+                        cep.ZipCode = person.Cep;
                         cep.LoadByZipCode();
                         person.City = cep.City;
                         person.State = cep.Uf;
