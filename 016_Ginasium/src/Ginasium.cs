@@ -82,8 +82,8 @@ namespace Ginasium
                 var productRows2 = new List<DataObjectRow>();
                 var productIncome = new List<DataObjectRow>();
                 var trainingRows = new List<DataObjectRow>();
-                // Any failing select ends this block silently. Rows loaded before the failure are
-                // kept, and every later list stays empty, so its import step does nothing.
+                // Any failing select is passed on, so the import stops before the target is
+                // initialised.
                 try
                 {
                     _messageObserver.SendMessage("Carregando Alunos");
@@ -105,6 +105,7 @@ namespace Ginasium
                 }
                 catch
                 {
+                    throw;
                 }
 
                 // The second legacy file holds exercises and programs. Connections are cleared
@@ -163,6 +164,7 @@ namespace Ginasium
                 }
                 catch
                 {
+                    throw;
                 }
 
                 // The target database settings come from the registry. When no location is stored,
