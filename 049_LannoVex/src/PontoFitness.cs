@@ -76,8 +76,7 @@ namespace LannoVex
                 List<DataObjectRow> fichasEspeciaisRows = new List<DataObjectRow>();
                 List<DataObjectRow> registroTreinoRows = new List<DataObjectRow>();
                 // Up to three load attempts with a 500 ms pause after each failure. If all three
-                // fail, the lists stay empty and the import steps below still run, finding nothing
-                // to import.
+                // fail, the error is passed on and the import stops.
                 while (backups++ < 3)
                 {
                     try
@@ -117,6 +116,8 @@ namespace LannoVex
                     }
                     catch
                     {
+                        if (backups == 3)
+                            throw;
                         Thread.Sleep(500);
                     }
                 }
@@ -566,9 +567,14 @@ namespace LannoVex
                         }
                         exerciseName = DataObject.GetStringDefaultFormat(exerciseName);
                         // Relies on ImportExercises having stored names with the same
-                        // GetStringDefaultFormat formatting. First throws if the exercise is
-                        // absent.
-                        var exerciseEntity = Exercise.SelectByName(exerciseName).First();
+                        // GetStringDefaultFormat formatting. An absent exercise is reported and
+                        // skipped.
+                        var exerciseEntity = Exercise.SelectByName(exerciseName).FirstOrDefault();
+                        if (exerciseEntity == null)
+                        {
+                            _messageObserver.SendMessage("Exercicio não encontrado :" + exerciseName);
+                            continue;
+                        }
 
                         var exerciseRelatedTraining = new RelExerciseTraining
                         {
@@ -590,7 +596,10 @@ namespace LannoVex
                         exerciseRelatedTraining.Insert();
                     }
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    _messageObserver.SendMessage("Erro ao importar Ficha  :" + DataConvert.ToString(item["nomeficha"], "") + " " + ex.Message);
+                }
             }
 
 
@@ -684,8 +693,17 @@ namespace LannoVex
                 if (exercises.Count == 0)
                 {
                     // Called only for new exercises. It throws if idgrupomuscular has no source
-                    // row, and that exception is not caught here, so it ends the run.
-                    var groupMuscle = GetGroupMuscle(DataConvert.ToInt64(exercise["idgrupomuscular"], 0), gruposMuscularesRows);
+                    // row; that exercise is then reported and skipped.
+                    GroupMuscle groupMuscle;
+                    try
+                    {
+                        groupMuscle = GetGroupMuscle(DataConvert.ToInt64(exercise["idgrupomuscular"], 0), gruposMuscularesRows);
+                    }
+                    catch (Exception ex)
+                    {
+                        _messageObserver.SendMessage("Ignorando Exercicio :" + nomeExercicio + " " + ex.Message);
+                        continue;
+                    }
                     var newExercise = new Exercise
                     {
                         GroupMuscleID = groupMuscle.Id,
