@@ -310,6 +310,84 @@ namespace Caldazo.Tests.Importers
             }
         }
 
+        [Fact]
+        public void PontoFitnessSkipsOnlyTheExerciseWhoseMuscleGroupIsMissing()
+        {
+            var dir = Environment.GetEnvironmentVariable("CALDAZO_DB_DIR") ?? "/tmp/caldazo-db";
+            var source = dir + "/pontofitness-" + Guid.NewGuid().ToString("N") + ".fdb";
+            var sourceConnection = "ServerType=0;User=SYSDBA;Password=masterkey;Dialect=3;DataSource=127.0.0.1;Port=3050;Database=" + source;
+            FbConnection.CreateDatabase(sourceConnection, 4096, true, false);
+            using (var connection = new FbConnection(sourceConnection))
+            {
+                connection.Open();
+                foreach (var sql in new[]
+                {
+                    "create table alunos (idaluno integer, numerocartao integer, aluno varchar(100), celular varchar(20), email varchar(100))",
+                    "create table grupomuscular (idgrupomuscular integer, descricao varchar(50))", "create table impressaodigital (idaluno integer)",
+                    "create table exercicios (idexercicio integer, nome varchar(50), idgrupomuscular integer)",
+                    "create table usuario (idusuario integer, nome varchar(100), tipo varchar(10), login varchar(20))",
+                    "create table fichasexercicios (idficha integer, idaluno integer, tipoficha varchar(1), nomeficha varchar(50), datainicio timestamp, " +
+                    "datafimtreino timestamp, duracaotreinos integer, usu_inclusao varchar(20), observacao varchar(50), pausaseries varchar(20))",
+                    "create table itensfichaexercicios (idficha integer, idexercicio integer, diatreino varchar(1), todosdias varchar(1), ordem integer, " +
+                    "series varchar(5), repeticoes varchar(5), carga varchar(5), par_unidadecarga varchar(5), observacao varchar(50))",
+                    "create table itensfichaespeciais (idficha integer)", "create table registrotreinos (idregistrotreino integer, idficha integer)"
+                })
+                    new FbCommand(sql, connection).ExecuteNonQuery();
+                new FbCommand("insert into grupomuscular values (1, 'Peito Ponto')", connection).ExecuteNonQuery();
+                // The first exercise names a muscle group the source does not have (99).
+                foreach (var row in new[] { new object[] { 1, "Agachamento Ponto", 99 }, new object[] { 2, "Supino Ponto", 1 } })
+                {
+                    var insert = new FbCommand("insert into exercicios values (@id, @nome, @grupo)", connection);
+                    insert.Parameters.AddWithValue("@id", row[0]);
+                    insert.Parameters.AddWithValue("@nome", row[1]);
+                    insert.Parameters.AddWithValue("@grupo", row[2]);
+                    insert.ExecuteNonQuery();
+                    insert = new FbCommand("insert into itensfichaexercicios values (1, @id, '1', 'N', @id, '3', '12', '10', 'kg', '')", connection);
+                    insert.Parameters.AddWithValue("@id", row[0]);
+                    insert.ExecuteNonQuery();
+                }
+                var sheet = new FbCommand("insert into fichasexercicios values (1, 0, 'P', @nome, @inicio, null, 10, '', '', '')", connection);
+                sheet.Parameters.AddWithValue("@nome", "Ficha Ponto");
+                sheet.Parameters.AddWithValue("@inicio", new DateTime(2024, 3, 1));
+                sheet.ExecuteNonQuery();
+            }
+            // A failed import shows its error in a message box; it is answered.
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null) box.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+            try
+            {
+                var importer = SingletonPattern<LannoVex.PontoFitness>.Instance;
+                var config = importer.ConfigForm;
+                ((TextBox)Field(config, "tbPontoFitnessFolder")).Text = source;
+                ((CheckBox)Field(config, "chkPupils")).Checked = false;
+                ((CheckBox)Field(config, "chkExercises")).Checked = true;
+                ((CheckBox)Field(config, "chkFiches")).Checked = true;
+                SingletonPattern<AppRegistry>.Instance.DatabaseLocation = _db.DatabaseLocation;
+                SingletonPattern<AppRegistry>.Instance.DatabaseServerAddress = "127.0.0.1";
+
+                var observer = new Observer();
+                importer.Sincronize(observer);
+
+                var exercises = DataObjectRow.Select("select e.name from fiche f inner join training t on t.fiche_id = f.id " +
+                                                     "inner join rel_exercise_training r on r.training_id = t.id inner join exercise e on e.id = r.exercise_id where f.name = ?", "Ficha Ponto");
+                Assert.Equal(new[] { DataObjectRow.GetStringDefaultFormat("Supino Ponto") }, exercises.Select(e => (string)e["name"]));
+                Assert.Contains(observer.Messages, m => m.Contains(DataObjectRow.GetStringDefaultFormat("Agachamento Ponto")));
+            }
+            finally
+            {
+                timer.Dispose();
+                IntelliConnection.ClearAllConnection();
+                FactoryManager.Instance.InstallFactory(_db.ConnectionString);
+                FbConnection.ClearAllPools();
+                FbConnection.DropDatabase(sourceConnection);
+            }
+        }
+
         private static object Field(object target, string name) =>
             target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
     }
