@@ -219,7 +219,7 @@ namespace SoftwareERP.Lib.Util
 					Stream objStream = webMethods.Post(ref uri2, ref strReferer, keyValues);
 					tsTotal = DateTime.Now - dtStart;
 
-					using (StreamReader sr = new StreamReader(objStream, System.Text.Encoding.UTF7))
+					using (StreamReader sr = new StreamReader(objStream, System.Text.Encoding.UTF8))
 					{
 						string content = sr.ReadToEnd();
 						Trace.WriteLine(tsTotal.ToString() + " - " + uri2.ToString());
