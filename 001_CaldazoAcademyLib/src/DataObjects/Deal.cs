@@ -305,7 +305,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSql.Append(" FROM ");
             strSql.Append(" DEAL d ");
             strSql.Append(" WHERE ").Append(SQLFormat.SuperLike(ocurrence, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR)).Append(" AND ");
-            strSql.Append(" d.DEAL_DATE <= ? ORDER BY ID DESC");
+            strSql.Append(" d.DEAL_DATE < ? ORDER BY ID DESC");
 
             return DataObjectRow.DataSource(strSql.ToString(), DateTime.Today.AddDays(1));
         }
