@@ -31,9 +31,9 @@ namespace Caldazo.Academy.Lib.Reports.DataProviders
             objSQLStatement.Append("FROM ");
             objSQLStatement.Append("DEAL d INNER JOIN PAYMENT_METHOD p ON (d.PAYMENT_METHOD_ID = p.ID) ");
             objSQLStatement.Append("WHERE ");
-            // The bound is tomorrow at midnight, so deals dated any time today still pass "<=".
+            // The bound is tomorrow at midnight, so deals dated any time today still pass "<".
             // Deals whose payment method has no matching row are dropped by the inner join.
-            objSQLStatement.Append("d.deal_date <= ? ORDER BY DEAL_DATE ASC");
+            objSQLStatement.Append("d.deal_date < ? ORDER BY DEAL_DATE ASC");
 
             List<DataObjectRow> lstDataObjectRow = DataObjectRow.Select(objSQLStatement.ToString(), DateTime.Today.AddDays(1));
 
