@@ -324,7 +324,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                                " Inner join person P on (P.id = LH.person_id) " +
                                " WHERE" +
                                " LH.LOG_DATE >= '" + startDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'" +
-                               " AND LH.LOG_DATE <=  '" + endDate.AddDays(1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "' ";
+                               " AND LH.LOG_DATE <  '" + endDate.AddDays(1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "' ";
       // 0 means all people.
       if (lngPersonId != 0)
           strCommandText += " AND LH.person_id=" + lngPersonId;
