@@ -6,10 +6,13 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Web;
+using Bridevan.Biblioteca.DatabaseLib.DataObject;
+using Bridevan.Biblioteca.DatabaseLib.Factories;
 using ControlsLib.Text;
 using ControlsLib.WebControls;
 using SoftwareERP.Lib.DataObjects;
 using SoftwareERP.Lib.Security;
+using FirebirdSql.Data.FirebirdClient;
 using TeldaRex;
 using Xunit;
 
@@ -149,6 +152,62 @@ namespace Caldazo.Tests.Network
             string description = "Trimestral Musculação";
             Assert.Equal(3, ImporterUtil.GetPeriod(ref description));
             Assert.Equal("  MUSCULAÇÃO", description);
+        }
+
+        [Fact]
+        public void Encryptor_DecryptsTheTextAndTheFileItEncrypted()
+        {
+            Assert.Equal("Licença nº 42", Encryptor.Decrypt(Encryptor.Encrypt("Licença nº 42", "senha"), "senha"));
+
+            string folder = Path.Combine(Path.GetTempPath(), "erp_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                string plain = Path.Combine(folder, "plain.txt"), cipher = Path.Combine(folder, "cipher.bin"), back = Path.Combine(folder, "back.txt");
+                File.WriteAllText(plain, "curta");
+                // An older, longer file where the decrypted text is written.
+                File.WriteAllText(back, "um texto antigo bem mais longo");
+
+                Encryptor.Encrypt(plain, cipher, "senha");
+                Encryptor.Decrypt(cipher, back, "senha");
+
+                Assert.Equal("curta", File.ReadAllText(back));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void CheckLogin_GivesTheRowOnlyForTheRightPassword()
+        {
+            string folder = Environment.GetEnvironmentVariable("CALDAZO_DB_DIR");
+            if (string.IsNullOrEmpty(folder))
+                folder = "/tmp/caldazo-db";
+            Directory.CreateDirectory(folder);
+            string connectionString = "ServerType=0;User=SYSDBA;Password=masterkey;Dialect=3;DataSource=127.0.0.1;Port=3050;Database=" +
+                                      Path.Combine(folder, "erp_" + Guid.NewGuid().ToString("N") + ".fdb") + ";Pooling=true;";
+            FbConnection.CreateDatabase(connectionString, 4096, false, true);
+            FactoryManager.Instance.InstallFactory(connectionString);
+            try
+            {
+                DataObjectRow.ExecuteNonQuery("CREATE TABLE EMPLOYEE (ID INTEGER NOT NULL PRIMARY KEY, NAME VARCHAR(100), EMAIL VARCHAR(100), PASSWORD VARCHAR(50))");
+                DataObjectRow.ExecuteNonQuery("CREATE TABLE VENDOR (ID INTEGER NOT NULL PRIMARY KEY, NAME VARCHAR(100), EMAIL VARCHAR(100), PASSWORD VARCHAR(50))");
+                DataObjectRow.ExecuteNonQuery("INSERT INTO EMPLOYEE VALUES (1, 'Ana', 'ana@contoso.example', 'abc123')");
+                DataObjectRow.ExecuteNonQuery("INSERT INTO VENDOR VALUES (2, 'Bruno', 'bruno@contoso.example', 'xyz789')");
+
+                Assert.Equal(1, Convert.ToInt32(Employee.CheckLogin("ana@contoso.example", "abc123")["id"]));
+                Assert.Null(Employee.CheckLogin("ana@contoso.example", "outra")["id"]);
+                Assert.Equal(2, Convert.ToInt32(Vendor.CheckLogin("bruno@contoso.example", "xyz789")["id"]));
+                Assert.Null(Vendor.CheckLogin("bruno@contoso.example", "outra")["id"]);
+            }
+            finally
+            {
+                IntelliConnection.ClearAllConnection();
+                FbConnection.ClearAllPools();
+                FbConnection.DropDatabase(connectionString);
+            }
         }
 
         private static int FreePort()
