@@ -62,8 +62,8 @@ namespace Caldazo.Academy.TopData.TopDataLibVer202
         public List<FingerPrint> GetFingerPrints(FingerPrint.EnumTemplateType udtTemplateType)
         {
             List<FingerPrint> fps = FingerPrint.SelectAll(udtTemplateType);
-            // Returns at most the first 10 prints; an empty list returns empty.
-            return fps.GetRange(0, Math.Min(10, fps.Count));
+            // Returns every print of the requested type.
+            return fps;
         }
 
         public long GetCodeByPersonFingerPrintId(uint personFingerPrintId)
