@@ -56,6 +56,29 @@ namespace Caldazo.Tests.Network
         }
 
         [Fact]
+        public void NameWithApostropheIsReadBack()
+        {
+            var userData = new WebUserData { Name = "Ana D'Ávila", Domain = "academia" };
+
+            var readBack = new WebUserData(userData.UserString);
+
+            Assert.Equal("Ana D'Ávila", readBack.Name);
+            Assert.Equal("academia", readBack.Domain);
+        }
+
+        [Fact]
+        public void PrivilegesChangedAfterUserStringIsSetAgainAreKept()
+        {
+            var userData = new WebUserData { Name = "maria" };
+            userData.UserString = new WebUserData { Name = "maria" }.UserString;
+            userData.PrivilegesContext.AddPrivilege("ADMIN");
+
+            var readBack = new WebUserData(userData.UserString);
+
+            Assert.Equal(new[] { "ADMIN" }, readBack.PrivilegesContext.PrivilegesSet);
+        }
+
+        [Fact]
         public void PrivilegesOutsideThePatternAreRefused()
         {
             var privileges = new Privileges("ADMIN");
