@@ -512,23 +512,24 @@ namespace BrameVio
             }
             if (description.IndexOf("SEMESTRE")>=0)
             {
-                period = 3;
+                period = 6;
                 description = description.Replace("SEMESTRE", " ");
             }
             if (description.IndexOf("SEMESTRAL") >= 0)
             {
-                period = 3;
+                period = 6;
                 description = description.Replace("SEMESTRAL", " ");
             }
+            description = description.Replace("SEMANA", " ");
             if (description.IndexOf ("SEM")>=0)
             {
-                period = 3;
+                period = 6;
                 description = description.Replace("SEM", " ");
             }
-            if (description.IndexOf("ANO")>=0)
+            if (description.IndexOf(" ANO")>=0)
             {
                 period = 12;
-                description = description.Replace("ANO", " ");
+                description = description.Replace(" ANO", " ");
             }
             if (description.IndexOf("ANUAL") >= 0)
             {
