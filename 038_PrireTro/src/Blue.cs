@@ -669,16 +669,17 @@ namespace PrireTro
                 retorno = 6;
                 description = description.Replace("SEMESTRAL", " ");
             }
+            description = description.Replace("SEMANA", " ");
             if (description.IndexOf("SEM") >= 0)
             {
                 retorno = 6;
                 description = description.Replace("SEM", " ");
             }
 
-            if (description.IndexOf("ANO") >= 0)
+            if (description.IndexOf(" ANO") >= 0)
             {
                 retorno = 12;
-                description = description.Replace("ANO", " ");
+                description = description.Replace(" ANO", " ");
             }
             if (description.IndexOf("ANUAL") >= 0)
             {
