@@ -68,6 +68,7 @@ namespace TeldaRex
                 result = 6;
                 description = description.Replace("SEMESTRAL", " ");
             }
+            description = description.Replace("SEMANA", " ");
             if (description.IndexOf("SEM") >= 0)
             {
                 result = 6;
