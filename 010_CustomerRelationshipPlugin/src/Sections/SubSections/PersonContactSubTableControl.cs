@@ -108,7 +108,7 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
 
         protected override void OnInsertRecord()
         {
-            InsertPersonContact();
+            SingletonPattern<PermissionManager>.Instance.Evaluate(() => InsertPersonContact());
         }
 
         [PermissionRequiredAttribute("Relacionamento com Clientes\\Alunos\\Contatos\\Inserir")]
