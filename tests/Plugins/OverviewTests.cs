@@ -114,6 +114,23 @@ namespace Caldazo.Tests.Plugins
             }
         }
 
+        [Fact]
+        public void TheStartDashboardStillLoadsWhenItsPointersAreClearedDuringTheLoad()
+        {
+            // FrmMain clears the pointers once the start form closes, which can be before the
+            // dashboard has been built; the viewer handed to LoadDashboard still gets it.
+            var overview = SingletonPattern<OverviewPluginBridge>.Instance.Manager;
+            using (var main = ModulesDatabaseFixture.MainForm())
+            {
+                var viewer = (DashboardViewer)overview.GetDashboards();
+                main.Controls.Add(viewer);
+                overview.LoadDashboard(viewer);
+                overview.ClearDashboardPointers();
+                ModulesDatabaseFixture.WaitFor(() => viewer.Dashboard != null && viewer.Controls.OfType<Label>().Any(label => label.Text.StartsWith("Painel de Dados entre")));
+                Assert.StartsWith("Painel de Dados entre", viewer.Dashboard.Title.Text);
+            }
+        }
+
         /// <summary>
         /// Shows the module's section as FrmMain.ShowSection does (filling the main window; the
         /// section reloads its dashboard when it becomes visible) and waits until the card or
