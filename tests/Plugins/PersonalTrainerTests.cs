@@ -326,6 +326,60 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
+        /// A profile that may see the trainers but not give them pupils is refused the "Alunos"
+        /// sub-table's insert: it is asked for the password of someone allowed, and gives up.
+        /// </summary>
+        [Fact]
+        public void APupilIsNotGivenToATrainerWithoutTheInserirPermission()
+        {
+            var trainerId = NewTrainer("Vera Treinadora");
+            var profile = new AccessProfile { Description = "Consulta de Personal Trainers" };
+            profile.Insert();
+            new RelAccessProfileUseCase { AccessProfileId = profile.Id, UseCaseId = new UseCase(@"Personal Trainer\Personal Trainers\Visualizar Seção").Id }.Insert();
+            var person = new Person { Name = "Rita Recepção", Code = Person.GetFreeCode(1), Gender = "F" };
+            person.Insert();
+            var employee = new Employee { PersonId = person.Id, Status = 1 };
+            employee.Insert();
+            DataObjectRow.ExecuteNonQuery("INSERT INTO REL_EMPLOYEE_ACCESS_PROFILE (EMPLOYEE_ID, ACCESS_PROFILE_ID) VALUES (?, ?)", employee.Id, profile.Id);
+            CrmDatabaseFixture.LogIn(person.Id, profile.Id);
+
+            using (var form = new Form { Width = 1000, Height = 700 })
+            using (var user = new CrmUser())
+            {
+                var pupils = CrmTests.Find<PersonalTrainerPlugin.Sections.SubSections.RelPersonalTrainerPupilSubTableControl>(Section<PersonalTrainerSectionControl>(form));
+                pupils.Row = PersonalTrainer.SelectRow(trainerId);
+                user.Answer(DialogResult.OK)
+                    .On<Caldazo.Academy.Lib.Security.DlgBioAuthorization>(dialog => CrmTests.Find<Button>(dialog, "btCancel").PerformClick());
+                CrmTests.Find<ToolStrip>(pupils).Items["btInsert"].PerformClick();
+
+                Assert.True(user.Done);
+                Assert.StartsWith("Você não tem acesso para realizar tal operação.", user.Messages.Single());
+            }
+            Assert.Equal(0, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM REL_PERSONAL_TRAINER_PUPIL WHERE PERSONAL_TRAINER_ID = ?", trainerId)));
+        }
+
+        /// <summary>
+        /// A closed lesson keeps on the desk the credits it used; only open lessons keep counting.
+        /// </summary>
+        [Fact]
+        public void AClosedLessonShowsOnTheDeskTheCreditsItUsed()
+        {
+            var trainerId = NewTrainer("Lucas Treinador");
+            var start = DateTime.Now.AddHours(-5);
+            new PersonalTrainerTicket { PersonalTrainerId = trainerId, StartDate = start, EndDate = start.AddMinutes(50), Credits = 1 }.Insert();
+
+            using (var form = new Form { Width = 1000, Height = 700 })
+            {
+                var section = Section<PersonalManagerSectionControl>(form);
+                section.RefreshTable();
+                var table = CrmTests.Find<DataListView>(section, "dlvTable");
+                CrmTests.WaitFor(() => table.Items.Cast<ListViewItem>().Any(item => Convert.ToInt64(((DataRow)item.Tag)["PERSONAL_TRAINER_ID"]) == trainerId));
+                var lesson = table.Items.Cast<ListViewItem>().Single(item => Convert.ToInt64(((DataRow)item.Tag)["PERSONAL_TRAINER_ID"]) == trainerId);
+                Assert.Equal("1", lesson.SubItems[6].Text);
+            }
+        }
+
+        /// <summary>
         /// The lesson desk (Gerenciamento de Aulas): a trainer's entry registered 70 minutes ago,
         /// a pupil registered in the lesson, and the lesson closed: two credits (each started hour
         /// counts) are taken from the trainer and the receipt is printed with the pupil.
