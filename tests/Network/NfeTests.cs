@@ -108,18 +108,7 @@ namespace Caldazo.Tests.Network
         [Fact]
         public void CreateNfeDanfe_WritesThePdfOfTheAuthorizedNfe()
         {
-            var maker = new TicketSaleMaker(TicketSaleMaker.EnumMode.Producao, _certificate);
-            var model = maker.CreateTicketSaleXML(Purchase(), 1, 125, new DateTime(2024, 5, 10, 14, 30, 0), false, new TicketSaleMaker.TicketSaleModel());
-
-            // The authorized invoice as RetNFeAutorizacao keeps it: the NFe with SEFAZ's protocol.
-            var nfe = new XmlDocument();
-            nfe.LoadXml(model.Xml);
-            string xmlPath = Path.Combine(_dir, "nota.xml");
-            File.WriteAllText(xmlPath, "<nfeProc xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"3.10\">" + nfe.DocumentElement.OuterXml
-                + "<protNFe versao=\"3.10\"><infProt><tpAmb>1</tpAmb><verAplic>PR-v3</verAplic><chNFe>" + nfe.DocumentElement.FirstChild.Attributes["Id"].Value.Substring(3)
-                + "</chNFe><dhRecbto>2024-05-10T14:35:00-03:00</dhRecbto><nProt>141240000012345</nProt><digVal>x</digVal><cStat>100</cStat><xMotivo>Autorizado o uso da NF-e</xMotivo></infProt></protNFe></nfeProc>");
-
-            string pdfPath = TicketSaleMaker.CreateNfeDanfe(xmlPath);
+            string pdfPath = TicketSaleMaker.CreateNfeDanfe(AuthorizedNfe(Purchase(), 125, "nota.xml"));
 
             Assert.Equal(Path.Combine(_dir, "nota.pdf"), pdfPath);
             byte[] pdf = File.ReadAllBytes(pdfPath);
@@ -165,20 +154,24 @@ namespace Caldazo.Tests.Network
         {
             var purchase = Purchase();
             purchase.Items[0].ICMS = new Icmssn900 { orig = 0, CSOSN = 900, modBC = 3, vBC = 150.00m, pICMS = 18.00m, vICMS = 27.00m };
-            var maker = new TicketSaleMaker(TicketSaleMaker.EnumMode.Producao, _certificate);
-            var model = maker.CreateTicketSaleXML(purchase, 1, 128, new DateTime(2024, 5, 10, 14, 30, 0), false, new TicketSaleMaker.TicketSaleModel());
-
-            var nfe = new XmlDocument();
-            nfe.LoadXml(model.Xml);
-            string xmlPath = Path.Combine(_dir, "nota900.xml");
-            File.WriteAllText(xmlPath, "<nfeProc xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"3.10\">" + nfe.DocumentElement.OuterXml
-                + "<protNFe versao=\"3.10\"><infProt><tpAmb>1</tpAmb><verAplic>PR-v3</verAplic><chNFe>" + nfe.DocumentElement.FirstChild.Attributes["Id"].Value.Substring(3)
-                + "</chNFe><dhRecbto>2024-05-10T14:35:00-03:00</dhRecbto><nProt>141240000012346</nProt><digVal>x</digVal><cStat>100</cStat><xMotivo>Autorizado o uso da NF-e</xMotivo></infProt></protNFe></nfeProc>");
-
-            string pdfPath = TicketSaleMaker.CreateNfeDanfe(xmlPath);
+            string pdfPath = TicketSaleMaker.CreateNfeDanfe(AuthorizedNfe(purchase, 128, "nota900.xml"));
 
             Assert.Equal(Path.Combine(_dir, "nota900.pdf"), pdfPath);
             Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(pdfPath), 0, 4));
+        }
+
+        // The authorized invoice as RetNFeAutorizacao keeps it: the NFe with SEFAZ's protocol, written to a file.
+        private string AuthorizedNfe(TicketSaleMaker.PurchaseModel purchase, int number, string fileName)
+        {
+            var maker = new TicketSaleMaker(TicketSaleMaker.EnumMode.Producao, _certificate);
+            var model = maker.CreateTicketSaleXML(purchase, 1, number, new DateTime(2024, 5, 10, 14, 30, 0), false, new TicketSaleMaker.TicketSaleModel());
+            var nfe = new XmlDocument();
+            nfe.LoadXml(model.Xml);
+            string xmlPath = Path.Combine(_dir, fileName);
+            File.WriteAllText(xmlPath, "<nfeProc xmlns=\"http://www.portalfiscal.inf.br/nfe\" versao=\"3.10\">" + nfe.DocumentElement.OuterXml
+                + "<protNFe versao=\"3.10\"><infProt><tpAmb>1</tpAmb><verAplic>PR-v3</verAplic><chNFe>" + nfe.DocumentElement.FirstChild.Attributes["Id"].Value.Substring(3)
+                + "</chNFe><dhRecbto>2024-05-10T14:35:00-03:00</dhRecbto><nProt>1412400000" + number.ToString("00000") + "</nProt><digVal>x</digVal><cStat>100</cStat><xMotivo>Autorizado o uso da NF-e</xMotivo></infProt></protNFe></nfeProc>");
+            return xmlPath;
         }
 
         private static TicketSaleMaker.PurchaseModel Purchase()
