@@ -232,18 +232,6 @@ namespace TalnoZa.Data.TextBox
         int intFromPosition = objFromMatch.Index;
         //prepare the query
         StringBuilder strTemp = new StringBuilder();
-        // With GROUP BY each group is one row of the list, so the groups are counted.
-        if (strGroupBy.Length > 0)
-        {
-          strTemp.Append(" SELECT COUNT(*) FROM (SELECT 1 AS LINHA");
-        }
-        else
-        {
-          strTemp.Append(" SELECT ");
-          strTemp.Append(" COUNT(");
-          strTemp.Append(_mstrDataFieldValue);
-          strTemp.Append(")");
-        }
         strTemp.Append(" FROM ");
         // Adds 4 to skip the letters of "from". The rest keeps the joins and the wrapped where
         // clause.
@@ -254,11 +242,7 @@ namespace TalnoZa.Data.TextBox
           strTemp.Append((strSql.IndexOf("where") < 0) ? " WHERE " : " AND ");
           strTemp.Append(SQLFormat.SuperLike(_mstrDataFieldText, e.FilterText, SQLFormat.EnumSQLLogic.AND));
         }
-        if (strGroupBy.Length > 0)
-        {
-          strTemp.Append(strGroupBy).Append(") GRUPOS");
-        }
-        Object objReturn = DataObjectRow.ExecuteScalar(strTemp.ToString(), _mobjQueryParams.ToArray());
+        Object objReturn = DataObjectRow.ExecuteScalar(QueryKurupiTextBox.CountQuery(_mstrDataFieldValue, strTemp.ToString(), strGroupBy), _mobjQueryParams.ToArray());
         // A null scalar counts as zero rows.
         e.ReturnLength = (objReturn != null ? Convert.ToInt32(objReturn) : 0);
       }

@@ -42,6 +42,18 @@ namespace TalnoZa.KurupiText.Data.TextBox
             return groupBy;
         }
 
+        /// <summary>
+        /// The count query of a list: the count of countField over body (the query from its FROM on,
+        /// with the filter), or, with GROUP BY, the count of the groups, since each group is one row
+        /// of the list.
+        /// </summary>
+        internal static string CountQuery(string countField, string body, string groupBy)
+        {
+            if (groupBy.Length > 0)
+                return " SELECT COUNT(*) FROM (SELECT 1 AS LINHA" + body + groupBy + ") GRUPOS";
+            return " SELECT  COUNT(" + countField + ")" + body;
+        }
+
         private const int LIMIT = 10;
         private int _mintLimit = LIMIT;
         private readonly SimpleCacheManager _cacheManager = new SimpleCacheManager(20); 
@@ -103,18 +115,6 @@ namespace TalnoZa.KurupiText.Data.TextBox
 
             var stbSql = new StringBuilder();
 
-            // With GROUP BY each group is one row of the list, so the groups are counted.
-            if (strGroupBy.Length > 0)
-            {
-                stbSql.Append(" SELECT COUNT(*) FROM (SELECT 1 AS LINHA");
-            }
-            else
-            {
-                stbSql.Append(" SELECT ");
-                stbSql.Append(" COUNT(");
-                stbSql.Append(_mstrDataFieldValue);
-                stbSql.Append(")");
-            }
             stbSql.Append(" FROM ");
             stbSql.Append(strSql2.Substring(sqlInititalIndex + 4));
 
@@ -126,17 +126,12 @@ namespace TalnoZa.KurupiText.Data.TextBox
                 stbSql.Append(SQLFormat.SuperLike(_mstrDataFieldText,e.FilterText));
             }
 
-            if (strGroupBy.Length > 0)
-            {
-                stbSql.Append(strGroupBy).Append(") GRUPOS");
-            }
-
             object objLength;
             using (DataLockerFactory.CreateDataLocker())
             {
                 // Parameters are passed in QueryParams order; setting QuerySQL empties them, so
                 // they must be added after the query is set.
-                objLength = DataObjectRow.ExecuteScalar(stbSql.ToString(), _mobjQueryParams.ToArray());
+                objLength = DataObjectRow.ExecuteScalar(CountQuery(_mstrDataFieldValue, stbSql.ToString(), strGroupBy), _mobjQueryParams.ToArray());
             }
 
             // A null scalar counts as zero rows.
