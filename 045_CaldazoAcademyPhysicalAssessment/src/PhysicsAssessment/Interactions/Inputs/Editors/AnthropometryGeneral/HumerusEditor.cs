@@ -30,13 +30,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             binder.Bind(ktbHumerus).
                 OnLoad((box, model) => { box.Text = Convert.ToString(model.Humerus); }).
                 OnSave((box, model) => { model.Humerus = Convert.ToDecimal(box.Text); }).
-                Validate((box) => box.Text != "" && IsDecimal(box.Text), "Digite o diâmetro do úmero!");
-        }
-
-        private static bool IsDecimal(string text)
-        {
-            decimal value;
-            return decimal.TryParse(text, out value);
+                Validate((box) => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite o diâmetro do úmero!");
         }
 
         protected override void OnCleanup()

@@ -23,12 +23,12 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             binder.Bind(ktbContractedArmRight)
                 .OnLoad((box, model) => box.Text = Convert.ToString(model.ContractedArmCircumference.Right))
                 .OnSave((box, model) => model.ContractedArmCircumference.Right = Convert.ToDecimal(box.Text))
-                .Validate(box => IsDecimal(box.Text), "Digite a circunferência do braço direito contraído!");
+                .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência do braço direito contraído!");
 
             binder.Bind(ktbContractedArmLeft)
                 .OnLoad((box, model) => box.Text = Convert.ToString(model.ContractedArmCircumference.Left))
                 .OnSave((box, model) => model.ContractedArmCircumference.Left = Convert.ToDecimal(box.Text))
-                .Validate(box => IsDecimal(box.Text), "Digite a circunferência do braço esquerdo contraído!");
+                .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a circunferência do braço esquerdo contraído!");
 
             // This box is read-only and filled by the text-changed handlers, so the saved
             // difference is the rounded value shown.
@@ -57,11 +57,6 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         "    Diferença: " + model.ContractedArmCircumference.Difference +
                         " Média: " + model.ContractedArmCircumference.Average;
                 });
-        }
-
-        private static bool IsDecimal(string text) {
-            decimal value;
-            return decimal.TryParse(text, out value);
         }
 
         protected override void OnCleanup() {

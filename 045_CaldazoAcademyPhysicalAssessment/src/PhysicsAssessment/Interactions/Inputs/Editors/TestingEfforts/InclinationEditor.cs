@@ -28,13 +28,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // Incline is required; the text must be a decimal number, so empty or non-numeric
             // text fails validation. A loaded value of zero shows as "0", not blank.
-            base.CreateBinder<StressTestModel>().Bind<TalnoZa.KurupiText.KurupiTextBox>(this.ktbInclination).OnLoad<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => box.Text = Convert.ToString(model.Inclination), (Action<TalnoZa.KurupiText.KurupiTextBox, StressTestModel>)null).OnSave<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => model.Inclination = Convert.ToDecimal(box.Text), (Action<TalnoZa.KurupiText.KurupiTextBox, StressTestModel>)null).Validate<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box => IsDecimal(box.Text)), "Digite a inclinação (%)!");
-        }
-
-        private static bool IsDecimal(string text)
-        {
-            decimal value;
-            return decimal.TryParse(text, out value);
+            base.CreateBinder<StressTestModel>().Bind<TalnoZa.KurupiText.KurupiTextBox>(this.ktbInclination).OnLoad<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => box.Text = Convert.ToString(model.Inclination), (Action<TalnoZa.KurupiText.KurupiTextBox, StressTestModel>)null).OnSave<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box, model) => model.Inclination = Convert.ToDecimal(box.Text), (Action<TalnoZa.KurupiText.KurupiTextBox, StressTestModel>)null).Validate<StressTestModel, TalnoZa.KurupiText.KurupiTextBox>((box => { decimal value; return decimal.TryParse(box.Text, out value); }), "Digite a inclinação (%)!");
         }
 
         /// <summary>

@@ -30,13 +30,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
       binder.Bind(this.ktbSeatHeight)
           .OnLoad((box, model) => box.Text = Convert.ToString(model.SeatHeight))
           .OnSave((box, model) => model.SeatHeight = Convert.ToDecimal(box.Text))
-          .Validate(box => box.Text != "" && IsDecimal(box.Text), "Digite a altura do banco (cm)!");
-    }
-
-    private static bool IsDecimal(string text)
-    {
-      decimal value;
-      return decimal.TryParse(text, out value);
+          .Validate(box => { decimal value; return decimal.TryParse(box.Text, out value); }, "Digite a altura do banco (cm)!");
     }
 
     protected override void OnCleanup()
