@@ -1,5 +1,4 @@
 using System.Web;
-using DatabaseLib;
 
 namespace NfeLib
 {

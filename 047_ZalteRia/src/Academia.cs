@@ -17,7 +17,6 @@ using IntelliForms.Dialogs;
 using System.Drawing;
 using ControlsLib.ImageUtil;
 using ControlsLib.ZipCode;
-using DatabaseLib;
 using System.Data;
 using System.Text.RegularExpressions;
 using Caldazo.Lib.Dialogs;

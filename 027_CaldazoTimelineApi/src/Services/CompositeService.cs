@@ -1,9 +1,6 @@
 using System;
 using System.IO;
 using System.Web;
-using Caldazo.Timeline.Api.Json;
-using Caldazo.Timeline.Api.Models;
-using Caldazo.Timeline.Api.Serializers;
 using Caldazo.Timeline.Api.Services.Base;
 using Caldazo.Timeline.Api.Services.Exceptions;
 using Caldazo.Timeline.Api.Services.Models;

@@ -1,4 +1,3 @@
-using Caldazo.Timeline.Api.Events;
 using Caldazo.Timeline.Api;
 
 namespace Caldazo.Timeline.Api.IntelliBody.Events

@@ -1,4 +1,3 @@
-using Caldazo.Timeline.Api.Events;
 
 namespace Caldazo.Timeline.Api.IntelliBody.Events
 {

@@ -1,4 +1,3 @@
-using Caldazo.Timeline.Api.Events;
 using Caldazo.Timeline.Api;
 using Caldazo.Timeline.Api.IntelliBody;
 

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using ControlsLib.WebControls;
 using SoftwareERP.Lib.Util;
 using SoftwareERP.Lib.Security;
-using Bridevan.Biblioteca.LogLib;
 
 namespace SoftwareERP.Lib.Caixa
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.ComponentModel;
 using SoftwareERP.Lib.DataObjects;
-using SoftwareERP.Lib.Configuration;
 using SoftwareERP.Lib.Security;
 using SoftwareERP.Lib.Web.Email;
 using System.Collections.Specialized;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.ComponentModel;
 using SoftwareErpDataObjectRow = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObjectRow;
-using Bridevan.Biblioteca.LogLib;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 
 namespace SoftwareERP.Lib.DataObjects

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.ComponentModel;
-using Bridevan.Biblioteca.DataObject;
 
 #endregion 
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
-using Bridevan.Biblioteca.DatabaseLib.Connection;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using Bridevan.Biblioteca.DataObject;
 
 namespace SoftwareERP.Lib.DataObjects
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Bridevan.Biblioteca.LogLib;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Collections.Specialized;
 using System.Text;

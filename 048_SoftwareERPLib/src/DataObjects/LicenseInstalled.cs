@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Collections.Specialized;
-using SoftwareERP.Lib.DataObjects.findParams;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Data;
 

@@ -3,9 +3,7 @@ using System.Data;
 using System.Collections.Generic ;
 using System.Web;
 using System.ComponentModel ;
-using Bridevan.Biblioteca.DataObjects ;
 using Bridevan.Biblioteca.DatabaseLib.DataObject ;
-using Bridevan.Biblioteca.WebUserLib.SecondaryActions  ;
 
 
 namespace SoftwareERP.Lib.DataObjects

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using Bridevan.Biblioteca.DatabaseLib.Exceptions;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.ComponentModel;
 

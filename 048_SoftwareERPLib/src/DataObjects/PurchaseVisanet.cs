@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Bridevan.Biblioteca.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 
 #endregion 

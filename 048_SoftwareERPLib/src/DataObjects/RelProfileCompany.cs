@@ -5,7 +5,6 @@ using System.ComponentModel;
 using SoftwareERP.Lib.Util;
 using Convert = System.Convert;
 using SoftwareErpDataObjectRow = Bridevan.Biblioteca.DatabaseLib.DataObject.DataObjectRow;
-using Bridevan.Biblioteca.LogLib;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 
 namespace SoftwareERP.Lib.DataObjects

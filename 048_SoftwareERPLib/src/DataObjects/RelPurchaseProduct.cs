@@ -2,12 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
-using Bridevan.Biblioteca.DatabaseLib.Connection;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using Bridevan.Biblioteca.DataObject;
-using Bridevan.Biblioteca.Logger;
-using Bridevan.Biblioteca.Objects;
-using Bridevan.Biblioteca.Plugin;
 using System;
 
 namespace SoftwareERP.Lib.DataObjects

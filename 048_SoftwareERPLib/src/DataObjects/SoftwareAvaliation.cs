@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using SoftwareERP.Lib.DataObjects.findParams;
 using System.ComponentModel;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using System.Data;
-using SoftwareERP.Lib.Enumerators;
 using EnumPurchaseStatus = SoftwareERP.Lib.Constants.EnumPurchaseStatus;
 
 namespace SoftwareERP.Lib.DataObjects

@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using SoftwareERP.Lib.Tracker;
-using Bridevan.Biblioteca.DatabaseLib.Logic;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 
 namespace SoftwareERP.Lib.Scripts

@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.UI;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using Bridevan.Biblioteca.DatabaseLib.Logic;
 
 namespace SoftwareERP.Lib.Tracker
 {

@@ -1,6 +1,5 @@
 using System;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
-using Bridevan.Biblioteca.DatabaseLib.Logic;
 
 namespace SoftwareERP.Lib.Uol
 {

@@ -1,7 +1,4 @@
 using System.Web;
-using Caldazo.Timeline.Api.Json;
-using Caldazo.Timeline.Api.Models;
-using Caldazo.Timeline.Api.Serializers;
 
 namespace Caldazo.Timeline.Api.Services.Models
 {

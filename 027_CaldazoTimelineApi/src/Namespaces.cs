@@ -1,5 +1,0 @@
-// Namespaces that files of this part import with "using" but whose types none of them uses;
-// declared here so those using lines resolve.
-namespace Caldazo.Timeline.Api.Json { }
-namespace Caldazo.Timeline.Api.Models { }
-namespace Caldazo.Timeline.Api.Serializers { }
