@@ -164,7 +164,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
             // htbSearch
             // 
             this.htbSearch.Blocked = false;
-            this.htbSearch.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Default;
+            this.htbSearch.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbSearch.DontProcessValidating = false;
             this.htbSearch.DontValidate = false;
             this.htbSearch.IsDigits = false;

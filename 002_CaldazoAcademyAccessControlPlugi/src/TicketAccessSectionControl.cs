@@ -47,7 +47,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
                         case 2:
                             return Constants.FilterType.Name;
                         case 1:
-                            return Constants.FilterType.ID;
+                            return Constants.FilterType.Code;
                     }
                 }
                 catch (Exception)
@@ -338,7 +338,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections
                     hdHeader.Image = Resources.family_48;
                     controlDetails = _personControl;
                     break;
-                case EnumPersonType.Coach:
+                case EnumPersonType.PersonaTrainer:
                     hdHeader.Image = Resources.coach_48;
                     controlDetails = _personalControl;
                     break;

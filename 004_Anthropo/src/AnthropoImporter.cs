@@ -211,9 +211,9 @@ namespace Anthropo
 
                 // Protocolo
                 model.AnthropometryGroup.Protocol = new ProtocolModel();
-                model.AnthropometryGroup.Protocol.BodyDensity = BodyDensity.Petroski3_3;
+                model.AnthropometryGroup.Protocol.BodyDensity = BodyDensity.PETROSKI_FOUR_FOLDS;
                 model.AnthropometryGroup.Protocol.ModelState = ModelStates.New;
-                model.AnthropometryGroup.Protocol.IdealWeightBased = IdealWeightBased.Rof;
+                model.AnthropometryGroup.Protocol.IdealWeightBased = IdealWeightBased.PercentFatIdeal;
 
                 // Calculando
                 var calc = new PhysicalAssessmentCalc();

@@ -44,7 +44,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections {
 
             // The same control type serves insert and edit; only this instance is switched to
             // update mode.
-            _objEditFicheInputControl.InputRole = InputControl.InputRoles.UPDATE_DATA;
+            _objEditFicheInputControl.InputRole = InputControl.InputRoles.Edit;
             this.AdjustEditBounds(this._objEditFicheInputControl);
 
             this.RefreshTable();

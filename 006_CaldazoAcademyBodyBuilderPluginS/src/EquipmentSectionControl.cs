@@ -37,7 +37,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
             this.ConfigGridHeaders();
             // The edit control starts in the NEW role and is sized before any row selection
             // assigns it as EditControl.
-            mobjEditControl.InputRole = InputControl.InputRoles.NEW;
+            mobjEditControl.InputRole = InputControl.InputRoles.Insert;
             AdjustEditBounds(mobjEditControl);
             // Runs last because the load reads mobjFilter and fills the columns configured above.
             this.RefreshTable();

@@ -44,7 +44,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
 
             // The Remover role is set once here, and this same instance is reused for every row
             // that gets selected.
-            mobjEditControl.InputRole = InputControl.InputRoles.Remover;
+            mobjEditControl.InputRole = InputControl.InputRoles.Edit;
             AdjustEditBounds(mobjEditControl);
 
             mhcEquipment.InnerControl = mobjEquipmentControl;

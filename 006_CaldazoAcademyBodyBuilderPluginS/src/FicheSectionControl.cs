@@ -45,7 +45,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
             // The edit control takes its row from outside, set on selection or update, not from
             // its own input.
             _editControl.InputRole =
-                InputControl.InputRoles.ExternalSourceInput;
+                InputControl.InputRoles.Edit;
             
             AdjustEditBounds(_editControl);
 

@@ -37,7 +37,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
 
             ConfigGridHeaders();
 
-            mobjEditControl.InputRole = InputControl.InputRoles.Remover;
+            mobjEditControl.InputRole = InputControl.InputRoles.Edit;
             AdjustEditBounds(mobjEditControl);
 
             RefreshTable();

@@ -62,7 +62,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
             FilterControl = _filter;
             ConfigGridHeaders();
 
-            _editControl.InputRole = InputControl.InputRoles.Editing;
+            _editControl.InputRole = InputControl.InputRoles.Edit;
             AdjustEditBounds(_editControl);
 
             mhcActivity.InnerControl = _activityControl;

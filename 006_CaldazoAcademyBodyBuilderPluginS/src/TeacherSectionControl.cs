@@ -60,7 +60,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
 
             this.FilterControl = _filter;
             this.ConfigGridHeaders();
-            _editControl.InputRole = InputControl.InputRoles.AlterTable;
+            _editControl.InputRole = InputControl.InputRoles.Edit;
             this.AdjustEditBounds(_editControl);
             mhcAccessProfile.InnerControl = _accessProfileSubTableControl;
 

@@ -200,7 +200,7 @@ namespace ContainerPlugins.BrileDex
         /// </summary>
         public void SetState(TurnstileSituation situation, EnumAccessError errorMessage, Hashtable specialFields)
         {
-            if (situation == TurnstileSituation.Enabled)
+            if (situation == TurnstileSituation.Granted)
             {
                 var messages = new List<string>();
                 messages.Add("Liberando Giro");

@@ -6,12 +6,7 @@ public class SQLFormat
     public enum EnumSQLLogic
     {
         AND,
-        OR,
-        // Other names callers write for the same two values. Names that state no logic of their
-        // own take the default value, AND.
-        And = AND, and = AND, andd = AND, e = AND, eAnd = AND, ilAnd = AND, LogicAnd = AND, AND_CONCAT = AND,
-        NONE = AND, None = AND, Nothing = AND, Begin = AND, LIKE = AND, LIKE_LEFT = AND,
-        Or = OR, or = OR, orr = OR, ou = OR, eOr = OR, ilOr = OR, LogicOr = OR
+        OR
     }
     public enum EnumDatePartType
     {
@@ -20,8 +15,7 @@ public class SQLFormat
         Day,
         Hour,
         Minute,
-        Second,
-        YEAR = Year, year = Year, MONTH = Month, month = Month, DAY = Day, day = Day, HOUR = Hour, hour = Hour
+        Second
     }
     /// <summary>
     /// Fourth SuperLike argument of some callers: the search words always go quoted into LIKE

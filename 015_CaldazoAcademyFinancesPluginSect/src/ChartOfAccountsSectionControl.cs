@@ -34,7 +34,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
 
             ConfigGridHeaders();
 
-            _editControl.InputRole = InputControl.InputRoles.Main;
+            _editControl.InputRole = InputControl.InputRoles.Edit;
             AdjustEditBounds(_editControl);
             RefreshTable();
         }

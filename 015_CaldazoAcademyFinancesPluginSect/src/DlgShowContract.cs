@@ -120,14 +120,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             this.label2.TabIndex = 0x69;
             this.label2.Text = "Aluno";
             this.ktbPupilPerson.Blocked = false;
-            this.ktbPupilPerson.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.QueryByText;
+            this.ktbPupilPerson.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPupilPerson.DataFieldOrderBy = "PER.NAME";
             this.ktbPupilPerson.DataFieldText = "PER.NAME";
             this.ktbPupilPerson.DataFieldValue = "PER.ID";
             this.ktbPupilPerson.DontProcessValidating = false;
             this.ktbPupilPerson.DontValidate = false;
             this.ktbPupilPerson.EnableAsyncSearch = false;
-            this.ktbPupilPerson.InputType = KurupiTextBox.InputTypes.None;
+            this.ktbPupilPerson.InputType = KurupiTextBox.InputTypes.String;
             this.ktbPupilPerson.IsDigits = false;
             this.ktbPupilPerson.IsDropDown = false;
             this.ktbPupilPerson.IsFloat = false;

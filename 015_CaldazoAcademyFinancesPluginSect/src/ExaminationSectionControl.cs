@@ -61,7 +61,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             //__________________________________________________________________
             // CONFIGURACÕES DO INPUT_:
 
-            _editControl.InputRole = InputControl.InputRoles.WindowMode;
+            _editControl.InputRole = InputControl.InputRoles.Edit;
 
             AdjustEditBounds(_editControl);
 

@@ -469,7 +469,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                         dlg.Description = "Preencha os dados abaixo";
                         var inputControl = new DlgAchieveDeal
                                                {
-                                                   InputRole = InputControl.InputRoles.Alter,
+                                                   InputRole = InputControl.InputRoles.Edit,
                                                    RowsList = selectedItems
                                                };
                         // The dialog height is 260 per selected row, capped at 600 once more than

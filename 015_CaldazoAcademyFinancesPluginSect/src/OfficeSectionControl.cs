@@ -59,7 +59,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections {
             ConfigGridHeaders();
 
             // Configura o controle de edição
-            this._editControl.InputRole = InputControl.InputRoles.IR_UPDATE;
+            this._editControl.InputRole = InputControl.InputRoles.Edit;
             // A single edit control is reused for every selected row, and its role is always
             // update.
             AdjustEditBounds(this._editControl);

@@ -140,7 +140,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             #endregion Status filter
 
             // This control always updates. New products go through the input added with AddInput.
-            _editControl.InputRole = InputControl.InputRoles.Update;
+            _editControl.InputRole = InputControl.InputRoles.Edit;
 
             AdjustEditBounds(_editControl);
         }

@@ -79,7 +79,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             //__________________________________________________________________
             // CONFIGURACÕES DO INPUT_:
 
-            _editControl.InputRole = InputControl.InputRoles.WindowMode;
+            _editControl.InputRole = InputControl.InputRoles.Edit;
 
             // The insert tab got its own PupilClassInputControl above. _editControl is a separate
             // instance, used only for editing a selected row.

@@ -140,7 +140,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             FilterControl = _filter;
             ConfigGridHeaders();
 
-            _editControl.InputRole = PupilDataInputControl.InputRoles.Update;
+            _editControl.InputRole = PupilDataInputControl.InputRoles.Edit;
             AdjustEditBounds(_editControl);
 
             mhcScheme.InnerControl = _schemeSubTableControl;
@@ -290,11 +290,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                                                                              dlgWaitThread.Show();
                                                                              iPagesCount = hasFilter
                                                                                                ? Pupil.GetPagesCount(rowsPerPage, udtFilterType, filterText, iStatus, iSubStatus)
-                                                                                               : Pupil.GetPagesCount(rowsPerPage, Constants.FilterType.None, "", iStatus, iSubStatus);
+                                                                                               : Pupil.GetPagesCount(rowsPerPage, Constants.FilterType.All, "", iStatus, iSubStatus);
 
                                                                              DataSet dsRetorno = hasFilter
                                                                                                      ? Pupil.SelectToGridView(offset, rowsPerPage, udtFilterType, filterText, iStatus, iSubStatus)
-                                                                                                     : Pupil.SelectToGridView(offset, rowsPerPage, Constants.FilterType.None, "", iStatus, iSubStatus);
+                                                                                                     : Pupil.SelectToGridView(offset, rowsPerPage, Constants.FilterType.All, "", iStatus, iSubStatus);
                                                                              return dsRetorno;                                                                             
                                                                          }
                                                                      },
@@ -326,12 +326,12 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                                   iPagesCount = hasFilter
                                                     ? Pupil.GetPagesCount(rowsPerPage, udtFilterType,
                                                                           filterText, iStatus, iSubStatus)
-                                                    : Pupil.GetPagesCount(rowsPerPage, Constants.FilterType.None, "",
+                                                    : Pupil.GetPagesCount(rowsPerPage, Constants.FilterType.All, "",
                                                                           iStatus, iSubStatus);
                                   var state = hasFilter
                                                   ? Pupil.SelectToGridView(offset, rowsPerPage, udtFilterType, filterText,
                                                                            iStatus, iSubStatus)
-                                                  : Pupil.SelectToGridView(offset, rowsPerPage, Constants.FilterType.None,
+                                                  : Pupil.SelectToGridView(offset, rowsPerPage, Constants.FilterType.All,
                                                                            "", iStatus, iSubStatus);
                                   return state;
                               };
@@ -696,7 +696,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             {
                 // Loyalty points come from the person credit of type Loyalty that belongs to the
                 // pupil's person.
-                var pointsAccount = PersonCreditUtil.GetPersonCredit(new Pupil(DataConvert.ToInt64(dataRow1["id"], 0)).PersonId, EnumCreditType.Loyalty, null);
+                var pointsAccount = PersonCreditUtil.GetPersonCredit(new Pupil(DataConvert.ToInt64(dataRow1["id"], 0)).PersonId, EnumCreditType.PersonLoyalty, null);
                 using (var dlg = new DlgLoyaltyAward(pointsAccount))
                 {
                     dlg.ShowDialog();

@@ -99,7 +99,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                         // In Default mode the grid carries no dates. The no-enrolment dialog
                         // therefore gets a date built from the selected week's Sunday plus the
                         // class weekday.
-                        if (_selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.Default))
+                        if (_selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.General))
                             _dlgPupilClassNoEnrollmentInformation.PupilClassDate = pupilClassBox.Date;
                         else
                             _dlgPupilClassNoEnrollmentInformation.PupilClassDate =
@@ -123,7 +123,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
 
                         // The enrolment dialog gets a date only outside Default mode. Previous and
                         // Next only move the date when it is not DateTime.MinValue.
-                        if (_selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.Default))
+                        if (_selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.General))
                             _dlgPupilClassInformation.PupilClassDate = pupilClassBox.Date;
 
                         _dlgPupilClassInformation.PupilClassEx = pupilClassEx;
@@ -148,7 +148,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                             _dlgPupilClassNoEnrollmentInformation.NextPupilClassExRequested += OnNextPupilClassExRequested;
                             _dlgPupilClassNoEnrollmentInformation.RefreshRequested += OnRefreshRequested;
 
-                            if (_selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.Default))
+                            if (_selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.General))
                                 _dlgPupilClassNoEnrollmentInformation.PupilClassDate = pupilClassContainer.Date;
                             else
                                 _dlgPupilClassNoEnrollmentInformation.PupilClassDate =
@@ -168,7 +168,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                             _dlgPupilClassInformation.NextPupilClassExRequested += OnNextPupilClassExRequested;
                             _dlgPupilClassInformation.RefreshRequested += OnRefreshRequested;
 
-                            if (_selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.Default))
+                            if (_selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.General))
                                 _dlgPupilClassInformation.PupilClassDate = pupilClassContainer.Date;
 
                             LoadPupilClassesEnumerators(pupilClassEx);
@@ -769,7 +769,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             // Sunday gives MinDate on that Sunday and MaxDate on Saturday, six days later, both at
             // the picker's time of day. Other modes take the week start as MinDate, except
             // Default, which passes DateTime.MinValue.
-            if(selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.PlanedWeek))
+            if(selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.ExtraClasses))
                 pupilClassesEx = PupilClassHelper.GetFromPupilClassFilter(new PupilClassHelper.PupilClassFilter
                 {
                     SelectedActivityId = selectedActivityId,
@@ -778,7 +778,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                     SelectedSchemeItemId = 0,
                     SelectedTeacherId = selectedTeacherId,
                     SelectedViewMode = selectedViewModeId,
-                    MinDate = selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.Default) ? selectedFirstDayOfTheWeek : DateTime.MinValue
+                    MinDate = selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.General) ? selectedFirstDayOfTheWeek : DateTime.MinValue
                 });
             else
                 pupilClassesEx = PupilClassHelper.GetExtrasFromPupilClassFilter(new PupilClassHelper.PupilClassFilter
@@ -800,7 +800,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             // The week picker and week buttons are enabled for every view mode except id 0.
             btnPreviousWeek.Enabled = btnNextWeek.Enabled = dtpInitialWeekDay.Enabled = !(selectedViewModeId == 0);
 
-            if (selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.Default))
+            if (selectedViewModeId != Convert.ToInt32(Constants.ViewPupilClassesModes.General))
                 _pupilScheduleDataModel.DayOfTheWeek = selectedFirstDayOfTheWeek;
                         
             pupilScheduleUserControl.DataModel = _pupilScheduleDataModel;
@@ -1156,14 +1156,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             // pupilScheduleUserControl
             // 
             this.pupilScheduleUserControl.DataModel = null;
-            this.pupilScheduleUserControl.DisplayMode = Caldazo.Academy.Lib.Controls.PupilScheduleUserControl.DisplayModes.Compact;
+            this.pupilScheduleUserControl.DisplayMode = Caldazo.Academy.Lib.Controls.PupilScheduleUserControl.DisplayModes.Grid;
             this.pupilScheduleUserControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pupilScheduleUserControl.Location = new System.Drawing.Point(0, 135);
             this.pupilScheduleUserControl.Name = "pupilScheduleUserControl";
             this.pupilScheduleUserControl.RowHeight = 40;
             this.pupilScheduleUserControl.Size = new System.Drawing.Size(1189, 343);
             this.pupilScheduleUserControl.TabIndex = 10;
-            this.pupilScheduleUserControl.ViewMode = Caldazo.Academy.Lib.Controls.PupilScheduleViewModes.Daily;
+            this.pupilScheduleUserControl.ViewMode = Caldazo.Academy.Lib.Controls.PupilScheduleViewModes.HalfRowDisplay;
             // 
             // hdrHeader
             // 

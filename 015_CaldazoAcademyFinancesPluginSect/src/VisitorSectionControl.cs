@@ -43,7 +43,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
             mhcHistory.InnerControl = _historySubTableControl;
             _historySubTableControl.SectionOwner = this;
 
-            _editControl.InputRole = InputControl.InputRoles.MultiPurpose;
+            _editControl.InputRole = InputControl.InputRoles.Edit;
             AdjustEditBounds(_editControl);
         }
 

@@ -38,7 +38,7 @@ namespace Caldazo.Academy.Garvedex.GarvedexTurnstileProvider
             if (_timeChecker.CheckAndReset() && _isRunning)
             {
                 string reon = string.Empty;
-                if (situation == AllDevicesManager.TurnstileSituation.TURNSTILE_AUTHENTICATED)
+                if (situation == AllDevicesManager.TurnstileSituation.Granted)
                 {
                     // The allow message carries the configured open time in seconds and a leading
                     // space before the text, matching the format RegistroOnLine sends.
@@ -394,8 +394,8 @@ namespace Caldazo.Academy.Garvedex.GarvedexTurnstileProvider
                     var employeeId = (long)-1;
                     var personId = (long)-1;
                     var personType = EnumPersonType.Employee;
-                    var situation = AllDevicesManager.TurnstileSituation.TURNSTILE_NOT_AUTHENTICATED;
-                    var action = EnumAccessError.Nenhum;
+                    var situation = AllDevicesManager.TurnstileSituation.Denied;
+                    var action = EnumAccessError.None;
                     var allowAccess = false;
                     var productId = (long)-1;
                     if (!isFingerPrint)
@@ -449,11 +449,11 @@ namespace Caldazo.Academy.Garvedex.GarvedexTurnstileProvider
 
                     if (allowAccess)
                     {
-                        situation = AllDevicesManager.TurnstileSituation.TURNSTILE_AUTHENTICATED;
+                        situation = AllDevicesManager.TurnstileSituation.Granted;
                     }
                     else
                     {
-                        situation = AllDevicesManager.TurnstileSituation.TURNSTILE_NOT_AUTHENTICATED;
+                        situation = AllDevicesManager.TurnstileSituation.Denied;
                     }
 
                     // A ticket is stored only when the code resolves to a positive id. Unknown
@@ -494,7 +494,7 @@ namespace Caldazo.Academy.Garvedex.GarvedexTurnstileProvider
 
                     string message;
 
-                    if (situation == AllDevicesManager.TurnstileSituation.TURNSTILE_AUTHENTICATED)
+                    if (situation == AllDevicesManager.TurnstileSituation.Granted)
                     {
                         // The reply reuses the device's own counter, cr, taken from the incoming
                         // header, so it answers that request.
@@ -537,7 +537,7 @@ namespace Caldazo.Academy.Garvedex.GarvedexTurnstileProvider
             {
                 lock (FingerPrintQueue)
                 {
-                    FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Add });
+                    FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Load });
                 }
             });
         }
@@ -648,7 +648,7 @@ namespace Caldazo.Academy.Garvedex.GarvedexTurnstileProvider
                 {
                     lock (FingerPrintQueue)
                     {
-                        FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Add });
+                        FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Load });
                     }
                 }
             }));
@@ -666,7 +666,7 @@ namespace Caldazo.Academy.Garvedex.GarvedexTurnstileProvider
                         while (FingerPrintQueue.Count > 0 && !Stopped)
                         {
                             var finger = FingerPrintQueue.Dequeue();
-                            if (finger.FingerPrintAction == EnumFingerPrintAction.Add)
+                            if (finger.FingerPrintAction == EnumFingerPrintAction.Load)
                             {
                                 _allFingerPrintsList.Insert(finger);
                             }

@@ -205,7 +205,7 @@ namespace TalnoZa
             }
             else if (miHoverIndex == index)
             {
-                CaldazoControlDraw.DrawSelection(g, rect, mblnIsMouseDown ? SelectionStates.Pressed : SelectionStates.Hot);
+                CaldazoControlDraw.DrawSelection(g, rect, mblnIsMouseDown ? SelectionStates.Pressed : SelectionStates.Over);
             }
         }
 

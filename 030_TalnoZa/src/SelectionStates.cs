@@ -7,9 +7,6 @@ namespace TalnoZa
     {
         Normal,
         Over,
-        Pressed,
-
-        // Name used by callers for Over.
-        Hot = Over
+        Pressed
     }
 }

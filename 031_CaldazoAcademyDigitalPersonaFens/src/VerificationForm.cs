@@ -242,7 +242,7 @@ namespace Caldazo.Academy.DigitalPersona.FensaTia
             List<FingerPrint> fingerPrints = FingerPrint.SelectAll(new FingerPrint.EnumTemplateType[]
             {
                 FingerPrint.EnumTemplateType.DIGITAL_PERSONA_4500,
-                FingerPrint.EnumTemplateType.DIGITAL_PERSONA_OneTouch
+                FingerPrint.EnumTemplateType.DigitalPersonaOneTouch
             });
 
             if (fingerPrints != null)
@@ -253,7 +253,7 @@ namespace Caldazo.Academy.DigitalPersona.FensaTia
                     {
                         this.FingerPrintQueue.Enqueue(new PersonaFingerPrint(fingerPrint)
                         {
-                            FingerPrintAction = EnumFingerPrintAction.INSERT,
+                            FingerPrintAction = EnumFingerPrintAction.Load,
                         });
                     }
                 });
@@ -273,17 +273,17 @@ namespace Caldazo.Academy.DigitalPersona.FensaTia
                         PersonaFingerPrint fingerPrint = this.FingerPrintQueue.Dequeue();
                         if ((fingerPrint.GetDigitalPersonaFmd() != null) && (fingerPrint.GetDigitalPersonaFmd().Format == DPUruNet.Constants.Formats.Fmd.ANSI))
                         {
-                            if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.INSERT)
+                            if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Load)
                             {
                                 this._fingerPrintsUareU.Insert(fingerPrint);
                             }
-                            else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.UPDATE)
+                            else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Update)
                             {
                                 fingerPrint.Priority = 1;
 
                                 this._fingerPrintsUareU.Insert(fingerPrint);
                             }
-                            else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.DELETE)
+                            else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Remove)
                             {
                                 this._fingerPrintsUareU.Remove(fingerPrint);
                             }
@@ -293,17 +293,17 @@ namespace Caldazo.Academy.DigitalPersona.FensaTia
                              if ((fingerPrint.GetDigitalPersonaFmd().Format == DPUruNet.Constants.Formats.Fmd.DP_REGISTRATION) ||
                                  (fingerPrint.GetDigitalPersonaFmd().Format == DPUruNet.Constants.Formats.Fmd.DP_PRE_REGISTRATION))
                             {
-                                if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.INSERT)
+                                if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Load)
                                 {
                                     this._fingerPrintsOneTouch.Insert(fingerPrint);
                                 }
-                                else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.UPDATE)
+                                else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Update)
                                 {
                                     fingerPrint.Priority = 1;
 
                                     this._fingerPrintsOneTouch.Insert(fingerPrint);
                                 }
-                                else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.DELETE)
+                                else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Remove)
                                 {
                                     this._fingerPrintsOneTouch.Remove(fingerPrint);
                                 }

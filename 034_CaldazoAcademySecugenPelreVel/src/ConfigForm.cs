@@ -32,10 +32,10 @@ namespace Caldazo.Academy.Secugen.PelreVel {
         public EnumTemplateType FirstTemplateType {
             get {
                 // Index 0 maps to Bridevan; indexes 1 and 2 both map to SecuGen.
-                return comboBox1.SelectedIndex == 0 ? EnumTemplateType.Bridevan : EnumTemplateType.SecuGen;
+                return comboBox1.SelectedIndex == 0 ? EnumTemplateType.Bridevan : EnumTemplateType.Secugen;
             }
             set {
-                if (value == EnumTemplateType.SecuGen) {
+                if (value == EnumTemplateType.Secugen) {
                     // Keeps index 2 if the combined format is already selected, so
                     // SecondTemplateType may be set before or after this property.
                     comboBox1.SelectedIndex = SecondTemplateType == null ? 1 : 2;

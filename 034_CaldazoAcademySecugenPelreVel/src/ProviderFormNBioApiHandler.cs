@@ -198,7 +198,7 @@ namespace Caldazo.Academy.Secugen.PelreVel
 			{
 				System.Diagnostics.Trace.WriteLine("Entrada m_NBioAPI.CheckFinger(out existFinger);");
 				BSPError result = _mSecuBsp.Capture(FIRPurpose.Verify);
-				if (result == BSPError.OK)
+				if (result == BSPError.ERROR_NONE)
 				{
 					bool identified = false;
 					bool matched = false;
@@ -215,7 +215,7 @@ namespace Caldazo.Academy.Secugen.PelreVel
 
 						BSPError intResult = _mSecuBsp.ExportFDxData(_mSecuBsp.FIRTextData, FDxMinType.ISO);
 
-						if (intResult == BSPError.OK)
+						if (intResult == BSPError.ERROR_NONE)
 						{
 							foreach (FingerPrint finger in _allFingerPrintsList.FingerPrints)
 							{
@@ -250,7 +250,7 @@ namespace Caldazo.Academy.Secugen.PelreVel
 							IEnumerable<DPUruNet.Fmd> fmds = _fingerPrintsUareU.FingerPrints.Cast<HamsterFingerPrint>().Select(item => item.GetDigitalPersonaFmd());
 							BSPError intResult = _mSecuBsp.ExportFDxData(_mSecuBsp.FIRTextData, FDxMinType.ANSI);
 
-							if (intResult == BSPError.OK)
+							if (intResult == BSPError.ERROR_NONE)
 							{
 
 								int retries = 0;
@@ -354,12 +354,12 @@ namespace Caldazo.Academy.Secugen.PelreVel
 						HamsterFingerPrint fingerPrint = FingerPrintQueue.Dequeue();
 						if (_provider.FirstTemplateType == FingerPrint.EnumTemplateType.ISO)
 						{
-							if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Insert)
+							if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Load)
 							{
 								_allFingerPrintsList.Insert(fingerPrint);
 								_templatesTotal = _templatesTotal + 1;
 							}
-							else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Delete)
+							else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Remove)
 							{
 								for (int i = 0; i < _templatesTotal; i++)
 									_allFingerPrintsList.Remove(fingerPrint);
@@ -374,12 +374,12 @@ namespace Caldazo.Academy.Secugen.PelreVel
 							{
 								_fingerPrintsUareU.Insert(fingerPrint);
 							}
-							else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Insert)
+							else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Load)
 							{
 								fingerPrint.Priority = 1;
 								_fingerPrintsUareU.Insert(fingerPrint);
 							}
-							else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Delete)
+							else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Remove)
 							{
 								_fingerPrintsUareU.Remove(fingerPrint);
 							}
@@ -491,7 +491,7 @@ namespace Caldazo.Academy.Secugen.PelreVel
 			{
 				lock (FingerPrintQueue)
 				{
-					FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Insert });
+					FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Load });
 				}
 			});
 		}
@@ -508,10 +508,10 @@ namespace Caldazo.Academy.Secugen.PelreVel
 			_mSecuBsp.EnrollWindowOption.WelcomePage = true;
 
 			BSPError result = _mSecuBsp.Enroll("");
-			if (result == BSPError.OK)
+			if (result == BSPError.ERROR_NONE)
 			{
 				BSPError intResult = _mSecuBsp.ExportFDxData(_mSecuBsp.FIRTextData, _provider.FirstTemplateType == FingerPrint.EnumTemplateType.ANSI ? FDxMinType.ANSI : FDxMinType.ISO);
-				if (intResult == BSPError.OK)
+				if (intResult == BSPError.ERROR_NONE)
 					Template = _mSecuBsp.FIRMinutiaeData.MinutiaeData[0].Sample1;
 			}
 

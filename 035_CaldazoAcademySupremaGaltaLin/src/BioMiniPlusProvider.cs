@@ -60,7 +60,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
 
         public BioMiniPlusProvider()
         {
-            FirstTemplateType = EnumTemplateType.ANSI378;
+            FirstTemplateType = EnumTemplateType.ANSI;
             // Stays true until Start launches the reader thread.
             Stopped = true;
         }
@@ -215,7 +215,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
                     {
                         _providerFormHandler.FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint)
                         {
-                            FingerPrintAction = EnumFingerPrintAction.Unload
+                            FingerPrintAction = EnumFingerPrintAction.Remove
                         });
                     }
                 }

@@ -10,7 +10,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
     {
         public BioMiniProvider()
         {
-            FirstTemplateType = EnumTemplateType.ANSI378;
+            FirstTemplateType = EnumTemplateType.ANSI;
             SecondTemplateType = null;
         }
 
@@ -25,7 +25,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
         /// </summary>
         internal int GetSupremaFirstTemplateType()
         {
-            if (FirstTemplateType == EnumTemplateType.ISO19794_2_2005)
+            if (FirstTemplateType == EnumTemplateType.ISO)
                 return 2003;
             
             return 2001; 
@@ -37,7 +37,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
         /// </summary>
         internal int GetSupremaSecondTemplateType()
         {
-            if (SecondTemplateType == EnumTemplateType.ISO19794_2_2005)
+            if (SecondTemplateType == EnumTemplateType.ISO)
                 return 2003;
 
             return 2001; 

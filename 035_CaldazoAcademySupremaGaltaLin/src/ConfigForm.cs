@@ -18,12 +18,12 @@ namespace Caldazo.Academy.Suprema.GaltaLin
         {
             Text = "Configuração do Leitor Suprema";
             _firstTemplateType = AddChoice("Formato do template:",
-                                           new ComboBoxItem("ANSI 378", EnumTemplateType.ANSI378),
-                                           new ComboBoxItem("ISO 19794-2", EnumTemplateType.ISO19794_2_2005));
+                                           new ComboBoxItem("ANSI 378", EnumTemplateType.ANSI),
+                                           new ComboBoxItem("ISO 19794-2", EnumTemplateType.ISO));
             _secondTemplateType = AddChoice("Segundo formato:",
                                             new ComboBoxItem("Nenhum", -1),
-                                            new ComboBoxItem("ANSI 378", EnumTemplateType.ANSI378),
-                                            new ComboBoxItem("ISO 19794-2", EnumTemplateType.ISO19794_2_2005));
+                                            new ComboBoxItem("ANSI 378", EnumTemplateType.ANSI),
+                                            new ComboBoxItem("ISO 19794-2", EnumTemplateType.ISO));
             _firstTemplateType.SelectedIndex = 0;
             _secondTemplateType.SelectedIndex = 0;
         }

@@ -240,7 +240,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
                 {
                     _providerFormHandler.FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint)
                     {
-                        FingerPrintAction = EnumFingerPrintAction.Delete
+                        FingerPrintAction = EnumFingerPrintAction.Remove
                     });
                 }
             }

@@ -222,12 +222,12 @@ namespace Caldazo.Academy.Suprema.GaltaLin
                     {
                         HamsterFingerPrint command = FingerPrintQueue.Dequeue();
 
-                        if (command.FingerPrintAction == EnumFingerPrintAction.Insert)
+                        if (command.FingerPrintAction == EnumFingerPrintAction.Load)
                         {
                             _allFingerPrintsList.Insert(command);
                             _templatesTotal++;
                         }
-                        else if (command.FingerPrintAction == EnumFingerPrintAction.Delete)
+                        else if (command.FingerPrintAction == EnumFingerPrintAction.Remove)
                         {
                             for (int i = 0; i < _templatesTotal; i++)
                             {
@@ -307,7 +307,7 @@ namespace Caldazo.Academy.Suprema.GaltaLin
             {
                 lock (FingerPrintQueue)
                 {
-                    FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Insert });
+                    FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Load });
                 }
             });
         }

@@ -304,7 +304,7 @@ namespace PrireTro
                 if (person.Id <= 0)
                     continue;
 
-                long personCreditId = PersonalTrainerPlugin.Sections.PersonCreditUtil.GetPersonCredit(person.Id, EnumCreditType.Loyalty);
+                long personCreditId = PersonalTrainerPlugin.Sections.PersonCreditUtil.GetPersonCredit(person.Id, EnumCreditType.PersonLoyalty);
 
                 if (point > 0)
                 {

@@ -219,7 +219,7 @@ namespace ContainerPlugins.Teltevel
             // of 0 means no person matched the code.
             if (PersonAccessUtil.CodeCanAccess(userCode.ToString(), out long id, out EnumPersonType enumPersonType, out EnumAccessError messageError,out long productId, specialFields))
             {
-                enumTurnstileSituation = TurnstileSituation.Allowed;
+                enumTurnstileSituation = TurnstileSituation.Granted;
                 axBIO_IP_RT.RespostaConsultaCracha(1, true, BIO_IP_RealTime.TipoRegistro.Ambos);
                 ConsoleWrite("Acesso concedido");
             }
@@ -299,7 +299,7 @@ namespace ContainerPlugins.Teltevel
         public void SetState(TurnstileSituation situation, EnumAccessError errorMessage, Hashtable specialFields)
         {
             // Only Allowed opens the window. Other situations leave any open window as it is.
-            if (situation == TurnstileSituation.Allowed)
+            if (situation == TurnstileSituation.Granted)
             {
                 _timeFreePass = DateTime.Now.AddSeconds(_provider.OpenTime);
             }

@@ -162,7 +162,7 @@ namespace PersonalTrainerPlugin.Sections
                 dlg.Description = @"Os campos em negrito são de preenchimento obrigatório.";
                 var personalTrainerTicketInputControl = new PersonalTrainerTicketInputControl()
                 {
-                    InputRole = InputControl.InputRoles.Creating
+                    InputRole = InputControl.InputRoles.Insert
                 };
                 dlg.InnerControl = personalTrainerTicketInputControl;
                 // With no accept button, Enter does not close the dialog, so it cannot submit the

@@ -110,7 +110,7 @@ namespace PersonalTrainerPlugin.Sections
             _historySubTableControl.SectionOwner = this;
             mhcPupils.InnerControl = _relPersonalTrainerPupilSubTableControl;
             _relPersonalTrainerPupilSubTableControl.SectionOwner = this;
-            _editControl.InputRole = InputControl.InputRoles.Normal;
+            _editControl.InputRole = InputControl.InputRoles.Edit;
             AdjustEditBounds(_editControl);
             // Loads the first page only after the grid headers and subtables are wired, so the
             // first selection event finds them ready.

@@ -51,9 +51,8 @@ namespace SoftwareERP.Lib
             /// drop-down lists.
             /// </summary>
             NENHUM = 99,
-            // Older names of these statuses, used by the data objects. Visanet (a card payment in
-            // progress) takes the unused number 1.
-            Waiting = AGUARDANDO_PAGAMENTO, Approved = PAGO, Canceled = CANCELADO, Stock = DESISTENCIA, Analisys = EM_NEGOCIACAO, Visanet = 1
+            // Visanet (a card payment in progress) takes the unused number 1.
+            Visanet = 1
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace Caldazo.Academy.TopData.TopDataLibVer202
                             (_isRunning))
                     {
                         HamsterFingerPrint hamsterFingerPrint = _fingerPrintQueue.Dequeue();
-                        if (hamsterFingerPrint.FingerPrintAction == EnumFingerPrintAction.ADD)
+                        if (hamsterFingerPrint.FingerPrintAction == EnumFingerPrintAction.Load)
                         {
                             // Reference kept so the catch can restore the index field if the add
                             // throws.
@@ -106,7 +106,7 @@ namespace Caldazo.Academy.TopData.TopDataLibVer202
                                 break;
                             }
                         }
-                        else if (hamsterFingerPrint.FingerPrintAction == EnumFingerPrintAction.REMOVE)
+                        else if (hamsterFingerPrint.FingerPrintAction == EnumFingerPrintAction.Remove)
                         {
                             m_IndexSearch.RemoveUser(Convert.ToUInt32(hamsterFingerPrint.Id));
                         }

@@ -125,7 +125,7 @@ namespace Caldazo.Academy.TopData.TopDataLibVer202
                     int count = 0;
                     fingerPrints.ForEach(fingerPrint =>
                     {
-                        _callback.EnqueueFingerPrint(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.ADD });
+                        _callback.EnqueueFingerPrint(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Load });
                         Thread.Sleep(50);
                         // Runs at the 1st, 11th, 21st print and so on, since count is tested
                         // before increment.

@@ -103,7 +103,7 @@ namespace Caldazo.Academy.TopData.TopDataLibVer602
                     while (_fingerPrintQueue.Count > 0 && _isRunning)
                     {
                         HamsterFingerPrint fingerPrint = _fingerPrintQueue.Dequeue();
-                        if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Insert)
+                        if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Load)
                         {
                             // This copies the reference, not the index. A restore through it
                             // returns the same object.
@@ -135,7 +135,7 @@ namespace Caldazo.Academy.TopData.TopDataLibVer602
                                 return;
                             }
                         }
-                        else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Delete)
+                        else if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Remove)
                         {
                             m_IndexSearch.RemoveUser(Convert.ToUInt32(fingerPrint.Id));
                         }

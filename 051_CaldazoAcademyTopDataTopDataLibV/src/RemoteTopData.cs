@@ -183,7 +183,7 @@ namespace Caldazo.Academy.TopData.TopDataLibVer602
                     int count = 0;
                     fingerPrints.ForEach(fingerPrint =>
                     {
-                        _callback.EnqueueFingerPrint(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Insert });
+                        _callback.EnqueueFingerPrint(new HamsterFingerPrint(fingerPrint) { FingerPrintAction = EnumFingerPrintAction.Load });
 
                         // Paces callbacks at 50 ms each, so for example 1,000 templates take at
                         // least 50 seconds.

@@ -8,7 +8,6 @@ namespace SecuGen.SecuBSPPro.Windows
     public enum BSPError
     {
         ERROR_NONE = 0,
-        OK = ERROR_NONE,
         DEVICE_NOT_FOUND = 0x0201
     }
 

@@ -184,7 +184,7 @@ namespace Caldazo.Tests.Foundation
             var found = DataObjectRow.Select("SELECT NAME FROM PUPIL WHERE " + where);
             Assert.Equal(new[] { "João da Silva" }, found.Select(r => (string)r["NAME"]));
 
-            string eitherWord = SQLFormat.SuperLike("NAME", "joao mario", SQLFormat.EnumSQLLogic.ou);
+            string eitherWord = SQLFormat.SuperLike("NAME", "joao mario", SQLFormat.EnumSQLLogic.OR);
             Assert.Equal(2, DataObjectRow.Select("SELECT NAME FROM PUPIL WHERE " + eitherWord).Count);
         }
 

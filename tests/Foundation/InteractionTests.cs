@@ -38,7 +38,7 @@ namespace Caldazo.Tests.Foundation
         {
             public ContatoItem(Contato model) : base(model)
             {
-                IsEmpty = model.ModelState == ModelStates.Empty;
+                IsEmpty = model.ModelState == ModelStates.New;
                 IsMultiItem = true;
             }
 
@@ -98,7 +98,7 @@ namespace Caldazo.Tests.Foundation
         {
             return new Ficha
             {
-                Contatos = nomes.Select(n => new Contato { Nome = n, ModelState = ModelStates.Unchanged }).ToArray()
+                Contatos = nomes.Select(n => new Contato { Nome = n, ModelState = ModelStates.Edit }).ToArray()
             };
         }
 

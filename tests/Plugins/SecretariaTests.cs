@@ -1256,7 +1256,7 @@ namespace Caldazo.Tests.Plugins
             var start = DateTime.Today.AddDays(10);
             var end = DateTime.Today.AddDays(20);
             // "Trancar" in Trancamento de Plano records each plan's recess lock so.
-            SchemeUtil.LockSchemePeriod(start, end, planId, "Recesso", EnumLockMotive.RecessLock, _db.EmployeeId);
+            SchemeUtil.LockSchemePeriod(start, end, planId, "Recesso", EnumLockMotive.AcademyRecess, _db.EmployeeId);
 
             // "Ajustar" lists the recess locks to undo: for the same dates, and for dates inside the lock.
             Assert.Equal(planId, Assert.Single(SchemeUtil.GetIntersectedRecessLock(start, end)).RelPupilSchemeIId);

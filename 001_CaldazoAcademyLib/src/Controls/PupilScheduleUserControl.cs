@@ -16,9 +16,7 @@ namespace Caldazo.Academy.Lib.Controls
         public enum DisplayModes
         {
             List,
-            Grid,
-            // Names the timetable dialogs use: the weekly grid.
-            Day = Grid, Week = Grid, Compact = Grid
+            Grid
         }
 
         public event EventHandler<PupilScheduleEventArgs> ClassDisplayLeftButtonMouseClick;

@@ -6,8 +6,6 @@ namespace Caldazo.Academy.Lib.Controls
     public enum PupilScheduleViewModes
     {
         HalfRowDisplay = 0,
-        FullRowDisplay = 1,
-        // Names the timetable dialogs use: single boxes and grouped containers side by side.
-        TimetableEnrollment = HalfRowDisplay, Timetable = HalfRowDisplay, Daily = HalfRowDisplay
+        FullRowDisplay = 1
     }
 }

@@ -138,7 +138,7 @@ namespace Caldazo.Academy.Lib.Data
                     }
                     else
                     {
-                        fiche.Status = (short)EnumsUtil.EnumFicheStatus.Active;
+                        fiche.Status = (short)EnumsUtil.EnumFicheStatus.Current;
                     }
                     // Fiches are visited newest first, so a fiche whose pupil matches the previous
                     // processed fiche is older and is forced to Expired. Only the newest fiche per

@@ -165,7 +165,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSQL.Append(" SELECT * ");
             objSQL.Append(" FROM ");
             objSQL.Append(" ACADEMY_INFO ");
-            objSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.Or));
+            objSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.OR));
 
             return DataObjectRow.DataSource(objSQL.ToString());
         }
@@ -194,7 +194,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSQL.Append("SELECT COUNT(ID) FROM ACADEMY_INFO WHERE ");
             // NONE is passed because there is only one field, so no logical operator is needed
             // between terms.
-            objSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.NONE));
+            objSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             object objResult = objAcademyInfo.InternalExecuteScalar(objSQL.ToString());
             return System.Convert.ToInt32(objResult);
@@ -225,7 +225,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSQL.Append(" ").Append(SQLFormat.Limit(limit));
             objSQL.Append(SQLFormat.OffSet(offset));
             objSQL.Append("* FROM ACADEMY_INFO WHERE ");
-            objSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.NONE));
+            objSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             return objAcademyInfo.SelectInternal(new List<AcademyInfo>(), objSQL.ToString()) as List<AcademyInfo>;
         }

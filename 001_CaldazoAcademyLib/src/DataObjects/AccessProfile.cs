@@ -96,7 +96,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sb.Append(" SELECT * ");
             sb.Append(" FROM ");
             sb.Append(" ACCESS_PROFILE ");
-            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.Or, SQLFormat.EnumSQLSuperLike.Both));
+            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLSuperLike.Both));
             return DataObjectRow.DataSource(sb.ToString());
         }
 
@@ -136,7 +136,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sb.Append(" ACCESS_PROFILE ACC ");
             // The search text is matched on both sides of DESCRIPTION, the same filter
             // SelectToGridView uses, so counts agree with the grid.
-            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, find, SQLFormat.EnumSQLLogic.Or, SQLFormat.EnumSQLSuperLike.Both));
+            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, find, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLSuperLike.Both));
 
             string strSQL = sb.ToString();
             int count = Convert.ToInt32(b.InternalExecuteScalar(strSQL));

@@ -78,7 +78,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             obSQL.Append(" SELECT * ");	
             obSQL.Append(" FROM ");
             obSQL.Append(" access_rason ");
-            obSQL.Append(" WHERE " ).Append( SQLFormat.SuperLike(ArrCols, strFind, SQLFormat.EnumSQLLogic.LogicAnd));
+            obSQL.Append(" WHERE " ).Append( SQLFormat.SuperLike(ArrCols, strFind, SQLFormat.EnumSQLLogic.AND));
             obSQL.Append(" ORDER BY description ASC ");   
             //Aqui puxa o DataSet
             DataSet dtsAccessRason = DataObjectRow.DataSource(obSQL.ToString());
@@ -111,7 +111,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sqlCount.Append(" FROM ");
             sqlCount.Append(" access_rason ACT ");
             sqlCount.Append(" WHERE ").Append(
-                SQLFormat.SuperLike(ArrCols, find, SQLFormat.EnumSQLLogic.LogicAnd));
+                SQLFormat.SuperLike(ArrCols, find, SQLFormat.EnumSQLLogic.AND));
             string strSql = sqlCount.ToString();
 
             int totalRowsCount = Convert.ToInt32(obDataObject.InternalExecuteScalar(strSql));
@@ -145,7 +145,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             var obSQL = new System.Text.StringBuilder();
 
             obSQL.Append("SELECT COUNT(ID) FROM access_rason WHERE ");
-            obSQL.Append(SQLFormat.SuperLike(strField,strFindExpression,SQLFormat.EnumSQLLogic.LogicOr));
+            obSQL.Append(SQLFormat.SuperLike(strField,strFindExpression,SQLFormat.EnumSQLLogic.OR));
 
             object dtbAccessRason = new AccessRason().InternalExecuteScalar(obSQL.ToString());
 
@@ -172,7 +172,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             obSQL.Append(" ").Append(SQLFormat.Limit(limit));
             obSQL.Append(SQLFormat.OffSet(offset));
             obSQL.Append("* FROM access_rason WHERE ");
-            obSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.LogicOr));
+            obSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.OR));
 
             //ExecuteSelect
             return new AccessRason().SelectInternal(new List<AccessRason>(), obSQL.ToString()) as List<AccessRason>;

@@ -205,7 +205,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" SELECT * ");
             strSQL.Append(" FROM ");
             strSQL.Append(" Accord ");
-            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.Or, SQLFormat.EnumSQLLogic.Begin));
+            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 		    return Bridevan.Biblioteca.DatabaseLib.DataObject.DataObjectRow.DataSource(strSQL.ToString());
 		}
 
@@ -239,7 +239,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sb.Append(" COUNT(ACC.ID)");
             sb.Append(" FROM ");
             sb.Append(" ACCORD ACC ");
-            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, find, SQLFormat.EnumSQLLogic.Or, SQLFormat.EnumSQLLogic.Begin));
+            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, find, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 
             string SQL = sb.ToString();
             int total = Convert.ToInt32(a.InternalExecuteScalar(SQL));
@@ -288,7 +288,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		{
 			var strSQL=new StringBuilder();
 			strSQL.Append("SELECT COUNT(ID) FROM Accord WHERE ");
-			strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Begin) );
+			strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND) );
 
             Accord a = new Accord();
 			object obj= a.InternalExecuteScalar(strSQL.ToString());
@@ -328,7 +328,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" ").Append(SQLFormat.Limit(limit));
 			strSQL.Append(SQLFormat.OffSet(offset));
 			strSQL.Append("* FROM Accord WHERE ");
-			strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Begin));
+			strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 			return new Accord().SelectInternal(new List<Accord>(),
 				strSQL.ToString()) as List<Accord>;
 		}

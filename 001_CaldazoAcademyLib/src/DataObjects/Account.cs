@@ -71,7 +71,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSQL.Append("ACCOUNT acc ");
             // The "acc" alias is not applied to the search field, which works only because NAME
             // exists in this one table alone.
-            objSQL.Append("WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.Or));
+            objSQL.Append("WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.OR));
 
             return DataObjectRow.DataSource(objSQL.ToString());
         }
@@ -102,7 +102,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSQL.Append("SELECT COUNT(ID) FROM ACCOUNT WHERE ");
             // The caller's field name is placed into the SQL through SuperLike, so it has to be a
             // real ACCOUNT column.
-            objSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.NONE));
+            objSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             object objResult = objAccount.InternalExecuteScalar(objSQL.ToString());
             return System.Convert.ToInt32(objResult);
@@ -133,7 +133,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSQL.Append(" ").Append(SQLFormat.Limit(limit));
             objSQL.Append(SQLFormat.OffSet(offset));
             objSQL.Append("* FROM ACCOUNT WHERE ");
-            objSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.NONE));
+            objSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             return objAccount.SelectInternal(new List<Account>(), objSQL.ToString()) as List<Account>;
         }

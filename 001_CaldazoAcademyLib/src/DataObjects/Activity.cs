@@ -141,7 +141,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" SELECT * ");
             strSQL.Append(" FROM ");
             strSQL.Append(" ACTIVITY ");
-            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.Or, SQLFormat.EnumSQLLogic.Begin));
+            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
             // The list is sorted by name, unlike the Accord grid.
             strSQL.Append(" ORDER BY NAME ASC ");
 
@@ -171,7 +171,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sb.Append(" COUNT(ACT.ID)");
             sb.Append(" FROM ");
             sb.Append(" ACTIVITY ACT ");
-            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, find, SQLFormat.EnumSQLLogic.Or, SQLFormat.EnumSQLLogic.Begin));
+            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, find, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 
             string SQL = sb.ToString();
             int total = Convert.ToInt32(a.InternalExecuteScalar(SQL));
@@ -212,7 +212,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		{
 			var strSQL=new StringBuilder();
 			strSQL.Append("SELECT COUNT(ID) FROM ACTIVITY WHERE ");
-			strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Begin));
+			strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
 			var a = new Activity();
 			var obj = a.InternalExecuteScalar(strSQL.ToString());
@@ -248,7 +248,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" ").Append(SQLFormat.Limit(limit));
             strSQL.Append(SQLFormat.OffSet(offset));
             strSQL.Append("* FROM ACTIVITY WHERE ");
-            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Begin));
+            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
             return new Activity().SelectInternal(new List<Activity>(),
                 strSQL.ToString()) as List<Activity>;
         }

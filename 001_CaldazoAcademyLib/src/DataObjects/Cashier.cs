@@ -99,7 +99,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                                 left join employee e on ac.employee_id=e.id
                                 left join person p on p.id =e.person_id
             ");
-            objSQL.Append("WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.Or));
+            objSQL.Append("WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.OR));
 
             return DataObjectRow.DataSource(objSQL.ToString());
         }
@@ -145,7 +145,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             objSQL.Append(" FROM ");
             objSQL.Append(" CASHIER CAS ");
-            objSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, find, SQLFormat.EnumSQLLogic.Or));
+            objSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, find, SQLFormat.EnumSQLLogic.OR));
 
             string strSQL = objSQL.ToString();
             // The count uses the same DESCRIPTION filter as the grid search. The page count is

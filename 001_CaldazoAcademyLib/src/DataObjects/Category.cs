@@ -81,8 +81,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             sb.Append(" CATEGORY ");
             sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields,
                                                                 strFind,
-                                                                SQLFormat.EnumSQLLogic.Or,
-                                                                SQLFormat.EnumSQLLogic.And));
+                                                                SQLFormat.EnumSQLLogic.OR,
+                                                                SQLFormat.EnumSQLLogic.AND));
             return DataObjectRow.DataSource(sb.ToString());
         }
 
@@ -104,7 +104,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("SELECT COUNT(ID) FROM CATEGORY WHERE ");
-            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.And));
+            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             Category objCategory = new Category();
             object objResult = objCategory.InternalExecuteScalar(sb.ToString());
@@ -133,7 +133,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sb.Append(SQLFormat.OffSet(offset));
             sb.Append("* FROM CATEGORY WHERE ");
 
-            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.And));
+            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             Category objCategory = new Category();
             return objCategory.SelectInternal(new List<Category>(), sb.ToString()) as List<Category>;
@@ -214,8 +214,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             sb.Append(" COUNT(CAT.ID)");
             sb.Append(" FROM ");
             sb.Append(" CATEGORY CAT ");
-            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, find, SQLFormat.EnumSQLLogic.Or,
-                                                            SQLFormat.EnumSQLLogic.And));
+            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields, find, SQLFormat.EnumSQLLogic.OR,
+                                                            SQLFormat.EnumSQLLogic.AND));
             string strSQL = sb.ToString();
 
             int rowsCount = Convert.ToInt32(objCategory.InternalExecuteScalar(strSQL));

@@ -99,7 +99,7 @@ namespace Caldazo.Academy.Lib.DataObjects
          sbSql.Append ( " SELECT * " );
          sbSql.Append ( " FROM " );
          sbSql.Append ( " CHART_OF_ACCOUNTS " );
-         sbSql.Append ( " WHERE " ).Append ( SQLFormat.SuperLike ( fields, strFind, SQLFormat.EnumSQLLogic.Or, SQLFormat.EnumSQLLogic.And ) );
+         sbSql.Append ( " WHERE " ).Append ( SQLFormat.SuperLike ( fields, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND ) );
 			return DataObjectRow.DataSource(sbSql.ToString());
 		}
 
@@ -251,7 +251,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			// The search text is split over the NAME column the same way as in SelectToGridView,
 			// so the page count matches the rows that grid shows.
 			sbSql.Append(" WHERE " ).Append ( SQLFormat.SuperLike ( fields, find,
-																	SQLFormat.EnumSQLLogic.Or, SQLFormat.EnumSQLLogic.And ) );
+																	SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND ) );
 			string strSQL = sbSql.ToString();
 			int qtd = Convert.ToInt32(t.InternalExecuteScalar(strSQL));
 			int nPagesCount = (int)DataObjectUtils.CalculatePagesCount(qtd, rowsPerPage);

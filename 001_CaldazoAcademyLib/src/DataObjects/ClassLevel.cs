@@ -101,8 +101,8 @@ namespace Caldazo.Academy.Lib.DataObjects
             sb.Append(" CLASS_LEVEL CL ");
             sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fields,
                                                                 strFind,
-                                                                SQLFormat.EnumSQLLogic.Or,
-                                                                SQLFormat.EnumSQLLogic.And));
+                                                                SQLFormat.EnumSQLLogic.OR,
+                                                                SQLFormat.EnumSQLLogic.AND));
             return DataObjectRow.DataSource(sb.ToString());
         }
 
@@ -124,7 +124,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("SELECT COUNT(ID) FROM CLASS_LEVEL WHERE ");
-            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.And));
+            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             ClassLevel objClassLevel = new ClassLevel();
             object objResult = objClassLevel.InternalExecuteScalar(sb.ToString());
@@ -153,7 +153,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sb.Append(SQLFormat.OffSet(offset));
             sb.Append("* FROM CLASS_LEVEL WHERE ");
 
-            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.And));
+            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             ClassLevel objClassLevel = new ClassLevel();
             return objClassLevel.SelectInternal(new List<ClassLevel>(), sb.ToString()) as List<ClassLevel>;

@@ -161,7 +161,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // Same rule as the activity filter: only a positive room id narrows the result.
             strSql.Append(" INNER JOIN ROOM RO ON (PC.ROOM_ID = RO.ID" + (roomId > 0 ? " AND PC.room_ID=" + roomId.ToString() : String.Empty) + ") ");
             strSql.Append(" WHERE ").Append(
-                SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.ou, SQLFormat.EnumSQLLogic.e));
+                SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
             // The teacher filter is applied only when the id is positive.
             strSql.Append(teacherEmployeeId > 0 ? " AND PC.teacher_ID=" + teacherEmployeeId.ToString () : String.Empty);
 
@@ -218,17 +218,17 @@ namespace Caldazo.Academy.Lib.DataObjects
             // schemes yields one group per PAY value.
             strSql.Append(" LEFT JOIN REL_PUPIL_SCHEME RPS  ON (RPS.PUPIL_ID=Pup.ID) ");
             strSql.Append(" WHERE ").Append(
-                SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.ou, SQLFormat.EnumSQLLogic.e));
+                SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
             
             // Adds the chosen search filter on top of the WHERE clause above. Any other filter
             // type adds nothing.
             switch (udtFilterType)
             {
                 case Constants.FilterType.All:
-                    strSql.Append(" AND ").Append(SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.ou, SQLFormat.EnumSQLLogic.e));
+                    strSql.Append(" AND ").Append(SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Name:
-                    strSql.Append(" AND ").Append(SQLFormat.SuperLike("per.NAME", strFind, SQLFormat.EnumSQLLogic.e));
+                    strSql.Append(" AND ").Append(SQLFormat.SuperLike("per.NAME", strFind, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Code:
                     strSql.Append(" AND ").Append(SQLFormat.Like("per.CODE", strFind, false, false));
@@ -299,7 +299,7 @@ namespace Caldazo.Academy.Lib.DataObjects
          
                         WHERE ");
             strSql.Append(
-                SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.ou, SQLFormat.EnumSQLLogic.e));
+                SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 
 
             // A pupil is listed only while the product frequency is higher than the number of
@@ -321,10 +321,10 @@ namespace Caldazo.Academy.Lib.DataObjects
             switch (udtFilterType)
             {
                 case Constants.FilterType.All:
-                    strSql.Append(" AND ").Append(SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.ou, SQLFormat.EnumSQLLogic.e));
+                    strSql.Append(" AND ").Append(SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Name:
-                    strSql.Append(" AND ").Append(SQLFormat.SuperLike("per.NAME", strFind, SQLFormat.EnumSQLLogic.e));
+                    strSql.Append(" AND ").Append(SQLFormat.SuperLike("per.NAME", strFind, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Code:
                     strSql.Append(" AND ").Append(SQLFormat.Like("per.CODE", strFind, false, false));
@@ -384,7 +384,7 @@ namespace Caldazo.Academy.Lib.DataObjects
          
                         WHERE ");
             strSql.Append(
-                SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.ou, SQLFormat.EnumSQLLogic.e));
+                SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 
 
             // Same placement rule as the paid list. Frequency 2 with one placement still lists the
@@ -403,10 +403,10 @@ namespace Caldazo.Academy.Lib.DataObjects
             switch (udtFilterType)
             {
                 case Constants.FilterType.All:
-                    strSql.Append(" AND ").Append(SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.ou, SQLFormat.EnumSQLLogic.e));
+                    strSql.Append(" AND ").Append(SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Name:
-                    strSql.Append(" AND ").Append(SQLFormat.SuperLike("per.NAME", strFind, SQLFormat.EnumSQLLogic.e));
+                    strSql.Append(" AND ").Append(SQLFormat.SuperLike("per.NAME", strFind, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Code:
                     strSql.Append(" AND ").Append(SQLFormat.Like("per.CODE", strFind, false, false));
@@ -454,7 +454,7 @@ namespace Caldazo.Academy.Lib.DataObjects
          
                         WHERE ");
             strSql.Append(
-                SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.ou, SQLFormat.EnumSQLLogic.e));
+                SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 
             // Only placements whose SCHEME_ITEM_ID is 0 are listed here. Those placements are not
             // tied to any scheme item.
@@ -462,10 +462,10 @@ namespace Caldazo.Academy.Lib.DataObjects
             switch (udtFilterType)
             {
                 case Constants.FilterType.All:
-                    strSql.Append(" AND ").Append(SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.ou, SQLFormat.EnumSQLLogic.e));
+                    strSql.Append(" AND ").Append(SQLFormat.SuperLike(campos, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Name:
-                    strSql.Append(" AND ").Append(SQLFormat.SuperLike("per.NAME", strFind, SQLFormat.EnumSQLLogic.e));
+                    strSql.Append(" AND ").Append(SQLFormat.SuperLike("per.NAME", strFind, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Code:
                     strSql.Append(" AND ").Append(SQLFormat.Like("per.CODE", strFind, false, false));

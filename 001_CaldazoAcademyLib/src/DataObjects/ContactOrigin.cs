@@ -88,7 +88,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             obSQL.Append(" SELECT * ");	
             obSQL.Append(" FROM ");
             obSQL.Append(" contact_origin ");
-            obSQL.Append(" WHERE " ).Append( SQLFormat.SuperLike(ArrCols, strFind, SQLFormat.EnumSQLLogic.LogicAnd));
+            obSQL.Append(" WHERE " ).Append( SQLFormat.SuperLike(ArrCols, strFind, SQLFormat.EnumSQLLogic.AND));
             obSQL.Append(" ORDER BY description ASC ");   
             //Aqui puxa o DataSet
             DataSet dtsContactOrigin = DataObjectRow.DataSource(obSQL.ToString());
@@ -121,7 +121,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sqlCount.Append(" FROM ");
             sqlCount.Append(" contact_origin CMT ");
             sqlCount.Append(" WHERE ").Append(
-                SQLFormat.SuperLike(ArrCols, find, SQLFormat.EnumSQLLogic.LogicAnd));
+                SQLFormat.SuperLike(ArrCols, find, SQLFormat.EnumSQLLogic.AND));
             string strSql = sqlCount.ToString();
 
             int totalRowsCount = Convert.ToInt32(obDataObject.InternalExecuteScalar(strSql));
@@ -155,7 +155,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             var obSQL = new System.Text.StringBuilder();
 
             obSQL.Append("SELECT COUNT(ID) FROM contact_origin WHERE ");
-            obSQL.Append(SQLFormat.SuperLike(strField,strFindExpression,SQLFormat.EnumSQLLogic.LogicOr));
+            obSQL.Append(SQLFormat.SuperLike(strField,strFindExpression,SQLFormat.EnumSQLLogic.OR));
 
             object dtbContactOrigin = new ContactOrigin().InternalExecuteScalar(obSQL.ToString());
 
@@ -182,7 +182,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             obSQL.Append(" ").Append(SQLFormat.Limit(limit));
             obSQL.Append(SQLFormat.OffSet(offset));
             obSQL.Append("* FROM contact_origin WHERE ");
-            obSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.LogicOr));
+            obSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.OR));
 
             //ExecuteSelect
             return new ContactOrigin().SelectInternal(new List<ContactOrigin>(), obSQL.ToString()) as List<ContactOrigin>;

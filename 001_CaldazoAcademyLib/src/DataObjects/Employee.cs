@@ -113,7 +113,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sql.Append(" e.person_id,e.id, per.name,o.description,per.code,e.status,e.office_id ");
             sql.Append(" FROM ");
             sql.Append(" EMPLOYEE E INNER JOIN OFFICE O ON (O.ID=E.OFFICE_ID) INNER JOIN PERSON PER ON (PER.ID=E.PERSON_ID) ");
-            sql.Append(" WHERE ").Append(SQLFormat.SuperLike(actSearchColumns, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.None));
+            sql.Append(" WHERE ").Append(SQLFormat.SuperLike(actSearchColumns, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             if (status >= 0)
             {
                 sql.Append(" AND E.STATUS = ? ");
@@ -134,7 +134,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // Only employees whose OFFICE_ID is 1 are listed here. SelectAllTeachers,
             // DataSetTeachers and GetPupilsPerTeacherReport use the same filter.
             sql.Append("EMPLOYEE e INNER JOIN OFFICE O ON (E.OFFICE_ID=O.ID AND O.ID=1) INNER JOIN PERSON PER ON (PER.ID=E.PERSON_ID) ");
-            sql.Append("WHERE ").Append(SQLFormat.SuperLike(actSearchColumns, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.None));
+            sql.Append("WHERE ").Append(SQLFormat.SuperLike(actSearchColumns, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             if (status >= 0)
             {
                 sql.Append(" and status = ? ");
@@ -302,7 +302,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sql.Append(" EMPLOYEE E INNER JOIN OFFICE O ON (O.ID=E.OFFICE_ID) INNER JOIN PERSON PER ON (PER.ID=E.PERSON_ID) ");
             // The search columns and joins must stay the same as in SelectToGridView, or the page
             // count will not match the rows that are listed.
-            sql.Append(" WHERE ").Append(SQLFormat.SuperLike(actSearchColumns, find, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.None));
+            sql.Append(" WHERE ").Append(SQLFormat.SuperLike(actSearchColumns, find, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             if (status >= 0)
             {
                 sql.Append(" AND E.STATUS = ? ");

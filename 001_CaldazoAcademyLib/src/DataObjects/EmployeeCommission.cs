@@ -235,7 +235,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             StringBuilder sbCommand = new StringBuilder();
             sbCommand.Append("SELECT COUNT(ID) FROM EMPLOYEE_COMMISSION WHERE ");
-            sbCommand.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Or));
+            sbCommand.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.OR));
             object objOut = new EmployeeCommission().InternalExecuteScalar(sbCommand.ToString(), new object[0]);
             return Convert.ToInt32(objOut);
         }
@@ -374,7 +374,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sbCommand.Append(" ").Append(SQLFormat.Limit(limit));
             sbCommand.Append(SQLFormat.OffSet(offset));
             sbCommand.Append("* FROM EMPLOYEE_COMMISSION WHERE ");
-            sbCommand.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Or));
+            sbCommand.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.OR));
             return new EmployeeCommission().SelectInternal(new List<EmployeeCommission>(), sbCommand.ToString(), new object[] { }) as List<EmployeeCommission>;
 
         }

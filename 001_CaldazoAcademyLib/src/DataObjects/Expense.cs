@@ -87,7 +87,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" EXPENSE ");
             // The filter matches only DEAL_ID; an empty or odd search text is handed to SuperLike
             // as is.
-            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrBase, strFind, SQLFormat.EnumSQLLogic.Or));
+            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrBase, strFind, SQLFormat.EnumSQLLogic.OR));
             return DataObjectRow.DataSource(strSQL.ToString());
         }
 

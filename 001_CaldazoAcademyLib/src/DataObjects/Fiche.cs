@@ -211,7 +211,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             //Recupera a query para exibição no grid das fichas dos alunos
             strQuery.Append(" select * from FICHE ");
-            strQuery.Append(" where " + SQLFormat.SuperLike(fields, find, SQLFormat.EnumSQLLogic.Or));
+            strQuery.Append(" where " + SQLFormat.SuperLike(fields, find, SQLFormat.EnumSQLLogic.OR));
             return DataObjectRow.DataSource(strQuery.ToString());
         }
 
@@ -233,7 +233,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strQuery.Append(" FROM FICHE f  ");
             strQuery.Append("             LEFT JOIN EMPLOYEE E ON (E.ID=f.EMPLOYEE_ID) ");
             strQuery.Append("             LEFT JOIN person per ON (per.ID=e.person_ID) ");
-            strQuery.Append(" where (pupil_id is null or pupil_id <=0 ) and" + SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.Or));
+            strQuery.Append(" where (pupil_id is null or pupil_id <=0 ) and" + SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.OR));
             if (employeeId > 0)
             {
                 strQuery.Append(" and f.employee_id=?");
@@ -260,7 +260,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             //Selecionar a quantidade de páginas
             strQuery.Append(" select count(id) ");
             strQuery.Append(" from FICHE ");
-            strQuery.Append(" where (pupil_id is null or pupil_id <=0 ) and" + SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.Or));
+            strQuery.Append(" where (pupil_id is null or pupil_id <=0 ) and" + SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.OR));
             if (employeeId > 0)
             {
                 strQuery.Append(" and employee_id = ?");
@@ -290,7 +290,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         /// </summary>
         public static List<Fiche> SelectActiveByUnknownDate()
         {
-            return SelectAll(EnumFicheStatus.Active);
+            return SelectAll(EnumFicheStatus.Current);
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSql.Append(" SELECT * ");
             objSql.Append(" FROM ");
             objSql.Append(" Goal ");
-            objSql.Append(" WHERE ").Append(SQLFormat.SuperLike(strArrFields, strFind, SQLFormat.EnumSQLLogic.And, SQLFormat.EnumSQLLogic.Or));
+            objSql.Append(" WHERE ").Append(SQLFormat.SuperLike(strArrFields, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR));
             
             return DataObjectRow.DataSource(objSql.ToString());
         }
@@ -139,7 +139,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             StringBuilder objSql = new StringBuilder();
             objSql.Append("SELECT COUNT(ID) FROM Goal WHERE ");
-            objSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Or));
+            objSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.OR));
             object objValue = new Goal().InternalExecuteScalar(objSql.ToString());
             return Convert.ToInt32(objValue);
         }
@@ -172,7 +172,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSql.Append(" ").Append(SQLFormat.Limit(limit));
             objSql.Append(SQLFormat.OffSet(offset));
             objSql.Append("* FROM Goal WHERE ");
-            objSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Or));
+            objSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.OR));
 
             return new Goal().SelectInternal(new List<Goal>(), objSql.ToString()) as List<Goal>;
         }

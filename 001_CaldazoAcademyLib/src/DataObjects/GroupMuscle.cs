@@ -85,7 +85,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strQuery.Append(" SELECT * ");
             strQuery.Append(" FROM ");
             strQuery.Append(" GROUP_MUSCLE ");
-            strQuery.Append(" WHERE " + SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.Or));
+            strQuery.Append(" WHERE " + SQLFormat.SuperLike(fields, strFind, SQLFormat.EnumSQLLogic.OR));
             return DataObjectRow.DataSource(strQuery.ToString());
         }
 
@@ -123,7 +123,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             StringBuilder strQuery = new StringBuilder();
 
             strQuery.Append("SELECT COUNT(ID) FROM GROUP_MUSCLE WHERE ");
-            strQuery.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.NONE));
+            strQuery.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
             GroupMuscle Group = new GroupMuscle();
             System.Object objCount = Group.InternalExecuteScalar(strQuery.ToString());
             return Convert.ToInt32(objCount);
@@ -162,7 +162,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strQuery.Append(" " + (SQLFormat.Limit(limit)));
             strQuery.Append(SQLFormat.OffSet(offset));
             strQuery.Append("* FROM GROUP_MUSCLE WHERE ");
-            strQuery.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.NONE));
+            strQuery.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
             return new GroupMuscle().SelectInternal(new List<GroupMuscle>(), strQuery.ToString()) as List<GroupMuscle>;
         }
         /// <summary>

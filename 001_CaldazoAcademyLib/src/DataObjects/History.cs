@@ -113,7 +113,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             sql.Append(" where ").Append(
                 SQLFormat.SuperLike(LikeFields, strFind,
-                SQLFormat.EnumSQLLogic.LIKE,
+                SQLFormat.EnumSQLLogic.AND,
                 SQLFormat.EnumSQLLogic.AND));
 
 

@@ -109,7 +109,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			sql.Append(" Illness ");
 			sql.Append(" WHERE ").Append(
 				SQLFormat.SuperLike(LikeFields, strFind, 
-				SQLFormat.EnumSQLLogic.LIKE, 
+				SQLFormat.EnumSQLLogic.AND, 
 				SQLFormat.EnumSQLLogic.AND));
 
 			return Bridevan.Biblioteca.DatabaseLib.DataObject.DataObjectRow.DataSource(sql.ToString());
@@ -143,7 +143,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			// CheckField runs before any SQL is built, so an unknown field throws and no query is
 			// sent.
 			sql.Append("SELECT COUNT(ID) FROM Illness WHERE ");
-			sql.Append(SQLFormat.SuperLike(CheckField(strField), strFindExpression, SQLFormat.EnumSQLLogic.LIKE));
+			sql.Append(SQLFormat.SuperLike(CheckField(strField), strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
 			Illness DataObject = new Illness();
 			object count = DataObject.InternalExecuteScalar(sql.ToString());
@@ -176,7 +176,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                 .Append(" ").Append(SQLFormat.Limit(limit))
                 .Append(SQLFormat.OffSet(offset))
                 .Append("* FROM Illness WHERE ")
-                .Append(SQLFormat.SuperLike(CheckField(strField), strFindExpression, SQLFormat.EnumSQLLogic.LIKE));
+                .Append(SQLFormat.SuperLike(CheckField(strField), strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             return new Illness().SelectInternal(new System.Collections.Generic.List<Illness>(), sql.ToString()) as System.Collections.Generic.List<Illness>;
         }

@@ -91,7 +91,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // This grid query reads INCOME, and the filter uses
             // DEAL_ID.
             strSQL.Append(" INCOME ");
-            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrBase, strFind, SQLFormat.EnumSQLLogic.Or));
+            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrBase, strFind, SQLFormat.EnumSQLLogic.OR));
             return DataObjectRow.DataSource(strSQL.ToString());
         }
 

@@ -148,7 +148,7 @@ namespace Caldazo.Academy.Lib.DataObjects
           strCommandText.Append(" * ");
           strCommandText.Append(" FROM ");
           strCommandText.Append(" LOG_HISTORY ");
-          strCommandText.Append(" WHERE "); strCommandText .Append( SQLFormat.SuperLike( tokensToSearch, strFind, SQLFormat.EnumSQLLogic .OR,  SQLFormat.EnumSQLLogic .And ));
+          strCommandText.Append(" WHERE "); strCommandText .Append( SQLFormat.SuperLike( tokensToSearch, strFind, SQLFormat.EnumSQLLogic .OR,  SQLFormat.EnumSQLLogic .AND ));
           return DataObjectRow.DataSource(strCommandText.ToString());
       }
 
@@ -168,7 +168,7 @@ namespace Caldazo.Academy.Lib.DataObjects
           strCommandText.Append(" COUNT(LOG_HISTORY.ID)");
           strCommandText.Append(" FROM ");
           strCommandText.Append(" LOG_HISTORY ");
-          strCommandText.Append(" WHERE "); strCommandText .Append( SQLFormat.SuperLike( tokensToSearch, find, SQLFormat.EnumSQLLogic .OR,  SQLFormat.EnumSQLLogic .And ));
+          strCommandText.Append(" WHERE "); strCommandText .Append( SQLFormat.SuperLike( tokensToSearch, find, SQLFormat.EnumSQLLogic .OR,  SQLFormat.EnumSQLLogic .AND ));
           string strCommand = strCommandText.ToString();
           int count = Convert.ToInt32(fi.InternalExecuteScalar(strCommand));
           // For example 101 rows at 25 per page gives 5 pages, assuming CalculatePagesCount rounds
@@ -208,7 +208,7 @@ namespace Caldazo.Academy.Lib.DataObjects
       {
          StringBuilder cmdText = new StringBuilder();
          cmdText.Append("SELECT COUNT(ID) FROM LOG_HISTORY WHERE ");
-         cmdText.Append(SQLFormat.SuperLike(field, findExpression,  SQLFormat.EnumSQLLogic .And));
+         cmdText.Append(SQLFormat.SuperLike(field, findExpression,  SQLFormat.EnumSQLLogic .AND));
          object retObj = (new LogHistory()).InternalExecuteScalar(cmdText.ToString());
          return Convert.ToInt32(retObj);
       }
@@ -241,7 +241,7 @@ namespace Caldazo.Academy.Lib.DataObjects
          cmdText.Append(" ").Append(SQLFormat.Limit(limit));
          cmdText.Append(SQLFormat.OffSet(offset));
          cmdText.Append("* FROM LOG_HISTORY WHERE ");
-         cmdText.Append(SQLFormat.SuperLike(field, findExpression,  SQLFormat.EnumSQLLogic .And));
+         cmdText.Append(SQLFormat.SuperLike(field, findExpression,  SQLFormat.EnumSQLLogic .AND));
          return new LogHistory().SelectInternal(new List<LogHistory>(),
             cmdText.ToString()) as List<LogHistory>;
       }

@@ -102,7 +102,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			strSQL.Append(" SELECT * ");
 			strSQL.Append(" FROM ");
 			strSQL.Append(" LOOSE_CLASS ");
-			strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrSearchFields, strFind, SQLFormat.EnumSQLLogic.Or, SQLFormat.EnumSQLLogic.And));
+			strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrSearchFields, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 			
 			return DataObjectRow.DataSource(strSQL.ToString());
 			
@@ -136,7 +136,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		{
 			StringBuilder strSQL = new StringBuilder();
 			strSQL.Append("SELECT COUNT(ID) FROM LOOSE_CLASS WHERE ");
-			strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.And));
+			strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 			
 			object selectResult = new LooseClass().InternalExecuteScalar(strSQL.ToString());
 			return Convert.ToInt32(selectResult);
@@ -161,7 +161,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" ").Append(SQLFormat.Limit(limit));
             strSQL.Append(SQLFormat.OffSet(offset));
             strSQL.Append("* FROM LOOSE_CLASS WHERE ");
-            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.And));
+            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 			return new LooseClass().SelectInternal(new List<LooseClass>(), strSQL.ToString()) as List<LooseClass>;
 		}
 
@@ -246,7 +246,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" COUNT(CAT.ID)");
             strSQL.Append(" FROM ");
             strSQL.Append(" LOOSE_CLASS CAT "); 
-            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrSearchFields, find, SQLFormat.EnumSQLLogic.Or, SQLFormat.EnumSQLLogic.And));
+            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrSearchFields, find, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
             
             string sSQL = strSQL.ToString();
 

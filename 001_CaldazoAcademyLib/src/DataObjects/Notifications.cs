@@ -187,7 +187,7 @@ namespace Caldazo.Academy.Lib.DataObjects
           strCommandText.Append(" * ");
           strCommandText.Append(" FROM ");
           strCommandText.Append(" NOTIFICATIONS ");
-          strCommandText.Append(" WHERE "); strCommandText .Append( SQLFormat.SuperLike( tokensToSearch, strFind, SQLFormat.EnumSQLLogic .OR,  SQLFormat.EnumSQLLogic .And ));
+          strCommandText.Append(" WHERE "); strCommandText .Append( SQLFormat.SuperLike( tokensToSearch, strFind, SQLFormat.EnumSQLLogic .OR,  SQLFormat.EnumSQLLogic .AND ));
           return DataObjectRow.DataSource(strCommandText.ToString());
       }
 
@@ -209,7 +209,7 @@ namespace Caldazo.Academy.Lib.DataObjects
           strCommandText.Append(" COUNT(NOTIFICATIONS.ID)");
           strCommandText.Append(" FROM ");
           strCommandText.Append(" NOTIFICATIONS ");
-          strCommandText.Append(" WHERE "); strCommandText .Append( SQLFormat.SuperLike( tokensToSearch, find, SQLFormat.EnumSQLLogic .OR,  SQLFormat.EnumSQLLogic .And ));
+          strCommandText.Append(" WHERE "); strCommandText .Append( SQLFormat.SuperLike( tokensToSearch, find, SQLFormat.EnumSQLLogic .OR,  SQLFormat.EnumSQLLogic .AND ));
           string strCommand = strCommandText.ToString();
           int count = Convert.ToInt32(fi.InternalExecuteScalar(strCommand));
           // For example 45 matching rows at 20 per page gives 3 pages, assuming
@@ -249,7 +249,7 @@ namespace Caldazo.Academy.Lib.DataObjects
       {
          StringBuilder cmdText = new StringBuilder();
          cmdText.Append("SELECT COUNT(ID) FROM NOTIFICATIONS WHERE ");
-         cmdText.Append(SQLFormat.SuperLike(field, findExpression,  SQLFormat.EnumSQLLogic .And));
+         cmdText.Append(SQLFormat.SuperLike(field, findExpression,  SQLFormat.EnumSQLLogic .AND));
          object retObj = (new Notifications()).InternalExecuteScalar(cmdText.ToString());
          return Convert.ToInt32(retObj);
       }
@@ -300,7 +300,7 @@ namespace Caldazo.Academy.Lib.DataObjects
          cmdText.Append(" ").Append(SQLFormat.Limit(limit));
          cmdText.Append(SQLFormat.OffSet(offset));
          cmdText.Append("* FROM NOTIFICATIONS WHERE ");
-         cmdText.Append(SQLFormat.SuperLike(field, findExpression,  SQLFormat.EnumSQLLogic .And));
+         cmdText.Append(SQLFormat.SuperLike(field, findExpression,  SQLFormat.EnumSQLLogic .AND));
          return new Notifications().SelectInternal(new List<Notifications>(),
             cmdText.ToString()) as List<Notifications>;
       }

@@ -186,7 +186,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             string[] arrBase = new string[] { "NAME" };
 
             strSQL.Append("SELECT * FROM PAYMENT_METHOD pm ");
-            strSQL.Append("WHERE ").Append(SQLFormat.SuperLike(arrBase, strFind, SQLFormat.EnumSQLLogic.Or));
+            strSQL.Append("WHERE ").Append(SQLFormat.SuperLike(arrBase, strFind, SQLFormat.EnumSQLLogic.OR));
             if (accountId > 0)
             {
                 strSQL.Append(" AND pm.ACCOUNT_ID = ? ");
@@ -226,7 +226,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" COUNT(PAY.ID)");
             strSQL.Append(" FROM ");
             strSQL.Append(" PAYMENT_METHOD PAY ");
-            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrBase, find, SQLFormat.EnumSQLLogic.Or));
+            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrBase, find, SQLFormat.EnumSQLLogic.OR));
 
             var strIdSQL = strSQL.ToString();
             var intRealNumberOfRecords = Convert.ToInt32(objPayment.InternalExecuteScalar(strIdSQL));

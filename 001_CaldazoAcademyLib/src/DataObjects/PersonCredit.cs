@@ -111,7 +111,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSbSQL.Append(" LEFT JOIN PERSON P ON E.PERSON_ID=P.ID  ");
             // The SuperLike fragment over DESCRIPTION follows a literal AND. It must always yield
             // a valid predicate, including when the search text is empty.
-            objSbSQL.Append(" WHERE PMA.PERSON_ID=? AND " ).Append(SQLFormat.SuperLike(strDesired, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.NONE ));
+            objSbSQL.Append(" WHERE PMA.PERSON_ID=? AND " ).Append(SQLFormat.SuperLike(strDesired, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND ));
             objSbSQL.Append(" ORDER by PMA.OPERATION_DATE DESC");
             // personId binds the single ? placeholder, and the rows come back newest
             // OPERATION_DATE first.

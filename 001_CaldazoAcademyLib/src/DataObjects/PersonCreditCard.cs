@@ -164,7 +164,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             // Placeholders are bound by position, so the status value must be added before the
             // dates, in the same order their conditions are appended.
-            sSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(str, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.NONE));
+            sSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(str, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             sSQL.Append(" AND pm.REPEATING = 1 and (d.paid = 1 or d.paid = 2) ");
 
 
@@ -229,7 +229,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sSQL.Append(@"left join employee  etransaction on etransaction.ID = tt.employee_id ");
             sSQL.Append(@"left join person perConf on etransaction.person_id = perConf.ID ");
 
-            sSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(str, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.NONE));
+            sSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(str, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             
             sSQL.Append(" AND pm.REPEATING = 1 and (d.paid = 1 or d.paid = 2)");
 

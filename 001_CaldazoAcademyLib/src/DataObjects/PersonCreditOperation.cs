@@ -116,7 +116,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSbSQL.Append(" LEFT JOIN PERSON P ON E.PERSON_ID=P.ID  ");
             // Filters to one credit, then appends the description search after a literal AND.
             // SuperLike must return a valid predicate even for empty text.
-            objSbSQL.Append(" WHERE PMA.PERSON_CREDIT_ID=? AND ").Append(SQLFormat.SuperLike(strDesired, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.NONE));
+            objSbSQL.Append(" WHERE PMA.PERSON_CREDIT_ID=? AND ").Append(SQLFormat.SuperLike(strDesired, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             objSbSQL.Append(" ORDER by PMA.OPERATION_DATE DESC");
             // personCreditId binds the single placeholder, and the newest operations come first.
             var data = DataObjectRow.DataSource(objSbSQL.ToString(), personCreditId);

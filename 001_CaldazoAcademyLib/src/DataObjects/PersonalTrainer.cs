@@ -115,7 +115,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
             sb.Append(" pup.person_id,PUP.ID, PER.NAME, PER.code,  COALESCE(PER.COMMENTS, '') AS COMMENTS ");
             sb.Append(" FROM ");
             sb.Append(" PERSONAL_TRAINER PUP INNER JOIN PERSON PER ON (PER.ID = PUP.PERSON_ID) ");
-            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(ls, strFind, SQLFormat.EnumSQLLogic.And, SQLFormat.EnumSQLLogic.Or));
+            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(ls, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR));
             sb.Append(" ORDER BY NAME");
 
             return DataObjectRow.DataSource(sb.ToString());
@@ -178,7 +178,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
             sb.Append(" COUNT(PUP.ID)");
             sb.Append(" FROM ");
             sb.Append(" PERSONAL_TRAINER PUP INNER JOIN PERSON PER ON (PER.ID = PUP.PERSON_ID) ");
-            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(ls, strFind, SQLFormat.EnumSQLLogic.And, SQLFormat.EnumSQLLogic.Or));
+            sb.Append(" WHERE ").Append(SQLFormat.SuperLike(ls, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR));
             var strSql = sb.ToString();
             int intCount = Convert.ToInt32(p.InternalExecuteScalar(strSql));
             var pages = (int) DataObjectUtils.CalculatePagesCount(intCount, rowsPerPage);
@@ -188,7 +188,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
         public static int GetCount(string strField, string strFindExpression) {
             var sb = new StringBuilder();
             sb.Append("SELECT COUNT(ID) FROM PERSONAL_TRAINER WHERE ");
-            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Or));
+            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.OR));
             var dobj = new PersonalTrainer();
             var ret = dobj.InternalExecuteScalar(sb.ToString());
             return Convert.ToInt32(ret);
@@ -209,7 +209,7 @@ namespace Caldazo.Academy.Lib.DataObjects {
             sb.Append(" ").Append(SQLFormat.Limit(limit));
             sb.Append(SQLFormat.OffSet(offset));
             sb.Append("* FROM PERSONAL_TRAINER WHERE ");
-            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Or));
+            sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.OR));
             return new PersonalTrainer().SelectInternal(new List<PersonalTrainer>(), sb.ToString()) as List<PersonalTrainer>;
         }
 

@@ -300,10 +300,10 @@ namespace Caldazo.Academy.Lib.DataObjects
             switch (udtFilterType)
             {
                 case Constants.FilterType.All:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.Or));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.OR));
                     break;
                 case Constants.FilterType.Name:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike("PER.NAME", strFind, SQLFormat.EnumSQLLogic.And));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike("PER.NAME", strFind, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Code:
                     strSQL.Append(" WHERE ").Append(SQLFormat.Like("PER.CODE", strFind));
@@ -318,7 +318,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // the contact; any other type matches the promoter linked to the pupil.
             if (employeeID > 0)
             {
-                if (udtFilterEmployee == EnumEmployeeFilterType.ProspectPromoter)
+                if (udtFilterEmployee == EnumEmployeeFilterType.Promotor)
                 {
                     strSQL.Append(" and pc2.employee_id = ? ");
                     objParams.Add(employeeID);
@@ -453,10 +453,10 @@ namespace Caldazo.Academy.Lib.DataObjects
             switch (udtFilterType)
             {
                 case Constants.FilterType.All:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.Or));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.OR));
                     break;
                 case Constants.FilterType.Name:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike("PER.NAME", strFind, SQLFormat.EnumSQLLogic.And));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike("PER.NAME", strFind, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Code:
                     strSQL.Append(" WHERE ").Append(SQLFormat.Like("PER.CODE", strFind));
@@ -476,7 +476,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
             if (employeeID > 0)
             {
-                if (udtFilterEmployee == EnumEmployeeFilterType.ProspectPromoter)
+                if (udtFilterEmployee == EnumEmployeeFilterType.Promotor)
                 {
                     strSQL.Append(" and pc2.employee_id = ? ");
                     objParams.Add(employeeID);
@@ -565,10 +565,10 @@ namespace Caldazo.Academy.Lib.DataObjects
             switch (udtFilterType)
             {
                 case Constants.FilterType.All:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.Or));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.OR));
                     break;
                 case Constants.FilterType.Name:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike("PER.NAME", strFind, SQLFormat.EnumSQLLogic.And));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike("PER.NAME", strFind, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Code:
                     strSQL.Append(" WHERE ").Append(SQLFormat.Like("PER.CODE", strFind));
@@ -640,10 +640,10 @@ namespace Caldazo.Academy.Lib.DataObjects
             switch (udtFilterType)
             {
                 case Constants.FilterType.All:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.Or));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.OR));
                     break;
                 case Constants.FilterType.Name:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike( "per.NAME", strFind, SQLFormat.EnumSQLLogic.And));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike( "per.NAME", strFind, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Code:
                     strSQL.Append(" WHERE ").Append(SQLFormat.Like("per.CODE", strFind));
@@ -1342,10 +1342,10 @@ namespace Caldazo.Academy.Lib.DataObjects
             switch (udtFilterType)
             {
                 case Constants.FilterType.All:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.Or));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.OR));
                     break;
                 case Constants.FilterType.Name:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike("per.NAME", strFind, SQLFormat.EnumSQLLogic.And));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike("per.NAME", strFind, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Code:
                     strSQL.Append(" WHERE ").Append(SQLFormat.Like("per.CODE", strFind));
@@ -1439,12 +1439,12 @@ namespace Caldazo.Academy.Lib.DataObjects
             switch (udtFilterType)
             {
                 case Constants.FilterType.All:
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.Or));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.OR));
                     break;
                 case Constants.FilterType.Name:
                     // Unqualified NAME and CODE resolve to PERSON, because PUPIL has no such
                     // columns in this join.
-                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike("NAME", strFind, SQLFormat.EnumSQLLogic.And));
+                    strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike("NAME", strFind, SQLFormat.EnumSQLLogic.AND));
                     break;
                 case Constants.FilterType.Code:
                     strSQL.Append(" WHERE ").Append(SQLFormat.Like("CODE", strFind));
@@ -1705,7 +1705,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append("INNER JOIN SCHEME s ON (rps.SCHEME_ID = s.ID) ");
             // The activity id is bound as the single parameter. The LIKE clause is built inline.
             strSQL.Append("INNER JOIN REL_SCHEME_ACTIVITY rsa ON (rsa.SCHEME_ID = s.ID and rsa.ACTIVITY_ID = ?) ");
-            strSQL.Append("WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.Or));
+            strSQL.Append("WHERE ").Append(SQLFormat.SuperLike(arrFields, strFind, SQLFormat.EnumSQLLogic.OR));
             // There is no space before ORDER BY. This relies on the SuperLike fragment ending in
             // whitespace or a parenthesis.
             strSQL.Append("ORDER BY NAME");
@@ -3873,9 +3873,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             Normal,
             All,
             Expired,
-            Ahead,
-            // The names 006's measured-pupils report gives the same filters.
-            Todos = All, Atrasados = Expired, Adiantados = Ahead, Normais = Normal
+            Ahead
         }
     }
 }

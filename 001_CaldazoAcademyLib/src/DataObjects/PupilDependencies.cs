@@ -92,7 +92,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sbldSql.Append(" INNER JOIN PERSON PER ON (PUP.PERSON_ID=PER.ID) ");
 
             sbldSql.Append(" WHERE ").Append(SQLFormat.SuperLike(fieldsFilter, strFilter, SQLFormat.EnumSQLLogic.AND,
-                SQLFormat.EnumSQLLogic.NONE));
+                SQLFormat.EnumSQLLogic.AND));
 
             sbldSql.Append(" AND PUD.PUPIL_HOLDER_ID=? ");
 

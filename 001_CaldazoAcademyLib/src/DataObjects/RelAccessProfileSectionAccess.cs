@@ -67,7 +67,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             String[] str = { "ACCESS_PROFILE_ID" };
             
             sSQL.Append(" SELECT SA.DESCRIPTION, RAS.* FROM REL_AP_SECTION_ACCESS RAS INNER JOIN SECTION_ACCESS SA ON (RAS.SECTION_ACCESS_ID=SA.ID) ");
-            sSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(str, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.NONE));
+            sSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(str, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
            
             return DataSource(sSQL.ToString());
         }
@@ -219,7 +219,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // The profile test sits in the ON clause, not in WHERE, so unlinked sections stay in
             // the result instead of being filtered out.
             objSB.Append(" SECTION_ACCESS SA LEFT JOIN REL_AP_SECTION_ACCESS RAPUC ON (RAPUC.SECTION_ACCESS_ID = SA.ID AND RAPUC.ACCESS_PROFILE_ID= ? ) ");
-            objSB.Append(" WHERE ").Append(SQLFormat.SuperLike(str, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.NONE));
+            objSB.Append(" WHERE ").Append(SQLFormat.SuperLike(str, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             objSB.Append(" AND ").Append(SQLFormat.Like("sa.description", prefixWord, false, true));
             objSB.Append(" ORDER BY SA.DESCRIPTION ASC");
             

@@ -120,7 +120,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             StringBuilder query = new StringBuilder();
             string[] strFields = new string[] { "ACCESS_PROFILE_ID" };
             query.Append(" SELECT UC.DESCRIPTION, RAU.* FROM REL_ACCESS_PROFILE_USE_CASE RAU INNER JOIN USE_CASE UC ON (RAU.USE_CASE_ID=UC.ID) ");
-            query.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.Nothing));
+            query.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             return DataObjectRow.DataSource(query.ToString());
         }
 
@@ -152,7 +152,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             StringBuilder strSQL = new StringBuilder();
             strSQL.Append("SELECT COUNT(ID) FROM REL_ACCESS_PROFILE_USE_CASE WHERE ");
-            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Nothing));
+            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
             object i = new RelAccessProfileUseCase().InternalExecuteScalar(strSQL.ToString());
             return Convert.ToInt32(i);
         }
@@ -190,7 +190,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" ").Append(SQLFormat.Limit(limit));
             strSQL.Append(SQLFormat.OffSet(offset));
             strSQL.Append("* FROM REL_ACCESS_PROFILE_USE_CASE WHERE ");
-            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Nothing));
+            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             return new RelAccessProfileUseCase().SelectInternal(new List<RelAccessProfileUseCase>(), strSQL.ToString()) as List<RelAccessProfileUseCase>;
         }
@@ -308,7 +308,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" SELECT UC.*,RAPUC.ID AS REL_ACCESS_PROFILE_USE_CASE_ID ");
             strSQL.Append(" FROM ");
             strSQL.Append(" USE_CASE UC LEFT JOIN REL_ACCESS_PROFILE_USE_CASE RAPUC ON (RAPUC.USE_CASE_ID = UC.ID AND RAPUC.ACCESS_PROFILE_ID= ? ) ");
-            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.Nothing));
+            strSQL.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             strSQL.Append(" AND ").Append(SQLFormat.Like("uc.description",prefixWord,false,true));
             strSQL.Append(" ORDER BY UC.DESCRIPTION ASC");
             return DataObjectRow.DataSource(strSQL.ToString(),lngAccessProfileId);

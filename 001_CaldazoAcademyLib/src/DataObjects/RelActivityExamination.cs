@@ -151,7 +151,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append("SELECT RPE.ID,  E.NAME, RPE.DAYS_TO_BLOCK ");
             strSQL.Append("FROM REL_ACTIVITY_EXAMINATION RPE INNER JOIN EXAMINATION E ON (RPE.EXAMINATION_ID=E.ID) ");
             strSQL.Append("INNER JOIN Activity P ON (RPE.Activity_ID=P.ID AND P.ID=?) ");
-            strSQL.Append("WHERE ").Append(SQLFormat.SuperLike("E.NAME", strFilter, SQLFormat.EnumSQLLogic.Nothing));
+            strSQL.Append("WHERE ").Append(SQLFormat.SuperLike("E.NAME", strFilter, SQLFormat.EnumSQLLogic.AND));
             return DataObjectRow.DataSource(strSQL.ToString(), lngActivityId);
         }
 

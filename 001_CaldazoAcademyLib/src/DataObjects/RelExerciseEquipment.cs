@@ -137,7 +137,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSql.Append(" WHERE rpa.exercise_id=").Append(lngexerciseID);
             // The exercise filter comes first, so the text search only narrows that exercise's
             // links.
-            objSql.Append(" AND  ").Append(SQLFormat.SuperLike("a.full_name", strFilter, SQLFormat.EnumSQLLogic.Or));
+            objSql.Append(" AND  ").Append(SQLFormat.SuperLike("a.full_name", strFilter, SQLFormat.EnumSQLLogic.OR));
 
             return DataObjectRow.DataSource(objSql.ToString());
         }

@@ -130,7 +130,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // question mark, so it must remain the first one.
             strSQL.Append("INNER JOIN PUPIL P ON (RPE.PUPIL_ID=P.ID AND P.ID=?) ");
                  // The filter text is matched against the examination name.
-                 strSQL.Append("WHERE ").Append(SQLFormat.SuperLike("E.NAME", strFilter, SQLFormat.EnumSQLLogic.LIKE));
+                 strSQL.Append("WHERE ").Append(SQLFormat.SuperLike("E.NAME", strFilter, SQLFormat.EnumSQLLogic.AND));
             return DataObjectRow.DataSource(strSQL.ToString(), lngPupilId);
         }
 

@@ -133,7 +133,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSql.Append(" SELECT rpg.id, g.name ");
             objSql.Append(" FROM REL_PUPIL_GOAL rpg INNER JOIN GOAL g ON (rpg.GOAL_ID=g.id) ");
             objSql.Append(" WHERE rpg.pupil_id=").Append(lngPupilID);
-            objSql.Append(" AND  ").Append(SQLFormat.SuperLike("g.name", strFilter, SQLFormat.EnumSQLLogic.Or));
+            objSql.Append(" AND  ").Append(SQLFormat.SuperLike("g.name", strFilter, SQLFormat.EnumSQLLogic.OR));
             // Rows are ordered by link id, so they come out in link id order.
             objSql.Append(" ORDER BY RPG.ID ASC");
 

@@ -139,7 +139,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // would drop the unanswered questions.
             objSql.Append(string.Format(" ( illness_answer ia  inner join  rel_pupil_illness_answer rpia ON (rpia.illness_answer_id=ia.id and rpia.pupil_id={0}) ) ", lngPupilID));
             objSql.Append(" ON (i.id=ia.illness_id) ");
-            objSql.Append(" WHERE  ").Append(SQLFormat.SuperLike("i.question", strFilter, SQLFormat.EnumSQLLogic.Or));
+            objSql.Append(" WHERE  ").Append(SQLFormat.SuperLike("i.question", strFilter, SQLFormat.EnumSQLLogic.OR));
 
             return DataObjectRow.DataSource(objSql.ToString());
         }

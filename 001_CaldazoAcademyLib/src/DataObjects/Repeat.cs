@@ -63,7 +63,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			sb.Append(" FROM ");
 			sb.Append(" Repeat ");
 
-			sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fieldList, strFind, SQLFormat.EnumSQLLogic.ilOr, SQLFormat.EnumSQLLogic.ilAnd));
+			sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fieldList, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 
 			return DataObjectRow.DataSource( sb.ToString()); 
 		}
@@ -85,7 +85,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			StringBuilder sb = new StringBuilder();
 
 			sb.Append("SELECT COUNT(ID) FROM Repeat WHERE ");
-			sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.ilAnd));
+			sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 			return Convert.ToInt32(new Repeat().InternalExecuteScalar(sb.ToString()));
 		}
 
@@ -109,7 +109,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			sb.Append(" ").Append(SQLFormat.Limit(limit));
 			sb.Append(SQLFormat.OffSet(offset));
 			sb.Append("* FROM Repeat WHERE ");
-			sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.ilAnd));
+			sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 			
 			return new Repeat().SelectInternal(new List<Repeat>(), sb.ToString()) as List<Repeat>;
 		}

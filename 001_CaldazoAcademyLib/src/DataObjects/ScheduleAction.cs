@@ -172,7 +172,7 @@ namespace Caldazo.Academy.Lib.DataObjects
           strCommandText.Append("SELECT sa.* ");
           strCommandText.Append("FROM ");
           strCommandText.Append("SCHEDULE_ACTION sa ");
-          strCommandText.Append("WHERE "); strCommandText .Append( SQLFormat.SuperLike( tokensToSearch, strFind, SQLFormat.EnumSQLLogic .OR,  SQLFormat.EnumSQLLogic .And ));
+          strCommandText.Append("WHERE "); strCommandText .Append( SQLFormat.SuperLike( tokensToSearch, strFind, SQLFormat.EnumSQLLogic .OR,  SQLFormat.EnumSQLLogic .AND ));
           return DataObjectRow.DataSource(strCommandText.ToString());
       }
 
@@ -204,7 +204,7 @@ namespace Caldazo.Academy.Lib.DataObjects
       {
          StringBuilder cmdText = new StringBuilder();
          cmdText.Append("SELECT COUNT(ID) FROM SCHEDULE_ACTION WHERE ");
-         cmdText.Append(SQLFormat.SuperLike(strField, strFindExpression,  SQLFormat.EnumSQLLogic .And));
+         cmdText.Append(SQLFormat.SuperLike(strField, strFindExpression,  SQLFormat.EnumSQLLogic .AND));
          object retObj = (new ScheduleAction()).InternalExecuteScalar(cmdText.ToString());
          return Convert.ToInt32(retObj);
       }
@@ -237,7 +237,7 @@ namespace Caldazo.Academy.Lib.DataObjects
          cmdText.Append(" ").Append(SQLFormat.Limit(limit));
          cmdText.Append(SQLFormat.OffSet(offset));
          cmdText.Append("* FROM SCHEDULE_ACTION WHERE ");
-         cmdText.Append(SQLFormat.SuperLike(strField, strFindExpression,  SQLFormat.EnumSQLLogic .And));
+         cmdText.Append(SQLFormat.SuperLike(strField, strFindExpression,  SQLFormat.EnumSQLLogic .AND));
          return new ScheduleAction().SelectInternal(new List<ScheduleAction>(),
             cmdText.ToString()) as List<ScheduleAction>;
       }

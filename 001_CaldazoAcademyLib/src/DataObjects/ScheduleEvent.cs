@@ -118,7 +118,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSbSQL.Append("SELECT sa.* ");
             objSbSQL.Append("FROM ");
             objSbSQL.Append("SCHEDULE_EVENT sa ");
-            objSbSQL.Append("WHERE ").Append(SQLFormat.SuperLike(strDesired, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.NONE));
+            objSbSQL.Append("WHERE ").Append(SQLFormat.SuperLike(strDesired, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             return DataObjectRow.DataSource(objSbSQL.ToString());
 
         }
@@ -140,7 +140,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSbSql.Append("SELECT COUNT(ID) FROM SCHEDULE_EVENT WHERE ");
             // With NONE logic, SuperLike must give the whole WHERE condition by itself, so an
             // empty search still has to produce valid SQL.
-            objSbSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.NONE));
+            objSbSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
             var obj = new ScheduleEvent().InternalExecuteScalar(objSbSql.ToString());
             return Convert.ToInt32(obj);
         }
@@ -165,7 +165,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSbSql.Append(" ").Append(SQLFormat.Limit(limit));
             objSbSql.Append(SQLFormat.OffSet(offset));
             objSbSql.Append("* FROM SCHEDULE_EVENT WHERE ");
-            objSbSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.NONE));
+            objSbSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
             return (List<ScheduleEvent>)new ScheduleEvent().SelectInternal(new List<ScheduleEvent>(), objSbSql.ToString());
         }
 

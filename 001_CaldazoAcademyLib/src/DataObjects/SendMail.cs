@@ -501,10 +501,10 @@ namespace Caldazo.Academy.Lib.DataObjects
             // it as a column and grouping level with no filter, and a positive value both filters
             // on it and groups by it. For example, year 0, month 5, day -1 and hour -1 count sent
             // mail per year for month 5 only.
-            strSqlCmd += (intYear != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.YEAR, "SM.send_date") + " as sm_Year " : "");
-            strSqlCmd += (intMonth != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.MONTH, "SM.send_date") + " as sm_Month " : "");
-            strSqlCmd += (intDay != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.DAY, "SM.send_date") + " as sm_Day " : "");
-            strSqlCmd += (intHour != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.HOUR, "SM.send_date") + " as sm_Hour " : "");
+            strSqlCmd += (intYear != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.Year, "SM.send_date") + " as sm_Year " : "");
+            strSqlCmd += (intMonth != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.Month, "SM.send_date") + " as sm_Month " : "");
+            strSqlCmd += (intDay != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.Day, "SM.send_date") + " as sm_Day " : "");
+            strSqlCmd += (intHour != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.Hour, "SM.send_date") + " as sm_Hour " : "");
 
             strSqlCmd += " from SEND_MAIL SM ";
 
@@ -514,25 +514,25 @@ namespace Caldazo.Academy.Lib.DataObjects
             {
                 strSqlCmd += (intWhereOn ? " AND " : " WHERE ");
                 intWhereOn = true;
-                strSqlCmd += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.YEAR, "SM.SEND_DATE"), intYear);
+                strSqlCmd += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.Year, "SM.SEND_DATE"), intYear);
             }
             if (intMonth > 0)
             {
                 strSqlCmd += (intWhereOn ? " AND " : " WHERE ");
                 intWhereOn = true;
-                strSqlCmd += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.MONTH, "SM.SEND_DATE"), intMonth);
+                strSqlCmd += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.Month, "SM.SEND_DATE"), intMonth);
             }
             if (intDay > 0)
             {
                 strSqlCmd += (intWhereOn ? " AND " : " WHERE ");
                 intWhereOn = true;
-                strSqlCmd += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.DAY, "SM.SEND_DATE"), intDay);
+                strSqlCmd += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.Day, "SM.SEND_DATE"), intDay);
             }
             if (intHour > 0)
             {
                 strSqlCmd += (intWhereOn ? " AND " : " WHERE ");
                 intWhereOn = true;
-                strSqlCmd += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.HOUR, "SM.SEND_DATE"), intHour);
+                strSqlCmd += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.Hour, "SM.SEND_DATE"), intHour);
             }
             // A status of 0 or more filters on that status. Any negative value reports all
             // statuses.
@@ -562,25 +562,25 @@ namespace Caldazo.Academy.Lib.DataObjects
             {
                 strSqlCmd += (intGroupOn ? " , " : " GROUP BY  ");
                 intGroupOn = true;
-                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.YEAR, "SM.SEND_DATE"));
+                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.Year, "SM.SEND_DATE"));
             }
             if (intMonth != -1)
             {
                 strSqlCmd += (intGroupOn ? " , " : " GROUP BY  ");
                 intGroupOn = true;
-                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.MONTH, "SM.SEND_DATE"));
+                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.Month, "SM.SEND_DATE"));
             }
             if (intDay != -1)
             {
                 strSqlCmd += (intGroupOn ? " , " : " GROUP BY  ");
                 intGroupOn = true;
-                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.DAY, "SM.SEND_DATE"));
+                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.Day, "SM.SEND_DATE"));
             }
             if (intHour != -1)
             {
                 strSqlCmd += (intGroupOn ? " , " : " GROUP BY  ");
                 intGroupOn = true;
-                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.HOUR, "SM.SEND_DATE"));
+                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.Hour, "SM.SEND_DATE"));
             }
 
             //Order by
@@ -591,25 +591,25 @@ namespace Caldazo.Academy.Lib.DataObjects
             {
                 strSqlCmd += (intOrderOn ? " , " : " ORDER BY  ");
                 intOrderOn = true;
-                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.YEAR, "SM.SEND_DATE"));
+                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.Year, "SM.SEND_DATE"));
             }
             if (intMonth != -1)
             {
                 strSqlCmd += (intOrderOn ? " , " : " ORDER BY  ");
                 intOrderOn = true;
-                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.MONTH, "SM.SEND_DATE"));
+                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.Month, "SM.SEND_DATE"));
             }
             if (intDay != -1)
             {
                 strSqlCmd += (intOrderOn ? " , " : " ORDER BY  ");
                 intOrderOn = true;
-                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.DAY, "SM.SEND_DATE"));
+                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.Day, "SM.SEND_DATE"));
             }
             if (intHour != -1)
             {
                 strSqlCmd += (intOrderOn ? " , " : " ORDER BY  ");
                 intOrderOn = true;
-                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.HOUR, "SM.SEND_DATE"));
+                strSqlCmd += (SQLFormat.DatePart(SQLFormat.EnumDatePartType.Hour, "SM.SEND_DATE"));
             }
             DataSet objDataSet;
             objDataSet = DataObjectRow.DataSource(strSqlCmd);

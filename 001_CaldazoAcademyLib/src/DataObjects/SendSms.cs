@@ -170,7 +170,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // strField is concatenated into the SQL as a column name, so it must be a real column
             // of Send_Sms.
             sbSQL.Append("SELECT COUNT(ID) FROM Send_Sms WHERE ");
-            sbSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.LIKE));
+            sbSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
             SendSms objSendSms = new SendSms();
             object objScalar = objSendSms.InternalExecuteScalar(sbSQL.ToString());
             return Convert.ToInt32(objScalar);
@@ -200,7 +200,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             // Limit and OffSet end without a trailing space here, so whatever they emit runs
             // directly into the asterisk.
             sbSQL.Append("* FROM Send_Sms WHERE ");
-            sbSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.LIKE));
+            sbSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
             return (new SendSms().SelectInternal(new List<SendSms>(), sbSQL.ToString()) as List<SendSms>);
         }
 

@@ -34,8 +34,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             None = 0,
             IsActive = 1,
             IsPresent = 2,
-            IsTeacher = 4,
-            IsParent = IsPresent
+            IsTeacher = 4
         }
 
         private Boolean _requiresUpdateSyncFlags;

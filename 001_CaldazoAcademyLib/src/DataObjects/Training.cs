@@ -79,7 +79,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			List<object> loObjectList = new List<object>();
 
 			sb.Append(" select * from TRAINING ");
-			sb.Append(" where ").Append(SQLFormat.SuperLike(fieldList, strFind, SQLFormat.EnumSQLLogic.ilOr, SQLFormat.EnumSQLLogic.ilAnd));
+			sb.Append(" where ").Append(SQLFormat.SuperLike(fieldList, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 			if (lngFicheId > 0)
 			{
 				sb.Append(" and fiche_id=? ");

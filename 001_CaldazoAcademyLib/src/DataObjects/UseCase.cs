@@ -123,7 +123,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             query.Append(" SELECT * ");
             query.Append(" FROM ");
             query.Append(" USE_CASE ");
-            query.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.Nothing));
+            query.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND));
             query.Append(" ORDER BY USE_CASE.DESCRIPTION ASC");
 
             return DataObjectRow.DataSource(query.ToString());
@@ -157,7 +157,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             StringBuilder strSQL = new StringBuilder();
             strSQL.Append("SELECT COUNT(ID) FROM USE_CASE WHERE ");
-            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Nothing));
+            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
             object i = new UseCase().InternalExecuteScalar(strSQL.ToString());
             return Convert.ToInt32(i);
         }
@@ -195,7 +195,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             strSQL.Append(" ").Append(SQLFormat.Limit(limit));
             strSQL.Append(SQLFormat.OffSet(offset));
             strSQL.Append("* FROM USE_CASE WHERE ");
-            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.Nothing));
+            strSQL.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             return new UseCase().SelectInternal(new List<UseCase>(), strSQL.ToString()) as List<UseCase>;
         }

@@ -103,7 +103,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			sb.Append(" FROM ");
 			sb.Append(" USER_PASSPORT ");
 
-			sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fieldList, strFind, SQLFormat.EnumSQLLogic.ilOr, SQLFormat.EnumSQLLogic.ilAnd));
+			sb.Append(" WHERE ").Append(SQLFormat.SuperLike(fieldList, strFind, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 
 			return DataObjectRow.DataSource( sb.ToString()); 
 		}
@@ -125,7 +125,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			StringBuilder sb = new StringBuilder();
 
 			sb.Append("SELECT COUNT(ID) FROM USER_PASSPORT WHERE ");
-			sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.ilAnd));
+			sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 			return Convert.ToInt32(new UserPassport().InternalExecuteScalar(sb.ToString()));
 		}
 
@@ -149,7 +149,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			sb.Append(" ").Append(SQLFormat.Limit(limit));
 			sb.Append(SQLFormat.OffSet(offset));
 			sb.Append("* FROM USER_PASSPORT WHERE ");
-			sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.ilAnd));
+			sb.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 			
 			return new UserPassport().SelectInternal(new List<UserPassport>(), sb.ToString()) as List<UserPassport>;
 		}

@@ -94,7 +94,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sbldSql.Append(" FROM ");
             sbldSql.Append(" VW_PUPIL_CLASS_INFO ");
             sbldSql.Append(" WHERE ").Append(SQLFormat.SuperLike(fieldsFilter, strFind, SQLFormat.EnumSQLLogic.AND,
-                SQLFormat.EnumSQLLogic.NONE));
+                SQLFormat.EnumSQLLogic.AND));
             sbldSql.Append(" ORDER BY VW_PUPIL_CLASS_INFO.DESCRIPTION ASC");
 
             DataSet ds = DataObjectRow.DataSource(sbldSql.ToString());
@@ -126,7 +126,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         {
             StringBuilder sbldSql = new StringBuilder();
             sbldSql.Append("SELECT COUNT(ID) FROM VW_PUPIL_CLASS_INFO WHERE ");
-            sbldSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.NONE));
+            sbldSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
 
             object t = new ViewPupilClassInfo().InternalExecuteScalar(sbldSql.ToString());
             return System.Convert.ToInt32(t);
@@ -156,7 +156,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             sbldSql.Append(" ").Append(SQLFormat.Limit(limit));
             sbldSql.Append(SQLFormat.OffSet(offset));
             sbldSql.Append("* FROM VW_PUPIL_CLASS_INFO WHERE ");
-            sbldSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.NONE));
+            sbldSql.Append(SQLFormat.SuperLike(strField, strFindExpression, SQLFormat.EnumSQLLogic.AND));
             return new ViewPupilClassInfo().SelectInternal(new List<ViewPupilClassInfo>(), sbldSql.ToString()) as List<ViewPupilClassInfo>;
         }
         /// <summary>

@@ -300,7 +300,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSql.Append(" FROM ");
             objSql.Append(" PRODUCT P LEFT JOIN CATEGORY C  ON (C.ID=P.CATEGORY_ID)");
             objSql.Append("   LEFT JOIN ACTIVITY A  ON (A.ID=P.ACTIVITY_ID)");
-            objSql.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.And, SQLFormat.EnumSQLLogic.Or));
+            objSql.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, strFind, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR));
             if (blnOnlyActivitiesProducts)
             {
                 // Keeps products tied to an activity (positive id) plus those marked with activity
@@ -352,7 +352,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             objSql.Append(" COUNT(PRO.ID)");
             objSql.Append(" FROM ");
             objSql.Append(" PRODUCT PRO ");
-            objSql.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, find, SQLFormat.EnumSQLLogic.And, SQLFormat.EnumSQLLogic.Or));
+            objSql.Append(" WHERE ").Append(SQLFormat.SuperLike(strFields, find, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR));
             if (productType > -1)
             {
                 objSql.Append(" AND PRODUCT_TYPE =  " + productType);

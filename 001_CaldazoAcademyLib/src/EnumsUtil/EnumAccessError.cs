@@ -44,20 +44,5 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         ConcludeExamination = 16,
         [Description("Digital desabilitada")]
         FingerDisable = 17,
-
-        [Description("Nenhum")]
-        NoErrors = None,
-        [Description("Nenhum")]
-        Nenhum = None,
-        [Description("Nenhum")]
-        Allowed = None,
-        [Description("Não identificado")]
-        NotIdetified = NotIdentified,
-        [Description("Não identificado")]
-        PersonNotIdentified = NotIdentified,
-        [Description("Não identificado")]
-        InvalidPerson = NotIdentified,
-        [Description("Não identificado")]
-        CardNotRegistered = NotIdentified
     }
 }

@@ -13,7 +13,6 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Créditos para Aulas de Personal Trainer")]
         PersonalTrainerCredit = 0,
         [Description("Pontos Fidelidade")]
-        PersonLoyalty = 1,
-        Loyalty = PersonLoyalty
+        PersonLoyalty = 1
     }
 }

@@ -18,9 +18,6 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         /// <para>Se o tipo for <see cref="EnumDialogMode.Insert"/>, esta opção será automaticamente substituída no momento da Confirmação.</para>
         /// </summary>
         [Description("Update")]
-        Update = 1,
-        // Name a caller (010 PersonContactSubTableControl) gives the update mode.
-        [Description("Update")]
-        Edit = Update
+        Update = 1
     }
 }

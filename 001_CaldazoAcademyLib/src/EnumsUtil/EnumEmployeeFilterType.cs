@@ -16,8 +16,6 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         Responsable = 0,
         [Description("Promotor")]
         Promotor = 1,
-        [Description("Promotor")]
-        ProspectPromoter = Promotor,
         [Description("Professor")]
         Professor = 2,
         [Description("Outros")]

@@ -12,26 +12,7 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         Expired = 0,
         [Description("Vigente")]
         Current = 10,
-        [Description("Vigente")]
-        Active = Current,
         [Description("Programada")]
-        Next = 100,
-
-        // Names the body-building screens give the same statuses: a sheet awaiting release (no
-        // start date yet) and an available, current one.
-        [Description("Programada")]
-        Banco = Next,
-        [Description("Programada")]
-        Customizado = Next,
-        [Description("Programada")]
-        Encerrado = Next,
-        [Description("Programada")]
-        Wait = Next,
-        [Description("Programada")]
-        AGUARDANDO_LIBERACAO = Next,
-        [Description("Vigente")]
-        Disponivel = Current,
-        [Description("Vigente")]
-        Normal = Current
+        Next = 100
     }
 }

@@ -15,11 +15,5 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         AcademyRecess = 2,
         [Description("Taxa de Manutenção")]
         MaintenanceImpost = 3,
-        [Description("Normal")]
-        PorPeriodo = Normal,
-        [Description("Recesso da Academia")]
-        RecessLock = AcademyRecess,
-        [Description("Recesso da Academia")]
-        PeriodoRecesso = AcademyRecess,
     }
 }

@@ -10,9 +10,6 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Aberto")]
         Open = 0,
         [Description("Fechado")]
-        Closed = 1,
-        // Name a caller (010 PersonContactMainEditor) gives the closed status.
-        [Description("Fechado")]
-        Finalizado = Closed
+        Closed = 1
     }
 }

@@ -20,10 +20,5 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         PersonaTrainer = 4,
         [Description("Familiar")]
         Family = 5,
-
-        [Description("Aluno")]
-        Student = Pupil,
-        [Description("Personal Trainer")]
-        Coach = PersonaTrainer
     }
 }

@@ -16,9 +16,6 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Avaliação Importada")]
         Imported = 2,
         [Description("Reavaliação")]
-        Renew = 3,
-        // The name 045's SelectAssessmentType gives an own (new) assessment.
-        [Description("Avaliação")]
-        New = Owner
+        Renew = 3
     }
 }

@@ -16,16 +16,6 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Remarked")]
         Remarked = 1,
         [Description("Dismissed")]
-        Dismissed = 2,
-        [Description("Marked")]
-        New = Marked,
-        [Description("Marked")]
-        Inserted = Marked,
-        [Description("Remarked")]
-        Changed = Remarked,
-        [Description("Dismissed")]
-        Deleted = Dismissed,
-        [Description("Dismissed")]
-        ContactTrialRemoved = Dismissed
+        Dismissed = 2
     }
 }

@@ -10,14 +10,6 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Turma com matrícula obrigatória (Ex: natação, hidroginástica, pilates etc.)")]
         EnrollmentRequired = 0,
         [Description("Turma sem matrícula de alunos (Ex: spinning, ginástica)")]
-        NoEnrollment = 1,
-        [Description("Turma com matrícula obrigatória (Ex: natação, hidroginástica, pilates etc.)")]
-        Group = EnrollmentRequired,
-        [Description("Turma com matrícula obrigatória (Ex: natação, hidroginástica, pilates etc.)")]
-        CourseClass = EnrollmentRequired,
-        [Description("Turma sem matrícula de alunos (Ex: spinning, ginástica)")]
-        AULAS_NORMAIS = NoEnrollment,
-        [Description("Turma sem matrícula de alunos (Ex: spinning, ginástica)")]
-        Aerobic = NoEnrollment
+        NoEnrollment = 1
     }
 }

@@ -534,7 +534,7 @@ user09@company.example;PASSWORD_PLACEHOLDER;intellibody.desktop;2
 
                     // The flags are tested with masks, so one person can hold several roles at
                     // once. Teachers also get the Parent relation, as the inline comment explains.
-                    var isParentCond = (processFlags & TimelinePersonSync.SyncFlags.IsParent) > 0;
+                    var isParentCond = (processFlags & TimelinePersonSync.SyncFlags.IsPresent) > 0;
                     var isTeacherCond = (processFlags & TimelinePersonSync.SyncFlags.IsTeacher) > 0;
                     var isWatcherCond = (processFlags & TimelinePersonSync.SyncFlags.IsActive) > 0;
 

@@ -209,7 +209,7 @@ namespace Caldazo.Academy.Lib.Security
             // htbEmail
             // 
             this.htbEmail.Blocked = false;
-            this.htbEmail.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Replace;
+            this.htbEmail.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbEmail.DataFieldOrderBy = "";
             this.htbEmail.DataFieldText = "";
             this.htbEmail.DataFieldValue = "";

@@ -458,11 +458,11 @@ namespace Caldazo.Academy.Lib.Security
             // txtPassword
             // 
             this.txtPassword.Blocked = false;
-            this.txtPassword.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.txtPassword.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.txtPassword.DontProcessValidating = false;
             this.txtPassword.DontValidate = false;
             this.txtPassword.EnableAsyncSearch = false;
-            this.txtPassword.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.txtPassword.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.txtPassword.IsDigits = false;
             this.txtPassword.IsDropDown = false;
             this.txtPassword.IsFloat = false;

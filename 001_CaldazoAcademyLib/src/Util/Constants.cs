@@ -57,10 +57,7 @@ namespace Caldazo.Academy.Lib.Util
         {
             Experimental = 0,
             Replacement = 1,
-            NoEnrollment = 2,
-            ExperimentalClass = Experimental,
-            Experimentation = Experimental,
-            OutOfClass = NoEnrollment
+            NoEnrollment = 2
         }
 
         /// <summary>
@@ -110,8 +107,7 @@ namespace Caldazo.Academy.Lib.Util
         {
             General = 0,
             SpecificPeriod = 1,
-            ExtraClasses = 2,
-            Default = General, PlanedWeek = ExtraClasses
+            ExtraClasses = 2
         }
 
         /// <summary>
@@ -880,10 +876,7 @@ namespace Caldazo.Academy.Lib.Util
             All = 0,
             Name = 1,
             Code = 2,
-            CodeError = 3,
-            // Names the modules' callers use (None: no search text, every field; ID: the code).
-            None = All, AllFields = All, ID = Code, CPF = All,
-            ALL = All, NONE = All, BY_CODE = Code, BY_NAME = Name, BY_CPF = All, Generic = All
+            CodeError = 3
         }
 
         /// <summary>

@@ -195,11 +195,6 @@ namespace Caldazo.Academy.Lib.Util
             Normal = 17,
             [EnumMember]
             Fmd_ISO = 18,
-            SecuGen = Secugen,
-            DIGITAL_PERSONA_OneTouch = DigitalPersonaOneTouch,
-            Hamster = Nitgen,
-            ANSI378 = ANSI,
-            ISO19794_2_2005 = ISO,
         }
 
         #endregion

@@ -844,12 +844,12 @@ namespace Caldazo.Academy.Lib.Util
             if (String.IsNullOrEmpty(pupilGender))
                 pupilGender = "m";
 
-            if (pupilGender.ToLower() == "m" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "m" && classification == Classification.Adults)
                 return 52.727 - years * 0.3956;
             if (pupilGender.ToLower() == "m" && classification == Classification.YouthAndAdolescents)
                 return 68.168 - years * 0.3395;
 
-            if (pupilGender.ToLower() == "f" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "f" && classification == Classification.Adults)
                 return 42.424 - years * 0.2610;
             if (pupilGender.ToLower() == "f" && classification == Classification.YouthAndAdolescents)
                 return 58.684 - years * 0.3124;
@@ -924,7 +924,7 @@ namespace Caldazo.Academy.Lib.Util
 
             if (testModels == TestEffortsModels.TreadmillTest)
             {
-                if (treadmillTest == TreadmillTest.DettryeRhyming)
+                if (treadmillTest == TreadmillTest.Bruce)
                 {
                     if (pupilGender.ToLower() == "m")
                         return 8.33 + (2.94 * (minutes + SecuryDivision(SecuryDivision(seconds * 100, 60), 100)));
@@ -1006,7 +1006,7 @@ namespace Caldazo.Academy.Lib.Util
 
             if (testModels == TestEffortsModels.FieldTest)
             {
-                if (fieldTest == FieldTest.Clarke)
+                if (fieldTest == FieldTest.Walks3Km)
                 {
                     double time;
                     time = SecuryDivision(3000, SecuryDivision(Convert.ToDouble(minutes) + SecuryDivision(Convert.ToDouble(seconds) * 100, 60), 100) * 60 / 1000);
@@ -1065,7 +1065,7 @@ namespace Caldazo.Academy.Lib.Util
 
             if (testModels == TestEffortsModels.CycleErgometerTest)
             {
-                if (cycleErgometerTest == CycleErgometerTest.MonarkBike)
+                if (cycleErgometerTest == CycleErgometerTest.Malek)
                 {
                     // Counts 30 per full minute, plus a fractional 30 for the remaining seconds.
                     // For 5:30 that gives 165.
@@ -1152,7 +1152,7 @@ namespace Caldazo.Academy.Lib.Util
 
             if (testModels == TestEffortsModels.TestBankStep)
             {
-                if (testBankStep == TestBankStep.BankStepSheffield)
+                if (testBankStep == TestBankStep.NagleBalke)
                 {
                     return 0;
                 }
@@ -1181,7 +1181,7 @@ namespace Caldazo.Academy.Lib.Util
                 if (pupilGender.ToLower() == "f")
                     gender = 0;
 
-                if (testWithoutExercise == TestWithoutExercise.DettryeRhyming)
+                if (testWithoutExercise == TestWithoutExercise.Jackson)
                 {
                     if (modelSpecification == ModelSpecification.ModelForPercentFat)
                         return 50.513 + 1.589 * questions - 0.289 * years - 0.552 * percentFat + 5.863 * gender;
@@ -1210,7 +1210,7 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         public static double FcMaxim(double years, CardiorespiratoryModel cardiorespiratory)
         {
-            if (cardiorespiratory.EquationsFcMax == EquationsFcMax.Fox)
+            if (cardiorespiratory.EquationsFcMax == EquationsFcMax.Karvonen)
                 return 220 - years;
             if (cardiorespiratory.EquationsFcMax == EquationsFcMax.Jones)
                 return 210 - 0.65 * years;
@@ -1318,7 +1318,7 @@ namespace Caldazo.Academy.Lib.Util
         public static double CalcIdealBodyWeight(ProtocolModel protocol, double leanMass, ImcModel imcModel, double percentFatIdeal)
         {
             // The IMC-based ideal weight targets an IMC of 22. For 175 cm: 22 × 1.75² = 67.375 kg.
-            if (protocol.IdealWeightBased == IdealWeightBased.Imc)
+            if (protocol.IdealWeightBased == IdealWeightBased.ImcIdeal)
                 return 22 * Math.Pow(SecuryDivision(Convert.ToDouble(imcModel.Stature), 100), 2);
             // Otherwise the ideal weight is the lean mass plus the ideal fat percent of the
             // current body mass.
@@ -1414,7 +1414,7 @@ namespace Caldazo.Academy.Lib.Util
         {
             double bodyOrigin = 0;
 
-            if (generalData.Protocol.Race == Race.Caucasian)
+            if (generalData.Protocol.Race == Race.White)
                 bodyOrigin = 0;
             else if (generalData.Protocol.Race == Race.Asian)
                 bodyOrigin = -2;
@@ -1465,12 +1465,12 @@ namespace Caldazo.Academy.Lib.Util
             {
                 value = PercentFatWeltman1988Woman0D(u40, model.AnthropometryGroup);
             }
-            else if (classification == Classification.AdultsAndElders)
+            else if (classification == Classification.Adults)
             {
                 PercentOfFatPerAgeRaceAdults race = generalData.Protocol.PercentOfFatPerAgeRaceAdults;
                 // Which converter runs depends on the selected enum value, not on the helper
                 // names. Each helper then branches again on gender and classification.
-                if (race == PercentOfFatPerAgeRaceAdults.White712)
+                if (race == PercentOfFatPerAgeRaceAdults.Siri)
                     value = White712(pupilGender, classification, bodyDensity);
                 else if (race == PercentOfFatPerAgeRaceAdults.Brozek)
                     value = White1316(pupilGender, classification, bodyDensity);
@@ -1510,46 +1510,46 @@ namespace Caldazo.Academy.Lib.Util
             // converters turn into 0 % fat.
             double value = 0;
 
-            if (u40 == BodyDensity.Jackson1978Man7D)
+            if (u40 == BodyDensity.JACKSON_AND_POLLOCK_SEVEN_FOLDS)
                 value = (double)Jackson1978Man7D(pupilGender, u40, skinfold, years, diameter);
 
-            else if (u40 == BodyDensity.JacksonPollockWard1980Woman7D)
+            else if (u40 == BodyDensity.JACKSON_AND_POLLOCK_TEN_FOLDS)
                 value = (double)JacksonPollockWard1980Woman7D(pupilGender, u40, skinfold, years, diameter);
 
-            else if (u40 == BodyDensity.JacksonPollockWard1980Man3D)
+            else if (u40 == BodyDensity.JACKSON_AND_POLLOCK_FIVE_FOLDS)
                 value = (double)PollockWard1980Man3D(pupilGender, skinfold, years, diameter);
 
-            else if (u40 == BodyDensity.JacksonPollockWard1980Woman3D)
+            else if (u40 == BodyDensity.JACKSON_POLLOCK_AND_WARD_THREE_FOLDS)
                 value = (double)PollockWard1980Woman3D(pupilGender, skinfold, years, diameter);
 
-            else if (u40 == BodyDensity.Guedes1995Man3D)
+            else if (u40 == BodyDensity.SLAUGHTER_THREE_FOLDS)
                 value = Guedes1995Man3D(pupilGender, u40, skinfold, diameter);
 
-            else if (u40 == BodyDensity.Guedes1995Woman3D)
+            else if (u40 == BodyDensity.JACKSON_AND_POLLOCK_THREE_FOLDS)
                 value = Guedes1995Woman3D(pupilGender, u40, skinfold, diameter);
 
-            else if (u40 == BodyDensity.Petroski1995Man4D)
+            else if (u40 == BodyDensity.PETROSKI_FOUR_FOLDS)
                 value = (double)Petroski1995Man4D(pupilGender, skinfold, years, model.AnthropometryGroup.Imc);
 
-            else if (u40 == BodyDensity.Petroski1995Woman4D)
+            else if (u40 == BodyDensity.JACKSON_AND_POLLOCK_FOURTEEN_FOLDS)
                 value = (double)Petroski1995Woman4D(pupilGender, skinfold, years, model.AnthropometryGroup.Imc);
 
-            else if (u40 == BodyDensity.JacksonPollock1980ManAtletic7D)
+            else if (u40 == BodyDensity.POLLOCK_AND_SCHILD_FOUR_FOLDS)
                 value = JacksonPollock1980ManAtletic7D(pupilGender, u40, skinfold, (double)years);
 
-            else if (u40 == BodyDensity.JacksonPollock1980WomanAtletic4D)
+            else if (u40 == BodyDensity.POLLOCK_AND_SCHILD_THREE_FOLDS)
                 value = JacksonPollock1980WomanAtletic4D(pupilGender, u40, skinfold, (double)years);
 
-            else if (u40 == BodyDensity.Guedes1985Woman7D)
+            else if (u40 == BodyDensity.GUEDES_THREE_FOLDS)
                 value = Guedes1985Woman7D(pupilGender, u40, skinfold);
 
-            else if (u40 == BodyDensity.Guedes1985Man7D)
+            else if (u40 == BodyDensity.GUEDES_TWO_FOLDS)
                 value = Guedes1985Man7D(pupilGender, u40, skinfold);
 
-            else if (u40 == BodyDensity.DurninWomersleyMan)
+            else if (u40 == BodyDensity.DURNIN_AND_WOMERSLEY_FOUR_FOLDS)
                 value = (double)DurninWomersleyMan(pupilGender, skinfold, years);
 
-            else if (u40 == BodyDensity.DurninWomersleyWoman)
+            else if (u40 == BodyDensity.DURNIN_AND_WOMERSLEY_EIGHT_FOLDS)
                 value = (double)DurninWomersleyWoman(pupilGender, skinfold, years);
 
             return value;
@@ -1653,13 +1653,13 @@ namespace Caldazo.Academy.Lib.Util
 
         public static double PetroskiOld(string pupilGender, BodyDensity u40, SkinfoldsModel skinfold, double years)
         {
-            if (pupilGender.ToLower() == "m" && u40 == BodyDensity.Petroski1995Man4D)
+            if (pupilGender.ToLower() == "m" && u40 == BodyDensity.PETROSKI_FOUR_FOLDS)
                 return (1.1076863 - 0.00081201 *
                        Convert.ToDouble(skinfold.Subscapularis + skinfold.Triceps + skinfold.Suprailiac + skinfold.CalfSkinfold) +
                        0.00000212 * Math.Pow(
                        Convert.ToDouble(skinfold.Subscapularis + skinfold.Triceps + skinfold.Suprailiac + skinfold.CalfSkinfold),
                        2) - (0.00041761 * years));
-            if (pupilGender.ToLower() == "f" && u40 == BodyDensity.Petroski1995Man4D)
+            if (pupilGender.ToLower() == "f" && u40 == BodyDensity.PETROSKI_FOUR_FOLDS)
                 return (1.1954713 - 0.07513507 *
                        Math.Log10(Convert.ToDouble(skinfold.Axillary + skinfold.Suprailiac + skinfold.ThighSkinfold + skinfold.CalfSkinfold))
                        - (0.00041072 * years));
@@ -1671,12 +1671,12 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         public static double GuedesOld(string pupilGender, BodyDensity u40, SkinfoldsModel skinfold, SimplePartsModel diameter)
         {
-            if (pupilGender.ToLower() == "m" && u40 == BodyDensity.Guedes1995Man3D)
+            if (pupilGender.ToLower() == "m" && u40 == BodyDensity.SLAUGHTER_THREE_FOLDS)
             {
                 decimal skinfolds = skinfold.Triceps + skinfold.Suprailiac + skinfold.Abdominal;
                 return (1.1714 - 0.0671 * Math.Log10(Convert.ToDouble(skinfolds)));
             }
-            if (pupilGender.ToLower() == "f" && u40 == BodyDensity.Guedes1995Man3D)
+            if (pupilGender.ToLower() == "f" && u40 == BodyDensity.SLAUGHTER_THREE_FOLDS)
                 return (1.1443913 - 0.0006528 * Convert.ToDouble(skinfold.Triceps + skinfold.Abdominal + skinfold.CalfSkinfold + skinfold.Suprailiac) + 0.0000014 *
                         Math.Pow(Convert.ToDouble(skinfold.Triceps + skinfold.Abdominal + skinfold.CalfSkinfold + skinfold.Suprailiac), 2)
                     - 0.0006053 * Convert.ToDouble(diameter.Hip));
@@ -1775,13 +1775,13 @@ namespace Caldazo.Academy.Lib.Util
 
         public static decimal PollockOld(string pupilGender, BodyDensity u40, SkinfoldsModel skinfold, double years, SimplePartsModel diameter)
         {
-            if (pupilGender.ToLower() == "m" && u40 == BodyDensity.JacksonPollockWard1980Man3D)
+            if (pupilGender.ToLower() == "m" && u40 == BodyDensity.JACKSON_AND_POLLOCK_FIVE_FOLDS)
                 return (decimal)(1.11250025 - 0.0013125 *
                        Convert.ToDouble(skinfold.PectoralChest + skinfold.Triceps + skinfold.Subscapularis) +
                        0.0000055 * Math.Pow(
                        Convert.ToDouble(skinfold.PectoralChest + skinfold.Triceps + skinfold.Subscapularis),
                        2) - (0.000244 * years));
-            if (pupilGender.ToLower() == "f" && u40 == BodyDensity.JacksonPollockWard1980Man3D)
+            if (pupilGender.ToLower() == "f" && u40 == BodyDensity.JACKSON_AND_POLLOCK_FIVE_FOLDS)
                 return (decimal)(1.1443913 - 0.0006528 * Convert.ToDouble(skinfold.Triceps + skinfold.Abdominal + skinfold.CalfSkinfold + skinfold.Suprailiac) + 0.0000014 *
                         Math.Pow(Convert.ToDouble(skinfold.Triceps + skinfold.Abdominal + skinfold.CalfSkinfold + skinfold.Suprailiac), 2) -
                         0.0006053 * Convert.ToDouble(diameter.Hip));
@@ -1882,10 +1882,10 @@ namespace Caldazo.Academy.Lib.Util
                                                 ImcModel imc,
                                                 SkinfoldsModel skinfold)
         {
-            if (pupilGender.ToLower() == "m" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "m" && classification == Classification.Adults)
                 return (0.31457 * Convert.ToDouble(diameter.Abdomen) - 0.10969 * Convert.ToDouble(imc.Mass) + 10.83360);
 
-            if (pupilGender.ToLower() == "f" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "f" && classification == Classification.Adults)
                 return (SecuryDivision(5.26, bodyDensity) - 4.83) * 100;
 
             if (pupilGender.ToLower() == "m" && classification == Classification.YouthAndAdolescents)
@@ -1902,10 +1902,10 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         public static double SlaughterMore36(string pupilGender, Classification classification, double bodyDensity, SkinfoldsModel skinfold)
         {
-            if (pupilGender.ToLower() == "m" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "m" && classification == Classification.Adults)
                 return (SecuryDivision(4.87, bodyDensity) - 4.41) * 100;
 
-            if (pupilGender.ToLower() == "f" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "f" && classification == Classification.Adults)
                 return (SecuryDivision(4.95, bodyDensity) - 4.50) * 100;
 
             if (pupilGender.ToLower() == "m" && classification == Classification.YouthAndAdolescents)
@@ -1923,10 +1923,10 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         public static double SlaughterTo35(string pupilGender, Classification classification, double bodyDensity, SkinfoldsModel skinfold)
         {
-            if (pupilGender.ToLower() == "m" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "m" && classification == Classification.Adults)
                 return (SecuryDivision(4.97, bodyDensity) - 4.52) * 100;
 
-            if (pupilGender.ToLower() == "f" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "f" && classification == Classification.Adults)
                 return (SecuryDivision(4.76, bodyDensity) - 4.28) * 100;
 
             if (pupilGender.ToLower() == "m" && classification == Classification.YouthAndAdolescents)
@@ -1944,10 +1944,10 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         public static double White1719(string pupilGender, Classification classification, double bodyDensity)
         {
-            if (pupilGender.ToLower() == "m" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "m" && classification == Classification.Adults)
                 return (SecuryDivision(4.37, bodyDensity) - 3.93) * 100;
 
-            if (pupilGender.ToLower() == "f" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "f" && classification == Classification.Adults)
                 return (SecuryDivision(4.85, bodyDensity) - 4.39) * 100;
 
             if (pupilGender.ToLower() == "m" && classification == Classification.YouthAndAdolescents)
@@ -1964,10 +1964,10 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         public static double White1316(string pupilGender, Classification classification, double bodyDensity)
         {
-            if (pupilGender.ToLower() == "m" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "m" && classification == Classification.Adults)
                 return (SecuryDivision(4.57, bodyDensity) - 4.142) * 100;
 
-            if (pupilGender.ToLower() == "f" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "f" && classification == Classification.Adults)
                 return (SecuryDivision(4.57, bodyDensity) - 4.142) * 100;
 
             if (pupilGender.ToLower() == "m" && classification == Classification.YouthAndAdolescents)
@@ -1984,10 +1984,10 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         public static double White712(string pupilGender, Classification classification, double bodyDensity)
         {
-            if (pupilGender.ToLower() == "m" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "m" && classification == Classification.Adults)
                 return (SecuryDivision(4.95, bodyDensity) - 4.50) * 100;
 
-            if (pupilGender.ToLower() == "f" && classification == Classification.AdultsAndElders)
+            if (pupilGender.ToLower() == "f" && classification == Classification.Adults)
                 return (SecuryDivision(4.95, bodyDensity) - 4.50) * 100;
 
             if (pupilGender.ToLower() == "m" && classification == Classification.YouthAndAdolescents)

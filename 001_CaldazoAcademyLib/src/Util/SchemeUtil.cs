@@ -341,7 +341,7 @@ namespace Caldazo.Academy.Lib.Util
             DateTime initialDate = relPupilScheme.Pay.AddMonths(-GetFidelityMonths(scheme.MonthPeriod)).AddDays(-GetFidelityDays(scheme.MonthPeriod));
 
             var rows = dataListViewLockHistory.Tables[0].Rows.Cast<DataRow>()
-                .Where(item => Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToInt16(item["lock_motive"], 0) == (short)EnumsUtil.EnumLockMotive.PorPeriodo).ToList();
+                .Where(item => Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToInt16(item["lock_motive"], 0) == (short)EnumsUtil.EnumLockMotive.Normal).ToList();
 
             List<long> locksIds = new List<long>();
 
@@ -551,7 +551,7 @@ namespace Caldazo.Academy.Lib.Util
         /// <returns></returns>
         public static List<PupilLockHistory> GetIntersectedRecessLock(DateTime startDate, DateTime endDate)
         {
-            List<PupilLockHistory> listPupilLockHistory = PupilLockHistory.SelectIntersectPeriodsByRange(startDate, endDate, (short)EnumsUtil.EnumLockMotive.PeriodoRecesso);
+            List<PupilLockHistory> listPupilLockHistory = PupilLockHistory.SelectIntersectPeriodsByRange(startDate, endDate, (short)EnumsUtil.EnumLockMotive.AcademyRecess);
             return listPupilLockHistory;
         }
 

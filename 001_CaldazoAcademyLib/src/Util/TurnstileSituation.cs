@@ -12,19 +12,8 @@ namespace Caldazo.Academy.Lib.Util
         Transpassed = 2,
 
         Granted = 3,
-        Allowed = Granted,
-        Success = Granted,
-        Enabled = Granted,
-        SituationGranted = Granted,
-        SituationValid = Granted,
-        TURNSTILE_AUTHENTICATED = Granted,
 
         Denied = 4,
-        AccessDenied = Denied,
-        Blocked = Denied,
-        SituationDenied = Denied,
-        SituationInvalid = Denied,
-        TURNSTILE_NOT_AUTHENTICATED = Denied,
 
         Error = 5,
         ExclusiveGrantedPdv = 6,

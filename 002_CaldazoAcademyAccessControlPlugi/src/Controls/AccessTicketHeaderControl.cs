@@ -16,7 +16,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Controls
         {
             // Defaults to Student until a caller sets PersonType; set before InitializeComponent
             // so the first paint has a value.
-            this.PersonType = (short)EnumsUtil.EnumPersonType.Student;
+            this.PersonType = (short)EnumsUtil.EnumPersonType.Pupil;
 
             InitializeComponent();
         }

@@ -55,7 +55,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
                                     typeof(AccessMotiveRasonInputControl).GetMethod(nameof(InsertAccessMotiveRason))))
                         );
                         break;
-                    case InputControl.InputRoles.Update:
+                    case InputControl.InputRoles.Edit:
                         PermissionManager.Instance.Evaluate(
                             Expression.Lambda<Action>(
                                 Expression.Call(Expression.Constant(this), 

@@ -123,7 +123,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Controls
             // htbTeacher
             // 
             this.htbTeacher.Blocked = false;
-            this.htbTeacher.CollectionBehavior = ((TalnoZa.HyperTextBox.CollectionFillingBehavior)(TalnoZa.HyperTextBox.CollectionFillingBehavior.FROM_QUERY));
+            this.htbTeacher.CollectionBehavior = ((TalnoZa.HyperTextBox.CollectionFillingBehavior)(TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex));
             this.htbTeacher.DataFieldOrderBy = "";
             this.htbTeacher.DataFieldText = "per.NAME";
             this.htbTeacher.DataFieldValue = "e.ID";
@@ -145,7 +145,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Controls
             // htbDate
             // 
             this.htbDate.Blocked = false;
-            this.htbDate.CollectionBehavior = ((TalnoZa.HyperTextBox.CollectionFillingBehavior)(TalnoZa.HyperTextBox.CollectionFillingBehavior.NONE));
+            this.htbDate.CollectionBehavior = ((TalnoZa.HyperTextBox.CollectionFillingBehavior)(TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple));
             this.htbDate.DontProcessValidating = false;
             this.htbDate.DontValidate = false;
             this.htbDate.IsDigits = false;
@@ -183,7 +183,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Controls
             // htbPupilStatus
             // 
             this.htbPupilStatus.Blocked = false;
-            this.htbPupilStatus.CollectionBehavior = ((TalnoZa.HyperTextBox.CollectionFillingBehavior)(TalnoZa.HyperTextBox.CollectionFillingBehavior.NONE));
+            this.htbPupilStatus.CollectionBehavior = ((TalnoZa.HyperTextBox.CollectionFillingBehavior)(TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple));
             this.htbPupilStatus.DontProcessValidating = false;
             this.htbPupilStatus.DontValidate = false;
             this.htbPupilStatus.IsDigits = false;

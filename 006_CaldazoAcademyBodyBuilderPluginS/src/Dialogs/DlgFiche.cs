@@ -124,9 +124,9 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 
             ConfigGridHeaders();
 
-            _traningEditControl.InputRole = InputControl.InputRoles.Action;
-            _beforeTraningEditControl.InputRole = InputControl.InputRoles.Action;
-            _afterTraningEditControl.InputRole = InputControl.InputRoles.Action;
+            _traningEditControl.InputRole = InputControl.InputRoles.Edit;
+            _beforeTraningEditControl.InputRole = InputControl.InputRoles.Edit;
+            _afterTraningEditControl.InputRole = InputControl.InputRoles.Edit;
             AdjustEditBounds(_traningEditControl);
             dlvTable.MultiSelect = true;
 
@@ -219,7 +219,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
             {
                 dialog.Text = "Alterar dados do Treino...";
                 dialog.Description = "Os campos em negrito são de preenchimento obrigatório.";
-                var ficheEdit = new FicheInputControl { InputRole = InputControl.InputRoles.Action, InputDataRow = Fiche.SelectRow(_lngFicheID), PupilName = _pupilName };
+                var ficheEdit = new FicheInputControl { InputRole = InputControl.InputRoles.Edit, InputDataRow = Fiche.SelectRow(_lngFicheID), PupilName = _pupilName };
                 dialog.InnerControl = ficheEdit;
                 dialog.ShowDialog(this);
                 LoadFiche();
@@ -653,10 +653,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
             var withData = string.Empty;
             var theData = string.Empty;
             var sessionmax = Convert.ToInt32(fiche.SessionMax);
-            var fichestatus = Convert.ToInt16(fiche.Status).ToEnum(Lib.EnumsUtil.EnumFicheStatus.Normal);
+            var fichestatus = Convert.ToInt16(fiche.Status).ToEnum(Lib.EnumsUtil.EnumFicheStatus.Current);
             strHeader = "Data de Início: ";
 
-            if (fichestatus == Lib.EnumsUtil.EnumFicheStatus.Wait)
+            if (fichestatus == Lib.EnumsUtil.EnumFicheStatus.Next)
             {
                 strHeader += "Aguardando...";
             }
@@ -682,7 +682,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
                     theData += string.Format("{0} semana{1}", semana, semana > 1 ? "s" : "");
                 }
                 catch { }
-                if (fichestatus != Lib.EnumsUtil.EnumFicheStatus.Wait)
+                if (fichestatus != Lib.EnumsUtil.EnumFicheStatus.Next)
                 {
                     var startDate = DataConvert.ToDateTime(fiche.InitialDate);
                     // A start date at the maximum date is replaced by now and saved, so the end

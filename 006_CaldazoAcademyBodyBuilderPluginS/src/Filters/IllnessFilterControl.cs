@@ -85,7 +85,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Filters
             // htbSearch
             // 
             this.htbSearch.Blocked = false;
-            this.htbSearch.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.DontFill;
+            this.htbSearch.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbSearch.DontProcessValidating = false;
             this.htbSearch.IsDigits = false;
             this.htbSearch.IsDropDown = false;

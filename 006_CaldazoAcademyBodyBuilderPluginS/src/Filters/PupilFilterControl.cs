@@ -117,8 +117,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Filters
         {
             // Days and sessions only apply to Disponivel. Any other status, including the negative
             // entries, disables both lists.
-            ktDays.Enabled = (FicheStatus == (int)EnumFicheStatus.Disponivel);
-            ktbSessions.Enabled = (FicheStatus == (int)EnumFicheStatus.Disponivel);
+            ktDays.Enabled = (FicheStatus == (int)EnumFicheStatus.Current);
+            ktbSessions.Enabled = (FicheStatus == (int)EnumFicheStatus.Current);
         }
 
         protected override void Dispose(bool disposing)
@@ -157,10 +157,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Filters
             // ktbSessions
             // 
             this.ktbSessions.Blocked = false;
-            this.ktbSessions.CollectionBehavior = ((TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior)(TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Caption));
+            this.ktbSessions.CollectionBehavior = ((TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior)(TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple));
             this.ktbSessions.DontProcessValidating = false;
             this.ktbSessions.DontValidate = false;
-            this.ktbSessions.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbSessions.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbSessions.IsDigits = false;
             this.ktbSessions.IsDropDown = false;
             this.ktbSessions.IsFloat = false;
@@ -178,10 +178,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Filters
             // ktDays
             // 
             this.ktDays.Blocked = false;
-            this.ktDays.CollectionBehavior = ((TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior)(TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Caption));
+            this.ktDays.CollectionBehavior = ((TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior)(TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple));
             this.ktDays.DontProcessValidating = false;
             this.ktDays.DontValidate = false;
-            this.ktDays.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktDays.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktDays.IsDigits = false;
             this.ktDays.IsDropDown = false;
             this.ktDays.IsFloat = false;
@@ -217,10 +217,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Filters
             // ktbFicheStatus
             // 
             this.ktbFicheStatus.Blocked = false;
-            this.ktbFicheStatus.CollectionBehavior = ((TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior)(TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Caption));
+            this.ktbFicheStatus.CollectionBehavior = ((TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior)(TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple));
             this.ktbFicheStatus.DontProcessValidating = false;
             this.ktbFicheStatus.DontValidate = false;
-            this.ktbFicheStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbFicheStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbFicheStatus.IsDigits = false;
             this.ktbFicheStatus.IsDropDown = false;
             this.ktbFicheStatus.IsFloat = false;
@@ -239,13 +239,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Filters
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = ((TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior)(TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.KeyDown));
+            this.ktbEmployee.CollectionBehavior = ((TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior)(TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex));
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;

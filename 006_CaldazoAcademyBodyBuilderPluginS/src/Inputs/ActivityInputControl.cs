@@ -84,7 +84,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 				#endregion
 
 				#region New
-				case InputRoles.New:
+				case InputRoles.Insert:
 
 					if (ValidateFields())
 					{
@@ -177,7 +177,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 			// htbName
 			// 
 			this.htbName.Blocked = false;
-			this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.GroupByNonEmptyCells;
+			this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbName.DontProcessValidating = false;
 			this.htbName.IsDigits = false;
 			this.htbName.IsDropDown = false;

@@ -79,7 +79,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             {
                 if (_objFicheFromPupilUserControl.FicheText == string.Empty)
                 {
-                    ShowMessage(MessageTypes.Failure, "Selecione algumo Treino na lista");
+                    ShowMessage(MessageTypes.Error, "Selecione algumo Treino na lista");
                     return false;
                 }
             }
@@ -87,7 +87,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             {
                 if (_objFicheFromDefaultUserControl.FicheText == string.Empty)
                 {
-                    ShowMessage(MessageTypes.Failure, "Selecione algumo Treino na lista");
+                    ShowMessage(MessageTypes.Error, "Selecione algumo Treino na lista");
                     return false;
                 }
             }

@@ -132,7 +132,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             {
                 if (_objFicheFromPupilUserControl.FicheId <= 0)
                 {
-                    ShowMessage(MessageTypes.Alert, "Selecione algumo Treino na lista");
+                    ShowMessage(MessageTypes.Warning, "Selecione algumo Treino na lista");
                     return false;
                 }
             }
@@ -140,7 +140,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             {
                 if (_objFicheFromDefaultUserControl.FicheId <= 0)
                 {
-                    ShowMessage(MessageTypes.Alert, "Selecione algumo Treino na lista");
+                    ShowMessage(MessageTypes.Warning, "Selecione algumo Treino na lista");
                     return false;
                 }
             }

@@ -65,7 +65,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs {
             // htbFicheName
             // 
             this.htbFicheName.Blocked = false;
-            this.htbFicheName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnCursorKeysKeeping_ClearOnKanWithArray;
+            this.htbFicheName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbFicheName.DontProcessValidating = false;
             this.htbFicheName.DontValidate = false;
             this.htbFicheName.IsDigits = false;
@@ -91,13 +91,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs {
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.QueryDynamic;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.CharVarchar;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;

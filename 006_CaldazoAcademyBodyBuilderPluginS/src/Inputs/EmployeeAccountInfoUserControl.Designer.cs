@@ -143,7 +143,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs {
             // ktbScheduleConfig
             // 
             this.ktbScheduleConfig.Blocked = false;
-            this.ktbScheduleConfig.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.LoadOnStart;
+            this.ktbScheduleConfig.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.ktbScheduleConfig.DataFieldText = "DESCRIPTION";
             this.ktbScheduleConfig.DataFieldValue = "ID";
             this.ktbScheduleConfig.DataTable = "schedule_config";
@@ -173,10 +173,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs {
             // ktbAccessMode
             // 
             this.ktbAccessMode.Blocked = false;
-            this.ktbAccessMode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.LoadOnStart;
+            this.ktbAccessMode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbAccessMode.DontProcessValidating = false;
             this.ktbAccessMode.DontValidate = false;
-            this.ktbAccessMode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AllWithoutUpperCase;
+            this.ktbAccessMode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbAccessMode.IsDigits = false;
             this.ktbAccessMode.IsDropDown = true;
             this.ktbAccessMode.IsFloat = false;
@@ -195,10 +195,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs {
             // ktbEmployeeType
             // 
             this.ktbEmployeeType.Blocked = true;
-            this.ktbEmployeeType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.LoadOnStart;
+            this.ktbEmployeeType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbEmployeeType.DontProcessValidating = false;
             this.ktbEmployeeType.DontValidate = false;
-            this.ktbEmployeeType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AllWithoutUpperCase;
+            this.ktbEmployeeType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployeeType.IsDigits = false;
             this.ktbEmployeeType.IsDropDown = true;
             this.ktbEmployeeType.IsFloat = false;
@@ -236,7 +236,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs {
             // htbCommission
             // 
             this.htbCommission.Blocked = false;
-            this.htbCommission.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.LoadOnDemand;
+            this.htbCommission.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbCommission.DontProcessValidating = false;
             this.htbCommission.DontValidate = false;
             this.htbCommission.IsDigits = false;
@@ -271,7 +271,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs {
             // htbPassword
             // 
             this.htbPassword.Blocked = false;
-            this.htbPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.LoadOnDemand;
+            this.htbPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbPassword.DontProcessValidating = false;
             this.htbPassword.DontValidate = false;
             this.htbPassword.Enabled = false;

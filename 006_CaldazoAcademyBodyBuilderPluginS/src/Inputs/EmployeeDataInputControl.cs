@@ -55,7 +55,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         {
             if (InputDataRow != null && InputDataRow["ID"] != null)
             {
-                ShowMessage(MessageTypes.Success, "É necessário confirmar para executar a mudança de foto.");
+                ShowMessage(MessageTypes.Info, "É necessário confirmar para executar a mudança de foto.");
             }
         }
 
@@ -91,7 +91,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             {
                 #region Update
 
-                case InputControl.InputRoles.Update:
+                case InputControl.InputRoles.Edit:
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdateEmployee());
                     break;
 
@@ -198,7 +198,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             AddNewRow(Employee.SelectRow(conciliarEmployee.Id));
             
             ClearFields();
-            ShowMessage(MessageTypes.Success, string.Format("Funcionário '{0}' cadastrado com sucesso!", person.Name));
+            ShowMessage(MessageTypes.Info, string.Format("Funcionário '{0}' cadastrado com sucesso!", person.Name));
         }
 
         [PermissionRequired("Musculação\\Professores\\Alterar")]
@@ -281,7 +281,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             #endregion
 
             RefreshRow(InputDataRow);
-            ShowMessage(MessageTypes.Success, string.Format("Dados do funcionário '{0}' alterados com sucesso!", person.Name));
+            ShowMessage(MessageTypes.Info, string.Format("Dados do funcionário '{0}' alterados com sucesso!", person.Name));
 
             //Inicia a recalculação das comissões dos alunos atendidos pelo professor em uma nova thread.
             new System.Threading.Thread(() =>
@@ -403,7 +403,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             if (!base.ValidateFields()) return false;
             if (_employeeInfoUserControl.PersonName.Equals(string.Empty))
             {
-                ShowMessage(MessageTypes.Alert, "É necessário preencher o campo Nome.");
+                ShowMessage(MessageTypes.Warning, "É necessário preencher o campo Nome.");
                 return false;
             }
 
@@ -419,7 +419,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             {
                 if (CurrentUser.Instance.AccessProfileId.All(item => item != 1))
                 {
-                    ShowMessage(MessageTypes.Alert, "Não é permitido inserir ou alterar cadastros de pessoas com perfis de acesso externos a "
+                    ShowMessage(MessageTypes.Warning, "Não é permitido inserir ou alterar cadastros de pessoas com perfis de acesso externos a "
                         + "Musculação!");
                     return false;
                 }
@@ -431,14 +431,14 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                 //verifica se o funcionario nao está cadastrado
                 if (funcionarioMusculacao.Id > 0)
                 {
-                    ShowMessage(MessageTypes.Alert, "Esse funcionário já está cadastrado. Faça uma consulta para alterar os dados.");
+                    ShowMessage(MessageTypes.Warning, "Esse funcionário já está cadastrado. Faça uma consulta para alterar os dados.");
                     return false;
                 }
 
                 //check if code is used by another person
                 if (Employee.GetByCode(_employeeInfoUserControl.Code).Id != 0)
                 {
-                    ShowMessage(MessageTypes.Alert, "O código preenchido já foi cadastrado para algum outro funcionário.");
+                    ShowMessage(MessageTypes.Warning, "O código preenchido já foi cadastrado para algum outro funcionário.");
                     return false;
                 }
 
@@ -446,7 +446,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                 if (Employee.SelectByName(_employeeInfoUserControl.PersonName,
                                                     _employeeInfoUserControl.BirthDate).Count > 0)
                 {
-                    ShowMessage(MessageTypes.Alert, "Já existe outro funcionário cadastrado com mesmo nome e data de nascimento. Para evitar duplicações de dados, o procure e use o cadastro existente.");
+                    ShowMessage(MessageTypes.Warning, "Já existe outro funcionário cadastrado com mesmo nome e data de nascimento. Para evitar duplicações de dados, o procure e use o cadastro existente.");
                     return false;
                 }
             }
@@ -454,18 +454,18 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
             if (_employeeInfoUserControl.Code == 0)
             {
-                ShowMessage(MessageTypes.Alert, "É necessário preencher o campo Código do Funcionário.");
+                ShowMessage(MessageTypes.Warning, "É necessário preencher o campo Código do Funcionário.");
                 return false;
             }
 
             if (_employeeInfoUserControl.Gender.Equals(string.Empty))
             {
-                ShowMessage(MessageTypes.Alert, "É necessário preencher o campo Sexo.");
+                ShowMessage(MessageTypes.Warning, "É necessário preencher o campo Sexo.");
                 return false;
             }
             if (_employeeInfoUserControl.OfficeId == 0)
             {
-                ShowMessage(MessageTypes.Alert, "É necessário preencher o campo Cargo.");
+                ShowMessage(MessageTypes.Warning, "É necessário preencher o campo Cargo.");
                 return false;
             }
 
@@ -477,7 +477,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             {
                 if (_employeeAccountInfoUserControl.Password == string.Empty)
                 {
-                    ShowMessage(MessageTypes.Alert, "Escolha uma senha de acesso ao sistema (é obrigatório mesmo que o acesso seja só biometrico)");
+                    ShowMessage(MessageTypes.Warning, "Escolha uma senha de acesso ao sistema (é obrigatório mesmo que o acesso seja só biometrico)");
                     return false;
                 }
                 if (UserPassport.PasswordExists(_employeeAccountInfoUserControl.Password))
@@ -485,7 +485,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                     if (userPassport == null
                         || !userPassport.Password.Equals(_employeeAccountInfoUserControl.Password))
                     {
-                        ShowMessage(MessageTypes.Alert, "Senha inválida, escolha outra.");
+                        ShowMessage(MessageTypes.Warning, "Senha inválida, escolha outra.");
                         return false;
                     }
                 }
@@ -499,7 +499,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             }
             catch (Exception)
             {
-                ShowMessage(MessageTypes.Alert, "O campo Comissão está preenchido de forma errada.");
+                ShowMessage(MessageTypes.Warning, "O campo Comissão está preenchido de forma errada.");
                 return false;
             }
             return true;

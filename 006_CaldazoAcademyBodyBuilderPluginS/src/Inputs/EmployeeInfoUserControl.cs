@@ -228,10 +228,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbStatus
             // 
             this.htbStatus.Blocked = true;
-            this.htbStatus.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbStatus.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbStatus.DontProcessValidating = false;
             this.htbStatus.DontValidate = false;
-            this.htbStatus.InputType = KurupiTextBox.InputTypes.Text;
+            this.htbStatus.InputType = KurupiTextBox.InputTypes.String;
             this.htbStatus.IsDigits = false;
             this.htbStatus.IsDropDown = true;
             this.htbStatus.IsFloat = false;

@@ -73,7 +73,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbCodeIdentifier
             // 
             this.htbCodeIdentifier.Blocked = false;
-            this.htbCodeIdentifier.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbCodeIdentifier.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbCodeIdentifier.DontProcessValidating = false;
             this.htbCodeIdentifier.IsDigits = false;
             this.htbCodeIdentifier.IsDropDown = false;
@@ -88,7 +88,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbType
             // 
             this.htbType.Blocked = false;
-            this.htbType.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbType.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbType.DontProcessValidating = false;
             this.htbType.IsDigits = false;
             this.htbType.IsDropDown = false;

@@ -79,7 +79,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             {
                 switch (InputRole)
                 {
-                    case InputRoles.New:
+                    case InputRoles.Insert:
                         {
                             Equipment oEquipment = new Equipment
                             {

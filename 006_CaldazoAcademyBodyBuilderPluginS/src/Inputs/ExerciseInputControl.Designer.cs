@@ -87,7 +87,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbName
             // 
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.LOCAL;
+            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbName.DontProcessValidating = false;
             this.htbName.DontValidate = false;
             this.htbName.IsDigits = false;
@@ -103,7 +103,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbGroupMuscle
             // 
             this.htbGroupMuscle.Blocked = true;
-            this.htbGroupMuscle.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.QUERY;
+            this.htbGroupMuscle.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbGroupMuscle.DataFieldText = "NAME";
             this.htbGroupMuscle.DataFieldValue = "ID";
             this.htbGroupMuscle.DataTable = "GROUP_MUSCLE";
@@ -143,7 +143,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbStatus
             //
             this.htbStatus.Blocked = true;
-            this.htbStatus.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.LOCAL;
+            this.htbStatus.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbStatus.DontProcessValidating = false;
             this.htbStatus.DontValidate = false;
             this.htbStatus.IsDigits = false;

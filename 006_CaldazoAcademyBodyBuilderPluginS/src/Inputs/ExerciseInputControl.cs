@@ -62,7 +62,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             {
                 switch (base.InputRole)
                 {
-                    case InputRoles.INSERT:
+                    case InputRoles.Insert:
                         Exercise objInsert = new Exercise();
                         // The muscle group lookup is blocked to list entries, so SelectedValue
                         // carries the group's ID column.
@@ -80,7 +80,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                         base.ShowRegisterSuccessfulMessage(htbName);
                         break;
 
-                    case InputRoles.UPDATE:
+                    case InputRoles.Edit:
                         long loId = Convert.ToInt64(base.InputDataRow["ID"]);
                         Exercise objUpdate = new Exercise(loId);
                         objUpdate.Name = htbName.Text;

@@ -62,7 +62,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                     }
                     break;
 
-                case InputRoles.New:
+                case InputRoles.Insert:
                     if (ValidateFields())
                     {
 
@@ -145,7 +145,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.AnyOption;
+            this.htbDescription.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.DontValidate = false;
             this.htbDescription.IsDigits = false;

@@ -56,13 +56,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbEmployeeOwner
             // 
             this.ktbEmployeeOwner.Blocked = false;
-            this.ktbEmployeeOwner.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnOpen;
+            this.ktbEmployeeOwner.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployeeOwner.DataFieldOrderBy = "P.NAME";
             this.ktbEmployeeOwner.DataFieldText = "P.NAME";
             this.ktbEmployeeOwner.DataFieldValue = "e.ID";
             this.ktbEmployeeOwner.DontProcessValidating = false;
             this.ktbEmployeeOwner.DontValidate = false;
-            this.ktbEmployeeOwner.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Default;
+            this.ktbEmployeeOwner.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployeeOwner.IsDigits = false;
             this.ktbEmployeeOwner.IsDropDown = false;
             this.ktbEmployeeOwner.IsFloat = false;
@@ -84,13 +84,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbFiche
             // 
             this.htbFiche.Blocked = true;
-            this.htbFiche.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnOpen;
+            this.htbFiche.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbFiche.DataFieldOrderBy = "";
             this.htbFiche.DataFieldText = "NAME";
             this.htbFiche.DataFieldValue = "ID";
             this.htbFiche.DontProcessValidating = false;
             this.htbFiche.DontValidate = false;
-            this.htbFiche.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Default;
+            this.htbFiche.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFiche.IsDigits = false;
             this.htbFiche.IsDropDown = true;
             this.htbFiche.IsFloat = false;

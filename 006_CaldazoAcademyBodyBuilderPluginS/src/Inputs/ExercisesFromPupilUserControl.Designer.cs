@@ -57,10 +57,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbFiche
             // 
             this.htbFiche.Blocked = true;
-            this.htbFiche.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.CollectionFilled;
+            this.htbFiche.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFiche.DontProcessValidating = false;
             this.htbFiche.DontValidate = false;
-            this.htbFiche.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Default;
+            this.htbFiche.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFiche.IsDigits = false;
             this.htbFiche.IsDropDown = true;
             this.htbFiche.IsFloat = false;
@@ -78,13 +78,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbPupil
             // 
             this.htbPupil.Blocked = true;
-            this.htbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnOpen;
+            this.htbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPupil.DataFieldOrderBy = "name";
             this.htbPupil.DataFieldText = "full_NAME";
             this.htbPupil.DataFieldValue = "ID";
             this.htbPupil.DontProcessValidating = false;
             this.htbPupil.DontValidate = false;
-            this.htbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Default;
+            this.htbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPupil.IsDigits = false;
             this.htbPupil.IsDropDown = true;
             this.htbPupil.IsFloat = false;

@@ -67,7 +67,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             ktbStatus.FillWithEnum<EnumFicheStatus>();
             // The status must be selected before UpdateDate runs below, because that method reads
             // its value.
-            ktbStatus.SelectItemByText(EnumFicheStatus.Customizado.GetDescription());
+            ktbStatus.SelectItemByText(EnumFicheStatus.Next.GetDescription());
 
             this.htbDays.FillWithEnum<EnumFicheDays>();
 
@@ -160,7 +160,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         private void UpdateDate()
         {
             // The start date is shown for every status except Customizado.
-            if ((EnumFicheStatus)this.ktbStatus.SelectedValue == EnumFicheStatus.Customizado)
+            if ((EnumFicheStatus)this.ktbStatus.SelectedValue == EnumFicheStatus.Next)
             {
                 this.dtInitial.Visible = this.lbInitial.Visible = false;
             }
@@ -268,10 +268,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbFicheName
             // 
             this.ktbFicheName.Blocked = false;
-            this.ktbFicheName.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbFicheName.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbFicheName.DontProcessValidating = false;
             this.ktbFicheName.DontValidate = false;
-            this.ktbFicheName.InputType = KurupiTextBox.InputTypes.Text;
+            this.ktbFicheName.InputType = KurupiTextBox.InputTypes.String;
             this.ktbFicheName.IsDigits = false;
             this.ktbFicheName.IsDropDown = false;
             this.ktbFicheName.IsFloat = false;
@@ -298,13 +298,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbEmployee.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
-            this.ktbEmployee.InputType = KurupiTextBox.InputTypes.Text;
+            this.ktbEmployee.InputType = KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -344,7 +344,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // dtInitial
             // 
             this.dtInitial.Blocked = false;
-            this.dtInitial.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Manual;
+            this.dtInitial.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Simple;
             this.dtInitial.DontProcessValidating = false;
             this.dtInitial.DontValidate = false;
             this.dtInitial.IsDigits = false;
@@ -363,10 +363,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbStatus
             // 
             this.ktbStatus.Blocked = false;
-            this.ktbStatus.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbStatus.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbStatus.DontProcessValidating = false;
             this.ktbStatus.DontValidate = false;
-            this.ktbStatus.InputType = KurupiTextBox.InputTypes.Text;
+            this.ktbStatus.InputType = KurupiTextBox.InputTypes.String;
             this.ktbStatus.IsDigits = false;
             this.ktbStatus.IsDropDown = true;
             this.ktbStatus.IsFloat = false;
@@ -395,10 +395,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbDays
             // 
             this.htbDays.Blocked = false;
-            this.htbDays.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbDays.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDays.DontProcessValidating = false;
             this.htbDays.DontValidate = false;
-            this.htbDays.InputType = KurupiTextBox.InputTypes.Text;
+            this.htbDays.InputType = KurupiTextBox.InputTypes.String;
             this.htbDays.IsDigits = false;
             this.htbDays.IsDropDown = true;
             this.htbDays.IsFloat = false;
@@ -435,10 +435,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbSessionCount
             // 
             this.htbSessionCount.Blocked = false;
-            this.htbSessionCount.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbSessionCount.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbSessionCount.DontProcessValidating = false;
             this.htbSessionCount.DontValidate = false;
-            this.htbSessionCount.InputType = KurupiTextBox.InputTypes.Text;
+            this.htbSessionCount.InputType = KurupiTextBox.InputTypes.String;
             this.htbSessionCount.IsDigits = false;
             this.htbSessionCount.IsDropDown = false;
             this.htbSessionCount.IsFloat = false;
@@ -456,10 +456,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbInterval
             // 
             this.htbInterval.Blocked = false;
-            this.htbInterval.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbInterval.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbInterval.DontProcessValidating = false;
             this.htbInterval.DontValidate = false;
-            this.htbInterval.InputType = KurupiTextBox.InputTypes.Text;
+            this.htbInterval.InputType = KurupiTextBox.InputTypes.String;
             this.htbInterval.IsDigits = false;
             this.htbInterval.IsDropDown = false;
             this.htbInterval.IsFloat = false;
@@ -496,10 +496,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbSessionMax
             // 
             this.htbSessionMax.Blocked = false;
-            this.htbSessionMax.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbSessionMax.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbSessionMax.DontProcessValidating = false;
             this.htbSessionMax.DontValidate = false;
-            this.htbSessionMax.InputType = KurupiTextBox.InputTypes.Text;
+            this.htbSessionMax.InputType = KurupiTextBox.InputTypes.String;
             this.htbSessionMax.IsDigits = false;
             this.htbSessionMax.IsDropDown = false;
             this.htbSessionMax.IsFloat = false;
@@ -543,13 +543,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbEmployeeOwner
             // 
             this.ktbEmployeeOwner.Blocked = false;
-            this.ktbEmployeeOwner.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbEmployeeOwner.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployeeOwner.DataFieldOrderBy = "P.NAME";
             this.ktbEmployeeOwner.DataFieldText = "P.NAME";
             this.ktbEmployeeOwner.DataFieldValue = "e.ID";
             this.ktbEmployeeOwner.DontProcessValidating = false;
             this.ktbEmployeeOwner.DontValidate = false;
-            this.ktbEmployeeOwner.InputType = KurupiTextBox.InputTypes.Text;
+            this.ktbEmployeeOwner.InputType = KurupiTextBox.InputTypes.String;
             this.ktbEmployeeOwner.IsDigits = false;
             this.ktbEmployeeOwner.IsDropDown = false;
             this.ktbEmployeeOwner.IsFloat = false;
@@ -570,13 +570,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbFiche
             // 
             this.htbFiche.Blocked = true;
-            this.htbFiche.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.htbFiche.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbFiche.DataFieldOrderBy = "";
             this.htbFiche.DataFieldText = "NAME";
             this.htbFiche.DataFieldValue = "ID";
             this.htbFiche.DontProcessValidating = false;
             this.htbFiche.DontValidate = false;
-            this.htbFiche.InputType = KurupiTextBox.InputTypes.Text;
+            this.htbFiche.InputType = KurupiTextBox.InputTypes.String;
             this.htbFiche.IsDigits = false;
             this.htbFiche.IsDropDown = true;
             this.htbFiche.IsFloat = false;

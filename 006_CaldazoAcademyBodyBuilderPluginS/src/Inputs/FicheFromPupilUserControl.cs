@@ -54,7 +54,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             InitializeComponent();
 
             ktbStatus.FillWithEnum<EnumFicheStatus>();
-            ktbStatus.SelectItemByText(EnumFicheStatus.Banco.GetDescription());
+            ktbStatus.SelectItemByText(EnumFicheStatus.Next.GetDescription());
 
             htbDays.FillWithEnum<EnumFicheDays>();
 
@@ -98,7 +98,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // Runs only once ktbStatus has a selection, because unboxing a null SelectedValue to
             // the enum throws. The start date is hidden while the status is Banco and shown for
             // any other status.
-            if ((EnumFicheStatus)ktbStatus.SelectedValue == EnumFicheStatus.Banco)
+            if ((EnumFicheStatus)ktbStatus.SelectedValue == EnumFicheStatus.Next)
                 dtInitial.Visible = lbInitial.Visible = false;
             else
                 dtInitial.Visible = lbInitial.Visible = true;
@@ -378,10 +378,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbFicheName
             // 
             this.ktbFicheName.Blocked = false;
-            this.ktbFicheName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbFicheName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbFicheName.DontProcessValidating = false;
             this.ktbFicheName.DontValidate = false;
-            this.ktbFicheName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbFicheName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbFicheName.IsDigits = false;
             this.ktbFicheName.IsDropDown = false;
             this.ktbFicheName.IsFloat = false;
@@ -408,13 +408,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -454,7 +454,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // dtInitial
             // 
             this.dtInitial.Blocked = false;
-            this.dtInitial.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.dtInitial.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.dtInitial.DontProcessValidating = false;
             this.dtInitial.DontValidate = false;
             this.dtInitial.IsDigits = false;
@@ -473,10 +473,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbStatus
             // 
             this.ktbStatus.Blocked = false;
-            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbStatus.DontProcessValidating = false;
             this.ktbStatus.DontValidate = false;
-            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbStatus.IsDigits = false;
             this.ktbStatus.IsDropDown = true;
             this.ktbStatus.IsFloat = false;
@@ -505,10 +505,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbDays
             // 
             this.htbDays.Blocked = false;
-            this.htbDays.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbDays.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDays.DontProcessValidating = false;
             this.htbDays.DontValidate = false;
-            this.htbDays.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbDays.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDays.IsDigits = false;
             this.htbDays.IsDropDown = true;
             this.htbDays.IsFloat = false;
@@ -526,10 +526,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbSessionCount
             // 
             this.htbSessionCount.Blocked = false;
-            this.htbSessionCount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbSessionCount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbSessionCount.DontProcessValidating = false;
             this.htbSessionCount.DontValidate = false;
-            this.htbSessionCount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbSessionCount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbSessionCount.IsDigits = false;
             this.htbSessionCount.IsDropDown = false;
             this.htbSessionCount.IsFloat = false;
@@ -547,10 +547,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbInterval
             // 
             this.htbInterval.Blocked = false;
-            this.htbInterval.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbInterval.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbInterval.DontProcessValidating = false;
             this.htbInterval.DontValidate = false;
-            this.htbInterval.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbInterval.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbInterval.IsDigits = false;
             this.htbInterval.IsDropDown = false;
             this.htbInterval.IsFloat = false;
@@ -568,10 +568,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbSessionMax
             // 
             this.htbSessionMax.Blocked = false;
-            this.htbSessionMax.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbSessionMax.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbSessionMax.DontProcessValidating = false;
             this.htbSessionMax.DontValidate = false;
-            this.htbSessionMax.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbSessionMax.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbSessionMax.IsDigits = false;
             this.htbSessionMax.IsDropDown = false;
             this.htbSessionMax.IsFloat = false;
@@ -589,10 +589,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbFiche
             // 
             this.htbFiche.Blocked = true;
-            this.htbFiche.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbFiche.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFiche.DontProcessValidating = false;
             this.htbFiche.DontValidate = false;
-            this.htbFiche.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbFiche.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFiche.IsDigits = false;
             this.htbFiche.IsDropDown = true;
             this.htbFiche.IsFloat = false;
@@ -611,13 +611,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbPupil
             // 
             this.htbPupil.Blocked = true;
-            this.htbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.htbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPupil.DataFieldOrderBy = "name";
             this.htbPupil.DataFieldText = "full_NAME";
             this.htbPupil.DataFieldValue = "ID";
             this.htbPupil.DontProcessValidating = false;
             this.htbPupil.DontValidate = false;
-            this.htbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPupil.IsDigits = false;
             this.htbPupil.IsDropDown = true;
             this.htbPupil.IsFloat = false;

@@ -102,7 +102,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
             //Loads status values
             ktbStatus.FillWithEnum<EnumFicheStatus>();
-            ktbStatus.SelectItemByText(EnumFicheStatus.Encerrado.GetDescription());
+            ktbStatus.SelectItemByText(EnumFicheStatus.Next.GetDescription());
 
             //Loads duration values
             htbDays.FillWithEnum<EnumFicheDays>();
@@ -192,7 +192,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                     // A closed plan is saved with DateTime.MaxValue as its start date, and
                     // UpdateDate hides the start field for that status, so the typed date is
                     // dropped.
-                    if (((EnumFicheStatus) ktbStatus.SelectedValue) == EnumFicheStatus.Encerrado)
+                    if (((EnumFicheStatus) ktbStatus.SelectedValue) == EnumFicheStatus.Next)
                     {
                         initialDate = DateTime.MaxValue;
                     }
@@ -281,7 +281,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         /// </summary>
         public void InsertFiche(DateTime initialDate, int sessionMax, int sessionCount)
         {
-            if (((EnumFicheStatus)ktbStatus.SelectedValue) == EnumFicheStatus.Encerrado)
+            if (((EnumFicheStatus)ktbStatus.SelectedValue) == EnumFicheStatus.Next)
             {
                 initialDate = DateTime.MaxValue;
             }
@@ -449,7 +449,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         private void UpdateDate()
         {
             // The null check keeps the cast from failing before the status list has a selection.
-            if (ktbStatus.SelectedValue != null && (EnumFicheStatus) ktbStatus.SelectedValue == EnumFicheStatus.Encerrado)
+            if (ktbStatus.SelectedValue != null && (EnumFicheStatus) ktbStatus.SelectedValue == EnumFicheStatus.Next)
             {
                 dtInitial.Visible = lbInitial.Visible = false;
             }
@@ -578,7 +578,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // dtExpiration
             // 
             this.dtExpiration.Blocked = false;
-            this.dtExpiration.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.SetByPropertyValue;
+            this.dtExpiration.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.dtExpiration.DontProcessValidating = false;
             this.dtExpiration.DontValidate = false;
             this.dtExpiration.IsDigits = false;
@@ -598,7 +598,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // dtInitial
             // 
             this.dtInitial.Blocked = false;
-            this.dtInitial.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.SetByPropertyValue;
+            this.dtInitial.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.dtInitial.DontProcessValidating = false;
             this.dtInitial.DontValidate = false;
             this.dtInitial.IsDigits = false;
@@ -638,7 +638,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbInterval
             // 
             this.htbInterval.Blocked = false;
-            this.htbInterval.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.SetByPropertyValue;
+            this.htbInterval.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbInterval.DontProcessValidating = false;
             this.htbInterval.DontValidate = false;
             this.htbInterval.IsDigits = false;
@@ -683,7 +683,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbSessionMax
             // 
             this.htbSessionMax.Blocked = false;
-            this.htbSessionMax.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.SetByPropertyValue;
+            this.htbSessionMax.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbSessionMax.DontProcessValidating = false;
             this.htbSessionMax.DontValidate = false;
             this.htbSessionMax.IsDigits = false;
@@ -709,11 +709,11 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbStatus
             // 
             this.ktbStatus.Blocked = false;
-            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SetByPropertyValue;
+            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbStatus.DontProcessValidating = false;
             this.ktbStatus.DontValidate = false;
             this.ktbStatus.EnableAsyncSearch = false;
-            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbStatus.IsDigits = false;
             this.ktbStatus.IsDropDown = true;
             this.ktbStatus.IsFloat = false;
@@ -750,11 +750,11 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbDays
             // 
             this.htbDays.Blocked = false;
-            this.htbDays.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SetByPropertyValue;
+            this.htbDays.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDays.DontProcessValidating = false;
             this.htbDays.DontValidate = false;
             this.htbDays.EnableAsyncSearch = false;
-            this.htbDays.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbDays.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDays.IsDigits = false;
             this.htbDays.IsDropDown = true;
             this.htbDays.IsFloat = false;
@@ -781,7 +781,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbSessionCount
             // 
             this.htbSessionCount.Blocked = false;
-            this.htbSessionCount.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.SetByPropertyValue;
+            this.htbSessionCount.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbSessionCount.DontProcessValidating = false;
             this.htbSessionCount.DontValidate = false;
             this.htbSessionCount.IsDigits = false;
@@ -797,14 +797,14 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SetByQuery;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
             this.ktbEmployee.EnableAsyncSearch = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -834,11 +834,11 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ktbFicheName
             // 
             this.ktbFicheName.Blocked = false;
-            this.ktbFicheName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SetByPropertyValue;
+            this.ktbFicheName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbFicheName.DontProcessValidating = false;
             this.ktbFicheName.DontValidate = false;
             this.ktbFicheName.EnableAsyncSearch = false;
-            this.ktbFicheName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbFicheName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbFicheName.IsDigits = false;
             this.ktbFicheName.IsDropDown = false;
             this.ktbFicheName.IsFloat = false;

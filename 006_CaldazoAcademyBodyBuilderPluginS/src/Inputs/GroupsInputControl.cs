@@ -92,7 +92,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             //Atualizar grupo muscular
             switch (this.InputRole)
             {
-                case InputRoles.Edition:
+                case InputRoles.Edit:
                     //Verifica se todos os campos necessários estão corretamente preenchidos.
                     if (ValidateFields())
                     {
@@ -115,7 +115,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                     break;
                 // Each insertion creates a new object, so confirming twice with the same text
                 // stores two records; nothing here checks for duplicates.
-                case InputRoles.Insertion:
+                case InputRoles.Insert:
                     //Verifica se todos os campos necessários estão corretamente preenchidos.
                     if (ValidateFields())
                     {

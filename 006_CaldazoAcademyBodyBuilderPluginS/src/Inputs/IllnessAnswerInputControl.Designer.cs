@@ -74,7 +74,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbAnswer
             // 
             this.htbAnswer.Blocked = false;
-            this.htbAnswer.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.LOCAL;
+            this.htbAnswer.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAnswer.DontProcessValidating = false;
             this.htbAnswer.IsDigits = false;
             this.htbAnswer.IsDropDown = false;

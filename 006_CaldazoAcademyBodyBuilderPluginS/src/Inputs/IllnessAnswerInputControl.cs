@@ -48,7 +48,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         {            
             switch (base.InputRole)
             {
-                case InputRoles.INSERT:
+                case InputRoles.Insert:
                     base.HideMessage();
 
                     
@@ -62,7 +62,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                     oIaObj.Insert();
                     break;
 
-                case InputRoles.UPDATE:
+                case InputRoles.Edit:
                     long lgId = Convert.ToInt64(base.InputDataRow["ID"]);
 
                     if (base.ErrorOnTextEmpty(htbAnswer, true, true, "É necessário preencher o campo Resposta."))

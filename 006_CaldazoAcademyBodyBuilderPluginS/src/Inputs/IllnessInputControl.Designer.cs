@@ -55,7 +55,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs {
 			// htbName
 			// 
 			this.htbName.Blocked = false;
-			this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+			this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbName.DontProcessValidating = false;
 			this.htbName.IsDigits = false;
 			this.htbName.IsDropDown = false;

@@ -92,7 +92,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             //Atualizar Illness
             switch (this.InputRole)
             {
-                case InputRoles.Edition:
+                case InputRoles.Edit:
                     //Verifica se todos os campos necessários estão corretamente preenchidos.
                     if (ValidateFields())
                     {
@@ -115,7 +115,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                     break;
                 // Every insertion builds a new object, so repeating the same question stores it
                 // again; no duplicate check happens here.
-                case InputRoles.Insertion:
+                case InputRoles.Insert:
                     //Verifica se todos os campos necessários estão corretamente preenchidos.
                     if (ValidateFields())
                     {

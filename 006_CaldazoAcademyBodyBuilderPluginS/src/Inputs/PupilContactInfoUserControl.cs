@@ -91,7 +91,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.label1.TabIndex = 10;
             this.label1.Text = "Telefone Comercial";
             this.htbBusinessPhone.Blocked = false;
-            this.htbBusinessPhone.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.All;
+            this.htbBusinessPhone.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbBusinessPhone.DontProcessValidating = false;
             this.htbBusinessPhone.IsDigits = false;
             this.htbBusinessPhone.IsDropDown = false;
@@ -103,7 +103,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.htbBusinessPhone.Size = new Size(0x6d, 20);
             this.htbBusinessPhone.TabIndex = 2;
             this.htbFatherName.Blocked = false;
-            this.htbFatherName.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.All;
+            this.htbFatherName.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFatherName.DontProcessValidating = false;
             this.htbFatherName.IsDigits = false;
             this.htbFatherName.IsDropDown = false;
@@ -129,7 +129,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.label2.TabIndex = 12;
             this.label2.Text = "Nome da Mãe";
             this.htbMotherName.Blocked = false;
-            this.htbMotherName.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.All;
+            this.htbMotherName.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbMotherName.DontProcessValidating = false;
             this.htbMotherName.IsDigits = false;
             this.htbMotherName.IsDropDown = false;
@@ -141,7 +141,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.htbMotherName.Size = new Size(0x1dd, 20);
             this.htbMotherName.TabIndex = 4;
             this.htbMotherPhone.Blocked = false;
-            this.htbMotherPhone.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.All;
+            this.htbMotherPhone.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbMotherPhone.DontProcessValidating = false;
             this.htbMotherPhone.IsDigits = false;
             this.htbMotherPhone.IsDropDown = false;
@@ -153,7 +153,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.htbMotherPhone.Size = new Size(0x6f, 20);
             this.htbMotherPhone.TabIndex = 5;
             this.htbFatherPhone.Blocked = false;
-            this.htbFatherPhone.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.All;
+            this.htbFatherPhone.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFatherPhone.DontProcessValidating = false;
             this.htbFatherPhone.IsDigits = false;
             this.htbFatherPhone.IsDropDown = false;

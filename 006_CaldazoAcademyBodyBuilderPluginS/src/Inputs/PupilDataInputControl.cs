@@ -274,10 +274,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
             switch (InputRole)
             {
-                case InputRoles.Updation:
+                case InputRoles.Edit:
                     UpdatePupil();
                     break;
-                case InputRoles.Insertion:
+                case InputRoles.Insert:
                     InsertPupil();
                     // In insert mode the hosting quick-input dialog, when there is one, is closed
                     // once the pupil is saved; an edit keeps it open.
@@ -533,7 +533,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (InputRole == InputRoles.Insertion)
+            if (InputRole == InputRoles.Insert)
             {
                 _pupilInfoUserControl.PersonFindOn = true;
             }

@@ -124,7 +124,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbActivity
             // 
             this.htbActivity.Blocked = true;
-            this.htbActivity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Automatic;
+            this.htbActivity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbActivity.DataFieldText = "NAME";
             this.htbActivity.DataFieldValue = "ID";
             this.htbActivity.DataTable = "ACTIVITY";

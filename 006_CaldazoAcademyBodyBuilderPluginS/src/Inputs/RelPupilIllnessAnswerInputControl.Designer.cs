@@ -77,7 +77,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbAnswer
             // 
             this.htbAnswer.Blocked = false;
-            this.htbAnswer.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.QUERY;
+            this.htbAnswer.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbAnswer.DataFieldText = "answer";
             this.htbAnswer.DataFieldValue = "id";
             this.htbAnswer.DontProcessValidating = false;

@@ -105,9 +105,9 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                 switch (base.InputRole)
                 {
                     // Insert does nothing here; all saving happens under Update.
-                    case InputRoles.INSERT:
+                    case InputRoles.Insert:
                         break;
-                    case InputRoles.UPDATE:
+                    case InputRoles.Edit:
                         // Convert.ToInt64 turns a null SelectedValue into 0, so this value is only
                         // used when an item was picked from the list.
                         long lngIllAnswerId = Convert.ToInt64(htbAnswer.SelectedValue);

@@ -65,7 +65,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                 {
                     // Unlike the equipment panel, nothing is refreshed, cleared or confirmed to
                     // the user after a save.
-                    case Caldazo.Academy.Lib.Sections.Inputs.InputControl.InputRoles.New:
+                    case Caldazo.Academy.Lib.Sections.Inputs.InputControl.InputRoles.Insert:
                         {
                             new RelSchemeActivity
                             {

@@ -49,7 +49,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbRepeat
             // 
             this.htbRepeat.Blocked = false;
-            this.htbRepeat.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.UnionWithDataSource;
+            this.htbRepeat.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbRepeat.DontProcessValidating = false;
             this.htbRepeat.IsDigits = false;
             this.htbRepeat.IsDropDown = false;

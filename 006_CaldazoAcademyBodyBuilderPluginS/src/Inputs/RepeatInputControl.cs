@@ -76,7 +76,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         {
             switch (this.InputRole)
             { 
-                case InputRoles.Edition:
+                case InputRoles.Edit:
                     // A failed check leaves mobjRepeat untouched and nothing is written.
                     if (ValidateFields()) 
                     {   
@@ -91,7 +91,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                     }
    
                     break;
-                case InputRoles.Registration:
+                case InputRoles.Insert:
                     if (ValidateFields())
                     {
                        // A fresh object per registration, so repeated confirms insert separate

@@ -83,7 +83,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
             switch(this.InputRole)
             {
-                case InputRoles.Update:
+                case InputRoles.Edit:
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdateCategorySchedule());
                     break;
 

@@ -67,7 +67,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbName
             // 
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbName.DontProcessValidating = false;
             this.htbName.DontValidate = false;
             this.htbName.IsDigits = false;
@@ -93,7 +93,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbEmail
             // 
             this.htbEmail.Blocked = false;
-            this.htbEmail.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbEmail.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbEmail.DontProcessValidating = false;
             this.htbEmail.DontValidate = false;
             this.htbEmail.IsDigits = false;
@@ -119,7 +119,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbPassword
             // 
             this.htbPassword.Blocked = false;
-            this.htbPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbPassword.DontProcessValidating = false;
             this.htbPassword.DontValidate = false;
             this.htbPassword.IsDigits = false;
@@ -156,10 +156,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // htbStatus
             // 
             this.htbStatus.Blocked = true;
-            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbStatus.DontProcessValidating = false;
             this.htbStatus.DontValidate = false;
-            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbStatus.IsDigits = false;
             this.htbStatus.IsDropDown = true;
             this.htbStatus.IsFloat = false;

@@ -75,7 +75,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
             switch (InputRole)
             {
-                case InputRoles.Insertion:
+                case InputRoles.Insert:
                     var teacher = new Employee();
                     var teacherPerson = new Person();
                     var teacherUserPassport = new UserPassport();
@@ -101,7 +101,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                     ShowRegisterSuccessfulMessage(htbName);
 
                     break;
-                case InputRoles.Edition:
+                case InputRoles.Edit:
                     _teacherPerson.Name = htbName.Text;
                     _teacherUserPassport.UserName = _teacherPerson.Mail = htbEmail.Text;
                     _teacherUserPassport.Password = htbPassword.Text;
@@ -129,7 +129,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
         private void htbPassword_MouseClick(object sender, MouseEventArgs e)
         {
-            ShowMessage(MessageTypes.Help, "A senha deve conter no máximo 8 caracteres.");
+            ShowMessage(MessageTypes.Info, "A senha deve conter no máximo 8 caracteres.");
         }
 
         private void btCancel_Click(object sender, EventArgs e)

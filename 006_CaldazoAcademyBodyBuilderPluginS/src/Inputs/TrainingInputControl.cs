@@ -192,7 +192,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
                 switch (InputRole)
                 {
-                    case InputRoles.Default:
+                    case InputRoles.Insert:
                         if (trainingId != -1)
                         {
                             var rel = new RelExerciseTraining();
@@ -607,7 +607,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         private void SetKurupiItems(KurupiTextBox textBox, IEnumerable<KurupiTextItem> items)
         {
             // The exercise box is always set to DontFill, whichever box is being filled.
-            htbExercise.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.DontFill;
+            htbExercise.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             textBox.Items.Clear();
             var itemsArray = items as KurupiTextItem[] ?? items.ToArray();
 
@@ -740,10 +740,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.label7.TabIndex = 3;
             this.label7.Text = "Cargas";
             this.htbLoad.Blocked = false;
-            this.htbLoad.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFill;
+            this.htbLoad.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbLoad.DontProcessValidating = true;
             this.htbLoad.DontValidate = true;
-            this.htbLoad.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbLoad.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbLoad.IsDigits = false;
             this.htbLoad.IsDropDown = false;
             this.htbLoad.IsFloat = false;
@@ -758,13 +758,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.htbLoad.TabIndex = 4;
             this.htbLoad.UseItemsAsHeader = false;
             this.htbTraining.Blocked = false;
-            this.htbTraining.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFill;
+            this.htbTraining.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbTraining.DataFieldOrderBy = "";
             this.htbTraining.DataFieldText = "Name";
             this.htbTraining.DataFieldValue = "ID";
             this.htbTraining.DontProcessValidating = false;
             this.htbTraining.DontValidate = false;
-            this.htbTraining.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbTraining.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbTraining.IsDigits = false;
             this.htbTraining.IsDropDown = false;
             this.htbTraining.IsFloat = false;
@@ -783,13 +783,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.htbTraining.Enter += new System.EventHandler(this.OnTrainingEnter);
             this.htbTraining.Validating += new System.ComponentModel.CancelEventHandler(this.OnTrainingValidating);
             this.htbExercise.Blocked = true;
-            this.htbExercise.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFill;
+            this.htbExercise.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbExercise.DataFieldOrderBy = "v.full_name";
             this.htbExercise.DataFieldText = "v.full_name";
             this.htbExercise.DataFieldValue = "v.exercise_id";
             this.htbExercise.DontProcessValidating = false;
             this.htbExercise.DontValidate = false;
-            this.htbExercise.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbExercise.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbExercise.IsDigits = false;
             this.htbExercise.IsDropDown = true;
             this.htbExercise.IsFloat = false;
@@ -817,13 +817,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.label5.TabIndex = 9;
             this.label5.Text = "Observações";
             this.htbEquipment.Blocked = false;
-            this.htbEquipment.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFill;
+            this.htbEquipment.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbEquipment.DataFieldOrderBy = "";
             this.htbEquipment.DataFieldText = "V.FULL_NAME";
             this.htbEquipment.DataFieldValue = "V.ID";
             this.htbEquipment.DontProcessValidating = false;
             this.htbEquipment.DontValidate = false;
-            this.htbEquipment.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbEquipment.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbEquipment.IsDigits = false;
             this.htbEquipment.IsDropDown = true;
             this.htbEquipment.IsFloat = false;
@@ -856,13 +856,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.label6.TabIndex = 10;
             this.label6.Text = "Para cadastrar novas observações";
             this.htbObservations.Blocked = false;
-            this.htbObservations.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFill;
+            this.htbObservations.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbObservations.DataFieldText = "description";
             this.htbObservations.DataFieldValue = "id";
             this.htbObservations.DataTable = "exercise_obs";
             this.htbObservations.DontProcessValidating = true;
             this.htbObservations.DontValidate = true;
-            this.htbObservations.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbObservations.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbObservations.IsDigits = false;
             this.htbObservations.IsDropDown = true;
             this.htbObservations.IsFloat = false;
@@ -878,13 +878,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.htbObservations.TabIndex = 6;
             this.htbObservations.UseItemsAsHeader = false;
             this.htbRepeat.Blocked = false;
-            this.htbRepeat.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFill;
+            this.htbRepeat.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbRepeat.DataFieldText = "name";
             this.htbRepeat.DataFieldValue = "id";
             this.htbRepeat.DataTable = "repeat";
             this.htbRepeat.DontProcessValidating = true;
             this.htbRepeat.DontValidate = true;
-            this.htbRepeat.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbRepeat.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbRepeat.IsDigits = false;
             this.htbRepeat.IsDropDown = true;
             this.htbRepeat.IsFloat = false;
@@ -914,10 +914,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.lblRestInterval.TabIndex = 8;
             this.lblRestInterval.Text = "Descanso";
             this.htbLoadPerception.Blocked = false;
-            this.htbLoadPerception.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFill;
+            this.htbLoadPerception.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbLoadPerception.DontProcessValidating = false;
             this.htbLoadPerception.DontValidate = false;
-            this.htbLoadPerception.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbLoadPerception.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbLoadPerception.IsDigits = false;
             this.htbLoadPerception.IsDropDown = false;
             this.htbLoadPerception.IsFloat = false;
@@ -932,10 +932,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             this.htbLoadPerception.TabIndex = 8;
             this.htbLoadPerception.UseItemsAsHeader = false;
             this.htbRestInterval.Blocked = false;
-            this.htbRestInterval.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFill;
+            this.htbRestInterval.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbRestInterval.DontProcessValidating = false;
             this.htbRestInterval.DontValidate = false;
-            this.htbRestInterval.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbRestInterval.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbRestInterval.IsDigits = false;
             this.htbRestInterval.IsDropDown = false;
             this.htbRestInterval.IsFloat = false;

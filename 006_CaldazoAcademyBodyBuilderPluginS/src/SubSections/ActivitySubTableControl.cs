@@ -103,7 +103,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections
 
                 // cria e configura o Controle de Input
                 RelPupilActivityInputControl inputCtrl = new RelPupilActivityInputControl();
-                inputCtrl.InputRole = Lib.Sections.Inputs.InputControl.InputRoles.Change;
+                inputCtrl.InputRole = Lib.Sections.Inputs.InputControl.InputRoles.Edit;
                 inputCtrl.InputDataRow = row;
 
                 // passa o controle de Input para a tela de entrada de dados

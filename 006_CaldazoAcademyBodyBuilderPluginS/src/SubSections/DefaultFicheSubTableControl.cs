@@ -93,7 +93,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections
                 dlg.Description = "Informe os dados abaixo e clique em confirmar.";
                 // cria e configura o Controle de Input
                 Inputs.DefaultFicheInputControl inputFiche = new Inputs.DefaultFicheInputControl();
-                inputFiche.InputRole = Lib.Sections.Inputs.InputControl.InputRoles.Change;
+                inputFiche.InputRole = Lib.Sections.Inputs.InputControl.InputRoles.Edit;
                 inputFiche.InputDataRow = row;
 
                 // passa o controle de Input para a tela de entrada de dados

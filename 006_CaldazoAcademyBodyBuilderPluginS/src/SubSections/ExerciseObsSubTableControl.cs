@@ -38,7 +38,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections
             {
                 dlg.Text = "Inserir observação...";
                 dlg.Description = "Informe a observação no campo abaixo.";
-                dlg.InnerControl = new ExerciseObsInputControl { InputRole = InputControl.InputRoles.New };
+                dlg.InnerControl = new ExerciseObsInputControl { InputRole = InputControl.InputRoles.Insert };
                 dlg.ShowDialog(this);
                 RefreshTable();
             }

@@ -67,7 +67,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections
                 dlg.Description = "Informe os dados do exercicio nos campos abaixo.";
 
                 ExerciseInputControl inputControl = new ExerciseInputControl();
-                inputControl.InputRole = InputControl.InputRoles.AlterTable;
+                inputControl.InputRole = InputControl.InputRoles.Edit;
                 inputControl.InputDataRow = row;
 
                 dlg.InnerControl = inputControl;

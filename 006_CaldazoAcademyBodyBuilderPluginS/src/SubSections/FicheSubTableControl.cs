@@ -310,7 +310,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections
             EnumFicheStatus ficheStatus = (EnumFicheStatus)DataConvert.ToInt16(row["status"], 0);
 
 
-            if (ficheStatus == EnumFicheStatus.AGUARDANDO_LIBERACAO)
+            if (ficheStatus == EnumFicheStatus.Next)
             {
                 item.SubItems[1].Text = "Aguardando...";
             }
@@ -335,7 +335,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections
                 catch { }
 
                 // A plan still awaiting release has no real start date, so no end date is shown.
-                if (ficheStatus != EnumFicheStatus.AGUARDANDO_LIBERACAO)
+                if (ficheStatus != EnumFicheStatus.Next)
                 {
                     DateTime date = DataConvert.ToDateTime(row["initial_date"]);
 

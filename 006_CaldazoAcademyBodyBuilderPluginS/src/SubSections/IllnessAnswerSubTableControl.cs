@@ -75,7 +75,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections
                 IllnessAnswerInputControl inputControl = new IllnessAnswerInputControl();
                 // In change mode the input control works on the row it is given, so no question ID
                 // is set.
-                inputControl.InputRole = InputControl.InputRoles.AlterTable;
+                inputControl.InputRole = InputControl.InputRoles.Edit;
                 inputControl.InputDataRow = row;
                 dlg.InnerControl = inputControl;
                 dlg.ShowDialog(this);

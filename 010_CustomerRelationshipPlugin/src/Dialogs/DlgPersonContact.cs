@@ -117,7 +117,7 @@ namespace CustomerRelationshipPlugin.Dialogs
                         ContactInteractionId = interaction.Id,
                         PersonContactId = interaction.PersonContactId,
                         EmployeeId = interaction.EmployeeId,
-                        ModelState = ModelStates.Unchanged
+                        ModelState = ModelStates.Edit
                     });
                 }
 
@@ -133,7 +133,7 @@ namespace CustomerRelationshipPlugin.Dialogs
                         PersonContactId = trial.PersonContactId,
                         EmployeeId = trial.EmployeeId,
                         Status = (EnumContactTrialStatus)DataConvert.ToInt32(trial.Status, 0),
-                        ModelState = ModelStates.Unchanged
+                        ModelState = ModelStates.Edit
                     });
                 }
 
@@ -146,7 +146,7 @@ namespace CustomerRelationshipPlugin.Dialogs
                         ContactReturnId = ret.Id,
                         ReturnDate = ret.ReturnDate,
                         PersonContactId = ret.PersonContactId,
-                        ModelState = ModelStates.Unchanged
+                        ModelState = ModelStates.Edit
                     });
                 }
 
@@ -161,7 +161,7 @@ namespace CustomerRelationshipPlugin.Dialogs
                         PersonContactId = personContactSelected.Id,
                         ContactNatureId = personContactSelected.ContactNatureId,
                         ContactOriginId = personContactSelected.ContactOriginId,
-                        ModelState = ModelStates.Unchanged
+                        ModelState = ModelStates.Edit
                     };
                 }
 
@@ -336,7 +336,7 @@ namespace CustomerRelationshipPlugin.Dialogs
                 // IsDeleted flags choose the action.
                 foreach (var interaction in model.InteractionMainModels)
                 {
-                    if (interaction.ModelState == ModelStates.Unchanged)
+                    if (interaction.ModelState == ModelStates.Edit)
                     {
                         // The filter keeps three cases: a new row that is not deleted (inserted),
                         // an existing row marked changed (updated) and an existing row marked
@@ -386,7 +386,7 @@ namespace CustomerRelationshipPlugin.Dialogs
                 }
                 foreach (var ret in model.ReturnModels)
                 {
-                    if (ret.ModelState == ModelStates.Unchanged)
+                    if (ret.ModelState == ModelStates.Edit)
                     {
                         if ((ret.ContactReturnId != null || ret.IsDeleted == true) && (ret.ContactReturnId == null || (ret.IsChanged == false && ret.IsDeleted == false)))
                         {
@@ -427,7 +427,7 @@ namespace CustomerRelationshipPlugin.Dialogs
 
                 foreach (var trial in model.TrialModels)
                 {
-                    if (trial.ModelState == ModelStates.Unchanged)
+                    if (trial.ModelState == ModelStates.Edit)
                     {
                         if ((trial.ContactTrialId != null || trial.IsDeleted == true) && (trial.ContactTrialId == null || (trial.IsChanged == false && trial.IsDeleted == false)))
                         {
@@ -460,14 +460,14 @@ namespace CustomerRelationshipPlugin.Dialogs
                                 ctx.Entry(contactTrial).State = System.Data.Entity.EntityState.Added;
                                 // Notices are sent as each trial is staged, before the single
                                 // SaveChanges at the end of the method.
-                                EntityQueries.SendMailQueries.SendTrialMail(contactTrial, EnumTrialMail.Inserted, null);
+                                EntityQueries.SendMailQueries.SendTrialMail(contactTrial, EnumTrialMail.Marked, null);
                             }
                             else
                             {
                                 if (trial.IsDeleted == true && trial.ContactTrialId != null)
                                 {
                                     ctx.Entry(contactTrial).State = System.Data.Entity.EntityState.Deleted;
-                                    EntityQueries.SendMailQueries.SendTrialMail(contactTrial, EnumTrialMail.Deleted, null);
+                                    EntityQueries.SendMailQueries.SendTrialMail(contactTrial, EnumTrialMail.Dismissed, null);
 
                                     continue;
                                 }
@@ -486,7 +486,7 @@ namespace CustomerRelationshipPlugin.Dialogs
                                     ctBeforeChanges.TrialDate = trialBeforeChanges.TrialDate;
                                     ctBeforeChanges.Id = DataConvert.ToInt64(trialBeforeChanges.ContactTrialId, 0);
 
-                                    EntityQueries.SendMailQueries.SendTrialMail(contactTrial, EnumTrialMail.Changed, ctBeforeChanges);
+                                    EntityQueries.SendMailQueries.SendTrialMail(contactTrial, EnumTrialMail.Remarked, ctBeforeChanges);
                                 }
                             }
                         }

@@ -36,7 +36,7 @@ namespace CustomerRelationshipPlugin.Sections
 
             mobjEditControl.InputRole =
                 Caldazo.Academy.Lib.Sections.Inputs.
-                    InputControl.InputRoles.EditInput;
+                    InputControl.InputRoles.Edit;
 
             // Sizing runs after the edit role is set and before the first load.
             AdjustEditBounds(mobjEditControl);

@@ -44,7 +44,7 @@ namespace CustomerRelationshipPlugin.Sections
             // Sets the shared control to edit mode before it is sized and shown.
             mobjEditControl.InputRole =
                 Caldazo.Academy.Lib.Sections.Inputs.
-                    InputControl.InputRoles.EditInput;
+                    InputControl.InputRoles.Edit;
 
             // Sizing must run before the first load, which may select a row and show this control.
             AdjustEditBounds(mobjEditControl);

@@ -48,7 +48,7 @@ namespace CustomerRelationshipPlugin.Sections
             // of inserting.
             mobjEditControl.InputRole =
                 Caldazo.Academy.Lib.Sections.Inputs.
-                    InputControl.InputRoles.EditInput;
+                    InputControl.InputRoles.Edit;
 
             // Sizing runs after the role is set and before the first load, so the edit area is
             // laid out before any row is selected.

@@ -41,7 +41,7 @@ namespace CustomerRelationshipPlugin.Sections
             // edit mode.
             mobjEditControl.InputRole =
                 Caldazo.Academy.Lib.Sections.Inputs.InputControl.
-                    InputRoles.EditInput;
+                    InputRoles.Edit;
 
             AdjustEditBounds(mobjEditControl);
 

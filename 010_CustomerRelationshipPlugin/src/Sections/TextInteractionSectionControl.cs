@@ -44,7 +44,7 @@ namespace CustomerRelationshipPlugin.Sections
             // Sets edit mode before sizing and the first load.
             mobjEditControl.InputRole =
                 Caldazo.Academy.Lib.Sections.Inputs.
-                    InputControl.InputRoles.EditInput;
+                    InputControl.InputRoles.Edit;
 
             // The edit area is laid out before any row can be selected by the refresh below.
             AdjustEditBounds(mobjEditControl);

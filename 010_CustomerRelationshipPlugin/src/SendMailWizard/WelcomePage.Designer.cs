@@ -185,14 +185,14 @@ namespace CustomerRelationshipPlugin.SendMailWizard
             // htbPupilClass
             // 
             this.htbPupilClass.Blocked = false;
-            this.htbPupilClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.htbPupilClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPupilClass.DataFieldOrderBy = "";
             this.htbPupilClass.DataFieldText = "INFO";
             this.htbPupilClass.DataFieldValue = "ID";
             this.htbPupilClass.DontProcessValidating = false;
             this.htbPupilClass.DontValidate = false;
             this.htbPupilClass.EnableAsyncSearch = false;
-            this.htbPupilClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbPupilClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPupilClass.IsDigits = false;
             this.htbPupilClass.IsDropDown = true;
             this.htbPupilClass.IsFloat = false;
@@ -242,14 +242,14 @@ namespace CustomerRelationshipPlugin.SendMailWizard
             // ktbLevel
             // 
             this.ktbLevel.Blocked = true;
-            this.ktbLevel.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbLevel.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbLevel.DataFieldText = "description";
             this.ktbLevel.DataFieldValue = "ID";
             this.ktbLevel.DataTable = "class_level";
             this.ktbLevel.DontProcessValidating = false;
             this.ktbLevel.DontValidate = false;
             this.ktbLevel.EnableAsyncSearch = false;
-            this.ktbLevel.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbLevel.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbLevel.IsDigits = false;
             this.ktbLevel.IsDropDown = false;
             this.ktbLevel.IsFloat = false;
@@ -277,14 +277,14 @@ namespace CustomerRelationshipPlugin.SendMailWizard
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
             this.ktbEmployee.EnableAsyncSearch = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -313,14 +313,14 @@ namespace CustomerRelationshipPlugin.SendMailWizard
             // ktbRoom
             // 
             this.ktbRoom.Blocked = true;
-            this.ktbRoom.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbRoom.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbRoom.DataFieldText = "description";
             this.ktbRoom.DataFieldValue = "ID";
             this.ktbRoom.DataTable = "room";
             this.ktbRoom.DontProcessValidating = false;
             this.ktbRoom.DontValidate = false;
             this.ktbRoom.EnableAsyncSearch = false;
-            this.ktbRoom.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbRoom.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbRoom.IsDigits = false;
             this.ktbRoom.IsDropDown = false;
             this.ktbRoom.IsFloat = false;
@@ -348,14 +348,14 @@ namespace CustomerRelationshipPlugin.SendMailWizard
             // ktbActivity
             // 
             this.ktbActivity.Blocked = true;
-            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbActivity.DataFieldText = "name";
             this.ktbActivity.DataFieldValue = "ID";
             this.ktbActivity.DataTable = "activity";
             this.ktbActivity.DontProcessValidating = false;
             this.ktbActivity.DontValidate = false;
             this.ktbActivity.EnableAsyncSearch = false;
-            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbActivity.IsDigits = false;
             this.ktbActivity.IsDropDown = false;
             this.ktbActivity.IsFloat = false;
@@ -383,11 +383,11 @@ namespace CustomerRelationshipPlugin.SendMailWizard
             // ktbPupilStatus
             // 
             this.ktbPupilStatus.Blocked = false;
-            this.ktbPupilStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbPupilStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbPupilStatus.DontProcessValidating = false;
             this.ktbPupilStatus.DontValidate = false;
             this.ktbPupilStatus.EnableAsyncSearch = false;
-            this.ktbPupilStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbPupilStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPupilStatus.IsDigits = false;
             this.ktbPupilStatus.IsDropDown = false;
             this.ktbPupilStatus.IsFloat = false;
@@ -452,11 +452,11 @@ namespace CustomerRelationshipPlugin.SendMailWizard
             // kurupiTextBox1
             // 
             this.kurupiTextBox1.Blocked = false;
-            this.kurupiTextBox1.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.kurupiTextBox1.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.kurupiTextBox1.DontProcessValidating = false;
             this.kurupiTextBox1.DontValidate = false;
             this.kurupiTextBox1.EnableAsyncSearch = false;
-            this.kurupiTextBox1.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.kurupiTextBox1.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.kurupiTextBox1.IsDigits = false;
             this.kurupiTextBox1.IsDropDown = false;
             this.kurupiTextBox1.IsFloat = false;
@@ -474,14 +474,14 @@ namespace CustomerRelationshipPlugin.SendMailWizard
             // ktbAccord
             // 
             this.ktbAccord.Blocked = true;
-            this.ktbAccord.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbAccord.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbAccord.DataFieldOrderBy = "";
             this.ktbAccord.DataFieldText = "NAME";
             this.ktbAccord.DataFieldValue = "ID";
             this.ktbAccord.DontProcessValidating = false;
             this.ktbAccord.DontValidate = false;
             this.ktbAccord.EnableAsyncSearch = false;
-            this.ktbAccord.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbAccord.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbAccord.IsDigits = false;
             this.ktbAccord.IsDropDown = false;
             this.ktbAccord.IsFloat = false;
@@ -510,14 +510,14 @@ namespace CustomerRelationshipPlugin.SendMailWizard
             // ktbPupil
             // 
             this.ktbPupil.Blocked = true;
-            this.ktbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPupil.DataFieldOrderBy = "";
             this.ktbPupil.DataFieldText = "xname";
             this.ktbPupil.DataFieldValue = "id";
             this.ktbPupil.DontProcessValidating = false;
             this.ktbPupil.DontValidate = false;
             this.ktbPupil.EnableAsyncSearch = false;
-            this.ktbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPupil.IsDigits = false;
             this.ktbPupil.IsDropDown = false;
             this.ktbPupil.IsFloat = false;

@@ -89,7 +89,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             // ktbMultipleCashier
             // 
             this.ktbMultipleCashier.Blocked = false;
-            this.ktbMultipleCashier.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AddedByUser;
+            this.ktbMultipleCashier.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbMultipleCashier.DontProcessValidating = false;
             this.ktbMultipleCashier.DontValidate = false;
             this.ktbMultipleCashier.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;

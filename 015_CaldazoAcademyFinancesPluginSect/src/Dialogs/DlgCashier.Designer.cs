@@ -177,7 +177,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             this.htbCashier.DataFieldValue = "ID";
             this.htbCashier.DontProcessValidating = false;
             this.htbCashier.DontValidate = false;
-            this.htbCashier.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Default;
+            this.htbCashier.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbCashier.IsDigits = false;
             this.htbCashier.IsDropDown = false;
             this.htbCashier.IsFloat = false;

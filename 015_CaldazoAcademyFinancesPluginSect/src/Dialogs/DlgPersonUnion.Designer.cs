@@ -132,13 +132,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             // ktbPerson2
             // 
             this.ktbPerson2.Blocked = false;
-            this.ktbPerson2.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AllDependents;
+            this.ktbPerson2.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPerson2.DataFieldOrderBy = "";
             this.ktbPerson2.DataFieldText = "description";
             this.ktbPerson2.DataFieldValue = "id";
             this.ktbPerson2.DontProcessValidating = false;
             this.ktbPerson2.DontValidate = false;
-            this.ktbPerson2.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AllChars;
+            this.ktbPerson2.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPerson2.IsDigits = false;
             this.ktbPerson2.IsDropDown = true;
             this.ktbPerson2.IsFloat = false;
@@ -159,13 +159,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             // ktbPerson1
             // 
             this.ktbPerson1.Blocked = false;
-            this.ktbPerson1.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AllDependents;
+            this.ktbPerson1.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPerson1.DataFieldOrderBy = "";
             this.ktbPerson1.DataFieldText = "description";
             this.ktbPerson1.DataFieldValue = "id";
             this.ktbPerson1.DontProcessValidating = false;
             this.ktbPerson1.DontValidate = false;
-            this.ktbPerson1.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AllChars;
+            this.ktbPerson1.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPerson1.IsDigits = false;
             this.ktbPerson1.IsDropDown = true;
             this.ktbPerson1.IsFloat = false;

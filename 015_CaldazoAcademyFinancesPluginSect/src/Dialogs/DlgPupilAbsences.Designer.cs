@@ -198,7 +198,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             // htbPupilClass
             // 
             this.htbPupilClass.Blocked = false;
-            this.htbPupilClass.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FromDataTableOrFromSQL;
+            this.htbPupilClass.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbPupilClass.DataFieldOrderBy = "";
             this.htbPupilClass.DataFieldText = "INFO";
             this.htbPupilClass.DataFieldValue = "ID";
@@ -229,7 +229,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             // htbTeacher
             // 
             this.htbTeacher.Blocked = false;
-            this.htbTeacher.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FromDataTableOrFromSQL;
+            this.htbTeacher.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbTeacher.DataFieldOrderBy = "";
             this.htbTeacher.DataFieldText = "PER.NAME";
             this.htbTeacher.DataFieldValue = "E.ID";
@@ -261,7 +261,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             // htbActivity
             // 
             this.htbActivity.Blocked = false;
-            this.htbActivity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FromDataTableOrFromSQL;
+            this.htbActivity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbActivity.DataFieldText = "NAME";
             this.htbActivity.DataFieldValue = "ID";
             this.htbActivity.DataTable = "ACTIVITY";

@@ -155,7 +155,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                 PupilClassBox pupilClassBox = e.ClassDisplay as PupilClassBox;
                 PupilClassEx pupilClassEx1 = pupilClassBox.PupilClassEx;
                 EnumTypeOfClass? typeOfClass = pupilClassEx1.TypeOfClass;
-                EnumTypeOfClass enumTypeOfClass = EnumTypeOfClass.CourseClass;
+                EnumTypeOfClass enumTypeOfClass = EnumTypeOfClass.EnrollmentRequired;
 
                 // A null TypeOfClass never matches, because HasValue is also required.
                 if ((typeOfClass.GetValueOrDefault() == enumTypeOfClass) && typeOfClass.HasValue)
@@ -164,7 +164,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                     {
                         EnrollmentRequested(sender, new PupilEnrollmentEventArgs
                         {
-                            Operation = PupilEnrollmentEventArgs.Operations.Cancel,
+                            Operation = PupilEnrollmentEventArgs.Operations.UnscheduleExtraClass,
                             PupilClassId = pupilClassEx1.Id,
                             AttachedDay = pupilClassBox.Date
                         });
@@ -181,7 +181,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                 {
                     PupilClassEx pupilClassEx = pupilClassContainer.PupilClasses[0];
 
-                    if (EnrollmentRequested != null && pupilClassEx.Status == PupilClassStatus.Free)
+                    if (EnrollmentRequested != null && pupilClassEx.Status == PupilClassStatus.Available)
                     {
                         // Unless a reason was preset, the reason is read from the combo's position
                         // at click time and is what ScheduleExtraClass saves.
@@ -191,7 +191,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                         }
 
                         EnumTypeOfClass? typeOfClass = pupilClassEx.TypeOfClass;
-                        EnumTypeOfClass enumTypeOfClass = EnumTypeOfClass.CourseClass;
+                        EnumTypeOfClass enumTypeOfClass = EnumTypeOfClass.EnrollmentRequired;
 
                         if ((typeOfClass.GetValueOrDefault() == enumTypeOfClass) && typeOfClass.HasValue)
                         {
@@ -199,7 +199,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                                 new PupilEnrollmentEventArgs
                                 {
                                     AttachedDay = pupilClassContainer.Date,
-                                    Operation = PupilEnrollmentEventArgs.Operations.Enroll,
+                                    Operation = PupilEnrollmentEventArgs.Operations.ScheduleExtraClass,
                                     PupilClassId = pupilClassEx.Id
                                 });
                         }
@@ -252,7 +252,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                 PupilClassBox pupilClassBox = e.ClassDisplay as PupilClassBox;
                 PupilClassEx pupilClassEx = pupilClassBox.PupilClassEx;
 
-                if (EnrollmentRequested != null && pupilClassEx.Status == PupilClassStatus.Free)
+                if (EnrollmentRequested != null && pupilClassEx.Status == PupilClassStatus.Available)
                 {
                     if (cmbReason.Enabled)
                     {
@@ -261,7 +261,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
 
                     EnrollmentRequested(sender, new PupilEnrollmentEventArgs
                     {
-                        Operation = PupilEnrollmentEventArgs.Operations.Enroll,
+                        Operation = PupilEnrollmentEventArgs.Operations.ScheduleExtraClass,
                         PupilClassId = pupilClassEx.Id,
                         AttachedDay = _scheduleContainerDate
                     });
@@ -276,7 +276,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                 PupilClassBox pupilClassBox = e.ClassDisplay as PupilClassBox;
                 PupilClassEx pupilClassEx1 = pupilClassBox.PupilClassEx;
                 EnumTypeOfClass? typeOfClass1 = pupilClassEx1.TypeOfClass;
-                EnumTypeOfClass enumTypeOfClass1 = EnumTypeOfClass.CourseClass;
+                EnumTypeOfClass enumTypeOfClass1 = EnumTypeOfClass.EnrollmentRequired;
 
                 if ((typeOfClass1.GetValueOrDefault() == enumTypeOfClass1) && typeOfClass1.HasValue)
                 {
@@ -291,11 +291,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                         LoadPupilClassesEnumerators(pupilClassEx1);
                         // The offered action follows the status: an enrolled pupil can be
                         // excluded, an extra class cancelled, anything else booked.
-                        _dlgPupilClassInformation.Operation = pupilClassEx1.Status == PupilClassStatus.Pupil
-                            ? PupilEnrollmentEventArgs.Operations.Exclude
+                        _dlgPupilClassInformation.Operation = pupilClassEx1.Status == PupilClassStatus.Enrolled
+                            ? PupilEnrollmentEventArgs.Operations.Disenrollment
                             : (pupilClassEx1.Status == PupilClassStatus.ExtraClass
-                                ? PupilEnrollmentEventArgs.Operations.Cancel
-                                : PupilEnrollmentEventArgs.Operations.Enroll);
+                                ? PupilEnrollmentEventArgs.Operations.UnscheduleExtraClass
+                                : PupilEnrollmentEventArgs.Operations.ScheduleExtraClass);
                         _dlgPupilClassInformation.PupilName = _pupilName;
                         _dlgPupilClassInformation.PupilClassDate =
                             _dlgScheduleContainer != null && _dlgScheduleContainer.Visible
@@ -320,7 +320,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                 {
                     PupilClassEx pupilClassEx = pupilClassContainer.PupilClasses[0];
                     EnumTypeOfClass? typeOfClass = pupilClassEx.TypeOfClass;
-                    EnumTypeOfClass enumTypeOfClass = EnumTypeOfClass.CourseClass;
+                    EnumTypeOfClass enumTypeOfClass = EnumTypeOfClass.EnrollmentRequired;
 
                     if ((typeOfClass.GetValueOrDefault() == enumTypeOfClass) && typeOfClass.HasValue)
                     {
@@ -334,9 +334,9 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                             _dlgPupilClassInformation.RefreshRequested += OnRefreshRequested;
                             LoadPupilClassesEnumerators(pupilClassEx);
                             // From a slot, only exclude or enroll is offered; cancel is not.
-                            _dlgPupilClassInformation.Operation = pupilClassEx.Status == PupilClassStatus.Pupil
-                                ? PupilEnrollmentEventArgs.Operations.Exclude
-                                : PupilEnrollmentEventArgs.Operations.Enroll;
+                            _dlgPupilClassInformation.Operation = pupilClassEx.Status == PupilClassStatus.Enrolled
+                                ? PupilEnrollmentEventArgs.Operations.Disenrollment
+                                : PupilEnrollmentEventArgs.Operations.ScheduleExtraClass;
                             _dlgPupilClassInformation.PupilName = _pupilName;
                             _dlgPupilClassInformation.PupilClassDate = pupilClassContainer.Date;
                             _dlgPupilClassInformation.EnrollmentRequested += OnEnrollmentRequested;
@@ -494,15 +494,15 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
         {
             switch (e.Operation)
             {
-                case PupilEnrollmentEventArgs.Operations.Enroll:
+                case PupilEnrollmentEventArgs.Operations.ScheduleExtraClass:
                     ScheduleExtraClass(_pupilId, e.PupilClassId, e.AttachedDay);
 
                     break;
-                case PupilEnrollmentEventArgs.Operations.Cancel:
+                case PupilEnrollmentEventArgs.Operations.UnscheduleExtraClass:
                     UnscheduleExtraClass(_pupilId, e.PupilClassId, e.AttachedDay);
 
                     break;
-                case PupilEnrollmentEventArgs.Operations.Exclude:
+                case PupilEnrollmentEventArgs.Operations.Disenrollment:
                     DisenrollPupil(_pupilId, e.PupilClassId);
 
                     break;
@@ -1254,14 +1254,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             cmbReason.TabIndex = 87;
             cmbReason.ValueMember = "Tag";
             pupilScheduleUserControl.DataModel = null;
-            pupilScheduleUserControl.DisplayMode = PupilScheduleUserControl.DisplayModes.Week;
+            pupilScheduleUserControl.DisplayMode = PupilScheduleUserControl.DisplayModes.Grid;
             pupilScheduleUserControl.Dock = DockStyle.Fill;
             pupilScheduleUserControl.Location = new Point(0, 105);
             pupilScheduleUserControl.Name = "pupilScheduleUserControl";
             pupilScheduleUserControl.RowHeight = 40;
             pupilScheduleUserControl.Size = new Size(1059, 357);
             pupilScheduleUserControl.TabIndex = 9;
-            pupilScheduleUserControl.ViewMode = PupilScheduleViewModes.Timetable;
+            pupilScheduleUserControl.ViewMode = PupilScheduleViewModes.HalfRowDisplay;
             AutoScaleDimensions = new SizeF(6f, 13f);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(1059, 462);

@@ -59,7 +59,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             this.ktbMotive.FillWithEnum<EnumLockMotive>(null);
             // The motive is fixed to recess and made read-only, so this dialog only ever produces
             // recess freezes.
-            this.ktbMotive.SelectItemByText(EnumLockMotive.RecessLock.GetDescription());
+            this.ktbMotive.SelectItemByText(EnumLockMotive.AcademyRecess.GetDescription());
             this.ktbMotive.ReadOnly = true;
         }
 
@@ -220,11 +220,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             this.panel1.TabIndex = 5;
             this.ktbMotive.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.ktbMotive.Blocked = false;
-            this.ktbMotive.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.ManualFilling;
+            this.ktbMotive.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbMotive.DontProcessValidating = false;
             this.ktbMotive.DontValidate = false;
             this.ktbMotive.EnableAsyncSearch = false;
-            this.ktbMotive.InputType = KurupiTextBox.InputTypes.None;
+            this.ktbMotive.InputType = KurupiTextBox.InputTypes.String;
             this.ktbMotive.IsDigits = false;
             this.ktbMotive.IsDropDown = true;
             this.ktbMotive.IsFloat = false;
@@ -352,7 +352,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                 Action workDelegate = null;
                 foreach (Triplet<DateTime, DateTime, long> triple in listTriplet)
                 {
-                    SchemeUtil.LockSchemePeriod(triple.ElementA, triple.ElementB, triple.ElementC, strMotive, EnumLockMotive.RecessLock, employeeId);
+                    SchemeUtil.LockSchemePeriod(triple.ElementA, triple.ElementB, triple.ElementC, strMotive, EnumLockMotive.AcademyRecess, employeeId);
                     if (workDelegate == null)
                     {
                         workDelegate = () => dlgProgress.SetProgressByMainForm(num++);

@@ -168,7 +168,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                 // 
                 // htbPerson
                 // 
-                this.htbPerson.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnDemand;
+                this.htbPerson.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
                 this.htbPerson.DataFieldText = "NAME";
                 this.htbPerson.DataFieldValue = "ID";
                 this.htbPerson.IsDropDown = true;

@@ -145,7 +145,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs {
             // htbPupil
             // 
             this.htbPupil.Blocked = false;
-            this.htbPupil.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnDemand;
+            this.htbPupil.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbPupil.DataFieldOrderBy = "";
             this.htbPupil.DataFieldText = "TEXT";
             this.htbPupil.DataFieldValue = "ID";

@@ -187,7 +187,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             // 
             // htbPupil
             // 
-            this.htbPupil.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnDemand;
+            this.htbPupil.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbPupil.DataFieldText = "TEXT";
             this.htbPupil.DataFieldValue = "ID";
             this.htbPupil.IsDropDown = true;

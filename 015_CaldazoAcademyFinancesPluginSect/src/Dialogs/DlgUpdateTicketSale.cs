@@ -255,7 +255,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                 {
                     var ipt = new Caldazo.Academy.FinancesPlugin.Sections.Inputs.IndividualPersonDataInputControl();
                     ipt.InputDataRow = Caldazo.Academy.Lib.DataObjects.Person.SelectRow(saleModel.PersonId);
-                    ipt.InputRole = InputControl.InputRoles.UPDATING;
+                    ipt.InputRole = InputControl.InputRoles.Edit;
 
                     dlg.Text = "Alterar Dados da Pessoa";
                     dlg.Description = "Aqui você pode alterar os dados da pessoa.";

@@ -83,11 +83,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Filters
             // ktbPaymentStatus
             // 
             this.ktbPaymentStatus.Blocked = false;
-            this.ktbPaymentStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.ClearBeforeFillItemAndLoadAutomatic;
+            this.ktbPaymentStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbPaymentStatus.DontProcessValidating = false;
             this.ktbPaymentStatus.DontValidate = false;
             this.ktbPaymentStatus.EnableAsyncSearch = false;
-            this.ktbPaymentStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbPaymentStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPaymentStatus.IsDigits = false;
             this.ktbPaymentStatus.IsDropDown = false;
             this.ktbPaymentStatus.IsFloat = false;
@@ -123,11 +123,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Filters
             // ktbTypeOfTransaction
             // 
             this.ktbTypeOfTransaction.Blocked = false;
-            this.ktbTypeOfTransaction.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.ClearBeforeFillItemAndLoadAutomatic;
+            this.ktbTypeOfTransaction.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbTypeOfTransaction.DontProcessValidating = false;
             this.ktbTypeOfTransaction.DontValidate = false;
             this.ktbTypeOfTransaction.EnableAsyncSearch = false;
-            this.ktbTypeOfTransaction.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbTypeOfTransaction.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbTypeOfTransaction.IsDigits = false;
             this.ktbTypeOfTransaction.IsDropDown = false;
             this.ktbTypeOfTransaction.IsFloat = false;
@@ -154,11 +154,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Filters
             // ktbTypeOfDate
             // 
             this.ktbTypeOfDate.Blocked = false;
-            this.ktbTypeOfDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.ClearBeforeFillItemAndLoadAutomatic;
+            this.ktbTypeOfDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbTypeOfDate.DontProcessValidating = false;
             this.ktbTypeOfDate.DontValidate = false;
             this.ktbTypeOfDate.EnableAsyncSearch = false;
-            this.ktbTypeOfDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbTypeOfDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbTypeOfDate.IsDigits = false;
             this.ktbTypeOfDate.IsDropDown = false;
             this.ktbTypeOfDate.IsFloat = false;
@@ -194,14 +194,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Filters
             // ktbPaymentMethod
             // 
             this.ktbPaymentMethod.Blocked = true;
-            this.ktbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.ClearBeforeFillAndSelectItemAutomatic;
+            this.ktbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPaymentMethod.DataFieldText = "name";
             this.ktbPaymentMethod.DataFieldValue = "ID";
             this.ktbPaymentMethod.DataTable = "payment_method";
             this.ktbPaymentMethod.DontProcessValidating = false;
             this.ktbPaymentMethod.DontValidate = false;
             this.ktbPaymentMethod.EnableAsyncSearch = false;
-            this.ktbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPaymentMethod.IsDigits = false;
             this.ktbPaymentMethod.IsDropDown = false;
             this.ktbPaymentMethod.IsFloat = false;

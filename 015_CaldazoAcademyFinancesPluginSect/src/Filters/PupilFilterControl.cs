@@ -45,15 +45,15 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Filters
                 switch (dpFilterType.SelectedIndex)
                 {
                     case 0:
-                        return FilterType.AllFields;
+                        return FilterType.All;
                     case 1:
-                        return FilterType.ID;
+                        return FilterType.Code;
                     case 2:
                         return FilterType.Name;
                     case 3:
-                        return FilterType.CPF;
+                        return FilterType.All;
                     default:
-                        return FilterType.AllFields;
+                        return FilterType.All;
                 }
             }
         }

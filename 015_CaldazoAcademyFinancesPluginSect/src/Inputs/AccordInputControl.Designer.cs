@@ -76,10 +76,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
 			// htbName
 			// 
 			this.htbName.Blocked = false;
-			this.htbName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AllOnce;
+			this.htbName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.htbName.DontProcessValidating = false;
 			this.htbName.DontValidate = false;
-			this.htbName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+			this.htbName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.htbName.IsDigits = false;
 			this.htbName.IsDropDown = false;
 			this.htbName.IsFloat = false;
@@ -106,10 +106,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
 			// htbDiscount
 			// 
 			this.htbDiscount.Blocked = false;
-			this.htbDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AllOnce;
+			this.htbDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.htbDiscount.DontProcessValidating = false;
 			this.htbDiscount.DontValidate = false;
-			this.htbDiscount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+			this.htbDiscount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.htbDiscount.IsDigits = false;
 			this.htbDiscount.IsDropDown = false;
 			this.htbDiscount.IsFloat = false;
@@ -146,10 +146,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
 			// htbImpact
 			// 
 			this.htbImpact.Blocked = false;
-			this.htbImpact.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AllOnce;
+			this.htbImpact.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.htbImpact.DontProcessValidating = false;
 			this.htbImpact.DontValidate = false;
-			this.htbImpact.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+			this.htbImpact.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.htbImpact.IsDigits = false;
 			this.htbImpact.IsDropDown = true;
 			this.htbImpact.IsFloat = false;
@@ -177,10 +177,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
 			// ktbAccordRule
 			// 
 			this.ktbAccordRule.Blocked = false;
-			this.ktbAccordRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AllOnce;
+			this.ktbAccordRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.ktbAccordRule.DontProcessValidating = false;
 			this.ktbAccordRule.DontValidate = false;
-			this.ktbAccordRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+			this.ktbAccordRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbAccordRule.IsDigits = false;
 			this.ktbAccordRule.IsDropDown = true;
 			this.ktbAccordRule.IsFloat = false;
@@ -198,13 +198,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
 			// ktbProduct
 			// 
 			this.ktbProduct.Blocked = true;
-			this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromDataSource;
+			this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbProduct.DataFieldText = "description";
 			this.ktbProduct.DataFieldValue = "ID";
 			this.ktbProduct.DataTable = "product";
 			this.ktbProduct.DontProcessValidating = false;
 			this.ktbProduct.DontValidate = false;
-			this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+			this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbProduct.IsDigits = false;
 			this.ktbProduct.IsDropDown = false;
 			this.ktbProduct.IsFloat = false;
@@ -223,13 +223,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
 			// ktbProductClass
 			// 
 			this.ktbProductClass.Blocked = true;
-			this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromDataSource;
+			this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbProductClass.DataFieldText = "description";
 			this.ktbProductClass.DataFieldValue = "ID";
 			this.ktbProductClass.DataTable = "product_class";
 			this.ktbProductClass.DontProcessValidating = false;
 			this.ktbProductClass.DontValidate = false;
-			this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+			this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbProductClass.IsDigits = false;
 			this.ktbProductClass.IsDropDown = false;
 			this.ktbProductClass.IsFloat = false;
@@ -279,10 +279,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
 			// ktbShortName
 			// 
 			this.ktbShortName.Blocked = false;
-			this.ktbShortName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AllOnce;
+			this.ktbShortName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.ktbShortName.DontProcessValidating = false;
 			this.ktbShortName.DontValidate = false;
-			this.ktbShortName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+			this.ktbShortName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbShortName.IsDigits = false;
 			this.ktbShortName.IsDropDown = false;
 			this.ktbShortName.IsFloat = false;

@@ -117,7 +117,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
 						PermissionManager.Instance.Evaluate(() => InsertAccord());
 						break;
 					}
-					case InputRoles.Update: {
+					case InputRoles.Edit: {
 						PermissionManager.Instance.Evaluate(() => UpdateAccord());
 						break;
 					}

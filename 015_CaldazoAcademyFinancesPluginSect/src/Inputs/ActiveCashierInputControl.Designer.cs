@@ -301,10 +301,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbInitialAmount
             // 
             this.htbInitialAmount.Blocked = false;
-            this.htbInitialAmount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DropDown;
+            this.htbInitialAmount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbInitialAmount.DontProcessValidating = false;
             this.htbInitialAmount.DontValidate = false;
-            this.htbInitialAmount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbInitialAmount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbInitialAmount.IsDigits = false;
             this.htbInitialAmount.IsDropDown = false;
             this.htbInitialAmount.IsFloat = false;
@@ -334,13 +334,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbCashier
             // 
             this.htbCashier.Blocked = false;
-            this.htbCashier.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.RunQuery;
+            this.htbCashier.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbCashier.DataFieldOrderBy = "";
             this.htbCashier.DataFieldText = "DESCRIPTION";
             this.htbCashier.DataFieldValue = "c.ID";
             this.htbCashier.DontProcessValidating = false;
             this.htbCashier.DontValidate = false;
-            this.htbCashier.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbCashier.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbCashier.IsDigits = false;
             this.htbCashier.IsDropDown = true;
             this.htbCashier.IsFloat = false;
@@ -371,10 +371,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbInitialDate
             // 
             this.htbInitialDate.Blocked = false;
-            this.htbInitialDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DropDown;
+            this.htbInitialDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbInitialDate.DontProcessValidating = false;
             this.htbInitialDate.DontValidate = false;
-            this.htbInitialDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbInitialDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbInitialDate.IsDigits = false;
             this.htbInitialDate.IsDropDown = false;
             this.htbInitialDate.IsFloat = false;
@@ -405,10 +405,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbEmployeeName
             // 
             this.htbEmployeeName.Blocked = false;
-            this.htbEmployeeName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DropDown;
+            this.htbEmployeeName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbEmployeeName.DontProcessValidating = false;
             this.htbEmployeeName.DontValidate = false;
-            this.htbEmployeeName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbEmployeeName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbEmployeeName.IsDigits = false;
             this.htbEmployeeName.IsDropDown = false;
             this.htbEmployeeName.IsFloat = false;

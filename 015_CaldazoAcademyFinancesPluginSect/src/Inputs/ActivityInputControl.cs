@@ -78,7 +78,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
                         break;
 
                     //Atualização
-                    case InputRoles.Update:
+                    case InputRoles.Edit:
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdateActivity());
                         break;
                 }
@@ -204,7 +204,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
             // htbName
             // 
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.DisplayReference;
+            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbName.DontProcessValidating = false;
             this.htbName.DontValidate = false;
             this.htbName.IsDigits = false;

@@ -66,7 +66,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             }
             catch (FormatException)
             {
-                ShowMessage(MessageTypes.ERROR, "Formato de Valor inválido.");
+                ShowMessage(MessageTypes.Error, "Formato de Valor inválido.");
                 return false;
             }
             return true;
@@ -78,13 +78,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             {
                 switch (InputRole)
                 {
-                    case InputRoles.INSERT:
+                    case InputRoles.Insert:
                         // InsertCashier carries its permission path on its attribute, and the call
                         // is handed to PermissionManager rather than made directly.
                         SingletonPattern<PermissionManager>.
                             Instance.Evaluate(() => InsertCashier());
                         break;
-                    case InputRoles.UPDATE:
+                    case InputRoles.Edit:
                         SingletonPattern<PermissionManager>.
                             Instance.Evaluate(() => UpdateCashier());
                         break;
@@ -161,7 +161,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             catch (FormatException)
             {
                 // e.Cancel is left unset, so focus is moved back to the field by hand.
-                ShowMessage(MessageTypes.ERROR, "Formato de valor inválido.");
+                ShowMessage(MessageTypes.Error, "Formato de valor inválido.");
                 htbAmount.Focus();
             }
         }

@@ -99,13 +99,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                 // Any other role leaves the form unchanged.
                 switch (base.InputRole)
                 {
-                    case InputRoles.CreatingNew:
+                    case InputRoles.Insert:
                         // Goes through PermissionManager so the user's permission is checked
                         // before the insert runs.
                         SingletonPattern<PermissionManager>.Instance.Evaluate(()=> this.InsertClassesSchedule());
                         return;
 
-                    case InputRoles.UpdatingExisting:
+                    case InputRoles.Edit:
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => this.UpdateClassesSchedule());
                         return;
                 }
@@ -171,7 +171,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             this.msgCtrl.Location = new System.Drawing.Point(0, 0x5b);
             this.msgCtrl.Size = new System.Drawing.Size(0x271, 0x1c);
             this.htbScheduleDate.Blocked = false;
-            this.htbScheduleDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.DisplayWhenUserWantsMore;
+            this.htbScheduleDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbScheduleDate.DontProcessValidating = false;
             this.htbScheduleDate.DontValidate = false;
             this.htbScheduleDate.IsDigits = false;
@@ -190,7 +190,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             this.label1.TabIndex = 0x29;
             this.label1.Text = "Entrar em vigor em :";
             this.htbReserveDate.Blocked = false;
-            this.htbReserveDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.DisplayWhenUserWantsMore;
+            this.htbReserveDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbReserveDate.DontProcessValidating = false;
             this.htbReserveDate.DontValidate = false;
             this.htbReserveDate.IsDigits = false;
@@ -209,7 +209,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             this.label2.TabIndex = 0x2b;
             this.label2.Text = "Reservar vagas até :";
             this.hyperTextBox2.Blocked = false;
-            this.hyperTextBox2.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.DisplayWhenUserWantsMore;
+            this.hyperTextBox2.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.hyperTextBox2.DontProcessValidating = false;
             this.hyperTextBox2.DontValidate = false;
             this.hyperTextBox2.IsDigits = false;

@@ -74,7 +74,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.NONE;
+            this.htbDescription.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.IsDigits = false;
             this.htbDescription.IsDropDown = false;
@@ -98,7 +98,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbAmount
             // 
             this.htbAmount.Blocked = false;
-            this.htbAmount.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.NONE;
+            this.htbAmount.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAmount.DontProcessValidating = false;
             this.htbAmount.IsDigits = false;
             this.htbAmount.IsDropDown = false;
@@ -132,7 +132,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbChartOfAccounts
             // 
             this.htbChartOfAccounts.Blocked = true;
-            this.htbChartOfAccounts.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.All;
+            this.htbChartOfAccounts.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbChartOfAccounts.DataFieldText = "Name";
             this.htbChartOfAccounts.DataFieldValue = "ID";
             this.htbChartOfAccounts.DataTable = "Chart_Of_Accounts";
@@ -151,7 +151,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbPaymentMethod
             // 
             this.htbPaymentMethod.Blocked = true;
-            this.htbPaymentMethod.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.All;
+            this.htbPaymentMethod.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbPaymentMethod.DataFieldText = "NAME";
             this.htbPaymentMethod.DataFieldValue = "ID";
             this.htbPaymentMethod.DataTable = "PAYMENT_METHOD";

@@ -55,12 +55,12 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
             switch (InputRole)
             {
-                case InputRoles.ModifyData:
+                case InputRoles.Edit:
                     // Only UpdateDeal carries a PermissionRequired attribute. Inserting has no
                     // permission attribute.
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdateDeal());
                     break;
-                case InputRoles.InsertData:
+                case InputRoles.Insert:
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => InsertDeal());
                     break;
             }
@@ -123,7 +123,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             }
             catch (FormatException)
             {
-                ShowMessage(MessageTypes.Important, "Formato de valor inválido.");
+                ShowMessage(MessageTypes.Warning, "Formato de valor inválido.");
                 htbAmount.Focus();
             }
         }
@@ -163,7 +163,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                     }
                     catch (FormatException)
                     {
-                        ShowMessage(MessageTypes.Important, "Formato de entrada inválido.");
+                        ShowMessage(MessageTypes.Warning, "Formato de entrada inválido.");
                         return false;
                     }
                 }

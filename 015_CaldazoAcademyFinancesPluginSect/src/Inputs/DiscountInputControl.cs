@@ -376,11 +376,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbDescription.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.DontValidate = false;
             this.htbDescription.EnableAsyncSearch = false;
-            this.htbDescription.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbDescription.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDescription.IsDigits = false;
             this.htbDescription.IsDropDown = false;
             this.htbDescription.IsFloat = false;
@@ -407,11 +407,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbDiscountValue
             // 
             this.htbDiscountValue.Blocked = false;
-            this.htbDiscountValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbDiscountValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDiscountValue.DontProcessValidating = false;
             this.htbDiscountValue.DontValidate = false;
             this.htbDiscountValue.EnableAsyncSearch = false;
-            this.htbDiscountValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbDiscountValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDiscountValue.IsDigits = false;
             this.htbDiscountValue.IsDropDown = false;
             this.htbDiscountValue.IsFloat = false;
@@ -439,11 +439,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbImpact
             // 
             this.htbImpact.Blocked = false;
-            this.htbImpact.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbImpact.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbImpact.DontProcessValidating = false;
             this.htbImpact.DontValidate = false;
             this.htbImpact.EnableAsyncSearch = false;
-            this.htbImpact.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbImpact.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbImpact.IsDigits = false;
             this.htbImpact.IsDropDown = true;
             this.htbImpact.IsFloat = false;
@@ -480,14 +480,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbProduct
             // 
             this.htbProduct.Blocked = false;
-            this.htbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.htbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbProduct.DataFieldText = "DESCRIPTION";
             this.htbProduct.DataFieldValue = "ID";
             this.htbProduct.DataTable = "PRODUCT";
             this.htbProduct.DontProcessValidating = false;
             this.htbProduct.DontValidate = false;
             this.htbProduct.EnableAsyncSearch = false;
-            this.htbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbProduct.IsDigits = false;
             this.htbProduct.IsDropDown = true;
             this.htbProduct.IsFloat = false;
@@ -507,11 +507,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbFinalProductValue
             // 
             this.htbFinalProductValue.Blocked = false;
-            this.htbFinalProductValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbFinalProductValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFinalProductValue.DontProcessValidating = false;
             this.htbFinalProductValue.DontValidate = false;
             this.htbFinalProductValue.EnableAsyncSearch = false;
-            this.htbFinalProductValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbFinalProductValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFinalProductValue.IsDigits = false;
             this.htbFinalProductValue.IsDropDown = false;
             this.htbFinalProductValue.IsFloat = false;
@@ -548,11 +548,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbProductValue
             // 
             this.htbProductValue.Blocked = false;
-            this.htbProductValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbProductValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbProductValue.DontProcessValidating = false;
             this.htbProductValue.DontValidate = false;
             this.htbProductValue.EnableAsyncSearch = false;
-            this.htbProductValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbProductValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbProductValue.IsDigits = false;
             this.htbProductValue.IsDropDown = false;
             this.htbProductValue.IsFloat = false;

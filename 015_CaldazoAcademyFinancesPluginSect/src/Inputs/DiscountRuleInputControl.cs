@@ -111,10 +111,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // declared on the called method.
             switch (InputRole)
             {
-                case InputRoles.UpdateData:
+                case InputRoles.Edit:
                     PermissionManager.Instance.Evaluate(() => UpdateDiscountRule());
                     break;
-                case InputRoles.InsertData:
+                case InputRoles.Insert:
                     PermissionManager.Instance.Evaluate(() => InsertDiscountRule());
                     break;
             }

@@ -282,7 +282,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbPassword
             // 
             this.htbPassword.Blocked = false;
-            this.htbPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Normal;
+            this.htbPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbPassword.DontProcessValidating = false;
             this.htbPassword.DontValidate = false;
             this.htbPassword.IsDigits = false;
@@ -309,7 +309,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbCommission
             // 
             this.htbCommission.Blocked = false;
-            this.htbCommission.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Normal;
+            this.htbCommission.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbCommission.DontProcessValidating = false;
             this.htbCommission.DontValidate = false;
             this.htbCommission.IsDigits = false;
@@ -374,11 +374,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // ktbEmployeeType
             // 
             this.ktbEmployeeType.Blocked = true;
-            this.ktbEmployeeType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Normal;
+            this.ktbEmployeeType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbEmployeeType.DontProcessValidating = false;
             this.ktbEmployeeType.DontValidate = false;
             this.ktbEmployeeType.EnableAsyncSearch = false;
-            this.ktbEmployeeType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbEmployeeType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployeeType.IsDigits = false;
             this.ktbEmployeeType.IsDropDown = true;
             this.ktbEmployeeType.IsFloat = false;
@@ -396,11 +396,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // ktbAccessMode
             // 
             this.ktbAccessMode.Blocked = false;
-            this.ktbAccessMode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Normal;
+            this.ktbAccessMode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbAccessMode.DontProcessValidating = false;
             this.ktbAccessMode.DontValidate = false;
             this.ktbAccessMode.EnableAsyncSearch = false;
-            this.ktbAccessMode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbAccessMode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbAccessMode.IsDigits = false;
             this.ktbAccessMode.IsDropDown = true;
             this.ktbAccessMode.IsFloat = false;
@@ -419,7 +419,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // ktbScheduleConfig
             // 
             this.ktbScheduleConfig.Blocked = false;
-            this.ktbScheduleConfig.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.SelfFill;
+            this.ktbScheduleConfig.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.ktbScheduleConfig.DataFieldText = "DESCRIPTION";
             this.ktbScheduleConfig.DataFieldValue = "ID";
             this.ktbScheduleConfig.DataTable = "schedule_config";
@@ -460,7 +460,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbPassCard
             // 
             this.htbPassCard.Blocked = false;
-            this.htbPassCard.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Normal;
+            this.htbPassCard.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbPassCard.DontProcessValidating = false;
             this.htbPassCard.DontValidate = false;
             this.htbPassCard.IsDigits = false;

@@ -46,7 +46,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         {
             base.OnLoad(e);
 
-            if (InputRole == InputRoles.Search)
+            if (InputRole == InputRoles.Insert)
             {
                 _employeeInfoUserControl.PersonFindOn = true;
             }
@@ -56,7 +56,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         {
             if (InputDataRow != null && InputDataRow["ID"] != null)
             {
-                ShowMessage(MessageTypes.Confirmation, "É necessário confirmar para executar a mudança de foto.");
+                ShowMessage(MessageTypes.Info, "É necessário confirmar para executar a mudança de foto.");
             }
         }
 
@@ -88,7 +88,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                 case InputRoles.Edit:
                     PermissionManager.Instance.Evaluate(() => UpdateEmployee());
                     break;
-                case InputRoles.Search:
+                case InputRoles.Insert:
                     PermissionManager.Instance.Evaluate(() => InsertEmployee());
                     break;
             }
@@ -158,7 +158,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             AddNewRow(Employee.SelectRow(employee.Id));
 
             ClearFields();
-            ShowMessage(MessageTypes.Confirmation, string.Format("Funcionário '{0}' cadastrado com sucesso!", person.Name));
+            ShowMessage(MessageTypes.Info, string.Format("Funcionário '{0}' cadastrado com sucesso!", person.Name));
             
             SingletonPattern<AsynchronousActionManager>.Instance
                 .Add(() =>
@@ -230,7 +230,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
             RefreshRow(InputDataRow);
 
-            ShowMessage(MessageTypes.Confirmation, string.Format("Dados do funcionário '{0}' alterados com sucesso!", person.Name));
+            ShowMessage(MessageTypes.Info, string.Format("Dados do funcionário '{0}' alterados com sucesso!", person.Name));
             
             SingletonPattern<AsynchronousActionManager>.Instance
                 .Add(() =>

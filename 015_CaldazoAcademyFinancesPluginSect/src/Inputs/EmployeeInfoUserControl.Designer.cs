@@ -107,7 +107,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbOffice
             // 
             this.htbOffice.Blocked = false;
-            this.htbOffice.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.LoadDataRows;
+            this.htbOffice.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbOffice.DataFieldText = "DESCRIPTION";
             this.htbOffice.DataFieldValue = "ID";
             this.htbOffice.DataTable = "OFFICE";
@@ -147,10 +147,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbStatus
             // 
             this.htbStatus.Blocked = true;
-            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbStatus.DontProcessValidating = false;
             this.htbStatus.DontValidate = false;
-            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbStatus.IsDigits = false;
             this.htbStatus.IsDropDown = true;
             this.htbStatus.IsFloat = false;

@@ -77,7 +77,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                         break;
 
                     //Atualização
-                    case InputRoles.Update:
+                    case InputRoles.Edit:
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdateExamination());
                         break;
                 }
@@ -175,7 +175,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbName
             // 
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.DisplayReference;
+            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbName.IsDigits = false;
             this.htbName.IsDropDown = false;
             this.htbName.Location = new System.Drawing.Point(20, 26);

@@ -262,7 +262,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             }
             catch (FormatException)
             {
-                ShowMessage(MessageTypes.Exclamation, ("Formato de valor inválido."));
+                ShowMessage(MessageTypes.Warning, ("Formato de valor inválido."));
                 htbAmount.Focus();
             }
 
@@ -305,13 +305,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // This is the text of the date mask when nothing has been typed.
             if (htbDealDate.Text == "  /  /")
             {
-                ShowMessage(MessageTypes.Exclamation, "É necessário preencher o campo Vencimento.");
+                ShowMessage(MessageTypes.Warning, "É necessário preencher o campo Vencimento.");
                 htbDealDate.Focus();
                 return false;
             }
             if (!CaldazoUtils.IsDate(htbDealDate.Text))
             {
-                ShowMessage(MessageTypes.Exclamation, "O campo vencimento não é válido.");
+                ShowMessage(MessageTypes.Warning, "O campo vencimento não é válido.");
                 htbDealDate.Focus();
                 return false;
             }
@@ -323,14 +323,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
             if (htbPaymentMethod.SelectedItem == null)
             {
-                ShowMessage(MessageTypes.Exclamation, "É necessário Selecionar uma Forma de Pagamento.");
+                ShowMessage(MessageTypes.Warning, "É necessário Selecionar uma Forma de Pagamento.");
                 return false;
 
             }
 
             if (htbChartOfAccounts.SelectedItem == null)
             {
-                ShowMessage(MessageTypes.Exclamation, "É necessário selecionar um plano de contas.");
+                ShowMessage(MessageTypes.Warning, "É necessário selecionar um plano de contas.");
                 return false;
             }
 
@@ -349,7 +349,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             }
             catch (FormatException)
             {
-                ShowMessage(MessageTypes.Exclamation, ("Formato de entrada inválido."));
+                ShowMessage(MessageTypes.Warning, ("Formato de entrada inválido."));
                 return false;
             }
         }
@@ -450,10 +450,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Static;
+            this.htbDescription.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.DontValidate = false;
-            this.htbDescription.InputType = KurupiTextBox.InputTypes.Normal;
+            this.htbDescription.InputType = KurupiTextBox.InputTypes.String;
             this.htbDescription.IsDigits = false;
             this.htbDescription.IsDropDown = false;
             this.htbDescription.IsFloat = false;
@@ -480,10 +480,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbAmount
             // 
             this.htbAmount.Blocked = false;
-            this.htbAmount.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Static;
+            this.htbAmount.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbAmount.DontProcessValidating = false;
             this.htbAmount.DontValidate = false;
-            this.htbAmount.InputType = KurupiTextBox.InputTypes.Normal;
+            this.htbAmount.InputType = KurupiTextBox.InputTypes.String;
             this.htbAmount.IsDigits = false;
             this.htbAmount.IsDropDown = false;
             this.htbAmount.IsFloat = false;
@@ -526,7 +526,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             this.htbChartOfAccounts.DataTable = "Chart_Of_Accounts";
             this.htbChartOfAccounts.DontProcessValidating = false;
             this.htbChartOfAccounts.DontValidate = false;
-            this.htbChartOfAccounts.InputType = KurupiTextBox.InputTypes.Normal;
+            this.htbChartOfAccounts.InputType = KurupiTextBox.InputTypes.String;
             this.htbChartOfAccounts.IsDigits = false;
             this.htbChartOfAccounts.IsDropDown = true;
             this.htbChartOfAccounts.IsFloat = false;
@@ -554,10 +554,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbDealDate
             // 
             this.htbDealDate.Blocked = false;
-            this.htbDealDate.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Static;
+            this.htbDealDate.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDealDate.DontProcessValidating = false;
             this.htbDealDate.DontValidate = false;
-            this.htbDealDate.InputType = KurupiTextBox.InputTypes.Normal;
+            this.htbDealDate.InputType = KurupiTextBox.InputTypes.String;
             this.htbDealDate.IsDigits = false;
             this.htbDealDate.IsDropDown = false;
             this.htbDealDate.IsFloat = false;
@@ -593,7 +593,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             this.htbPaymentMethod.DataTable = "PAYMENT_METHOD";
             this.htbPaymentMethod.DontProcessValidating = false;
             this.htbPaymentMethod.DontValidate = false;
-            this.htbPaymentMethod.InputType = KurupiTextBox.InputTypes.Normal;
+            this.htbPaymentMethod.InputType = KurupiTextBox.InputTypes.String;
             this.htbPaymentMethod.IsDigits = false;
             this.htbPaymentMethod.IsDropDown = true;
             this.htbPaymentMethod.IsFloat = false;
@@ -631,10 +631,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbStatus
             // 
             this.htbStatus.Blocked = true;
-            this.htbStatus.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Static;
+            this.htbStatus.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbStatus.DontProcessValidating = false;
             this.htbStatus.DontValidate = false;
-            this.htbStatus.InputType = KurupiTextBox.InputTypes.Normal;
+            this.htbStatus.InputType = KurupiTextBox.InputTypes.String;
             this.htbStatus.IsDigits = false;
             this.htbStatus.IsDropDown = true;
             this.htbStatus.IsFloat = false;

@@ -163,7 +163,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             {
                 switch (InputRole)
                 {
-                    case InputRoles.SaveRole:
+                    case InputRoles.Insert:
                         // The save runs through PermissionManager.Evaluate with the
                         // critical-session time from AppRegistry, in seconds.
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => InsertIncome(),
@@ -172,7 +172,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                                                                                       Instance.TimeSessionCritical));
                         break;
 
-                    case InputRoles.UpdateRole:
+                    case InputRoles.Edit:
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdateIncome(),
                                                                               TimeSpan.FromSeconds(
                                                                                   SingletonPattern<AppRegistry>.
@@ -491,7 +491,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbDescription.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.DontValidate = false;
             this.htbDescription.IsDigits = false;
@@ -516,7 +516,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbAmount
             // 
             this.htbAmount.Blocked = false;
-            this.htbAmount.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbAmount.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAmount.DontProcessValidating = false;
             this.htbAmount.DontValidate = false;
             this.htbAmount.IsDigits = false;
@@ -542,7 +542,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbDealDate
             // 
             this.htbDealDate.Blocked = false;
-            this.htbDealDate.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbDealDate.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDealDate.DontProcessValidating = false;
             this.htbDealDate.DontValidate = false;
             this.htbDealDate.IsDigits = false;
@@ -626,7 +626,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbPaymentMethod
             // 
             this.htbPaymentMethod.Blocked = true;
-            this.htbPaymentMethod.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Automatic;
+            this.htbPaymentMethod.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbPaymentMethod.DataFieldText = "NAME";
             this.htbPaymentMethod.DataFieldValue = "ID";
             this.htbPaymentMethod.DataTable = "PAYMENT_METHOD";
@@ -674,13 +674,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbName
             // 
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.htbName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbName.DataFieldOrderBy = "";
             this.htbName.DataFieldText = "NAME";
             this.htbName.DataFieldValue = "ID";
             this.htbName.DontProcessValidating = false;
             this.htbName.DontValidate = false;
-            this.htbName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbName.IsDigits = false;
             this.htbName.IsDropDown = false;
             this.htbName.IsFloat = false;
@@ -699,7 +699,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbProduct
             // 
             this.htbProduct.Blocked = false;
-            this.htbProduct.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Automatic;
+            this.htbProduct.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbProduct.DataFieldText = "DESCRIPTION";
             this.htbProduct.DataFieldValue = "ID";
             this.htbProduct.DataTable = "PRODUCT";

@@ -76,7 +76,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         void mobjPersonInfoUserControl_OnPictureChanged(object sender, EventArgs e)
         {
             if (_person != null) 
-                ShowMessage(MessageTypes.Success, "É necessário confirmar para executar a mudança de foto.");
+                ShowMessage(MessageTypes.Info, "É necessário confirmar para executar a mudança de foto.");
         }
 
         private void tecTabs_SelectedIndexChanged_1(object sender, EventArgs e)
@@ -181,7 +181,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             _personInfoUserControl.SaveFingerPrints(person.Id);
 
             RefreshRow(InputDataRow);            
-            ShowMessage(MessageTypes.Success, string.Format("Dados de '{0}' alterados com sucesso!", person.Name));
+            ShowMessage(MessageTypes.Info, string.Format("Dados de '{0}' alterados com sucesso!", person.Name));
         }
 
         [PermissionRequired(@"Secretaria\Pessoas\Inserir")]
@@ -242,7 +242,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
             // With AutoClose set, the success message is hidden instead of shown.
             if (!AutoClose)
-                ShowMessage(MessageTypes.Success, string.Format("'{0}' cadastrado com sucesso!", _insertedPerson.Name));
+                ShowMessage(MessageTypes.Info, string.Format("'{0}' cadastrado com sucesso!", _insertedPerson.Name));
             else
                 HideMessage();
 
@@ -342,12 +342,12 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                 // An Id greater than 0 means a person with this code already exists.
                 if (Person.SelectByCode(_personInfoUserControl.Code).Id > 0)
                 {
-                    ShowMessage(MessageTypes.Alert, "O código preenchido já foi cadastrado para outra pessoa.");
+                    ShowMessage(MessageTypes.Warning, "O código preenchido já foi cadastrado para outra pessoa.");
                     return false;
                 }
                 else if (Person.SelectByName(_personInfoUserControl.PersonName, _personInfoUserControl.BirthDate).Count > 0)
                 {
-                    ShowMessage(MessageTypes.Alert, "Já existe outro aluno cadastrado com mesmo nome e data de nascimento. Para evitar duplicações de dados, o procure e use o cadastro existente.");
+                    ShowMessage(MessageTypes.Warning, "Já existe outro aluno cadastrado com mesmo nome e data de nascimento. Para evitar duplicações de dados, o procure e use o cadastro existente.");
                     return false;
                 }
             }
@@ -355,12 +355,12 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // Code 0 counts as empty, matching the 0 that LoadFields uses for a null code.
             if (_personInfoUserControl.Code == 0)
             {
-                ShowMessage(MessageTypes.Alert, "É necessário preencher o campo Código");
+                ShowMessage(MessageTypes.Warning, "É necessário preencher o campo Código");
                 return false;
             }
             if (_personInfoUserControl.PersonName == string.Empty)
             {
-                ShowMessage(MessageTypes.Alert, "É necessário preencher o campo Nome.");
+                ShowMessage(MessageTypes.Warning, "É necessário preencher o campo Nome.");
                 return false;
             }
             // E-mail is optional and is only checked when filled.
@@ -368,7 +368,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             {
                 if (!PersonUtil.VerifyEmail(_personContactInfoUserControl.Mail))
                 {
-                    ShowMessage(MessageTypes.Alert, "O email preenchido é inválido");
+                    ShowMessage(MessageTypes.Warning, "O email preenchido é inválido");
                     return false;
                 }
             }

@@ -74,7 +74,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbName
             // 
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.CompleteCollection;
+            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbName.DontProcessValidating = false;
             this.htbName.DontValidate = false;
             this.htbName.IsDigits = false;
@@ -99,7 +99,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbAmount
             // 
             this.htbAmount.Blocked = false;
-            this.htbAmount.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.CompleteCollection;
+            this.htbAmount.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAmount.DontProcessValidating = false;
             this.htbAmount.DontValidate = false;
             this.htbAmount.IsDigits = false;

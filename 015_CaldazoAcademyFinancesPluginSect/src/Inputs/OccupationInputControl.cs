@@ -75,7 +75,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
                     break;
 
-                case InputRoles.Update:
+                case InputRoles.Edit:
 
                     PermissionManager.Instance.Evaluate(() => UpdateOccupation());
 

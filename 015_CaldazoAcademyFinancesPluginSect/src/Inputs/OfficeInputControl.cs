@@ -69,7 +69,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
                         break;
 
                     //Atualização
-                    case InputRoles.Update:
+                    case InputRoles.Edit:
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdateOffice());
                         break;
                 }
@@ -163,7 +163,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
             // htbName
             // 
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.DisplayReference;
+            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbName.DontProcessValidating = false;
             this.htbName.IsDigits = false;
             this.htbName.IsDropDown = false;

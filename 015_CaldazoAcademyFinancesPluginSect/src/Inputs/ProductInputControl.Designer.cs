@@ -100,11 +100,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbDescription.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.DontValidate = false;
             this.htbDescription.EnableAsyncSearch = false;
-            this.htbDescription.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbDescription.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDescription.IsDigits = false;
             this.htbDescription.IsDropDown = false;
             this.htbDescription.IsFloat = false;
@@ -140,11 +140,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbProductValue
             // 
             this.htbProductValue.Blocked = false;
-            this.htbProductValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbProductValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbProductValue.DontProcessValidating = false;
             this.htbProductValue.DontValidate = false;
             this.htbProductValue.EnableAsyncSearch = false;
-            this.htbProductValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbProductValue.IsDigits = false;
             this.htbProductValue.IsDropDown = false;
             this.htbProductValue.IsFloat = false;
@@ -172,14 +172,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbCategory
             // 
             this.htbCategory.Blocked = false;
-            this.htbCategory.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Clear;
+            this.htbCategory.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbCategory.DataFieldText = "DESCRIPTION";
             this.htbCategory.DataFieldValue = "ID";
             this.htbCategory.DataTable = "CATEGORY";
             this.htbCategory.DontProcessValidating = false;
             this.htbCategory.DontValidate = false;
             this.htbCategory.EnableAsyncSearch = false;
-            this.htbCategory.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbCategory.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbCategory.IsDigits = false;
             this.htbCategory.IsDropDown = true;
             this.htbCategory.IsFloat = false;
@@ -216,11 +216,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbFrequency
             // 
             this.htbFrequency.Blocked = false;
-            this.htbFrequency.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbFrequency.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFrequency.DontProcessValidating = false;
             this.htbFrequency.DontValidate = false;
             this.htbFrequency.EnableAsyncSearch = false;
-            this.htbFrequency.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbFrequency.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFrequency.IsDigits = false;
             this.htbFrequency.IsDropDown = false;
             this.htbFrequency.IsFloat = false;
@@ -238,11 +238,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbFrequencyType
             // 
             this.htbFrequencyType.Blocked = false;
-            this.htbFrequencyType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbFrequencyType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFrequencyType.DontProcessValidating = false;
             this.htbFrequencyType.DontValidate = false;
             this.htbFrequencyType.EnableAsyncSearch = false;
-            this.htbFrequencyType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbFrequencyType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFrequencyType.IsDigits = false;
             this.htbFrequencyType.IsDropDown = true;
             this.htbFrequencyType.IsFloat = false;
@@ -278,11 +278,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbProductReleaseRule
             // 
             this.htbProductReleaseRule.Blocked = false;
-            this.htbProductReleaseRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbProductReleaseRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbProductReleaseRule.DontProcessValidating = false;
             this.htbProductReleaseRule.DontValidate = false;
             this.htbProductReleaseRule.EnableAsyncSearch = false;
-            this.htbProductReleaseRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductReleaseRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbProductReleaseRule.IsDigits = false;
             this.htbProductReleaseRule.IsDropDown = true;
             this.htbProductReleaseRule.IsFloat = false;
@@ -310,11 +310,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbProductType
             // 
             this.htbProductType.Blocked = true;
-            this.htbProductType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbProductType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbProductType.DontProcessValidating = false;
             this.htbProductType.DontValidate = false;
             this.htbProductType.EnableAsyncSearch = false;
-            this.htbProductType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbProductType.IsDigits = false;
             this.htbProductType.IsDropDown = true;
             this.htbProductType.IsFloat = false;
@@ -333,11 +333,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbProductEnrollRule
             // 
             this.htbProductEnrollRule.Blocked = false;
-            this.htbProductEnrollRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbProductEnrollRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbProductEnrollRule.DontProcessValidating = false;
             this.htbProductEnrollRule.DontValidate = false;
             this.htbProductEnrollRule.EnableAsyncSearch = false;
-            this.htbProductEnrollRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductEnrollRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbProductEnrollRule.IsDigits = false;
             this.htbProductEnrollRule.IsDropDown = true;
             this.htbProductEnrollRule.IsFloat = false;
@@ -364,14 +364,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // ktbActivity
             // 
             this.ktbActivity.Blocked = true;
-            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Clear;
+            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbActivity.DataFieldText = "name";
             this.ktbActivity.DataFieldValue = "ID";
             this.ktbActivity.DataTable = "activity";
             this.ktbActivity.DontProcessValidating = false;
             this.ktbActivity.DontValidate = false;
             this.ktbActivity.EnableAsyncSearch = false;
-            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbActivity.IsDigits = false;
             this.ktbActivity.IsDropDown = false;
             this.ktbActivity.IsFloat = false;
@@ -401,11 +401,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbStatus
             // 
             this.htbStatus.Blocked = true;
-            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbStatus.DontProcessValidating = false;
             this.htbStatus.DontValidate = false;
             this.htbStatus.EnableAsyncSearch = false;
-            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbStatus.IsDigits = false;
             this.htbStatus.IsDropDown = true;
             this.htbStatus.IsFloat = false;
@@ -423,11 +423,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbDays
             // 
             this.htbDays.Blocked = false;
-            this.htbDays.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbDays.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDays.DontProcessValidating = false;
             this.htbDays.DontValidate = false;
             this.htbDays.EnableAsyncSearch = false;
-            this.htbDays.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbDays.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDays.IsDigits = false;
             this.htbDays.IsDropDown = false;
             this.htbDays.IsFloat = false;

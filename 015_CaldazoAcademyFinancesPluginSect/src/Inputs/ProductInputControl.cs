@@ -198,12 +198,12 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
             switch (InputRole)
             {
-                case InputRoles.Alteration:
+                case InputRoles.Edit:
                     {
                         PermissionManager.Instance.Evaluate(() => UpdateProduct());
                         break;
                     }
-                case InputRoles.Insertion:
+                case InputRoles.Insert:
                     {
                         PermissionManager.Instance.Evaluate(() => InsertProduct());
                         break;
@@ -226,7 +226,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // Clearing leaves status, release rule and enrollment rule untouched, so their values
             // carry over to the next insertion.
             ClearFields();
-            ShowMessage(MessageTypes.Success, string.Format("Dados  inseridos com sucesso!"));
+            ShowMessage(MessageTypes.Info, string.Format("Dados  inseridos com sucesso!"));
             AddNewRow(product.Id);
             htbDescription.Focus();
         }
@@ -241,7 +241,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             SetData(product);
             product.Update();
             RefreshRow(InputDataRow);
-            ShowMessage(MessageTypes.Success, string.Format("Dados  alterados com sucesso!"));
+            ShowMessage(MessageTypes.Info, string.Format("Dados  alterados com sucesso!"));
             htbDescription.Focus();
         }
 

@@ -58,7 +58,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbAccord
             // 
             this.htbAccord.Blocked = false;
-            this.htbAccord.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnFormLoad;
+            this.htbAccord.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbAccord.DataFieldText = "NAME";
             this.htbAccord.DataFieldValue = "ID";
             this.htbAccord.DataTable = "ACCORD";
@@ -101,7 +101,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbDiscount
             // 
             this.htbDiscount.Blocked = false;
-            this.htbDiscount.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbDiscount.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDiscount.DontProcessValidating = false;
             this.htbDiscount.DontValidate = false;
             this.htbDiscount.IsDigits = false;
@@ -142,7 +142,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbOccupation
             // 
             this.htbOccupation.Blocked = false;
-            this.htbOccupation.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnFormLoad;
+            this.htbOccupation.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbOccupation.DataFieldText = "DESCRIPTION";
             this.htbOccupation.DataFieldValue = "ID";
             this.htbOccupation.DataTable = "OCCUPATION";
@@ -172,7 +172,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbIndication
             // 
             this.htbIndication.Blocked = false;
-            this.htbIndication.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnFormLoad;
+            this.htbIndication.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbIndication.DataFieldText = "DESCRIPTION";
             this.htbIndication.DataFieldValue = "ID";
             this.htbIndication.DataTable = "INDICATION";
@@ -192,7 +192,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbObsIndication
             // 
             this.htbObsIndication.Blocked = false;
-            this.htbObsIndication.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbObsIndication.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbObsIndication.DontProcessValidating = false;
             this.htbObsIndication.DontValidate = false;
             this.htbObsIndication.IsDigits = false;
@@ -229,7 +229,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbPassCard
             // 
             this.htbPassCard.Blocked = false;
-            this.htbPassCard.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbPassCard.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbPassCard.DontProcessValidating = false;
             this.htbPassCard.DontValidate = false;
             this.htbPassCard.IsDigits = false;

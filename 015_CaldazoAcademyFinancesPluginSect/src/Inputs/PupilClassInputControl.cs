@@ -62,7 +62,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			this.htbTypeOfClass.FillWithEnum<EnumTypeOfClass>();
 			// AULAS_NORMAIS matches the TypeOfClass set on pupilClassTypeComplement1 in
 			// InitializeComponent, so the list and the complement start in the same state.
-			this.htbTypeOfClass.SelectItemByText(EnumTypeOfClass.AULAS_NORMAIS.GetDescription());
+			this.htbTypeOfClass.SelectItemByText(EnumTypeOfClass.NoEnrollment.GetDescription());
 		}
 
 		/// <summary>
@@ -261,26 +261,26 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
 			switch (this.InputRole)
 			{
-				case InputRoles.New:
+				case InputRoles.Insert:
 					// Evaluate returns false when the action is not carried out. CanClose stays
 					// false then, so the screen remains open with its input.
 					if (!SingletonPattern<Caldazo.Academy.Lib.AccessProfilePermissions.PermissionManager>.Instance.Evaluate(() => this.InsertPupilClass()))
 					{
-						ShowMessage(MessageTypes.Information, "Ação cancelada");
+						ShowMessage(MessageTypes.Info, "Ação cancelada");
 						CanClose = false;
 						return;
 					}
-					ShowMessage(MessageTypes.Information, "Dados confirmados com sucesso!");
+					ShowMessage(MessageTypes.Info, "Dados confirmados com sucesso!");
 					CanClose = true;
 					break;
-				case InputRoles.Update:
+				case InputRoles.Edit:
 					if (!SingletonPattern<Caldazo.Academy.Lib.AccessProfilePermissions.PermissionManager>.Instance.Evaluate(() => this.UpdatePupilClass()))
 					{
-						ShowMessage(MessageTypes.Information, "Ação cancelada");
+						ShowMessage(MessageTypes.Info, "Ação cancelada");
 						CanClose = false;
 						return;
 					}
-					ShowMessage(MessageTypes.Information, "Dados confirmados com sucesso!");
+					ShowMessage(MessageTypes.Info, "Dados confirmados com sucesso!");
 					CanClose = true;
 					break;
 			}
@@ -612,11 +612,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			// htbCode
 			// 
 			this.htbCode.Blocked = false;
-			this.htbCode.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+			this.htbCode.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.htbCode.DontProcessValidating = false;
 			this.htbCode.DontValidate = false;
 			this.htbCode.EnableAsyncSearch = false;
-			this.htbCode.InputType = KurupiTextBox.InputTypes.Text;
+			this.htbCode.InputType = KurupiTextBox.InputTypes.String;
 			this.htbCode.IsDigits = false;
 			this.htbCode.IsDropDown = false;
 			this.htbCode.IsFloat = false;
@@ -634,14 +634,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			// htbActivity
 			// 
 			this.htbActivity.Blocked = true;
-			this.htbActivity.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Automatic;
+			this.htbActivity.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.htbActivity.DataFieldText = "NAME";
 			this.htbActivity.DataFieldValue = "ID";
 			this.htbActivity.DataTable = "ACTIVITY";
 			this.htbActivity.DontProcessValidating = false;
 			this.htbActivity.DontValidate = false;
 			this.htbActivity.EnableAsyncSearch = false;
-			this.htbActivity.InputType = KurupiTextBox.InputTypes.Text;
+			this.htbActivity.InputType = KurupiTextBox.InputTypes.String;
 			this.htbActivity.IsDigits = false;
 			this.htbActivity.IsDropDown = true;
 			this.htbActivity.IsFloat = false;
@@ -678,11 +678,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			// htbInitialTimetable
 			// 
 			this.htbInitialTimetable.Blocked = false;
-			this.htbInitialTimetable.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+			this.htbInitialTimetable.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.htbInitialTimetable.DontProcessValidating = false;
 			this.htbInitialTimetable.DontValidate = false;
 			this.htbInitialTimetable.EnableAsyncSearch = false;
-			this.htbInitialTimetable.InputType = KurupiTextBox.InputTypes.Text;
+			this.htbInitialTimetable.InputType = KurupiTextBox.InputTypes.String;
 			this.htbInitialTimetable.IsDigits = false;
 			this.htbInitialTimetable.IsDropDown = false;
 			this.htbInitialTimetable.IsFloat = false;
@@ -703,11 +703,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			// htbFinalTimetable
 			// 
 			this.htbFinalTimetable.Blocked = false;
-			this.htbFinalTimetable.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+			this.htbFinalTimetable.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.htbFinalTimetable.DontProcessValidating = false;
 			this.htbFinalTimetable.DontValidate = false;
 			this.htbFinalTimetable.EnableAsyncSearch = false;
-			this.htbFinalTimetable.InputType = KurupiTextBox.InputTypes.Text;
+			this.htbFinalTimetable.InputType = KurupiTextBox.InputTypes.String;
 			this.htbFinalTimetable.IsDigits = false;
 			this.htbFinalTimetable.IsDropDown = false;
 			this.htbFinalTimetable.IsFloat = false;
@@ -746,14 +746,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			// htbTeacher
 			// 
 			this.htbTeacher.Blocked = false;
-			this.htbTeacher.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Automatic;
+			this.htbTeacher.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.htbTeacher.DataFieldOrderBy = "";
 			this.htbTeacher.DataFieldText = "per.NAME";
 			this.htbTeacher.DataFieldValue = "e.ID";
 			this.htbTeacher.DontProcessValidating = false;
 			this.htbTeacher.DontValidate = false;
 			this.htbTeacher.EnableAsyncSearch = false;
-			this.htbTeacher.InputType = KurupiTextBox.InputTypes.Text;
+			this.htbTeacher.InputType = KurupiTextBox.InputTypes.String;
 			this.htbTeacher.IsDigits = false;
 			this.htbTeacher.IsDropDown = false;
 			this.htbTeacher.IsFloat = false;
@@ -773,14 +773,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			// htbRoom
 			// 
 			this.htbRoom.Blocked = false;
-			this.htbRoom.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Automatic;
+			this.htbRoom.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.htbRoom.DataFieldText = "DESCRIPTION";
 			this.htbRoom.DataFieldValue = "ID";
 			this.htbRoom.DataTable = "ROOM";
 			this.htbRoom.DontProcessValidating = false;
 			this.htbRoom.DontValidate = false;
 			this.htbRoom.EnableAsyncSearch = false;
-			this.htbRoom.InputType = KurupiTextBox.InputTypes.Text;
+			this.htbRoom.InputType = KurupiTextBox.InputTypes.String;
 			this.htbRoom.IsDigits = false;
 			this.htbRoom.IsDropDown = true;
 			this.htbRoom.IsFloat = false;
@@ -817,14 +817,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			// htbLevel
 			// 
 			this.htbLevel.Blocked = false;
-			this.htbLevel.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Automatic;
+			this.htbLevel.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.htbLevel.DataFieldText = "DESCRIPTION";
 			this.htbLevel.DataFieldValue = "ID";
 			this.htbLevel.DataTable = "CLASS_LEVEL";
 			this.htbLevel.DontProcessValidating = false;
 			this.htbLevel.DontValidate = false;
 			this.htbLevel.EnableAsyncSearch = false;
-			this.htbLevel.InputType = KurupiTextBox.InputTypes.Text;
+			this.htbLevel.InputType = KurupiTextBox.InputTypes.String;
 			this.htbLevel.IsDigits = false;
 			this.htbLevel.IsDropDown = true;
 			this.htbLevel.IsFloat = false;
@@ -854,11 +854,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			// htbTypeOfClass
 			// 
 			this.htbTypeOfClass.Blocked = true;
-			this.htbTypeOfClass.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+			this.htbTypeOfClass.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.htbTypeOfClass.DontProcessValidating = false;
 			this.htbTypeOfClass.DontValidate = false;
 			this.htbTypeOfClass.EnableAsyncSearch = false;
-			this.htbTypeOfClass.InputType = KurupiTextBox.InputTypes.Text;
+			this.htbTypeOfClass.InputType = KurupiTextBox.InputTypes.String;
 			this.htbTypeOfClass.IsDigits = false;
 			this.htbTypeOfClass.IsDropDown = true;
 			this.htbTypeOfClass.IsFloat = false;
@@ -889,7 +889,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 			this.pupilClassTypeComplement1.Name = "pupilClassTypeComplement1";
 			this.pupilClassTypeComplement1.Size = new System.Drawing.Size(631, 99);
 			this.pupilClassTypeComplement1.TabIndex = 112;
-			this.pupilClassTypeComplement1.TypeOfClass = EnumTypeOfClass.AULAS_NORMAIS;
+			this.pupilClassTypeComplement1.TypeOfClass = EnumTypeOfClass.NoEnrollment;
 			// 
 			// PupilClassInputControl
 			// 

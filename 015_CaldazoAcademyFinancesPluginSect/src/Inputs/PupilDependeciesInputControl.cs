@@ -48,7 +48,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                     // update.
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => InsertPupilDependencies());
                     break;
-                case InputRoles.Update:
+                case InputRoles.Edit:
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdatePupilDependencies());
                     break;
             }
@@ -182,7 +182,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbParent
             // 
             this.htbParent.Blocked = true;
-            this.htbParent.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Immediately;
+            this.htbParent.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbParent.DataFieldText = "NAME";
             this.htbParent.DataFieldValue = "ID";
             this.htbParent.DataTable = "PERSON";

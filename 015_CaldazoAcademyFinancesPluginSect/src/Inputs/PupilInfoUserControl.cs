@@ -292,11 +292,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbPupilStatus
             // 
             this.htbPupilStatus.Blocked = false;
-            this.htbPupilStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Startup;
+            this.htbPupilStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbPupilStatus.DontProcessValidating = false;
             this.htbPupilStatus.DontValidate = false;
             this.htbPupilStatus.EnableAsyncSearch = false;
-            this.htbPupilStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.LettersOnly;
+            this.htbPupilStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPupilStatus.IsDigits = false;
             this.htbPupilStatus.IsDropDown = false;
             this.htbPupilStatus.IsFloat = false;

@@ -75,11 +75,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // ktbDaysToBlock
             // 
             this.ktbDaysToBlock.Blocked = false;
-            this.ktbDaysToBlock.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SelectByIndex;
+            this.ktbDaysToBlock.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbDaysToBlock.DontProcessValidating = false;
             this.ktbDaysToBlock.DontValidate = false;
             this.ktbDaysToBlock.EnableAsyncSearch = false;
-            this.ktbDaysToBlock.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NoRestriction;
+            this.ktbDaysToBlock.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbDaysToBlock.IsDigits = false;
             this.ktbDaysToBlock.IsDropDown = false;
             this.ktbDaysToBlock.IsFloat = false;
@@ -115,7 +115,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             this.ktbExamination.DontProcessValidating = false;
             this.ktbExamination.DontValidate = false;
             this.ktbExamination.EnableAsyncSearch = false;
-            this.ktbExamination.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NoRestriction;
+            this.ktbExamination.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbExamination.IsDigits = false;
             this.ktbExamination.IsDropDown = true;
             this.ktbExamination.IsFloat = false;

@@ -66,7 +66,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                     // method applies.
                     PermissionManager.Instance.Evaluate(() => InsertActivityExamination());
                     break;
-                case InputRoles.Modify:
+                case InputRoles.Edit:
                     PermissionManager.Instance.Evaluate(() => UpdateActivityExamination());
                     break;
             }

@@ -56,7 +56,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                         break;
 
                     //Atualização
-                    case InputRoles.Update:
+                    case InputRoles.Edit:
                         var objRelEmployeeAccessProfile = this.mobjRelEmployeeAccessProfile;
                         objRelEmployeeAccessProfile.AccessProfileId = Convert.ToInt64(htbUseCase.SelectedValue);
                         objRelEmployeeAccessProfile.Update();
@@ -155,7 +155,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbUseCase
             // 
             this.htbUseCase.Blocked = true;
-            this.htbUseCase.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Collection;
+            this.htbUseCase.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbUseCase.DataFieldText = "DESCRIPTION";
             this.htbUseCase.DataFieldValue = "ID";
             this.htbUseCase.DataTable = "ACCESS_PROFILE";

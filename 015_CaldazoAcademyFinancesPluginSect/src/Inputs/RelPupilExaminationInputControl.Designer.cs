@@ -70,7 +70,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbExamination
             // 
             this.htbExamination.Blocked = true;
-            this.htbExamination.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.LoadDataRows;
+            this.htbExamination.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbExamination.DataFieldText = "NAME";
             this.htbExamination.DataFieldValue = "ID";
             this.htbExamination.DataTable = "EXAMINATION";
@@ -110,7 +110,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbExaminationDate
             // 
             this.htbExaminationDate.Blocked = false;
-            this.htbExaminationDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbExaminationDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbExaminationDate.DontProcessValidating = false;
             this.htbExaminationDate.DontValidate = false;
             this.htbExaminationDate.IsDigits = false;
@@ -128,7 +128,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbExpirationDate
             // 
             this.htbExpirationDate.Blocked = false;
-            this.htbExpirationDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbExpirationDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbExpirationDate.DontProcessValidating = false;
             this.htbExpirationDate.DontValidate = false;
             this.htbExpirationDate.IsDigits = false;

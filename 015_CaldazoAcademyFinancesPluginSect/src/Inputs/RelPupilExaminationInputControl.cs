@@ -56,12 +56,12 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // Any role other than insert or update does nothing on confirm.
             switch (InputRole)
             {
-                case InputRoles.InsertRow:
+                case InputRoles.Insert:
                     // The call goes through PermissionManager.Evaluate, and the method it wraps
                     // carries its own PermissionRequired path.
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => InsertPupilExamination());
                     break;
-                case InputRoles.UpdateRow:
+                case InputRoles.Edit:
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdatePupilExamination());
                     break;
             }

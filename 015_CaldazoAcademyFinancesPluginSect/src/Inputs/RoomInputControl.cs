@@ -65,14 +65,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
                 return;
             // Roles other than insert and update do nothing here.
             switch(this.InputRole) {
-                case InputRoles.IR_INSERT:
+                case InputRoles.Insert:
                     // The PermissionRequired attribute is only metadata. The permission check
                     // happens because the call goes through Evaluate, not from the attribute
                     // itself.
                     SingletonPattern<PermissionManager>.
                         Instance.Evaluate(() => InsertRoom());
                     break;
-                case InputRoles.IR_UPDATE:
+                case InputRoles.Edit:
                     SingletonPattern<PermissionManager>.
                         Instance.Evaluate(() => UpdateRoom());
                     break;
@@ -193,7 +193,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
             // htbName
             // 
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.None;
+            this.htbName.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbName.DontProcessValidating = false;
             this.htbName.IsDigits = false;
             this.htbName.IsDropDown = false;

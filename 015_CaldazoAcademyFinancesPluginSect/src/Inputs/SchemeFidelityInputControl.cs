@@ -134,7 +134,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
                         // own permission attribute.
                         PermissionManager.Instance.Evaluate(() => InsertSchemeFidelity());
                         break;
-                    case InputRoles.Update:
+                    case InputRoles.Edit:
                         PermissionManager.Instance.Evaluate(() => UpdateSchemeFidelity());
                         break;
                 }
@@ -287,10 +287,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // htbName
             // 
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SetText;
+            this.htbName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbName.DontProcessValidating = false;
             this.htbName.DontValidate = false;
-            this.htbName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Regular;
+            this.htbName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbName.IsDigits = false;
             this.htbName.IsDropDown = false;
             this.htbName.IsFloat = false;
@@ -317,10 +317,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // ktbMonths
             // 
             this.ktbMonths.Blocked = false;
-            this.ktbMonths.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SetText;
+            this.ktbMonths.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbMonths.DontProcessValidating = false;
             this.ktbMonths.DontValidate = false;
-            this.ktbMonths.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Regular;
+            this.ktbMonths.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbMonths.IsDigits = false;
             this.ktbMonths.IsDropDown = false;
             this.ktbMonths.IsFloat = false;
@@ -347,10 +347,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // ktbParcels
             // 
             this.ktbParcels.Blocked = false;
-            this.ktbParcels.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SetText;
+            this.ktbParcels.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbParcels.DontProcessValidating = false;
             this.ktbParcels.DontValidate = false;
-            this.ktbParcels.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Regular;
+            this.ktbParcels.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbParcels.IsDigits = false;
             this.ktbParcels.IsDropDown = false;
             this.ktbParcels.IsFloat = false;
@@ -377,10 +377,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // ktbSchemeFidelityType
             // 
             this.ktbSchemeFidelityType.Blocked = false;
-            this.ktbSchemeFidelityType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SetText;
+            this.ktbSchemeFidelityType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbSchemeFidelityType.DontProcessValidating = false;
             this.ktbSchemeFidelityType.DontValidate = false;
-            this.ktbSchemeFidelityType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Regular;
+            this.ktbSchemeFidelityType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbSchemeFidelityType.IsDigits = false;
             this.ktbSchemeFidelityType.IsDropDown = true;
             this.ktbSchemeFidelityType.IsFloat = false;
@@ -407,10 +407,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // ktbLockDaysAvailable
             // 
             this.ktbLockDaysAvailable.Blocked = false;
-            this.ktbLockDaysAvailable.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SetText;
+            this.ktbLockDaysAvailable.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbLockDaysAvailable.DontProcessValidating = false;
             this.ktbLockDaysAvailable.DontValidate = false;
-            this.ktbLockDaysAvailable.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Regular;
+            this.ktbLockDaysAvailable.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbLockDaysAvailable.IsDigits = false;
             this.ktbLockDaysAvailable.IsDropDown = false;
             this.ktbLockDaysAvailable.IsFloat = false;

@@ -64,7 +64,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         {
             if (_visitor != null)
             {
-                ShowMessage(MessageTypes.Information, "É necessário confirmar para executar a mudança de foto.");
+                ShowMessage(MessageTypes.Info, "É necessário confirmar para executar a mudança de foto.");
             }
         }
 
@@ -101,7 +101,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             {
                 switch (InputRole)
                 {
-                    case InputRoles.Update:
+                    case InputRoles.Edit:
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdateVisitor());
                         break;
                     case InputRoles.Insert:
@@ -195,7 +195,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             //Refresh data row at main list
             RefreshRow(InputDataRow);
 
-            ShowMessage(MessageTypes.Information, String.Format("Dados do visitante '{0}' alterados com sucesso!", dataObjectPerson.Name));
+            ShowMessage(MessageTypes.Info, String.Format("Dados do visitante '{0}' alterados com sucesso!", dataObjectPerson.Name));
         }
 
         [PermissionRequired("Secretaria\\Visitantes\\Inserir")]
@@ -283,7 +283,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             // hidden.
             if (!AutoClose)
             {
-                ShowMessage(MessageTypes.Information, String.Format("Visitante '{0}' cadastrado com sucesso!", dataObjectPerson.Name));
+                ShowMessage(MessageTypes.Info, String.Format("Visitante '{0}' cadastrado com sucesso!", dataObjectPerson.Name));
             }
             else
             {
@@ -399,33 +399,33 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             {
                 if (Visitor.GetFromCode(_visitorInfoUserControl.Code) > 0)
                 {
-                    ShowMessage(MessageTypes.Exclamation, "O código preenchido já foi cadastrado para algum outro visitante.");
+                    ShowMessage(MessageTypes.Warning, "O código preenchido já foi cadastrado para algum outro visitante.");
                     return false;
                 }
 
                 if (Visitor.SelectByName(_visitorInfoUserControl.PersonName, _visitorInfoUserControl.BirthDate).Count > 0)
                 {
-                    ShowMessage(MessageTypes.Exclamation, "Já existe outro aluno cadastrado com mesmo nome e data de nascimento. Para evitar duplicações de dados, o procure e use o cadastro existente.");
+                    ShowMessage(MessageTypes.Warning, "Já existe outro aluno cadastrado com mesmo nome e data de nascimento. Para evitar duplicações de dados, o procure e use o cadastro existente.");
                     return false;
                 }
             }
 
             if (_visitorInfoUserControl.Code == 0)
             {
-                ShowMessage(MessageTypes.Exclamation, "É necessário preencher o campo Matrícula do Aluno.");
+                ShowMessage(MessageTypes.Warning, "É necessário preencher o campo Matrícula do Aluno.");
                 return false;
             }
 
             if (_visitorInfoUserControl.PersonName == String.Empty)
             {
-                ShowMessage(MessageTypes.Exclamation, "É necessário preencher o campo Nome.");
+                ShowMessage(MessageTypes.Warning, "É necessário preencher o campo Nome.");
                 return false;
             }
 
             // An empty email is allowed; only a filled one is checked.
             if (_visitorContactInfoUserControl.Mail != String.Empty && PersonUtil.VerifyEmail(_visitorContactInfoUserControl.Mail) == false)
             {
-                ShowMessage(MessageTypes.Exclamation, "O email preenchido é inválido");
+                ShowMessage(MessageTypes.Warning, "O email preenchido é inválido");
                 return false;
             }
 

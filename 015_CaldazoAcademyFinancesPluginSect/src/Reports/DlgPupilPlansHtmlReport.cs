@@ -308,7 +308,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports {
             // htbPupilClass
             // 
             this.htbPupilClass.Blocked = false;
-            this.htbPupilClass.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.NotCollection;
+            this.htbPupilClass.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbPupilClass.DataFieldOrderBy = "";
             this.htbPupilClass.DataFieldText = "INFO";
             this.htbPupilClass.DataFieldValue = "ID";

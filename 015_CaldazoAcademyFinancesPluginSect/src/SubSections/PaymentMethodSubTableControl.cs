@@ -71,7 +71,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
                 // closes.
                 var inputCtrl = new PaymentMethodInputControl
                                     {
-                                        InputRole = Lib.Sections.Inputs.InputControl.InputRoles.Update,
+                                        InputRole = Lib.Sections.Inputs.InputControl.InputRoles.Edit,
                                         InputDataRow = row
                                     };
                 dlg.InnerControl = inputCtrl;

@@ -116,7 +116,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
                 var discountInputControl = new DiscountInputControl
                                                {
                                                    InputRole =
-                                                       Lib.Sections.Inputs.InputControl.InputRoles.ForInsert
+                                                       Lib.Sections.Inputs.InputControl.InputRoles.Insert
                                                };
                 // Product description and id come from the parent Row, falling back to an empty
                 // string and 0.
@@ -148,7 +148,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
                 var discountInputControl = new DiscountInputControl()
                                                {
                                                    InputRole =
-                                                       Lib.Sections.Inputs.InputControl.InputRoles.ForEdit,
+                                                       Lib.Sections.Inputs.InputControl.InputRoles.Edit,
                                                        InputDataRow = row
                                                };
                 discountInputControl.SetProduct(

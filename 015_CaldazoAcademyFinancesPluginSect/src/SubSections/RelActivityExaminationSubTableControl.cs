@@ -85,7 +85,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
                     dlg.Description = "Os campos em negrito são de preenchimento obrigatório.";
                     var inputControl = new RelActivityExaminationInputControl
                     {
-                        InputRole = InputControl.InputRoles.ForInsert,
+                        InputRole = InputControl.InputRoles.Insert,
                         ActivityId = Convert.ToInt64(Row["ID"])
                     };
                     dlg.InnerControl = inputControl;
@@ -122,7 +122,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
 
                 var inputControl = new RelActivityExaminationInputControl
                 {
-                    InputRole = InputControl.InputRoles.ForEdit,
+                    InputRole = InputControl.InputRoles.Edit,
                     InputDataRow = teacherRow,
                     ActivityId = Convert.ToInt64(Row["ID"])
                 };

@@ -269,7 +269,7 @@ namespace Caldazo.Academy.AppContainer.Dialogs
             this.msgControl.Location = new System.Drawing.Point(0, 254);
             this.msgControl.Message = "";
             this.msgControl.MsgImage = ((System.Drawing.Image)(resources.GetObject("msgControl.MsgImage")));
-            this.msgControl.MsgType = TalnoZa.Messages.MessageControl.EnumMessageTypes.WarningMessage;
+            this.msgControl.MsgType = TalnoZa.Messages.MessageControl.EnumMessageTypes.Warning;
             this.msgControl.Name = "msgControl";
             this.msgControl.Size = new System.Drawing.Size(659, 26);
             this.msgControl.TabIndex = 2;

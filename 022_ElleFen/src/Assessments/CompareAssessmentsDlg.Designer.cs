@@ -69,13 +69,13 @@ namespace ElleFen.Assessments
             // ktbPupil
             // 
             this.ktbPupil.Blocked = false;
-            this.ktbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.ByQuerySQL;
+            this.ktbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPupil.DataFieldOrderBy = "P.NAME";
             this.ktbPupil.DataFieldText = "P.NAME";
             this.ktbPupil.DataFieldValue = "e.ID";
             this.ktbPupil.DontProcessValidating = false;
             this.ktbPupil.DontValidate = false;
-            this.ktbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Editor;
+            this.ktbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPupil.IsDigits = false;
             this.ktbPupil.IsDropDown = false;
             this.ktbPupil.IsFloat = false;

@@ -239,14 +239,14 @@ namespace ElleFen.Assessments
             // ktbActivity
             // 
             this.ktbActivity.Blocked = true;
-            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnDataCollaction;
+            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbActivity.DataFieldText = "name";
             this.ktbActivity.DataFieldValue = "ID";
             this.ktbActivity.DataTable = "activity";
             this.ktbActivity.DontProcessValidating = false;
             this.ktbActivity.DontValidate = false;
             this.ktbActivity.EnableAsyncSearch = false;
-            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbActivity.IsDigits = false;
             this.ktbActivity.IsDropDown = false;
             this.ktbActivity.IsFloat = false;
@@ -275,14 +275,14 @@ namespace ElleFen.Assessments
             // ktbRoom
             // 
             this.ktbRoom.Blocked = true;
-            this.ktbRoom.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnDataCollaction;
+            this.ktbRoom.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbRoom.DataFieldText = "description";
             this.ktbRoom.DataFieldValue = "ID";
             this.ktbRoom.DataTable = "room";
             this.ktbRoom.DontProcessValidating = false;
             this.ktbRoom.DontValidate = false;
             this.ktbRoom.EnableAsyncSearch = false;
-            this.ktbRoom.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbRoom.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbRoom.IsDigits = false;
             this.ktbRoom.IsDropDown = false;
             this.ktbRoom.IsFloat = false;
@@ -301,14 +301,14 @@ namespace ElleFen.Assessments
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnDataCollaction;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
             this.ktbEmployee.EnableAsyncSearch = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -338,14 +338,14 @@ namespace ElleFen.Assessments
             // ktbLevel
             // 
             this.ktbLevel.Blocked = true;
-            this.ktbLevel.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnDataCollaction;
+            this.ktbLevel.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbLevel.DataFieldText = "description";
             this.ktbLevel.DataFieldValue = "ID";
             this.ktbLevel.DataTable = "class_level";
             this.ktbLevel.DontProcessValidating = false;
             this.ktbLevel.DontValidate = false;
             this.ktbLevel.EnableAsyncSearch = false;
-            this.ktbLevel.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbLevel.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbLevel.IsDigits = false;
             this.ktbLevel.IsDropDown = false;
             this.ktbLevel.IsFloat = false;
@@ -373,11 +373,11 @@ namespace ElleFen.Assessments
             // ktbSpecification
             // 
             this.ktbSpecification.Blocked = false;
-            this.ktbSpecification.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnInstance;
+            this.ktbSpecification.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbSpecification.DontProcessValidating = false;
             this.ktbSpecification.DontValidate = false;
             this.ktbSpecification.EnableAsyncSearch = false;
-            this.ktbSpecification.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbSpecification.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbSpecification.IsDigits = false;
             this.ktbSpecification.IsDropDown = false;
             this.ktbSpecification.IsFloat = false;

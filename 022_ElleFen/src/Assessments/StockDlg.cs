@@ -117,14 +117,14 @@ namespace ElleFen.Assessments
             // 
             // ktbProduct
             // 
-            this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnLostFocus;
+            this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbProduct.DataFieldText = "description";
             this.ktbProduct.DataFieldValue = "ID";
             this.ktbProduct.QuerySQL = "select id,description " +
     " from product where product_type=0";
             this.ktbProduct.DontProcessValidating = false;
             this.ktbProduct.DontValidate = false;
-            this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.StringBuffer;
+            this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbProduct.IsDigits = false;
             this.ktbProduct.IsDropDown = false;
             this.ktbProduct.IsFloat = false;
@@ -143,13 +143,13 @@ namespace ElleFen.Assessments
             // ktbProductClass
             // 
             this.ktbProductClass.Blocked = true;
-            this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnLostFocus;
+            this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbProductClass.DataFieldText = "description";
             this.ktbProductClass.DataFieldValue = "ID";
             this.ktbProductClass.DataTable = "product_class";
             this.ktbProductClass.DontProcessValidating = false;
             this.ktbProductClass.DontValidate = false;
-            this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.StringBuffer;
+            this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbProductClass.IsDigits = false;
             this.ktbProductClass.IsDropDown = false;
             this.ktbProductClass.IsFloat = false;

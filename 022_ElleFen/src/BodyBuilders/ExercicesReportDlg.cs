@@ -147,7 +147,7 @@ namespace ElleFen.BodyBuilders
 			this.ktbGroupMuscle.DataTable = "group_muscle";
 			this.ktbGroupMuscle.DontProcessValidating = false;
 			this.ktbGroupMuscle.DontValidate = false;
-			this.ktbGroupMuscle.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+			this.ktbGroupMuscle.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbGroupMuscle.IsDigits = false;
 			this.ktbGroupMuscle.IsDropDown = false;
 			this.ktbGroupMuscle.IsFloat = false;

@@ -74,13 +74,13 @@ namespace ElleFen.BodyBuilders
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.ByQuerySQL;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Editor;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;

@@ -306,7 +306,7 @@ namespace ElleFen.Finances
             this.ktbPayStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbPayStatus.DontProcessValidating = false;
             this.ktbPayStatus.DontValidate = false;
-            this.ktbPayStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Default;
+            this.ktbPayStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPayStatus.IsDigits = false;
             this.ktbPayStatus.IsDropDown = false;
             this.ktbPayStatus.IsFloat = false;
@@ -324,13 +324,13 @@ namespace ElleFen.Finances
             // ktbMultipleCashier
             // 
             this.ktbMultipleCashier.Blocked = false;
-            this.ktbMultipleCashier.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Hard;
+            this.ktbMultipleCashier.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbMultipleCashier.DataFieldOrderBy = "";
             this.ktbMultipleCashier.DataFieldText = "multiple_cashier_date";
             this.ktbMultipleCashier.DataFieldValue = "id";
             this.ktbMultipleCashier.DontProcessValidating = false;
             this.ktbMultipleCashier.DontValidate = false;
-            this.ktbMultipleCashier.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Default;
+            this.ktbMultipleCashier.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbMultipleCashier.IsDigits = false;
             this.ktbMultipleCashier.IsDropDown = false;
             this.ktbMultipleCashier.IsFloat = false;

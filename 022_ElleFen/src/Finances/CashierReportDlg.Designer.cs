@@ -76,11 +76,11 @@ namespace ElleFen.Finances
             // kurupiEmployee
             // 
             this.kurupiEmployee.Blocked = false;
-            this.kurupiEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.kurupiEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.kurupiEmployee.DontProcessValidating = false;
             this.kurupiEmployee.DontValidate = false;
             this.kurupiEmployee.EnableAsyncSearch = false;
-            this.kurupiEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.kurupiEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.kurupiEmployee.IsDigits = false;
             this.kurupiEmployee.IsDropDown = false;
             this.kurupiEmployee.IsFloat = false;
@@ -117,14 +117,14 @@ namespace ElleFen.Finances
             // kurupiActiveCashier
             // 
             this.kurupiActiveCashier.Blocked = false;
-            this.kurupiActiveCashier.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.kurupiActiveCashier.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.kurupiActiveCashier.DataFieldOrderBy = "";
             this.kurupiActiveCashier.DataFieldText = "VW.DESCRIPTION";
             this.kurupiActiveCashier.DataFieldValue = "VW.ID";
             this.kurupiActiveCashier.DontProcessValidating = false;
             this.kurupiActiveCashier.DontValidate = false;
             this.kurupiActiveCashier.EnableAsyncSearch = false;
-            this.kurupiActiveCashier.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.kurupiActiveCashier.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.kurupiActiveCashier.IsDigits = false;
             this.kurupiActiveCashier.IsDropDown = false;
             this.kurupiActiveCashier.IsFloat = false;
@@ -174,11 +174,11 @@ namespace ElleFen.Finances
             // ktbPayStatus
             // 
             this.ktbPayStatus.Blocked = false;
-            this.ktbPayStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbPayStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbPayStatus.DontProcessValidating = false;
             this.ktbPayStatus.DontValidate = false;
             this.ktbPayStatus.EnableAsyncSearch = false;
-            this.ktbPayStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbPayStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPayStatus.IsDigits = false;
             this.ktbPayStatus.IsDropDown = false;
             this.ktbPayStatus.IsFloat = false;
@@ -205,11 +205,11 @@ namespace ElleFen.Finances
             // ktbPreference
             // 
             this.ktbPreference.Blocked = false;
-            this.ktbPreference.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbPreference.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbPreference.DontProcessValidating = false;
             this.ktbPreference.DontValidate = false;
             this.ktbPreference.EnableAsyncSearch = false;
-            this.ktbPreference.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbPreference.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPreference.IsDigits = false;
             this.ktbPreference.IsDropDown = false;
             this.ktbPreference.IsFloat = false;

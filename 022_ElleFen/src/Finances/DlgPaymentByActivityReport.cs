@@ -167,7 +167,7 @@ namespace ElleFen.Finances
             this.ktbProduct.DataTable = "product";
             this.ktbProduct.DontProcessValidating = false;
             this.ktbProduct.DontValidate = false;
-            this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbProduct.IsDigits = false;
             this.ktbProduct.IsDropDown = false;
             this.ktbProduct.IsFloat = false;
@@ -201,7 +201,7 @@ namespace ElleFen.Finances
             this.ktbProductClass.DataTable = "product_class";
             this.ktbProductClass.DontProcessValidating = false;
             this.ktbProductClass.DontValidate = false;
-            this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbProductClass.IsDigits = false;
             this.ktbProductClass.IsDropDown = false;
             this.ktbProductClass.IsFloat = false;
@@ -235,7 +235,7 @@ namespace ElleFen.Finances
             this.ktbActivity.DataTable = "activity";
             this.ktbActivity.DontProcessValidating = false;
             this.ktbActivity.DontValidate = false;
-            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbActivity.IsDigits = false;
             this.ktbActivity.IsDropDown = false;
             this.ktbActivity.IsFloat = false;

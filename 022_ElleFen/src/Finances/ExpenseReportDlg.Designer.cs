@@ -79,14 +79,14 @@ namespace ElleFen.Finances
 			// ktbChartAccount
 			// 
 			this.ktbChartAccount.Blocked = true;
-			this.ktbChartAccount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillsOnKeyUpDown;
+			this.ktbChartAccount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbChartAccount.DataFieldText = "name";
 			this.ktbChartAccount.DataFieldValue = "ID";
 			this.ktbChartAccount.DataTable = "chart_of_accounts";
 			this.ktbChartAccount.DontProcessValidating = false;
 			this.ktbChartAccount.DontValidate = false;
 			this.ktbChartAccount.EnableAsyncSearch = false;
-			this.ktbChartAccount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NormalText;
+			this.ktbChartAccount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbChartAccount.IsDigits = false;
 			this.ktbChartAccount.IsDropDown = false;
 			this.ktbChartAccount.IsFloat = false;
@@ -115,14 +115,14 @@ namespace ElleFen.Finances
 			// ktbPaymentMethod
 			// 
 			this.ktbPaymentMethod.Blocked = true;
-			this.ktbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillsOnKeyUpDown;
+			this.ktbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbPaymentMethod.DataFieldText = "name";
 			this.ktbPaymentMethod.DataFieldValue = "ID";
 			this.ktbPaymentMethod.DataTable = "payment_method";
 			this.ktbPaymentMethod.DontProcessValidating = false;
 			this.ktbPaymentMethod.DontValidate = false;
 			this.ktbPaymentMethod.EnableAsyncSearch = false;
-			this.ktbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NormalText;
+			this.ktbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbPaymentMethod.IsDigits = false;
 			this.ktbPaymentMethod.IsDropDown = false;
 			this.ktbPaymentMethod.IsFloat = false;

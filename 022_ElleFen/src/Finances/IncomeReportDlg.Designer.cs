@@ -95,14 +95,14 @@ namespace ElleFen.Finances
             // ktbProductClass
             // 
             this.ktbProductClass.Blocked = true;
-            this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromDataBase;
+            this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbProductClass.DataFieldText = "description";
             this.ktbProductClass.DataFieldValue = "ID";
             this.ktbProductClass.DataTable = "product_class";
             this.ktbProductClass.DontProcessValidating = false;
             this.ktbProductClass.DontValidate = false;
             this.ktbProductClass.EnableAsyncSearch = false;
-            this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+            this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbProductClass.IsDigits = false;
             this.ktbProductClass.IsDropDown = false;
             this.ktbProductClass.IsFloat = false;
@@ -121,14 +121,14 @@ namespace ElleFen.Finances
             // ktbProduct
             // 
             this.ktbProduct.Blocked = true;
-            this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromDataBase;
+            this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbProduct.DataFieldText = "description";
             this.ktbProduct.DataFieldValue = "ID";
             this.ktbProduct.DataTable = "product";
             this.ktbProduct.DontProcessValidating = false;
             this.ktbProduct.DontValidate = false;
             this.ktbProduct.EnableAsyncSearch = false;
-            this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+            this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbProduct.IsDigits = false;
             this.ktbProduct.IsDropDown = false;
             this.ktbProduct.IsFloat = false;
@@ -157,14 +157,14 @@ namespace ElleFen.Finances
             // ktbPaymentMethod
             // 
             this.ktbPaymentMethod.Blocked = true;
-            this.ktbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromDataBase;
+            this.ktbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPaymentMethod.DataFieldText = "name";
             this.ktbPaymentMethod.DataFieldValue = "ID";
             this.ktbPaymentMethod.DataTable = "payment_method";
             this.ktbPaymentMethod.DontProcessValidating = false;
             this.ktbPaymentMethod.DontValidate = false;
             this.ktbPaymentMethod.EnableAsyncSearch = false;
-            this.ktbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+            this.ktbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPaymentMethod.IsDigits = false;
             this.ktbPaymentMethod.IsDropDown = false;
             this.ktbPaymentMethod.IsFloat = false;

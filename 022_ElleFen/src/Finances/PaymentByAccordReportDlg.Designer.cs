@@ -95,14 +95,14 @@ namespace ElleFen.Finances
 			// ktbProduct
 			// 
 			this.ktbProduct.Blocked = true;
-			this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillsOnKeyUpDown;
+			this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbProduct.DataFieldText = "description";
 			this.ktbProduct.DataFieldValue = "ID";
 			this.ktbProduct.DataTable = "product";
 			this.ktbProduct.DontProcessValidating = false;
 			this.ktbProduct.DontValidate = false;
 			this.ktbProduct.EnableAsyncSearch = false;
-			this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NormalText;
+			this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbProduct.IsDigits = false;
 			this.ktbProduct.IsDropDown = false;
 			this.ktbProduct.IsFloat = false;
@@ -130,14 +130,14 @@ namespace ElleFen.Finances
 			// ktbProductClass
 			// 
 			this.ktbProductClass.Blocked = true;
-			this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillsOnKeyUpDown;
+			this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbProductClass.DataFieldText = "description";
 			this.ktbProductClass.DataFieldValue = "ID";
 			this.ktbProductClass.DataTable = "product_class";
 			this.ktbProductClass.DontProcessValidating = false;
 			this.ktbProductClass.DontValidate = false;
 			this.ktbProductClass.EnableAsyncSearch = false;
-			this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NormalText;
+			this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbProductClass.IsDigits = false;
 			this.ktbProductClass.IsDropDown = false;
 			this.ktbProductClass.IsFloat = false;
@@ -165,14 +165,14 @@ namespace ElleFen.Finances
 			// ktbAccord
 			// 
 			this.ktbAccord.Blocked = true;
-			this.ktbAccord.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillsOnKeyUpDown;
+			this.ktbAccord.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbAccord.DataFieldText = "name";
 			this.ktbAccord.DataFieldValue = "ID";
 			this.ktbAccord.DataTable = "accord";
 			this.ktbAccord.DontProcessValidating = false;
 			this.ktbAccord.DontValidate = false;
 			this.ktbAccord.EnableAsyncSearch = false;
-			this.ktbAccord.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NormalText;
+			this.ktbAccord.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbAccord.IsDigits = false;
 			this.ktbAccord.IsDropDown = false;
 			this.ktbAccord.IsFloat = false;

@@ -183,7 +183,7 @@ namespace ElleFen.Finances
 			this.ktbPaymentMethod.DontProcessValidating = false;
 			this.ktbPaymentMethod.DontValidate = false;
 			this.ktbPaymentMethod.EnableAsyncSearch = false;
-			this.ktbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+			this.ktbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbPaymentMethod.IsDigits = false;
 			this.ktbPaymentMethod.IsDropDown = false;
 			this.ktbPaymentMethod.IsFloat = false;
@@ -212,7 +212,7 @@ namespace ElleFen.Finances
 			this.ktbPupil.DontProcessValidating = false;
 			this.ktbPupil.DontValidate = false;
 			this.ktbPupil.EnableAsyncSearch = false;
-			this.ktbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+			this.ktbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbPupil.IsDigits = false;
 			this.ktbPupil.IsDropDown = false;
 			this.ktbPupil.IsFloat = false;
@@ -235,11 +235,11 @@ namespace ElleFen.Finances
 			this.label1.TabIndex = 99;
 			this.label1.Text = "Nome:";
 			this.ktbPayStatus.Blocked = false;
-			this.ktbPayStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Default;
+			this.ktbPayStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.ktbPayStatus.DontProcessValidating = false;
 			this.ktbPayStatus.DontValidate = false;
 			this.ktbPayStatus.EnableAsyncSearch = false;
-			this.ktbPayStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+			this.ktbPayStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbPayStatus.IsDigits = false;
 			this.ktbPayStatus.IsDropDown = false;
 			this.ktbPayStatus.IsFloat = false;

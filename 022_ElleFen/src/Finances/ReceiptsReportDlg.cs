@@ -274,10 +274,10 @@ namespace ElleFen.Finances
             // kurupiEmployee
             // 
             this.kurupiEmployee.Blocked = false;
-            this.kurupiEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.kurupiEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.kurupiEmployee.DontProcessValidating = false;
             this.kurupiEmployee.DontValidate = false;
-            this.kurupiEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.kurupiEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.kurupiEmployee.IsDigits = false;
             this.kurupiEmployee.IsDropDown = false;
             this.kurupiEmployee.IsFloat = false;

@@ -151,13 +151,13 @@ namespace ElleFen.Persons
 			// ktbEmployee
 			// 
 			this.ktbEmployee.Blocked = false;
-			this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FullTable;
+			this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.ktbEmployee.DataFieldOrderBy = "P.NAME";
 			this.ktbEmployee.DataFieldText = "P.NAME";
 			this.ktbEmployee.DataFieldValue = "e.ID";
 			this.ktbEmployee.DontProcessValidating = false;
 			this.ktbEmployee.DontValidate = false;
-			this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+			this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbEmployee.IsDigits = false;
 			this.ktbEmployee.IsDropDown = false;
 			this.ktbEmployee.IsFloat = false;
@@ -186,10 +186,10 @@ namespace ElleFen.Persons
 			// ktbMotivation
 			// 
 			this.ktbMotivation.Blocked = false;
-			this.ktbMotivation.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Blank;
+			this.ktbMotivation.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.ktbMotivation.DontProcessValidating = false;
 			this.ktbMotivation.DontValidate = false;
-			this.ktbMotivation.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+			this.ktbMotivation.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbMotivation.IsDigits = false;
 			this.ktbMotivation.IsDropDown = false;
 			this.ktbMotivation.IsFloat = false;

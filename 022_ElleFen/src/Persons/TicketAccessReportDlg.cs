@@ -127,13 +127,13 @@ namespace ElleFen.Persons
 			// kurupiPerson
 			// 
 			this.kurupiPerson.Blocked = false;
-			this.kurupiPerson.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FullTable;
+			this.kurupiPerson.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.kurupiPerson.DataFieldOrderBy = "";
 			this.kurupiPerson.DataFieldText = "name";
 			this.kurupiPerson.DataFieldValue = "ID";
 			this.kurupiPerson.DontProcessValidating = false;
 			this.kurupiPerson.DontValidate = false;
-			this.kurupiPerson.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+			this.kurupiPerson.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.kurupiPerson.IsDigits = false;
 			this.kurupiPerson.IsDropDown = true;
 			this.kurupiPerson.IsFloat = false;

@@ -107,11 +107,11 @@ namespace ElleFen.PupilClasses
             // ktbTeacher
             // 
             this.ktbTeacher.Blocked = false;
-            this.ktbTeacher.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.InformedItemsAndQueryIfEmpty;
+            this.ktbTeacher.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbTeacher.DontProcessValidating = false;
             this.ktbTeacher.DontValidate = false;
             this.ktbTeacher.EnableAsyncSearch = false;
-            this.ktbTeacher.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AllChars;
+            this.ktbTeacher.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbTeacher.IsDigits = false;
             this.ktbTeacher.IsDropDown = true;
             this.ktbTeacher.IsFloat = false;
@@ -130,11 +130,11 @@ namespace ElleFen.PupilClasses
             // ktbActivity
             // 
             this.ktbActivity.Blocked = false;
-            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.InformedItemsAndQueryIfEmpty;
+            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbActivity.DontProcessValidating = false;
             this.ktbActivity.DontValidate = false;
             this.ktbActivity.EnableAsyncSearch = false;
-            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AllChars;
+            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbActivity.IsDigits = false;
             this.ktbActivity.IsDropDown = true;
             this.ktbActivity.IsFloat = false;
@@ -171,14 +171,14 @@ namespace ElleFen.PupilClasses
             // ktbFrequencyMode
             // 
             this.ktbFrequencyMode.Blocked = false;
-            this.ktbFrequencyMode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Query;
+            this.ktbFrequencyMode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbFrequencyMode.DataFieldOrderBy = "Provider_Name";
             this.ktbFrequencyMode.DataFieldText = "Provider_Name";
             this.ktbFrequencyMode.DataFieldValue = "ID";
             this.ktbFrequencyMode.DontProcessValidating = false;
             this.ktbFrequencyMode.DontValidate = false;
             this.ktbFrequencyMode.EnableAsyncSearch = false;
-            this.ktbFrequencyMode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AllChars;
+            this.ktbFrequencyMode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbFrequencyMode.IsDigits = false;
             this.ktbFrequencyMode.IsDropDown = false;
             this.ktbFrequencyMode.IsFloat = false;

@@ -32,7 +32,7 @@ namespace ElleFen.PupilClasses
         {
             // Sorting by start time lets equal times arrive together, so one array per time is
             // enough. Times are compared as strings, so "9:00" sorts after "10:00".
-            var orderedClasses = pupilScheduleDataModel.PupilClasses.Where(i => i.TypeOfClass == null || i.TypeOfClass == EnumTypeOfClass.Aerobic)
+            var orderedClasses = pupilScheduleDataModel.PupilClasses.Where(i => i.TypeOfClass == null || i.TypeOfClass == EnumTypeOfClass.NoEnrollment)
                                                                     .OrderBy(item => item.InitialSchedule);
 
             var results = new Dictionary<string, ClassAndVacancies[]>();

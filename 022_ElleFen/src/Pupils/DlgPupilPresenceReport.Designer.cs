@@ -118,13 +118,13 @@ namespace ElleFen.Pupils {
             // kurupiPupil
             // 
             ((TalnoZa.KurupiText.KurupiTextBox)(this.kurupiPupil)).Blocked = false;
-            ((TalnoZa.KurupiText.KurupiTextBox)(this.kurupiPupil)).CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            ((TalnoZa.KurupiText.KurupiTextBox)(this.kurupiPupil)).CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.kurupiPupil.DataFieldOrderBy = "";
             this.kurupiPupil.DataFieldText = "TEXT";
             this.kurupiPupil.DataFieldValue = "ID";
             ((TalnoZa.KurupiText.KurupiTextBox)(this.kurupiPupil)).DontProcessValidating = false;
             ((TalnoZa.KurupiText.KurupiTextBox)(this.kurupiPupil)).DontValidate = false;
-            ((TalnoZa.KurupiText.KurupiTextBox)(this.kurupiPupil)).InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            ((TalnoZa.KurupiText.KurupiTextBox)(this.kurupiPupil)).InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             ((TalnoZa.KurupiText.KurupiTextBox)(this.kurupiPupil)).IsDigits = false;
             ((TalnoZa.KurupiText.KurupiTextBox)(this.kurupiPupil)).IsDropDown = true;
             ((TalnoZa.KurupiText.KurupiTextBox)(this.kurupiPupil)).IsFloat = false;

@@ -141,7 +141,7 @@ namespace ElleFen.Pupils
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.BothWithDefaultsItems;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";

@@ -121,13 +121,13 @@ namespace ElleFen.Pupils
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillWithQuerySQL;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NONE;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -157,10 +157,10 @@ namespace ElleFen.Pupils
             // ktbYear
             // 
             this.ktbYear.Blocked = false;
-            this.ktbYear.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FreeText;
+            this.ktbYear.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbYear.DontProcessValidating = false;
             this.ktbYear.DontValidate = false;
-            this.ktbYear.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NONE;
+            this.ktbYear.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbYear.IsDigits = false;
             this.ktbYear.IsDropDown = false;
             this.ktbYear.IsFloat = false;
@@ -178,10 +178,10 @@ namespace ElleFen.Pupils
             // ktbMonth
             // 
             this.ktbMonth.Blocked = false;
-            this.ktbMonth.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FreeText;
+            this.ktbMonth.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbMonth.DontProcessValidating = false;
             this.ktbMonth.DontValidate = false;
-            this.ktbMonth.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NONE;
+            this.ktbMonth.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbMonth.IsDigits = false;
             this.ktbMonth.IsDropDown = false;
             this.ktbMonth.IsFloat = false;
@@ -199,10 +199,10 @@ namespace ElleFen.Pupils
             // ktbDay
             // 
             this.ktbDay.Blocked = false;
-            this.ktbDay.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FreeText;
+            this.ktbDay.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbDay.DontProcessValidating = false;
             this.ktbDay.DontValidate = false;
-            this.ktbDay.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NONE;
+            this.ktbDay.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbDay.IsDigits = false;
             this.ktbDay.IsDropDown = false;
             this.ktbDay.IsFloat = false;
@@ -220,10 +220,10 @@ namespace ElleFen.Pupils
             // ktbHour
             // 
             this.ktbHour.Blocked = false;
-            this.ktbHour.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FreeText;
+            this.ktbHour.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbHour.DontProcessValidating = false;
             this.ktbHour.DontValidate = false;
-            this.ktbHour.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NONE;
+            this.ktbHour.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbHour.IsDigits = false;
             this.ktbHour.IsDropDown = false;
             this.ktbHour.IsFloat = false;
@@ -286,13 +286,13 @@ namespace ElleFen.Pupils
             // htbPupil
             // 
             this.htbPupil.Blocked = true;
-            this.htbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillWithQuerySQL;
+            this.htbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPupil.DataFieldOrderBy = "name";
             this.htbPupil.DataFieldText = "full_NAME";
             this.htbPupil.DataFieldValue = "ID";
             this.htbPupil.DontProcessValidating = false;
             this.htbPupil.DontValidate = false;
-            this.htbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NONE;
+            this.htbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPupil.IsDigits = false;
             this.htbPupil.IsDropDown = true;
             this.htbPupil.IsFloat = false;
@@ -313,13 +313,13 @@ namespace ElleFen.Pupils
             // ktbFrequencyMode
             // 
             this.ktbFrequencyMode.Blocked = false;
-            this.ktbFrequencyMode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillWithQuerySQL;
+            this.ktbFrequencyMode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbFrequencyMode.DataFieldOrderBy = "Provider_Name";
             this.ktbFrequencyMode.DataFieldText = "Provider_Name";
             this.ktbFrequencyMode.DataFieldValue = "ID";
             this.ktbFrequencyMode.DontProcessValidating = false;
             this.ktbFrequencyMode.DontValidate = false;
-            this.ktbFrequencyMode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NONE;
+            this.ktbFrequencyMode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbFrequencyMode.IsDigits = false;
             this.ktbFrequencyMode.IsDropDown = false;
             this.ktbFrequencyMode.IsFloat = false;

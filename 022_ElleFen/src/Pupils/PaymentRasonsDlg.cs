@@ -253,13 +253,13 @@ namespace ElleFen.Pupils
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Parent;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -280,10 +280,10 @@ namespace ElleFen.Pupils
             // ktbPeriod
             // 
             this.ktbPeriod.Blocked = false;
-            this.ktbPeriod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Hardcoded;
+            this.ktbPeriod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbPeriod.DontProcessValidating = false;
             this.ktbPeriod.DontValidate = false;
-            this.ktbPeriod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbPeriod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPeriod.IsDigits = false;
             this.ktbPeriod.IsDropDown = false;
             this.ktbPeriod.IsFloat = false;
@@ -319,13 +319,13 @@ namespace ElleFen.Pupils
             // ktbProductClass
             // 
             this.ktbProductClass.Blocked = true;
-            this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Parent;
+            this.ktbProductClass.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbProductClass.DataFieldText = "description";
             this.ktbProductClass.DataFieldValue = "ID";
             this.ktbProductClass.DataTable = "product_class";
             this.ktbProductClass.DontProcessValidating = false;
             this.ktbProductClass.DontValidate = false;
-            this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbProductClass.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbProductClass.IsDigits = false;
             this.ktbProductClass.IsDropDown = false;
             this.ktbProductClass.IsFloat = false;
@@ -353,13 +353,13 @@ namespace ElleFen.Pupils
             // ktbPromoter
             // 
             this.ktbPromoter.Blocked = false;
-            this.ktbPromoter.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Parent;
+            this.ktbPromoter.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPromoter.DataFieldOrderBy = "P.NAME";
             this.ktbPromoter.DataFieldText = "P.NAME";
             this.ktbPromoter.DataFieldValue = "e.ID";
             this.ktbPromoter.DontProcessValidating = false;
             this.ktbPromoter.DontValidate = false;
-            this.ktbPromoter.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbPromoter.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPromoter.IsDigits = false;
             this.ktbPromoter.IsDropDown = false;
             this.ktbPromoter.IsFloat = false;

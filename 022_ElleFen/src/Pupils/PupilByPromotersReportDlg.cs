@@ -172,10 +172,10 @@ namespace ElleFen.Pupils
 			// ktbEmployee
 			// 
 			this.ktbEmployee.Blocked = false;
-			this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.CLEAR_PREFILLED_ITEMS;
+			this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.ktbEmployee.DontProcessValidating = false;
 			this.ktbEmployee.DontValidate = false;
-			this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NONE;
+			this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbEmployee.IsDigits = false;
 			this.ktbEmployee.IsDropDown = true;
 			this.ktbEmployee.IsFloat = false;
@@ -203,10 +203,10 @@ namespace ElleFen.Pupils
 			// ktbPupilStatus
 			// 
 			this.ktbPupilStatus.Blocked = false;
-			this.ktbPupilStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.CLEAR_PREFILLED_ITEMS;
+			this.ktbPupilStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.ktbPupilStatus.DontProcessValidating = false;
 			this.ktbPupilStatus.DontValidate = false;
-			this.ktbPupilStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NONE;
+			this.ktbPupilStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbPupilStatus.IsDigits = false;
 			this.ktbPupilStatus.IsDropDown = true;
 			this.ktbPupilStatus.IsFloat = false;

@@ -226,14 +226,14 @@ namespace ElleFen.Pupils
             // ktbRoom
             // 
             this.ktbRoom.Blocked = true;
-            this.ktbRoom.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.LoadOnStartup;
+            this.ktbRoom.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbRoom.DataFieldText = "description";
             this.ktbRoom.DataFieldValue = "ID";
             this.ktbRoom.DataTable = "room";
             this.ktbRoom.DontProcessValidating = false;
             this.ktbRoom.DontValidate = false;
             this.ktbRoom.EnableAsyncSearch = false;
-            this.ktbRoom.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.OnlyText;
+            this.ktbRoom.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbRoom.IsDigits = false;
             this.ktbRoom.IsDropDown = false;
             this.ktbRoom.IsFloat = false;
@@ -261,14 +261,14 @@ namespace ElleFen.Pupils
             // ktbActivity
             // 
             this.ktbActivity.Blocked = true;
-            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.LoadOnStartup;
+            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbActivity.DataFieldText = "name";
             this.ktbActivity.DataFieldValue = "ID";
             this.ktbActivity.DataTable = "activity";
             this.ktbActivity.DontProcessValidating = false;
             this.ktbActivity.DontValidate = false;
             this.ktbActivity.EnableAsyncSearch = false;
-            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.OnlyText;
+            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbActivity.IsDigits = false;
             this.ktbActivity.IsDropDown = false;
             this.ktbActivity.IsFloat = false;
@@ -296,14 +296,14 @@ namespace ElleFen.Pupils
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.LoadOnStartup;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
             this.ktbEmployee.EnableAsyncSearch = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.OnlyText;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -333,14 +333,14 @@ namespace ElleFen.Pupils
             // ktbLevel
             // 
             this.ktbLevel.Blocked = true;
-            this.ktbLevel.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.LoadOnStartup;
+            this.ktbLevel.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbLevel.DataFieldText = "description";
             this.ktbLevel.DataFieldValue = "ID";
             this.ktbLevel.DataTable = "class_level";
             this.ktbLevel.DontProcessValidating = false;
             this.ktbLevel.DontValidate = false;
             this.ktbLevel.EnableAsyncSearch = false;
-            this.ktbLevel.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.OnlyText;
+            this.ktbLevel.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbLevel.IsDigits = false;
             this.ktbLevel.IsDropDown = false;
             this.ktbLevel.IsFloat = false;
@@ -377,14 +377,14 @@ namespace ElleFen.Pupils
             // ktbSchemeFidelity
             // 
             this.ktbSchemeFidelity.Blocked = true;
-            this.ktbSchemeFidelity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.LoadOnStartup;
+            this.ktbSchemeFidelity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbSchemeFidelity.DataFieldOrderBy = "";
             this.ktbSchemeFidelity.DataFieldText = "description";
             this.ktbSchemeFidelity.DataFieldValue = "fidelity_time";
             this.ktbSchemeFidelity.DontProcessValidating = false;
             this.ktbSchemeFidelity.DontValidate = false;
             this.ktbSchemeFidelity.EnableAsyncSearch = false;
-            this.ktbSchemeFidelity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.OnlyText;
+            this.ktbSchemeFidelity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbSchemeFidelity.IsDigits = false;
             this.ktbSchemeFidelity.IsDropDown = true;
             this.ktbSchemeFidelity.IsFloat = false;
@@ -426,7 +426,7 @@ namespace ElleFen.Pupils
             this.ktbStatus.DontProcessValidating = false;
             this.ktbStatus.DontValidate = false;
             this.ktbStatus.EnableAsyncSearch = false;
-            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.OnlyText;
+            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbStatus.IsDigits = false;
             this.ktbStatus.IsDropDown = false;
             this.ktbStatus.IsFloat = false;
@@ -448,7 +448,7 @@ namespace ElleFen.Pupils
             this.ktbSubStatus.DontProcessValidating = false;
             this.ktbSubStatus.DontValidate = false;
             this.ktbSubStatus.EnableAsyncSearch = false;
-            this.ktbSubStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.OnlyText;
+            this.ktbSubStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbSubStatus.IsDigits = false;
             this.ktbSubStatus.IsDropDown = false;
             this.ktbSubStatus.IsFloat = false;
@@ -475,14 +475,14 @@ namespace ElleFen.Pupils
             // ktbAccord
             // 
             this.ktbAccord.Blocked = false;
-            this.ktbAccord.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.LoadOnStartup;
+            this.ktbAccord.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbAccord.DataFieldOrderBy = "NAME";
             this.ktbAccord.DataFieldText = "NAME";
             this.ktbAccord.DataFieldValue = "ID";
             this.ktbAccord.DontProcessValidating = false;
             this.ktbAccord.DontValidate = false;
             this.ktbAccord.EnableAsyncSearch = false;
-            this.ktbAccord.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.OnlyText;
+            this.ktbAccord.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbAccord.IsDigits = false;
             this.ktbAccord.IsDropDown = false;
             this.ktbAccord.IsFloat = false;
@@ -511,14 +511,14 @@ namespace ElleFen.Pupils
             // ktbPromoter
             // 
             this.ktbPromoter.Blocked = false;
-            this.ktbPromoter.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.LoadOnStartup;
+            this.ktbPromoter.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPromoter.DataFieldOrderBy = "P.NAME";
             this.ktbPromoter.DataFieldText = "P.NAME";
             this.ktbPromoter.DataFieldValue = "e.ID";
             this.ktbPromoter.DontProcessValidating = false;
             this.ktbPromoter.DontValidate = false;
             this.ktbPromoter.EnableAsyncSearch = false;
-            this.ktbPromoter.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.OnlyText;
+            this.ktbPromoter.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPromoter.IsDigits = false;
             this.ktbPromoter.IsDropDown = false;
             this.ktbPromoter.IsFloat = false;

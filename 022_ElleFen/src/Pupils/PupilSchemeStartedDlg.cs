@@ -220,14 +220,14 @@ namespace ElleFen.Pupils
             // ktbRoom
             // 
             this.ktbRoom.Blocked = true;
-            this.ktbRoom.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyInEmpty;
+            this.ktbRoom.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbRoom.DataFieldText = "description";
             this.ktbRoom.DataFieldValue = "ID";
             this.ktbRoom.DataTable = "room";
             this.ktbRoom.DontProcessValidating = false;
             this.ktbRoom.DontValidate = false;
             this.ktbRoom.EnableAsyncSearch = false;
-            this.ktbRoom.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.UpperCaseLetters;
+            this.ktbRoom.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbRoom.IsDigits = false;
             this.ktbRoom.IsDropDown = false;
             this.ktbRoom.IsFloat = false;
@@ -255,14 +255,14 @@ namespace ElleFen.Pupils
             // ktbActivity
             // 
             this.ktbActivity.Blocked = true;
-            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyInEmpty;
+            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbActivity.DataFieldText = "name";
             this.ktbActivity.DataFieldValue = "ID";
             this.ktbActivity.DataTable = "activity";
             this.ktbActivity.DontProcessValidating = false;
             this.ktbActivity.DontValidate = false;
             this.ktbActivity.EnableAsyncSearch = false;
-            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.UpperCaseLetters;
+            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbActivity.IsDigits = false;
             this.ktbActivity.IsDropDown = false;
             this.ktbActivity.IsFloat = false;
@@ -290,14 +290,14 @@ namespace ElleFen.Pupils
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyInEmpty;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
             this.ktbEmployee.EnableAsyncSearch = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.UpperCaseLetters;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -327,14 +327,14 @@ namespace ElleFen.Pupils
             // ktbLevel
             // 
             this.ktbLevel.Blocked = true;
-            this.ktbLevel.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyInEmpty;
+            this.ktbLevel.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbLevel.DataFieldText = "description";
             this.ktbLevel.DataFieldValue = "ID";
             this.ktbLevel.DataTable = "class_level";
             this.ktbLevel.DontProcessValidating = false;
             this.ktbLevel.DontValidate = false;
             this.ktbLevel.EnableAsyncSearch = false;
-            this.ktbLevel.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.UpperCaseLetters;
+            this.ktbLevel.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbLevel.IsDigits = false;
             this.ktbLevel.IsDropDown = false;
             this.ktbLevel.IsFloat = false;
@@ -371,14 +371,14 @@ namespace ElleFen.Pupils
             // ktbSchemeFidelity
             // 
             this.ktbSchemeFidelity.Blocked = true;
-            this.ktbSchemeFidelity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyInEmpty;
+            this.ktbSchemeFidelity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbSchemeFidelity.DataFieldOrderBy = "";
             this.ktbSchemeFidelity.DataFieldText = "description";
             this.ktbSchemeFidelity.DataFieldValue = "fidelity_time";
             this.ktbSchemeFidelity.DontProcessValidating = false;
             this.ktbSchemeFidelity.DontValidate = false;
             this.ktbSchemeFidelity.EnableAsyncSearch = false;
-            this.ktbSchemeFidelity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.UpperCaseLetters;
+            this.ktbSchemeFidelity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbSchemeFidelity.IsDigits = false;
             this.ktbSchemeFidelity.IsDropDown = true;
             this.ktbSchemeFidelity.IsFloat = false;

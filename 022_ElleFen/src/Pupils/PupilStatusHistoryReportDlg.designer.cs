@@ -97,11 +97,11 @@ namespace ElleFen.Pupils
             // ktbSituation
             // 
             this.ktbSituation.Blocked = false;
-            this.ktbSituation.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DisplayMember;
+            this.ktbSituation.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbSituation.DontProcessValidating = false;
             this.ktbSituation.DontValidate = false;
             this.ktbSituation.EnableAsyncSearch = false;
-            this.ktbSituation.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.LiteralString;
+            this.ktbSituation.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbSituation.IsDigits = false;
             this.ktbSituation.IsDropDown = true;
             this.ktbSituation.IsFloat = false;

@@ -177,13 +177,13 @@ namespace ElleFen.Relationships
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromTable;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -203,10 +203,10 @@ namespace ElleFen.Relationships
             // ktbNextContact
             // 
             this.ktbNextContact.Blocked = false;
-            this.ktbNextContact.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbNextContact.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbNextContact.DontProcessValidating = false;
             this.ktbNextContact.DontValidate = false;
-            this.ktbNextContact.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+            this.ktbNextContact.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbNextContact.IsDigits = false;
             this.ktbNextContact.IsDropDown = false;
             this.ktbNextContact.IsFloat = false;

@@ -178,14 +178,14 @@ namespace ElleFen.Relationships
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyOnKeyUp;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
             this.ktbEmployee.EnableAsyncSearch = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AllChars;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -214,11 +214,11 @@ namespace ElleFen.Relationships
             // ktbFinalResult
             // 
             this.ktbFinalResult.Blocked = false;
-            this.ktbFinalResult.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyOnStart;
+            this.ktbFinalResult.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbFinalResult.DontProcessValidating = false;
             this.ktbFinalResult.DontValidate = false;
             this.ktbFinalResult.EnableAsyncSearch = false;
-            this.ktbFinalResult.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AllChars;
+            this.ktbFinalResult.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbFinalResult.IsDigits = false;
             this.ktbFinalResult.IsDropDown = false;
             this.ktbFinalResult.IsFloat = false;
@@ -254,11 +254,11 @@ namespace ElleFen.Relationships
             // ktbStatus
             // 
             this.ktbStatus.Blocked = false;
-            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyOnStart;
+            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbStatus.DontProcessValidating = false;
             this.ktbStatus.DontValidate = false;
             this.ktbStatus.EnableAsyncSearch = false;
-            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AllChars;
+            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbStatus.IsDigits = false;
             this.ktbStatus.IsDropDown = false;
             this.ktbStatus.IsFloat = false;

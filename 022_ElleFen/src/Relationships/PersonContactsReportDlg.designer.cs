@@ -89,13 +89,13 @@ namespace ElleFen.Relationships {
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyByQuery;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Standard;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -125,10 +125,10 @@ namespace ElleFen.Relationships {
             // ktbStatus
             // 
             this.ktbStatus.Blocked = false;
-            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillAtStart;
+            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbStatus.DontProcessValidating = false;
             this.ktbStatus.DontValidate = false;
-            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Standard;
+            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbStatus.IsDigits = false;
             this.ktbStatus.IsDropDown = false;
             this.ktbStatus.IsFloat = false;
@@ -155,13 +155,13 @@ namespace ElleFen.Relationships {
             // ktbPupils
             // 
             this.ktbPupils.Blocked = false;
-            this.ktbPupils.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyByQuery;
+            this.ktbPupils.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPupils.DataFieldOrderBy = "P.NAME";
             this.ktbPupils.DataFieldText = "P.NAME";
             this.ktbPupils.DataFieldValue = "e.ID";
             this.ktbPupils.DontProcessValidating = false;
             this.ktbPupils.DontValidate = false;
-            this.ktbPupils.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Standard;
+            this.ktbPupils.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPupils.IsDigits = false;
             this.ktbPupils.IsDropDown = false;
             this.ktbPupils.IsFloat = false;

@@ -82,11 +82,11 @@ namespace ElleFen.Relationships
             // ktbYear
             // 
             this.ktbYear.Blocked = false;
-            this.ktbYear.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnKeypress;
+            this.ktbYear.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbYear.DontProcessValidating = false;
             this.ktbYear.DontValidate = false;
             this.ktbYear.EnableAsyncSearch = false;
-            this.ktbYear.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Specifics;
+            this.ktbYear.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbYear.IsDigits = false;
             this.ktbYear.IsDropDown = false;
             this.ktbYear.IsFloat = false;
@@ -104,11 +104,11 @@ namespace ElleFen.Relationships
             // ktbMonth
             // 
             this.ktbMonth.Blocked = false;
-            this.ktbMonth.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnKeypress;
+            this.ktbMonth.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbMonth.DontProcessValidating = false;
             this.ktbMonth.DontValidate = false;
             this.ktbMonth.EnableAsyncSearch = false;
-            this.ktbMonth.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Specifics;
+            this.ktbMonth.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbMonth.IsDigits = false;
             this.ktbMonth.IsDropDown = false;
             this.ktbMonth.IsFloat = false;
@@ -126,11 +126,11 @@ namespace ElleFen.Relationships
             // ktbDay
             // 
             this.ktbDay.Blocked = false;
-            this.ktbDay.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnKeypress;
+            this.ktbDay.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbDay.DontProcessValidating = false;
             this.ktbDay.DontValidate = false;
             this.ktbDay.EnableAsyncSearch = false;
-            this.ktbDay.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Specifics;
+            this.ktbDay.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbDay.IsDigits = false;
             this.ktbDay.IsDropDown = false;
             this.ktbDay.IsFloat = false;
@@ -148,11 +148,11 @@ namespace ElleFen.Relationships
             // ktbHour
             // 
             this.ktbHour.Blocked = false;
-            this.ktbHour.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnKeypress;
+            this.ktbHour.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbHour.DontProcessValidating = false;
             this.ktbHour.DontValidate = false;
             this.ktbHour.EnableAsyncSearch = false;
-            this.ktbHour.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Specifics;
+            this.ktbHour.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbHour.IsDigits = false;
             this.ktbHour.IsDropDown = false;
             this.ktbHour.IsFloat = false;
@@ -215,11 +215,11 @@ namespace ElleFen.Relationships
             // ktbStatus
             // 
             this.ktbStatus.Blocked = false;
-            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnKeypress;
+            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbStatus.DontProcessValidating = false;
             this.ktbStatus.DontValidate = false;
             this.ktbStatus.EnableAsyncSearch = false;
-            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Specifics;
+            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbStatus.IsDigits = false;
             this.ktbStatus.IsDropDown = false;
             this.ktbStatus.IsFloat = false;

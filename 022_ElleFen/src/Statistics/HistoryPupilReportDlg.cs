@@ -216,13 +216,13 @@ namespace ElleFen.Statistics
             // ktbActivity
             // 
             ktbActivity.Blocked = true;
-            ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromTable;
+            ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             ktbActivity.DataFieldText = "name";
             ktbActivity.DataFieldValue = "ID";
             ktbActivity.DataTable = "activity";
             ktbActivity.DontProcessValidating = false;
             ktbActivity.DontValidate = false;
-            ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+            ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             ktbActivity.IsDigits = false;
             ktbActivity.IsDropDown = false;
             ktbActivity.IsFloat = false;
@@ -250,13 +250,13 @@ namespace ElleFen.Statistics
             // ktbRoom
             // 
             ktbRoom.Blocked = true;
-            ktbRoom.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromTable;
+            ktbRoom.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             ktbRoom.DataFieldText = "description";
             ktbRoom.DataFieldValue = "ID";
             ktbRoom.DataTable = "room";
             ktbRoom.DontProcessValidating = false;
             ktbRoom.DontValidate = false;
-            ktbRoom.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+            ktbRoom.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             ktbRoom.IsDigits = false;
             ktbRoom.IsDropDown = false;
             ktbRoom.IsFloat = false;

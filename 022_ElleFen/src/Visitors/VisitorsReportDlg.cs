@@ -172,10 +172,10 @@ namespace ElleFen.Visitors
             // ktbVisitorType
             // 
             this.ktbVisitorType.Blocked = false;
-            this.ktbVisitorType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromItems;
+            this.ktbVisitorType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbVisitorType.DontProcessValidating = false;
             this.ktbVisitorType.DontValidate = false;
-            this.ktbVisitorType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbVisitorType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbVisitorType.IsDigits = false;
             this.ktbVisitorType.IsDropDown = false;
             this.ktbVisitorType.IsFloat = false;

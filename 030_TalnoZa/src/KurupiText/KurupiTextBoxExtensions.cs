@@ -15,7 +15,7 @@ namespace TalnoZa.KurupiText
 
             box.Items.Clear();
             var vals = Enum.GetValues(enumType);
-            foreach (Enum item in vals.Cast<Enum>().Distinct())
+            foreach (Enum item in vals)
             {
                 if (conditionFunc != null)
                 {
@@ -45,7 +45,7 @@ namespace TalnoZa.KurupiText
 
             box.Items.Clear();
             var vals = Enum.GetValues(enumType);
-            foreach (Enum item in vals.Cast<Enum>().Distinct())
+            foreach (Enum item in vals)
             {
                 if (conditionFunc != null)
                 {

@@ -14,11 +14,7 @@ namespace TalnoZa.Messages
     {
       Error,     
       Warning,
-      Info,
-
-      // Names the callers use for the members above.
-      Information = Info,
-      WarningMessage = Warning
+      Info
     }
 
     /// <summary>

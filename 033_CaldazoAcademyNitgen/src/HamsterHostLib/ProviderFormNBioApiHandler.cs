@@ -294,7 +294,7 @@ namespace Caldazo.Academy.Nitgen.HamsterHostLib
                     while (FingerPrintQueue.Count > 0 && i++ < 50 && _isRunning)
                     {
                         HamsterFingerPrint fingetPrint = FingerPrintQueue.Dequeue();
-                        if (fingetPrint.FingerPrintAction == EnumFingerPrintAction.Insert)
+                        if (fingetPrint.FingerPrintAction == EnumFingerPrintAction.Load)
                         {
                             NBioAPI.Type.HFIR hfir;
                             uint res = m_Export.FDxToNBioBSPEx(fingetPrint.Template, (uint)fingetPrint.Template.Length, _importType,
@@ -311,7 +311,7 @@ namespace Caldazo.Academy.Nitgen.HamsterHostLib
                                 }
                             }
                         }
-                        else if (fingetPrint.FingerPrintAction == EnumFingerPrintAction.Delete)
+                        else if (fingetPrint.FingerPrintAction == EnumFingerPrintAction.Remove)
                         {
                             m_IndexSearch.RemoveUser(Convert.ToUInt32(fingetPrint.Id));
                         }
@@ -451,7 +451,7 @@ namespace Caldazo.Academy.Nitgen.HamsterHostLib
         /// </summary>
         private void LoadFirToMemory()
         {
-            List<FingerPrint> fingerPrints = FingerPrint.SelectAll(FingerPrint.EnumTemplateType.Hamster);
+            List<FingerPrint> fingerPrints = FingerPrint.SelectAll(FingerPrint.EnumTemplateType.Nitgen);
 
             fingerPrints.ForEach((FingerPrint fingerPrint) =>
             {
@@ -459,7 +459,7 @@ namespace Caldazo.Academy.Nitgen.HamsterHostLib
                 {
 
                     FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint) 
-                    { FingerPrintAction = EnumFingerPrintAction.Insert });
+                    { FingerPrintAction = EnumFingerPrintAction.Load });
                 }
             });
         }

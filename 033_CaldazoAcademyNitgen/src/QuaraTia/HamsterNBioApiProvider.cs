@@ -169,7 +169,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
                     lock (_providerFormHandler.FingerPrintQueue)
                     {
                         HamsterFingerPrint tempFingerPrint = new HamsterFingerPrint(fingerPrint);
-                        tempFingerPrint.FingerPrintAction = EnumFingerPrintAction.Created;
+                        tempFingerPrint.FingerPrintAction = EnumFingerPrintAction.Load;
                         _providerFormHandler.FingerPrintQueue.Enqueue(tempFingerPrint);
                     }
                 }
@@ -185,7 +185,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
                     lock (_providerFormHandler.FingerPrintQueue)
                     {
                         HamsterFingerPrint tempFingerPrint = new HamsterFingerPrint(fingerPrint);
-                        tempFingerPrint.FingerPrintAction = EnumFingerPrintAction.Removed;
+                        tempFingerPrint.FingerPrintAction = EnumFingerPrintAction.Remove;
                         _providerFormHandler.FingerPrintQueue.Enqueue(tempFingerPrint);
                     }
                 }
@@ -201,7 +201,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
                     lock (_providerFormHandler.FingerPrintQueue)
                     {
                         HamsterFingerPrint tempFingerPrint = new HamsterFingerPrint(fingerPrint);
-                        tempFingerPrint.FingerPrintAction = EnumFingerPrintAction.Updated;
+                        tempFingerPrint.FingerPrintAction = EnumFingerPrintAction.Update;
                         _providerFormHandler.FingerPrintQueue.Enqueue(tempFingerPrint);
                     }
                 }

@@ -148,7 +148,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
                 lock (_providerFormHandler.FingerPrintQueue)
                 {
                     var hamsterPrint = new HamsterFingerPrint(fingerPrint);
-                    hamsterPrint.FingerPrintAction = EnumFingerPrintAction.Add;
+                    hamsterPrint.FingerPrintAction = EnumFingerPrintAction.Load;
                     _providerFormHandler.FingerPrintQueue.Enqueue(hamsterPrint);
                 }
         }
@@ -159,7 +159,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
                 lock (_providerFormHandler.FingerPrintQueue)
                 {
                     var hamsterPrint = new HamsterFingerPrint(fingerPrint);
-                    hamsterPrint.FingerPrintAction = EnumFingerPrintAction.Delete;
+                    hamsterPrint.FingerPrintAction = EnumFingerPrintAction.Remove;
                     _providerFormHandler.FingerPrintQueue.Enqueue(hamsterPrint);
                 }
         }

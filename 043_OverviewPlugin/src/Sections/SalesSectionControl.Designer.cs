@@ -73,14 +73,14 @@ namespace OverviewPlugin.Sections
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnButtonClick;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
             this.ktbEmployee.EnableAsyncSearch = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -111,14 +111,14 @@ namespace OverviewPlugin.Sections
             // ktbSchemeFidelity
             // 
             this.ktbSchemeFidelity.Blocked = true;
-            this.ktbSchemeFidelity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnButtonClick;
+            this.ktbSchemeFidelity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbSchemeFidelity.DataFieldOrderBy = "";
             this.ktbSchemeFidelity.DataFieldText = "description";
             this.ktbSchemeFidelity.DataFieldValue = "fidelity_time";
             this.ktbSchemeFidelity.DontProcessValidating = false;
             this.ktbSchemeFidelity.DontValidate = false;
             this.ktbSchemeFidelity.EnableAsyncSearch = false;
-            this.ktbSchemeFidelity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbSchemeFidelity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbSchemeFidelity.IsDigits = false;
             this.ktbSchemeFidelity.IsDropDown = true;
             this.ktbSchemeFidelity.IsFloat = false;
@@ -158,11 +158,11 @@ namespace OverviewPlugin.Sections
             // ktbEmployeeFilterType
             // 
             this.ktbEmployeeFilterType.Blocked = false;
-            this.ktbEmployeeFilterType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Never;
+            this.ktbEmployeeFilterType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbEmployeeFilterType.DontProcessValidating = false;
             this.ktbEmployeeFilterType.DontValidate = false;
             this.ktbEmployeeFilterType.EnableAsyncSearch = false;
-            this.ktbEmployeeFilterType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbEmployeeFilterType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployeeFilterType.IsDigits = false;
             this.ktbEmployeeFilterType.IsDropDown = false;
             this.ktbEmployeeFilterType.IsFloat = false;

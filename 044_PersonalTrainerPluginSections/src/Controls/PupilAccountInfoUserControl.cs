@@ -201,7 +201,7 @@ namespace PersonalTrainerPlugin.Sections.Controls
 			// htbAccord
 			// 
 			this.htbAccord.Blocked = false;
-			this.htbAccord.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Automatic;
+			this.htbAccord.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Complex;
 			this.htbAccord.DataFieldText = "NAME";
 			this.htbAccord.DataFieldValue = "ID";
 			this.htbAccord.DataTable = "ACCORD";
@@ -244,7 +244,7 @@ namespace PersonalTrainerPlugin.Sections.Controls
 			// htbDiscount
 			// 
 			this.htbDiscount.Blocked = false;
-			this.htbDiscount.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Manual;
+			this.htbDiscount.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbDiscount.DontProcessValidating = false;
 			this.htbDiscount.DontValidate = false;
 			this.htbDiscount.IsDigits = false;
@@ -284,7 +284,7 @@ namespace PersonalTrainerPlugin.Sections.Controls
 			// htbOccupation
 			// 
 			this.htbOccupation.Blocked = false;
-			this.htbOccupation.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Automatic;
+			this.htbOccupation.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Complex;
 			this.htbOccupation.DataFieldText = "DESCRIPTION";
 			this.htbOccupation.DataFieldValue = "ID";
 			this.htbOccupation.DataTable = "OCCUPATION";
@@ -314,7 +314,7 @@ namespace PersonalTrainerPlugin.Sections.Controls
 			// htbIndication
 			// 
 			this.htbIndication.Blocked = false;
-			this.htbIndication.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Automatic;
+			this.htbIndication.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Complex;
 			this.htbIndication.DataFieldText = "DESCRIPTION";
 			this.htbIndication.DataFieldValue = "ID";
 			this.htbIndication.DataTable = "INDICATION";
@@ -334,7 +334,7 @@ namespace PersonalTrainerPlugin.Sections.Controls
 			// htbObsIndication
 			// 
 			this.htbObsIndication.Blocked = false;
-			this.htbObsIndication.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Manual;
+			this.htbObsIndication.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbObsIndication.DontProcessValidating = false;
 			this.htbObsIndication.DontValidate = false;
 			this.htbObsIndication.IsDigits = false;
@@ -361,7 +361,7 @@ namespace PersonalTrainerPlugin.Sections.Controls
 			// htbPassCard
 			// 
 			this.htbPassCard.Blocked = false;
-			this.htbPassCard.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Manual;
+			this.htbPassCard.CollectionBehavior = HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbPassCard.DontProcessValidating = false;
 			this.htbPassCard.DontValidate = false;
 			this.htbPassCard.IsDigits = false;

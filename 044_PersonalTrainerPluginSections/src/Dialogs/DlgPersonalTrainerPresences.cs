@@ -88,7 +88,7 @@ namespace PersonalTrainerPlugin.Sections.Dialogs
             }
             ShowInput("Alterar Aula do Aluno...", new PersonalLessonInputControl
             {
-                InputRole = InputControl.InputRoles.Update,
+                InputRole = InputControl.InputRoles.Edit,
                 PersonalTrainerId = _personalTrainerId,
                 InputDataRow = (DataRow)dlvTable.SelectedItems[0].Tag
             });

@@ -51,15 +51,15 @@ namespace PersonalTrainerPlugin.Sections.Filters
                 switch (this.dpFilterType.SelectedIndex)
                 {
                     case 0:
-                        return FilterType.Generic;
+                        return FilterType.All;
                     case 1:
                         return FilterType.Code;
                     case 2:
                         return FilterType.Name;
                     case 3:
-                        return FilterType.CPF;
+                        return FilterType.All;
                     default:
-                        return FilterType.Generic;
+                        return FilterType.All;
                 }                
             }
         }

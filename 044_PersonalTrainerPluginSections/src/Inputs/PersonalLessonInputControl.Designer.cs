@@ -70,7 +70,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
             // ktbPupil
             // 
             this.ktbPupil.Blocked = true;
-            this.ktbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnSelectionChangedAndConfirm;
+            this.ktbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPupil.DataFieldOrderBy = "";
             this.ktbPupil.DataFieldText = "xname";
             this.ktbPupil.DataFieldValue = "id";
@@ -107,7 +107,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
             // ktbLessonDate
             // 
             this.ktbLessonDate.Blocked = false;
-            this.ktbLessonDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.ktbLessonDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.ktbLessonDate.DontProcessValidating = false;
             this.ktbLessonDate.DontValidate = false;
             this.ktbLessonDate.IsDigits = false;
@@ -163,7 +163,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
             // queryKurupiTextBox1
             // 
             this.queryKurupiTextBox1.Blocked = true;
-            this.queryKurupiTextBox1.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnSelectionChangedAndConfirm;
+            this.queryKurupiTextBox1.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.queryKurupiTextBox1.DataFieldOrderBy = "";
             this.queryKurupiTextBox1.DataFieldText = "p.name";
             this.queryKurupiTextBox1.DataFieldValue = "pup.ID";

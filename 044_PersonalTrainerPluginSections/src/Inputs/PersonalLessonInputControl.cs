@@ -68,7 +68,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
                 case InputRoles.Insert:
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => this.Insert());
                     break;
-                case InputRoles.Update:
+                case InputRoles.Edit:
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => this.Update());
                     break;
             }

@@ -45,7 +45,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
             this.msgCtrl.Location = new System.Drawing.Point(0, 249);
             this.msgCtrl.Message = "Todos os campos em negrito devem ser preenchidos.";
             this.msgCtrl.MsgImage = ((System.Drawing.Image)(resources.GetObject("msgCtrl.MsgImage")));
-            this.msgCtrl.MsgType = MessageControl.EnumMessageTypes.Information;
+            this.msgCtrl.MsgType = MessageControl.EnumMessageTypes.Info;
             // 
             // plnMain
             // 

@@ -77,7 +77,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
         {
             if (_personalTrainer != null)
             {
-                ShowMessage(MessageTypes.Information, "É necessário confirmar para executar a mudança de foto.");
+                ShowMessage(MessageTypes.Info, "É necessário confirmar para executar a mudança de foto.");
             }
         }
 
@@ -111,7 +111,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
 
             switch (InputRole)
             {
-                case InputRoles.Update:
+                case InputRoles.Edit:
                     {
                         // The permission manager runs the method only if the current profile holds
                         // the path given in its PermissionRequired attribute.
@@ -208,7 +208,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
             // read from the trainer record, not by the id held in the info control.
             _personalTrainerInfoUserControl.SaveFingerPrints(lobjPersonData.Id);
             RefreshRow(InputDataRow);
-            ShowMessage(MessageTypes.Information, string.Format("Dados do personal trainer '{0}' alterados com sucesso!", lobjPersonData.Name));
+            ShowMessage(MessageTypes.Info, string.Format("Dados do personal trainer '{0}' alterados com sucesso!", lobjPersonData.Name));
 
         }
 
@@ -298,7 +298,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
                 lobjOwner.UpdateInputControls(PersonalTrainer.SelectRow(_insertedPersonalTrainer.Id));
 
             if (AutoClose == false)
-                ShowMessage(MessageTypes.Information, string.Format("Personal Trainer '{0}' cadastrado com sucesso!", lobjPerson.Name));
+                ShowMessage(MessageTypes.Info, string.Format("Personal Trainer '{0}' cadastrado com sucesso!", lobjPerson.Name));
             else
                 HideMessage();
 

@@ -75,7 +75,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
             // ktbStartDate
             // 
             this.ktbStartDate.Blocked = false;
-            this.ktbStartDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FillOnce;
+            this.ktbStartDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.ktbStartDate.DontProcessValidating = false;
             this.ktbStartDate.DontValidate = false;
             this.ktbStartDate.IsDigits = false;
@@ -131,7 +131,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
             // ktbPersonalTrainer
             // 
             this.ktbPersonalTrainer.Blocked = true;
-            this.ktbPersonalTrainer.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillOnce;
+            this.ktbPersonalTrainer.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPersonalTrainer.DataFieldOrderBy = "";
             this.ktbPersonalTrainer.DataFieldText = "p.name";
             this.ktbPersonalTrainer.DataFieldValue = "pup.ID";

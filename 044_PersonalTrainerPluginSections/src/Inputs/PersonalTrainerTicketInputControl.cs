@@ -54,7 +54,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
                         // attribute on Insert and Update can be checked before saving.
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => this.Insert());
                 break;
-                case InputRoles.Update:
+                case InputRoles.Edit:
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => this.Update());
                 break;
             }

@@ -55,13 +55,13 @@ namespace PersonalTrainerPlugin.Sections.Inputs
             // ktbPupil
             // 
             this.ktbPupil.Blocked = true;
-            this.ktbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.NewQuery;
+            this.ktbPupil.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPupil.DataFieldOrderBy = "";
             this.ktbPupil.DataFieldText = "p.name";
             this.ktbPupil.DataFieldValue = "pup.ID";
             this.ktbPupil.DontProcessValidating = false;
             this.ktbPupil.DontValidate = false;
-            this.ktbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaAndDigits;
+            this.ktbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPupil.IsDigits = false;
             this.ktbPupil.IsDropDown = false;
             this.ktbPupil.IsFloat = false;

@@ -46,7 +46,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
 
             switch (InputRole)
             {
-                case InputRoles.Inserting:
+                case InputRoles.Insert:
 
                     // Insert and UpdatePupilExamination carry PermissionRequired attributes, so
                     // they are run through PermissionManager.Evaluate instead of being called
@@ -54,7 +54,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => Insert());
 
                     break;
-                case InputRoles.Editing:
+                case InputRoles.Edit:
 
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => UpdatePupilExamination());
 

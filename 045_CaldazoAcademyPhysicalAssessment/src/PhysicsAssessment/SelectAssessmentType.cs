@@ -36,7 +36,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment
         { get { return chkCardiorespiratory.Checked; } }
 
         public EnumPhysicalAssessmentType AssessmentType
-        { get { return rdNewAssessment.Checked ? EnumPhysicalAssessmentType.New : EnumPhysicalAssessmentType.Renew; } }
+        { get { return rdNewAssessment.Checked ? EnumPhysicalAssessmentType.Owner : EnumPhysicalAssessmentType.Renew; } }
 
         public bool Imc
         { get { return chkMass.Checked; } }

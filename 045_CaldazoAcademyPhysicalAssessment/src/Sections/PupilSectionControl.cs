@@ -69,7 +69,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections
             
             this.ConfigGridHeaders();
             this._editControl.InputRole
-                = InputControl.InputRoles.Refreshable | InputControl.InputRoles.Saveable;
+                = InputControl.InputRoles.Edit | InputControl.InputRoles.Insert;
             
             this.AdjustEditBounds(this._editControl);
             // The assessment sub-table lives inside the collapsible container and is fed rows by
@@ -97,7 +97,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections
         protected override int OnTableUpdateRequest(int offset, int length, bool hasFilter)
         {
             var ds = hasFilter ? Pupil.SelectToGridView(offset, length, this._filter.FilterType, this._filter.FilterText, Convert.ToInt32(((ToolStripMenuItem)this._cmbPupilFilter.SelectedItem).Tag), -1)
-                : Pupil.SelectToGridView(offset, length, Constants.FilterType.NONE, "", Convert.ToInt32(((ToolStripMenuItem)this._cmbPupilFilter.SelectedItem).Tag), -1);
+                : Pupil.SelectToGridView(offset, length, Constants.FilterType.All, "", Convert.ToInt32(((ToolStripMenuItem)this._cmbPupilFilter.SelectedItem).Tag), -1);
             
             this.FillTable(ds);
             return -1;
@@ -224,14 +224,14 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections
         
         /// <summary>
         /// The page count runs through WaitThread with Pupil.GetPagesCount. The filtered branch
-        /// passes FilterType.NONE with the filter text, unlike OnTableUpdateRequest, which passes
+        /// passes FilterType.All with the filter text, unlike OnTableUpdateRequest, which passes
         /// _filter.FilterType.
         /// </summary>
         protected override int GetPagesCount(int rowsPerPage, bool hasFilter)
         {
             var waitThread = new WaitThread<int, GetPagesCountHandler>(this, Pupil.GetPagesCount);
-            return hasFilter ? waitThread.Execute(rowsPerPage, Constants.FilterType.NONE, this._filter.FilterText, Convert.ToInt32(((ToolStripMenuItem)this._cmbPupilFilter.SelectedItem).Tag), -1)
-                : waitThread.Execute(rowsPerPage, Constants.FilterType.NONE, "", Convert.ToInt32(((ToolStripMenuItem)this._cmbPupilFilter.SelectedItem).Tag), -1);
+            return hasFilter ? waitThread.Execute(rowsPerPage, Constants.FilterType.All, this._filter.FilterText, Convert.ToInt32(((ToolStripMenuItem)this._cmbPupilFilter.SelectedItem).Tag), -1)
+                : waitThread.Execute(rowsPerPage, Constants.FilterType.All, "", Convert.ToInt32(((ToolStripMenuItem)this._cmbPupilFilter.SelectedItem).Tag), -1);
         }
 
         private void OnPupilFilterSelectedIndexChanged(object sender, System.EventArgs e)

@@ -354,7 +354,7 @@ namespace SoftwareERP.Lib.DataObjects
             // LIKE condition each, and every one of them must match.
             if (strFindParams != String.Empty)
             {
-                objSQL.Append("  AND ").Append( SQLFormat.SuperLike("l.license_params",strFindParams,SQLFormat.EnumSQLLogic.orr));
+                objSQL.Append("  AND ").Append( SQLFormat.SuperLike("l.license_params",strFindParams,SQLFormat.EnumSQLLogic.OR));
             }
 
             // The collection is flattened to "a=1&b=2" form and split on '&'. Empty pieces are
@@ -437,7 +437,7 @@ namespace SoftwareERP.Lib.DataObjects
             // license_params with OR logic between terms.
             if (strFindParams != String.Empty)
             {
-                objSQL.Append("  AND ").Append(SQLFormat.SuperLike("l.license_params", strFindParams, SQLFormat.EnumSQLLogic.orr));
+                objSQL.Append("  AND ").Append(SQLFormat.SuperLike("l.license_params", strFindParams, SQLFormat.EnumSQLLogic.OR));
             }
             if (strSort != String.Empty)
             {
@@ -620,7 +620,7 @@ namespace SoftwareERP.Lib.DataObjects
             sql += " INNER JOIN customer c ON( l.customer_id = c.id )";
             // The find expression applies across the customer fields: its terms are ANDed
             // together, and each term can match any field with OR.
-            sql += " WHERE " + SQLFormat.SuperLike(arrFields, strFindExpression, SQLFormat.EnumSQLLogic.andd, SQLFormat.EnumSQLLogic.orr); 
+            sql += " WHERE " + SQLFormat.SuperLike(arrFields, strFindExpression, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR); 
             sql += " AND  l.expiration_date >= ? ";
 
             lst.Add(DateTime.Now.Date);
@@ -792,10 +792,10 @@ namespace SoftwareERP.Lib.DataObjects
             // part without filtering, which gives one row per year, month and so on.
             sql += lngCompanyID != -1 ? " ,c.id as CompanyID,c.assumed_name as CompanyName " : "";
             sql += lngProductID != -1 ? " ,p.id as ProductID,p.name as ProductName " : "";
-            sql += intYear != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.year, "l." + strGroupDateField) + " as Year " : "";
-            sql += intMonth != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.month, "l." + strGroupDateField) + " as Month " : "";
-            sql += intDay != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.day, "l." + strGroupDateField) + " as Day " : "";
-            sql += intHour != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.hour, "l." + strGroupDateField) + " as Hour " : "";
+            sql += intYear != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.Year, "l." + strGroupDateField) + " as Year " : "";
+            sql += intMonth != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.Month, "l." + strGroupDateField) + " as Month " : "";
+            sql += intDay != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.Day, "l." + strGroupDateField) + " as Day " : "";
+            sql += intHour != -1 ? " , " + SQLFormat.DatePart(SQLFormat.EnumDatePartType.Hour, "l." + strGroupDateField) + " as Hour " : "";
             sql += @"            
             FROM license l inner join product p on (l.product_id=p.id)
                                         inner join company c on (p.company_id=c.id)
@@ -826,28 +826,28 @@ namespace SoftwareERP.Lib.DataObjects
             {
                 sql += blnWhere ? " AND " : " WHERE ";
                 blnWhere = true;
-                sql += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.year, "l."+strSelectDateField), intYear);
+                sql += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.Year, "l."+strSelectDateField), intYear);
             }
             
             if (intMonth > 0)
             {
                 sql += blnWhere ? " AND " : " WHERE ";
                 blnWhere = true;                
-                sql += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.month, "l." + strSelectDateField), intMonth);
+                sql += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.Month, "l." + strSelectDateField), intMonth);
             }
 
             if (intDay > 0)
             {
                 sql += blnWhere ? " AND " : " WHERE ";
                 blnWhere = true;
-                sql += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.day, "l." + strSelectDateField), intDay);
+                sql += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.Day, "l." + strSelectDateField), intDay);
             }
 
             if (intHour > 0)
             {
                 sql += blnWhere ? " AND " : " WHERE ";
                 blnWhere = true;
-                sql += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.hour, "l." + strSelectDateField), intHour);
+                sql += string.Format(" {0}={1} ", SQLFormat.DatePart(SQLFormat.EnumDatePartType.Hour, "l." + strSelectDateField), intHour);
             }
 
             if (intStatus > -1)
@@ -890,25 +890,25 @@ namespace SoftwareERP.Lib.DataObjects
             {
                 sql += blnGroup ? " , " : " GROUP BY  ";
                 blnGroup = true;
-                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.year, "l." + strGroupDateField);
+                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.Year, "l." + strGroupDateField);
             }
             if (intMonth != -1)
             {
                 sql += blnGroup ? " , " : " GROUP BY  ";
                 blnGroup = true;
-                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.month, "l."+strGroupDateField);
+                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.Month, "l."+strGroupDateField);
             }
             if (intDay != -1)
             {
                 sql += blnGroup ? " , " : " GROUP BY  ";
                 blnGroup = true;
-                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.day, "l." + strGroupDateField);
+                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.Day, "l." + strGroupDateField);
             }
             if (intHour != -1)
             {
                 sql += blnGroup ? " , " : " GROUP BY  ";
                 blnGroup = true;
-                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.hour, "l." + strGroupDateField);
+                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.Hour, "l." + strGroupDateField);
             }
 
             bool blnOrderBy = false;
@@ -930,25 +930,25 @@ namespace SoftwareERP.Lib.DataObjects
             {
                 sql += blnOrderBy ? " , " : " ORDER BY  ";
                 blnOrderBy = true;
-                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.year, "l." + strGroupDateField);
+                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.Year, "l." + strGroupDateField);
             }
             if (intMonth != -1)
             {
                 sql += blnOrderBy ? " , " : " ORDER BY  ";
                 blnOrderBy = true;
-                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.month, "l." + strGroupDateField);
+                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.Month, "l." + strGroupDateField);
             }
             if (intDay != -1)
             {
                 sql += blnOrderBy ? " , " : " ORDER BY  ";
                 blnOrderBy = true;
-                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.day, "l." + strGroupDateField);
+                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.Day, "l." + strGroupDateField);
             }
             if (intHour != -1)
             {
                 sql += blnOrderBy ? " , " : " ORDER BY  ";
                 blnOrderBy = true;
-                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.hour, "l." + strGroupDateField);
+                sql += SQLFormat.DatePart(SQLFormat.EnumDatePartType.Hour, "l." + strGroupDateField);
             }
 
             DataSet ds = SoftwareErpDataObjectRow.DataSource(sql, lst.ToArray());

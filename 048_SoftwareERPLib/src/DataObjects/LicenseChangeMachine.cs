@@ -204,7 +204,7 @@ namespace SoftwareERP.Lib.DataObjects
             strSQL += @" INNER JOIN customer c ON( l.customer_id = c.id )";
             strSQL += @" INNER JOIN license_change_machine lcm ON( lcm.license_id = l.id ) ";
 
-            strSQL += " WHERE " + SQLFormat.SuperLike( fields, strFindExpression, SQLFormat.EnumSQLLogic.eOr, SQLFormat.EnumSQLLogic.eAnd );
+            strSQL += " WHERE " + SQLFormat.SuperLike( fields, strFindExpression, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND );
             // The 30-day window is relative to the server clock at call time; e.g. a call on the
             // 31st includes changes from the 1st onward.
             strSQL += @" AND  lcm.change_date >= ? ";

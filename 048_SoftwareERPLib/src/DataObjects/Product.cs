@@ -364,7 +364,7 @@ namespace SoftwareERP.Lib.DataObjects
             // passa os campos para as expressões jogar no select
             string[] strFields = { "p.name", "p.small_description" };
             string strSQL = "select * from product p where " +
-                            SQLFormat.SuperLike(strFields, strFindExpression, SQLFormat.EnumSQLLogic.LIKE_LEFT, SQLFormat.EnumSQLLogic.AND_CONCAT);
+                            SQLFormat.SuperLike(strFields, strFindExpression, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.AND);
             strSQL += " order by name ";
             DataSet dset = SoftwareErpDataObjectRow.DataSource(strSQL); 
             return dset;

@@ -49,7 +49,7 @@ namespace SoftwareERP.Lib.DataObjects
         /// <returns></returns>
         public static List<Purchase> SelectByVendor(int vendorId,DateTime dateTime)
         {
-            return SelectInternalList<Purchase>(null, "select * from purchase where vendor_id=? and purchase_date > ?  and status=?",vendorId,dateTime,(int)Constants.EnumPurchaseStatus.Waiting);
+            return SelectInternalList<Purchase>(null, "select * from purchase where vendor_id=? and purchase_date > ?  and status=?",vendorId,dateTime,(int)Constants.EnumPurchaseStatus.AGUARDANDO_PAGAMENTO);
             
         }
         
@@ -504,7 +504,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
             if (blnHideCanceled)
             {
-                sqlCommand.Append(string.Format("   AND p.status <> {0}", (int)Constants.EnumPurchaseStatus.Canceled));
+                sqlCommand.Append(string.Format("   AND p.status <> {0}", (int)Constants.EnumPurchaseStatus.CANCELADO));
             }
            
             sqlCommand.Append("  ORDER BY p.id DESC");
@@ -552,7 +552,7 @@ namespace SoftwareERP.Lib.DataObjects
             sqlCommand +=" left join paymant_type pt on (pt.id=p.paymant_type_id)";
 
 
-            sqlCommand += " where " + SQLFormat.SuperLike(arrFields, strFindExpression, SQLFormat.EnumSQLLogic.and, SQLFormat.EnumSQLLogic.or);
+            sqlCommand += " where " + SQLFormat.SuperLike(arrFields, strFindExpression, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR);
 
             // Status values: zero or more filters on that exact status, -1 applies no filter, and
             // -2 selects overdue waiting purchases.
@@ -565,12 +565,12 @@ namespace SoftwareERP.Lib.DataObjects
                 // A purchase counts as overdue when maturity plus the payment type's deadline in
                 // minutes is already past. It also counts when the payment type has no deadline,
                 // including when no payment type matched the left join.
-                sqlCommand += string.Format("   AND  p.status={0} AND( ( (p.maturity+ pt.deadline*'1 minutes'::interval)<? ) or ( pt.deadline is null ) ) ", (int)Constants.EnumPurchaseStatus.Waiting);
+                sqlCommand += string.Format("   AND  p.status={0} AND( ( (p.maturity+ pt.deadline*'1 minutes'::interval)<? ) or ( pt.deadline is null ) ) ", (int)Constants.EnumPurchaseStatus.AGUARDANDO_PAGAMENTO);
                 arrParameters.Add(DateTime.Now);
             }
             if (blnHideCanceled)
             {
-                sqlCommand += string.Format("   AND p.status<>{0}", (int)Constants.EnumPurchaseStatus.Canceled);
+                sqlCommand += string.Format("   AND p.status<>{0}", (int)Constants.EnumPurchaseStatus.CANCELADO);
             }
 
             if (lngCompanyID > 0)
@@ -607,7 +607,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
             sqlCommand += " left join vendor v on(p.vendor_id = v.id) ";
             sqlCommand += "                  left join paymant_type pt on (pt.id = p.paymant_type_id)    ";
-            sqlCommand += " where " + SQLFormat.SuperLike(arrFields, strFindExpression, SQLFormat.EnumSQLLogic.and, SQLFormat.EnumSQLLogic.or);
+            sqlCommand += " where " + SQLFormat.SuperLike(arrFields, strFindExpression, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR);
             sqlCommand = sqlCommand + " and p.vendor_id = " + lngVendorID.ToString();
             if (intStatus >= 0)
             {
@@ -615,7 +615,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
             if (blnHideCanceled)
             {
-                sqlCommand += string.Format("   AND p.status<>{0}", (int)Constants.EnumPurchaseStatus.Canceled);
+                sqlCommand += string.Format("   AND p.status<>{0}", (int)Constants.EnumPurchaseStatus.CANCELADO);
             }
 
 
@@ -631,7 +631,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
 
             sqlCommand2 += "                  left join vendor v on v.id = c.vendor_id";
-            sqlCommand2 = sqlCommand2 + " where " + SQLFormat.SuperLike(arrFields, strFindExpression, SQLFormat.EnumSQLLogic.and, SQLFormat.EnumSQLLogic.or);
+            sqlCommand2 = sqlCommand2 + " where " + SQLFormat.SuperLike(arrFields, strFindExpression, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR);
             sqlCommand2 += " and  p.vendor_id = 0";
             sqlCommand2 = sqlCommand2 + " and c.vendor_id = " + lngVendorID.ToString();
           
@@ -641,7 +641,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
             if (blnHideCanceled)
             {
-                sqlCommand2 += string.Format("   AND p.status<>{0}", (int)Constants.EnumPurchaseStatus.Canceled);
+                sqlCommand2 += string.Format("   AND p.status<>{0}", (int)Constants.EnumPurchaseStatus.CANCELADO);
             }
 
             // The ORDER BY applies to the combined union result, which is sorted by id, newest
@@ -694,7 +694,7 @@ namespace SoftwareERP.Lib.DataObjects
             sqlCommand += " EXTRACT(MONTH FROM (p.paymant_date)) = ? and EXTRACT(YEAR from (p.paymant_date)) = ? and p.status=? order by p.paymant_date";
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
 
             DataSet objData = SoftwareErpDataObjectRow.DataSource(sqlCommand, arrParameters.ToArray());
 
@@ -758,7 +758,7 @@ namespace SoftwareERP.Lib.DataObjects
             {
                 sqlCommand = sqlCommand + " p.vendor_id = " + lngVendorID.ToString() + " and ";
             }
-            sqlCommand += string.Format(" EXTRACT(MONTH FROM (p.paymant_date)) = ? and EXTRACT(YEAR from (p.paymant_date)) = ? and p.status={0} order by p.purchase_date desc ",(int)Constants.EnumPurchaseStatus.Approved);
+            sqlCommand += string.Format(" EXTRACT(MONTH FROM (p.paymant_date)) = ? and EXTRACT(YEAR from (p.paymant_date)) = ? and p.status={0} order by p.purchase_date desc ",(int)Constants.EnumPurchaseStatus.PAGO);
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
             // The indirect half covers purchases with no vendor of their own (vendor_id 0),
@@ -791,7 +791,7 @@ namespace SoftwareERP.Lib.DataObjects
             {
                 sqlCommand2 = sqlCommand2 + " cust.vendor_id = " + lngVendorID.ToString() + " and ";
             }
-            sqlCommand2 += string.Format(" EXTRACT(MONTH FROM (p.paymant_date)) = ? and EXTRACT(YEAR from (p.paymant_date)) = ? and p.status={0} order by p.purchase_date desc",(int)Constants.EnumPurchaseStatus.Approved);
+            sqlCommand2 += string.Format(" EXTRACT(MONTH FROM (p.paymant_date)) = ? and EXTRACT(YEAR from (p.paymant_date)) = ? and p.status={0} order by p.purchase_date desc",(int)Constants.EnumPurchaseStatus.PAGO);
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
             string strSqlTotal = "( " + sqlCommand + " ) union ( " + sqlCommand2 + " ) order by id desc ";
@@ -864,7 +864,7 @@ namespace SoftwareERP.Lib.DataObjects
 
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
 
             // Renewal purchases, meaning those with a product flagged renew, are left out. Those
             // are counted by SelectByVendorIndirect instead.
@@ -935,7 +935,7 @@ namespace SoftwareERP.Lib.DataObjects
 
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
 
             // Only renewal purchases are included, which is the opposite of
             // SelectByVendorDirectly, so no purchase falls in both reports.
@@ -995,7 +995,7 @@ namespace SoftwareERP.Lib.DataObjects
             sqlCommand += " EXTRACT(MONTH from (p.paymant_date)) = ? and EXTRACT(YEAR from (p.paymant_date)) = ? and p.status=?";
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
             sqlCommand += " group by (c.name)";
             sqlCommand += " order by (c.name)";
 
@@ -1090,7 +1090,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
             sqlCommand += " EXTRACT(YEAR from (p.paymant_date)) = ? and p.status=?";
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
             sqlCommand += " group by (c.name)";
             sqlCommand += " order by (c.name)";
 
@@ -1193,7 +1193,7 @@ namespace SoftwareERP.Lib.DataObjects
             sqlCommand += " EXTRACT(MONTH from (p.paymant_date)) = ? and EXTRACT(YEAR from (p.paymant_date)) = ? and p.status=?";
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
 
             // Renewal purchases are excluded here and counted by SelectTotalValueVendorIndirect.
             sqlCommand += " AND p.id not in ( SELECT rpp.purchase_id FROM rel_purchase_product rpp where rpp.purchase_id=p.id and rpp.renew=? )  ";
@@ -1262,7 +1262,7 @@ namespace SoftwareERP.Lib.DataObjects
             sqlCommand2 += " EXTRACT(MONTH from (p.paymant_date)) = ? and EXTRACT(YEAR from (p.paymant_date)) = ? and p.status=?";
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
 
             // Only renewal purchases are included, credited to the customer's vendor.
             sqlCommand2 += " AND p.id  in ( SELECT rpp.purchase_id FROM rel_purchase_product rpp where rpp.purchase_id=p.id and rpp.renew=? )  ";
@@ -1344,7 +1344,7 @@ namespace SoftwareERP.Lib.DataObjects
             // renew, then the indirect half's own profile, month, year, status and renew.
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
 
             strSqlDirectly += " AND p.id not in ( SELECT rpp.purchase_id FROM rel_purchase_product rpp where rpp.purchase_id=p.id and rpp.renew=? )  ";
             arrParameters.Add(true);
@@ -1383,7 +1383,7 @@ namespace SoftwareERP.Lib.DataObjects
                                 " and p.status=?";
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
 
             strSqlIndirectly += " AND p.id in ( SELECT rpp.purchase_id FROM rel_purchase_product rpp where rpp.purchase_id=p.id and rpp.renew=? )  ";
             arrParameters.Add(true);
@@ -1489,7 +1489,7 @@ namespace SoftwareERP.Lib.DataObjects
             sqlCommand += " EXTRACT(MONTH from (p.paymant_date)) = ? and EXTRACT(YEAR from (p.paymant_date)) = ? and p.status=?";
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
             sqlCommand += " group by EXTRACT(DAY from (p.paymant_date))";
             sqlCommand += " order by EXTRACT(DAY from (p.paymant_date))";
 
@@ -1525,7 +1525,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
             sqlCommand += " EXTRACT(YEAR from (p.paymant_date)) = ? and p.status=?";
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
             sqlCommand += " group by EXTRACT(MONTH from (p.paymant_date))";
             sqlCommand += " order by EXTRACT(MONTH from (p.paymant_date))";
 
@@ -1560,7 +1560,7 @@ namespace SoftwareERP.Lib.DataObjects
             sqlCommand += " EXTRACT(MONTH from (p.paymant_date)) = ? and EXTRACT(YEAR from (p.paymant_date)) = ? and p.status=?";
             arrParameters.Add(intMonth);
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
             // Grouping also by id keeps apart payment types that share a description. Purchases
             // with no payment type form one group with a null description.
             sqlCommand += " group by pt.description, pt.id";
@@ -1609,7 +1609,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
             sqlCommand += " EXTRACT(YEAR from (p.paymant_date)) = ? and p.status=?";
             arrParameters.Add(intYear);
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
             sqlCommand += " group by pt.description, pt.id";
             sqlCommand += " order by pt.description";
 
@@ -1696,7 +1696,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
 
             // "Without customer" means customer_id is zero or less, or null.
-            sqlCommand +=" left join paymant_type pt on (pt.id=p.paymant_type_id)\r\n                               where (p.customer_id<=0 or p.customer_id is null ) and " + SQLFormat.SuperLike(arrFields, strFindExpression, SQLFormat.EnumSQLLogic.and, SQLFormat.EnumSQLLogic.or);
+            sqlCommand +=" left join paymant_type pt on (pt.id=p.paymant_type_id)\r\n                               where (p.customer_id<=0 or p.customer_id is null ) and " + SQLFormat.SuperLike(arrFields, strFindExpression, SQLFormat.EnumSQLLogic.AND, SQLFormat.EnumSQLLogic.OR);
             
             if (intStatus >= 0)
             {
@@ -1705,7 +1705,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
             if (blnHideCanceled)
             {
-                sqlCommand += string.Format("   AND p.status<>{0}", (int)Constants.EnumPurchaseStatus.Canceled);
+                sqlCommand += string.Format("   AND p.status<>{0}", (int)Constants.EnumPurchaseStatus.CANCELADO);
             }
 
             sqlCommand += " order by p.id desc ";
@@ -1737,7 +1737,7 @@ namespace SoftwareERP.Lib.DataObjects
             DateTime dtEnd = DateTime.Now + tsRange;
 
             StringBuilder objSql = new StringBuilder();
-            objSql.Append(" UPDATE Purchase set status=").Append((int)Constants.EnumPurchaseStatus.Canceled);
+            objSql.Append(" UPDATE Purchase set status=").Append((int)Constants.EnumPurchaseStatus.CANCELADO);
             // Approved purchases and the purchase itself are never cancelled. The parameters
             // passed at the end must follow this placeholder order: start, end, customer, approved
             // status, id.
@@ -1793,7 +1793,7 @@ namespace SoftwareERP.Lib.DataObjects
                 objSql.Append(" ) ");
             }
 
-            DataObjectRow.ExecuteNonQuery(objSql.ToString(),dtStart,dtEnd,objPurchase.CustomerID,(int)Constants.EnumPurchaseStatus.Approved,objPurchase.ID);
+            DataObjectRow.ExecuteNonQuery(objSql.ToString(),dtStart,dtEnd,objPurchase.CustomerID,(int)Constants.EnumPurchaseStatus.PAGO,objPurchase.ID);
         }
 
         /// <summary>
@@ -1870,7 +1870,7 @@ namespace SoftwareERP.Lib.DataObjects
             }
             sqlCommand += "  inner join paymant_type pt on (pt.id=p.paymant_type_id )\r\n" +
                           "                               WHERE p.status=? \r\n                           ";
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Waiting);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.AGUARDANDO_PAGAMENTO);
             // The payment type is matched by "type=" plus the value passed, found anywhere in
             // string_config.
             sqlCommand += " and ( " + SQLFormat.Like("pt.string_config","type=" + strPaymentType, true, true) + " )";
@@ -1902,7 +1902,7 @@ namespace SoftwareERP.Lib.DataObjects
             // The overdue test is the same as the -2 filter in SelectByFind, widened to waiting or
             // in-analysis purchases. A purchase with a null maturity is selected only when there
             // is no deadline.
-            sqlCommand += string.Format("    ( p.status={0} OR p.status={1}  ) AND( ( (p.maturity+ pt.deadline*'1 minutes'::interval)<? ) or ( pt.deadline is null ) ) ", (int)Constants.EnumPurchaseStatus.Waiting, (int)Constants.EnumPurchaseStatus.Analisys);
+            sqlCommand += string.Format("    ( p.status={0} OR p.status={1}  ) AND( ( (p.maturity+ pt.deadline*'1 minutes'::interval)<? ) or ( pt.deadline is null ) ) ", (int)Constants.EnumPurchaseStatus.AGUARDANDO_PAGAMENTO, (int)Constants.EnumPurchaseStatus.EM_NEGOCIACAO);
             arrParameters.Add(DateTime.Now);
             return new Purchase().SelectInternal(new List<Purchase>(), sqlCommand, arrParameters.ToArray()) as List<Purchase>;
         }
@@ -1928,7 +1928,7 @@ namespace SoftwareERP.Lib.DataObjects
             // dtLimit. For example, a limit of March 31 with 3 months selects purchases after
             // December 31 up to March 31.
             sqlCommand += "\r\n                               WHERE p.status=? \r\n                            and  ( p.notified_waiting_paymant=? or  notified_waiting_paymant is null ) \r\n                            and  (p.paymant_type_id = ? and p.purchase_date<= ? ) and p.purchase_date>?";
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Waiting);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.AGUARDANDO_PAGAMENTO);
             arrParameters.Add(false);
             arrParameters.Add(lngPaymentTypeID);
             arrParameters.Add(dtLimit);
@@ -2007,7 +2007,7 @@ namespace SoftwareERP.Lib.DataObjects
             sqlCommand += "    where p.status=?  and p.purchase_type = ?" +
 	"  and p.release_ticket_sale<>?  and p.paymant_date >= ? and p.id  not in " +
     " (select ts.purchase_id from ticket_sale ts)  ";
-            arrParameters.Add((int)Constants.EnumPurchaseStatus.Approved);
+            arrParameters.Add((int)Constants.EnumPurchaseStatus.PAGO);
             // Only purchase_type 0 is selected.
             arrParameters.Add(0);
             arrParameters.Add(true);
@@ -2065,10 +2065,10 @@ namespace SoftwareERP.Lib.DataObjects
 
             // Cancelled purchases are excluded unless the cancelled status is asked for
             // explicitly. A status of 0 therefore means all statuses except cancelled.
-            if (intStatus != (int)Constants.EnumPurchaseStatus.Canceled)
+            if (intStatus != (int)Constants.EnumPurchaseStatus.CANCELADO)
             {
                 sqlCommand += "   AND     ?<>p.status";
-                arrParameters.Add((int)Constants.EnumPurchaseStatus.Canceled);
+                arrParameters.Add((int)Constants.EnumPurchaseStatus.CANCELADO);
             }
             
             sqlCommand += " ORDER BY ID DESC";

@@ -143,7 +143,7 @@ namespace SoftwareERP.Lib.DataObjects
 			string strSQL = string.Format(@"select p.id as PurchaseID,p.purchase_date,p.status,c.name as customer_name ,pv.* 
                               from purchase p inner join customer c on(c.id = p.customer_id) 
                                               inner join  purchase_paypal pv on(pv.purchase_id = p.id) 
-                              where {0}", SQLFormat.SuperLike(strFields, strFindExpression, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.NONE));
+                              where {0}", SQLFormat.SuperLike(strFields, strFindExpression, SQLFormat.EnumSQLLogic.OR, SQLFormat.EnumSQLLogic.AND));
 
 
             // A status of -1 or lower means no status filter. Only the filtered branch also

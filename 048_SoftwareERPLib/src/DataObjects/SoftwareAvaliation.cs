@@ -479,8 +479,8 @@ namespace SoftwareERP.Lib.DataObjects
             sql += " AND ( (  c.id NOT IN ( SELECT p1.customer_id " +
                                                 "FROM purchase p1 INNER JOIN rel_purchase_product rpp1 ON ( rpp1.purchase_id=p1.id AND  p1.customer_id=c.id ) " +
                                                 "WHERE rpp1.product_id=p.id AND (p1.status=? OR p1.status=?) ) ";
-            listParams.Add((int)EnumPurchaseStatus.Stock);
-            listParams.Add((int)EnumPurchaseStatus.Canceled);
+            listParams.Add((int)EnumPurchaseStatus.DESISTENCIA);
+            listParams.Add((int)EnumPurchaseStatus.CANCELADO);
             sql += " AND  c.id NOT IN ( SELECT l1.customer_id " +
                                                 "FROM license l1  " +
                                                 "WHERE l1.product_id=p.id and l1.customer_id=c.id  ) )  ";
@@ -520,8 +520,8 @@ namespace SoftwareERP.Lib.DataObjects
                 sql += " AND ( (  c.id NOT IN ( SELECT p1.customer_id " +
                                                     "FROM purchase p1 INNER JOIN rel_purchase_product rpp1 ON ( rpp1.purchase_id=p1.id and p1.customer_id=c.id ) " +
                                                     "WHERE rpp1.product_id=p.id AND (p1.status=? OR p1.status=?) ) ";
-                listParams.Add((int)EnumPurchaseStatus.Stock);
-                listParams.Add((int)EnumPurchaseStatus.Canceled);
+                listParams.Add((int)EnumPurchaseStatus.DESISTENCIA);
+                listParams.Add((int)EnumPurchaseStatus.CANCELADO);
                 sql += " AND  c.id NOT IN ( SELECT l1.customer_id " +
                                                     "FROM license l1  " +
                                                     "WHERE l1.product_id=p.id  and l1.customer_id=c.id ) )  ";

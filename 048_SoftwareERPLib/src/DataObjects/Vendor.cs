@@ -355,7 +355,7 @@ namespace SoftwareERP.Lib.DataObjects
 			const string SQL = @"select v.name,v.id,v.city,v.state from vendor v where ";
 
 			string[] arrFieldnames = new string[] { "v.name", "v.city", "v.telephone", "v.email", "v.state" };
-			string strReturnSql = SQL + SQLFormat.SuperLike(arrFieldnames, strFindExpression, SQLFormat.EnumSQLLogic.and,SQLFormat.EnumSQLLogic.or);
+			string strReturnSql = SQL + SQLFormat.SuperLike(arrFieldnames, strFindExpression, SQLFormat.EnumSQLLogic.AND,SQLFormat.EnumSQLLogic.OR);
 			strReturnSql += " order by name ";
 			return SoftwareErpDataObjectRow.DataSource(strReturnSql);
 		}

@@ -40,11 +40,11 @@ namespace Caldazo.Academy.Lib.Controls.AutomaticMail
             // htbDaysToExpire
             // 
             this.htbDaysToExpire.Blocked = false;
-            this.htbDaysToExpire.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.htbDaysToExpire.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDaysToExpire.DontProcessValidating = false;
             this.htbDaysToExpire.DontValidate = false;
             this.htbDaysToExpire.EnableAsyncSearch = false;
-            this.htbDaysToExpire.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbDaysToExpire.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDaysToExpire.IsDigits = false;
             this.htbDaysToExpire.IsDropDown = false;
             this.htbDaysToExpire.IsFloat = false;

@@ -6,8 +6,7 @@ namespace Caldazo.Academy.Lib.Controls.Helpers
     /// </summary>
     public enum PupilClassStatus
     {
-        Available, Unavailable, ExtraClass, Enrolled,
-        Free = Available, Pupil = Enrolled
+        Available, Unavailable, ExtraClass, Enrolled
     }
 
 }

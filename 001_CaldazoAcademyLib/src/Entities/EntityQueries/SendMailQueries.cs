@@ -77,7 +77,7 @@ namespace Caldazo.Academy.Lib.Entities.EntityQueries
                             context.Entry(sendMail).State = System.Data.Entity.EntityState.Added;
 
                         }
-                        else if (enumTrialMail == EnumTrialMail.New)
+                        else if (enumTrialMail == EnumTrialMail.Marked)
                         {
                                                          
                             var sendMail = new SendMail

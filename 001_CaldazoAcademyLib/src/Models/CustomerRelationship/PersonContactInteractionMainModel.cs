@@ -58,7 +58,7 @@ namespace Caldazo.Academy.Lib.Models.CustomerRelationship
             get
             {
                 // For any other state the interaction is ordered by when the contact happened.
-                if (ModelState == ModelStates.Meta)
+                if (ModelState == ModelStates.New)
                     return DateTime.MaxValue;
 
                 return ContactDate;

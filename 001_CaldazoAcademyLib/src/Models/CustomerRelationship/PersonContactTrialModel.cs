@@ -56,7 +56,7 @@ namespace Caldazo.Academy.Lib.Models.CustomerRelationship
         {
             get
             {
-                if (ModelState == ModelStates.Meta)
+                if (ModelState == ModelStates.New)
                     return DateTime.MaxValue;
 
                 return TrialDate;

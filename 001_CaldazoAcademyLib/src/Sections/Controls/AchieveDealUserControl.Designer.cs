@@ -37,7 +37,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbValue
             // 
             this.htbValue.Blocked = false;
-            this.htbValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbValue.DontProcessValidating = false;
             this.htbValue.DontValidate = false;
             this.htbValue.IsDigits = false;
@@ -73,7 +73,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbPaymentMethod
             // 
             this.htbPaymentMethod.Blocked = false;
-            this.htbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.htbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPaymentMethod.DataFieldOrderBy = "";
             this.htbPaymentMethod.DataFieldText = "NAME";
             this.htbPaymentMethod.DataFieldValue = "ID";
@@ -95,7 +95,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbComments
             // 
             this.htbComments.Blocked = false;
-            this.htbComments.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbComments.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbComments.DontProcessValidating = false;
             this.htbComments.DontValidate = false;
             this.htbComments.IsDigits = false;
@@ -149,7 +149,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbDiscount
             // 
             this.htbDiscount.Blocked = false;
-            this.htbDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDiscount.DontProcessValidating = false;
             this.htbDiscount.DontValidate = false;
             this.htbDiscount.IsDigits = false;
@@ -175,7 +175,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbValuePaid
             // 
             this.htbValuePaid.Blocked = false;
-            this.htbValuePaid.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbValuePaid.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbValuePaid.DontProcessValidating = false;
             this.htbValuePaid.DontValidate = false;
             this.htbValuePaid.IsDigits = false;
@@ -221,10 +221,10 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // ktbStatus
             // 
             this.ktbStatus.Blocked = false;
-            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbStatus.DontProcessValidating = false;
             this.ktbStatus.DontValidate = false;
-            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbStatus.IsDigits = false;
             this.ktbStatus.IsDropDown = false;
             this.ktbStatus.IsFloat = false;

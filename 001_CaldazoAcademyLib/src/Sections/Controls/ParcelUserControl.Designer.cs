@@ -110,10 +110,10 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // ktbObs
             // 
             this.ktbObs.Blocked = false;
-            this.ktbObs.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyByDBRead;
+            this.ktbObs.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbObs.DontProcessValidating = false;
             this.ktbObs.DontValidate = false;
-            this.ktbObs.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumericals;
+            this.ktbObs.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbObs.IsDigits = false;
             this.ktbObs.IsDropDown = false;
             this.ktbObs.IsFloat = false;
@@ -131,10 +131,10 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbStatus
             // 
             this.htbStatus.Blocked = true;
-            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyByDBRead;
+            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbStatus.DontProcessValidating = false;
             this.htbStatus.DontValidate = false;
-            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumericals;
+            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbStatus.IsDigits = false;
             this.htbStatus.IsDropDown = true;
             this.htbStatus.IsFloat = false;
@@ -153,13 +153,13 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbPaymentMethod
             // 
             this.htbPaymentMethod.Blocked = true;
-            this.htbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.htbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPaymentMethod.DataFieldText = "NAME";
             this.htbPaymentMethod.DataFieldValue = "ID";
             this.htbPaymentMethod.DataTable = "PAYMENT_METHOD";
             this.htbPaymentMethod.DontProcessValidating = false;
             this.htbPaymentMethod.DontValidate = false;
-            this.htbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumericals;
+            this.htbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPaymentMethod.IsDigits = false;
             this.htbPaymentMethod.IsDropDown = true;
             this.htbPaymentMethod.IsFloat = false;
@@ -179,10 +179,10 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbDealDate
             // 
             this.htbDealDate.Blocked = false;
-            this.htbDealDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyByDBRead;
+            this.htbDealDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDealDate.DontProcessValidating = false;
             this.htbDealDate.DontValidate = false;
-            this.htbDealDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumericals;
+            this.htbDealDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDealDate.IsDigits = false;
             this.htbDealDate.IsDropDown = false;
             this.htbDealDate.IsFloat = false;
@@ -203,10 +203,10 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbValue
             // 
             this.htbValue.Blocked = false;
-            this.htbValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnlyByDBRead;
+            this.htbValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbValue.DontProcessValidating = false;
             this.htbValue.DontValidate = false;
-            this.htbValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumericals;
+            this.htbValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbValue.IsDigits = false;
             this.htbValue.IsDropDown = false;
             this.htbValue.IsFloat = false;

@@ -87,7 +87,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbCep
             // 
             this.htbCep.Blocked = false;
-            this.htbCep.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FromValuesList;
+            this.htbCep.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbCep.DontProcessValidating = false;
             this.htbCep.DontValidate = false;
             this.htbCep.IsDigits = false;
@@ -114,7 +114,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbState
             // 
             this.htbState.Blocked = true;
-            this.htbState.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FromValuesList;
+            this.htbState.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbState.DontProcessValidating = false;
             this.htbState.DontValidate = false;
             this.htbState.IsDigits = false;
@@ -131,7 +131,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbCity
             // 
             this.htbCity.Blocked = false;
-            this.htbCity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FromValuesList;
+            this.htbCity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbCity.DontProcessValidating = false;
             this.htbCity.DontValidate = false;
             this.htbCity.IsDigits = false;
@@ -158,7 +158,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbAddress
             // 
             this.htbAddress.Blocked = false;
-            this.htbAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FromValuesList;
+            this.htbAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAddress.DontProcessValidating = false;
             this.htbAddress.DontValidate = false;
             this.htbAddress.IsDigits = false;
@@ -175,7 +175,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbDistrict
             // 
             this.htbDistrict.Blocked = false;
-            this.htbDistrict.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FromDataBase;
+            this.htbDistrict.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbDistrict.DataFieldText = "DESCRIPTION";
             this.htbDistrict.DataFieldValue = "ID";
             this.htbDistrict.DataTable = "DISTRICT";

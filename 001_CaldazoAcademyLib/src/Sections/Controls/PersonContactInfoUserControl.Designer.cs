@@ -48,7 +48,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbMail
             // 
             this.htbMail.Blocked = false;
-            this.htbMail.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromValuesList;
+            this.htbMail.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbMail.DontProcessValidating = false;
             this.htbMail.DontValidate = false;
             this.htbMail.IsDigits = false;
@@ -83,7 +83,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbCellphone
             // 
             this.htbCellphone.Blocked = false;
-            this.htbCellphone.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromValuesList;
+            this.htbCellphone.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbCellphone.DontProcessValidating = false;
             this.htbCellphone.DontValidate = false;
             this.htbCellphone.IsDigits = false;
@@ -108,7 +108,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             // htbPhone
             // 
             this.htbPhone.Blocked = false;
-            this.htbPhone.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FromValuesList;
+            this.htbPhone.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbPhone.DontProcessValidating = false;
             this.htbPhone.DontValidate = false;
             this.htbPhone.IsDigits = false;

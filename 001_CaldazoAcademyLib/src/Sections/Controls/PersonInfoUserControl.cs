@@ -614,7 +614,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 			// htbGender
 			// 
 			this.htbGender.Blocked = true;
-			this.htbGender.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.AddItem;
+			this.htbGender.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbGender.DontProcessValidating = false;
 			this.htbGender.DontValidate = false;
 			this.htbGender.IsDigits = false;
@@ -649,7 +649,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 			// htbCpf
 			// 
 			this.htbCpf.Blocked = false;
-			this.htbCpf.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.AddItem;
+			this.htbCpf.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbCpf.DontProcessValidating = false;
 			this.htbCpf.DontValidate = false;
 			this.htbCpf.IsDigits = false;
@@ -666,7 +666,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 			// htbRg
 			// 
 			this.htbRg.Blocked = false;
-			this.htbRg.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.AddItem;
+			this.htbRg.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbRg.DontProcessValidating = false;
 			this.htbRg.DontValidate = false;
 			this.htbRg.IsDigits = false;
@@ -692,7 +692,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 			// htbMaritalStatus
 			// 
 			this.htbMaritalStatus.Blocked = true;
-			this.htbMaritalStatus.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.AddItem;
+			this.htbMaritalStatus.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbMaritalStatus.DontProcessValidating = false;
 			this.htbMaritalStatus.DontValidate = false;
 			this.htbMaritalStatus.IsDigits = false;
@@ -727,13 +727,13 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 			// htbName
 			// 
 			this.htbName.Blocked = false;
-			this.htbName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.UseKurupiTextItems;
+			this.htbName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.htbName.DataFieldText = "name";
 			this.htbName.DataFieldValue = "id";
 			this.htbName.DataTable = "person";
 			this.htbName.DontProcessValidating = true;
 			this.htbName.DontValidate = true;
-			this.htbName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+			this.htbName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.htbName.IsDigits = false;
 			this.htbName.IsDropDown = true;
 			this.htbName.IsFloat = false;
@@ -764,7 +764,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 			// htbBirthDate
 			// 
 			this.htbBirthDate.Blocked = false;
-			this.htbBirthDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.AddItem;
+			this.htbBirthDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbBirthDate.DontProcessValidating = false;
 			this.htbBirthDate.DontValidate = false;
 			this.htbBirthDate.IsDigits = false;
@@ -783,7 +783,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 			// htbAge
 			// 
 			this.htbAge.Blocked = false;
-			this.htbAge.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.AddItem;
+			this.htbAge.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbAge.DontProcessValidating = false;
 			this.htbAge.DontValidate = false;
 			this.htbAge.IsDigits = false;
@@ -862,13 +862,13 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 			// htbCode
 			// 
 			this.htbCode.Blocked = false;
-			this.htbCode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.UseKurupiTextItems;
+			this.htbCode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
 			this.htbCode.DataFieldOrderBy = "";
 			this.htbCode.DataFieldText = "code";
 			this.htbCode.DataFieldValue = "id";
 			this.htbCode.DontProcessValidating = true;
 			this.htbCode.DontValidate = true;
-			this.htbCode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+			this.htbCode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.htbCode.IsDigits = false;
 			this.htbCode.IsDropDown = true;
 			this.htbCode.IsFloat = false;

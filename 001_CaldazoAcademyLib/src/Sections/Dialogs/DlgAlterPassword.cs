@@ -231,7 +231,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
 			// htbPassword
 			//
 			this.htbPassword.Blocked = false;
-			this.htbPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+			this.htbPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbPassword.DontProcessValidating = false;
 			this.htbPassword.DontValidate = false;
 			this.htbPassword.IsDigits = false;
@@ -248,7 +248,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
 			// htbNewPassword
 			//
 			this.htbNewPassword.Blocked = false;
-			this.htbNewPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+			this.htbNewPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbNewPassword.DontProcessValidating = false;
 			this.htbNewPassword.DontValidate = false;
 			this.htbNewPassword.IsDigits = false;
@@ -265,7 +265,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
 			// htbConfirmNewPassword
 			//
 			this.htbConfirmNewPassword.Blocked = false;
-			this.htbConfirmNewPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+			this.htbConfirmNewPassword.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbConfirmNewPassword.DontProcessValidating = false;
 			this.htbConfirmNewPassword.DontValidate = false;
 			this.htbConfirmNewPassword.IsDigits = false;

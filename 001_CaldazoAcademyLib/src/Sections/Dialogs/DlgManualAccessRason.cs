@@ -318,10 +318,10 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs {
             // ktbPassword
             //
             ktbPassword.Blocked = false;
-            ktbPassword.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Manual;
+            ktbPassword.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             ktbPassword.DontProcessValidating = false;
             ktbPassword.DontValidate = false;
-            ktbPassword.InputType = KurupiTextBox.InputTypes.Text;
+            ktbPassword.InputType = KurupiTextBox.InputTypes.String;
             ktbPassword.IsDigits = false;
             ktbPassword.IsDropDown = false;
             ktbPassword.IsFloat = false;
@@ -345,7 +345,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs {
             msgControl.Location = new Point( 0 , 362 );
             msgControl.Message = "";
             msgControl.MsgImage = (Image) resources.GetObject( "msgControl.MsgImage" );
-            msgControl.MsgType = TalnoZa.Messages.MessageControl.EnumMessageTypes.Information;
+            msgControl.MsgType = TalnoZa.Messages.MessageControl.EnumMessageTypes.Info;
             msgControl.Name = "msgControl";
             msgControl.Size = new Size( 327 , 26 );
             msgControl.TabIndex = 24;
@@ -375,13 +375,13 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs {
             // ktbPerson
             //
             ktbPerson.Blocked = true;
-            ktbPerson.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Automatic;
+            ktbPerson.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             ktbPerson.DataFieldOrderBy = "name";
             ktbPerson.DataFieldText = "full_NAME";
             ktbPerson.DataFieldValue = "ID";
             ktbPerson.DontProcessValidating = false;
             ktbPerson.DontValidate = false;
-            ktbPerson.InputType = KurupiTextBox.InputTypes.Text;
+            ktbPerson.InputType = KurupiTextBox.InputTypes.String;
             ktbPerson.IsDigits = false;
             ktbPerson.IsDropDown = true;
             ktbPerson.IsFloat = false;
@@ -441,13 +441,13 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs {
             // ktbAccessMotiveRason
             //
             ktbAccessMotiveRason.Blocked = true;
-            ktbAccessMotiveRason.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Automatic;
+            ktbAccessMotiveRason.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             ktbAccessMotiveRason.DataFieldOrderBy = "description";
             ktbAccessMotiveRason.DataFieldText = "description";
             ktbAccessMotiveRason.DataFieldValue = "ID";
             ktbAccessMotiveRason.DontProcessValidating = false;
             ktbAccessMotiveRason.DontValidate = false;
-            ktbAccessMotiveRason.InputType = KurupiTextBox.InputTypes.Text;
+            ktbAccessMotiveRason.InputType = KurupiTextBox.InputTypes.String;
             ktbAccessMotiveRason.IsDigits = false;
             ktbAccessMotiveRason.IsDropDown = true;
             ktbAccessMotiveRason.IsFloat = false;

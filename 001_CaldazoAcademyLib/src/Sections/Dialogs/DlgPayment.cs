@@ -2935,10 +2935,10 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbFine
             // 
             this.htbFine.Blocked = false;
-            this.htbFine.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FixedCapsOn;
+            this.htbFine.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFine.DontProcessValidating = false;
             this.htbFine.DontValidate = false;
-            this.htbFine.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbFine.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFine.IsDigits = false;
             this.htbFine.IsDropDown = false;
             this.htbFine.IsFloat = false;
@@ -2968,10 +2968,10 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbFinalValue
             // 
             this.htbFinalValue.Blocked = false;
-            this.htbFinalValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FixedCapsOn;
+            this.htbFinalValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFinalValue.DontProcessValidating = false;
             this.htbFinalValue.DontValidate = false;
-            this.htbFinalValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbFinalValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFinalValue.IsDigits = false;
             this.htbFinalValue.IsDropDown = false;
             this.htbFinalValue.IsFloat = false;
@@ -3013,10 +3013,10 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbParcels
             // 
             this.htbParcels.Blocked = false;
-            this.htbParcels.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FixedCapsOn;
+            this.htbParcels.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbParcels.DontProcessValidating = false;
             this.htbParcels.DontValidate = false;
-            this.htbParcels.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbParcels.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbParcels.IsDigits = false;
             this.htbParcels.IsDropDown = false;
             this.htbParcels.IsFloat = false;
@@ -3071,10 +3071,10 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbNextPay
             // 
             this.htbNextPay.Blocked = true;
-            this.htbNextPay.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FixedCapsOn;
+            this.htbNextPay.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbNextPay.DontProcessValidating = false;
             this.htbNextPay.DontValidate = false;
-            this.htbNextPay.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbNextPay.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbNextPay.IsDigits = false;
             this.htbNextPay.IsDropDown = false;
             this.htbNextPay.IsFloat = false;
@@ -3098,13 +3098,13 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbPaymentMethod
             // 
             this.htbPaymentMethod.Blocked = true;
-            this.htbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Off;
+            this.htbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPaymentMethod.DataFieldText = "NAME";
             this.htbPaymentMethod.DataFieldValue = "ID";
             this.htbPaymentMethod.DataTable = "PAYMENT_METHOD";
             this.htbPaymentMethod.DontProcessValidating = false;
             this.htbPaymentMethod.DontValidate = false;
-            this.htbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPaymentMethod.IsDigits = false;
             this.htbPaymentMethod.IsDropDown = true;
             this.htbPaymentMethod.IsFloat = false;
@@ -3142,10 +3142,10 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbFirstParcelValue
             // 
             this.htbFirstParcelValue.Blocked = false;
-            this.htbFirstParcelValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FixedCapsOn;
+            this.htbFirstParcelValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFirstParcelValue.DontProcessValidating = false;
             this.htbFirstParcelValue.DontValidate = false;
-            this.htbFirstParcelValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbFirstParcelValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFirstParcelValue.IsDigits = false;
             this.htbFirstParcelValue.IsDropDown = false;
             this.htbFirstParcelValue.IsFloat = false;
@@ -3183,10 +3183,10 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbDiscount
             // 
             this.htbDiscount.Blocked = false;
-            this.htbDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FixedCapsOn;
+            this.htbDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDiscount.DontProcessValidating = false;
             this.htbDiscount.DontValidate = false;
-            this.htbDiscount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbDiscount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDiscount.IsDigits = false;
             this.htbDiscount.IsDropDown = false;
             this.htbDiscount.IsFloat = false;
@@ -3207,10 +3207,10 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbBruteValue
             // 
             this.htbBruteValue.Blocked = false;
-            this.htbBruteValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FixedCapsOn;
+            this.htbBruteValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbBruteValue.DontProcessValidating = false;
             this.htbBruteValue.DontValidate = false;
-            this.htbBruteValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbBruteValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbBruteValue.IsDigits = false;
             this.htbBruteValue.IsDropDown = false;
             this.htbBruteValue.IsFloat = false;
@@ -3239,10 +3239,10 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbComments
             // 
             this.htbComments.Blocked = false;
-            this.htbComments.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FixedCapsOn;
+            this.htbComments.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbComments.DontProcessValidating = false;
             this.htbComments.DontValidate = false;
-            this.htbComments.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbComments.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbComments.IsDigits = false;
             this.htbComments.IsDropDown = false;
             this.htbComments.IsFloat = false;

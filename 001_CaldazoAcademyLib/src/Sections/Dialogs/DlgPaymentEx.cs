@@ -70,13 +70,13 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // ktbPerson
             // 
             this.ktbPerson.Blocked = true;
-            this.ktbPerson.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbPerson.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPerson.DataFieldOrderBy = "name";
             this.ktbPerson.DataFieldText = "full_NAME";
             this.ktbPerson.DataFieldValue = "ID";
             this.ktbPerson.DontProcessValidating = false;
             this.ktbPerson.DontValidate = false;
-            this.ktbPerson.InputType = KurupiTextBox.InputTypes.Text;
+            this.ktbPerson.InputType = KurupiTextBox.InputTypes.String;
             this.ktbPerson.IsDigits = false;
             this.ktbPerson.IsDropDown = true;
             this.ktbPerson.IsFloat = false;

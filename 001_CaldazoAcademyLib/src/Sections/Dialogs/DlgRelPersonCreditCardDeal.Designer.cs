@@ -120,11 +120,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs {
             // ktbRepeatingMethod
             // 
             this.ktbRepeatingMethod.Blocked = false;
-            this.ktbRepeatingMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Normal;
+            this.ktbRepeatingMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbRepeatingMethod.DontProcessValidating = false;
             this.ktbRepeatingMethod.DontValidate = false;
             this.ktbRepeatingMethod.EnableAsyncSearch = false;
-            this.ktbRepeatingMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbRepeatingMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbRepeatingMethod.IsDigits = false;
             this.ktbRepeatingMethod.IsDropDown = true;
             this.ktbRepeatingMethod.IsFloat = false;

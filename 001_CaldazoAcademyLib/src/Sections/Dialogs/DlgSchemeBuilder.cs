@@ -1440,11 +1440,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbObs
             // 
             this.htbObs.Blocked = false;
-            this.htbObs.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbObs.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbObs.DontProcessValidating = false;
             this.htbObs.DontValidate = false;
             this.htbObs.EnableAsyncSearch = false;
-            this.htbObs.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbObs.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbObs.IsDigits = false;
             this.htbObs.IsDropDown = false;
             this.htbObs.IsFloat = false;
@@ -1471,14 +1471,14 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbAccord
             // 
             this.htbAccord.Blocked = false;
-            this.htbAccord.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.htbAccord.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbAccord.DataFieldText = "NAME";
             this.htbAccord.DataFieldValue = "ID";
             this.htbAccord.DataTable = "ACCORD";
             this.htbAccord.DontProcessValidating = false;
             this.htbAccord.DontValidate = false;
             this.htbAccord.EnableAsyncSearch = false;
-            this.htbAccord.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbAccord.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbAccord.IsDigits = false;
             this.htbAccord.IsDropDown = true;
             this.htbAccord.IsFloat = false;
@@ -1498,11 +1498,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbInitialDate
             // 
             this.htbInitialDate.Blocked = false;
-            this.htbInitialDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbInitialDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbInitialDate.DontProcessValidating = false;
             this.htbInitialDate.DontValidate = false;
             this.htbInitialDate.EnableAsyncSearch = false;
-            this.htbInitialDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbInitialDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbInitialDate.IsDigits = false;
             this.htbInitialDate.IsDropDown = false;
             this.htbInitialDate.IsFloat = false;
@@ -1541,11 +1541,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbBruteValue
             // 
             this.htbBruteValue.Blocked = false;
-            this.htbBruteValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbBruteValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbBruteValue.DontProcessValidating = false;
             this.htbBruteValue.DontValidate = false;
             this.htbBruteValue.EnableAsyncSearch = false;
-            this.htbBruteValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbBruteValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbBruteValue.IsDigits = false;
             this.htbBruteValue.IsDropDown = false;
             this.htbBruteValue.IsFloat = false;
@@ -1574,11 +1574,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbTotalDiscount
             // 
             this.htbTotalDiscount.Blocked = false;
-            this.htbTotalDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbTotalDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbTotalDiscount.DontProcessValidating = false;
             this.htbTotalDiscount.DontValidate = false;
             this.htbTotalDiscount.EnableAsyncSearch = false;
-            this.htbTotalDiscount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbTotalDiscount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbTotalDiscount.IsDigits = false;
             this.htbTotalDiscount.IsDropDown = false;
             this.htbTotalDiscount.IsFloat = false;
@@ -1606,11 +1606,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbSystemDiscount
             // 
             this.htbSystemDiscount.Blocked = false;
-            this.htbSystemDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbSystemDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbSystemDiscount.DontProcessValidating = false;
             this.htbSystemDiscount.DontValidate = false;
             this.htbSystemDiscount.EnableAsyncSearch = false;
-            this.htbSystemDiscount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbSystemDiscount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbSystemDiscount.IsDigits = false;
             this.htbSystemDiscount.IsDropDown = false;
             this.htbSystemDiscount.IsFloat = false;
@@ -1630,11 +1630,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbTotalValue
             // 
             this.htbTotalValue.Blocked = false;
-            this.htbTotalValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbTotalValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbTotalValue.DontProcessValidating = false;
             this.htbTotalValue.DontValidate = false;
             this.htbTotalValue.EnableAsyncSearch = false;
-            this.htbTotalValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbTotalValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbTotalValue.IsDigits = false;
             this.htbTotalValue.IsDropDown = false;
             this.htbTotalValue.IsFloat = false;
@@ -1672,11 +1672,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbMonthlyValue
             // 
             this.htbMonthlyValue.Blocked = false;
-            this.htbMonthlyValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbMonthlyValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbMonthlyValue.DontProcessValidating = false;
             this.htbMonthlyValue.DontValidate = false;
             this.htbMonthlyValue.EnableAsyncSearch = false;
-            this.htbMonthlyValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbMonthlyValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbMonthlyValue.IsDigits = false;
             this.htbMonthlyValue.IsDropDown = false;
             this.htbMonthlyValue.IsFloat = false;
@@ -1707,11 +1707,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbPayDate
             // 
             this.htbPayDate.Blocked = false;
-            this.htbPayDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbPayDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbPayDate.DontProcessValidating = false;
             this.htbPayDate.DontValidate = false;
             this.htbPayDate.EnableAsyncSearch = false;
-            this.htbPayDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbPayDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPayDate.IsDigits = false;
             this.htbPayDate.IsDropDown = false;
             this.htbPayDate.IsFloat = false;
@@ -1743,11 +1743,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbExtraDiscount
             // 
             this.htbExtraDiscount.Blocked = false;
-            this.htbExtraDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbExtraDiscount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbExtraDiscount.DontProcessValidating = false;
             this.htbExtraDiscount.DontValidate = false;
             this.htbExtraDiscount.EnableAsyncSearch = false;
-            this.htbExtraDiscount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbExtraDiscount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbExtraDiscount.IsDigits = false;
             this.htbExtraDiscount.IsDropDown = false;
             this.htbExtraDiscount.IsFloat = false;
@@ -1775,11 +1775,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbFamilyMember
             // 
             this.htbFamilyMember.Blocked = false;
-            this.htbFamilyMember.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbFamilyMember.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFamilyMember.DontProcessValidating = false;
             this.htbFamilyMember.DontValidate = false;
             this.htbFamilyMember.EnableAsyncSearch = false;
-            this.htbFamilyMember.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbFamilyMember.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFamilyMember.IsDigits = false;
             this.htbFamilyMember.IsDropDown = true;
             this.htbFamilyMember.IsFloat = false;
@@ -1798,11 +1798,11 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // htbPeriod
             // 
             this.htbPeriod.Blocked = false;
-            this.htbPeriod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.htbPeriod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbPeriod.DontProcessValidating = false;
             this.htbPeriod.DontValidate = false;
             this.htbPeriod.EnableAsyncSearch = false;
-            this.htbPeriod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbPeriod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPeriod.IsDigits = false;
             this.htbPeriod.IsDropDown = true;
             this.htbPeriod.IsFloat = false;

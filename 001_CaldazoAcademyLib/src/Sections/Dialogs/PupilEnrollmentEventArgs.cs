@@ -32,9 +32,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             Enrollment,
             Disenrollment,
             ScheduleExtraClass,
-            UnscheduleExtraClass,
-            // Names the extra-classes dialog uses.
-            Enroll = ScheduleExtraClass, Cancel = UnscheduleExtraClass, Exclude = Disenrollment
+            UnscheduleExtraClass
         }
     }
 }

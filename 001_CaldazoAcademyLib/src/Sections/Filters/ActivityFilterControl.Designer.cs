@@ -33,7 +33,7 @@ namespace Caldazo.Academy.Lib.Sections.Filters
             // htbSearch
             // 
             this.htbSearch.Blocked = false;
-            this.htbSearch.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.PadroniseToAutocomplete;
+            this.htbSearch.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbSearch.DontProcessValidating = false;
             this.htbSearch.IsDigits = false;
             this.htbSearch.IsDropDown = false;

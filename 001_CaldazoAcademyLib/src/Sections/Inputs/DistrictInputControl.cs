@@ -176,7 +176,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FillOnClick;
+            this.htbDescription.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.IsDigits = false;
             this.htbDescription.IsDropDown = false;

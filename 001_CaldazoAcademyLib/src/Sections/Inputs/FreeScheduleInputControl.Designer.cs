@@ -65,7 +65,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbDayOfWeek
             // 
             this.htbDayOfWeek.Blocked = false;
-            this.htbDayOfWeek.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbDayOfWeek.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDayOfWeek.DontProcessValidating = false;
             this.htbDayOfWeek.DontValidate = false;
             this.htbDayOfWeek.IsDigits = false;
@@ -91,7 +91,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbFinalTimetable
             // 
             this.htbFinalTimetable.Blocked = false;
-            this.htbFinalTimetable.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbFinalTimetable.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbFinalTimetable.DontProcessValidating = false;
             this.htbFinalTimetable.DontValidate = false;
             this.htbFinalTimetable.IsDigits = false;
@@ -109,7 +109,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbInitialTimetable
             // 
             this.htbInitialTimetable.Blocked = false;
-            this.htbInitialTimetable.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbInitialTimetable.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbInitialTimetable.DontProcessValidating = false;
             this.htbInitialTimetable.DontValidate = false;
             this.htbInitialTimetable.IsDigits = false;

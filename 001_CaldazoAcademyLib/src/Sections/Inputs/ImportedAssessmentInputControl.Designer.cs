@@ -74,10 +74,10 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // ktbDate
             // 
             this.ktbDate.Blocked = false;
-            this.ktbDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbDate.DontProcessValidating = false;
             this.ktbDate.DontValidate = false;
-            this.ktbDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbDate.IsDigits = false;
             this.ktbDate.IsDropDown = false;
             this.ktbDate.IsFloat = false;
@@ -97,10 +97,10 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // ktbNextDate
             // 
             this.ktbNextDate.Blocked = false;
-            this.ktbNextDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Manual;
+            this.ktbNextDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbNextDate.DontProcessValidating = false;
             this.ktbNextDate.DontValidate = false;
-            this.ktbNextDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbNextDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbNextDate.IsDigits = false;
             this.ktbNextDate.IsDropDown = false;
             this.ktbNextDate.IsFloat = false;
@@ -129,13 +129,13 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "E.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = true;
             this.ktbEmployee.IsFloat = false;

@@ -560,17 +560,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
         {
             Insert,
             Edit,
-            None,
-            // Names the modules' callers use for the same roles.
-            New = Insert, INSERT = Insert, IR_INSERT = Insert, InsertData = Insert, InsertRow = Insert, Insertion = Insert,
-            ForInsert = Insert, CreatingNew = Insert, SaveRole = Insert, Search = Insert, OneTimeOnly = Insert, Saveable = Insert,
-            Registration = Insert, NewForTable = Insert, NEW = Insert, Default = Insert,
-            Update = Edit, UPDATE = Edit, IR_UPDATE = Edit, UPDATING = Edit, UpdateData = Edit, UpdateRole = Edit, UpdateRow = Edit,
-            UpdatingExisting = Edit, Modify = Edit, ModifyData = Edit, Alter = Edit, Alteration = Edit, ForEdit = Edit,
-            Main = Edit, MultiPurpose = Edit, WindowMode = Edit, Refreshable = Edit,
-            UPDATE_DATA = Edit, Change = Edit, AlterTable = Edit, Edition = Edit, Updation = Edit, Editing = Edit, Action = Edit,
-            ExternalSourceInput = Edit, Remover = Edit, EditInput = Edit, Query = Edit, UPDT = Edit, Normal = Edit,
-            Inserting = Insert, Creating = Insert
+            None
         }
 
         /// <summary>
@@ -580,12 +570,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
         {
             Error,
             Warning,
-            Info,
-            // Names the modules' callers use for the same kinds.
-            ERROR = Error,
-            Alert = Warning, Exclamation = Warning, Important = Warning,
-            Information = Info, Success = Info, Confirmation = Info,
-            Failure = Error, Help = Info
+            Info
         }
 
         #endregion

@@ -145,13 +145,13 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // ktbLoyaltyAward
             // 
             this.ktbLoyaltyAward.Blocked = false;
-            this.ktbLoyaltyAward.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillOnStart;
+            this.ktbLoyaltyAward.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbLoyaltyAward.DataFieldOrderBy = "";
             this.ktbLoyaltyAward.DataFieldText = "description";
             this.ktbLoyaltyAward.DataFieldValue = "id";
             this.ktbLoyaltyAward.DontProcessValidating = false;
             this.ktbLoyaltyAward.DontValidate = false;
-            this.ktbLoyaltyAward.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbLoyaltyAward.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbLoyaltyAward.IsDigits = false;
             this.ktbLoyaltyAward.IsDropDown = true;
             this.ktbLoyaltyAward.IsFloat = false;

@@ -423,11 +423,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // 
             this.ktbBrandName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.ktbBrandName.Blocked = false;
-            this.ktbBrandName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Dynamic;
+            this.ktbBrandName.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbBrandName.DontProcessValidating = false;
             this.ktbBrandName.DontValidate = false;
             this.ktbBrandName.EnableAsyncSearch = false;
-            this.ktbBrandName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbBrandName.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbBrandName.IsDigits = false;
             this.ktbBrandName.IsDropDown = true;
             this.ktbBrandName.IsFloat = false;
@@ -445,11 +445,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbSecurityCode
             // 
             this.htbSecurityCode.Blocked = false;
-            this.htbSecurityCode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Dynamic;
+            this.htbSecurityCode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbSecurityCode.DontProcessValidating = false;
             this.htbSecurityCode.DontValidate = false;
             this.htbSecurityCode.EnableAsyncSearch = false;
-            this.htbSecurityCode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbSecurityCode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbSecurityCode.IsDigits = false;
             this.htbSecurityCode.IsDropDown = false;
             this.htbSecurityCode.IsFloat = false;
@@ -467,11 +467,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbCardNumber
             // 
             this.htbCardNumber.Blocked = false;
-            this.htbCardNumber.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Dynamic;
+            this.htbCardNumber.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbCardNumber.DontProcessValidating = false;
             this.htbCardNumber.DontValidate = false;
             this.htbCardNumber.EnableAsyncSearch = false;
-            this.htbCardNumber.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbCardNumber.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbCardNumber.IsDigits = false;
             this.htbCardNumber.IsDropDown = false;
             this.htbCardNumber.IsFloat = false;
@@ -489,11 +489,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbExpirationDate
             // 
             this.htbExpirationDate.Blocked = false;
-            this.htbExpirationDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Dynamic;
+            this.htbExpirationDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbExpirationDate.DontProcessValidating = false;
             this.htbExpirationDate.DontValidate = false;
             this.htbExpirationDate.EnableAsyncSearch = false;
-            this.htbExpirationDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbExpirationDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbExpirationDate.IsDigits = false;
             this.htbExpirationDate.IsDropDown = false;
             this.htbExpirationDate.IsFloat = false;
@@ -523,14 +523,14 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // ktbPerson1
             // 
             this.ktbPerson1.Blocked = false;
-            this.ktbPerson1.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.OnEnterOnly;
+            this.ktbPerson1.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbPerson1.DataFieldOrderBy = "";
             this.ktbPerson1.DataFieldText = "description";
             this.ktbPerson1.DataFieldValue = "id";
             this.ktbPerson1.DontProcessValidating = false;
             this.ktbPerson1.DontValidate = false;
             this.ktbPerson1.EnableAsyncSearch = false;
-            this.ktbPerson1.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbPerson1.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPerson1.IsDigits = false;
             this.ktbPerson1.IsDropDown = true;
             this.ktbPerson1.IsFloat = false;
@@ -551,11 +551,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // ktbRepeatingMethod
             // 
             this.ktbRepeatingMethod.Blocked = false;
-            this.ktbRepeatingMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Dynamic;
+            this.ktbRepeatingMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbRepeatingMethod.DontProcessValidating = false;
             this.ktbRepeatingMethod.DontValidate = false;
             this.ktbRepeatingMethod.EnableAsyncSearch = false;
-            this.ktbRepeatingMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbRepeatingMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbRepeatingMethod.IsDigits = false;
             this.ktbRepeatingMethod.IsDropDown = true;
             this.ktbRepeatingMethod.IsFloat = false;

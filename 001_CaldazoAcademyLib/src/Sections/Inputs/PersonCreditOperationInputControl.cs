@@ -75,7 +75,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                     // roles are handled: with any other role, Confirm does nothing after validation.
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => Insert(), TimeSpan.Zero, false, 0, true);
                     break;
-                case InputRoles.Update:
+                case InputRoles.Edit:
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => Update(), TimeSpan.Zero, false, 0, true);
                     break;
             }

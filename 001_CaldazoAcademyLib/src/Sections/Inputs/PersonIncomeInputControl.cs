@@ -484,7 +484,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbDescription.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.DontValidate = false;
             this.htbDescription.IsDigits = false;
@@ -509,7 +509,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbAmount
             // 
             this.htbAmount.Blocked = false;
-            this.htbAmount.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbAmount.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAmount.DontProcessValidating = false;
             this.htbAmount.DontValidate = false;
             this.htbAmount.IsDigits = false;
@@ -535,7 +535,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbDealDate
             // 
             this.htbDealDate.Blocked = false;
-            this.htbDealDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Manual;
+            this.htbDealDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDealDate.DontProcessValidating = false;
             this.htbDealDate.DontValidate = false;
             this.htbDealDate.IsDigits = false;
@@ -622,7 +622,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbPaymentMethod
             // 
             this.htbPaymentMethod.Blocked = true;
-            this.htbPaymentMethod.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Automatic;
+            this.htbPaymentMethod.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbPaymentMethod.DataFieldText = "NAME";
             this.htbPaymentMethod.DataFieldValue = "ID";
             this.htbPaymentMethod.DataTable = "PAYMENT_METHOD";
@@ -661,7 +661,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbProduct
             // 
             this.htbProduct.Blocked = false;
-            this.htbProduct.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Automatic;
+            this.htbProduct.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbProduct.DataFieldText = "DESCRIPTION";
             this.htbProduct.DataFieldValue = "ID";
             this.htbProduct.DataTable = "PRODUCT";

@@ -69,7 +69,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnFirstShowDesignerList;
+            this.htbDescription.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.DontValidate = false;
             this.htbDescription.IsDigits = false;
@@ -94,7 +94,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbDate
             // 
             this.htbDate.Blocked = false;
-            this.htbDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnFirstShowDesignerList;
+            this.htbDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDate.DontProcessValidating = false;
             this.htbDate.DontValidate = false;
             this.htbDate.IsDigits = false;
@@ -119,7 +119,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbValue
             // 
             this.htbValue.Blocked = false;
-            this.htbValue.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnFirstShowDesignerList;
+            this.htbValue.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbValue.DontProcessValidating = false;
             this.htbValue.DontValidate = false;
             this.htbValue.IsDigits = false;

@@ -69,7 +69,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                         //Este insert se refere a permissão de inserir crediário
                         SingletonPattern<PermissionManager>.Instance.Evaluate( ( ) => Insert( ) );
                         break;
-                    case InputRoles.Update:
+                    case InputRoles.Edit:
                         SingletonPattern<PermissionManager>.Instance.Evaluate( ( ) => Update( ) );
                         break;
                 }

@@ -171,7 +171,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbName
             //            
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.AllOccorrences;
+            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbName.DataFieldOrderBy = "";
             this.htbName.DataFieldText = "per.NAME";
             this.htbName.DataFieldValue = "p.ID";

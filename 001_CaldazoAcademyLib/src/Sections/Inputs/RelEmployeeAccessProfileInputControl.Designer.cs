@@ -42,7 +42,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbUseCase
             // 
             this.htbUseCase.Blocked = true;
-            this.htbUseCase.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.htbUseCase.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbUseCase.DataFieldText = "DESCRIPTION";
             this.htbUseCase.DataFieldValue = "ID";
             this.htbUseCase.DontProcessValidating = false;

@@ -154,7 +154,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
 			// htbActivity
 			// 
 			this.htbActivity.Blocked = true;
-			this.htbActivity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FillOnDemand;
+			this.htbActivity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
 			this.htbActivity.DataFieldText = "NAME";
 			this.htbActivity.DataFieldValue = "ID";
 			this.htbActivity.DataTable = "ACTIVITY";

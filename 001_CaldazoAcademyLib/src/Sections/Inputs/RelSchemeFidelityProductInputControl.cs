@@ -200,11 +200,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // ktbLockDaysAvailable
             // 
             this.ktbLockDaysAvailable.Blocked = false;
-            this.ktbLockDaysAvailable.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AutomaticByAssembly;
+            this.ktbLockDaysAvailable.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbLockDaysAvailable.DontProcessValidating = false;
             this.ktbLockDaysAvailable.DontValidate = false;
             this.ktbLockDaysAvailable.EnableAsyncSearch = false;
-            this.ktbLockDaysAvailable.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumeric;
+            this.ktbLockDaysAvailable.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbLockDaysAvailable.IsDigits = false;
             this.ktbLockDaysAvailable.IsDropDown = false;
             this.ktbLockDaysAvailable.IsFloat = false;
@@ -231,11 +231,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // ktbParcels
             // 
             this.ktbParcels.Blocked = false;
-            this.ktbParcels.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AutomaticByAssembly;
+            this.ktbParcels.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbParcels.DontProcessValidating = false;
             this.ktbParcels.DontValidate = false;
             this.ktbParcels.EnableAsyncSearch = false;
-            this.ktbParcels.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumeric;
+            this.ktbParcels.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbParcels.IsDigits = false;
             this.ktbParcels.IsDropDown = false;
             this.ktbParcels.IsFloat = false;
@@ -262,14 +262,14 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // ktbProduct
             // 
             this.ktbProduct.Blocked = true;
-            this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Custom;
+            this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbProduct.DataFieldText = "description";
             this.ktbProduct.DataFieldValue = "ID";
             this.ktbProduct.DataTable = "product";
             this.ktbProduct.DontProcessValidating = false;
             this.ktbProduct.DontValidate = false;
             this.ktbProduct.EnableAsyncSearch = false;
-            this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumeric;
+            this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbProduct.IsDigits = false;
             this.ktbProduct.IsDropDown = false;
             this.ktbProduct.IsFloat = false;

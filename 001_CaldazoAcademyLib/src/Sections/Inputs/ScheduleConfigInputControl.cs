@@ -139,7 +139,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbName
             // 
             this.htbName.Blocked = false;
-            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.NoFill;
+            this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbName.IsDigits = false;
             this.htbName.IsDropDown = false;
             this.htbName.Location = new System.Drawing.Point(20, 26);

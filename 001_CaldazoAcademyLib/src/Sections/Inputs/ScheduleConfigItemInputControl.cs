@@ -230,7 +230,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbDayOfWeek
             // 
             this.htbDayOfWeek.Blocked = false;
-            this.htbDayOfWeek.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ComboBox;
+            this.htbDayOfWeek.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDayOfWeek.DontProcessValidating = false;
             this.htbDayOfWeek.IsDigits = false;
             this.htbDayOfWeek.IsDropDown = true;
@@ -254,7 +254,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbFinalTimetable
             // 
             this.htbFinalTimetable.Blocked = false;
-            this.htbFinalTimetable.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ComboBox;
+            this.htbFinalTimetable.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbFinalTimetable.DontProcessValidating = false;
             this.htbFinalTimetable.IsDigits = false;
             this.htbFinalTimetable.IsDropDown = false;
@@ -271,7 +271,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // htbInitialTimetable
             // 
             this.htbInitialTimetable.Blocked = false;
-            this.htbInitialTimetable.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ComboBox;
+            this.htbInitialTimetable.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbInitialTimetable.DontProcessValidating = false;
             this.htbInitialTimetable.IsDigits = false;
             this.htbInitialTimetable.IsDropDown = false;

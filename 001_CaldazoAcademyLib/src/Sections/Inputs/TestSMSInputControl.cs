@@ -150,11 +150,11 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             // ktbPhone
             // 
             this.ktbPhone.Blocked = false;
-            this.ktbPhone.CollectionBehavior = TalnoZa.MeldelixText.MeldelixTextBox.CollectionFillingBehavior.Default;
+            this.ktbPhone.CollectionBehavior = TalnoZa.MeldelixText.MeldelixTextBox.CollectionFillingBehavior.Simple;
             this.ktbPhone.DontProcessValidating = false;
             this.ktbPhone.DontValidate = false;
             this.ktbPhone.EnableAsyncSearch = false;
-            this.ktbPhone.InputType = TalnoZa.MeldelixText.MeldelixTextBox.InputTypes.Text;
+            this.ktbPhone.InputType = TalnoZa.MeldelixText.MeldelixTextBox.InputTypes.String;
             this.ktbPhone.IsDigits = false;
             this.ktbPhone.IsDropDown = false;
             this.ktbPhone.IsFloat = false;

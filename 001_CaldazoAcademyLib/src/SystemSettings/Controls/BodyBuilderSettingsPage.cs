@@ -373,7 +373,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // dataHyperTextBoxActivity
             // 
             this.dataHyperTextBoxActivity.Blocked = false;
-            this.dataHyperTextBoxActivity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Automatic;
+            this.dataHyperTextBoxActivity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.dataHyperTextBoxActivity.DataFieldText = "NAME";
             this.dataHyperTextBoxActivity.DataFieldValue = "ID";
             this.dataHyperTextBoxActivity.DataTable = "ACTIVITY";

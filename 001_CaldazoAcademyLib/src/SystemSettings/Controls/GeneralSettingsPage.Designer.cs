@@ -81,7 +81,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbInactivationThreshold
             // 
             this.htbInactivationThreshold.Blocked = false;
-            this.htbInactivationThreshold.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbInactivationThreshold.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbInactivationThreshold.DontProcessValidating = false;
             this.htbInactivationThreshold.DontValidate = false;
             this.htbInactivationThreshold.IsDigits = false;
@@ -117,7 +117,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbReserveEnroll
             // 
             this.htbReserveEnroll.Blocked = false;
-            this.htbReserveEnroll.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbReserveEnroll.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbReserveEnroll.DontProcessValidating = false;
             this.htbReserveEnroll.DontValidate = false;
             this.htbReserveEnroll.IsDigits = false;
@@ -301,7 +301,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbZipCode
             // 
             this.htbZipCode.Blocked = false;
-            this.htbZipCode.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbZipCode.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbZipCode.DontProcessValidating = false;
             this.htbZipCode.DontValidate = false;
             this.htbZipCode.IsDigits = true;
@@ -327,7 +327,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbCityRegister
             // 
             this.htbCityRegister.Blocked = false;
-            this.htbCityRegister.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbCityRegister.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbCityRegister.DontProcessValidating = false;
             this.htbCityRegister.DontValidate = false;
             this.htbCityRegister.IsDigits = false;
@@ -352,7 +352,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbStateRegister
             // 
             this.htbStateRegister.Blocked = false;
-            this.htbStateRegister.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbStateRegister.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbStateRegister.DontProcessValidating = false;
             this.htbStateRegister.DontValidate = false;
             this.htbStateRegister.IsDigits = false;
@@ -413,7 +413,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbPhone
             // 
             this.htbPhone.Blocked = false;
-            this.htbPhone.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbPhone.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbPhone.DontProcessValidating = false;
             this.htbPhone.DontValidate = false;
             this.htbPhone.IsDigits = false;
@@ -429,7 +429,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbState
             // 
             this.htbState.Blocked = false;
-            this.htbState.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbState.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbState.DontProcessValidating = false;
             this.htbState.DontValidate = false;
             this.htbState.IsDigits = true;
@@ -445,7 +445,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbCnpj
             // 
             this.htbCnpj.Blocked = false;
-            this.htbCnpj.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbCnpj.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbCnpj.DontProcessValidating = false;
             this.htbCnpj.DontValidate = false;
             this.htbCnpj.IsDigits = false;
@@ -462,7 +462,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbCity
             // 
             this.htbCity.Blocked = false;
-            this.htbCity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbCity.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbCity.DontProcessValidating = false;
             this.htbCity.DontValidate = false;
             this.htbCity.IsDigits = false;
@@ -478,7 +478,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbAddress
             // 
             this.htbAddress.Blocked = false;
-            this.htbAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAddress.DontProcessValidating = false;
             this.htbAddress.DontValidate = false;
             this.htbAddress.IsDigits = false;
@@ -494,7 +494,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbAcademyHomePage
             // 
             this.htbAcademyHomePage.Blocked = false;
-            this.htbAcademyHomePage.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbAcademyHomePage.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAcademyHomePage.DontProcessValidating = false;
             this.htbAcademyHomePage.DontValidate = false;
             this.htbAcademyHomePage.IsDigits = false;
@@ -510,7 +510,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbAcademyName
             // 
             this.htbAcademyName.Blocked = false;
-            this.htbAcademyName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbAcademyName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAcademyName.DontProcessValidating = false;
             this.htbAcademyName.DontValidate = false;
             this.htbAcademyName.IsDigits = false;
@@ -602,7 +602,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbExpirationLooseClassThreshold
             // 
             this.htbExpirationLooseClassThreshold.Blocked = false;
-            this.htbExpirationLooseClassThreshold.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ADD_ONLY;
+            this.htbExpirationLooseClassThreshold.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbExpirationLooseClassThreshold.DontProcessValidating = false;
             this.htbExpirationLooseClassThreshold.DontValidate = false;
             this.htbExpirationLooseClassThreshold.IsDigits = false;

@@ -89,7 +89,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbLatePaymentDays
             // 
             this.htbLatePaymentDays.Blocked = false;
-            this.htbLatePaymentDays.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbLatePaymentDays.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbLatePaymentDays.DontProcessValidating = false;
             this.htbLatePaymentDays.DontValidate = false;
             this.htbLatePaymentDays.IsDigits = false;
@@ -115,7 +115,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbFineValue
             // 
             this.htbFineValue.Blocked = false;
-            this.htbFineValue.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbFineValue.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbFineValue.DontProcessValidating = false;
             this.htbFineValue.DontValidate = false;
             this.htbFineValue.IsDigits = false;
@@ -184,7 +184,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbFineDay
             // 
             this.htbFineDay.Blocked = false;
-            this.htbFineDay.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbFineDay.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbFineDay.DontProcessValidating = false;
             this.htbFineDay.DontValidate = false;
             this.htbFineDay.IsDigits = false;
@@ -330,11 +330,11 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // ktbFineType
             // 
             this.ktbFineType.Blocked = true;
-            this.ktbFineType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.ktbFineType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbFineType.DontProcessValidating = false;
             this.ktbFineType.DontValidate = false;
             this.ktbFineType.EnableAsyncSearch = false;
-            this.ktbFineType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbFineType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbFineType.IsDigits = false;
             this.ktbFineType.IsDropDown = true;
             this.ktbFineType.IsFloat = false;
@@ -412,11 +412,11 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // ktbFineMode
             // 
             this.ktbFineMode.Blocked = true;
-            this.ktbFineMode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.ktbFineMode.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbFineMode.DontProcessValidating = false;
             this.ktbFineMode.DontValidate = false;
             this.ktbFineMode.EnableAsyncSearch = false;
-            this.ktbFineMode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbFineMode.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbFineMode.IsDigits = false;
             this.ktbFineMode.IsDropDown = true;
             this.ktbFineMode.IsFloat = false;
@@ -495,7 +495,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbParcelRules
             // 
             this.htbParcelRules.Blocked = false;
-            this.htbParcelRules.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbParcelRules.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbParcelRules.DontProcessValidating = false;
             this.htbParcelRules.DontValidate = false;
             this.htbParcelRules.IsDigits = false;

@@ -67,11 +67,11 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls {
             // ktbPhysicalAssessmentCalcMuscleMethod
             // 
             this.ktbPhysicalAssessmentCalcMuscleMethod.Blocked = false;
-            this.ktbPhysicalAssessmentCalcMuscleMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Default;
+            this.ktbPhysicalAssessmentCalcMuscleMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbPhysicalAssessmentCalcMuscleMethod.DontProcessValidating = false;
             this.ktbPhysicalAssessmentCalcMuscleMethod.DontValidate = false;
             this.ktbPhysicalAssessmentCalcMuscleMethod.EnableAsyncSearch = false;
-            this.ktbPhysicalAssessmentCalcMuscleMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbPhysicalAssessmentCalcMuscleMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPhysicalAssessmentCalcMuscleMethod.IsDigits = false;
             this.ktbPhysicalAssessmentCalcMuscleMethod.IsDropDown = false;
             this.ktbPhysicalAssessmentCalcMuscleMethod.IsFloat = false;
@@ -115,7 +115,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls {
             // htbDefaultExpiringMonths
             // 
             this.htbDefaultExpiringMonths.Blocked = false;
-            this.htbDefaultExpiringMonths.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Default;
+            this.htbDefaultExpiringMonths.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDefaultExpiringMonths.DontProcessValidating = false;
             this.htbDefaultExpiringMonths.DontValidate = false;
             this.htbDefaultExpiringMonths.IsDigits = false;
@@ -132,7 +132,7 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls {
             // htbAlertMonths
             // 
             this.htbAlertMonths.Blocked = false;
-            this.htbAlertMonths.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Default;
+            this.htbAlertMonths.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAlertMonths.DontProcessValidating = false;
             this.htbAlertMonths.DontValidate = false;
             this.htbAlertMonths.IsDigits = false;

@@ -192,11 +192,11 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbCityRegister
             // 
             this.htbCityRegister.Blocked = false;
-            this.htbCityRegister.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Default;
+            this.htbCityRegister.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbCityRegister.DontProcessValidating = false;
             this.htbCityRegister.DontValidate = false;
             this.htbCityRegister.EnableAsyncSearch = false;
-            this.htbCityRegister.InputType = KurupiTextBox.InputTypes.Text;
+            this.htbCityRegister.InputType = KurupiTextBox.InputTypes.String;
             this.htbCityRegister.IsDigits = false;
             this.htbCityRegister.IsDropDown = false;
             this.htbCityRegister.IsFloat = false;
@@ -223,11 +223,11 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbStateRegister
             // 
             this.htbStateRegister.Blocked = false;
-            this.htbStateRegister.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Default;
+            this.htbStateRegister.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbStateRegister.DontProcessValidating = false;
             this.htbStateRegister.DontValidate = false;
             this.htbStateRegister.EnableAsyncSearch = false;
-            this.htbStateRegister.InputType = KurupiTextBox.InputTypes.Text;
+            this.htbStateRegister.InputType = KurupiTextBox.InputTypes.String;
             this.htbStateRegister.IsDigits = false;
             this.htbStateRegister.IsDropDown = false;
             this.htbStateRegister.IsFloat = false;
@@ -254,11 +254,11 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // htbCnpj
             // 
             this.htbCnpj.Blocked = false;
-            this.htbCnpj.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Default;
+            this.htbCnpj.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbCnpj.DontProcessValidating = false;
             this.htbCnpj.DontValidate = false;
             this.htbCnpj.EnableAsyncSearch = false;
-            this.htbCnpj.InputType = KurupiTextBox.InputTypes.Text;
+            this.htbCnpj.InputType = KurupiTextBox.InputTypes.String;
             this.htbCnpj.IsDigits = false;
             this.htbCnpj.IsDropDown = false;
             this.htbCnpj.IsFloat = false;
@@ -304,11 +304,11 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // ktbTicketsaletaxe
             // 
             this.ktbTicketsaletaxe.Blocked = false;
-            this.ktbTicketsaletaxe.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Default;
+            this.ktbTicketsaletaxe.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbTicketsaletaxe.DontProcessValidating = false;
             this.ktbTicketsaletaxe.DontValidate = false;
             this.ktbTicketsaletaxe.EnableAsyncSearch = false;
-            this.ktbTicketsaletaxe.InputType = KurupiTextBox.InputTypes.Text;
+            this.ktbTicketsaletaxe.InputType = KurupiTextBox.InputTypes.String;
             this.ktbTicketsaletaxe.IsDigits = false;
             this.ktbTicketsaletaxe.IsDropDown = false;
             this.ktbTicketsaletaxe.IsFloat = false;
@@ -346,11 +346,11 @@ namespace Caldazo.Academy.Lib.SystemSettings.Controls
             // ktbSpecial
             // 
             this.ktbSpecial.Blocked = false;
-            this.ktbSpecial.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Default;
+            this.ktbSpecial.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbSpecial.DontProcessValidating = false;
             this.ktbSpecial.DontValidate = false;
             this.ktbSpecial.EnableAsyncSearch = false;
-            this.ktbSpecial.InputType = KurupiTextBox.InputTypes.Text;
+            this.ktbSpecial.InputType = KurupiTextBox.InputTypes.String;
             this.ktbSpecial.IsDigits = false;
             this.ktbSpecial.IsDropDown = false;
             this.ktbSpecial.IsFloat = false;

@@ -81,10 +81,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Reports.Dialogs
             // htbFilter
             // 
             htbFilter.Blocked = true;
-            htbFilter.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.NONE;
+            htbFilter.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             htbFilter.DontProcessValidating = false;
             htbFilter.DontValidate = false;
-            htbFilter.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NONE;
+            htbFilter.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             htbFilter.IsDigits = false;
             htbFilter.IsDropDown = true;
             htbFilter.IsFloat = false;

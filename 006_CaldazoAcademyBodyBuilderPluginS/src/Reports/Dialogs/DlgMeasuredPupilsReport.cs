@@ -23,10 +23,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Reports.Dialogs
             // InitializeComponent.
             InitializeComponent();
            
-            htbFilter.Items.Add(new KurupiTextItem("Todos", Pupil.ReportDelayFilters.Todos));
-            htbFilter.Items.Add(new KurupiTextItem("Atrasados", Pupil.ReportDelayFilters.Atrasados));
-            htbFilter.Items.Add(new KurupiTextItem("Adiantados", Pupil.ReportDelayFilters.Adiantados));
-            htbFilter.Items.Add(new KurupiTextItem("Normais", Pupil.ReportDelayFilters.Normais));
+            htbFilter.Items.Add(new KurupiTextItem("Todos", Pupil.ReportDelayFilters.All));
+            htbFilter.Items.Add(new KurupiTextItem("Atrasados", Pupil.ReportDelayFilters.Expired));
+            htbFilter.Items.Add(new KurupiTextItem("Adiantados", Pupil.ReportDelayFilters.Ahead));
+            htbFilter.Items.Add(new KurupiTextItem("Normais", Pupil.ReportDelayFilters.Normal));
 
             htbFilter.SelectedItem = htbFilter.Items.Cast<KurupiTextItem>().First();
             // Subscribed after the default selection is set, which is why UpdateFilterUi is called

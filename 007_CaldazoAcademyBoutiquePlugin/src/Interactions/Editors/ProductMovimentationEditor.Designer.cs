@@ -81,10 +81,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Editors {
             // ktbQuantity
             // 
             this.ktbQuantity.Blocked = false;
-            this.ktbQuantity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Default;
+            this.ktbQuantity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbQuantity.DontProcessValidating = false;
             this.ktbQuantity.DontValidate = false;
-            this.ktbQuantity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbQuantity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbQuantity.IsDigits = false;
             this.ktbQuantity.IsDropDown = false;
             this.ktbQuantity.IsFloat = false;
@@ -102,13 +102,13 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Editors {
             // ktbProduct
             // 
             this.ktbProduct.Blocked = true;
-            this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AddMissingItems;
+            this.ktbProduct.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbProduct.DataFieldOrderBy = "";
             this.ktbProduct.DataFieldText = "desc";
             this.ktbProduct.DataFieldValue = "id";
             this.ktbProduct.DontProcessValidating = false;
             this.ktbProduct.DontValidate = false;
-            this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbProduct.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbProduct.IsDigits = false;
             this.ktbProduct.IsDropDown = true;
             this.ktbProduct.IsFloat = false;

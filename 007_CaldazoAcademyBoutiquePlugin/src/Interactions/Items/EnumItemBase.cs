@@ -94,14 +94,14 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
 
             new LineNode()
                 .SetColor(SILVER_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft))
-                .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft))
+                .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             new LineNode()
                 .SetColor(YELLOW_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(colorRectangleNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft))
-                .SetPosition2(new AnchoredPosition(colorRectangleNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft))
+                .SetPosition1(new AnchoredPosition(colorRectangleNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(colorRectangleNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             var titleNode = new ShadowLabelNode()
@@ -113,7 +113,7 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
 
                     // Starts 48 pixels in from the left edge, to the right of the 40-pixel colour
                     // block.
-                    x.PositionHandler = new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopLeft, 48).Anchor(AnchorPoints.BottomRight, 4);
+                    x.PositionHandler = new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Bottom, 4);
                 })
                 .AppendTo(_filledNode);
 
@@ -123,7 +123,7 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     // Placed relative to the title label, so moving the title moves the value text
                     // with it.
-                    x.PositionHandler = new AnchoredPosition(titleNode).Anchor(AnchorPoints.TopLeft, 0).Anchor(AnchorPoints.BottomLeft, 1);
+                    x.PositionHandler = new AnchoredPosition(titleNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -157,14 +157,14 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
 
             new LineNode()
                 .SetColor(SILVER_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft))
-                .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft))
+                .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_emptyNode);
 
             new LineNode()
                 .SetColor(YELLOW_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(yellowRectitangleNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft))
-                .SetPosition2(new AnchoredPosition(yellowRectitangleNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft))
+                .SetPosition1(new AnchoredPosition(yellowRectitangleNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(yellowRectitangleNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_emptyNode);
 
             new ShadowLabelNode()
@@ -175,7 +175,7 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
                     x.Color = TITLE_COLOR;
                     x.ShadowColor = TITLE_SHADOW_COLOR;
 
-                    x.PositionHandler = new AnchoredPosition(yellowRectitangleNode).Anchor(AnchorPoints.TopLeft, 48).Anchor(AnchorPoints.BottomRight, 9);
+                    x.PositionHandler = new AnchoredPosition(yellowRectitangleNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Bottom, 9);
                 })
                 .AppendTo(_emptyNode);
         }

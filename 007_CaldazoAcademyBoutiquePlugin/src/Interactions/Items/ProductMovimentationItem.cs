@@ -20,7 +20,7 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
         {
             // Only an Unfilled model starts as the empty slot; any other state is treated as a
             // filled entry from the start.
-            IsEmpty = (model.ModelState == ModelStates.Unfilled);
+            IsEmpty = (model.ModelState == ModelStates.New);
             IsMultiItem = true;
         }
 
@@ -64,13 +64,13 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
                 .AppendTo(_filledNode);
 
             new LineNode().SetColor(SILVER_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft))
-                .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft))
+                .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             new LineNode().SetColor(YELLOW_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(bg).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft))
-                .SetPosition2(new AnchoredPosition(bg).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft))
+                .SetPosition1(new AnchoredPosition(bg).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(bg).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             var productNode = new ShadowLabelNode().Apply(x =>
@@ -80,8 +80,8 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
                 // Captions sit 48 pixels and 348 pixels in from the left, so the product text has
                 // about 300 pixels before it meets the quantity column.
                 x.PositionHandler = new AnchoredPosition(MainLayerNode)
-                .Anchor(AnchorPoints.TopLeft, 48)
-                .Anchor(AnchorPoints.LeftMiddle, 4);
+                .Anchor(AnchorPoints.Left, 48)
+                .Anchor(AnchorPoints.Top, 4);
             })
            .AppendTo(_filledNode);
 
@@ -92,8 +92,8 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
                 x.Font = new System.Drawing.Font("Tahoma", 18, System.Drawing.GraphicsUnit.Pixel);
             })
             .SetPosition(new AnchoredPosition(productNode)
-                .Anchor(AnchorPoints.TopLeft, 0)
-                .Anchor(AnchorPoints.BottomLeft, 1))
+                .Anchor(AnchorPoints.Left, 0)
+                .Anchor(AnchorPoints.Bottom, 1))
             .Link(this, (node, model) => node.Text = Model.ProductDescription)
             .AppendTo(_filledNode);
 
@@ -103,8 +103,8 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
                 x.Font = new System.Drawing.Font("Tahoma", 9, System.Drawing.GraphicsUnit.Pixel);
                 x.Text = "Quantidade:";
                 x.PositionHandler = new AnchoredPosition(MainLayerNode)
-                .Anchor(AnchorPoints.TopLeft, 348)
-                .Anchor(AnchorPoints.LeftMiddle, 4);
+                .Anchor(AnchorPoints.Left, 348)
+                .Anchor(AnchorPoints.Top, 4);
             })
            .AppendTo(_filledNode);
 
@@ -113,8 +113,8 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
                 x.Font = new System.Drawing.Font("Tahoma", 18, System.Drawing.GraphicsUnit.Pixel);
             })
             .SetPosition(new AnchoredPosition(quantityNode)
-                .Anchor(AnchorPoints.TopLeft, 0)
-                .Anchor(AnchorPoints.BottomLeft, 1))
+                .Anchor(AnchorPoints.Left, 0)
+                .Anchor(AnchorPoints.Bottom, 1))
             .Link(this, (node, model) => node.Text = Model.Quantity.ToString())
             .AppendTo(_filledNode);
         }

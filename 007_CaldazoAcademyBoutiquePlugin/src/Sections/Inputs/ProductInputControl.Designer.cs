@@ -85,10 +85,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Replace;
+            this.htbDescription.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.DontValidate = false;
-            this.htbDescription.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbDescription.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDescription.IsDigits = false;
             this.htbDescription.IsDropDown = false;
             this.htbDescription.IsFloat = false;
@@ -124,10 +124,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             // htbProductValue
             // 
             this.htbProductValue.Blocked = false;
-            this.htbProductValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Replace;
+            this.htbProductValue.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbProductValue.DontProcessValidating = false;
             this.htbProductValue.DontValidate = false;
-            this.htbProductValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductValue.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbProductValue.IsDigits = false;
             this.htbProductValue.IsDropDown = false;
             this.htbProductValue.IsFloat = false;
@@ -155,13 +155,13 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             // htbCategory
             // 
             this.htbCategory.Blocked = false;
-            this.htbCategory.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.htbCategory.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbCategory.DataFieldText = "DESCRIPTION";
             this.htbCategory.DataFieldValue = "ID";
             this.htbCategory.DataTable = "CATEGORY";
             this.htbCategory.DontProcessValidating = false;
             this.htbCategory.DontValidate = false;
-            this.htbCategory.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbCategory.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbCategory.IsDigits = false;
             this.htbCategory.IsDropDown = true;
             this.htbCategory.IsFloat = false;
@@ -198,10 +198,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             // htbFrequency
             // 
             this.htbFrequency.Blocked = false;
-            this.htbFrequency.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Replace;
+            this.htbFrequency.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFrequency.DontProcessValidating = false;
             this.htbFrequency.DontValidate = false;
-            this.htbFrequency.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbFrequency.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFrequency.IsDigits = false;
             this.htbFrequency.IsDropDown = false;
             this.htbFrequency.IsFloat = false;
@@ -219,10 +219,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             // htbFrequencyType
             // 
             this.htbFrequencyType.Blocked = false;
-            this.htbFrequencyType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Replace;
+            this.htbFrequencyType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFrequencyType.DontProcessValidating = false;
             this.htbFrequencyType.DontValidate = false;
-            this.htbFrequencyType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbFrequencyType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbFrequencyType.IsDigits = false;
             this.htbFrequencyType.IsDropDown = true;
             this.htbFrequencyType.IsFloat = false;
@@ -258,10 +258,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             // htbProductReleaseRule
             // 
             this.htbProductReleaseRule.Blocked = false;
-            this.htbProductReleaseRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Replace;
+            this.htbProductReleaseRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbProductReleaseRule.DontProcessValidating = false;
             this.htbProductReleaseRule.DontValidate = false;
-            this.htbProductReleaseRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductReleaseRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbProductReleaseRule.IsDigits = false;
             this.htbProductReleaseRule.IsDropDown = true;
             this.htbProductReleaseRule.IsFloat = false;
@@ -289,10 +289,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             // htbProductType
             // 
             this.htbProductType.Blocked = true;
-            this.htbProductType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Replace;
+            this.htbProductType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbProductType.DontProcessValidating = false;
             this.htbProductType.DontValidate = false;
-            this.htbProductType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbProductType.IsDigits = false;
             this.htbProductType.IsDropDown = true;
             this.htbProductType.IsFloat = false;
@@ -313,10 +313,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             // htbProductEnrollRule
             // 
             this.htbProductEnrollRule.Blocked = false;
-            this.htbProductEnrollRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Replace;
+            this.htbProductEnrollRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbProductEnrollRule.DontProcessValidating = false;
             this.htbProductEnrollRule.DontValidate = false;
-            this.htbProductEnrollRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.htbProductEnrollRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbProductEnrollRule.IsDigits = false;
             this.htbProductEnrollRule.IsDropDown = true;
             this.htbProductEnrollRule.IsFloat = false;
@@ -343,13 +343,13 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             // ktbActivity
             // 
             this.ktbActivity.Blocked = true;
-            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Append;
+            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbActivity.DataFieldText = "name";
             this.ktbActivity.DataFieldValue = "ID";
             this.ktbActivity.DataTable = "activity";
             this.ktbActivity.DontProcessValidating = false;
             this.ktbActivity.DontValidate = false;
-            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbActivity.IsDigits = false;
             this.ktbActivity.IsDropDown = false;
             this.ktbActivity.IsFloat = false;
@@ -377,7 +377,7 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             // htbBarCode
             // 
             this.htbBarCode.Blocked = false;
-            this.htbBarCode.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Replace;
+            this.htbBarCode.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbBarCode.DontProcessValidating = false;
             this.htbBarCode.DontValidate = false;
             this.htbBarCode.IsDigits = false;

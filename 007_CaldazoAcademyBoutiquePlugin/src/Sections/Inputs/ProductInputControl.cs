@@ -158,10 +158,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
 
             switch (this.InputRole)
             {
-                case InputRoles.Alter:
+                case InputRoles.Edit:
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => this.UpdateProduct());
                     break;
-                case InputRoles.New:
+                case InputRoles.Insert:
                     SingletonPattern<PermissionManager>.Instance.Evaluate(() => this.InsertProduct());
                     break;
             }

@@ -179,7 +179,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             this.ktbContactType.DontProcessValidating = false;
             this.ktbContactType.DontValidate = false;
             this.ktbContactType.EnableAsyncSearch = false;
-            this.ktbContactType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AnyChar;
+            this.ktbContactType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbContactType.IsDigits = false;
             this.ktbContactType.IsDropDown = true;
             this.ktbContactType.IsFloat = false;
@@ -209,7 +209,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             // htbStartDate
             // 
             this.htbStartDate.Blocked = false;
-            this.htbStartDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.AllItemsLoaded;
+            this.htbStartDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbStartDate.DontProcessValidating = false;
             this.htbStartDate.DontValidate = false;
             this.htbStartDate.IsDigits = false;

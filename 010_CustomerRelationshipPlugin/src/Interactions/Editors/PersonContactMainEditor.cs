@@ -145,7 +145,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                 .OnSave((box, model) =>
                 {
                     model.StartDate = box.Text.ToDateTime();
-                    model.ModelState = ModelStates.Dirty;
+                    model.ModelState = ModelStates.Modified;
 
                 });
 
@@ -175,7 +175,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                 .OnSave((box, model) =>
                 {
                     model.Status = box.SelectedValue.ToInt32();
-                    model.ModelState = ModelStates.Dirty;
+                    model.ModelState = ModelStates.Modified;
                 });
 
             bind.Bind(ktbMotivation)
@@ -190,7 +190,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                 .OnSave((box, model) =>
                 {
                     model.MotivationId = box.SelectedValue.ToInt32();
-                    model.ModelState = ModelStates.Dirty;
+                    model.ModelState = ModelStates.Modified;
                 })
                 .Validate(box => box.SelectedItem != null || !box.Visible, "Selecione um motivo.");
         }
@@ -249,7 +249,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             // Finishing the contact stamps the final date with the current time and reveals the
             // result fields. Any other status restamps the start date, empties the final date and
             // hides those fields again.
-            if (e.EventInfo == EnumPersonContactStatus.Finalizado)
+            if (e.EventInfo == EnumPersonContactStatus.Closed)
             {
                 htbFinalDate.Text = DateTime.Now.ToString("dd'/'MM'/'yyyy HH:mm");
                 ShowControls();
@@ -461,7 +461,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             // ktbContactOrigin
             // 
             this.ktbContactOrigin.Blocked = false;
-            this.ktbContactOrigin.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbContactOrigin.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbContactOrigin.DataFieldOrderBy = "";
             this.ktbContactOrigin.DataFieldText = "description";
             this.ktbContactOrigin.DataFieldValue = "id";
@@ -563,7 +563,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             // ktbContactNature
             // 
             this.ktbContactNature.Blocked = false;
-            this.ktbContactNature.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Automatic;
+            this.ktbContactNature.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbContactNature.DataFieldOrderBy = "";
             this.ktbContactNature.DataFieldText = "description";
             this.ktbContactNature.DataFieldValue = "id";

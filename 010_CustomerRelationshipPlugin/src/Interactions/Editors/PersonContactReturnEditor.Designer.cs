@@ -75,7 +75,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             // htbReturnDate
             // 
             this.htbReturnDate.Blocked = false;
-            this.htbReturnDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbReturnDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbReturnDate.DontProcessValidating = false;
             this.htbReturnDate.DontValidate = false;
             this.htbReturnDate.IsDigits = false;

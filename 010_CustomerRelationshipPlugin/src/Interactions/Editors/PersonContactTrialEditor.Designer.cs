@@ -91,7 +91,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             // htbTrialDate
             // 
             this.htbTrialDate.Blocked = false;
-            this.htbTrialDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbTrialDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbTrialDate.DontProcessValidating = false;
             this.htbTrialDate.DontValidate = false;
             this.htbTrialDate.IsDigits = false;
@@ -136,14 +136,14 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             // ktbActivity
             // 
             this.ktbActivity.Blocked = false;
-            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Always;
+            this.ktbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbActivity.DataFieldOrderBy = "";
             this.ktbActivity.DataFieldText = "name";
             this.ktbActivity.DataFieldValue = "id";
             this.ktbActivity.DontProcessValidating = false;
             this.ktbActivity.DontValidate = false;
             this.ktbActivity.EnableAsyncSearch = false;
-            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbActivity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbActivity.IsDigits = false;
             this.ktbActivity.IsDropDown = true;
             this.ktbActivity.IsFloat = false;
@@ -163,14 +163,14 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             // ktbEmployee
             // 
             this.ktbEmployee.Blocked = false;
-            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Always;
+            this.ktbEmployee.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbEmployee.DataFieldOrderBy = "P.NAME";
             this.ktbEmployee.DataFieldText = "P.NAME";
             this.ktbEmployee.DataFieldValue = "e.ID";
             this.ktbEmployee.DontProcessValidating = false;
             this.ktbEmployee.DontValidate = false;
             this.ktbEmployee.EnableAsyncSearch = false;
-            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbEmployee.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbEmployee.IsDigits = false;
             this.ktbEmployee.IsDropDown = false;
             this.ktbEmployee.IsFloat = false;
@@ -191,11 +191,11 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
             // ktbStatus
             // 
             this.ktbStatus.Blocked = false;
-            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.ktbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbStatus.DontProcessValidating = false;
             this.ktbStatus.DontValidate = false;
             this.ktbStatus.EnableAsyncSearch = false;
-            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.ktbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbStatus.IsDigits = false;
             this.ktbStatus.IsDropDown = true;
             this.ktbStatus.IsFloat = false;

@@ -96,7 +96,7 @@ namespace CustomerRelationshipPlugin.Interactions.Inputs
     /// </summary>
     public bool HasValidModel(PersonContactModel model)
     {
-      if (model.MainModel.ModelState == ModelStates.Added)
+      if (model.MainModel.ModelState == ModelStates.Edit)
       {
         if (model.MainModel.PersonContactId != null || model.MainModel.IsDeleted)
         {
@@ -114,7 +114,7 @@ namespace CustomerRelationshipPlugin.Interactions.Inputs
       // The same rule is applied to each list, each with its own id property.
       foreach (var itemModel in model.InteractionMainModels)
       {
-        if (itemModel.ModelState == ModelStates.Added)
+        if (itemModel.ModelState == ModelStates.Edit)
         {
           if (itemModel.ContactInteractionId != null || itemModel.IsDeleted)
           {
@@ -132,7 +132,7 @@ namespace CustomerRelationshipPlugin.Interactions.Inputs
 
       foreach (var itemModel in model.TrialModels)
       {
-        if (itemModel.ModelState == ModelStates.Added)
+        if (itemModel.ModelState == ModelStates.Edit)
         {
           if (itemModel.ContactTrialId != null || itemModel.IsDeleted)
           {
@@ -150,7 +150,7 @@ namespace CustomerRelationshipPlugin.Interactions.Inputs
 
       foreach (var itemModel in model.ReturnModels)
       {
-        if (itemModel.ModelState == ModelStates.Added)
+        if (itemModel.ModelState == ModelStates.Edit)
         {
           if (itemModel.ContactReturnId != null || itemModel.IsDeleted)
           {
@@ -185,7 +185,7 @@ namespace CustomerRelationshipPlugin.Interactions.Inputs
 
       // Follow-up items are shown only while the main contact is still new; otherwise all three
       // kinds are hidden.
-      if (((ModelBase)(object)mainItem.GetModel()).ModelState == ModelStates.Added)
+      if (((ModelBase)(object)mainItem.GetModel()).ModelState == ModelStates.Edit)
       {
         foreach (var item in interactionItems)
           item.Visible = true;

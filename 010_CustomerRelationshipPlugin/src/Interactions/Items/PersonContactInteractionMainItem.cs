@@ -34,7 +34,7 @@ namespace CustomerRelationshipPlugin.Interactions.Items
         {
             // The empty state is read once, from the model state at construction. It decides which
             // node is painted and measured, and whether the item can be deleted.
-            IsEmpty = Model.ModelState == ModelStates.Empty;
+            IsEmpty = Model.ModelState == ModelStates.New;
             IsMultiItem = true;
 
         }

@@ -29,7 +29,7 @@ namespace CustomerRelationshipPlugin.Interactions.Items
         {
             // Emptiness is fixed once from the model state at construction, and OriginalSize
             // relies on it to choose between EMPTY_SIZE and the filled size.
-            IsEmpty = Model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Empty;
+            IsEmpty = Model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.New;
         }
 
         public PersonContactMainItem()
@@ -64,16 +64,16 @@ namespace CustomerRelationshipPlugin.Interactions.Items
             // rather than to the filled node.
             new LineNode()
                 .SetColor(SILVER_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.LEFT).Anchor(AnchorPoints.BOTTOM))
-                .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.RIGHT).Anchor(AnchorPoints.BOTTOM))
+                .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             // A yellow underline only as wide as the left band, drawn over the silver rule because
             // it is appended after it.
             new LineNode()
                 .SetColor(YELLOW_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(rectangle1).Anchor(AnchorPoints.LEFT).Anchor(AnchorPoints.BOTTOM))
-                .SetPosition2(new AnchoredPosition(rectangle1).Anchor(AnchorPoints.RIGHT).Anchor(AnchorPoints.BOTTOM))
+                .SetPosition1(new AnchoredPosition(rectangle1).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(rectangle1).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             var relativeLayout = new StackLayout().AppendTo(_filledNode);
@@ -81,34 +81,34 @@ namespace CustomerRelationshipPlugin.Interactions.Items
             var contentLayout = new StackLayout().AppendTo(relativeLayout);
             contentLayout.LayoutInfo.MarginLeft = 48;
             contentLayout.LayoutInfo.MarginTop = 3;
-            contentLayout.Orientation = StackLayout.Orientations.VERTICAL;
+            contentLayout.Orientation = StackLayout.Orientations.Vertical;
 
             var topLayout = new StackLayout().AppendTo(contentLayout);
-            topLayout.Orientation = StackLayout.Orientations.HORIZONTAL;
+            topLayout.Orientation = StackLayout.Orientations.Horizontal;
 
             var bottomLayout = new StackLayout().AppendTo(contentLayout);
-            bottomLayout.Orientation = StackLayout.Orientations.HORIZONTAL;
+            bottomLayout.Orientation = StackLayout.Orientations.Horizontal;
 
             var topContent = new StackLayout().AppendTo(topLayout);
-            topContent.Orientation = StackLayout.Orientations.VERTICAL;
+            topContent.Orientation = StackLayout.Orientations.Vertical;
 
             var topContentLeft = new StackLayout().AppendTo(topLayout);
             // Left margins of 30 and 54 space the Status and Natureza columns after the date
             // column in the top row.
             topContentLeft.LayoutInfo.MarginLeft = 30;
-            topContentLeft.Orientation = StackLayout.Orientations.VERTICAL;
+            topContentLeft.Orientation = StackLayout.Orientations.Vertical;
 
             var topContentRigth = new StackLayout().AppendTo(topLayout);
             topContentRigth.LayoutInfo.MarginLeft = 54;
-            topContentRigth.Orientation = StackLayout.Orientations.VERTICAL;
+            topContentRigth.Orientation = StackLayout.Orientations.Vertical;
 
             var bottomContent = new StackLayout().AppendTo(bottomLayout);
-            bottomContent.Orientation = StackLayout.Orientations.VERTICAL;
+            bottomContent.Orientation = StackLayout.Orientations.Vertical;
 
             var bottomContentRigth = new StackLayout().AppendTo(bottomLayout);
             // In the bottom row the reason column starts 30 pixels after the closing-date column.
             bottomContentRigth.LayoutInfo.MarginLeft = 30;
-            bottomContentRigth.Orientation = StackLayout.Orientations.VERTICAL;
+            bottomContentRigth.Orientation = StackLayout.Orientations.Vertical;
 
             //=================================================================================================
             new ShadowLabelNode().Apply(x =>
@@ -117,14 +117,14 @@ namespace CustomerRelationshipPlugin.Interactions.Items
                 x.Text = "Data:";
                 // Captions are 9-pixel text and values 18-pixel text; the fixed anchors on
                 // topLayout and bottomLayout set each label's position within its row.
-                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.LEFT, 48).Anchor(AnchorPoints.TOP, 4);
+                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);
             }).AppendTo(topContent);
 
             new ShadowLabelNode().Apply(x =>
             {
                 x.Font = new Font("Tahoma", 18f, GraphicsUnit.Pixel);
                 // Shows the start date with no default check, unlike the closing date.
-                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.LEFT, 0).Anchor(AnchorPoints.BOTTOM, 1);
+                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
             })
                 .Link(this, (node, model) => node.Text = model.StartDate.ToDateTime().ToString())
                 .AppendTo(topContent);
@@ -136,7 +136,7 @@ namespace CustomerRelationshipPlugin.Interactions.Items
                 x.Text = "Status";
                 // Status and Natureza captions are offset 270 and 492 pixels from the row's left
                 // edge.
-                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.LEFT, 270).Anchor(AnchorPoints.TOP, 4);
+                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.Left, 270).Anchor(AnchorPoints.Top, 4);
             }).AppendTo(topContentLeft);
 
             new ShadowLabelNode()
@@ -152,7 +152,7 @@ namespace CustomerRelationshipPlugin.Interactions.Items
             {
                 x.Font = new Font("Tahoma", 9f, GraphicsUnit.Pixel);
                 x.Text = "Natureza";
-                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.LEFT, 492).Anchor(AnchorPoints.TOP, 4);
+                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.Left, 492).Anchor(AnchorPoints.Top, 4);
             }).AppendTo(topContentRigth);
 
             new ShadowLabelNode()
@@ -168,13 +168,13 @@ namespace CustomerRelationshipPlugin.Interactions.Items
             {
                 x.Font = new Font("Tahoma", 9f, GraphicsUnit.Pixel);
                 x.Text = "Data de Fechamento:";
-                x.PositionHandler = new AnchoredPosition(bottomLayout).Anchor(AnchorPoints.LEFT, 48).Anchor(AnchorPoints.TOP, 4);
+                x.PositionHandler = new AnchoredPosition(bottomLayout).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);
             }).AppendTo(bottomContent);
 
             new ShadowLabelNode().Apply(x =>
             {
                 x.Font = new Font("Tahoma", 18f, GraphicsUnit.Pixel);
-                x.PositionHandler = new AnchoredPosition(bottomLayout).Anchor(AnchorPoints.LEFT, 0).Anchor(AnchorPoints.BOTTOM, 1);
+                x.PositionHandler = new AnchoredPosition(bottomLayout).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
             })
                 .Link(this, (node, model) =>
                 {
@@ -200,14 +200,14 @@ namespace CustomerRelationshipPlugin.Interactions.Items
             {
                 x.Font = new Font("Tahoma", 9f, GraphicsUnit.Pixel);
                 x.Text = "Motivo:";
-                x.PositionHandler = new AnchoredPosition(bottomLayout).Anchor(AnchorPoints.LEFT, 48).Anchor(AnchorPoints.TOP, 4);
+                x.PositionHandler = new AnchoredPosition(bottomLayout).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);
             }).AppendTo(bottomContentRigth);
 
             new ShadowLabelNode()
                 .Apply(x =>
                 {
                     x.Font = new Font("Tahoma", 18f, GraphicsUnit.Pixel);
-                    x.PositionHandler = new AnchoredPosition(bottomLayout).Anchor(AnchorPoints.LEFT, 0).Anchor(AnchorPoints.BOTTOM, 1);
+                    x.PositionHandler = new AnchoredPosition(bottomLayout).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {

@@ -29,7 +29,7 @@ public class PersonContactReturnItem : EnumItemBase<PersonContactReturnModel>
     {
         // A model still in the Created state has never been saved, so the item starts empty and
         // shows the scheduling prompt instead of the date card.
-        this.IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Created; // true = não cadastrado.
+        this.IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.New; // true = não cadastrado.
         this.IsMultiItem = true;
     }
 
@@ -75,14 +75,14 @@ public class PersonContactReturnItem : EnumItemBase<PersonContactReturnModel>
 
         new LineNode()
             .SetColor(SILVER_LINE_COLOR)
-            .SetPosition1(new AnchoredPosition(this.MainLayerNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomRight))
-            .SetPosition2(new AnchoredPosition(this.MainLayerNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomRight))
+            .SetPosition1(new AnchoredPosition(this.MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+            .SetPosition2(new AnchoredPosition(this.MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
             .AppendTo(this._filledNode);
 
         new LineNode()
             .SetColor(YELLOW_LINE_COLOR)
-            .SetPosition1(new AnchoredPosition(mainRectangle).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomRight))
-            .SetPosition2(new AnchoredPosition(mainRectangle).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomRight))
+            .SetPosition1(new AnchoredPosition(mainRectangle).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+            .SetPosition2(new AnchoredPosition(mainRectangle).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
             .AppendTo(this._filledNode);
 
         var verticalStackLayout = new StackLayout().AppendTo(this._filledNode);
@@ -105,7 +105,7 @@ public class PersonContactReturnItem : EnumItemBase<PersonContactReturnModel>
                 x.Text = "Data do Retorno: ";
                 // Label offsets are relative to topLayout, which already sits 48 to the right
                 // inside horizontalStackLayout.
-                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.TopLeft, 48).Anchor(AnchorPoints.Top, 4);
+                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);
             })
             .AppendTo(stackTopLayout);
 
@@ -113,7 +113,7 @@ public class PersonContactReturnItem : EnumItemBase<PersonContactReturnModel>
             .Apply(x =>
             {
                 x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
-                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.TopLeft, 0).Anchor(AnchorPoints.BottomRight, 1);
+                x.PositionHandler = new AnchoredPosition(topLayout).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
             })
             .Link(this, (node, model) =>
             {

@@ -26,7 +26,7 @@ namespace CustomerRelationshipPlugin.Interactions.Items
         {
             // An item built from an empty model starts in the empty state, which shows the booking
             // prompt instead of the filled layout.
-            IsEmpty = model.ModelState == ModelStates.Empty;
+            IsEmpty = model.ModelState == ModelStates.New;
             // More than one trial item may appear for the same contact.
             IsMultiItem = true;
         }

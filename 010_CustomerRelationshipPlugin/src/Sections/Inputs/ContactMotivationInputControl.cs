@@ -69,7 +69,7 @@ namespace CustomerRelationshipPlugin.Sections.Inputs
 					// PermissionRequired path on the called method.
 					PermissionManager.Instance.Evaluate(() => InsertContactMotivation());
 					break;
-				case InputRoles.Query:
+				case InputRoles.Edit:
 					PermissionManager.Instance.Evaluate(() => UpdateContactMotivation());
 					break;
 			}
@@ -155,7 +155,7 @@ namespace CustomerRelationshipPlugin.Sections.Inputs
 			// htbName
 			// 
 			this.htbName.Blocked = false;
-			this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ShowOnFilling;
+			this.htbName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
 			this.htbName.DontProcessValidating = false;
 			this.htbName.DontValidate = false;
 			this.htbName.IsDigits = false;
@@ -189,11 +189,11 @@ namespace CustomerRelationshipPlugin.Sections.Inputs
 			// ktbAssociatedStatus
 			// 
 			this.ktbAssociatedStatus.Blocked = true;
-			this.ktbAssociatedStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.ShowOnFilling;
+			this.ktbAssociatedStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
 			this.ktbAssociatedStatus.DontProcessValidating = false;
 			this.ktbAssociatedStatus.DontValidate = false;
 			this.ktbAssociatedStatus.EnableAsyncSearch = false;
-			this.ktbAssociatedStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Alphanumeric;
+			this.ktbAssociatedStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
 			this.ktbAssociatedStatus.IsDigits = false;
 			this.ktbAssociatedStatus.IsDropDown = true;
 			this.ktbAssociatedStatus.IsFloat = false;

@@ -48,7 +48,7 @@ namespace CustomerRelationshipPlugin.Sections.Inputs
                 // anything.
                 switch (InputRole)
                 {
-                    case InputControl.InputRoles.New:
+                    case InputControl.InputRoles.Insert:
                         // The save runs as a lambda passed to the permission manager rather than
                         // being called directly.
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => InsertContactNature());

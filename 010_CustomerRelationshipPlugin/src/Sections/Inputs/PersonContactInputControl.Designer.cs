@@ -114,7 +114,7 @@ namespace CustomerRelationshipPlugin.Sections.Inputs {
             ktbContactType.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             ktbContactType.DontProcessValidating = false;
             ktbContactType.DontValidate = false;
-            ktbContactType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.All;
+            ktbContactType.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             ktbContactType.IsDigits = false;
             ktbContactType.IsDropDown = false;
             ktbContactType.IsFloat = false;

@@ -54,7 +54,7 @@ namespace CustomerRelationshipPlugin.Sections.Inputs {
                         // or Update be checked before the save runs.
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => Insert()); break;
                     }
-                    case InputControl.InputRoles.Update: {
+                    case InputControl.InputRoles.Edit: {
                         SingletonPattern<PermissionManager>.Instance.Evaluate(() => Update()); break;
                     }
                 }

@@ -139,7 +139,7 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
                     if (result == DialogResult.Yes)
                     {
                         frmPersonContact.PersonContactId = DataConvert.ToInt64(personContact.Id);
-                        frmPersonContact.Mode = EnumDialogMode.Edit;
+                        frmPersonContact.Mode = EnumDialogMode.Update;
                     } else
                     {
                         frmPersonContact.Mode = EnumDialogMode.Insert;
@@ -175,7 +175,7 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
             {
                 frmPersonContact.PersonContactId = DataConvert.ToInt64(row["id"]);
                 frmPersonContact.PersonId = Person.GetFromPupilId(PupilId).Id;
-                frmPersonContact.Mode = EnumDialogMode.Edit;
+                frmPersonContact.Mode = EnumDialogMode.Update;
                 frmPersonContact.Text = "Interação";
 
                 frmPersonContact.ShowDialog(this);
@@ -226,7 +226,7 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
                             // The mail goes out while the trial is only marked Deleted, so a later
                             // failure in SaveChanges leaves the notice sent while the trial
                             // remains.
-                            Caldazo.Academy.Lib.Entities.EntityQueries.SendMailQueries.SendTrialMail(trial, EnumTrialMail.ContactTrialRemoved, null);
+                            Caldazo.Academy.Lib.Entities.EntityQueries.SendMailQueries.SendTrialMail(trial, EnumTrialMail.Dismissed, null);
                         }
 
                         //excluir interações com retorno

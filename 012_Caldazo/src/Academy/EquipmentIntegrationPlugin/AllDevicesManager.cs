@@ -303,7 +303,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
         private void ActionComplement(TurnstileAction action)
         {
             var error = GetAccessError(action.PersonId, action.ProductId);
-            if (error != EnumAccessError.NoErrors)
+            if (error != EnumAccessError.None)
                         action.MessageError = error;
         }
 
@@ -362,7 +362,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                     }
                 }
             }
-            return EnumAccessError.NoErrors;
+            return EnumAccessError.None;
         }
 
         public void TurnstileTranspassedPerformed(TurnstileManager.ActionArgs e)
@@ -1340,7 +1340,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
 
         public void UnlockTurnstile(long turnstileId)
         {
-            SetTurnstileState(turnstileId, TurnstileSituation.WaitAboutToPass, EnumAccessError.NoErrors, null);
+            SetTurnstileState(turnstileId, TurnstileSituation.WaitAboutToPass, EnumAccessError.None, null);
         }
 
         public void RegisterKeyboardObserver(IKeyboardIdentifier keyboardIdentifier)

@@ -30,7 +30,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
             {
                 var person = new Academy.Lib.DataObjects.Person(e.PersonId);
                 var message = string.Format("{0}\r\nCódigo:{1}\r\nPresença confirmada", person.Name, person.Code);
-                if(e.EnumAccessError!=Academy.Lib.EnumsUtil.EnumAccessError.Allowed)
+                if(e.EnumAccessError!=Academy.Lib.EnumsUtil.EnumAccessError.None)
                     message += string.Format("\r\n{0}", e.EnumAccessError.GetDescription());
                 
                 var speakMessage = string.Empty;
@@ -56,7 +56,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                 BeginInvoke(new MethodInvoker(() =>
                 {
                     Academy.Lib.UserNotification.NotificationManager.Instance.AddNotification(
-                        new Academy.Lib.UserNotification.FrmUserNotification(Academy.Lib.EnumsUtil.EnumAccessError.PersonNotIdentified)
+                        new Academy.Lib.UserNotification.FrmUserNotification(Academy.Lib.EnumsUtil.EnumAccessError.NotIdentified)
                         {
                             Message = speakMessage,
                             Picture = null,
@@ -101,7 +101,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
             var isBirthday = (person != null && IsBirthday(person.BirthDate));
             switch (e.Action.Situation)
             {
-                case Academy.Lib.Util.TurnstileSituation.AccessDenied:
+                case Academy.Lib.Util.TurnstileSituation.Denied:
                     {
                         if (e.Action.PersonId > 0)
                         {

@@ -45,7 +45,7 @@ namespace FinancesPlugin.Dialogs
                         PaymentMethodId = deal.PaymentMethodId,
                         ChartOfAccountsId = expense != null ? expense.ChartOfAccountsId : null,
                         PayStatus = 0,
-                        ModelState = ModelStates.Inserted
+                        ModelState = ModelStates.Edit
                     };
                 }).ToArray()
             };
@@ -70,7 +70,7 @@ namespace FinancesPlugin.Dialogs
                 return;
             }
 
-            foreach (var expenseMain in model.ExpenseMainModels.Where(x => x.ModelState == ModelStates.Inserted && !x.IsDeleted))
+            foreach (var expenseMain in model.ExpenseMainModels.Where(x => x.ModelState == ModelStates.Edit && !x.IsDeleted))
             {
                 var deal = new Deal
                 {

@@ -119,13 +119,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbAccord
             // 
             htbAccord.Blocked = false;
-            htbAccord.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.OnDemand;
+            htbAccord.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Complex;
             htbAccord.DataFieldText = "NAME";
             htbAccord.DataFieldValue = "ID";
             htbAccord.DataTable = "ACCORD";
             htbAccord.DontProcessValidating = false;
             htbAccord.DontValidate = false;
-            htbAccord.InputType = KurupiTextBox.InputTypes.Normal;
+            htbAccord.InputType = KurupiTextBox.InputTypes.String;
             htbAccord.IsDigits = false;
             htbAccord.IsDropDown = true;
             htbAccord.IsFloat = false;
@@ -162,10 +162,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbQuantity
             // 
             htbQuantity.Blocked = false;
-            htbQuantity.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Normal;
+            htbQuantity.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             htbQuantity.DontProcessValidating = false;
             htbQuantity.DontValidate = false;
-            htbQuantity.InputType = KurupiTextBox.InputTypes.Normal;
+            htbQuantity.InputType = KurupiTextBox.InputTypes.String;
             htbQuantity.IsDigits = false;
             htbQuantity.IsDropDown = true;
             htbQuantity.IsFloat = false;
@@ -183,10 +183,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbIncludingRule
             // 
             htbIncludingRule.Blocked = false;
-            htbIncludingRule.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Normal;
+            htbIncludingRule.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
             htbIncludingRule.DontProcessValidating = false;
             htbIncludingRule.DontValidate = false;
-            htbIncludingRule.InputType = KurupiTextBox.InputTypes.Normal;
+            htbIncludingRule.InputType = KurupiTextBox.InputTypes.String;
             htbIncludingRule.IsDigits = false;
             htbIncludingRule.IsDropDown = true;
             htbIncludingRule.IsFloat = false;

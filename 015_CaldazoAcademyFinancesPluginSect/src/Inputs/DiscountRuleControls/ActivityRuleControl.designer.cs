@@ -38,7 +38,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbActivity
             // 
             this.htbActivity.Blocked = true;
-            this.htbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AutoFillCollection;
+            this.htbActivity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbActivity.DataFieldText = "NAME";
             this.htbActivity.DataFieldValue = "ID";
             this.htbActivity.DataTable = "ACTIVITY";
@@ -67,7 +67,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbIncludingRule
             // 
             this.htbIncludingRule.Blocked = false;
-            this.htbIncludingRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.NotFillCollection;
+            this.htbIncludingRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbIncludingRule.DontProcessValidating = false;
             this.htbIncludingRule.DontValidate = false;
             this.htbIncludingRule.IsDigits = false;
@@ -92,7 +92,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbQuantity
             // 
             this.htbQuantity.Blocked = false;
-            this.htbQuantity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.NotFillCollection;
+            this.htbQuantity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbQuantity.DontProcessValidating = false;
             this.htbQuantity.DontValidate = false;
             this.htbQuantity.IsDigits = false;

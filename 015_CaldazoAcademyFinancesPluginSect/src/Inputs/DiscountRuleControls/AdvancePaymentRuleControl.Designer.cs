@@ -46,10 +46,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbPeriod
             // 
             this.htbPeriod.Blocked = false;
-            this.htbPeriod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SelectByIndex;
+            this.htbPeriod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbPeriod.DontProcessValidating = false;
             this.htbPeriod.DontValidate = true;
-            this.htbPeriod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NoRestriction;
+            this.htbPeriod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPeriod.IsDigits = false;
             this.htbPeriod.IsDropDown = false;
             this.htbPeriod.IsFloat = false;
@@ -67,10 +67,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbIncludingRule
             // 
             this.htbIncludingRule.Blocked = false;
-            this.htbIncludingRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.SelectByIndex;
+            this.htbIncludingRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbIncludingRule.DontProcessValidating = false;
             this.htbIncludingRule.DontValidate = false;
-            this.htbIncludingRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.NoRestriction;
+            this.htbIncludingRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbIncludingRule.IsDigits = false;
             this.htbIncludingRule.IsDropDown = true;
             this.htbIncludingRule.IsFloat = false;

@@ -35,7 +35,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbCancelsOther
             // 
             this.htbCancelsOther.Blocked = true;
-            this.htbCancelsOther.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AutoFillCollection;
+            this.htbCancelsOther.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbCancelsOther.DataFieldText = "DESCRIPTION";
             this.htbCancelsOther.DataFieldValue = "ID";
             this.htbCancelsOther.DataTable = "DISCOUNT";

@@ -38,7 +38,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbCategory
             // 
             this.htbCategory.Blocked = true;
-            this.htbCategory.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AutoFillCollection;
+            this.htbCategory.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbCategory.DataFieldText = "DESCRIPTION";
             this.htbCategory.DataFieldValue = "ID";
             this.htbCategory.DataTable = "CATEGORY";
@@ -76,7 +76,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbQuantity
             // 
             this.htbQuantity.Blocked = false;
-            this.htbQuantity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.NotFillCollection;
+            this.htbQuantity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbQuantity.DontProcessValidating = false;
             this.htbQuantity.DontValidate = false;
             this.htbQuantity.IsDigits = false;
@@ -92,7 +92,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbIncludingRule
             // 
             this.htbIncludingRule.Blocked = false;
-            this.htbIncludingRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.NotFillCollection;
+            this.htbIncludingRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbIncludingRule.DontProcessValidating = false;
             this.htbIncludingRule.DontValidate = false;
             this.htbIncludingRule.IsDigits = false;

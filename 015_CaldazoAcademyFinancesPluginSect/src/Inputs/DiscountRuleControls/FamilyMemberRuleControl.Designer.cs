@@ -44,7 +44,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbFamilyMember
             // 
             this.htbFamilyMember.Blocked = false;
-            this.htbFamilyMember.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.NotFillCollection;
+            this.htbFamilyMember.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbFamilyMember.DontProcessValidating = false;
             this.htbFamilyMember.DontValidate = false;
             this.htbFamilyMember.IsDigits = false;

@@ -44,10 +44,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbGender
             // 
             this.htbGender.Blocked = false;
-            this.htbGender.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.htbGender.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbGender.DontProcessValidating = false;
             this.htbGender.DontValidate = false;
-            this.htbGender.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbGender.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbGender.IsDigits = false;
             this.htbGender.IsDropDown = true;
             this.htbGender.IsFloat = false;

@@ -46,10 +46,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbParcels
             // 
             this.htbParcels.Blocked = false;
-            this.htbParcels.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.htbParcels.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbParcels.DontProcessValidating = false;
             this.htbParcels.DontValidate = false;
-            this.htbParcels.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbParcels.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbParcels.IsDigits = false;
             this.htbParcels.IsDropDown = true;
             this.htbParcels.IsFloat = false;
@@ -67,10 +67,10 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbIncludingRule
             // 
             this.htbIncludingRule.Blocked = false;
-            this.htbIncludingRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.htbIncludingRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbIncludingRule.DontProcessValidating = false;
             this.htbIncludingRule.DontValidate = false;
-            this.htbIncludingRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.None;
+            this.htbIncludingRule.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbIncludingRule.IsDigits = false;
             this.htbIncludingRule.IsDropDown = true;
             this.htbIncludingRule.IsFloat = false;

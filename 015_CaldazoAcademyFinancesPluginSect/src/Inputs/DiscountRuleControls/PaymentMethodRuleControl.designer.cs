@@ -35,7 +35,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbPaymentMethod
             // 
             this.htbPaymentMethod.Blocked = true;
-            this.htbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.AutoFillCollection;
+            this.htbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPaymentMethod.DataFieldText = "NAME";
             this.htbPaymentMethod.DataFieldValue = "ID";
             this.htbPaymentMethod.DataTable = "PAYMENT_METHOD";

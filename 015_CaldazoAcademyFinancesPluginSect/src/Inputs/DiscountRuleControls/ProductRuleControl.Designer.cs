@@ -76,7 +76,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbQuantity
             // 
             this.htbQuantity.Blocked = false;
-            this.htbQuantity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Custom;
+            this.htbQuantity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbQuantity.DontProcessValidating = false;
             this.htbQuantity.DontValidate = false;
             this.htbQuantity.IsDigits = false;
@@ -92,7 +92,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbIncludingRule
             // 
             this.htbIncludingRule.Blocked = false;
-            this.htbIncludingRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Custom;
+            this.htbIncludingRule.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbIncludingRule.DontProcessValidating = false;
             this.htbIncludingRule.DontValidate = false;
             this.htbIncludingRule.IsDigits = false;

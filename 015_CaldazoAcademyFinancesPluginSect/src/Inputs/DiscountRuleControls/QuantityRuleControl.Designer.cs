@@ -35,7 +35,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             // htbQuantity
             // 
             this.htbQuantity.Blocked = false;
-            this.htbQuantity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Custom;
+            this.htbQuantity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbQuantity.DontProcessValidating = false;
             this.htbQuantity.DontValidate = false;
             this.htbQuantity.IsDigits = false;

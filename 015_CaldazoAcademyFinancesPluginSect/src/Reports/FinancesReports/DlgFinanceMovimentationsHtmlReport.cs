@@ -179,7 +179,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.FinancesReports
             // htbEmployeeName
             // 
             this.htbEmployeeName.Blocked = false;
-            this.htbEmployeeName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FillAndFilter;
+            this.htbEmployeeName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbEmployeeName.DataFieldOrderBy = "";
             this.htbEmployeeName.DataFieldText = "PER.NAME";
             this.htbEmployeeName.DataFieldValue = "E.ID";

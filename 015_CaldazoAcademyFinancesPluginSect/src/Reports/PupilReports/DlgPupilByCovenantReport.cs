@@ -209,13 +209,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.PupilReports
             // 
 
             this.ktbAccord.Blocked = false;
-            this.ktbAccord.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.ComboBox;
+            this.ktbAccord.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.ktbAccord.DataFieldOrderBy = "NAME";
             this.ktbAccord.DataFieldText = "NAME";
             this.ktbAccord.DataFieldValue = "ID";
             this.ktbAccord.DontProcessValidating = false;
             this.ktbAccord.DontValidate = false;
-            this.ktbAccord.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbAccord.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbAccord.IsDigits = false;
             this.ktbAccord.IsDropDown = false;
             this.ktbAccord.IsFloat = false;

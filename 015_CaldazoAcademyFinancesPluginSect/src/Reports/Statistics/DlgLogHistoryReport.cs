@@ -146,7 +146,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.Statistics {
             // htbEmployeeName
             // 
             this.htbEmployeeName.Blocked = false;
-            this.htbEmployeeName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.NotCollection;
+            this.htbEmployeeName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbEmployeeName.DataFieldOrderBy = "";
             this.htbEmployeeName.DataFieldText = "PER.NAME";
             this.htbEmployeeName.DataFieldValue = "E.ID";

@@ -120,7 +120,7 @@ namespace ContainerPlugins.Garvedex
       {
         try
         {
-          if (situation == AllDevicesManager.TurnstileSituation.Success)
+          if (situation == AllDevicesManager.TurnstileSituation.Granted)
           {
               _break = false;
               // With a blocked default direction only entry is released, once, for _openTime
@@ -168,7 +168,7 @@ namespace ContainerPlugins.Garvedex
                       UpdateTurnstileStatus();
                   }
               }
-              AllDevicesManager.Instance.AddAction(new TraceAction { Situation = AllDevicesManager.TurnstileSituation.Success });
+              AllDevicesManager.Instance.AddAction(new TraceAction { Situation = AllDevicesManager.TurnstileSituation.Granted });
           }
           else
           {
@@ -287,7 +287,7 @@ namespace ContainerPlugins.Garvedex
           {
             this.FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint)
             {
-              FingerPrintAction = EnumFingerPrintAction.Add
+              FingerPrintAction = EnumFingerPrintAction.Load
             });
           }
         });
@@ -574,11 +574,11 @@ namespace ContainerPlugins.Garvedex
 
           if (result)
           {
-            situation = AllDevicesManager.TurnstileSituation.Success;
+            situation = AllDevicesManager.TurnstileSituation.Granted;
           }
           else
           {
-            situation = AllDevicesManager.TurnstileSituation.Blocked;
+            situation = AllDevicesManager.TurnstileSituation.Denied;
           }
 
           // A ticket is only created for a known person; an unknown code records an action
@@ -719,7 +719,7 @@ namespace ContainerPlugins.Garvedex
           {
 
             HamsterFingerPrint fingerPrint = FingerPrintQueue.Dequeue();
-            if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Add)
+            if (fingerPrint.FingerPrintAction == EnumFingerPrintAction.Load)
             {
               _allFingerPrintsList.Insert(fingerPrint);
               _templatesTotal++;

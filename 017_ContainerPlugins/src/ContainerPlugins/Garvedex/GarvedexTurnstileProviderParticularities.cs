@@ -62,7 +62,7 @@ namespace ContainerPlugins.Garvedex
         {
           FingerPrintQueue.Enqueue(new HamsterFingerPrint(fingerPrint)
           {
-            FingerPrintAction = EnumFingerPrintAction.Add
+            FingerPrintAction = EnumFingerPrintAction.Load
           });
         }
       }

@@ -132,7 +132,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Controls
             // htbTeacher
             // 
             this.htbTeacher.Blocked = false;
-            this.htbTeacher.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Union;
+            this.htbTeacher.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbTeacher.DataFieldOrderBy = "";
             this.htbTeacher.DataFieldText = "per.NAME";
             this.htbTeacher.DataFieldValue = "e.ID";
@@ -154,7 +154,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Controls
             // htbDate
             // 
             this.htbDate.Blocked = false;
-            this.htbDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Override;
+            this.htbDate.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbDate.DontProcessValidating = false;
             this.htbDate.DontValidate = false;
             this.htbDate.IsDigits = false;

@@ -37,12 +37,12 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Filters
                 // for no selection, gives ALL.
                 switch (dpFilterType.SelectedIndex)
                 {
-                    case 0: return Constants.FilterType.ALL;
-                    case 1: return Constants.FilterType.BY_CODE;
-                    case 2: return Constants.FilterType.BY_NAME;
-                    case 3: return Constants.FilterType.BY_CPF;
+                    case 0: return Constants.FilterType.All;
+                    case 1: return Constants.FilterType.Code;
+                    case 2: return Constants.FilterType.Name;
+                    case 3: return Constants.FilterType.All;
                 }
-                return Constants.FilterType.ALL;
+                return Constants.FilterType.All;
             }
         }
 

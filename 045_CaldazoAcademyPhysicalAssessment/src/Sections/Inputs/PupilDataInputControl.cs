@@ -82,7 +82,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Inputs
             // its value comes only from how the field is initialised.
             if (_pupil != null)
             {
-                ShowMessage(MessageTypes.Information,
+                ShowMessage(MessageTypes.Info,
                             "É necessário confirmar para executar a mudança de foto.");
             }
         }
@@ -113,7 +113,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Inputs
 
             switch (InputRole)
             {
-                case InputRoles.Update:
+                case InputRoles.Edit:
                     UpdatePupil();
                     break;
                 case InputRoles.Insert:
@@ -208,7 +208,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Inputs
             // data lives on the person.
             TimelinePersonSync.NotifyProfileChangedByPersonId(person.Id);
 
-            ShowMessage(MessageTypes.Information,
+            ShowMessage(MessageTypes.Info,
                         $"Dados do aluno '{person.Name}' alterados com sucesso!");
         }
 
@@ -295,7 +295,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.Inputs
                 sectionControl.UpdateInputControls(Pupil.SelectRow(_insertedPupil.Id));
             }
 
-            ShowMessage(MessageTypes.Information,
+            ShowMessage(MessageTypes.Info,
                         $"Aluno '{person.Name}' cadastrado com sucesso!");
             // Subscribers get the new pupil id only after the row, the section and the message are
             // updated.

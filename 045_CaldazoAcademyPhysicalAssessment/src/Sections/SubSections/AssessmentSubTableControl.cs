@@ -79,7 +79,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.SubSections
 
                     var import = new ImportedAssessmentInputControl()
                     {
-                        InputRole = InputControl.InputRoles.Saveable,
+                        InputRole = InputControl.InputRoles.Insert,
                         PupilId = _pupilId
                     };
                     dlg.InnerControl = import;
@@ -188,7 +188,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.Sections.SubSections
 
                         var import = new ImportedAssessmentInputControl()
                         {
-                            InputRole = InputControl.InputRoles.Refreshable | InputControl.InputRoles.Saveable,
+                            InputRole = InputControl.InputRoles.Edit | InputControl.InputRoles.Insert,
                             InputDataRow = dataRow,
                             PupilId = _pupilId
                         };

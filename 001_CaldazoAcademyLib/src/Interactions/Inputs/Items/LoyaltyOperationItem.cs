@@ -77,21 +77,21 @@ namespace Caldazo.Academy.Lib.Interactions.Inputs.Items
                 x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                 x.Text = "Prêmio:";
                 x.PositionHandler = new AnchoredPosition(MainLayerNode)
-                    .Anchor(AnchorPoints.LEFT, 48).Anchor(AnchorPoints.TOP, 4);
+                    .Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);
             }).AppendTo(_filledNode);
 
             new ShadowLabelNode().Apply(x =>
             {
                 x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                 x.PositionHandler = new AnchoredPosition(massNode)
-                    .Anchor(AnchorPoints.LEFT, 0).Anchor(AnchorPoints.BOTTOM, 1);
+                    .Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
             }).Link(this, (node, model) => node.Text = Model.Description).AppendTo(_filledNode);
 
             var bodyDensityNode = new ShadowLabelNode().Apply(x =>
             {
                 x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                 x.Text = "Quant.";
-                x.PositionHandler = new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.LEFT, 200).Anchor(AnchorPoints.TOP, 4);
+                x.PositionHandler = new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 200).Anchor(AnchorPoints.Top, 4);
             }).AppendTo(_filledNode);
 
             new ShadowLabelNode().Apply(x =>
@@ -99,7 +99,7 @@ namespace Caldazo.Academy.Lib.Interactions.Inputs.Items
                 x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                 // Quantity and Credits are shorts, shown with their plain ToString form.
                 x.PositionHandler = new AnchoredPosition(bodyDensityNode)
-                   .Anchor(AnchorPoints.LEFT, 0).Anchor(AnchorPoints.BOTTOM, 1);
+                   .Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
             }).Link(this, (node, model) => node.Text = Model.Quantity.ToString()).AppendTo(_filledNode);
 
 
@@ -108,14 +108,14 @@ namespace Caldazo.Academy.Lib.Interactions.Inputs.Items
                 x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                 x.Text = "Pontos";
                 x.PositionHandler = new AnchoredPosition(MainLayerNode)
-                .Anchor(AnchorPoints.LEFT, 320).Anchor(AnchorPoints.TOP, 4);
+                .Anchor(AnchorPoints.Left, 320).Anchor(AnchorPoints.Top, 4);
             }).AppendTo(_filledNode);
 
             new ShadowLabelNode().Apply(x =>
             {
                 x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                 x.PositionHandler = new AnchoredPosition(credits)
-                .Anchor(AnchorPoints.LEFT, 0).Anchor(AnchorPoints.BOTTOM, 1);
+                .Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
             }).Link(this, (node, model) => node.Text = Model.Credits.ToString()).AppendTo(_filledNode);
         }
     }

@@ -41,36 +41,5 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         Weltman1988Man0D = 14,
         [Description("Weltman 1988 - Mulheres")]
         Weltman1988Woman0D = 15,
-
-        [Description("Pollock e Schild - 4 dobras")]
-        JacksonPollock1980ManAtletic7D = POLLOCK_AND_SCHILD_FOUR_FOLDS,
-        [Description("Pollock e Schild - 3 dobras")]
-        JacksonPollock1980WomanAtletic4D = POLLOCK_AND_SCHILD_THREE_FOLDS,
-        [Description("Slaughter - 3 dobras")]
-        Guedes1995Man3D = SLAUGHTER_THREE_FOLDS,
-        [Description("Jackson e Pollock - 3 dobras")]
-        Guedes1995Woman3D = JACKSON_AND_POLLOCK_THREE_FOLDS,
-        [Description("Jackson e Pollock - 7 dobras")]
-        Jackson1978Man7D = JACKSON_AND_POLLOCK_SEVEN_FOLDS,
-        [Description("Jackson e Pollock - 10 dobras")]
-        JacksonPollockWard1980Woman7D = JACKSON_AND_POLLOCK_TEN_FOLDS,
-        [Description("Petroski - 4 dobras")]
-        Petroski1995Man4D = PETROSKI_FOUR_FOLDS,
-        [Description("Petroski - 4 dobras")]
-        Petroski3_3 = PETROSKI_FOUR_FOLDS,
-        [Description("Jackson e Pollock - 14 dobras")]
-        Petroski1995Woman4D = JACKSON_AND_POLLOCK_FOURTEEN_FOLDS,
-        [Description("Jackson e Pollock - 5 dobras")]
-        JacksonPollockWard1980Man3D = JACKSON_AND_POLLOCK_FIVE_FOLDS,
-        [Description("Jackson, Pollock e Ward - 3 dobras")]
-        JacksonPollockWard1980Woman3D = JACKSON_POLLOCK_AND_WARD_THREE_FOLDS,
-        [Description("Guedes - 2 dobras")]
-        Guedes1985Man7D = GUEDES_TWO_FOLDS,
-        [Description("Guedes - 3 dobras")]
-        Guedes1985Woman7D = GUEDES_THREE_FOLDS,
-        [Description("Durnin e Womersley - 4 dobras")]
-        DurninWomersleyMan = DURNIN_AND_WOMERSLEY_FOUR_FOLDS,
-        [Description("Durnin e Womersley - 8 dobras")]
-        DurninWomersleyWoman = DURNIN_AND_WOMERSLEY_EIGHT_FOLDS
     }
 }

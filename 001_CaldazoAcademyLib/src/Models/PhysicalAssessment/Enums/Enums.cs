@@ -17,11 +17,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         /// Jovens e Adolescentes
         /// </summary>
         [Description("Jovens e Adolescentes")]
-        YouthAndAdolescents,
-        [Description("Adultos")]
-        AdultsAndElders = Adults,
-        [Description("Adultos")]
-        Corrida = Adults
+        YouthAndAdolescents
     }
     /// <summary>
     /// Values start at 1 and skip 4. Keep each explicit number as it is when you add members.
@@ -51,9 +47,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Asiático")]
         Asian = 1,
         [Description("Negro")]
-        Black = 2,
-        [Description("Branco")]
-        Caucasian = White
+        Black = 2
     }
     /// <summary>
     /// Each member matches a protocol enum of the same name: TreadmillTest, FieldTest,
@@ -233,9 +227,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Carga única (sub-máximo) - Corrida ou Caminhada - 6 minutos")]
         RunOrWalk = 4,
         [Description("Carga única (sub-máximo) - Caminhada rápida - 4 minutos")]
-        BriskWalking = 5,
-        [Description("Bruce (máximo)")]
-        DettryeRhyming = Bruce
+        BriskWalking = 5
     }
     /// <summary>
     /// The Balke member here and the Balke members in TreadmillTest and CycleErgometerTest are
@@ -256,9 +248,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Corrida de 1000 m (crianças condicionadas)")]
         ChildrenConditional = 5,
         [Description("Leger e Lambert (vai-e-vem) 20 metros")]
-        LegerAndLambert = 6,
-        [Description("Caminhada de 3 km - Indivíduos sedentários")]
-        Clarke = Walks3Km
+        LegerAndLambert = 6
     }
     /// <summary>
     /// Members 0 to 4 are maximal and 5 to 7 are submaximal, as the labels mark.
@@ -280,9 +270,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Fox (homens - sub-máximo) - 5 minutos")]
         Fox = 6,
         [Description("YMCA (sub-máximo) - escalonado")]
-        Ymca = 7,
-        [Description("Malek et al. (2004) (máximo) - indivíduos ativos")]
-        MonarkBike = Malek
+        Ymca = 7
     }
     public enum ClassificationIndividuals
     {
@@ -299,9 +287,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Nagle/Balke (máximo)")]
         NagleBalke = 0,
         [Description("McArdle - Queens College (sub-máximo) - Adultos Jovens")]
-        McArdle = 1,
-        [Description("Nagle/Balke (máximo)")]
-        BankStepSheffield = NagleBalke
+        McArdle = 1
     }
     /// <summary>
     /// Each label lists the inputs its equation uses, such as body fat, BMI, weight, height,
@@ -314,9 +300,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Whaley et al. (1995) - % de Gordura; Af 1-6; idade e gênero")]
         Whaley = 1,
         [Description("Mathews et al. (1999) - Peso; Estatura; Af 0-7; idade e gênero")]
-        Mathews = 2,
-        [Description("Jackson et al. (1990) - IMC ou % de Gordura; Af 0-7; idade e gênero")]
-        DettryeRhyming = Jackson
+        Mathews = 2
     }
     /// <summary>
     /// Adult body-fat equations. Several labels limit the age range they apply to, for example
@@ -335,9 +319,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Asiático (61-78 anos)")]
         Asian6178 = 4,
         [Description("Weltman (1987) - Obesos 24-68 anos - Cabd*Peso")]
-        Weltman = 5,
-        [Description("% Gord (Siri, 1961) 20-80 anos")]
-        White712 = Siri
+        Weltman = 5
     }
     /// <summary>
     /// Youth equations. Members 3 to 5 are chosen by the triceps plus subscapular skinfold sum in
@@ -369,16 +351,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("% de gordura ideal")]
         PercentFatIdeal = 1,
         [Description("% de gordura objetivado")]
-        PercentFatObjectified = 2,
-        [Description("IMC Ideal")]
-        Imc = ImcIdeal,
-        [Description("% de gordura objetivado")]
-        AimBodyFat = PercentFatObjectified,
-        [Description("% de gordura objetivado")]
-        Other = PercentFatObjectified,
-        // The name 004's AnthropoImporter gives the ideal-fat table (by age and gender).
-        [Description("% de gordura ideal")]
-        Rof = PercentFatIdeal
+        PercentFatObjectified = 2
     }
     /// <summary>
     /// Neighbouring ranges share an end point, so 2 times a week fits both Week12 and Week23.
@@ -564,9 +537,7 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Sheffield (1965) - treinado")]
         SheffieldTrained = 3,
         [Description("Seals e Tanaka (2001)")]
-        SealsAndTanaka = 4,
-        [Description("Karvonen (1957) 220-idade")]
-        Fox = Karvonen
+        SealsAndTanaka = 4
     }
     /// <summary>
     /// Postural deviations seen from the side, numbered 0 to 14.

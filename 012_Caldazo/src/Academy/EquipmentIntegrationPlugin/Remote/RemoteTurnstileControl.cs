@@ -93,7 +93,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Remote
 
         public void SetState(long providerId, int situation)
         {
-            AllDevicesManager.Instance.SetTurnstileState(providerId, (TurnstileSituation)situation, EnumAccessError.NoErrors, null);
+            AllDevicesManager.Instance.SetTurnstileState(providerId, (TurnstileSituation)situation, EnumAccessError.None, null);
         }
 
         public void SetState2(long providerId, int situation, EnumAccessError message, Hashtable specialFields)

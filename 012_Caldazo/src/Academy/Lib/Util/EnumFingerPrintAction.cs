@@ -7,22 +7,10 @@ namespace Caldazo.Academy.Lib.Util
     public enum EnumFingerPrintAction
     {
         Load = 0,
-        Add = Load,
-        ADD = Load,
-        Insert = Load,
-        INSERT = Load,
-        Created = Load,
 
         Remove = 1,
-        REMOVE = Remove,
-        Delete = Remove,
-        DELETE = Remove,
-        Removed = Remove,
-        Unload = Remove,
 
         Update = 2,
-        UPDATE = Update,
-        Updated = Update,
 
         Reload = 3,
         Priority = 4,

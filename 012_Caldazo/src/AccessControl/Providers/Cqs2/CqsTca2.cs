@@ -233,7 +233,7 @@ namespace Caldazo.AccessControl.Providers.Cqs2
         {
             _specialFields = specialFields;
            
-            if (situation == TurnstileSituation.Success)
+            if (situation == TurnstileSituation.Granted)
             {
                 _currentState = State.AccessGranted;
             }
@@ -486,7 +486,7 @@ namespace Caldazo.AccessControl.Providers.Cqs2
             EnumPersonType personType;
             long productId;
              EnumAccessError messageError;
-            var newSituation = TurnstileSituation.Success;
+            var newSituation = TurnstileSituation.Granted;
             _specialFields = new Hashtable();
 
             // A placeholder is stored so that CodeCanAccess has a VENCIMENTO entry to fill in when

@@ -263,7 +263,7 @@ namespace Caldazo.AccessControl.Providers.CqsTurnstile
 
 		public override void SetState(TurnstileSituation situation, EnumAccessError errorMessage, Hashtable specialFields)
 		{
-			if (situation == TurnstileSituation.SituationValid)
+			if (situation == TurnstileSituation.Granted)
 			{
 				_currentState = State.AccessGranted;
 			}
@@ -466,7 +466,7 @@ namespace Caldazo.AccessControl.Providers.CqsTurnstile
 
 		private void AccessRequest(string code)
 		{
-			TurnstileSituation situation = TurnstileSituation.SituationValid;
+			TurnstileSituation situation = TurnstileSituation.Granted;
 
 			_specialFields = new Hashtable();
 
@@ -488,7 +488,7 @@ namespace Caldazo.AccessControl.Providers.CqsTurnstile
 			}
 			else
 			{
-				situation = TurnstileSituation.SituationInvalid;
+				situation = TurnstileSituation.Denied;
 				StateAccessDenied();
 			}
 

@@ -43,7 +43,7 @@ namespace Caldazo.AccessControl.Providers.Simul
                                 : TurnstileSituation.Denied;
 
             lblSituation.Text = situation == TurnstileSituation.Granted ? "Acesso Liberado" : "Acesso Negado";
-            if (errorMessage != EnumAccessError.NoErrors && errorMessage != EnumAccessError.None)
+            if (errorMessage != EnumAccessError.None && errorMessage != EnumAccessError.None)
                 lblSituation.Text += "\r\n" + errorMessage.GetDescription();
 
             if (personId > 0)

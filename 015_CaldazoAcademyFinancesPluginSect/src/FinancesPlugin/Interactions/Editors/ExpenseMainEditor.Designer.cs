@@ -83,11 +83,11 @@ namespace FinancesPlugin.Interactions.Editors
             // htbStatus
             // 
             this.htbStatus.Blocked = true;
-            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.htbStatus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbStatus.DontProcessValidating = false;
             this.htbStatus.DontValidate = false;
             this.htbStatus.EnableAsyncSearch = false;
-            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumeric;
+            this.htbStatus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbStatus.IsDigits = false;
             this.htbStatus.IsDropDown = true;
             this.htbStatus.IsFloat = false;
@@ -114,14 +114,14 @@ namespace FinancesPlugin.Interactions.Editors
             // htbPaymentMethod
             // 
             this.htbPaymentMethod.Blocked = true;
-            this.htbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.QueryFromDb;
+            this.htbPaymentMethod.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbPaymentMethod.DataFieldText = "NAME";
             this.htbPaymentMethod.DataFieldValue = "ID";
             this.htbPaymentMethod.DataTable = "PAYMENT_METHOD";
             this.htbPaymentMethod.DontProcessValidating = false;
             this.htbPaymentMethod.DontValidate = false;
             this.htbPaymentMethod.EnableAsyncSearch = false;
-            this.htbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumeric;
+            this.htbPaymentMethod.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPaymentMethod.IsDigits = false;
             this.htbPaymentMethod.IsDropDown = true;
             this.htbPaymentMethod.IsFloat = false;
@@ -149,11 +149,11 @@ namespace FinancesPlugin.Interactions.Editors
             // htbDealDate
             // 
             this.htbDealDate.Blocked = false;
-            this.htbDealDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.htbDealDate.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDealDate.DontProcessValidating = false;
             this.htbDealDate.DontValidate = false;
             this.htbDealDate.EnableAsyncSearch = false;
-            this.htbDealDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumeric;
+            this.htbDealDate.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDealDate.IsDigits = false;
             this.htbDealDate.IsDropDown = false;
             this.htbDealDate.IsFloat = false;
@@ -182,14 +182,14 @@ namespace FinancesPlugin.Interactions.Editors
             // htbChartOfAccounts
             // 
             this.htbChartOfAccounts.Blocked = true;
-            this.htbChartOfAccounts.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.QueryFromDb;
+            this.htbChartOfAccounts.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Complex;
             this.htbChartOfAccounts.DataFieldText = "Name";
             this.htbChartOfAccounts.DataFieldValue = "ID";
             this.htbChartOfAccounts.DataTable = "Chart_Of_Accounts";
             this.htbChartOfAccounts.DontProcessValidating = false;
             this.htbChartOfAccounts.DontValidate = false;
             this.htbChartOfAccounts.EnableAsyncSearch = false;
-            this.htbChartOfAccounts.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumeric;
+            this.htbChartOfAccounts.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbChartOfAccounts.IsDigits = false;
             this.htbChartOfAccounts.IsDropDown = true;
             this.htbChartOfAccounts.IsFloat = false;
@@ -226,11 +226,11 @@ namespace FinancesPlugin.Interactions.Editors
             // htbDescription
             // 
             this.htbDescription.Blocked = false;
-            this.htbDescription.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.htbDescription.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbDescription.DontProcessValidating = false;
             this.htbDescription.DontValidate = false;
             this.htbDescription.EnableAsyncSearch = false;
-            this.htbDescription.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumeric;
+            this.htbDescription.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbDescription.IsDigits = false;
             this.htbDescription.IsDropDown = false;
             this.htbDescription.IsFloat = false;
@@ -257,11 +257,11 @@ namespace FinancesPlugin.Interactions.Editors
             // htbAmount
             // 
             this.htbAmount.Blocked = false;
-            this.htbAmount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.None;
+            this.htbAmount.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.htbAmount.DontProcessValidating = false;
             this.htbAmount.DontValidate = false;
             this.htbAmount.EnableAsyncSearch = false;
-            this.htbAmount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.AlphaNumeric;
+            this.htbAmount.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbAmount.IsDigits = false;
             this.htbAmount.IsDropDown = false;
             this.htbAmount.IsFloat = false;

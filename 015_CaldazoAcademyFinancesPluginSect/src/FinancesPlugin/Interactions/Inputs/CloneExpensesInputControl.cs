@@ -84,7 +84,7 @@ namespace FinancesPlugin.Interactions.Inputs
         public bool HasValidModel(ExpenseModel model)
         {
             // Returns false if there aren't any saveable expense mains.
-            return model.ExpenseMainModels.Any(x => x.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Inserted && !x.IsDeleted);
+            return model.ExpenseMainModels.Any(x => x.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Edit && !x.IsDeleted);
         }
 
         protected override void Dispose(bool disposing)

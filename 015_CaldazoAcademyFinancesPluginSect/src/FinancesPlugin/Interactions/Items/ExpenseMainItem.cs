@@ -27,7 +27,7 @@ namespace FinancesPlugin.Interactions.Items
         {
             // A model whose state is None counts as no expense loaded, so the card shows the
             // prompt text and cannot be deleted.
-            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.None;
+            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.New;
             IsMultiItem = true;
         }
         public ExpenseMainItem()

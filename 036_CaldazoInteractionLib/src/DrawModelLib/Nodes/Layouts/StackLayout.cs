@@ -16,9 +16,7 @@ namespace Caldazo.Interaction.Lib.DrawModelLib.Nodes.Layouts
         public enum Orientations
         {
             Vertical = 0,
-            Horizontal = 1,
-            VERTICAL = Vertical,
-            HORIZONTAL = Horizontal
+            Horizontal = 1
         }
 
         public StackLayout()

@@ -210,7 +210,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Providers.Cqs
         public override void SetState(TurnstileSituation situation, EnumAccessError errorMessage, Hashtable specialFields)
         {
             //Está no estado de Access_Granted a lista de estado dos providers, liberar acesso
-            if (situation == TurnstileSituation.SituationGranted)
+            if (situation == TurnstileSituation.Granted)
             {
                 _currentState = State.AccessGranted;
                 return;
@@ -221,7 +221,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Providers.Cqs
 
             // Only an unregistered card changes the text; other errors use the default denial
             // message.
-            if (errorMessage == EnumAccessError.CardNotRegistered)
+            if (errorMessage == EnumAccessError.NotIdentified)
                 _tempAccessDeniedMessage = "Nao identificado";
         }
 
@@ -430,18 +430,18 @@ namespace Caldazo.Academy.AccessControlPlugin.Providers.Cqs
             long productId;
             EnumAccessError msgError;
 
-            TurnstileSituation situation = TurnstileSituation.SituationDenied;
+            TurnstileSituation situation = TurnstileSituation.Denied;
 
             // compara o codigo passado com os dados recebidos do banco e retorna true ou false
             if (PersonAccessUtil.CodeCanAccess(code, out personId, out personType, out msgError,
                                                out productId))
             {
-                situation = TurnstileSituation.SituationGranted;
+                situation = TurnstileSituation.Granted;
                 StateAccessGranted();
             }
             else
             {
-                situation = TurnstileSituation.SituationDenied;
+                situation = TurnstileSituation.Denied;
                 StateAccessDenied();
             }
 

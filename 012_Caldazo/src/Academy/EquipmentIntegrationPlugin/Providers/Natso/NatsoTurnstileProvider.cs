@@ -251,7 +251,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.Natso
             else
             {
                 _currentState = State.AccessDenied;
-                if (errorMessage == EnumAccessError.InvalidPerson)
+                if (errorMessage == EnumAccessError.NotIdentified)
                 {
                     _tempAccessDeniedMessage = "Nao identificado";
                 }

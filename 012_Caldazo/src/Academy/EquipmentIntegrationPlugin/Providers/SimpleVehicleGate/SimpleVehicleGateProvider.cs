@@ -236,7 +236,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.SimpleVehicleGate
             {
                 _currentState = State.AccessDenied;
 
-                if (errorMessage == EnumAccessError.NotIdetified)
+                if (errorMessage == EnumAccessError.NotIdentified)
                 {
                     _tempAccessDeniedMessage = "Nao identificado";
                 }

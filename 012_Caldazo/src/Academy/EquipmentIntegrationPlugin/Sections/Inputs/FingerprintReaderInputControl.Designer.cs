@@ -79,7 +79,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
             // htbProviderName
             // 
             this.htbProviderName.Blocked = false;
-            this.htbProviderName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.UnderDemandByURL;
+            this.htbProviderName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbProviderName.DontProcessValidating = false;
             this.htbProviderName.DontValidate = false;
             this.htbProviderName.IsDigits = false;
@@ -172,7 +172,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
             // htbAddress
             // 
             this.htbAddress.Blocked = false;
-            this.htbAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.UnderDemandByURL;
+            this.htbAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAddress.DontProcessValidating = false;
             this.htbAddress.DontValidate = false;
             this.htbAddress.IsDigits = false;

@@ -89,7 +89,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
             // htbProviderName
             // 
             this.htbProviderName.Blocked = false;
-            this.htbProviderName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Never;
+            this.htbProviderName.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbProviderName.DontProcessValidating = false;
             this.htbProviderName.DontValidate = false;
             this.htbProviderName.IsDigits = false;
@@ -163,7 +163,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
             // htbAddress
             // 
             this.htbAddress.Blocked = false;
-            this.htbAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Never;
+            this.htbAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbAddress.DontProcessValidating = false;
             this.htbAddress.DontValidate = false;
             this.htbAddress.IsDigits = false;

@@ -76,15 +76,15 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             
             // This draws a silver separator along the bottom edge across the full tile width.
             new LineNode().SetColor(SILVER_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(base.MainLayerNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft))
-                .SetPosition2(new AnchoredPosition(base.MainLayerNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft))
+                .SetPosition1(new AnchoredPosition(base.MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(base.MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             // This repeats the bottom line in light yellow over the square's width, so the
             // separator does not cut across the square.
             new LineNode().SetColor(YELLOW_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(yellowRectNode) .Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft))
-                .SetPosition2(new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft))
+                .SetPosition1(new AnchoredPosition(yellowRectNode) .Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
 
@@ -96,14 +96,14 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 // value label below is linked to the model.
                 x.Text = this.FilledTitleText;
                 // The 48-pixel left offset clears the 40-pixel yellow square plus an 8-pixel gap.
-                x.PositionHandler = new AnchoredPosition(base.MainLayerNode).Anchor(AnchorPoints.TopLeft, 48).Anchor(AnchorPoints.MiddleRight, 4);
+                x.PositionHandler = new AnchoredPosition(base.MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);
             }).AppendTo(_filledNode);
 
             new ShadowLabelNode().Apply(x =>
             {
                 x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                 // The value sits directly under the title, 1 pixel below its bottom edge.
-                x.PositionHandler = new AnchoredPosition(titleNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft, 1);
+                x.PositionHandler = new AnchoredPosition(titleNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom, 1);
 
             }).Link(this, (node, model) => { node.Text = this.OnMakeFilledText(model); }).AppendTo(_filledNode);
        }
@@ -131,13 +131,13 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 .AppendTo(_emptyNode);
 
             new LineNode().SetColor(SILVER_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(base.MainLayerNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft))
-                .SetPosition2(new AnchoredPosition(base.MainLayerNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft))
+                .SetPosition1(new AnchoredPosition(base.MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(base.MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_emptyNode);
 
             new LineNode().SetColor(YELLOW_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft))
-                .SetPosition2(new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft))
+                .SetPosition1(new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_emptyNode);
 
             new ShadowLabelNode().Apply(x =>
@@ -148,7 +148,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 x.Color = TITLE_COLOR;
                 x.ShadowColor = TITLE_SHADOW_COLOR;
                 // Like the filled title, the prompt starts 48 pixels from the left edge.
-                x.PositionHandler = new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.TopLeft, 48).Anchor(AnchorPoints.MiddleRight, 9);
+                x.PositionHandler = new AnchoredPosition(yellowRectNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 9);
 }).AppendTo(_emptyNode);
 
         }

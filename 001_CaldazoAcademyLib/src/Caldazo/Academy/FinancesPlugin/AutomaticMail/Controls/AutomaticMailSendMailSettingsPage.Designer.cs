@@ -89,7 +89,7 @@ namespace Caldazo.Academy.FinancesPlugin.AutomaticMail.Controls
             // htbMailSubject
             // 
             this.htbMailSubject.Blocked = false;
-            this.htbMailSubject.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ExternalFill;
+            this.htbMailSubject.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbMailSubject.DontProcessValidating = false;
             this.htbMailSubject.DontValidate = false;
             this.htbMailSubject.Enabled = false;
@@ -128,7 +128,7 @@ namespace Caldazo.Academy.FinancesPlugin.AutomaticMail.Controls
             // htbOtherAddress
             // 
             this.htbOtherAddress.Blocked = false;
-            this.htbOtherAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.ExternalFill;
+            this.htbOtherAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbOtherAddress.DontProcessValidating = false;
             this.htbOtherAddress.DontValidate = false;
             this.htbOtherAddress.Enabled = false;

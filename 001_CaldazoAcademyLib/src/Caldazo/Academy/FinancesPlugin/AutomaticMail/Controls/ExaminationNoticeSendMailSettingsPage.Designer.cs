@@ -59,7 +59,7 @@ namespace Caldazo.Academy.FinancesPlugin.AutomaticMail.Controls
             // htbMailSubject
             // 
             this.htbMailSubject.Blocked = false;
-            this.htbMailSubject.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbMailSubject.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbMailSubject.DontProcessValidating = false;
             this.htbMailSubject.DontValidate = false;
             this.htbMailSubject.Enabled = false;
@@ -98,7 +98,7 @@ namespace Caldazo.Academy.FinancesPlugin.AutomaticMail.Controls
             // htbOtherAddress
             // 
             this.htbOtherAddress.Blocked = false;
-            this.htbOtherAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.None;
+            this.htbOtherAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbOtherAddress.DontProcessValidating = false;
             this.htbOtherAddress.DontValidate = false;
             this.htbOtherAddress.Enabled = false;

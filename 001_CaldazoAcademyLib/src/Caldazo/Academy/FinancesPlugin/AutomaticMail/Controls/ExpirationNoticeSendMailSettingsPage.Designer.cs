@@ -73,7 +73,7 @@ namespace Caldazo.Academy.FinancesPlugin.AutomaticMail.Controls
             // htbMailSubject
             // 
             this.htbMailSubject.Blocked = false;
-            this.htbMailSubject.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FillingByIndex;
+            this.htbMailSubject.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbMailSubject.DontProcessValidating = false;
             this.htbMailSubject.DontValidate = false;
             this.htbMailSubject.Enabled = false;
@@ -112,7 +112,7 @@ namespace Caldazo.Academy.FinancesPlugin.AutomaticMail.Controls
             // htbOtherAddress
             // 
             this.htbOtherAddress.Blocked = false;
-            this.htbOtherAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.FillingByIndex;
+            this.htbOtherAddress.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Simple;
             this.htbOtherAddress.DontProcessValidating = false;
             this.htbOtherAddress.DontValidate = false;
             this.htbOtherAddress.Enabled = false;
@@ -159,11 +159,11 @@ namespace Caldazo.Academy.FinancesPlugin.AutomaticMail.Controls
             // ktbSchemeFidelity
             // 
             this.ktbSchemeFidelity.Blocked = false;
-            this.ktbSchemeFidelity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.FillingByIndex;
+            this.ktbSchemeFidelity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbSchemeFidelity.DontProcessValidating = false;
             this.ktbSchemeFidelity.DontValidate = false;
             this.ktbSchemeFidelity.EnableAsyncSearch = false;
-            this.ktbSchemeFidelity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbSchemeFidelity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbSchemeFidelity.IsDigits = false;
             this.ktbSchemeFidelity.IsDropDown = false;
             this.ktbSchemeFidelity.IsFloat = false;

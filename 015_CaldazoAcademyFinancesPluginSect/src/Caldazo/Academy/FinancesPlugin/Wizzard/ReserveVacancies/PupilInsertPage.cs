@@ -124,7 +124,7 @@ namespace Caldazo.Academy.FinancesPlugin.Wizzard.ReserveVacancies
             // 
             // htbPupil
             // 
-            this.htbPupil.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.OnDemand;
+            this.htbPupil.CollectionBehavior = TalnoZa.HyperTextBox.CollectionFillingBehavior.Complex;
             this.htbPupil.DataFieldText = "TEXT";
             this.htbPupil.DataFieldValue = "ID";
             this.htbPupil.IsDropDown = true;

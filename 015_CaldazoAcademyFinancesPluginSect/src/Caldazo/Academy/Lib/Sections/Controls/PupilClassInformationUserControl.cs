@@ -332,7 +332,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
                 }
 
                 // pergunta se deseja reservar uma vaga para o aluno //
-                if ((Constants.ExtraClassesReasons)frm.Reason == Constants.ExtraClassesReasons.Experimentation &&
+                if ((Constants.ExtraClassesReasons)frm.Reason == Constants.ExtraClassesReasons.Experimental &&
                     MessageBox.Show(
                         "A aula experimental não garante a reserva das vagas do aluno. Deseja fazer a reserva de vagas?",
                         "Atenção!",
@@ -570,7 +570,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
                 QueuePupilClassInputControl iptQueuePupilClass = new QueuePupilClassInputControl
                 {
                     // evita abrir novamente
-                    InputRole = InputControl.InputRoles.OneTimeOnly,
+                    InputRole = InputControl.InputRoles.Insert,
                     PupilClassId = _pupilClassId
                 };
                 dlg.InnerControl = iptQueuePupilClass;

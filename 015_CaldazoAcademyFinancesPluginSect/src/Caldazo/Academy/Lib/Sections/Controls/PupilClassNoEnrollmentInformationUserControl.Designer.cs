@@ -281,7 +281,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
             this.htbPupil.DontProcessValidating = false;
             this.htbPupil.DontValidate = false;
             this.htbPupil.EnableAsyncSearch = false;
-            this.htbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.htbPupil.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.htbPupil.IsDigits = false;
             this.htbPupil.IsDropDown = true;
             this.htbPupil.IsFloat = false;

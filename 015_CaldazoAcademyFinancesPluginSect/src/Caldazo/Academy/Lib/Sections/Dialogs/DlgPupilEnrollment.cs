@@ -82,7 +82,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
 
                 // Only group classes react. Enrolled classes request disenrollment, Available ones
                 // request enrollment, and other statuses are ignored.
-                if (pupilClass.TypeOfClass == EnumTypeOfClass.Group && EnrollmentRequested != null &&
+                if (pupilClass.TypeOfClass == EnumTypeOfClass.EnrollmentRequired && EnrollmentRequested != null &&
                     (pupilClass.Status == PupilClassStatus.Enrolled || pupilClass.Status == PupilClassStatus.Available))
                 {
                     EnrollmentRequested(sender, new PupilEnrollmentEventArgs
@@ -105,7 +105,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
                 if (pupilClassContainer.PupilClasses.Count == 1 && pupilClassContainer.PupilClasses[0].Status == PupilClassStatus.Available)
                 {
                     var pupilClass = pupilClassContainer.PupilClasses[0];
-                    if (pupilClass.TypeOfClass == EnumTypeOfClass.Group && EnrollmentRequested != null)
+                    if (pupilClass.TypeOfClass == EnumTypeOfClass.EnrollmentRequired && EnrollmentRequested != null)
                     {
                         EnrollmentRequested(sender, new PupilEnrollmentEventArgs
                         {
@@ -151,7 +151,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
                 PupilClassBox pupilClassBox = e.ClassDisplay as PupilClassBox;
                 var pupilClass = pupilClassBox.PupilClassEx;
 
-                if (pupilClass.TypeOfClass == EnumTypeOfClass.Group && EnrollmentRequested != null)
+                if (pupilClass.TypeOfClass == EnumTypeOfClass.EnrollmentRequired && EnrollmentRequested != null)
                 {
                     EnrollmentRequested(sender, new PupilEnrollmentEventArgs
                     {
@@ -170,7 +170,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
                 PupilClassBox pupilClassBox = e.ClassDisplay as PupilClassBox;
                 var pupilClass = pupilClassBox.PupilClassEx;
 
-                if (pupilClass.TypeOfClass == EnumTypeOfClass.Group)
+                if (pupilClass.TypeOfClass == EnumTypeOfClass.EnrollmentRequired)
                 {
                     using (_dlgPupilClassInformation = new DlgPupilEnrollmentInformation())
                     {
@@ -199,7 +199,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
                 {
                     var pupilClass = pupilClassContainer.PupilClasses[0];
 
-                    if (pupilClass.TypeOfClass == EnumTypeOfClass.Group)
+                    if (pupilClass.TypeOfClass == EnumTypeOfClass.EnrollmentRequired)
                     {
                         using (_dlgPupilClassInformation = new DlgPupilEnrollmentInformation())
                         {
@@ -1071,14 +1071,14 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             // pupilScheduleUserControl
             // 
             this.pupilScheduleUserControl.DataModel = null;
-            this.pupilScheduleUserControl.DisplayMode = Caldazo.Academy.Lib.Controls.PupilScheduleUserControl.DisplayModes.Day;
+            this.pupilScheduleUserControl.DisplayMode = Caldazo.Academy.Lib.Controls.PupilScheduleUserControl.DisplayModes.Grid;
             this.pupilScheduleUserControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pupilScheduleUserControl.Location = new System.Drawing.Point(0, 112);
             this.pupilScheduleUserControl.Name = "pupilScheduleUserControl";
             this.pupilScheduleUserControl.RowHeight = 40;
             this.pupilScheduleUserControl.Size = new System.Drawing.Size(1082, 360);
             this.pupilScheduleUserControl.TabIndex = 9;
-            this.pupilScheduleUserControl.ViewMode = Caldazo.Academy.Lib.Controls.PupilScheduleViewModes.TimetableEnrollment;
+            this.pupilScheduleUserControl.ViewMode = Caldazo.Academy.Lib.Controls.PupilScheduleViewModes.HalfRowDisplay;
 			// 
 			// lnkEnrollHistory
 			// 

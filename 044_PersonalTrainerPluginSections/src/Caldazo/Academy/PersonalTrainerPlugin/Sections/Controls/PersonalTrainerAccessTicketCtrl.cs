@@ -134,7 +134,7 @@ namespace Caldazo.Academy.PersonalTrainerPlugin.Sections.Controls
 				Person person = Person.GetFromPersonalTrainerId(PersonalTrainerId);
 				dlg.InnerControl = new AccessTicketInputControl
 									{
-										InputRole = InputControl.InputRoles.UPDT,
+										InputRole = InputControl.InputRoles.Edit,
 										PersonId = person.Id,
 										InputDataRow = row
 									};

@@ -69,10 +69,10 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbHumerus
             // 
             this.ktbHumerus.Blocked = false;
-            this.ktbHumerus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DataSource;
+            this.ktbHumerus.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbHumerus.DontProcessValidating = false;
             this.ktbHumerus.DontValidate = false;
-            this.ktbHumerus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbHumerus.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbHumerus.IsDigits = false;
             this.ktbHumerus.IsDropDown = false;
             this.ktbHumerus.IsFloat = false;

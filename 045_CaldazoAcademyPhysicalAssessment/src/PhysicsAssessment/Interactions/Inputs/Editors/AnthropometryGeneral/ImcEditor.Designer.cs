@@ -83,11 +83,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbWeight
             // 
             this.ktbWeight.Blocked = false;
-            this.ktbWeight.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DataSource;
+            this.ktbWeight.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbWeight.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbWeight.DontProcessValidating = false;
             this.ktbWeight.DontValidate = false;
-            this.ktbWeight.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbWeight.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbWeight.IsDigits = false;
             this.ktbWeight.IsDropDown = false;
             this.ktbWeight.IsFloat = false;
@@ -115,11 +115,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbStature
             // 
             this.ktbStature.Blocked = false;
-            this.ktbStature.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DataSource;
+            this.ktbStature.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbStature.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbStature.DontProcessValidating = false;
             this.ktbStature.DontValidate = false;
-            this.ktbStature.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbStature.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbStature.IsDigits = false;
             this.ktbStature.IsDropDown = false;
             this.ktbStature.IsFloat = false;
@@ -138,11 +138,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbImc
             // 
             this.ktbImc.Blocked = false;
-            this.ktbImc.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DataSource;
+            this.ktbImc.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbImc.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbImc.DontProcessValidating = false;
             this.ktbImc.DontValidate = false;
-            this.ktbImc.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+            this.ktbImc.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbImc.IsDigits = false;
             this.ktbImc.IsDropDown = false;
             this.ktbImc.IsFloat = false;

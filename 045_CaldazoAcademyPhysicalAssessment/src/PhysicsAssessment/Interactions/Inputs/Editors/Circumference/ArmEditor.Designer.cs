@@ -83,11 +83,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbArmLeft
             // 
             this.ktbArmLeft.Blocked = false;
-            this.ktbArmLeft.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Partial;
+            this.ktbArmLeft.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbArmLeft.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbArmLeft.DontProcessValidating = false;
             this.ktbArmLeft.DontValidate = false;
-            this.ktbArmLeft.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.alNormal;
+            this.ktbArmLeft.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbArmLeft.IsDigits = false;
             this.ktbArmLeft.IsDropDown = false;
             this.ktbArmLeft.IsFloat = false;
@@ -112,11 +112,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbArmRight
             // 
             this.ktbArmRight.Blocked = false;
-            this.ktbArmRight.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Partial;
+            this.ktbArmRight.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbArmRight.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbArmRight.DontProcessValidating = false;
             this.ktbArmRight.DontValidate = false;
-            this.ktbArmRight.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.alNormal;
+            this.ktbArmRight.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbArmRight.IsDigits = false;
             this.ktbArmRight.IsDropDown = false;
             this.ktbArmRight.IsFloat = false;
@@ -132,11 +132,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbDifference
             // 
             this.ktbDifference.Blocked = false;
-            this.ktbDifference.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Partial;
+            this.ktbDifference.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbDifference.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbDifference.DontProcessValidating = false;
             this.ktbDifference.DontValidate = false;
-            this.ktbDifference.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.alNormal;
+            this.ktbDifference.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbDifference.IsDigits = false;
             this.ktbDifference.IsDropDown = false;
             this.ktbDifference.IsFloat = false;
@@ -171,11 +171,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbAverage
             // 
             this.ktbAverage.Blocked = false;
-            this.ktbAverage.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Partial;
+            this.ktbAverage.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbAverage.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbAverage.DontProcessValidating = false;
             this.ktbAverage.DontValidate = false;
-            this.ktbAverage.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.alNormal;
+            this.ktbAverage.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbAverage.IsDigits = false;
             this.ktbAverage.IsDropDown = false;
             this.ktbAverage.IsFloat = false;

@@ -83,11 +83,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbContractedArmLeft
             // 
             this.ktbContractedArmLeft.Blocked = false;
-            this.ktbContractedArmLeft.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFillComboBoxCollection;
+            this.ktbContractedArmLeft.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbContractedArmLeft.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbContractedArmLeft.DontProcessValidating = false;
             this.ktbContractedArmLeft.DontValidate = false;
-            this.ktbContractedArmLeft.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbContractedArmLeft.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbContractedArmLeft.IsDigits = false;
             this.ktbContractedArmLeft.IsDropDown = false;
             this.ktbContractedArmLeft.IsFloat = false;
@@ -112,11 +112,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbContractedArmRight
             // 
             this.ktbContractedArmRight.Blocked = false;
-            this.ktbContractedArmRight.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFillComboBoxCollection;
+            this.ktbContractedArmRight.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbContractedArmRight.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbContractedArmRight.DontProcessValidating = false;
             this.ktbContractedArmRight.DontValidate = false;
-            this.ktbContractedArmRight.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbContractedArmRight.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbContractedArmRight.IsDigits = false;
             this.ktbContractedArmRight.IsDropDown = false;
             this.ktbContractedArmRight.IsFloat = false;
@@ -132,11 +132,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbDifference
             // 
             this.ktbDifference.Blocked = false;
-            this.ktbDifference.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFillComboBoxCollection;
+            this.ktbDifference.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbDifference.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbDifference.DontProcessValidating = false;
             this.ktbDifference.DontValidate = false;
-            this.ktbDifference.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbDifference.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbDifference.IsDigits = false;
             this.ktbDifference.IsDropDown = false;
             this.ktbDifference.IsFloat = false;
@@ -171,11 +171,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbAverage
             // 
             this.ktbAverage.Blocked = false;
-            this.ktbAverage.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.DontFillComboBoxCollection;
+            this.ktbAverage.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbAverage.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbAverage.DontProcessValidating = false;
             this.ktbAverage.DontValidate = false;
-            this.ktbAverage.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbAverage.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbAverage.IsDigits = false;
             this.ktbAverage.IsDropDown = false;
             this.ktbAverage.IsFloat = false;

@@ -152,11 +152,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 			// ktbAssessmentDate
 			// 
 			ktbAssessmentDate.Blocked = false;
-			ktbAssessmentDate.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Default;
+			ktbAssessmentDate.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
 			ktbAssessmentDate.Dock = DockStyle.Fill;
 			ktbAssessmentDate.DontProcessValidating = false;
 			ktbAssessmentDate.DontValidate = false;
-			ktbAssessmentDate.InputType = KurupiTextBox.InputTypes.Text;
+			ktbAssessmentDate.InputType = KurupiTextBox.InputTypes.String;
 			ktbAssessmentDate.IsDigits = false;
 			ktbAssessmentDate.IsDropDown = false;
 			ktbAssessmentDate.IsFloat = false;
@@ -175,11 +175,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 			// ktbNextAssessmentDate
 			// 
 			ktbNextAssessmentDate.Blocked = false;
-			ktbNextAssessmentDate.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Default;
+			ktbNextAssessmentDate.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
 			ktbNextAssessmentDate.Dock = DockStyle.Fill;
 			ktbNextAssessmentDate.DontProcessValidating = false;
 			ktbNextAssessmentDate.DontValidate = false;
-			ktbNextAssessmentDate.InputType = KurupiTextBox.InputTypes.Text;
+			ktbNextAssessmentDate.InputType = KurupiTextBox.InputTypes.String;
 			ktbNextAssessmentDate.IsDigits = false;
 			ktbNextAssessmentDate.IsDropDown = false;
 			ktbNextAssessmentDate.IsFloat = false;

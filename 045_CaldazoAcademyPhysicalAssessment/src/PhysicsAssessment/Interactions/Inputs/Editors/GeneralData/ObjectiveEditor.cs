@@ -147,11 +147,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 			// ktbObjective
 			// 
 			ktbObjective.Blocked = false;
-			ktbObjective.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Default;
+			ktbObjective.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
 			ktbObjective.Dock = DockStyle.Fill;
 			ktbObjective.DontProcessValidating = false;
 			ktbObjective.DontValidate = false;
-			ktbObjective.InputType = KurupiTextBox.InputTypes.Text;
+			ktbObjective.InputType = KurupiTextBox.InputTypes.String;
 			ktbObjective.IsDigits = false;
 			ktbObjective.IsDropDown = false;
 			ktbObjective.IsFloat = false;

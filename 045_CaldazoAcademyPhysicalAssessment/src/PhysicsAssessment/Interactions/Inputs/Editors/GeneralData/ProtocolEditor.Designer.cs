@@ -97,11 +97,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbPercentOfFatPerAgeRace
             // 
             this.ktbPercentOfFatPerAgeRace.Blocked = false;
-            this.ktbPercentOfFatPerAgeRace.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.BYKEY;
+            this.ktbPercentOfFatPerAgeRace.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbPercentOfFatPerAgeRace.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbPercentOfFatPerAgeRace.DontProcessValidating = false;
             this.ktbPercentOfFatPerAgeRace.DontValidate = false;
-            this.ktbPercentOfFatPerAgeRace.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Dropdown;
+            this.ktbPercentOfFatPerAgeRace.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPercentOfFatPerAgeRace.IsDigits = false;
             this.ktbPercentOfFatPerAgeRace.IsDropDown = false;
             this.ktbPercentOfFatPerAgeRace.IsFloat = false;
@@ -119,11 +119,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbIdealWeightBased
             // 
             this.ktbIdealWeightBased.Blocked = false;
-            this.ktbIdealWeightBased.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.BYKEY;
+            this.ktbIdealWeightBased.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbIdealWeightBased.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbIdealWeightBased.DontProcessValidating = false;
             this.ktbIdealWeightBased.DontValidate = false;
-            this.ktbIdealWeightBased.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Dropdown;
+            this.ktbIdealWeightBased.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbIdealWeightBased.IsDigits = false;
             this.ktbIdealWeightBased.IsDropDown = false;
             this.ktbIdealWeightBased.IsFloat = false;
@@ -142,11 +142,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbFatPercenteObjective
             // 
             this.ktbFatPercenteObjective.Blocked = false;
-            this.ktbFatPercenteObjective.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.BYKEY;
+            this.ktbFatPercenteObjective.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbFatPercenteObjective.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbFatPercenteObjective.DontProcessValidating = false;
             this.ktbFatPercenteObjective.DontValidate = false;
-            this.ktbFatPercenteObjective.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Dropdown;
+            this.ktbFatPercenteObjective.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbFatPercenteObjective.IsDigits = false;
             this.ktbFatPercenteObjective.IsDropDown = false;
             this.ktbFatPercenteObjective.IsFloat = false;
@@ -183,11 +183,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbClassification
             // 
             this.ktbClassification.Blocked = false;
-            this.ktbClassification.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.BYKEY;
+            this.ktbClassification.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbClassification.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbClassification.DontProcessValidating = false;
             this.ktbClassification.DontValidate = false;
-            this.ktbClassification.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Dropdown;
+            this.ktbClassification.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbClassification.IsDigits = false;
             this.ktbClassification.IsDropDown = false;
             this.ktbClassification.IsFloat = false;
@@ -215,11 +215,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbRace
             // 
             this.ktbRace.Blocked = false;
-            this.ktbRace.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.BYKEY;
+            this.ktbRace.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbRace.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbRace.DontProcessValidating = false;
             this.ktbRace.DontValidate = false;
-            this.ktbRace.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Dropdown;
+            this.ktbRace.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbRace.IsDigits = false;
             this.ktbRace.IsDropDown = false;
             this.ktbRace.IsFloat = false;
@@ -272,11 +272,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbBodyDensity
             // 
             this.ktbBodyDensity.Blocked = false;
-            this.ktbBodyDensity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.BYKEY;
+            this.ktbBodyDensity.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbBodyDensity.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbBodyDensity.DontProcessValidating = false;
             this.ktbBodyDensity.DontValidate = false;
-            this.ktbBodyDensity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Dropdown;
+            this.ktbBodyDensity.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbBodyDensity.IsDigits = false;
             this.ktbBodyDensity.IsDropDown = false;
             this.ktbBodyDensity.IsFloat = false;

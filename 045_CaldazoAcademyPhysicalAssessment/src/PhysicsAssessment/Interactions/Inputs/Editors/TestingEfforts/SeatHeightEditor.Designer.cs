@@ -101,11 +101,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
       // ktbSeatHeight
       // 
       this.ktbSeatHeight.Blocked = false;
-      this.ktbSeatHeight.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.NotCollection;
+      this.ktbSeatHeight.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
       this.ktbSeatHeight.Dock = System.Windows.Forms.DockStyle.Fill;
       this.ktbSeatHeight.DontProcessValidating = false;
       this.ktbSeatHeight.DontValidate = false;
-      this.ktbSeatHeight.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Normal;
+      this.ktbSeatHeight.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
       this.ktbSeatHeight.IsDigits = false;
       this.ktbSeatHeight.IsDropDown = false;
       this.ktbSeatHeight.IsFloat = false;

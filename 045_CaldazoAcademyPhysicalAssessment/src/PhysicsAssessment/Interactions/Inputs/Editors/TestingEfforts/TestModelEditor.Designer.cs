@@ -51,11 +51,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbTestModels
             // 
             this.ktbTestModels.Blocked = false;
-            this.ktbTestModels.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Default;
+            this.ktbTestModels.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbTestModels.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbTestModels.DontProcessValidating = false;
             this.ktbTestModels.DontValidate = false;
-            this.ktbTestModels.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbTestModels.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbTestModels.IsDigits = false;
             this.ktbTestModels.IsDropDown = false;
             this.ktbTestModels.IsFloat = false;
@@ -80,11 +80,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbListOfTests
             // 
             this.ktbListOfTests.Blocked = false;
-            this.ktbListOfTests.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Default;
+            this.ktbListOfTests.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbListOfTests.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbListOfTests.DontProcessValidating = false;
             this.ktbListOfTests.DontValidate = false;
-            this.ktbListOfTests.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Text;
+            this.ktbListOfTests.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbListOfTests.IsDigits = false;
             this.ktbListOfTests.IsDropDown = false;
             this.ktbListOfTests.IsFloat = false;

@@ -22,7 +22,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         /// </summary>
         public CardiorespiratoryItem(CardiorespiratoryModel model) : base(model)
         {
-            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Detached;
+            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.New;
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // The card starts in its empty state, showing the register prompt, only while the
             // model has never been initialized; any other model state shows the filled text.
-            IsEmpty = model.ModelState == Interaction.Lib.Interaction.Models.ModelStates.UnInitialized;
+            IsEmpty = model.ModelState == Interaction.Lib.Interaction.Models.ModelStates.New;
         }
 
         public ActivitiesStatusItem()

@@ -9,7 +9,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     [ItemCategory("Dados Gerais", 0)]
     public class AssessmentDatesItem : EnumItemBase<AssessmentDatesModel> {
         public AssessmentDatesItem(AssessmentDatesModel model) : base(model) {
-            IsEmpty = model.ModelState == ModelStates.Empty;
+            IsEmpty = model.ModelState == ModelStates.New;
         }
         public AssessmentDatesItem() : this(new AssessmentDatesModel()) { }
 

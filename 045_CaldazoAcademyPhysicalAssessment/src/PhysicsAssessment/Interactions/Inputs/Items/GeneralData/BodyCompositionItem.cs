@@ -99,14 +99,14 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
             new LineNode()
                 .SetColor(SILVER_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest).Anchor(AnchorPoints.SouthEast))
-                .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthEast).Anchor(AnchorPoints.SouthEast))
+                .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             new LineNode()
                 .SetColor(YELLOW_LINE_COLOR)
-                .SetPosition1(new AnchoredPosition(backgroundNode).Anchor(AnchorPoints.NorthWest).Anchor(AnchorPoints.SouthEast))
-                .SetPosition2(new AnchoredPosition(backgroundNode).Anchor(AnchorPoints.NorthEast).Anchor(AnchorPoints.SouthEast))
+                .SetPosition1(new AnchoredPosition(backgroundNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                .SetPosition2(new AnchoredPosition(backgroundNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom))
                 .AppendTo(_filledNode);
 
             #region mass
@@ -121,7 +121,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "Massa Corporal:";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 48).Anchor(AnchorPoints.SouthWest, 4);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);
                     })
                 .AppendTo(_filledNode);
 
@@ -132,7 +132,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(massNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(massNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -152,7 +152,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "Dens. Corp.:";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 348).Anchor(AnchorPoints.SouthWest, 4);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 348).Anchor(AnchorPoints.Top, 4);
                     })
                 .AppendTo(_filledNode);
 
@@ -161,7 +161,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(bodyDensityNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(bodyDensityNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -181,7 +181,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "% Gord:";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 48).Anchor(AnchorPoints.SouthWest, 44);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 44);
                     })
                 .AppendTo(_filledNode);
 
@@ -190,7 +190,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(percentFatNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(percentFatNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -208,7 +208,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "Massa Gorda:";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 348).Anchor(AnchorPoints.SouthWest, 44);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 348).Anchor(AnchorPoints.Top, 44);
                     })
                 .AppendTo(_filledNode);
 
@@ -217,7 +217,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(fatMassNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(fatMassNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -235,7 +235,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "% Massa Magra:";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 48).Anchor(AnchorPoints.SouthWest, 84);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 84);
                     })
                 .AppendTo(_filledNode);
 
@@ -244,7 +244,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(percentLeanMassNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(percentLeanMassNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -262,7 +262,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "Massa Magra:";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 348).Anchor(AnchorPoints.SouthWest, 84);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 348).Anchor(AnchorPoints.Top, 84);
                     })
                 .AppendTo(_filledNode);
 
@@ -271,7 +271,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(leanMassNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(leanMassNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -289,7 +289,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "% Massa Muscular:";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 48).Anchor(AnchorPoints.SouthWest, 124);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 124);
                     })
                 .AppendTo(_filledNode);
 
@@ -298,7 +298,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(percentMuscleNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(percentMuscleNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -316,7 +316,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "Massa Muscular:";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 348).Anchor(AnchorPoints.SouthWest, 124);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 348).Anchor(AnchorPoints.Top, 124);
                     })
                 .AppendTo(_filledNode);
 
@@ -325,7 +325,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(muscleMassNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(muscleMassNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -343,7 +343,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "ICQ:";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 48).Anchor(AnchorPoints.SouthWest, 164);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 164);
                     })
                 .AppendTo(_filledNode);
 
@@ -352,7 +352,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(rcqlNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(rcqlNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -372,9 +372,9 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         // The caption is chosen once, when the node is built, from the protocol's
                         // IdealWeightBased setting. If the protocol changes later, the caption
                         // stays the same, while the value beside it is refreshed through Link.
-                        x.Text = (Model.AnthropometryGroup.Protocol.IdealWeightBased == Lib.Models.PhysicalAssessment.Enums.IdealWeightBased.AimBodyFat ? " % Gord. objetivado:" : " % Gord. ideal:");
+                        x.Text = (Model.AnthropometryGroup.Protocol.IdealWeightBased == Lib.Models.PhysicalAssessment.Enums.IdealWeightBased.PercentFatObjectified ? " % Gord. objetivado:" : " % Gord. ideal:");
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 200).Anchor(AnchorPoints.SouthWest, 164);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 200).Anchor(AnchorPoints.Top, 164);
                     })
                 .AppendTo(_filledNode);
 
@@ -383,7 +383,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(percentFatIdealNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(percentFatIdealNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -401,7 +401,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "Peso corporal ideal:";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 348).Anchor(AnchorPoints.SouthWest, 204);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 348).Anchor(AnchorPoints.Top, 204);
                     })
                 .AppendTo(_filledNode);
 
@@ -410,7 +410,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(idealBodyWeightNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(idealBodyWeightNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -431,7 +431,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                         x.Text = "Você está :";
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 48).Anchor(AnchorPoints.SouthWest, 204);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 204);
                     })
                 .AppendTo(_filledNode);
 
@@ -440,7 +440,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                     x.PositionHandler =
-                        new AnchoredPosition(youAreNode).Anchor(AnchorPoints.NorthWest, 0).Anchor(AnchorPoints.SouthEast, 1);
+                        new AnchoredPosition(youAreNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) =>
                 {
@@ -463,7 +463,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         x.Font = new Font("Tahoma", 11, GraphicsUnit.Pixel);
                         x.Text = GetMuscleMassReference(this.Model);
                         x.PositionHandler =
-                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.NorthWest, 48).Anchor(AnchorPoints.SouthWest, 260);
+                            new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 260);
                     })
                 .AppendTo(_filledNode);
             #endregion

@@ -50,7 +50,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public override void Load() {
             // Corrida is the default when no protocol is chosen, so a missing protocol still
             // yields a predicted value instead of failing on a null.
-            Classification classification = Classification.Corrida;
+            Classification classification = Classification.Adults;
             if (Model.AnthropometryGroup.Protocol != null) {
                 classification = Model.AnthropometryGroup.Protocol.Classification;
             }             

@@ -22,7 +22,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         /// </summary>
         public GeneralDataItem(Caldazo.Academy.Lib.Models.PhysicalAssessment.GeneralData.GeneralDataModelOld model) : base(model)
         {
-            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Detached;                                   
+            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.New;                                   
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     [ItemCategory("Dados Gerais", 0)]
     public class ObjectiveItem: EnumItemBase<ObjectiveModel> {
         public ObjectiveItem(ObjectiveModel model) : base(model) {
-            IsEmpty = model.ModelState == ModelStates.Empty;
+            IsEmpty = model.ModelState == ModelStates.New;
             // Marked as a multi-item, unlike the dates and assessor items, which leave this flag
             // unset.
             IsMultiItem = true;

@@ -18,7 +18,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public PupilItem(GeneralDataModel model)
             : base(model)
         {
-            IsEmpty = model.ModelState == Interaction.Lib.Interaction.Models.ModelStates.UnInitialized;
+            IsEmpty = model.ModelState == Interaction.Lib.Interaction.Models.ModelStates.New;
         }
 
         public PupilItem()

@@ -11,7 +11,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public TeacherItem(TeacherModel model) : base(model) {
             // An item counts as empty while its model state is Empty, which selects the empty text
             // over the filled text.
-            IsEmpty = model.ModelState == ModelStates.Empty;
+            IsEmpty = model.ModelState == ModelStates.New;
         }
         public TeacherItem() : this(new TeacherModel()) { }
 

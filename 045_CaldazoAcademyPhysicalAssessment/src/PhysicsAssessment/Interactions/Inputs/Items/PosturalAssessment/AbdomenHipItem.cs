@@ -19,7 +19,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public AbdomenHipItem(PosturalAssessmentsModel model)
             : base(model)
         {
-            base.IsEmpty = (model.AbdomenHip.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.AbdomenHip.ModelState == ModelStates.New);
         }
         /// <summary>
         /// The parameterless form builds its own new model, so whether it starts empty depends on

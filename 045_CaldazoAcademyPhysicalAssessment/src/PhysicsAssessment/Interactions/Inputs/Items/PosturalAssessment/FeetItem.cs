@@ -23,7 +23,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         /// </summary>
         public FeetItem(PosturalAssessmentsModel model) : base(model)
         {
-            IsEmpty = model.Feet.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Detached;                    
+            IsEmpty = model.Feet.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.New;                    
         }
 
         /// <summary>

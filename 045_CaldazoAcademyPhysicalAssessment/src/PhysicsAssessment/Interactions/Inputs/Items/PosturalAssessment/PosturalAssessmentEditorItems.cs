@@ -21,7 +21,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // IsEmpty is set once, at construction. Later edits to KneePl do not change it unless
             // the base or caller updates it.
-            base.IsEmpty = (model.KneePl.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.KneePl.ModelState == ModelStates.New);
         }
         /// <summary>
         /// The parameterless constructor supplies a new model so the item can exist without an
@@ -59,7 +59,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // Checks Trunk only. The assessment as a whole can hold data while this item stays
             // empty.
-            base.IsEmpty = (model.Trunk.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.Trunk.ModelState == ModelStates.New);
         }
         public TrunkItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)
@@ -89,7 +89,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             : base(model)
         {
             // Emptiness comes from the Lordosis part only.
-            base.IsEmpty = (model.Lordosis.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.Lordosis.ModelState == ModelStates.New);
         }
         public LordosisItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)
@@ -118,7 +118,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             : base(model)
         {
             // Checks Kyphosis only. Other deviations in the same model do not affect it.
-            base.IsEmpty = (model.Kyphosis.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.Kyphosis.ModelState == ModelStates.New);
         }
         public KyphosisItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)
@@ -149,7 +149,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // The state comes from ShoulderScapulaPl, not ShoulderScapula. Swapping the two would
             // make each item reflect the other's data.
-            base.IsEmpty = (model.ShoulderScapulaPl.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ShoulderScapulaPl.ModelState == ModelStates.New);
         }
         public ShoulderScapulaPlItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)
@@ -177,7 +177,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public PectoralItem(PosturalAssessmentsModel model)
             : base(model)
         {
-            base.IsEmpty = (model.Pectoral.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.Pectoral.ModelState == ModelStates.New);
         }
         public PectoralItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)
@@ -207,7 +207,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             : base(model)
         {
             // Checks Neck only. HeadNeck has no effect on this item.
-            base.IsEmpty = (model.Neck.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.Neck.ModelState == ModelStates.New);
         }
         public NeckItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)
@@ -235,7 +235,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public HeelsPdItem(PosturalAssessmentsModel model)
             : base(model)
         {
-            base.IsEmpty = (model.HeelsPd.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.HeelsPd.ModelState == ModelStates.New);
         }
         public HeelsPdItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)
@@ -265,7 +265,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             : base(model)
         {
             // The state comes from KneePd, not KneePl.
-            base.IsEmpty = (model.KneePd.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.KneePd.ModelState == ModelStates.New);
         }
         public KneePdItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)
@@ -293,7 +293,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public HipPdItem(PosturalAssessmentsModel model)
             : base(model)
         {
-            base.IsEmpty = (model.HipPd.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.HipPd.ModelState == ModelStates.New);
         }
         public HipPdItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)
@@ -322,7 +322,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public ShoulderScapulaItem(PosturalAssessmentsModel model)
             : base(model)
         {
-            base.IsEmpty = (model.ShoulderScapula.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ShoulderScapula.ModelState == ModelStates.New);
         }
         public ShoulderScapulaItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)
@@ -351,7 +351,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             : base(model)
         {
             // Checks HeadNeck only.
-            base.IsEmpty = (model.HeadNeck.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.HeadNeck.ModelState == ModelStates.New);
         }
         public HeadNeckItem() : this(new PosturalAssessmentsModel()) { }
         protected override string OnMakeFilledText(PosturalAssessmentsModel model)

@@ -15,7 +15,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // Emptiness follows the model state of the abdomen/hip entry, not whether a
             // description is present, so a non-empty state may show a null value.
-            IsEmpty = model.AbdomenHip.ModelState == ModelStates.Empty;
+            IsEmpty = model.AbdomenHip.ModelState == ModelStates.New;
         }
 
         public AbdomenHipItem() : this(new PosturalAssessmentsModel()) { }

@@ -13,7 +13,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public ColumnTriangleTalesAsymmetricItem(PosturalAssessmentsModel model) : base(model)
         {
             // Filled as soon as the spine entry's state is anything but Empty.
-            IsEmpty = model.ColumnTriangleTalesAsymmetric.ModelState == ModelStates.Empty;
+            IsEmpty = model.ColumnTriangleTalesAsymmetric.ModelState == ModelStates.New;
         }
 
         public ColumnTriangleTalesAsymmetricItem() : this(new PosturalAssessmentsModel()) { }

@@ -14,7 +14,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // Filled as soon as the feet entry's state is anything but Empty, whatever its
             // description holds.
-            IsEmpty = model.Feet.ModelState == ModelStates.Empty;
+            IsEmpty = model.Feet.ModelState == ModelStates.New;
         }
 
         public FeetItem() : this(new PosturalAssessmentsModel()) { }

@@ -19,7 +19,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // A model that is not Empty marks this item filled even when SeatHeight itself was
             // never entered. The text then shows whatever value SeatHeight holds.
-            base.IsEmpty = (model.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ModelState == ModelStates.New);
         }
         /// <summary>
         /// The parameterless form gives the item its own new model, which is not shared with the
@@ -51,7 +51,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             : base(model)
         {
             // Emptiness is the shared model state, as in SeatHeightItem.
-            base.IsEmpty = (model.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ModelState == ModelStates.New);
         }
         public SpeedStepsItem() : this(new StressTestModel()) { }
         protected override string OnMakeFilledText(StressTestModel model)
@@ -78,7 +78,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // Emptiness is the shared model state. A filled model shows Potency even if only
             // another field was set.
-            base.IsEmpty = (model.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ModelState == ModelStates.New);
         }
         public PotencyItem() : this(new StressTestModel()) { }
         protected override string OnMakeFilledText(StressTestModel model)
@@ -103,7 +103,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public PhaseItem(StressTestModel model)
             : base(model)
         {
-            base.IsEmpty = (model.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ModelState == ModelStates.New);
         }
         public PhaseItem() : this(new StressTestModel()) { }
         protected override string OnMakeFilledText(StressTestModel model)
@@ -130,7 +130,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public DistanceItem(StressTestModel model)
             : base(model)
         {
-            base.IsEmpty = (model.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ModelState == ModelStates.New);
         }
         public DistanceItem() : this(new StressTestModel()) { }
         protected override string OnMakeFilledText(StressTestModel model)
@@ -155,7 +155,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public PerceivedExertionEndItem(StressTestModel model)
             : base(model)
         {
-            base.IsEmpty = (model.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ModelState == ModelStates.New);
         }
         public PerceivedExertionEndItem() : this(new StressTestModel()) { }
         protected override string OnMakeFilledText(StressTestModel model)
@@ -180,7 +180,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public ProtocolOptionItem(StressTestModel model)
             : base(model)
         {
-            base.IsEmpty = (model.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ModelState == ModelStates.New);
         }
         public ProtocolOptionItem() : this(new StressTestModel()) { }
         protected override string OnMakeFilledText(StressTestModel model)
@@ -207,7 +207,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public PaFinalItem(StressTestModel model)
             : base(model)
         {
-            base.IsEmpty = (model.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ModelState == ModelStates.New);
         }
         public PaFinalItem() : this(new StressTestModel()) { }
         protected override string OnMakeFilledText(StressTestModel model)
@@ -240,7 +240,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // IsEmpty is set before the multi-item flags. It reflects the DataCollectModel passed
             // in, not how many readings exist.
-            base.IsEmpty = (model.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ModelState == ModelStates.New);
             // Marks the entry as repeatable, so several heart-rate readings can be recorded for
             // the test.
             base.IsMultiItem = true;
@@ -271,7 +271,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             : base(model)
         {
             // Emptiness is the shared model state, as in the other StressTestModel items.
-            base.IsEmpty = (model.ModelState == ModelStates.Empty);
+            base.IsEmpty = (model.ModelState == ModelStates.New);
         }
         public InclinationItem() : this(new StressTestModel()) { }
         protected override string OnMakeFilledText(StressTestModel model)

@@ -45,11 +45,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbPathology
             // 
             this.ktbPathology.Blocked = false;
-            this.ktbPathology.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.ReplaceColletion;
+            this.ktbPathology.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbPathology.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbPathology.DontProcessValidating = false;
             this.ktbPathology.DontValidate = false;
-            this.ktbPathology.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Input;
+            this.ktbPathology.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbPathology.IsDigits = false;
             this.ktbPathology.IsDropDown = true;
             this.ktbPathology.IsFloat = false;
@@ -95,11 +95,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // ktbObs
             // 
             this.ktbObs.Blocked = false;
-            this.ktbObs.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.ReplaceColletion;
+            this.ktbObs.CollectionBehavior = TalnoZa.KurupiText.KurupiTextBox.CollectionFillingBehavior.Simple;
             this.ktbObs.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ktbObs.DontProcessValidating = true;
             this.ktbObs.DontValidate = true;
-            this.ktbObs.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.Input;
+            this.ktbObs.InputType = TalnoZa.KurupiText.KurupiTextBox.InputTypes.String;
             this.ktbObs.IsDigits = false;
             this.ktbObs.IsDropDown = false;
             this.ktbObs.IsFloat = false;

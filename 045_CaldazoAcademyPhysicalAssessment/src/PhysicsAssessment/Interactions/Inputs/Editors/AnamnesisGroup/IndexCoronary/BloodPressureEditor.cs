@@ -144,11 +144,11 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 			// ktbBloodPressure
 			// 
 			ktbBloodPressure.Blocked = false;
-			ktbBloodPressure.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Default;
+			ktbBloodPressure.CollectionBehavior = KurupiTextBox.CollectionFillingBehavior.Simple;
 			ktbBloodPressure.Dock = DockStyle.Fill;
 			ktbBloodPressure.DontProcessValidating = false;
 			ktbBloodPressure.DontValidate = false;
-			ktbBloodPressure.InputType = KurupiTextBox.InputTypes.Text;
+			ktbBloodPressure.InputType = KurupiTextBox.InputTypes.String;
 			ktbBloodPressure.IsDigits = false;
 			ktbBloodPressure.IsDropDown = false;
 			ktbBloodPressure.IsFloat = false;

@@ -39,7 +39,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // Observations may be long text, yet only the model state decides emptiness; blank
             // observations in a non-empty state still show the filled layout.
-            IsEmpty = model.ModelState == ModelStates.EMPTY;
+            IsEmpty = model.ModelState == ModelStates.New;
             
         }
         
@@ -111,8 +111,8 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             {
 
 
-            }.SetColor(SILVER_LINE_COLOR).SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomRight))
-            .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomRight)).AppendTo(_filledNode);
+            }.SetColor(SILVER_LINE_COLOR).SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+            .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom)).AppendTo(_filledNode);
 
             // Yellow underline for the title strip, drawn after the silver line so it paints over
             // it where they overlap.
@@ -120,8 +120,8 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             {
 
 
-            }.SetColor(YELLOW_LINE_COLOR).SetPosition1(new AnchoredPosition(titleBackgroundNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomRight))
-            .SetPosition2(new AnchoredPosition(titleBackgroundNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomRight)).AppendTo(_filledNode);
+            }.SetColor(YELLOW_LINE_COLOR).SetPosition1(new AnchoredPosition(titleBackgroundNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+            .SetPosition2(new AnchoredPosition(titleBackgroundNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom)).AppendTo(_filledNode);
 
             // Title starts 48 pixels in from the left, clearing the 40-wide strip by 8 pixels,
             // with a 4-pixel right margin.
@@ -130,7 +130,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 x.Font = new Font("Tahoma", 9f, GraphicsUnit.Pixel);
                 x.Text = FilledTitleText;                
                 x.PositionHandler = new AnchoredPosition(MainLayerNode)
-                    .Anchor(AnchorPoints.TopLeft, 48).Anchor(AnchorPoints.RightMid, 4);
+                    .Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);
             }).AppendTo(_filledNode);
 
             // Value label hangs off the title node, so moving the title moves the observations
@@ -140,7 +140,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                                         		x.Font = new Font("Tahoma", 18f, GraphicsUnit.Pixel);
                                         		// Link re-renders the text from the model each time
                                         		// it changes, rather than setting it once.
-                                        		x.PositionHandler = new AnchoredPosition(titleNode).Anchor(AnchorPoints.TopLeft, 0).Anchor(AnchorPoints.BottomRight, 1); 
+                                        		x.PositionHandler = new AnchoredPosition(titleNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1); 
                                         	}).Link(this, (node, model) => node.Text = OnMakeFilledText(model)).AppendTo(_filledNode);
 
         }

@@ -21,7 +21,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
 			// The empty state is fixed at construction from the model's state, and OriginalSize
 			// and the rendered node depend on it.
-			IsEmpty = model.ModelState == Interaction.Lib.Interaction.Models.ModelStates.EMPTY;
+			IsEmpty = model.ModelState == Interaction.Lib.Interaction.Models.ModelStates.New;
         }
 
         public AnamnesisOtherObservationsItem() : this(new AnamnesisOtherObservationsModel())
@@ -71,12 +71,12 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             new LineNode()
 				.SetColor(SILVER_LINE_COLOR)
 				.SetPosition1(new AnchoredPosition(MainLayerNode)
-					.Anchor(AnchorPoints.LEFT)
-					.Anchor(AnchorPoints.BOTTOM)
+					.Anchor(AnchorPoints.Left)
+					.Anchor(AnchorPoints.Bottom)
 				)
 				.SetPosition2(new AnchoredPosition(MainLayerNode)
-					.Anchor(AnchorPoints.RIGHT)
-					.Anchor(AnchorPoints.BOTTOM)
+					.Anchor(AnchorPoints.Right)
+					.Anchor(AnchorPoints.Bottom)
 				)
 				.AppendTo(_filledNode);
     
@@ -84,12 +84,12 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             new LineNode()
 				.SetColor(YELLOW_LINE_COLOR)
 				.SetPosition1(new AnchoredPosition(imageFieldNode)
-					.Anchor(AnchorPoints.LEFT)
-					.Anchor(AnchorPoints.BOTTOM)
+					.Anchor(AnchorPoints.Left)
+					.Anchor(AnchorPoints.Bottom)
 				)
 				.SetPosition2(new AnchoredPosition(imageFieldNode)
-					.Anchor(AnchorPoints.RIGHT)
-					.Anchor(AnchorPoints.BOTTOM)
+					.Anchor(AnchorPoints.Right)
+					.Anchor(AnchorPoints.Bottom)
 				)
 				.AppendTo(_filledNode);
     
@@ -98,8 +98,8 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                 x.Text = FilledTitleText;
                 x.PositionHandler = new AnchoredPosition(MainLayerNode)
-                    .Anchor(AnchorPoints.LEFT, 48)
-                    .Anchor(AnchorPoints.TOP, 4);
+                    .Anchor(AnchorPoints.Left, 48)
+                    .Anchor(AnchorPoints.Top, 4);
             }).AppendTo(_filledNode);
 
             new ShadowLabelNode().Apply(x =>
@@ -108,8 +108,8 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 // The observations text hangs off the title's bottom-left, so moving the title
                 // moves it too.
                 x.PositionHandler = new AnchoredPosition(titleNode)
-                    .Anchor(AnchorPoints.LEFT, 0)
-                    .Anchor(AnchorPoints.BOTTOM, 1);
+                    .Anchor(AnchorPoints.Left, 0)
+                    .Anchor(AnchorPoints.Bottom, 1);
             }).Link(this, (node, model) => node.Text = OnMakeFilledText(model)).AppendTo(_filledNode);
         }
     }

@@ -15,7 +15,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     {
         public PainsItem(PainsModel model) : base(model)
         {
-            this.IsEmpty = model.ModelState == ModelStates.EMPTY;
+            this.IsEmpty = model.ModelState == ModelStates.New;
             IsMultiItem = true;
         }
 

@@ -29,7 +29,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // A model still in the INSERT state has not been filled in, so the card starts in its
             // empty form.
-            IsEmpty = model.ModelState == Interaction.Lib.Interaction.Models.ModelStates.INSERT;
+            IsEmpty = model.ModelState == Interaction.Lib.Interaction.Models.ModelStates.New;
         }
 
         public PosturalObservationsItem()
@@ -84,18 +84,18 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             // Both ends anchor to the bottom-left of the node, drawing a bottom rule across the
             // full width.
             new LineNode().SetColor(SILVER_LINE_COLOR)
-                          .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.LT).Anchor(AnchorPoints.LB))
-                          .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.RT).Anchor(AnchorPoints.LB)).AppendTo(_filledNode);
+                          .SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                          .SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom)).AppendTo(_filledNode);
 
             new LineNode().SetColor(YELLOW_LINE_COLOR)
-                          .SetPosition1(new AnchoredPosition(controlColorNode).Anchor(AnchorPoints.LT).Anchor(AnchorPoints.LB))
-                          .SetPosition2(new AnchoredPosition(controlColorNode).Anchor(AnchorPoints.RT).Anchor(AnchorPoints.LB)).AppendTo(_filledNode);
+                          .SetPosition1(new AnchoredPosition(controlColorNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom))
+                          .SetPosition2(new AnchoredPosition(controlColorNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom)).AppendTo(_filledNode);
 
             var titleNode = new ShadowLabelNode().Apply(x =>
             {
                 x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                 x.Text = FilledTitleText;
-                x.PositionHandler = new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.LT, 48).Anchor(AnchorPoints.RB, 4);
+                x.PositionHandler = new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);
 
             }).AppendTo(_filledNode);
 
@@ -107,7 +107,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
                 // Anchored to the title rather than the layer, so moving the title moves the value
                 // with it.
-                x.PositionHandler = new AnchoredPosition(titleNode).Anchor(AnchorPoints.LT, 0).Anchor(AnchorPoints.LB, 1);
+                x.PositionHandler = new AnchoredPosition(titleNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
             }).Link(this, (node, model) =>
             {
                 // Re-runs on each model change through the link, keeping the value text in step

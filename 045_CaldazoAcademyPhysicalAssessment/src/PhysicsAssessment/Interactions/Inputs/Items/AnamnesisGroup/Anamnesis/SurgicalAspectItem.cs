@@ -10,7 +10,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     {
         public SurgicalAspectItem(SurgicalAspectModel model) : base(model)
         {
-            IsEmpty = model.ModelState == ModelStates.EMPTY;
+            IsEmpty = model.ModelState == ModelStates.New;
             IsMultiItem = true;
         }
 

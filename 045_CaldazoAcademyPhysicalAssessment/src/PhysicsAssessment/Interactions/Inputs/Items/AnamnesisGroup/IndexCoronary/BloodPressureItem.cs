@@ -10,7 +10,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     {
         public BloodPressureItem(BloodPressureModel model) : base(model)
         {
-            IsEmpty = model.ModelState == ModelStates.EMPTY;
+            IsEmpty = model.ModelState == ModelStates.New;
         }
 
         public BloodPressureItem()

@@ -20,7 +20,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // Only an explicitly empty model shows the prompt; any other state shows the
             // description, even if that description is null.
-            IsEmpty = model.ModelState == ModelStates.EMPTY;
+            IsEmpty = model.ModelState == ModelStates.New;
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // Filled versus prompt is decided once here from the model state, not from the
             // description content.
-            IsEmpty = model.ModelState == ModelStates.EMPTY;
+            IsEmpty = model.ModelState == ModelStates.New;
         }
 
         public FamilyHistoryItem()

@@ -19,7 +19,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public SmokeItem(SmokeModel model) : base(model)
         {
             // The item shows the registration prompt only when the model state is exactly empty.
-            IsEmpty = model.ModelState == ModelStates.EMPTY;
+            IsEmpty = model.ModelState == ModelStates.New;
         }
 
         public SmokeItem()

@@ -10,7 +10,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     {
         public WeightItem(WeightModel model) : base(model)
         {
-            IsEmpty = model.ModelState == ModelStates.EMPTY;
+            IsEmpty = model.ModelState == ModelStates.New;
         }
 
         public WeightItem()

@@ -20,7 +20,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // A mass of zero or less counts as missing as well as an empty state, so "0 Kg" is
             // never shown.
-            IsEmpty = model.ModelState == ModelStates.EMPTY || model.Mass <= 0;
+            IsEmpty = model.ModelState == ModelStates.New || model.Mass <= 0;
         }
 
         public MassItem()

@@ -19,7 +19,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // A stature of zero or less also shows the prompt, so an unfilled zero never displays
             // as "0 cm".
-            IsEmpty = model.ModelState == ModelStates.EMPTY || model.Stature <= 0;
+            IsEmpty = model.ModelState == ModelStates.New || model.Stature <= 0;
         }
 
         public StatureItem()

@@ -18,7 +18,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 		public ProtocolItem(ProtocolModel model) : base(model) {
 			// A model still in the Blank state makes the item start as empty, which selects
 			// EMPTY_SIZE and the empty text instead of the filled card.
-			this.IsEmpty = model.ModelState == ModelStates.Blank;
+			this.IsEmpty = model.ModelState == ModelStates.New;
 		}
 		/// <summary>
 		/// The parameterless constructor starts from a fresh ProtocolModel; whether that counts as
@@ -69,16 +69,16 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
          			// at the left and one at the right, drawing a silver rule along the bottom.
          			new LineNode().
          					SetColor(SILVER_LINE_COLOR).
-         					SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft)).
-         					SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft)).
+         					SetPosition1(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom)).
+         					SetPosition2(new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom)).
          				AppendTo(_filledNode);
 
          			// Same pairing on the yellow strip, drawing a yellow rule along the bottom of
          			// the strip only.
          			new LineNode().
          					SetColor(YELLOW_LINE_COLOR).
-         					SetPosition1(new AnchoredPosition(backgroundNode).Anchor(AnchorPoints.TopLeft).Anchor(AnchorPoints.BottomLeft)).
-         					SetPosition2(new AnchoredPosition(backgroundNode).Anchor(AnchorPoints.TopRight).Anchor(AnchorPoints.BottomLeft)).
+         					SetPosition1(new AnchoredPosition(backgroundNode).Anchor(AnchorPoints.Left).Anchor(AnchorPoints.Bottom)).
+         					SetPosition2(new AnchoredPosition(backgroundNode).Anchor(AnchorPoints.Right).Anchor(AnchorPoints.Bottom)).
          				AppendTo(_filledNode);
 
          			// Small captions are anchored to the main layer; each larger value label below
@@ -88,7 +88,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                                   x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                                   x.Text = "Equações para densidade corporal";
                                   x.PositionHandler = new AnchoredPosition(MainLayerNode).
-                                               Anchor(AnchorPoints.TopLeft, 48).
+                                               Anchor(AnchorPoints.Left, 48).
                                                Anchor(AnchorPoints.Top, 4);
                              }).
                              AppendTo(_filledNode);
@@ -96,7 +96,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
          			new ShadowLabelNode().Apply(x => {
                             x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                             x.PositionHandler = new AnchoredPosition(bodyDensityNode).
-                                Anchor(AnchorPoints.TopLeft, 0).Anchor(AnchorPoints.BottomLeft, 1);
+                                Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                         }).Link(this, (node, model) => 
                                       node.Text = Model.BodyDensity.GetDescription()).
                         AppendTo(_filledNode);
@@ -108,7 +108,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                             x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                             x.Text = "Classificação";
                             x.PositionHandler = new AnchoredPosition(MainLayerNode).
-                                Anchor(AnchorPoints.TopLeft, 48).
+                                Anchor(AnchorPoints.Left, 48).
                                 Anchor(AnchorPoints.Top, 40);
                         }).
                         AppendTo(_filledNode);
@@ -116,7 +116,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
          			new ShadowLabelNode().Apply(x => {
          					x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
          					x.PositionHandler = new AnchoredPosition(classificationNode).
-         						Anchor(AnchorPoints.TopLeft, 0).Anchor(AnchorPoints.BottomLeft, 1);
+         						Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
          				}).Link(this, (node, model) =>
                                            node.Text = Model.Classification.GetDescription()).
                         AppendTo(_filledNode);
@@ -127,7 +127,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                             x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                             x.Text = "Raça";
                             x.PositionHandler = new AnchoredPosition(MainLayerNode).
-                                Anchor(AnchorPoints.TopLeft, 348).
+                                Anchor(AnchorPoints.Left, 348).
                                 Anchor(AnchorPoints.Top, 40);
                         }).
                         AppendTo(_filledNode);
@@ -135,7 +135,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                     new ShadowLabelNode().Apply(x => {
                             x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                             x.PositionHandler = new AnchoredPosition(raceNode).
-                                Anchor(AnchorPoints.TopLeft, 0).Anchor(AnchorPoints.BottomLeft, 1);
+                                Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                         }).Link(this, (node, model) =>
                                           node.Text = Model.Race.GetDescription()).
                         AppendTo(_filledNode);
@@ -147,7 +147,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                             x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                             x.Text = "% de Gord. por raça e idade";
                             x.PositionHandler = new AnchoredPosition(MainLayerNode).
-                                Anchor(AnchorPoints.TopLeft, 48).
+                                Anchor(AnchorPoints.Left, 48).
                                 Anchor(AnchorPoints.Top, 80);
                         }).
                         AppendTo(_filledNode);
@@ -155,7 +155,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                     new ShadowLabelNode().Apply(x => {
                             x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                             x.PositionHandler = new AnchoredPosition(percentOfFatNode).
-                                Anchor(AnchorPoints.TopLeft, 0).Anchor(AnchorPoints.BottomLeft, 1);
+                                Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                         }).Link(this, (node, model) => {
                                 // Adults shows the adult fat-percentage table; any other
                                 // classification falls to the youth table, so a new classification
@@ -175,7 +175,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                                 x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                                 x.Text = "Base para Peso Ideal";
                                 x.PositionHandler = new AnchoredPosition(MainLayerNode).
-                                    Anchor(AnchorPoints.TopLeft, 348).
+                                    Anchor(AnchorPoints.Left, 348).
                                     Anchor(AnchorPoints.Top, 80);
                             }).
                             AppendTo(_filledNode);
@@ -183,14 +183,14 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                         new ShadowLabelNode().Apply(x => {
                                 x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
                                 x.PositionHandler = new AnchoredPosition(idealWeightBasedNode).
-                                    Anchor(AnchorPoints.TopLeft, 0).Anchor(AnchorPoints.BottomLeft, 1);
+                                    Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                             }).Link(this, (node, model) => {
                                       node.Text = Model.IdealWeightBased.GetDescription();
                                       // Only Other carries a custom percentage; it is appended
                                       // after the enum description, formatted with "n" (two
                                       // decimals and group separators by default), e.g. 12.5 shows
                                       // as "12.50%".
-                                      if(Model.IdealWeightBased == Lib.Models.PhysicalAssessment.Enums.IdealWeightBased.Other)
+                                      if(Model.IdealWeightBased == Lib.Models.PhysicalAssessment.Enums.IdealWeightBased.PercentFatObjectified)
                                           node.Text += $"  {Model.IdealWeightBasedValue.ToString("n")}%";
                                       }
                             ).

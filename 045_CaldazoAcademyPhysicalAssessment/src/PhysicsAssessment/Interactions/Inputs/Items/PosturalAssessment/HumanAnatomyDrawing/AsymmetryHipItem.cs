@@ -20,7 +20,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         /// </summary>
         public AsymmetryHipItem(AsymmetryHipModel model) : base(model)
         {
-            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Detached;
+            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.New;
         }
 
         public AsymmetryHipItem() : this(new AsymmetryHipModel()) { }

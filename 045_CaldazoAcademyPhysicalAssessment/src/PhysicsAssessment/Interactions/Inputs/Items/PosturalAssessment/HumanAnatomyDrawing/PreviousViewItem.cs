@@ -17,7 +17,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     {
         public PreviousViewItem(PreviousViewModel model) : base(model)
         {
-            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Detached;
+            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.New;
             // Flagged as a multi-item entry, like the other view entries.
             IsMultiItem = true;
         }

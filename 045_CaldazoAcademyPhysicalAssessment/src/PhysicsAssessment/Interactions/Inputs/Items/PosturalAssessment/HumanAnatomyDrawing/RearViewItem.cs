@@ -17,7 +17,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     {
         public RearViewItem(RearViewModel model) : base(model)
         {
-            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Detached;
+            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.New;
             // Multi-item flag, as on the side and anterior view entries.
             IsMultiItem = true;
         }

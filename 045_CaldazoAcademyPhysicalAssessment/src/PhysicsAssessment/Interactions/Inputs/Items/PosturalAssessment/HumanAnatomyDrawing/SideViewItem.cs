@@ -17,7 +17,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     {
         public SideViewItem(SideViewModel model) : base(model)
         {
-            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.Detached;
+            IsEmpty = model.ModelState == Caldazo.Interaction.Lib.Interaction.Models.ModelStates.New;
             // Marked as a multi-item entry, unlike the asymmetry and scoliosis entries, which
             // leave this flag unset.
             IsMultiItem = true;
