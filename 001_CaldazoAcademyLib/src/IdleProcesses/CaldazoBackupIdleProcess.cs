@@ -11,10 +11,10 @@ using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Singleton;
 using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.Lib.Validation;
-using Utility = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>;
-using Utility2 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Singleton.IntelliTreatment>;
-using Utility3 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Util.Devices>;
-using Utility4 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.AllThingsManager>;
+using AppRegistrySingleton = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>;
+using IntelliTreatmentSingleton = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Singleton.IntelliTreatment>;
+using DevicesSingleton = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Util.Devices>;
+using AllThingsManagerSingleton = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.AllThingsManager>;
 
 namespace Caldazo.Academy.Lib.IdleProcesses
 {
@@ -44,15 +44,15 @@ namespace Caldazo.Academy.Lib.IdleProcesses
                 return;
             }
 
-            if (!Utility.Instance.CaldazoBackupIdleProcessOn)
+            if (!AppRegistrySingleton.Instance.CaldazoBackupIdleProcessOn)
             {
                 return;
             }
 
-            if (Utility4.Instance.VerifyBetterWindowForIdleProcess() && !IsFromInsideCaldazo() && IsServer && 
+            if (AllThingsManagerSingleton.Instance.VerifyBetterWindowForIdleProcess() && !IsFromInsideCaldazo() && IsServer && 
                 CreateUserOrValidateUser())
             {
-                var backupFile = Utility4.Instance.CreateDatabaseFileToBackup();
+                var backupFile = AllThingsManagerSingleton.Instance.CreateDatabaseFileToBackup();
                 var backupHandler = new IntelliBodyBackupHandler();
                 if (backupHandler.HasLogin())
                 {
@@ -142,7 +142,7 @@ namespace Caldazo.Academy.Lib.IdleProcesses
 
         private void SendErrorMessage(string subject, Exception exception)
         {
-            Utility2.Instance.Treat(exception, false, "", false);
+            IntelliTreatmentSingleton.Instance.Treat(exception, false, "", false);
         }
 
         public static void SendExceptionEmail(Exception ex)
@@ -163,11 +163,11 @@ namespace Caldazo.Academy.Lib.IdleProcesses
         {
             try
             {
-                var defaultCredentials = Utility.Instance.SmtpUseDefaultCredentials;
-                var mailClient = new SmtpClient(Convert.ToString(Utility.Instance.UserKey.GetValue("BackupMailSmtp", "smtp.vendor.example"))) { UseDefaultCredentials = defaultCredentials, EnableSsl = false };
+                var defaultCredentials = AppRegistrySingleton.Instance.SmtpUseDefaultCredentials;
+                var mailClient = new SmtpClient(Convert.ToString(AppRegistrySingleton.Instance.UserKey.GetValue("BackupMailSmtp", "smtp.vendor.example"))) { UseDefaultCredentials = defaultCredentials, EnableSsl = false };
                 var basicAuthenticationInfo = new System.Net.NetworkCredential("info@vendor.example", "<SMTP_PASSWORD>");
                 mailClient.Credentials = basicAuthenticationInfo;
-                mailClient.Port = Convert.ToInt32(Utility.Instance.UserKey.GetValue("BackupMailSmtpPort", 587));
+                mailClient.Port = Convert.ToInt32(AppRegistrySingleton.Instance.UserKey.GetValue("BackupMailSmtpPort", 587));
                 var mail = new MailMessage { From = new MailAddress("info@vendor.example") };
                 mail.To.Add("alice@vendor.example");
                 mail.CC.Add("bob@vendor.example");

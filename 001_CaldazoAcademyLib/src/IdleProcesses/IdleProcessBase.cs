@@ -1,7 +1,7 @@
 using Caldazo.Academy.Lib.Notification;
 using Caldazo.Academy.Lib.RegistryData;
 using TalnoZa.Patterns;
-using Utility3 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.AllThingsManager>;
+using AllThingsManagerSingleton = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.AllThingsManager>;
 
 namespace Caldazo.Academy.Lib.IdleProcesses
 {
@@ -11,7 +11,7 @@ namespace Caldazo.Academy.Lib.IdleProcesses
         {
             get
             {
-                bool isServer = Utility3.Instance.IsDatabaseServer(false);
+                bool isServer = AllThingsManagerSingleton.Instance.IsDatabaseServer(false);
                 return isServer;
             }
         }

@@ -15,11 +15,11 @@ using TalnoZa.Dispose;
 using TalnoZa.Patterns;
 using Microsoft.VisualBasic.FileIO;
 using Touchless.Shared.Extensions;
-using Utility = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>;
+using AppRegistrySingleton = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>;
 using FileSystem = Microsoft.VisualBasic.FileIO.FileSystem;
-using Utility1 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Util.Devices>;
-using Utility3 = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.AllThingsManager>;
-using Utility4 = TalnoZa.Patterns.SingletonPattern<TalnoZa.Dispose.IntelliDispose>;
+using DevicesSingleton = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.Util.Devices>;
+using AllThingsManagerSingleton = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.AllThingsManager>;
+using IntelliDisposeSingleton = TalnoZa.Patterns.SingletonPattern<TalnoZa.Dispose.IntelliDispose>;
 
 namespace Caldazo.Academy.Lib.IdleProcesses
 {
@@ -37,7 +37,7 @@ namespace Caldazo.Academy.Lib.IdleProcesses
         {
             base.OnCreate();
             _timeoutChecker = new TimeoutChecker(TimeSpan.FromMinutes(10), true);
-            Utility4.Instance.Register(this, int.MaxValue);
+            IntelliDisposeSingleton.Instance.Register(this, int.MaxValue);
         }
 
         #region IIdleProcess Members
@@ -49,12 +49,12 @@ namespace Caldazo.Academy.Lib.IdleProcesses
                 return;
             }
 
-            if (!Utility.Instance.UpdateClientIdleProcessOn)
+            if (!AppRegistrySingleton.Instance.UpdateClientIdleProcessOn)
             {
                 return;
             }
 
-            if (Utility.Instance.IsFirebirdEmbedded)
+            if (AppRegistrySingleton.Instance.IsFirebirdEmbedded)
             {
                 return;
             }
@@ -68,8 +68,8 @@ namespace Caldazo.Academy.Lib.IdleProcesses
             {
                 updater = new Updater.Updater();
                 string lastVersion = updater.GetLastVersion("caldazo.bodybuilder", UpdateConfiguration.Instance.InfoKey);
-                Utility.Instance.ReadyVersionToUpdate = lastVersion;
-                var path = Utility3.Instance.WorkDirectory + "packs";
+                AppRegistrySingleton.Instance.ReadyVersionToUpdate = lastVersion;
+                var path = AllThingsManagerSingleton.Instance.WorkDirectory + "packs";
                 if (!Directory.Exists(path))
                 {
                     Directory.CreateDirectory(path);
@@ -86,18 +86,18 @@ namespace Caldazo.Academy.Lib.IdleProcesses
                     }
                 }
 
-                if (Utility3.Instance.ApplicationType == EnumsUtil.EnumApplicationType.Desktop &&  WaitThread.MainForm != null)
+                if (AllThingsManagerSingleton.Instance.ApplicationType == EnumsUtil.EnumApplicationType.Desktop &&  WaitThread.MainForm != null)
                 {
                     if ((DateTime.Now - _lastUpdateWindowShow).TotalHours > 3)
                     {
-                        if (Utility1.Instance.Manager != null)
+                        if (DevicesSingleton.Instance.Manager != null)
                         {
-                            Utility1.Instance.Manager.AddNotification(new FrmNewVersionNotification());
+                            DevicesSingleton.Instance.Manager.AddNotification(new FrmNewVersionNotification());
                         }
                         _lastUpdateWindowShow = DateTime.Now;
                     }
                 }
-                if (Utility3.Instance.VerifyWindowForUpdates() && Utility3.Instance.HaveApplicationServer())
+                if (AllThingsManagerSingleton.Instance.VerifyWindowForUpdates() && AllThingsManagerSingleton.Instance.HaveApplicationServer())
                 {
                     if (!Process.GetProcesses().Any(process => process.ProcessName.ToLower().Equals("intellibody")))
                     {
@@ -145,7 +145,7 @@ namespace Caldazo.Academy.Lib.IdleProcesses
                 {
                     try
                     {
-                        var request = (HttpWebRequest)WebRequest.Create(string.Format("{0}{1}", Utility.Instance.UpdateServer + "SoftwarePack.aspx", "?namespace=caldazo.bodybuilder"));
+                        var request = (HttpWebRequest)WebRequest.Create(string.Format("{0}{1}", AppRegistrySingleton.Instance.UpdateServer + "SoftwarePack.aspx", "?namespace=caldazo.bodybuilder"));
                         HttpWebRequestConfigurator.ConfigureHttpWebRequest(request);
                         var httpResponse = (HttpWebResponse)request.GetResponse();
                         try

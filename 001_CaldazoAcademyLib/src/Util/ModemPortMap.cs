@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using NATUPNPLib;
-using Utility = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>;
+using AppRegistrySingleton = TalnoZa.Patterns.SingletonPattern<Caldazo.Academy.Lib.RegistryData.AppRegistry>;
 
 namespace Caldazo.Academy.Lib.Util
 {
@@ -41,7 +41,7 @@ namespace Caldazo.Academy.Lib.Util
                 }
                 upnpnat.StaticPortMappingCollection.Add(3050, "TCP", 3050, hostIpX, true, "Intellibody Database");
             }
-            string ipFromAdress = GetIpFromAdress(Utility.Instance.RemoteServerAddress);
+            string ipFromAdress = GetIpFromAdress(AppRegistrySingleton.Instance.RemoteServerAddress);
             mappings = upnpnat.StaticPortMappingCollection.Cast<IStaticPortMapping>().ToArray();
             if (!mappings.Any(item => (item.InternalPort == 8036) && (ipFromAdress == item.InternalClient)))
             {
