@@ -15,7 +15,7 @@ namespace Caldazo.Academy.AppContainerShareLib.Plugin
     public interface IFinancesPlugin
     {
         void DoPupilReplacementSchedule(DataRow dataRow);
-        void ShowPupilSchedule(long toInt64);
+        void ShowPupilSchedule(long pupilId);
         SubTableControl CreateSchemeSubTableControl();
     }
 }
