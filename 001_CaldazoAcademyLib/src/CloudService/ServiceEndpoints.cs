@@ -5,9 +5,8 @@ using Caldazo.Academy.Lib.RegistryData;
 namespace Caldazo.Academy.Lib.CloudService
 {
     /// <summary>
-    /// Endpoints of the SOAP web services (cloud, database sync, maintenance, finances). The
-    /// generated clients took them from the exe's configuration, which is not in the code; each
-    /// address is now a per-user setting (HKCU Caldazo\BodyBuilder, value named by the client),
+    /// Endpoints of the SOAP web services (cloud, database sync, maintenance, finances). Each
+    /// address is a per-user setting (HKCU Caldazo\BodyBuilder, value named by the client),
     /// whose default is the service's own address, and which can point it at this machine, e.g.
     /// http://127.0.0.1:8083/Services/WebService.asmx.
     /// </summary>
