@@ -111,7 +111,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		[DataObjectMethod(DataObjectMethodType.Insert)]
         public static Caldazo.Academy.Lib.DataObjects.ExerciseObs Insert(Caldazo.Academy.Lib.DataObjects.ExerciseObs t)
 		{
-            return (ExerciseObs)(object)t.Insert();
+            return (ExerciseObs)t.Insert();
 		}
 
 		/// <summary>
@@ -122,7 +122,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		[DataObjectMethod(DataObjectMethodType.Update)]
         public static Caldazo.Academy.Lib.DataObjects.ExerciseObs Update(Caldazo.Academy.Lib.DataObjects.ExerciseObs t)
 		{
-            return (ExerciseObs)(object)t.Update();
+            return (ExerciseObs)t.Update();
 		}
 
 		/// <summary>

@@ -126,7 +126,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static Caldazo.Academy.Lib.DataObjects.HistoryPupilSummary Insert(Caldazo.Academy.Lib.DataObjects.HistoryPupilSummary t)
 		{
             // The cast through object lets the DataObject result be cast to the concrete type.
-            return (HistoryPupilSummary)(object)t.Insert();
+            return (HistoryPupilSummary)t.Insert();
 		}
 
 		/// <summary>
@@ -137,7 +137,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		[DataObjectMethod(DataObjectMethodType.Update)]
         public static Caldazo.Academy.Lib.DataObjects.HistoryPupilSummary Update(Caldazo.Academy.Lib.DataObjects.HistoryPupilSummary t)
 		{
-            return (HistoryPupilSummary)(object)t.Update();
+            return (HistoryPupilSummary)t.Update();
 		}
 
 		/// <summary>

@@ -115,7 +115,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		[DataObjectMethod(DataObjectMethodType.Insert)]
         public static Caldazo.Academy.Lib.DataObjects.ProductClass Insert(Caldazo.Academy.Lib.DataObjects.ProductClass t)
 		{
-            return (ProductClass)(object)t.Insert();
+            return (ProductClass)t.Insert();
 		}
 
 		/// <summary>
@@ -126,7 +126,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		[DataObjectMethod(DataObjectMethodType.Update)]
         public static Caldazo.Academy.Lib.DataObjects.ProductClass Update(Caldazo.Academy.Lib.DataObjects.ProductClass t)
 		{
-            return (ProductClass)(object)t.Update();
+            return (ProductClass)t.Update();
 		}
 
 		/// <summary>

@@ -39,15 +39,15 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectField(true)]
         public long ID
         {
-            get { return Convert.ToInt64((object)this["ID"]); }
-            set { this["ID"] = (object)value; }
+            get { return Convert.ToInt64(this["ID"]); }
+            set { this["ID"] = value; }
         }
 
         [DataObjectField(false)]
         public DateTime? MeasurementDate
         {
             get { return this.GetOrDefault<DateTime?>("MEASUREMENT_DATE"); }
-            set { this["MEASUREMENT_DATE"] = (object) value; }
+            set { this["MEASUREMENT_DATE"] = value; }
         }
 
         [DataObjectField(false)]
@@ -90,14 +90,14 @@ namespace Caldazo.Academy.Lib.DataObjects
         public String ExerciseRepeat
         {
             // A database null reads as an empty string.
-            get { return (object)this["EXERCISE_REPEAT"]==DBNull.Value?"":(string)this["EXERCISE_REPEAT"]; }
+            get { return this["EXERCISE_REPEAT"]==DBNull.Value?"":(string)this["EXERCISE_REPEAT"]; }
             set { this["EXERCISE_REPEAT"] = value.Limit(20); }
         }
 
         [DataObjectField(false)]
         public String ExerciseLoad
         {
-            get { return (object)this["EXERCISE_LOAD"]==DBNull.Value?"":(string)this["EXERCISE_LOAD"]; }
+            get { return this["EXERCISE_LOAD"]==DBNull.Value?"":(string)this["EXERCISE_LOAD"]; }
             set { this["EXERCISE_LOAD"] = value.Limit(100); }
         }
 
@@ -146,7 +146,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         [DataObjectField(false)]
         public String Observations
         {
-            get { return (object)this["OBSERVATIONS"] == DBNull.Value ? "" : (string)this["OBSERVATIONS"]; }
+            get { return this["OBSERVATIONS"] == DBNull.Value ? "" : (string)this["OBSERVATIONS"]; }
             set { this["OBSERVATIONS"] = value; }
         }
 

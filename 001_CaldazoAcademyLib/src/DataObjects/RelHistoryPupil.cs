@@ -110,7 +110,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		[DataObjectMethod(DataObjectMethodType.Insert)]
         public static Caldazo.Academy.Lib.DataObjects.RelHistoryPupil Insert(Caldazo.Academy.Lib.DataObjects.RelHistoryPupil t)
 		{
-            return (RelHistoryPupil)(object)t.Insert();
+            return (RelHistoryPupil)t.Insert();
 		}
 
 		/// <summary>
@@ -121,7 +121,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		[DataObjectMethod(DataObjectMethodType.Update)]
         public static Caldazo.Academy.Lib.DataObjects.RelHistoryPupil Update(Caldazo.Academy.Lib.DataObjects.RelHistoryPupil t)
 		{
-            return (RelHistoryPupil)(object)t.Update();
+            return (RelHistoryPupil)t.Update();
 		}
 
 		/// <summary>

@@ -134,7 +134,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		[DataObjectMethod(DataObjectMethodType.Insert)]
         public static Caldazo.Academy.Lib.DataObjects.RelProductClass Insert(Caldazo.Academy.Lib.DataObjects.RelProductClass t)
 		{
-            return (RelProductClass)(object)t.Insert();
+            return (RelProductClass)t.Insert();
 		}
 
 		/// <summary>
@@ -145,7 +145,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 		[DataObjectMethod(DataObjectMethodType.Update)]
         public static Caldazo.Academy.Lib.DataObjects.RelProductClass Update(Caldazo.Academy.Lib.DataObjects.RelProductClass t)
 		{
-            return (RelProductClass)(object)t.Update();
+            return (RelProductClass)t.Update();
 		}
 
 		/// <summary>

@@ -439,13 +439,12 @@ namespace Caldazo.Academy.Lib.Sections
         {
             get
             {
-                // The inner control is cast through object, so it must be a FilterControl or null.
-                // Any other type throws here.
-                return (FilterControl)(object)mhcFilter.InnerControl;
+                // The inner control must be a FilterControl or null. Any other type throws here.
+                return (FilterControl)mhcFilter.InnerControl;
             }
             set
             {
-                mhcFilter.InnerControl = (Control)value;
+                mhcFilter.InnerControl = value;
             }
         }
 

@@ -161,8 +161,8 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
                 credCard.PersonId = this.PersonId;
                 credCard.CreditCardBrand = DataConvert.ToInt64(this.ktbBrandName.SelectedValue, (Int64)0);
                 credCard.CardNumber = RijnDaelEncryption.Encrypt(this.htbCardNumber.Text, AllThingsManager.CriptoKey);
-                credCard.ExpirationMonth = (short)DataConvert.ToInt16(this.htbExpirationDate.Text.Split('/')[0],0);
-                credCard.ExpirationYear = (short)DataConvert.ToInt16(this.htbExpirationDate.Text.Split('/')[1],0);
+                credCard.ExpirationMonth = DataConvert.ToInt16(this.htbExpirationDate.Text.Split('/')[0],0);
+                credCard.ExpirationYear = DataConvert.ToInt16(this.htbExpirationDate.Text.Split('/')[1],0);
                 credCard.SecurityCode = RijnDaelEncryption.Encrypt(this.htbSecurityCode.Text, AllThingsManager.CriptoKey);
                 string decryptData = RijnDaelEncryption.Decrypt(credCard.SecurityCode, AllThingsManager.CriptoKey);
                 
@@ -180,8 +180,8 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
 
             this._personCreditCard.CreditCardBrand = DataConvert.ToInt64(this.ktbBrandName.SelectedValue, (Int64)0);
             this._personCreditCard.CardNumber = RijnDaelEncryption.Encrypt(this.htbCardNumber.Text, AllThingsManager.CriptoKey);
-            this._personCreditCard.ExpirationMonth = (short)DataConvert.ToInt16(this.htbExpirationDate.Text.Split('/')[0], 0);
-            this._personCreditCard.ExpirationYear = (short)DataConvert.ToInt16(this.htbExpirationDate.Text.Split('/')[1], 0);
+            this._personCreditCard.ExpirationMonth = DataConvert.ToInt16(this.htbExpirationDate.Text.Split('/')[0], 0);
+            this._personCreditCard.ExpirationYear = DataConvert.ToInt16(this.htbExpirationDate.Text.Split('/')[1], 0);
             this._personCreditCard.SecurityCode = RijnDaelEncryption.Encrypt(this.htbSecurityCode.Text, AllThingsManager.CriptoKey);
 
 
