@@ -68,7 +68,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         
         #endregion
 
-        public override DataObject CreateNew() { return (DataObject)new AccessProfile(); }
+        public override DataObject CreateNew() { return new AccessProfile(); }
 
         #region Overrides of DataObject base class
 

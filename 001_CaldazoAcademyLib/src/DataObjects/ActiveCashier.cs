@@ -207,7 +207,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 				return null;
 			}
 			
-			return (ActiveCashier)ac[0];
+			return ac[0];
 			
 		}
 		

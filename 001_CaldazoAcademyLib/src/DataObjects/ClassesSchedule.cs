@@ -105,25 +105,25 @@ namespace Caldazo.Academy.Lib.DataObjects
         public static List<ClassesSchedule> SelectAll()
         {
               // Returns every timetable in ascending schedule date order.
-              return new ClassesSchedule().SelectInternal((IList)new List<ClassesSchedule>(), "select * from CLASSES_SCHEDULE order by schedule_date") as List<ClassesSchedule>;
+              return new ClassesSchedule().SelectInternal(new List<ClassesSchedule>(), "select * from CLASSES_SCHEDULE order by schedule_date") as List<ClassesSchedule>;
         }
 
         [DataObjectMethod(DataObjectMethodType.Insert)]
         public static ClassesSchedule Insert(ClassesSchedule t)
         {
-            return (ClassesSchedule)((Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject)t).Insert();
+            return (ClassesSchedule)t.Insert();
         }
 
         [DataObjectMethod(DataObjectMethodType.Update)]
         public static ClassesSchedule Update(ClassesSchedule t)
         {
-            return (ClassesSchedule)((Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject)t).Update();
+            return (ClassesSchedule)t.Update();
         }
 
         [DataObjectMethod(DataObjectMethodType.Delete)]
         public static void Delete(ClassesSchedule t)
         {
-            ((Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject)t).Delete();
+            t.Delete();
         }
 
         [DataObjectMethod(DataObjectMethodType.Select)]

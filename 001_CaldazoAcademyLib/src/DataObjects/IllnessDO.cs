@@ -64,7 +64,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             }
             set
             {
-                this["QUESTION"] = (string)value;
+                this["QUESTION"] = value;
             }
 
         }

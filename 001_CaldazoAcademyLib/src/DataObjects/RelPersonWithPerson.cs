@@ -61,7 +61,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			} 
 			set
 			{
-                this["ID"] = (Int64)value;
+                this["ID"] = value;
 			}
 		}
 
@@ -76,7 +76,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			} 
 			set
 			{
-                this["first_person_id"] = (Int64)value;
+                this["first_person_id"] = value;
 			}
 		}
 
@@ -91,7 +91,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 			} 
 			set
 			{
-                this["second_person_id"] = (Int64)value;
+                this["second_person_id"] = value;
 			}
 		}
 
@@ -106,7 +106,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             }
             set
             {
-                this["connection_type"] = (Int16)value;
+                this["connection_type"] = value;
             }
         }
 
@@ -121,7 +121,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             }
             set
             {
-                this["relationship"] = (Int16)value;
+                this["relationship"] = value;
             }
         }
 
@@ -136,7 +136,7 @@ namespace Caldazo.Academy.Lib.DataObjects
             }
             set
             {
-                this["access_mode"] = (Int16)value;
+                this["access_mode"] = value;
             }
         }
 

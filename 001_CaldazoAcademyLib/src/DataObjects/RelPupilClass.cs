@@ -92,7 +92,7 @@ namespace Caldazo.Academy.Lib.DataObjects
 
         #endregion Properties
 
-		public override DataObject CreateNew() { return (DataObject)new RelPupilClass(); }
+		public override DataObject CreateNew() { return new RelPupilClass(); }
 
 	#region Overrides of DataObject base class
 

@@ -177,7 +177,7 @@ namespace Caldazo.Academy.Lib.Print
 
                         // Recorded before the trim below removes the newline; it decides whether Y
                         // advances.
-                        bool bl2 = line.Any(c => (char)c == '\n');
+                        bool bl2 = line.Any(c => c == '\n');
 
                         line = line.Trim('\r', '\n');
 
@@ -369,7 +369,7 @@ namespace Caldazo.Academy.Lib.Print
             if (IsWindowsPrinter(printerName))
             {
                 // Leaves a 5 mm margin: 80 mm gives 75.
-                var innerPageWidth = (int)pageWidth.To<int>() - 5;
+                var innerPageWidth = pageWidth.To<int>() - 5;
                 // Mono has no measurement graphics (NotImplementedException), and its printer graphics
                 // place text in points whatever the page unit: there the page keeps the printer's own
                 // paper size and the width is given in points.
@@ -432,7 +432,7 @@ namespace Caldazo.Academy.Lib.Print
         {
             if (IsWindowsPrinter(printerName))
             {
-                var innerPageWidth = (int)pageWidth.To<int>() - 5;
+                var innerPageWidth = pageWidth.To<int>() - 5;
 
                 lock (_printQueue)
                 {

@@ -81,9 +81,9 @@ namespace Caldazo.Academy.Lib.Sections
             mhcInsert.ExpandedChanged += OnExpandedChanged;
             mhcEdit.ExpandedChanged += mhcEdit_ExpandedChanged;
 
-            MobjShortcutTips.Add((Control)mhcInsert, "<CTRL + R>");
-            MobjShortcutTips.Add((Control)mhcEdit, "<CTRL + E>");
-            MobjShortcutTips.Add((Control)mhcFilter, "<CTRL + F>");
+            MobjShortcutTips.Add(mhcInsert, "<CTRL + R>");
+            MobjShortcutTips.Add(mhcEdit, "<CTRL + E>");
+            MobjShortcutTips.Add(mhcFilter, "<CTRL + F>");
         }
 
         /// <summary>

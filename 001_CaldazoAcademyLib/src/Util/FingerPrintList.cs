@@ -82,7 +82,7 @@ namespace Caldazo.Academy.Lib.Util
                 {
                     if (item.Priority < _priorityCount.Length)
                     {
-                        _priorityCount[(int) item.Priority]--;
+                        _priorityCount[item.Priority]--;
                     }
                     _fingerPrints.Remove(item);
                 }

@@ -441,7 +441,7 @@ namespace Caldazo.Academy.Lib.Sections.Dialogs
             {
                 var payMonth = _nextPay.AddMonths((_nextPay.Day < SingletonPattern<AppRegistry>.Instance.FineDay) ? -1 : 0);
                 _nextPay = new DateTime(payMonth.Year, payMonth.Month,
-                        Math.Min((int)SingletonPattern<AppRegistry>.Instance.FineDay, DateTime.DaysInMonth(payMonth.Year, payMonth.Month)));
+                        Math.Min(SingletonPattern<AppRegistry>.Instance.FineDay, DateTime.DaysInMonth(payMonth.Year, payMonth.Month)));
 
                 // For plans longer than PaymentfractionateMaxPeriod, a shift that would start the
                 // covered period before the current paid-up date is undone by moving one month

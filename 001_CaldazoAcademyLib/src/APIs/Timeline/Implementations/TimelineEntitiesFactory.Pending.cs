@@ -42,7 +42,7 @@ namespace Caldazo.Academy.Lib.APIs.Timeline.Implementations
                 var context = intelliContext.Context;
 
                 return (from sync in context.TimelinePersonSyncs.Where(pending)
-                        join pupil in context.Pupils on (long?)sync.PersonId equals pupil.PersonId
+                        join pupil in context.Pupils on sync.PersonId equals pupil.PersonId
                         select pupil.Id).Distinct().ToList();
             }
         }
