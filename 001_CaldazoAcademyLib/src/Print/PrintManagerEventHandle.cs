@@ -177,7 +177,7 @@ namespace Caldazo.Academy.Lib.Print
 
                         // Recorded before the trim below removes the newline; it decides whether Y
                         // advances.
-                        bool bl2 = line.Any(c => c == '\n');
+                        bool hasNewLine = line.Any(c => c == '\n');
 
                         line = line.Trim('\r', '\n');
 
@@ -213,7 +213,7 @@ namespace Caldazo.Academy.Lib.Print
 
                         if (line.IsEmpty())
                         {
-                            if (bl2) // Só usa o "M" se não for o espaçador da tabela, para ele ficar com a altura real da fonte
+                            if (hasNewLine) // Só usa o "M" se não for o espaçador da tabela, para ele ficar com a altura real da fonte
                                 line = "M";
                         }
 
@@ -222,7 +222,7 @@ namespace Caldazo.Academy.Lib.Print
                         // resets X to 0.
                         maximumHeight = Math.Max(maximumHeight, sizeF.Height);
                         point.X += sizeF.Width;
-                        if (bl2)
+                        if (hasNewLine)
                         {
                             point.X = 0;
                             point.Y += maximumHeight;

@@ -877,14 +877,14 @@ namespace Caldazo.Academy.Lib.RegistryData
             _dictionary = new Dictionary<string, string>();
 
             // CreateSubKey opens the key when it already exists and creates it otherwise.
-            RegistryKey tmp = Registry.CurrentUser.CreateSubKey("Caldazo");
+            RegistryKey userCaldazoKey = Registry.CurrentUser.CreateSubKey("Caldazo");
             try
             {
-                if (tmp == null)
+                if (userCaldazoKey == null)
                     throw new NullReferenceException("A referência à chave de registro 'registryKey' não pode ser nula");
                 // If this fails, _userKey stays null. Every user-key property that dereferences it
                 // without a check will then throw NullReferenceException.
-                _userKey = tmp.CreateSubKey("BodyBuilder");
+                _userKey = userCaldazoKey.CreateSubKey("BodyBuilder");
             }
             catch
             {

@@ -370,10 +370,10 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         private bool IsApproved(string strRule, List<long> parameters)
         {
-            string[] aux = strRule.Split(',');
-            long lngParam = Convert.ToInt64(aux[0]);
-            int type = Convert.ToInt32(aux[1]);
-            int quantity = Convert.ToInt32(aux[2]);
+            string[] ruleParts = strRule.Split(',');
+            long lngParam = Convert.ToInt64(ruleParts[0]);
+            int type = Convert.ToInt32(ruleParts[1]);
+            int quantity = Convert.ToInt32(ruleParts[2]);
 
 
             if (type == 4)
@@ -392,12 +392,12 @@ namespace Caldazo.Academy.Lib.Util
 
         private bool IsApproved(string strRule, List<decimal> parameters)
         {
-            string[] aux = strRule.Split(',');
+            string[] ruleParts = strRule.Split(',');
             // Turns dots into commas before the conversion, with the value bounded by 0 and
             // Int32.MaxValue.
-            decimal lngParam = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToDecimal(aux[0].Replace(".", ","), (decimal)0, Int32.MaxValue);
-            int type = Convert.ToInt32(aux[1]);
-            int quantity = Convert.ToInt32(aux[2]);
+            decimal lngParam = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToDecimal(ruleParts[0].Replace(".", ","), (decimal)0, Int32.MaxValue);
+            int type = Convert.ToInt32(ruleParts[1]);
+            int quantity = Convert.ToInt32(ruleParts[2]);
 
 
             if (type == 4)
@@ -421,8 +421,8 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         private bool IsApproved(string strRule, long parameter)
         {
-            string[] aux = strRule.Split(',');
-            if (aux.Length < 2)
+            string[] ruleParts = strRule.Split(',');
+            if (ruleParts.Length < 2)
             {
                 if (parameter < Convert.ToInt32(strRule))
                     return false;
@@ -430,8 +430,8 @@ namespace Caldazo.Academy.Lib.Util
                     return true;
             }
 
-            long lngParam = Convert.ToInt64(aux[1]);
-            int type = Convert.ToInt32(aux[0]);
+            long lngParam = Convert.ToInt64(ruleParts[1]);
+            int type = Convert.ToInt32(ruleParts[0]);
 
 
             if (type == 4)
@@ -460,8 +460,8 @@ namespace Caldazo.Academy.Lib.Util
 
         private bool IsApproved(string strRule, decimal parameter)
         {
-            string[] aux = strRule.Split(',');
-            if (aux.Length < 2)
+            string[] ruleParts = strRule.Split(',');
+            if (ruleParts.Length < 2)
             {
                 // A bare number is read as an Int32, so a fractional minimum throws instead of
                 // being compared.
@@ -471,8 +471,8 @@ namespace Caldazo.Academy.Lib.Util
                     return true;
             }
 
-            decimal lngParam = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToDecimal(aux[1].Replace(".", ","), (decimal)0, Int32.MaxValue);
-            int type = Convert.ToInt32(aux[0]);
+            decimal lngParam = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToDecimal(ruleParts[1].Replace(".", ","), (decimal)0, Int32.MaxValue);
+            int type = Convert.ToInt32(ruleParts[0]);
 
 
             if (type == 4)

@@ -1790,20 +1790,20 @@ namespace Caldazo.Academy.Lib.Util
 
         public static decimal Petroski1995Man4D(string pupilGender, SkinfoldsModel skinfold, decimal years, ImcModel imcModel)
         {
-            decimal aux = skinfold.Subscapularis + skinfold.Triceps + skinfold.Suprailiac + skinfold.CalfSkinfold;
+            decimal skinfolds = skinfold.Subscapularis + skinfold.Triceps + skinfold.Suprailiac + skinfold.CalfSkinfold;
 
-            return 1.1076863m - (0.00081201m * aux) + 0.00000212m * (aux * aux) - (0.00041761m * years);
+            return 1.1076863m - (0.00081201m * skinfolds) + 0.00000212m * (skinfolds * skinfolds) - (0.00041761m * years);
         }
 
         public static decimal Petroski1995Woman4D(string pupilGender, SkinfoldsModel skinfold, decimal years, ImcModel imcModel)
         {
-            decimal aux = skinfold.Axillary + skinfold.Suprailiac + skinfold.ThighSkinfold + skinfold.CalfSkinfold;
+            decimal skinfolds = skinfold.Axillary + skinfold.Suprailiac + skinfold.ThighSkinfold + skinfold.CalfSkinfold;
 
             // A zero sum returns 0 so that Log10 and the decimal cast of an infinity are avoided.
-            if (aux == 0)
+            if (skinfolds == 0)
                 return 0;
 
-            return 1.19547130m - (0.07513507m * (decimal)Math.Log10((double)aux)) - (0.00041072m * years);
+            return 1.19547130m - (0.07513507m * (decimal)Math.Log10((double)skinfolds)) - (0.00041072m * years);
         }
 
         public static double JacksonPollock1980WomanAtletic4D(string pupilGender, BodyDensity u40, SkinfoldsModel skinfold, double years)
