@@ -255,12 +255,12 @@ namespace TalnoZa {
                 bool isDuplicate;
                 string strPattern = CaldazoUtils.BuildPatternOr(CaldazoUtils.RemoveAccents(filterText));
                 Regex rulePattern = new Regex(strPattern, RegexOptions.IgnoreCase);
-                foreach ( HyperTextItem item2 in itemsList ) {
-                    MatchCollection regexMatches = rulePattern.Matches(CaldazoUtils.RemoveAccents(item2.Text));
+                foreach ( HyperTextItem hyperTextItem in itemsList ) {
+                    MatchCollection regexMatches = rulePattern.Matches(CaldazoUtils.RemoveAccents(hyperTextItem.Text));
                     if ( regexMatches.Count > 0 ) {
                         Match[] specificMatches = new Match[regexMatches.Count];
                         regexMatches.CopyTo(specificMatches, 0);
-                        FilterInfo item = new FilterInfo(item2.Text, specificMatches, item2);
+                        FilterInfo item = new FilterInfo(hyperTextItem.Text, specificMatches, hyperTextItem);
                         isDuplicate = false;
                         foreach ( FilterInfo info2 in collection ) {
                             // A duplicate is an entry with the same text and the same Tag
@@ -288,11 +288,11 @@ namespace TalnoZa {
                 // to the handler is the number of entries already cached, not a source position.
                 while ( index >= this._mobjFilterInfoList.Count ) {
                     if ( this.CollectionFillRequired != null ) {
-                        Boolean flag = false;
+                        Boolean isFilterOn = false;
                         if ( !String.IsNullOrEmpty(strFilterText) ) {
-                            flag = true;
+                            isFilterOn = true;
                         }
-                        HyperTextBox.CollectionFillRequireArgs hyperTextArgs = new HyperTextBox.CollectionFillRequireArgs(this._mobjFilterInfoList.Count, flag, strFilterText);
+                        HyperTextBox.CollectionFillRequireArgs hyperTextArgs = new HyperTextBox.CollectionFillRequireArgs(this._mobjFilterInfoList.Count, isFilterOn, strFilterText);
                         this.OnCollectionFillRequired(hyperTextArgs);
                         List<FilterInfo> itemFilterInfo = this.ConvertToFilterInfo(hyperTextArgs.ItemsList, strFilterText);
                         this._mobjFilterInfoList.AddRange(itemFilterInfo);

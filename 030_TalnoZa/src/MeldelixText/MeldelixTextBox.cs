@@ -418,10 +418,10 @@ namespace TalnoZa.MeldelixText
                 // Only the first page of up to 10 items is searched, because OffsetIndex was reset
                 // to 0. A match further down is not found. Page-relative and absolute indexes
                 // agree here for the same reason.
-                var foo = _items.Select((x, index) => new {x, index}).Where(x => IsStringsEquals(text, x.x)).ToArray();
-                if (foo.Any())
+                var matches = _items.Select((x, index) => new {x, index}).Where(x => IsStringsEquals(text, x.x)).ToArray();
+                if (matches.Any())
                 {
-                    int i = foo.Select(o => o.index).First();
+                    int i = matches.Select(o => o.index).First();
                     SelectedIndex = i;
                 }
                 else

@@ -214,16 +214,16 @@ namespace TalnoZa.ToolTips
         {
             // Walks every ancestor. The control counts as visible only if its screen rectangle
             // lies fully inside each ancestor's rectangle.
-            Control tmp;
-            for (tmp = control.Parent; tmp != null; tmp = tmp.Parent)
+            Control parent;
+            for (parent = control.Parent; parent != null; parent = parent.Parent)
             {
-                Rectangle parentRect = tmp.RectangleToScreen(new Rectangle(Point.Empty, tmp.Size));
+                Rectangle parentRect = parent.RectangleToScreen(new Rectangle(Point.Empty, parent.Size));
                 Rectangle rect = control.RectangleToScreen(new Rectangle(Point.Empty, control.Size));
                 // Intersect clips a copy of rect to the parent, so it differs from rect only when
                 // part of the control was outside.
                 Rectangle clipped = Rectangle.Intersect(rect, parentRect);
                 // ignora o pnlContainer interno
-                if (tmp.Name != "pnlContainer" && clipped != rect)
+                if (parent.Name != "pnlContainer" && clipped != rect)
                     return false;
             }
             // A control with no parent is always reported visible.
