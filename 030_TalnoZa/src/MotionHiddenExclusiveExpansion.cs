@@ -59,7 +59,7 @@ namespace TalnoZa
                 foreach (MotionHiddenContainer item in mobjContainerList)
                 {
                     // Reference comparison skips the sender itself, so it stays expanded.
-                    if ((object)item != (object)objLinkedContainer)
+                    if (item != objLinkedContainer)
                         item.Expanded = false;
                 }
             }

@@ -38,7 +38,7 @@ namespace TalnoZa.Dispose
         public void Unregister(IntelliDisposable intelliDisposable)
         {
             lock (_list)
-                _list.RemoveAll(info => (object)info.IntelliDisposable == (object)intelliDisposable);
+                _list.RemoveAll(info => info.IntelliDisposable == intelliDisposable);
         }
 
         public void Terminate()

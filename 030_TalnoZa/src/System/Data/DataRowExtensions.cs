@@ -33,9 +33,7 @@ namespace System.Data
 
             public DataRowDynamic(DataObjectRow dataObjectRow)
             {
-                // The cast to object makes this a reference check, bypassing any == defined on
-                // DataObjectRow.
-                if ((object)dataObjectRow == null)
+                if (dataObjectRow == null)
                     throw new ArgumentNullException("dataObjectRow");
 
                 _dataObjectRow = dataObjectRow;
@@ -60,21 +58,21 @@ namespace System.Data
             private void GetValue(string key, out object result)
             {
                 result = null;
-                if ((object)_dataObjectRow != null) result = _dataObjectRow[key];
+                if (_dataObjectRow != null) result = _dataObjectRow[key];
                 else if (_dataRow != null) result = _dataRow[key];
             }
 
             public override bool TrySetMember(SetMemberBinder binder, object value)
             {
                 // Writes straight into the underlying row under the member name used.
-                if ((object)_dataObjectRow != null) _dataObjectRow[binder.Name] = value;
+                if (_dataObjectRow != null) _dataObjectRow[binder.Name] = value;
                 else if (_dataRow != null) _dataRow[binder.Name] = value; 
                 return true;
             }
 
             public override IEnumerable<string> GetDynamicMemberNames()
             {
-                if ((object)_dataObjectRow != null)
+                if (_dataObjectRow != null)
                     return _dataObjectRow.Keys;
                 else return _dataRow.Table.Columns.Cast<DataColumn>().Select(column => column.ColumnName).ToArray();
             }
