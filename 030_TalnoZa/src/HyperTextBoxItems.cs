@@ -421,8 +421,7 @@ namespace TalnoZa {
                     if ( index >= rectangles.Length ) {
                         return false;
                     }
-                    Boolean inBounds = CaldazoUtils.HitTest(rectangles[index], new Rectangle(0, 0, this.Width, this.Height));
-                    return inBounds;
+                    return CaldazoUtils.HitTest(rectangles[index], new Rectangle(0, 0, this.Width, this.Height));
                 }
 
 

@@ -50,8 +50,7 @@ namespace TalnoZa.Extensions
         public static bool IsDesignMode(this Control control)
         {
             // The result depends only on LicenseManager, not on the control passed in.
-            bool isDesignMode = LicenseManager.UsageMode == LicenseUsageMode.Designtime;
-            return isDesignMode;
+            return LicenseManager.UsageMode == LicenseUsageMode.Designtime;
         }
 
         private static readonly Dictionary<Control, BorderConfig> _borderConfigMap = new Dictionary<Control, BorderConfig>();

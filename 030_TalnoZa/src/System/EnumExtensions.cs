@@ -11,8 +11,7 @@ namespace System
         public static string GetDescription(this Enum @enum)
         {
             // Falls back to the member name when there is no DescriptionAttribute.
-            var text = @enum.TextFromAttribute<DescriptionAttribute>(desc => desc.Description);
-            return text;
+            return @enum.TextFromAttribute<DescriptionAttribute>(desc => desc.Description);
         }
 
         public static string TextFromAttribute<TAttribute>(this Enum @enum, Func<TAttribute, string> getTextFunc)

@@ -46,8 +46,7 @@ namespace System
 
         public static bool IsDBNull(this object o)
         {
-            bool isDBNull = Convert.IsDBNull(o);
-            return isDBNull;
+            return Convert.IsDBNull(o);
         }
 
         /// <summary>
@@ -126,8 +125,7 @@ namespace System
             BinaryFormatter bf = new BinaryFormatter();
             bf.Serialize(ms, o);
             ms.Position = 0;
-            TObject obj = (TObject)bf.Deserialize(ms);
-            return obj;
+            return (TObject)bf.Deserialize(ms);
         }
 
         public static void Serialize(this object o, string filename)
@@ -143,8 +141,7 @@ namespace System
             using (Stream stream = File.OpenRead(filename))
             {
                 BinaryFormatter formatter = new BinaryFormatter();
-                TReturn returnValue = (TReturn)formatter.Deserialize(stream);
-                return returnValue;
+                return (TReturn)formatter.Deserialize(stream);
             }
         }
 
@@ -156,8 +153,7 @@ namespace System
         public static TReturn Deserialize<TReturn>(this Stream stream)
         {
             BinaryFormatter formatter = new BinaryFormatter();
-            TReturn returnValue = (TReturn)formatter.Deserialize(stream);
-            return returnValue;
+            return (TReturn)formatter.Deserialize(stream);
         }
 
         public static byte[] GetBytes(this Stream stream)
@@ -171,8 +167,7 @@ namespace System
         }
         public static int IndexOf<TArray>(this TArray[] o, TArray value)
         {
-            int index = Array.IndexOf(o, value);
-            return index;
+            return Array.IndexOf(o, value);
         }
 
         /// <summary>

@@ -62,8 +62,7 @@ namespace TalnoZa.KurupiText.IntelliText
             {
                 columnNames[i] = ds.Tables[DEFAULT_TABLE_NAME].Columns[i].ColumnName;
             }
-            var searchResult = new IntelliTextResult(searchText, mobjSearchMembers.ToArray(), columnNames, rows);
-            return searchResult;
+            return new IntelliTextResult(searchText, mobjSearchMembers.ToArray(), columnNames, rows);
         }
 
         public Int32 GetCount(string searchText)
