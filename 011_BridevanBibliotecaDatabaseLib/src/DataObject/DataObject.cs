@@ -325,9 +325,6 @@ namespace Bridevan.Biblioteca.DatabaseLib.DataObject
 
 		protected static List<T> SelectInternalList<T>(IDbTransaction transaction, string sql, params object[] args) where T : DataObject, new()
 		{
-			IDbTransaction Transaction = transaction;
-			string strSQL = sql;
-			object[] objParams = args;
 			List<T> objList = new List<T>();
 
 			Factory fac = FactoryManager.Instance.DefaultFactory;
@@ -337,22 +334,22 @@ namespace Bridevan.Biblioteca.DatabaseLib.DataObject
 			IntelliConnection intelliConnection = null;
 			try
 			{
-				if (Transaction == null)
+				if (transaction == null)
 				{
 					intelliConnection = IntelliConnection.GetFreeConnection();
 					connection = intelliConnection.Connection;
 				}
 				else
 				{
-					connection = Transaction.Connection;
+					connection = transaction.Connection;
 				}
 				using (IDbCommand SelectCommand = connection.CreateCommand())
 				{
 					dataAdapter.SelectCommand = SelectCommand;
-					dataAdapter.SelectCommand.Transaction = Transaction;
-					dataAdapter.SelectCommand.CommandText = fac.ReplaceParametersSQL(strSQL);
+					dataAdapter.SelectCommand.Transaction = transaction;
+					dataAdapter.SelectCommand.CommandText = fac.ReplaceParametersSQL(sql);
 
-					LoadParameters(BuildParameters(objParams), dataAdapter.SelectCommand, fac);
+					LoadParameters(BuildParameters(args), dataAdapter.SelectCommand, fac);
 
 					IDataReader reader = null;
 					try
@@ -363,7 +360,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.DataObject
 							var obj = new T();
 							// Each loaded object shares the caller's transaction, so later Update
 							// or Delete calls on it run inside that transaction.
-							obj.Transaction = Transaction;
+							obj.Transaction = transaction;
 							for (int i = 0; i < reader.FieldCount; i++)
 							{
 								obj[reader.GetName(i)] = reader[i];
@@ -387,17 +384,17 @@ namespace Bridevan.Biblioteca.DatabaseLib.DataObject
 				}
 				if (RecoverConnection.Instance.TryRecover(e))
 				{
-					return SelectInternalList<T>(Transaction, strSQL, objParams);
+					return SelectInternalList<T>(transaction, sql, args);
 				}
 				// An unrecovered failure is recorded and returns null, while no rows returns an
 				// empty list. Callers must tell these two cases apart.
-				SingletonPattern<DataErrorsCatcher>.Instance.Save(strSQL, objParams, e, "DataObject.cs Line 1358");
+				SingletonPattern<DataErrorsCatcher>.Instance.Save(sql, args, e, "DataObject.cs Line 1358");
 
 				return null;
 			}
 			finally
 			{
-				if (Transaction == null && intelliConnection != null)
+				if (transaction == null && intelliConnection != null)
 				{
 					intelliConnection.Free();
 				}

@@ -63,8 +63,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
 
         public IDbDataAdapter CreateDataAdapter()
         {
-            OracleDataAdapter dataAdapter = new OracleDataAdapter();
-            return dataAdapter;
+            return new OracleDataAdapter();
         }
 
         public DbDataAdapter CreateDbDataAdapter()
