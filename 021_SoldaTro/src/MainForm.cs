@@ -235,8 +235,7 @@ namespace SoldaTro {
                 return false;
             string name = BuildMirName(info);
             try {
-                var result = _mirPeer.IsOtherPeerConnected(name);
-                return result;
+                return _mirPeer.IsOtherPeerConnected(name);
             }
             catch (Exception ex) {
                 Trace.WriteLine(string.Format("Erro ao testar se existe uma conexão Mir na outra ponta. E'{0}'", ex.Message));
@@ -283,8 +282,7 @@ namespace SoldaTro {
                             parameters.Add(3050);
                         }
                         parameters.Add("\"" + (info.DatabaseLocation ?? string.Empty).Replace("\"", string.Empty) + " \"");
-                        var data1 = parameters.ToArray();
-                        var result = string.Join(" ", data1);
+                        var result = string.Join(" ", parameters.ToArray());
                         if (htbEmail.Text == "intelliuser") {
                             if (MessageForm.ShowMessage(result + "\r\nIP do Servidor na rede  : " + info.LocalIp + "\r\nEndereço do banco de dados : " +
                                     info.DatabaseLocation + "academy.fdb") == DialogResult.Cancel)
