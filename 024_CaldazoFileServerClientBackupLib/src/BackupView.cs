@@ -157,8 +157,7 @@ namespace Caldazo.FileServer.Client.Backup.Lib
 
 		public void ShowCommError(string errorMessage)
 		{
-			string internalErrorMessage = errorMessage;
-			UiThread.Action(() => MessageBox.Show(internalErrorMessage, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Warning));
+			UiThread.Action(() => MessageBox.Show(errorMessage, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Warning));
 		}
 
 		public void CloseAll()

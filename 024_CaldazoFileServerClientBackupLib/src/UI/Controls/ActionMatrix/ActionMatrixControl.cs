@@ -44,8 +44,7 @@ namespace Caldazo.FileServer.Client.Backup.Lib.UI.Controls.ActionMatrix
 			_centerFrame.DynamicLocation = () =>
 			{
 				var centerSize = _centerFrame.GetSize();
-				var xy = new Point((Width - centerSize.Width)/2, (Height - centerSize.Height)/2);
-				return (xy);
+				return new Point((Width - centerSize.Width)/2, (Height - centerSize.Height)/2);
 			};
 		}
 

@@ -109,8 +109,7 @@ namespace Caldazo.FileServer.Client.Backup.Lib.UI.Controls.Calendar.Renderers
 				return true;
 
 			// Any cell whose hover or press state changed asks for another render.
-			bool result = _datesRenderer.OfType<DateRenderer>().Any(x => x.NeedsRender());
-			return result;
+			return _datesRenderer.OfType<DateRenderer>().Any(x => x.NeedsRender());
 		}
 
 		#endregion
@@ -175,8 +174,7 @@ namespace Caldazo.FileServer.Client.Backup.Lib.UI.Controls.Calendar.Renderers
 		{
 			var month = Model.Month;
 			var current = new DateTime(Model.Year, month, 1);
-			int currentDayOfWeek = (int) current.DayOfWeek;
-			int col = currentDayOfWeek;
+			int col = (int) current.DayOfWeek;
 			int row = 0;
 
 			DateRenderer dateRenderer;
