@@ -1,5 +1,4 @@
-// The images of this library (its Resources.resx and the picture files) are not in the first
-// commit; this class draws plain stand-ins for them under the same names.
+// The images of this library, each drawn here as a plain sign under the name the code uses.
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
