@@ -13,8 +13,7 @@ namespace Caldazo.Timeline.Api.Extensions
         {
             // IsNullOrWhiteSpace already covers null and empty, so the first check never changes
             // the result.
-            bool isEmptyString = String.IsNullOrEmpty(input) || String.IsNullOrWhiteSpace(input);
-            return isEmptyString;
+            return String.IsNullOrEmpty(input) || String.IsNullOrWhiteSpace(input);
         }
     }
 }
