@@ -202,8 +202,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 		{
 			var result = _passportService.CreatePassport(email, password, typeName);
 
-			UserCreationResult uc = ConvertUserCreationResult(result);
-			return uc;
+			return ConvertUserCreationResult(result);
 		}
 
 		/// <summary>
@@ -289,8 +288,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 			{
 				using (MemoryStream ms = new MemoryStream(last.BinData)) 
 				{
-					FicheModel model = Deserialize<FicheModel>(ms) ;
-					return model;
+					return Deserialize<FicheModel>(ms);
 				}
 			}
 
@@ -434,8 +432,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 
 		string ToGymSTag(string gymSig) 
 		{
-			string evGym = string.Format("gym_{0}", gymSig);
-			return evGym;
+			return string.Format("gym_{0}", gymSig);
 		}
 		
 		/// <summary>
@@ -519,8 +516,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 
 			var binEvent = events.FirstOrDefault();
 			if (binEvent != null) {
-				SyncMarkModel model = Deserialize<SyncMarkModel> (binEvent.BinData);
-				return model;
+				return Deserialize<SyncMarkModel> (binEvent.BinData);
 			}
 
 			return null;
@@ -532,8 +528,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 			// Every serialized payload is written to the trace listeners.
 			Trace.WriteLine(string.Format ("JSON -> ({0})", json));
 			byte[] data = Encoding.UTF8.GetBytes (json);
-			var ms = new MemoryStream (data);
-			return ms;
+			return new MemoryStream (data);
 		}
 
 		TType Deserialize<TType>(Byte[] buf) 
@@ -552,8 +547,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 			stream.Read (data, 0, data.Length);
 
 			string json = Encoding.UTF8.GetString (data);
-			TType model = json.FromJson<TType> ();
-			return model;
+			return json.FromJson<TType> ();
 		}
 
 		/// <summary>
@@ -585,8 +579,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 				break;
 			}
 
-			var uc = new UserCreationResult(success, rc, createUserResultModel.Hash, createUserResultModel.Sig);
-			return uc;
+			return new UserCreationResult(success, rc, createUserResultModel.Hash, createUserResultModel.Sig);
 		}
 	}
 }

@@ -25,8 +25,7 @@ namespace Caldazo.Timeline.Api.IntelliBody.Extensions
 		public static object GetAttribute(this Enum @enum, Type attributeType)
 		{
 			var attributes = GetAttributes(@enum, attributeType);
-			var attribute = attributes.FirstOrDefault();
-			return attribute;
+			return attributes.FirstOrDefault();
 		}
 
 		public static object[] GetAttributes(this Enum @enum, Type attributeType)
@@ -34,15 +33,13 @@ namespace Caldazo.Timeline.Api.IntelliBody.Extensions
 			Type type = @enum.GetType();
 			FieldInfo fieldInfo = type.GetField(@enum.ToString());
 			if (fieldInfo == null) return new object[0];
-			var x = fieldInfo.GetCustomAttributes(attributeType, true);
-			return x;
+			return fieldInfo.GetCustomAttributes(attributeType, true);
 		}
 
 		public static TAttribute GetAttribute<TAttribute>(this Enum @enum)
 		{
 			var attributes = GetAttributes<TAttribute>(@enum);
-			var attribute = attributes.FirstOrDefault();
-			return attribute;
+			return attributes.FirstOrDefault();
 		}
 
 		public static TAttribute[] GetAttributes<TAttribute>(this Enum @enum)

@@ -37,8 +37,7 @@ namespace System
 
 		public static bool IsDBNull(this object o)
 		{
-			bool isNull = Convert.IsDBNull(o);
-			return isNull;
+			return Convert.IsDBNull(o);
 		}
 
 		public static TResult To<TResult>(this object o)
@@ -103,8 +102,7 @@ namespace System
 			BinaryFormatter formatter = new BinaryFormatter();
 			formatter.Serialize(stream, o);
 			stream.Position = 0;
-			var result = (TObject)formatter.Deserialize(stream);
-			return result;
+			return (TObject)formatter.Deserialize(stream);
 		}
 
 		public static void Serialize(this object o, string filename)
@@ -121,8 +119,7 @@ namespace System
 			using (Stream stream = File.OpenRead(filename))
 			{
 				BinaryFormatter formatter = new BinaryFormatter();
-				var result = (TReturn)formatter.Deserialize(stream);
-				return result;
+				return (TReturn)formatter.Deserialize(stream);
 			}
 		}
 
@@ -135,8 +132,7 @@ namespace System
 		public static TReturn Deserialize<TReturn>(this Stream stream)
 		{
 			BinaryFormatter formatter = new BinaryFormatter();
-			var result = (TReturn)formatter.Deserialize(stream);
-			return result;
+			return (TReturn)formatter.Deserialize(stream);
 		}
 
 		public static byte[] GetBytes(this Stream stream)
@@ -155,8 +151,7 @@ namespace System
 
 		public static int IndexOf<TArray>(this TArray[] o, TArray value)
 		{
-			var result = Array.IndexOf<TArray>(o, value);
-			return result;
+			return Array.IndexOf<TArray>(o, value);
 		}
 
 		public static void ExceptionIfNull(this object o, Exception e)
