@@ -992,8 +992,7 @@ namespace Caldazo.Interaction.Lib.Interaction.Queues
 
 			private Rectangle GetRectangle()
 			{
-				var rect = Bounds;
-				return rect;
+				return Bounds;
 			}
 		}
 

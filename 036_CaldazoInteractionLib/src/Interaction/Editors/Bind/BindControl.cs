@@ -44,8 +44,7 @@ namespace Caldazo.Interaction.Lib.Interaction.Editors.Bind
 
             public bool IsValid(TModel model)
             {
-                bool isValid = _func(model);
-                return isValid;
+                return _func(model);
             }
         }
 
