@@ -143,8 +143,7 @@ namespace UpdateClient
                 // Worked example: Current 50, Maximum 100, Width 200 gives iWidth 100 and a bar 90
                 // wide, half the control's height tall. Anything from 0 to 0.99 pixels rounds down
                 // to zero width, which the draw methods skip.
-                Rectangle rect = new Rectangle(0, 0, (int)(iWidth * 0.9), (int)(this.Height * 0.5));
-                return rect;
+                return new Rectangle(0, 0, (int)(iWidth * 0.9), (int)(this.Height * 0.5));
             }
 
             protected override void OnPaint(PaintEventArgs e)
