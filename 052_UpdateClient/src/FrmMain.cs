@@ -198,11 +198,11 @@ namespace UpdateClient
         {
             Exception innerException = null;
             // The sender tells which worker failed, since both share this handler.
-            if (sender == (object)_packDeploy)
+            if (sender == _packDeploy)
             {
                 innerException = _packDeploy.InnerException;
             }
-            else if (sender == (object)_packDownloader)
+            else if (sender == _packDownloader)
             {
                 innerException = _packDownloader.InnerException;
             }
