@@ -3,9 +3,8 @@ using System.Drawing;
 namespace UpdateClient.Properties
 {
     /// <summary>
-    /// The state pictures of FrmMain (working, done, failed). The original image files are not in
-    /// the repository, so each is drawn here: a coloured mark and a caption, in the picture
-    /// boxes' size.
+    /// The state pictures of FrmMain (working, done, failed), each drawn here: a coloured mark and
+    /// a caption, in the picture boxes' size.
     /// </summary>
     internal static class Resources
     {
