@@ -10,9 +10,7 @@ namespace ControlsLib.Html
         /// </summary>
         public static string InsertBreakLines(Object strInput)
         {
-            string strTmp = strInput.ToString();
-
-            return (strTmp).Replace("\n", "<br>");
+            return strInput.ToString().Replace("\n", "<br>");
 
         }
     }
