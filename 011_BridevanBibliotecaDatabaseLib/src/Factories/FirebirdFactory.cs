@@ -211,9 +211,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
             // The "%" wrappers are added outside FormatLikeValue so that ExtractSymbols does not
             // turn them into "_".
             string like = string.Format("{0}{1}{2}", (startFree ? "%" : ""), FormatLikeValue(condition), (endFree ? "%" : ""));
-            string result = string.Format("UPPER(cast( {0} as varchar(250) )) SIMILAR TO '{1}'", field, like);
-
-            return result;
+            return string.Format("UPPER(cast( {0} as varchar(250) )) SIMILAR TO '{1}'", field, like);
         }
 
         /// <summary>
