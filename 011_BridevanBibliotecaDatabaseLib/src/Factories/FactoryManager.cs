@@ -320,11 +320,11 @@ namespace Bridevan.Biblioteca.DatabaseLib.Factories
                 //Em Uso
                 case "postgresql":
                     {
-                        string connectionString2 = connectionString;
+                        string npgsqlConnectionString = connectionString;
                         // Npgsql receives the string without the provider pair, while the
                         // registration key keeps it.
-                        this.RemoveProvider(ref connectionString2);
-                        RegisterFactory(connectionString, new NpgSqlFactory(connectionString2));
+                        this.RemoveProvider(ref npgsqlConnectionString);
+                        RegisterFactory(connectionString, new NpgSqlFactory(npgsqlConnectionString));
                         return;
                     }
             }

@@ -79,9 +79,9 @@ namespace Bridevan.Biblioteca.DatabaseLib.Updater
                     _mlngVersionField = lngSequenceVersion;
                     // No WHERE clause: every row is updated, which relies on GetVersionField
                     // keeping exactly one row.
-                    string strSQL1 = String.Format("UPDATE {0} SET {1} = {2}", MstrDatabaseUpdateTable, MstrVersionField, _mlngVersionField);
+                    string strUpdateVersionSQL = String.Format("UPDATE {0} SET {1} = {2}", MstrDatabaseUpdateTable, MstrVersionField, _mlngVersionField);
 
-                    DataObjectRow.ExecuteNonQuery(strSQL1, objTransaction);
+                    DataObjectRow.ExecuteNonQuery(strUpdateVersionSQL, objTransaction);
                     objTransaction.Commit();
                 }
                 catch (Exception objException)
@@ -125,9 +125,9 @@ namespace Bridevan.Biblioteca.DatabaseLib.Updater
                         DataObjectRow.ExecuteNonQuery(strCommand, objTransaction, objParams);
 
                         _mlngVersionField = lngSequenceVersion;
-                        string strSQL1 = String.Format("UPDATE {0} SET {1} = {2}", MstrDatabaseUpdateTable, MstrVersionField, _mlngVersionField);
+                        string strUpdateVersionSQL = String.Format("UPDATE {0} SET {1} = {2}", MstrDatabaseUpdateTable, MstrVersionField, _mlngVersionField);
 
-                        DataObjectRow.ExecuteNonQuery(strSQL1, objTransaction);
+                        DataObjectRow.ExecuteNonQuery(strUpdateVersionSQL, objTransaction);
 
                         objTransaction.Commit();
                     }
@@ -305,9 +305,9 @@ namespace Bridevan.Biblioteca.DatabaseLib.Updater
                         DataObjectRow.ExecuteNonQuery(strCommand);
 
                         _mlngVersionField = lngSequenceVersion;
-                        string strSQL1 = String.Format("UPDATE {0} SET {1} = {2}", MstrDatabaseUpdateTable, MstrVersionField, _mlngVersionField);
+                        string strUpdateVersionSQL = String.Format("UPDATE {0} SET {1} = {2}", MstrDatabaseUpdateTable, MstrVersionField, _mlngVersionField);
 
-                        DataObjectRow.ExecuteNonQuery(strSQL1);
+                        DataObjectRow.ExecuteNonQuery(strUpdateVersionSQL);
                     }
                     catch (Exception Exception)
                     {
