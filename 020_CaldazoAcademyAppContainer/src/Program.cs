@@ -27,9 +27,9 @@ namespace Caldazo.Academy.AppContainer {
 
                 if (args.Length == 1)
                 {
-                    var xpto = args[0].Replace("intellibody://", "");
-                    xpto = xpto.Substring(0, xpto.IndexOf("xxxxxxxxxxxxxx", StringComparison.Ordinal));
-                    args = RijnDaelEncryption.Decrypt(xpto, AllThingsManager.CriptoKey).Split(';');
+                    var encryptedArgs = args[0].Replace("intellibody://", "");
+                    encryptedArgs = encryptedArgs.Substring(0, encryptedArgs.IndexOf("xxxxxxxxxxxxxx", StringComparison.Ordinal));
+                    args = RijnDaelEncryption.Decrypt(encryptedArgs, AllThingsManager.CriptoKey).Split(';');
                     var cloudService = new WebServiceSoapClient(new BasicHttpBinding(), ServiceEndpoints.Address("CloudServiceUrl", "http://cloud.example/Services/WebService.asmx"));
                     var userIp = cloudService.GetClientIp();
                     cloudService.Close();
