@@ -65,16 +65,12 @@ namespace Caldazo.FileServer.Client.Backup.Lib
                                     bool withAutoFreeSpace,
                                     Action<long, long> actionProgress = null)
         {
-            var result = _api.Files.Append(BACKUP_PROVIDER_NS, DirPath, filename, withAutoFreeSpace, actionProgress);
-
-            return result;
+            return _api.Files.Append(BACKUP_PROVIDER_NS, DirPath, filename, withAutoFreeSpace, actionProgress);
         }
 
         public Stream DownloadRef(long fileRefId, Action<long, long> actionProgress = null)
         {
-            var downloadResult = _api.Files.DownloadFileRef(fileRefId, actionProgress);
-
-            return downloadResult;
+            return _api.Files.DownloadFileRef(fileRefId, actionProgress);
         }
 
         /// <summary>
@@ -116,9 +112,7 @@ namespace Caldazo.FileServer.Client.Backup.Lib
 
             var history = _api.Files.GetHistory(serverFileId.Value);
 
-            ICalendarModel result = new CalendarModel(history);
-
-            return result;
+            return new CalendarModel(history);
         }
 
         public void CreateUser(string email, string password)
@@ -158,9 +152,7 @@ namespace Caldazo.FileServer.Client.Backup.Lib
 
             // The cast to DateTime? makes an empty history return null instead of
             // DateTime.MinValue.
-            var result = history.Marks.OrderByDescending(model => model.DateTime).Select(model => (DateTime?) model.DateTime).FirstOrDefault();
-
-            return result;
+            return history.Marks.OrderByDescending(model => model.DateTime).Select(model => (DateTime?) model.DateTime).FirstOrDefault();
         }
 
         /// <summary>

@@ -96,9 +96,7 @@ namespace Caldazo.FileServer.Client.Backup.Lib.Serialization
                 Debug.Assert(memberAssignment != null, "memberAssignment != null");
                 // The lookup is by name on the given type, so the selected member must be a public
                 // property of that type.
-                var propertyInfo = type.GetProperty(memberAssignment.Member.Name);
-
-                return propertyInfo;
+                return type.GetProperty(memberAssignment.Member.Name);
             });
 
             // Materializes every selector before the empty check, so an empty array yields no
@@ -110,12 +108,10 @@ namespace Caldazo.FileServer.Client.Backup.Lib.Serialization
 
             // Only properties carrying RegistryKeyAttribute survive, so a selector naming an
             // unmarked property is silently dropped.
-            var propArray = props1
+            return props1
                 .Where(x => x.GetCustomAttributes(
                     typeof (RegistryKeyAttribute), false).Any())
                 .ToArray();
-
-            return propArray;
         }
 
         /// <summary>

@@ -82,9 +82,7 @@ namespace Caldazo.FileServer.Client.Backup.Lib.Threading.Ui
 
                 // Reading Result after the synchronous run rethrows a failure of func wrapped in
                 // an AggregateException.
-                var result = query.Result;
-
-                return result;
+                return query.Result;
             }
             catch (Exception)
             {
