@@ -50,13 +50,13 @@ namespace Caldazo.FileServer.Client.Backup.Lib.Serialization
 
             foreach (var propInfo in propInfos)
             {
-                var rka =
+                var registryKeyAttribute =
                     (RegistryKeyAttribute)propInfo
                         .GetCustomAttributes(typeof(RegistryKeyAttribute), false).First();
 
                 // With no attribute default, a value-type property falls back to its zero value
                 // and a reference or nullable property to null.
-                var defValue = rka.DefaultValue ?? GetDefaultValue(propInfo.PropertyType);
+                var defValue = registryKeyAttribute.DefaultValue ?? GetDefaultValue(propInfo.PropertyType);
 
                 var objValueFromReg = _registryKey.GetValue(propInfo.Name, defValue);
 
@@ -74,9 +74,9 @@ namespace Caldazo.FileServer.Client.Backup.Lib.Serialization
         {
             // A null selector array is treated as empty, which means every property of the type is
             // considered.
-            var parameters2 = parameters ?? new Expression<Func<TType, object>>[0];
+            var selectors = parameters ?? new Expression<Func<TType, object>>[0];
 
-            var properties = parameters2.Select(expr =>
+            var properties = selectors.Select(expr =>
             {
                 MemberExpression memberAssignment;
 
@@ -101,14 +101,14 @@ namespace Caldazo.FileServer.Client.Backup.Lib.Serialization
 
             // Materializes every selector before the empty check, so an empty array yields no
             // properties and the full public property list is used instead.
-            var props1 = properties.ToArray();
+            var candidateProperties = properties.ToArray();
             
-            if (!parameters2.Any())
-                props1 = type.GetProperties();
+            if (!selectors.Any())
+                candidateProperties = type.GetProperties();
 
             // Only properties carrying RegistryKeyAttribute survive, so a selector naming an
             // unmarked property is silently dropped.
-            return props1
+            return candidateProperties
                 .Where(x => x.GetCustomAttributes(
                     typeof (RegistryKeyAttribute), false).Any())
                 .ToArray();
