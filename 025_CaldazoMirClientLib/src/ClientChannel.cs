@@ -96,9 +96,8 @@ namespace Caldazo.Mir.Client.Lib
         /// </summary>
         private static Socket CreateChannelSocket()
         {
-            var socket = new Socket(AddressFamily.InterNetwork,
+            return new Socket(AddressFamily.InterNetwork,
                 SocketType.Stream, ProtocolType.Tcp);
-            return socket;
         }
 
         private void InitializeMessageProcessors()
