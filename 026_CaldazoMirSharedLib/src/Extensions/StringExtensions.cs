@@ -17,9 +17,7 @@ namespace Caldazo.Mir.Shared.Lib.Extensions
             // Null input yields an empty string instead of throwing.
             s = s ?? "";
 
-            var ret = s.Trim(" \r\n\t".ToCharArray());
-
-            return ret;
+            return s.Trim(" \r\n\t".ToCharArray());
         }
     }
 }
