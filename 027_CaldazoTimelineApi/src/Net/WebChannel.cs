@@ -166,9 +166,7 @@ namespace Caldazo.Timeline.Api.Net
             // default limit.
             var serializer = new JavaScriptSerializer() { MaxJsonLength = Int32.MaxValue };
 
-            TModel retVal = serializer.Deserialize<TModel>(responseText);
-
-            return retVal;
+            return serializer.Deserialize<TModel>(responseText);
 
         }
 
@@ -213,9 +211,7 @@ namespace Caldazo.Timeline.Api.Net
             String responseText = Encoding.UTF8.GetString(responseBytes);
 
             var serializer = new JavaScriptSerializer();
-            TModel retVal = serializer.Deserialize<TModel>(responseText);
-
-            return retVal;
+            return serializer.Deserialize<TModel>(responseText);
 
         }
 
