@@ -228,9 +228,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 		{
 			string type = entityType.TypeName;
 
-			string hash = _passportService.CreateEntity(type);
-
-			return hash;
+			return _passportService.CreateEntity(type);
 		}
 
 		public void AddGym(GymModel model) 
@@ -356,9 +354,7 @@ namespace Caldazo.Timeline.Api.IntelliBody
 						TType ev = Deserialize<TType> (rawEvent.BinData);
 						// Ticks are read as an unspecified kind and converted as if they were UTC.
 						DateTime localDateTime = new DateTime (rawEvent.DateTimeTicks).ToLocalTime ();
-						var wrapped = new EventWrapper<TType> (localDateTime, rawEvent.Index, ev);
-
-						return wrapped;
+						return new EventWrapper<TType> (localDateTime, rawEvent.Index, ev);
 					})
 					.ToArray ();
 

@@ -47,10 +47,9 @@ namespace Caldazo.Timeline.Api.IntelliBody.Extensions
 			Type type = @enum.GetType();
 			FieldInfo fieldInfo = type.GetField(@enum.ToString());
 			if (fieldInfo == null) return new TAttribute[0];
-			var x = fieldInfo.GetCustomAttributes(typeof(TAttribute), true)
+			return fieldInfo.GetCustomAttributes(typeof(TAttribute), true)
 				.Cast<TAttribute>()
 				.ToArray();
-			return x;
 		}
 	}
 }

@@ -8,18 +8,14 @@ namespace Caldazo.Timeline.Api.IntelliBody.Extensions
 		{
 			var serializer = new JavaScriptSerializer();
 
-			var result = serializer.Serialize(o);
-
-			return result;
+			return serializer.Serialize(o);
 		}
 
 		public static TType FromJson<TType>(this string json)
 		{
 			var serializer = new JavaScriptSerializer();
 
-			var result = serializer.Deserialize<TType>(json);
-
-			return result;
+			return serializer.Deserialize<TType>(json);
 		}
 	}
 }
