@@ -85,10 +85,7 @@ namespace TalnoZa.IntelliText
             }
 
             //IntelliTextResult to Return
-            IntelliTextResult result = 
-                new IntelliTextResult(searchText, mobjSearchMembers.ToArray(), columnNames, resultItems);
-
-            return result;
+            return new IntelliTextResult(searchText, mobjSearchMembers.ToArray(), columnNames, resultItems);
         }
 
         /// <summary>
