@@ -67,11 +67,11 @@ namespace System
                       TResult returnValue;
                       if (resultType.IsEnum)
                       {
-                          var obj = o as string;
-                          if (obj.IsNotNull())
+                          var text = o as string;
+                          if (text.IsNotNull())
                           {
                               bool isNullableEnum = Nullable.GetUnderlyingType(typeof(TResult)) != null;
-                              if (TalnoZa.Utils.String.IsEmpty(obj) && isNullableEnum)
+                              if (TalnoZa.Utils.String.IsEmpty(text) && isNullableEnum)
                                   return default(TResult);
                               returnValue = (TResult)Enum.Parse(resultType, o.ToString());
                           }

@@ -223,10 +223,10 @@ namespace TalnoZa.KurupiText.Data.TextBox
             // the database.
             if (_mblnDatabaseLoadDisable == false)
             {
-                string coLunas = CreateSign(e);
+                string sign = CreateSign(e);
                 // The cache key is the filter text plus the filter flag, e.g. "ab@True"; the page
                 // size comes from Limit.
-                var dados = _cacheManager.Query(coLunas, e.Offset, e.IsFilterOn, e.FilterText, _mintLimit);
+                var dados = _cacheManager.Query(sign, e.Offset, e.IsFilterOn, e.FilterText, _mintLimit);
 
                 e.ItemsList = dados.ToList();
             }
@@ -251,8 +251,8 @@ namespace TalnoZa.KurupiText.Data.TextBox
         {
             if (_mblnDatabaseLoadDisable == false)
             {
-                string coLunas = CreateSign(e);
-                e.ReturnLength = _cacheManager.Length(coLunas, e.FilterText, e.IsFilterOn);
+                string sign = CreateSign(e);
+                e.ReturnLength = _cacheManager.Length(sign, e.FilterText, e.IsFilterOn);
             }
             else
             {
