@@ -87,11 +87,10 @@ namespace Caldazo.Interaction.Lib.DrawModelLib.Nodes
 
             var rectaVal = recta.Value;
 
-            var newRectF = RectangleF.FromLTRB(Math.Min(rectaVal.Left, rectb.Left),
+            return RectangleF.FromLTRB(Math.Min(rectaVal.Left, rectb.Left),
                                                Math.Min(rectaVal.Top, rectb.Top),
                                                Math.Max(rectaVal.Right, rectb.Right),
                                                Math.Max(rectaVal.Bottom, rectb.Bottom));
-            return newRectF;
         }
     }
 }

@@ -48,9 +48,7 @@ namespace Caldazo.Interaction.Lib.DrawModelLib.Nodes
             var pointA = PositionHandlerA.GetLocation();
             var pointB = PositionHandlerB.GetLocation();
 
-            var actualRectF = RectangleF.FromLTRB(pointA.X, pointA.Y, pointB.X, pointB.Y);
-
-            return actualRectF;
+            return RectangleF.FromLTRB(pointA.X, pointA.Y, pointB.X, pointB.Y);
         }
     }
 }

@@ -122,9 +122,7 @@ namespace Caldazo.Interaction.Lib.Interaction.Queues
                 return null;
   
             // Matches the exact runtime type only; subclasses of the type are not returned.
-            var model1 = models.FirstOrDefault(x => (x != null &&  x.GetType() == type));
-
-            return model1;
+            return models.FirstOrDefault(x => (x != null &&  x.GetType() == type));
         }
 
         protected virtual void ConfigItems()
