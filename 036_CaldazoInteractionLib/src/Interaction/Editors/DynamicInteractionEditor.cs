@@ -63,9 +63,9 @@ namespace Caldazo.Interaction.Lib.Interaction.Editors
         /// </summary>
         protected BindHelper<TModel> CreateBinder<TModel>() where TModel : class, new()
         {
-            var bInf = new BinderInfo<TModel>();
-            _binderInfo = bInf;
-            return bInf.BindHelper;
+            var binderInfo = new BinderInfo<TModel>();
+            _binderInfo = binderInfo;
+            return binderInfo.BindHelper;
         }
 
         #region CommitItem event related

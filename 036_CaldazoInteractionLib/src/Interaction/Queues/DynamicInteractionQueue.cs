@@ -46,8 +46,8 @@ namespace Caldazo.Interaction.Lib.Interaction.Queues
         /// </summary>
         protected override void OnSelectedIndexChanged()
         {
-            var dit = this.Items.LastOrDefault();
-            if (dit != null)
+            var lastItem = this.Items.LastOrDefault();
+            if (lastItem != null)
             {
                 var d = this.Items.LastOrDefault() as DynamicInteractionItem;
                 if (d != null && !d.IsEmpty)
