@@ -683,7 +683,7 @@ namespace TalnoZa {
                         }
                     }
                 }
-                return -1;
+                return NO_ITEM;
             }
 
 
@@ -714,7 +714,7 @@ namespace TalnoZa {
             protected override void OnMouseClick( MouseEventArgs e ) {
                 // A click outside any row clears the selection. A click on a row acts like Enter.
                 this.SelectedIndex = this.OverItemIndex;
-                if ( this.SelectedIndex != -1 ) {
+                if ( this.SelectedIndex != NO_ITEM ) {
                     this.vScroll_KeyEnterPressed(this, EventArgs.Empty);
                 }
                 base.OnMouseClick(e);
@@ -722,7 +722,7 @@ namespace TalnoZa {
 
 
             protected override void OnMouseLeave( EventArgs e ) {
-                this.OverItemIndex = -1;
+                this.OverItemIndex = NO_ITEM;
                 this._mblnIsLeftButtonDown = false;
                 this.Invalidate();
                 base.OnMouseLeave(e);

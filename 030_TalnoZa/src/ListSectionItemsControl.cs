@@ -89,7 +89,7 @@ namespace TalnoZa
         {
             if (index == this.SelectedIndex)
             {
-                this.SelectedIndex = -1;
+                this.SelectedIndex = NO_ITEM;
             }
 
         }
@@ -103,7 +103,7 @@ namespace TalnoZa
         {
             if (index == this.SelectedIndex)
             {
-                this.SelectedIndex = -1;
+                this.SelectedIndex = NO_ITEM;
             }
             else if (index < this.SelectedIndex)
             {
@@ -122,7 +122,7 @@ namespace TalnoZa
         {
             if (index == this.SelectedIndex)
             {
-                this.SelectedIndex = -1;
+                this.SelectedIndex = NO_ITEM;
             }
             else if (index < this.SelectedIndex)
             {
@@ -143,7 +143,7 @@ namespace TalnoZa
         /// </summary>
         void mobjItemCollection_OnClearEvent()
         {
-            this.SelectedIndex = -1;
+            this.SelectedIndex = NO_ITEM;
         }
 
         void mobjItemCollection_OnClearCompleteEvent()
@@ -333,7 +333,7 @@ namespace TalnoZa
             // An index past the last item clears the hover and leaves the cursor as it was.
             if (overIndex >= mobjItemCollection.Count)
             {
-                miHoverIndex = -1;
+                miHoverIndex = NO_ITEM;
                 return;
             }
 
@@ -534,7 +534,7 @@ namespace TalnoZa
 
             // The hover index is worked out again on every paint from the cursor position, and the
             // Up button is enabled only once the list has been scrolled.
-            miHoverIndex = -1;
+            miHoverIndex = NO_ITEM;
             Int32 itemIndex = mintOffset;
             mblnIsDownButtonEnabled = true;
             mblnIsUpButtonEnabled = (mintOffset > 0);
@@ -585,7 +585,7 @@ namespace TalnoZa
 
                         if (mobjItemCollection.Count == 0)
                         {
-                            backUpIndex = -1;
+                            backUpIndex = NO_ITEM;
                         }
 
                         SelectedIndex = backUpIndex;

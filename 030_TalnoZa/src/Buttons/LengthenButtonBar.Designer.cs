@@ -180,7 +180,7 @@ namespace TalnoZa.Buttons
                 }
             }
 
-            return -1;
+            return NONE;
         }
         #endregion
 
@@ -242,7 +242,7 @@ namespace TalnoZa.Buttons
             {
                 case MouseButtons.Left:
                     int i = this.GetLengthenButtonOverLocation(e.Location);
-                    if (i != -1)
+                    if (i != NONE)
                     {
                         LengthenButton lengthenButton = this.mobjButtons[i];
                         if (ButtonClick != null)

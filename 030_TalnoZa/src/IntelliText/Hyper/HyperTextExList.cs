@@ -26,10 +26,10 @@ namespace TalnoZa.IntelliText.Hyper
 
         MouseDynamicStates mobjMouseDynState;
 
-        int mintColToResizeIndex = -1;
-        int mintLineIndexOverMouse = -1;
-        int mintLineIndexPreSelected = -1;
-        int mintLineIndexSelected = -1;
+        int mintColToResizeIndex = NONE;
+        int mintLineIndexOverMouse = NONE;
+        int mintLineIndexPreSelected = NONE;
+        int mintLineIndexSelected = NONE;
         int mintOffsetIndex = 0;
 
         bool mblnMousePressed = false;
@@ -185,9 +185,9 @@ namespace TalnoZa.IntelliText.Hyper
                 // State skips the repaint when it already does.
                 State = PopDownStates.ShowResults;
 
-                mintColToResizeIndex = -1;
-                mintLineIndexOverMouse = -1;
-                mintLineIndexPreSelected = -1;
+                mintColToResizeIndex = NONE;
+                mintLineIndexOverMouse = NONE;
+                mintLineIndexPreSelected = NONE;
                 mintOffsetIndex = 0;
                 // Value goes back to 0 before Maximum is recomputed, so it is always inside the
                 // new range, since Maximum is never below 0. This also raises ValueChanged, which

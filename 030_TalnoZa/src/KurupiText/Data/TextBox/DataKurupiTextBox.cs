@@ -17,7 +17,7 @@ namespace TalnoZa.KurupiText.Data.TextBox
 		private readonly SimpleCacheManager _cacheManager = new SimpleCacheManager(20);
 		private readonly List<KurupiTextItem> _mobjItemsListWhenDatabaseLoadDisable = new List<KurupiTextItem>();
 		private bool _mblnDatabaseLoadDisable;
-		private int _mintLimit = 10;
+		private int _mintLimit = LIMIT;
 		private string _mstrDataFieldText = string.Empty;
 
 		private string _mstrDataFieldValue = string.Empty;

@@ -503,8 +503,8 @@ namespace TalnoZa.MeldelixText.IntelliText.Meldelix
         {
             int res = lineIndex - mintOffsetIndex;
             int rectCount = GetLineRectangles().Length;
-            if (res < 0) return -1;
-            if (res >= rectCount) return -1;
+            if (res < 0) return NONE;
+            if (res >= rectCount) return NONE;
             return res;
         }
 
@@ -748,7 +748,7 @@ namespace TalnoZa.MeldelixText.IntelliText.Meldelix
             int selColIndex = GetColumnOverMouse(e.Location);
             // GetColumnOverMouse returns NONE when there is no result, so mobjResult is non-null
             // inside.
-            if (selColIndex != -1)
+            if (selColIndex != NONE)
             {
                 Graphics g = Graphics.FromHwnd(Handle);
                 int columnWidth = -1;
