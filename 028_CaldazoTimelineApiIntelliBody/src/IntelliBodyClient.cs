@@ -168,8 +168,8 @@ namespace Caldazo.Timeline.Api.IntelliBody
 
 			switch (result.Code) 
 			{
-			case 1:
-			case 2:
+			case ResultCodeModel.UserLoginResults.RESULT_FOUND:
+			case ResultCodeModel.UserLoginResults.RESULT_FOUND_BUT_DEACTIVATED:
 				return true;
 			}
 
@@ -557,19 +557,19 @@ namespace Caldazo.Timeline.Api.IntelliBody
 
 			switch (createUserResultModel.ResultCode.Code)
 			{
-			case 0://Not found
+			case ResultCodeModel.UserCreationResults.RESULT_OK:
 				rc = UserCreationResult.ResultCodes.None;
 				success = true;
 				break;
-			case 1:
+			case ResultCodeModel.UserCreationResults.RESULT_ERROR:
 				rc = UserCreationResult.ResultCodes.Error;
 				success = false;
 				break;
-			case 2://Invalid
+			case ResultCodeModel.UserCreationResults.RESULT_USER_ALREADY_EXISTS:
 				rc = UserCreationResult.ResultCodes.UserAlreadyExists;
 				success = false;
 				break;
-			case 3://found into, but has no password
+			case ResultCodeModel.UserCreationResults.RESULT_USER_DEACTIVATED:
 				rc = UserCreationResult.ResultCodes.UserDeactivated;
 				success = true;
 				break;
