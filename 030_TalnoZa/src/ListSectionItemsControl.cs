@@ -252,8 +252,7 @@ namespace TalnoZa
             sf.Trimming = StringTrimming.EllipsisCharacter;
 
             Brush textBrush = new SolidBrush(Color.Black);
-            Font font = Font;
-            g.DrawString(item.Title, font, textBrush, textRectTitle, sf);
+            g.DrawString(item.Title, Font, textBrush, textRectTitle, sf);
             g.DrawString(item.SubTitle, new Font(this.Font, FontStyle.Bold), textBrush, textRectSubTitle, sf);
         }
 
