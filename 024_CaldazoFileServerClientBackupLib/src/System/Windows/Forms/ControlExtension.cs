@@ -14,8 +14,7 @@ namespace System.Windows.Forms
 			control.Paint += (sender, args) =>
 				{
 					Control c = (Control)sender;
-					Graphics graphics = args.Graphics;
-					ControlPaint.DrawBorder3D(graphics, new Rectangle(Point.Empty, c.Bounds.Size), style, sides);
+					ControlPaint.DrawBorder3D(args.Graphics, new Rectangle(Point.Empty, c.Bounds.Size), style, sides);
 				};
 		}
 		
