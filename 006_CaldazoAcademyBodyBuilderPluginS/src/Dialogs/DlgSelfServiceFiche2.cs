@@ -215,27 +215,27 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 		/// </summary>
 		private void UpdateGroupingButtonState(IEnumerable<dynamic> rows)
 		{
-			int num = rows.Select((dynamic row) => row.exercise_order).Distinct().Count();
-			int num2 = rows.Select((dynamic row) => row.training_id).Distinct().Count();
-			bool flag = num == 0;
-			bool flag2 = num2 > 1;
-			bool flag3 = num == 1;
-			bool flag4 = num > 1;
-			bool flag5 = rows.Any((dynamic row) => !Convert.IsDBNull(row.exercise_sub_order));
-			if (flag || flag2)
+			int orderCount = rows.Select((dynamic row) => row.exercise_order).Distinct().Count();
+			int trainingCount = rows.Select((dynamic row) => row.training_id).Distinct().Count();
+			bool noOrder = orderCount == 0;
+			bool severalTrainings = trainingCount > 1;
+			bool singleOrder = orderCount == 1;
+			bool severalOrders = orderCount > 1;
+			bool hasSubOrder = rows.Any((dynamic row) => !Convert.IsDBNull(row.exercise_sub_order));
+			if (noOrder || severalTrainings)
 			{
 				GroupingButtonState = GroupingButtonStates.Disabled;
 			}
-			else if (flag3)
+			else if (singleOrder)
 			{
-				if (flag5)
+				if (hasSubOrder)
 				{
 					GroupingButtonState = GroupingButtonStates.Ungroup;
 					return;
 				}
 				GroupingButtonState = GroupingButtonStates.Disabled;
 			}
-			else if (flag4)
+			else if (severalOrders)
 			{
 				GroupingButtonState = GroupingButtonStates.Group;
 			}
@@ -364,8 +364,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 			// the formatted date, so the time of day is ignored.
 			this.lbExpirationDate.Text = "Data de expiração: " + ((!(fiche.ExpirationDate.ToString("dd/MM/yyyy") != DateTime.MaxValue.ToString("dd/MM/yyyy"))) ? "Não informado" : fiche.ExpirationDate.ToString("dd/MM/yyyy"));
 			this.lbInterval.Text = "Intervalo de descanso: " + fiche.Interval;
-			Label label = this.lblSession;
-			object[] obj = new object[4]
+			object[] sessionTexts = new object[4]
 			{
 				"Sessões: ",
 				fiche.SessionCount,
@@ -373,20 +372,20 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 				null
 			};
 			int sessionMax = fiche.SessionMax;
-			object obj2;
+			object sessionMaxText;
 			// A session maximum of 1000 is treated as "not set" and shown as text instead of the
 			// number.
 			if (sessionMax.ToString() == "1000")
 			{
-				obj2 = "Não informado";
+				sessionMaxText = "Não informado";
 			}
 			else
 			{
 				sessionMax = fiche.SessionMax;
-				obj2 = sessionMax.ToString();
+				sessionMaxText = sessionMax.ToString();
 			}
-			obj[3] = obj2;
-			label.Text = string.Concat(obj);
+			sessionTexts[3] = sessionMaxText;
+			this.lblSession.Text = string.Concat(sessionTexts);
 			// The pupil panel is filled only for fiches with a positive pupil id. Otherwise the
 			// fiche is shown by its own name and the pupil and fiche panels are hidden.
 			if (fiche.PupilId.GetValueOrDefault() > 0L && fiche.PupilId.HasValue)
@@ -420,23 +419,19 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 			this.lbPupilData.Text = "Objetivos:\r\n";
 			RelPupilGoal.SelectByPupil(pupil.Id).ForEach(delegate(RelPupilGoal relPupilGoal)
 			{
-				Label label2 = this.lbPupilData;
-				label2.Text = label2.Text + new Goal(relPupilGoal.GoalID).Name + "\r\n";
+				this.lbPupilData.Text += new Goal(relPupilGoal.GoalID).Name + "\r\n";
 			});
 			this.lbPupilData.Text += "\r\nAtividades:\r\n";
 			RelPupilActivity.SelectByPupil(pupil.Id).ForEach(delegate(RelPupilActivity relPupilActivity)
 			{
-				Label label3 = this.lbPupilData;
-				label3.Text = label3.Text + new Activity(relPupilActivity.ActivityId).Name + "\r\n";
+				this.lbPupilData.Text += new Activity(relPupilActivity.ActivityId).Name + "\r\n";
 			});
 			this.lbPupilData.Text += "\r\nAnamenese:\r\n";
 			RelPupilIllnessAnswer.SelectByPupil(pupil.Id).ForEach(delegate(RelPupilIllnessAnswer relPupilIlnessAnswer)
 			{
 				IllnessAnswer illnessAnswer = new IllnessAnswer(relPupilIlnessAnswer.IllnessAnswerID);
 				Illness illness = new Illness(illnessAnswer.IllnessID);
-				Label obj = this.lbPupilData;
-				string text = obj.Text;
-				obj.Text = text + illness.Question + " " + illnessAnswer.Answer + "\r\n";
+				this.lbPupilData.Text += illness.Question + " " + illnessAnswer.Answer + "\r\n";
 			});
 		}
 
@@ -500,10 +495,9 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 				_beforeTraningInsertControl,
 				_beforeTraningEditControl
 			};
-			TrainingInputControl[] array = inputControls;
 			// Handles are created on the UI thread before the background load starts.
 			// LoadRequiredData then runs off the UI thread.
-			foreach (TrainingInputControl trainingInputControl in array)
+			foreach (TrainingInputControl trainingInputControl in inputControls)
 			{
 				trainingInputControl.CreateControl();
 				trainingInputControl.FicheId = _lngFicheID;
@@ -513,9 +507,9 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 				ficheDataSet = Fiche.SelectToGridView(hasFilter ? filterText : string.Empty, _lngFicheID, _currentTrainingId);
 				// Order data is cached once per distinct relation id, because the query can return
 				// the same id on several rows. The cache is cleared in OnClosing.
-				long[] array2 = ficheDataSet.Tables[0].Rows.Cast<DataRow>().Select((DataRow row) => row["id"].To<long>()).Distinct()
+				long[] relationIds = ficheDataSet.Tables[0].Rows.Cast<DataRow>().Select((DataRow row) => row["id"].To<long>()).Distinct()
 					.ToArray();
-				foreach (long relationId in array2)
+				foreach (long relationId in relationIds)
 				{
 					RelExerciseTraining.LoadExerciseOrderCache(relationId);
 				}
@@ -593,11 +587,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 				{
 					ReorderTable(trainingId);
 				}
-				ListViewItem[] array = (from item in base.dlvTable.Items.Cast<ListViewItem>()
+				ListViewItem[] movedItems = (from item in base.dlvTable.Items.Cast<ListViewItem>()
 				where indexes.Contains(((DataRow)item.Tag)["id"].To<long>())
 				select item).ToArray();
-				ListViewItem[] array2 = array;
-				foreach (ListViewItem listViewItem in array2)
+				foreach (ListViewItem listViewItem in movedItems)
 				{
 					listViewItem.Selected = true;
 				}
@@ -611,36 +604,35 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 		/// </summary>
 		private void ReorderTable(long trainingId)
 		{
-			IEnumerable<ListViewItem> enumerable = from item in base.dlvTable.Items.Cast<ListViewItem>()
+			IEnumerable<ListViewItem> trainingItems = from item in base.dlvTable.Items.Cast<ListViewItem>()
 			where ((DataRow)item.Tag)["TRAINING_ID"].Equals(trainingId)
 			select item;
-			int? num = (from item in enumerable
+			int? firstIndex = (from item in trainingItems
 			select (int?)item.Index).FirstOrDefault();
-			if (num.HasValue)
+			if (firstIndex.HasValue)
 			{
 				RelExerciseTraining.ExerciseOrderInfo[] exerciseOrderInfos = RelExerciseTraining.GetExerciseOrderInfos(trainingId);
 				// Grid indexes are captured before any item is removed, because removing items
 				// shifts the indexes.
-				int[] array = (from orderInfo in exerciseOrderInfos
+				int[] oldIndexes = (from orderInfo in exerciseOrderInfos
 				select base.dlvTable.Items.Cast<ListViewItem>().First((ListViewItem item) => ((DataRow)item.Tag)["ID"].Equals(orderInfo.Id)).Index).ToArray();
 				base.dlvTable.BeginUpdate();
 				try
 				{
-					ListViewItem[] array2 = (from orderIndex in array
+					ListViewItem[] orderedItems = (from orderIndex in oldIndexes
 					select base.dlvTable.Items[orderIndex]).ToArray();
-					ListViewItem[] array3 = array2;
-					foreach (ListViewItem item in array3)
+					foreach (ListViewItem item in orderedItems)
 					{
 						base.dlvTable.Items.Remove(item);
 					}
-					for (int j = 0; j < array2.Length; j++)
+					for (int j = 0; j < orderedItems.Length; j++)
 					{
-						ListViewItem listViewItem = array2[j];
-						base.dlvTable.Items.Insert(num.Value + j, listViewItem);
+						ListViewItem listViewItem = orderedItems[j];
+						base.dlvTable.Items.Insert(firstIndex.Value + j, listViewItem);
 						// Only items whose position changed have their order values rewritten. For
 						// example, with a block starting at 4, an item that was at 6 and lands at
 						// 5 gets the order and sub order from the stored info at slot 1.
-						if (array[j] != num + j)
+						if (oldIndexes[j] != firstIndex + j)
 						{
 							DataRow dataRow = (DataRow)listViewItem.Tag;
 							dataRow["exercise_order"] = exerciseOrderInfos[j].Order;
@@ -663,14 +655,14 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 		private void UpdateItemOrderText(ListViewItem item, DataRow row)
 		{
 			dynamic rowValues = row.ToDynamic();
-			string text = string.Empty;
+			string subOrder = string.Empty;
 			if (!Convert.IsDBNull(rowValues.exercise_sub_order))
 			{
-				text = Convert.ToString(rowValues.exercise_sub_order);
+				subOrder = Convert.ToString(rowValues.exercise_sub_order);
 			}
-			if (!text.IsEmpty())
+			if (!subOrder.IsEmpty())
 			{
-				item.SubItems[2].Text = string.Format("{0}.{1}", rowValues.exercise_order, text);
+				item.SubItems[2].Text = string.Format("{0}.{1}", rowValues.exercise_order, subOrder);
 			}
 			else
 			{
@@ -689,8 +681,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 				RelExerciseTraining value = new RelExerciseTraining(id);
 				_relExerciseTrainingsCache[id] = value;
 			}
-			RelExerciseTraining result = _relExerciseTrainingsCache[id];
-			return result;
+			return _relExerciseTrainingsCache[id];
 		}
 
 		private void dlvTable_ItemFill(object sender, DataListViewArgs e)
@@ -797,9 +788,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 				}
 				RefreshTable();
 				// After the refresh, the rows are selected again by index, not by id.
-				int[] array = selectedIndices.Cast<int>().ToArray();
-				int[] array2 = array;
-				foreach (int index in array2)
+				int[] indexes = selectedIndices.Cast<int>().ToArray();
+				foreach (int index in indexes)
 				{
 					base.dlvTable.Items[index].Selected = true;
 				}
@@ -823,13 +813,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 			{
 				if (dlgSelectTrainning.ShowDialog() == DialogResult.OK)
 				{
-					long[] array = dlgSelectTrainning.TrainningIds;
+					long[] trainingIds = dlgSelectTrainning.TrainningIds;
 					// "Print all" replaces the chosen ids with every training of the fiche.
 					if (dlgSelectTrainning.PrintAllTrains)
 					{
-						array = Training.GetFromFiche(_lngFicheID).Select((Training training) => training.Id).ToArray();
+						trainingIds = Training.GetFromFiche(_lngFicheID).Select((Training training) => training.Id).ToArray();
 					}
-					printFiche.Print(_lngFicheID, array);
+					printFiche.Print(_lngFicheID, trainingIds);
 				}
 			}
 		}
