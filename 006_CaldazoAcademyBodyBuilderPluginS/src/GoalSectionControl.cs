@@ -89,8 +89,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
                                     "Atenção", MessageBoxButtons.YesNo,
                                     MessageBoxIcon.Exclamation) == DialogResult.Yes)
                 {
-                    var cus = new Goal(System.Convert.ToInt64(dataRow["id"]));
-                    cus.Delete();
+                    var goal = new Goal(System.Convert.ToInt64(dataRow["id"]));
+                    goal.Delete();
                     return true;
                 }
             }
