@@ -535,7 +535,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                             AccessTicket.SetTranspassed(ticketId, (short)EnumTurnstileTranspassed.TranspassedIn);
                         }
                                 
-                        var action3 = new HashAction
+                        var hashAction = new HashAction
                                       {
                                           PersonId = personId,
                                           AccessTicketId = ticketId,
@@ -548,7 +548,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                                       };
 
                         // Envia action
-                        Instance.AddAction(action3);
+                        Instance.AddAction(hashAction);
                     }
                     else
                     {
@@ -561,7 +561,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                         {
                             var turnstile = new Lib.DataObjects.Turnstile(data);
 
-                            var action4 = new HashAction
+                            var hashAction = new HashAction
                                 {
                                     PersonId = 0,
                                     AccessTicketId = 0,
@@ -571,7 +571,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin
                                     MessageError = messageError,
                                     Sound = data == 0
                                 };
-                            Instance.AddAction(action4);
+                            Instance.AddAction(hashAction);
                         }
                     }
                 }

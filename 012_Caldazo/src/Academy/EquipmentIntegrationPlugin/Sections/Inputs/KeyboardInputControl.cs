@@ -99,12 +99,12 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
 
 			// The object above supplies Action and is kept for editing; this row supplies the
 			// displayed fields.
-			var _k = Lib.DataObjects.Keyboard.Select(Convert.ToInt64(InputDataRow["ID"]));
+			var keyboardRow = Lib.DataObjects.Keyboard.Select(Convert.ToInt64(InputDataRow["ID"]));
 			
-			htbProviderName.Text = _k["PROVIDER_NAME"].ToString();
-			htbAddress.Text = _k["ADDRESS"].ToString();
-			this.cmbStatus.SelectedIndex = Convert.ToInt16(_k["STATUS"]);
-			this.cmbManagerMode.SelectedIndex = DataConvert.ToInt16(_k["MANAGER_MODE"], 0);
+			htbProviderName.Text = keyboardRow["PROVIDER_NAME"].ToString();
+			htbAddress.Text = keyboardRow["ADDRESS"].ToString();
+			this.cmbStatus.SelectedIndex = Convert.ToInt16(keyboardRow["STATUS"]);
+			this.cmbManagerMode.SelectedIndex = DataConvert.ToInt16(keyboardRow["MANAGER_MODE"], 0);
 
 
 			// Finds the model whose "relative assembly path;type name" string equals the stored
@@ -124,8 +124,8 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
 					        providerClass = a.providerAssemblyType.Assembly.Location.Replace(AppDomain.CurrentDomain.BaseDirectory,"") 
 					        + ";" + (a.providerAssemblyType?.ToString()) 
 				        }))
-				        .Where((a => (object)_k["PROVIDER_CLASS"] != DBNull.Value))
-				        .Where((a => a.providerClass == _k["PROVIDER_CLASS"].ToString()))
+				        .Where((a => (object)keyboardRow["PROVIDER_CLASS"] != DBNull.Value))
+				        .Where((a => a.providerClass == keyboardRow["PROVIDER_CLASS"].ToString()))
 				        .Select((a => a.a.item)))
 
 			{
