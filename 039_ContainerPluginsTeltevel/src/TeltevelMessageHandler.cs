@@ -286,9 +286,9 @@ namespace ContainerPlugins.Teltevel
         /// </summary>
         private bool FreePass()
         {
-            bool temp = _timeFreePass >= DateTime.Now;
+            bool isOpen = _timeFreePass >= DateTime.Now;
             _timeFreePass = DateTime.MinValue;
-            return temp;
+            return isOpen;
         }
 
         private void TeltevelMessageHandler_Load(object sender, EventArgs e)
