@@ -381,7 +381,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             _pupilInfoUserControl.FingerPrintsCount = DataConvert.ToInt32(row["FINGER_PRINTS_COUNT"], 0);
             _pupilInfoUserControl.UpdateIcons();
 
-            ((object)row["person_id"]).To<long>();
+            row["person_id"].To<long>();
 
             _pupilMobileInfoUserControl.LoadModel(model);
             // The control is only enabled once every panel is filled, so it cannot be confirmed

@@ -66,7 +66,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.SubSections
                     // before these reads.
                     String goalName = (string)objInsertDialog.Row["NAME"];
 
-                    long goalID = Convert.ToInt64((object)objInsertDialog.Value);
+                    long goalID = Convert.ToInt64(objInsertDialog.Value);
                     long pupilID = Convert.ToInt64(this.Row["ID"]);
 
                     // A pupil may hold each goal at most once; a duplicate only gets a message and
