@@ -124,7 +124,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections.Inputs
 					        providerClass = a.providerAssemblyType.Assembly.Location.Replace(AppDomain.CurrentDomain.BaseDirectory,"") 
 					        + ";" + (a.providerAssemblyType?.ToString()) 
 				        }))
-				        .Where((a => (object)keyboardRow["PROVIDER_CLASS"] != DBNull.Value))
+				        .Where((a => keyboardRow["PROVIDER_CLASS"] != DBNull.Value))
 				        .Where((a => a.providerClass == keyboardRow["PROVIDER_CLASS"].ToString()))
 				        .Select((a => a.a.item)))
 

@@ -59,11 +59,11 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.EquipmentContainer.Provider
                     this.IdentifyImageQuality = Convert.ToUInt32(strBack[1]);
                     this.VerifyImageQuality = Convert.ToUInt32(strBack[2]);
                     this.SecurityLevel = Convert.ToUInt32(strBack[3]);
-                    this.Identifier = DataConvert.ToString((object)strBack[4], "");
-                    this.FirstTemplateType = (FingerPrint.EnumTemplateType)DataConvert.ToInt16((object)strBack[5], (Int16)0);
+                    this.Identifier = DataConvert.ToString(strBack[4], "");
+                    this.FirstTemplateType = (FingerPrint.EnumTemplateType)DataConvert.ToInt16(strBack[5], (Int16)0);
                     // Only a negative value in the seventh field, -1 as the getter writes it,
                     // clears the second template type.
-                    this.SecondTemplateType = (DataConvert.ToInt16((object)strBack[6], (Int16)0) >= 0) ? (FingerPrint.EnumTemplateType)DataConvert.ToInt16(strBack[6], (Int16)0) : new FingerPrint.EnumTemplateType?();
+                    this.SecondTemplateType = (DataConvert.ToInt16(strBack[6], (Int16)0) >= 0) ? (FingerPrint.EnumTemplateType)DataConvert.ToInt16(strBack[6], (Int16)0) : new FingerPrint.EnumTemplateType?();
 
                 }
                 catch { /* ignore */}
