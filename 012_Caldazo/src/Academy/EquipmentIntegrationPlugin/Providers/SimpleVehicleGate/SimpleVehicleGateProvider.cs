@@ -590,9 +590,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.SimpleVehicleGate
                     code.Append(Convert.ToInt32(data[i]).ToString("X2"));
             }
 
-            string x = code.ToString();
-
-            lstDados.Add("CODE", x);
+            lstDados.Add("CODE", code.ToString());
             return lstDados;
         }
 
