@@ -725,7 +725,7 @@ namespace Caldazo.Access.ScaeObjects
         {
             get
             {
-                if (((object)this["Horario"]) != DBNull.Value)
+                if (this["Horario"] != DBNull.Value)
                 {
                     DateTime _val = Convert.ToDateTime(this["Horario"].ToString());
                     return new DateTime(DateTime.MinValue.Year, DateTime.MinValue.Month, DateTime.MinValue.Day, _val.Hour, _val.Minute, 0);
