@@ -1045,24 +1045,24 @@ namespace LannoVex
                         // The month count comes from words in the plan name: TRIM gives 3, SEME 6,
                         // ANUAL 12, and anything else 1. The short prefixes also cover the full
                         // words, since each check is a substring test.
-                        if (((object)item["Plano"]).ToString().ToUpper().IndexOf("TRIMESTRAL") >= 0)
+                        if (item["Plano"].ToString().ToUpper().IndexOf("TRIMESTRAL") >= 0)
                         {
                             months = 3;
                         }
 
-                        if (((object)item["Plano"]).ToString().ToUpper().IndexOf("TRIM") >= 0)
+                        if (item["Plano"].ToString().ToUpper().IndexOf("TRIM") >= 0)
                         {
                             months = 3;
                         }
-                        else if (((object)item["Plano"]).ToString().ToUpper().IndexOf("SEMESTRAL") >= 0)
+                        else if (item["Plano"].ToString().ToUpper().IndexOf("SEMESTRAL") >= 0)
                         {
                             months = 6;
                         }
-                        else if (((object)item["Plano"]).ToString().ToUpper().IndexOf("SEME") >= 0)
+                        else if (item["Plano"].ToString().ToUpper().IndexOf("SEME") >= 0)
                         {
                             months = 6;
                         }
-                        else if (((object)item["Plano"]).ToString().ToUpper().IndexOf("ANUAL") >= 0)
+                        else if (item["Plano"].ToString().ToUpper().IndexOf("ANUAL") >= 0)
                         {
                             months = 12;
                         }
