@@ -65,7 +65,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Sections
 		/// </summary>
 		private void Instance_OnChangeProviderSituation(object sender, ChangeProviderSituationArgs e)
 		{
-			if (e.ProviderType == 2)
+			if (e.ProviderType == Constants.ProviderType.Printer)
 				foreach (object listViewItem in dlvTable.Items)
 				{
 					var row = (DataRow)((ListViewItem)listViewItem).Tag;
