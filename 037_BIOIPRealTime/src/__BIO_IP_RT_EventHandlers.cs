@@ -2,7 +2,7 @@ namespace BIO_IP_RealTime
 {
     using System.Runtime.InteropServices;
 
-    // Event delegates that were missing from the interop; each has the signature of the same-named
+    // Event delegates of the interop's __BIO_IP_RT events; each has the signature of the same-named
     // __BIO_IP_RT member.
     [ComVisibleAttribute(false)]
     public delegate void __BIO_IP_RT_ConcluidoStatusEventHandler([In] short Numero_Relogio, [In] int Quantidade_Registros, [In] int Tamanho_Buffer_Registros, [In] int Quantidade_Cartoes_Lista, [In] int Tamanho_Lista_Cartoes, [In] byte Quantidade_Digitos, [In] System.DateTime data, [In] System.DateTime Hora, [In] short Numero_Tipo_Acionamento, [In, MarshalAs(UnmanagedType.BStr)] string Tipo_Acionamento, [In] short Numero_Checagem, [In, MarshalAs(UnmanagedType.BStr)] string Checagem, [In] short Numero_Sentido_Giro, [In, MarshalAs(UnmanagedType.BStr)] string Sentido_Giro, [In] short Numero_Ativacao, [In, MarshalAs(UnmanagedType.BStr)] string Ativacao, [In, MarshalAs(UnmanagedType.Struct)] object Numero_Acesso_Controlado, [In, MarshalAs(UnmanagedType.BStr)] string Acesso_Controlado, [In, MarshalAs(UnmanagedType.BStr)] string Versao_Firmware);
