@@ -56,8 +56,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
         protected override string OnMakeFilledText(AnamnesisObservationsModel model)
         {
-            var result = Convert.ToString(model.Observations);
-            return result;
+            return Convert.ToString(model.Observations);
         }
 
         protected override string FilledTitleText

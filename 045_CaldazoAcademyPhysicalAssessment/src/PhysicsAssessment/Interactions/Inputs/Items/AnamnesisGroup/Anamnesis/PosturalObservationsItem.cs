@@ -41,8 +41,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // Convert.ToString turns a null Observations into an empty string rather than passing
             // null to the label.
-            string s = Convert.ToString(model.Observations);
-            return s;
+            return Convert.ToString(model.Observations);
         }        
 
         protected override string FilledTitleText

@@ -34,8 +34,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
         protected override string OnMakeFilledText(ExerciseAndUsualModel model)
         {
-            var result = Convert.ToString(model.Description);
-            return result;
+            return Convert.ToString(model.Description);
         }
 
         protected override string FilledTitleText

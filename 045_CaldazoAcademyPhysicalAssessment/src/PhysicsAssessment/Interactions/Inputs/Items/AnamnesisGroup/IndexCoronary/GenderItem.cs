@@ -33,8 +33,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         /// </summary>
         protected override string OnMakeFilledText(GenderModel model)
         {
-            var result = Convert.ToString(model.Description);
-            return result;
+            return Convert.ToString(model.Description);
         }
 
         protected override string FilledTitleText

@@ -29,8 +29,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
         protected override string OnMakeFilledText(SmokeModel model)
         {
-            var result = Convert.ToString(model.Description);
-            return result;
+            return Convert.ToString(model.Description);
         }
 
         protected override string FilledTitleText

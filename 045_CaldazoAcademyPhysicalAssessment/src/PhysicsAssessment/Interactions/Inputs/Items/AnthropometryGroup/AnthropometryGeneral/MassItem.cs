@@ -31,8 +31,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         protected override string OnMakeFilledText(ImcModel model)
         {
             // Formats with the current culture, e.g. 72.5 may appear as "72,5 Kg".
-            var result = Convert.ToString(model.Mass) + " Kg";
-            return result;
+            return Convert.ToString(model.Mass) + " Kg";
         }
 
         protected override string FilledTitleText

@@ -30,8 +30,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         protected override string OnMakeFilledText(ImcModel model)
         {
             // Value is shown as stored with a centimetre suffix, e.g. 175 becomes "175 cm".
-            var result = Convert.ToString(model.Stature) + " cm";
-            return result;
+            return Convert.ToString(model.Stature) + " cm";
         }
 
         protected override string FilledTitleText
