@@ -962,8 +962,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
                 _relExerciseTrainingsCache[id] = rel;
             }
 
-            var relInstance = _relExerciseTrainingsCache[id];
-            return relInstance;
+            return _relExerciseTrainingsCache[id];
         }
 
         private void dlvTable_ItemFill(object sender, DataListViewArgs e)
