@@ -165,8 +165,7 @@ namespace Caldazo.Academy.Bematech.TelbeVo {
                 throw new ArgumentNullException( "values" );
             }
             if (index >= 0 && index < values.Length) {
-                String v = values[index];
-                return v;
+                return values[index];
             }
             return null;
         }

@@ -201,8 +201,7 @@ namespace Caldazo.Academy.Bematech.TelbeVo
         {
             // This is an exact, case-sensitive comparison, so typed text such as "ethernet" does
             // not count.
-            var isEthernet = this.ktbPorta.Text == "ETHERNET";
-            return isEthernet;
+            return this.ktbPorta.Text == "ETHERNET";
         }
 
         /// <summary>

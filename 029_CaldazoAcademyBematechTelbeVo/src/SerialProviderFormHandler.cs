@@ -224,8 +224,7 @@ namespace Caldazo.Academy.Bematech.TelbeVo
 		private static int HasFontStyle(int flags, FontStyle style)
 		{
 			var has = (flags & (int)style) > 0;
-			var ret = Convert.ToInt32(has);
-			return ret;
+			return Convert.ToInt32(has);
 		}
 
 
