@@ -32,8 +32,7 @@ namespace Caldazo.FileServer.Client.Services
         {
             // Leading and trailing slashes are stripped before URL-encoding, so "/C/" requests
             // ws/disk/C/info. A null driveName throws.
-            var result = Channel.Get<Net.Models.DiskInfoModel>(string.Format("ws/disk/{0}/info", System.Web.HttpUtility.UrlEncode(driveName.Trim('/'))));
-            return result;
+            return Channel.Get<Net.Models.DiskInfoModel>(string.Format("ws/disk/{0}/info", System.Web.HttpUtility.UrlEncode(driveName.Trim('/'))));
         }
 
         /// <summary>

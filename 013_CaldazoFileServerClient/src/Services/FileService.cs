@@ -56,8 +56,7 @@ namespace Caldazo.FileServer.Client.Services
 			{
 				try
 				{
-					var result = Channel.Upload<FileInfoModel>("ws/append", props, sourceFileInfo.Name, sourceStream, actionProgress);
-					return result;
+					return Channel.Upload<FileInfoModel>("ws/append", props, sourceFileInfo.Name, sourceStream, actionProgress);
 				}
 				catch (WebException ex)
 				{
@@ -90,8 +89,7 @@ namespace Caldazo.FileServer.Client.Services
 
 			using (var sourceStream = new FileStream(sourceFilename, FileMode.Open, FileAccess.Read))
 			{
-				var result = Channel.Upload<FileInfoModel>("ws/upload", props, sourceFileInfo.Name, sourceStream);
-				return result;
+				return Channel.Upload<FileInfoModel>("ws/upload", props, sourceFileInfo.Name, sourceStream);
 			}
 		}
 
@@ -105,8 +103,7 @@ namespace Caldazo.FileServer.Client.Services
 
 			// FileShare.None keeps other openers out while the caller holds the stream; the caller
 			// owns and must dispose it.
-			var stream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.None, 4096, FileOptions.DeleteOnClose);
-			return stream;
+			return new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.None, 4096, FileOptions.DeleteOnClose);
 		}
 
 		public LoginResultsModel Login(string email, string password)
@@ -116,8 +113,7 @@ namespace Caldazo.FileServer.Client.Services
 			props.password = password;
 			props.update = true;
 
-			var result = Channel.Post<LoginResultsModel>("ws/login", props);
-			return result;
+			return Channel.Post<LoginResultsModel>("ws/login", props);
 		}
 
 		public CreateUserResultsModel CreateUser(string email, string password)
@@ -126,8 +122,7 @@ namespace Caldazo.FileServer.Client.Services
 			props.email = email;
 			props.password = password;
 
-			var result = Channel.Post<CreateUserResultsModel>("ws/createuser", props);
-			return result;
+			return Channel.Post<CreateUserResultsModel>("ws/createuser", props);
 		}
 	}
 }
