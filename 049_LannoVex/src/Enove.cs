@@ -1216,8 +1216,7 @@ namespace LannoVex
             var webClient = new WebClient();
             webClient.DownloadFile(stringUrl, string.Format("enove_{0}.pdf", academyName));
             ExportPDFToExcel(string.Format("enove_{0}.pdf", academyName));
-            var pupilRows = new List<DataObjectRow>();
-            return pupilRows;
+            return new List<DataObjectRow>();
         }
 
         /// <summary>
