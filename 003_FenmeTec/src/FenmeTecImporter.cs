@@ -101,7 +101,7 @@ namespace FenmeTec
             {
                 return;
             }
-            string personName = (String)DataConvert.ToString(dataimport[1], "");
+            string personName = DataConvert.ToString(dataimport[1], "");
 
             // Cria objetos importancao
             Pupil retorno = new Pupil();
