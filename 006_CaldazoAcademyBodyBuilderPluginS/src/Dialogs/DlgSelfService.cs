@@ -115,18 +115,18 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
                 }
             }
 
-            long num;
+            long code;
 
             try
             {
-                num = Convert.ToInt64(strCleanNumber);
+                code = Convert.ToInt64(strCleanNumber);
             }
             catch (Exception)
             {
-                num = 0;
+                code = 0;
             }
 
-            return num;
+            return code;
         }
 
         public void SendKey(KeyboardWatcherArgs e)

@@ -46,11 +46,11 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
                 // Setting the pupil also preselects that pupil's current teacher as the plan
                 // instructor, and queries the pupil and employee records on every set.
-                Employee employee1 = new Employee(new Pupil(_pupilId).TeacherEmployeeId);
+                Employee teacher = new Employee(new Pupil(_pupilId).TeacherEmployeeId);
 
-                string result = Person.GetName(employee1.PersonId);
+                string result = Person.GetName(teacher.PersonId);
 
-                ktbEmployee.SetSelectedItem(result, employee1.Id);
+                ktbEmployee.SetSelectedItem(result, teacher.Id);
             }
         }
         private string _pupilName = String.Empty;
