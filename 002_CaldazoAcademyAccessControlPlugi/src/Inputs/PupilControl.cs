@@ -117,8 +117,8 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
 
             relPersonalTrainerPupils.ForEach((RelPersonalTrainerPupil item) =>
             {
-                Person person2 = Person.GetFromPersonalTrainerId(item.PersonalTrainerId);
-                personListPersonals.Add( person2.Code, person2.Name, PersonPicture.SelectByPerson(person2.Id).Picture);
+                Person personalTrainer = Person.GetFromPersonalTrainerId(item.PersonalTrainerId);
+                personListPersonals.Add( personalTrainer.Code, personalTrainer.Name, PersonPicture.SelectByPerson(personalTrainer.Id).Picture);
             });
             // Forces a repaint after the items are added.
             personListPersonals.Invalidate();
