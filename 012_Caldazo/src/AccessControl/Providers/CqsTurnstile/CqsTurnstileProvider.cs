@@ -369,11 +369,11 @@ namespace Caldazo.AccessControl.Providers.CqsTurnstile
 				cmd.Add(CalcChecksum(cmd.ToArray()));
 				cmd.Add(0x03);
 
-				byte[] cmd2 = SendCommand(cmd.ToArray(), "Polling");
-				if (cmd2 == null) { return; }
+				byte[] frame = SendCommand(cmd.ToArray(), "Polling");
+				if (frame == null) { return; }
 				
 				//Cartão acusou leitura
-				if (cmd2.ElementAt(3) != 0x31)
+				if (frame.ElementAt(3) != 0x31)
 				{
 					return;
 				}
@@ -381,21 +381,21 @@ namespace Caldazo.AccessControl.Providers.CqsTurnstile
 				// The read request reuses the poll reply as its frame. It keeps the header and the
 				// trailing checksum/0x03 and blanks the rest with spaces, so the request has the
 				// same length as the reply.
-				for (int i = 3; i < cmd2.Length - 2; i++) //Limpa todo o payload e deixa somente o header e o sufixo
+				for (int i = 3; i < frame.Length - 2; i++) //Limpa todo o payload e deixa somente o header e o sufixo
 				{
-					cmd2[i] = 0x20;
+					frame[i] = 0x20;
 				}
-				cmd2[2] = 0x33; //muda o comando para solição de dados
-				cmd2[cmd2.Length - 2] = CalcChecksum(cmd2.Take(cmd2.Length - 2).ToArray());
+				frame[2] = 0x33; //muda o comando para solição de dados
+				frame[frame.Length - 2] = CalcChecksum(frame.Take(frame.Length - 2).ToArray());
 
 				// The reply length is passed as minLength, so a 0x03 inside the data is not taken
 				// as the end of a short frame.
-				cmd2 = SendCommand(cmd2, cmd2.Length, "Solicitar dados", 20);
-				if (cmd2 == null) { return; }
+				frame = SendCommand(frame, frame.Length, "Solicitar dados", 20);
+				if (frame == null) { return; }
 
 				// The first three bytes are the header and the command byte, and the last two are
 				// the checksum and 0x03. Only the payload is left.
-				byte[] data = cmd2.Skip(3).ToArray();
+				byte[] data = frame.Skip(3).ToArray();
 				data = data.Take(data.Count() - 2).ToArray();
 
 				// The fixed 0x72 is the checksum of the four bytes before it: 0x02 ^ 0x0A ^ 0x49 ^
