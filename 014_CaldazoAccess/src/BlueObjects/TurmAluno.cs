@@ -107,10 +107,10 @@ namespace Caldazo.Access.BlueObjects
             string codTurmaSeguro = (codTurma ?? string.Empty).Replace("'", "''");
             // LIKE with no wildcard in the pattern matches the exact code, but a '%' or '_' inside
             // codTurma would act as a wildcard and widen the count.
-            var tmp = (new TurmAluno().InternalExecuteScalar(string.Format("SELECT COUNT(CODALUNO) FROM TURMALUNO WHERE CODTURMA LIKE '{0}'", codTurmaSeguro)));
+            var count = (new TurmAluno().InternalExecuteScalar(string.Format("SELECT COUNT(CODALUNO) FROM TURMALUNO WHERE CODTURMA LIKE '{0}'", codTurmaSeguro)));
 
             // COUNT always returns one row, so a class with no students gives 0.
-            return Convert.ToInt32(tmp);
+            return Convert.ToInt32(count);
         }
 
 
