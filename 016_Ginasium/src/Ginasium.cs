@@ -79,7 +79,7 @@ namespace Ginasium
                 var groupMuscleRows = new List<DataObjectRow>();
                 var employeeRows = new List<DataObjectRow>();
                 var teacherRows = new List<DataObjectRow>();
-                var productRows2 = new List<DataObjectRow>();
+                var productRows = new List<DataObjectRow>();
                 var productIncome = new List<DataObjectRow>();
                 var trainingRows = new List<DataObjectRow>();
                 // Any failing select is passed on, so the import stops before the target is
@@ -96,7 +96,7 @@ namespace Ginasium
                     teacherRows = DataObjectRow.Select(@"select * from Funcionarios where FuncFuncao = 'PROFESSOR(A)'");
 
                     _messageObserver.SendMessage("Carregando Produtos");
-                    productRows2 = DataObjectRow.Select("select * from Modalidades");
+                    productRows = DataObjectRow.Select("select * from Modalidades");
 
                     _messageObserver.SendMessage("Carregando Movimentos");
                     productIncome = DataObjectRow.Select(@"SELECT ALUNOS.ALUNOME, MODALIDADES.ModCodigo, MODALIDADES.ModNome, 
@@ -213,7 +213,7 @@ namespace Ginasium
                 if (_isRunning && _config.Products)
                 {
                     _messageObserver.SendMessage("Iniciando importação de Produtos...");
-                    ImportProducts(productRows2);
+                    ImportProducts(productRows);
                 }
 
                 // Payments link to products through Product.IntelliReserved, so Products must have
