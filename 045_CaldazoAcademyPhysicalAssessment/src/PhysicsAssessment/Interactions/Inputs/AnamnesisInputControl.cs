@@ -89,17 +89,17 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public bool UpdateModelItems()
         {
             PhysicalAssessmentModel GeneralDataModel = _model as PhysicalAssessmentModel;
-            AnamnesisGroupModel temp = GeneralDataModel.AnamnesisGroup;
+            AnamnesisGroupModel anamnesisGroup = GeneralDataModel.AnamnesisGroup;
 
             // The computed result needs all seven coronary risk factors; a null Description on any
             // of them means that factor has not been entered yet.
-            if (temp.IndexCoronary.BloodPressure.Description == null ||
-                temp.IndexCoronary.Cholesterol.Description == null ||
-                temp.IndexCoronary.ExerciseAndUsual.Description == null ||
-                temp.IndexCoronary.Weight.Description == null ||
-                temp.IndexCoronary.FamilyHistory.Description == null ||
-                temp.IndexCoronary.Gender.Description == null ||
-                temp.IndexCoronary.Smoke.Description == null)
+            if (anamnesisGroup.IndexCoronary.BloodPressure.Description == null ||
+                anamnesisGroup.IndexCoronary.Cholesterol.Description == null ||
+                anamnesisGroup.IndexCoronary.ExerciseAndUsual.Description == null ||
+                anamnesisGroup.IndexCoronary.Weight.Description == null ||
+                anamnesisGroup.IndexCoronary.FamilyHistory.Description == null ||
+                anamnesisGroup.IndexCoronary.Gender.Description == null ||
+                anamnesisGroup.IndexCoronary.Smoke.Description == null)
             {
                 // Removing the result item while any factor is missing keeps a stale or partial
                 // result off the form. Returning true here means the update ran, not that a result
@@ -113,7 +113,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
             // The coronary group is marked modified only once every factor is filled in, so a
             // partly entered group is not flagged as changed.
-            temp.IndexCoronary.ModelState = ModelStates.Modified;
+            anamnesisGroup.IndexCoronary.ModelState = ModelStates.Modified;
 
             // The check stops the result item being added twice when several commits complete the
             // factors in a row.
@@ -134,9 +134,9 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
             // First throws when no ResultItem is present, so the null check below never catches a
             // missing item; a missing item surfaces as an exception instead.
-            var item1 = Items.First(y => y.GetType() == typeof(ResultItem));
-            if (item1 != null)
-                ((ResultItem)item1).Load();
+            var resultItem = Items.First(y => y.GetType() == typeof(ResultItem));
+            if (resultItem != null)
+                ((ResultItem)resultItem).Load();
             return (true);
         }
 
