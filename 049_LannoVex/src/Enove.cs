@@ -581,7 +581,7 @@ namespace LannoVex
                     // starts a group with suborder 1.
                     var grupoanterior = new object();
 
-                    var count2 = 1;
+                    var subOrder = 1;
                     // Special items are sorted by their grouping id, and their suborder restarts
                     // at 1 for each group, so items in one group are numbered 1, 2, 3. They are
                     // then merged into the ordinary item list with the all-days flag set to "N".
@@ -589,7 +589,7 @@ namespace LannoVex
                         {
                             if (!exercicioEspecial["IDAGRUPAMENTO"].Equals(grupoanterior))
                             {
-                                count2 = 1;
+                                subOrder = 1;
                             }
 
                             var linha = new DataObjectRow();
@@ -604,7 +604,7 @@ namespace LannoVex
                             linha["par_unidadecarga"] = exercicioEspecial["par_unidadecarga"];
                             linha["observacao"] = exercicioEspecial["observacao"];
                             linha["diatreino"] = exercicioEspecial["diatreino"];
-                            linha["suborder"] = count2++;
+                            linha["suborder"] = subOrder++;
                             grupoanterior = exercicioEspecial["IDAGRUPAMENTO"];
                             exercicios.Add(linha);
                         });
