@@ -43,8 +43,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             // ShowDialog returns.
             using (DlgSubTableContainer container = new DlgSubTableContainer())
             {
-                DistrictSubTableControl control2 = new DistrictSubTableControl();
-                container.InnerControl = control2;
+                DistrictSubTableControl districtControl = new DistrictSubTableControl();
+                container.InnerControl = districtControl;
                 container.Text = string.Format("Bairros...", new object[0]);
                 container.ShowDialog(this);
             }

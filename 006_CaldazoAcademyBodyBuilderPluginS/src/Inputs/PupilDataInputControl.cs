@@ -228,8 +228,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
             ClearFields();
             // The cast runs before the null check, so SectionOwner must be a PupilSectionControl
             // or null; any other type throws here.
-            var sytPupil = (PupilSectionControl)SectionOwner;
-            sytPupil?.UpdateInputControls(Pupil.SelectRow(_insertedPupil.Id));
+            var pupilSection = (PupilSectionControl)SectionOwner;
+            pupilSection?.UpdateInputControls(Pupil.SelectRow(_insertedPupil.Id));
 
             ShowMessage(MessageTypes.Info, $"Aluno '{objPerson.Name}' cadastrado com sucesso!");
             // Raised last, after the record is saved and the fields are cleared, so listeners

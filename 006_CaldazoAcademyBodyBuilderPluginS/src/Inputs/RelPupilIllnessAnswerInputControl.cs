@@ -53,8 +53,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
         private void LoadIllnessQuestion()
         {
-            Illness lObj = new Illness(_mlngIllnessId);
-            this.lbQuestion.Text = lObj.Question;
+            Illness illness = new Illness(_mlngIllnessId);
+            this.lbQuestion.Text = illness.Question;
 
             htbAnswer.ShowPopDown = true;
             // The lookup lists only answers belonging to this question; the designer default uses
