@@ -68,9 +68,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 {
                     // Rejects a reaction already recorded in another live entry of the same queue.
                     var pDate = (AllergicReactions)box.SelectedItem.Tag;
-                    var notSame = !HasSameValue(pDate, model);
-
-                    return notSame;
+                    return !HasSameValue(pDate, model);
                 }, "Reação Alérgica já cadastrada");
 
             helper.Bind(this.ktbObs)
@@ -94,7 +92,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             var nonDeleteds = ParentInteractionQueue.Items.Where(x => !x.IsDeleted);
 
-            var hasSameValue = nonDeleteds.Any(x =>
+            return nonDeleteds.Any(x =>
                 {
                     if (!x.IsEmpty)
                     {
@@ -105,8 +103,6 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
                     return false;
                 });
-
-            return hasSameValue;
         }
 
         /// <summary>

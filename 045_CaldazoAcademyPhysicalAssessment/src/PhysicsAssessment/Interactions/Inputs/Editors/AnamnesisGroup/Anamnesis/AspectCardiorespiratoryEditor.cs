@@ -69,9 +69,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                     // Rejects a condition already recorded in another live entry of the same
                     // queue.
                     var pDate = (Cardiorespiratorys)box.SelectedItem.Tag;
-                    var notSame = !HasSameValue(pDate, model);
-
-                    return notSame;
+                    return !HasSameValue(pDate, model);
                 }, "Aspecto Cardiorrespiratório já cadastrada");
 
             helper.Bind(this.ktbObs)
@@ -95,7 +93,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             var nonDeleteds = ParentInteractionQueue.Items.Where(x => !x.IsDeleted);
 
-            var hasSameValue = nonDeleteds.Any(x =>
+            return nonDeleteds.Any(x =>
                 {
                     if (!x.IsEmpty)
                     {
@@ -106,8 +104,6 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
                     return false;
                 });
-
-            return hasSameValue;
         }
 
         /// <summary>

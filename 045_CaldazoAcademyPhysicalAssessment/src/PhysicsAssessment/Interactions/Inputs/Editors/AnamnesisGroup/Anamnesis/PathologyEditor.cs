@@ -44,8 +44,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
             .Validate((box, model) =>
             {
                 var item = (Pathologies)box.SelectedItem.Tag;
-                var result = HasSameValue(item, model);
-                return !result;
+                return !HasSameValue(item, model);
             }, "Patologia já cadastrada");
 
             binder.Bind(ktbObs)
@@ -66,7 +65,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         /// </summary>
         private bool HasSameValue(Pathologies pathology, PathologyModel model)
         {
-            var result = this.ParentInteractionQueue.Items.Where(x => !x.IsDeleted).Any(x =>
+            return this.ParentInteractionQueue.Items.Where(x => !x.IsDeleted).Any(x =>
             {
                 if (!x.IsEmpty)
                 {
@@ -84,8 +83,6 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
 
                 return false;
             });
-
-            return result;
         }
 
 

@@ -32,9 +32,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // Convert.ToString turns a null Observations into an empty string, so the filled label
             // never receives null.
-            var text = Convert.ToString(model.Observations);
-
-            return text;
+            return Convert.ToString(model.Observations);
         }
 
         protected override string FilledTitleText => "Observações Privadas:";
