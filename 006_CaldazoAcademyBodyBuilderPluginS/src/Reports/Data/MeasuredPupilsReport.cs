@@ -33,7 +33,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Reports.Data
 
             // The result is lazily evaluated; each enumeration rebuilds the row objects from the
             // cached data.
-            IEnumerable<MeasuredByExerciseRow> result = rows.Select(row => new MeasuredByExerciseRow
+            return rows.Select(row => new MeasuredByExerciseRow
             {
                 MeasurementDate = row["DATE_TIME"].To<DateTime>().DateInText(),
                 ScheduledDate = row["MEASUREMENT_DATE"].To<DateTime>().DateInText(),
@@ -44,15 +44,13 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Reports.Data
                 ExerciseLoadPerceptionName = row["EXERCISE_LOAD_PERCEPTION"].To<int>().LoadPerceptionText(),
                 DateInterval = row["MEASUREMENT_DATE"].To<DateTime>().DaysIntervalInText(row["DATE_TIME"].To<DateTime>())
             });
-
-            return result;
         }
 
         public IEnumerable<MeasuredByTrainingRow> GetRowsByTraining()
         {
             IEnumerable<DataObjectRow> rows = GetMeasuredPupilsReportRows();
 
-            IEnumerable<MeasuredByTrainingRow> result = rows
+            return rows
                 .GroupBy(row => new MeasuredByTrainingGroupInfo
                 {
                     TrainingId = row["TRAINING_ID"].To<long>(),
@@ -65,7 +63,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Reports.Data
                     // shared columns.
                     DataObjectRow firstRow = group.First();
 
-                    var trainingRow = new MeasuredByTrainingRow
+                    return new MeasuredByTrainingRow
                     {
                         MeasurementDate = firstRow["DATE_TIME"].To<DateTime>().DateInText(),
                         ScheduledDate = firstRow["MEASUREMENT_DATE"].To<DateTime>().DateInText(),
@@ -74,11 +72,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Reports.Data
                         TrainingName = group.First()["TRAINING_NAME"].ToString(),
                         DateInterval = firstRow["MEASUREMENT_DATE"].To<DateTime>().DaysIntervalInText(firstRow["DATE_TIME"].To<DateTime>()),
                     };
-
-                    return trainingRow;
                 });
-
-            return result;
         }
 
         private IEnumerable<DataObjectRow> GetMeasuredPupilsReportRows()
