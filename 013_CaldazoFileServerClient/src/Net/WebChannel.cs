@@ -75,9 +75,7 @@ namespace Caldazo.FileServer.Client.Net
             }
 
             var jsonSerializer = new JavaScriptSerializer();
-            var model = jsonSerializer.Deserialize<TModel>(result);
-
-            return model;
+            return jsonSerializer.Deserialize<TModel>(result);
         }
 
         #endregion
@@ -153,9 +151,7 @@ namespace Caldazo.FileServer.Client.Net
             var result = Encoding.UTF8.GetString(responseData);
 
             var jsonSerializer = new JavaScriptSerializer();
-            var model = jsonSerializer.Deserialize<TModel>(result);
-
-            return model;
+            return jsonSerializer.Deserialize<TModel>(result);
         }
 
         #endregion

@@ -19,13 +19,11 @@ namespace Caldazo.FileServer.Client.Services
 
             Debug.Assert(diskModels.Disks != null, "diskModels.Disks != null");
 
-            var result = diskModels.Disks.Select(model => new Models.DiskInfo
+            return diskModels.Disks.Select(model => new Models.DiskInfo
             {
                 Id = model.DiskId,
                 Name = model.Name,
             }).ToArray();
-
-            return result;
         }
 
         public Net.Models.DiskInfoModel GetInfo(string driveName)

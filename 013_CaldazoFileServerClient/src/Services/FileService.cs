@@ -36,9 +36,7 @@ namespace Caldazo.FileServer.Client.Services
 
 		public FileInfoModel GetFileInfo(string filename)
 		{
-			var result = Channel.Get<FileInfoModel>(String.Format("ws/fileinfo?path={0}", HttpUtility.UrlEncode(filename)));
-
-			return result;
+			return Channel.Get<FileInfoModel>(String.Format("ws/fileinfo?path={0}", HttpUtility.UrlEncode(filename)));
 		}
 
 		public FileInfoModel Append(string providerNs, string path, string sourceFilename, bool withAutoFreeSpace, Action<long, long> actionProgress = null)
