@@ -531,9 +531,7 @@ namespace ContainerPlugins.BrileDex
             byte[] imageBytes = Convert.FromBase64String(base64String);
             using (MemoryStream ms = new MemoryStream(imageBytes, 0, imageBytes.Length))
             {
-                var image = System.Drawing.Image.FromStream(ms, true);
-
-                return image;
+                return System.Drawing.Image.FromStream(ms, true);
             }
             
         }
