@@ -181,9 +181,7 @@ namespace Caldazo.Academy.Nitgen.QuaraTia
 
         public DialogResult ShowConfigData()
         {
-            DialogResult diagResult = DialogResult.OK;
-
-            return diagResult;
+            return DialogResult.OK;
         }
     }
 }
