@@ -4,13 +4,13 @@ using TalnoZa.Patterns;
 using System.Collections.Specialized;
 using System.Diagnostics;
 using System.IO;
-using HttpMethodsX = ControlsLib.WebControls.HttpMethods;
+using ControlsLib.WebControls;
 
 namespace TeldaRex
 {
     public class IntelliBot : SingletonPattern<IntelliBot>
     {
-        private HttpMethodsX webMethods = new HttpMethodsX();
+        private HttpMethods webMethods = new HttpMethods();
 
         /// <summary>
         /// Tries the POST up to maxRetries times and returns the UTF-8 response body; when
