@@ -17,6 +17,7 @@ using HtmlAgilityPack;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Util;
 using TalnoZa.Patterns;
+using ControlsLib.WebControls;
 
 using Jurassic;
 
@@ -33,7 +34,7 @@ namespace DALRIRA
 {
     public class EvoWeb : SingletonPattern<EvoWeb>, Caldazo.Academy.Lib.Util.IImporterInterface
     {
-        private HttpMethodsX webMethods = new HttpMethodsX();
+        private HttpMethods webMethods = new HttpMethods();
         private string _evoIP = "www.w12evo.com.br/";
         private string _user;
         private string _password;
