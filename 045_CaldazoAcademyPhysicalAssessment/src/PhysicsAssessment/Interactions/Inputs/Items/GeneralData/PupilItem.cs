@@ -85,7 +85,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                        {
                            x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                            x.Text = "Nome";
-                           ((PositionedDrawNode) x).PositionHandler =
+                           x.PositionHandler =
                                new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 4);
                        })
                 .AppendTo(_filledNode);
@@ -94,7 +94,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 .Apply(x =>
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
-                    ((PositionedDrawNode)x).PositionHandler =
+                    x.PositionHandler =
                         new AnchoredPosition(pupilNameNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) => { node.Text = Model.Name; })
@@ -105,7 +105,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                        {
                            x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                            x.Text = "Sexo";
-                           ((PositionedDrawNode) x).PositionHandler =
+                           x.PositionHandler =
                                new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 40);
                        })
                 .AppendTo(_filledNode);
@@ -114,7 +114,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 .Apply(x =>
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
-                    ((PositionedDrawNode)x).PositionHandler =
+                    x.PositionHandler =
                         new AnchoredPosition(genderNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) => { node.Text = Model.Gender == "M" ? "Masculino" : "Feminino"; })
@@ -127,7 +127,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                        {
                            x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                            x.Text = "Idade";
-                           ((PositionedDrawNode) x).PositionHandler =
+                           x.PositionHandler =
                                new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 348).Anchor(AnchorPoints.Top, 40);
                        })
                 .AppendTo(_filledNode);
@@ -136,7 +136,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 .Apply(x =>
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
-                    ((PositionedDrawNode)x).PositionHandler =
+                    x.PositionHandler =
                         new AnchoredPosition(raceNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) => { node.Text = Model.Years.ToString(); })
@@ -147,7 +147,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                        {
                            x.Font = new Font("Tahoma", 9, GraphicsUnit.Pixel);
                            x.Text = "Profissão";
-                           ((PositionedDrawNode) x).PositionHandler =
+                           x.PositionHandler =
                                new AnchoredPosition(MainLayerNode).Anchor(AnchorPoints.Left, 48).Anchor(AnchorPoints.Top, 80);
                        })
                 .AppendTo(_filledNode);
@@ -156,7 +156,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
                 .Apply(x =>
                 {
                     x.Font = new Font("Tahoma", 18, GraphicsUnit.Pixel);
-                    ((PositionedDrawNode)x).PositionHandler =
+                    x.PositionHandler =
                         new AnchoredPosition(personOccupationNode).Anchor(AnchorPoints.Left, 0).Anchor(AnchorPoints.Bottom, 1);
                 })
                 .Link(this, (node, model) => { node.Text = Model.PersonOccupation; })

@@ -20,7 +20,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         {
             // An item counts as empty only when the model state is Empty and Flexibility is 0. A
             // loaded or changed model, or any nonzero value, shows the filled text instead.
-            base.IsEmpty = ((ModelBase)model.NeuroMuscularGroup.Flexibilities.AbdominalFlexibility).ModelState == ModelStates.New && model.NeuroMuscularGroup.Flexibilities.AbdominalFlexibility.Flexibility == 0;
+            base.IsEmpty = model.NeuroMuscularGroup.Flexibilities.AbdominalFlexibility.ModelState == ModelStates.New && model.NeuroMuscularGroup.Flexibilities.AbdominalFlexibility.Flexibility == 0;
         }
 
         /// <summary>
