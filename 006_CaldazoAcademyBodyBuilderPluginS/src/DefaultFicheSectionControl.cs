@@ -32,12 +32,12 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections {
 
         public DefaultFicheSectionControl() {
             InitializeComponent();
-            mhcDefaultFiche.InnerControl = (Control)_objSubTableControl;
-            _objFicheInputControl.SectionOwner = (ITableSection)this;
+            mhcDefaultFiche.InnerControl = _objSubTableControl;
+            _objFicheInputControl.SectionOwner = this;
             mhcInsert.InnerControl = _objFicheInputControl;
             _objSubTableControl.Enabled = true;
-            _objSubTableControl.SectionOwner = (TableSectionControl)this;
-            this.FilterControl = (FilterControl)_objFicheFilterControl;
+            _objSubTableControl.SectionOwner = this;
+            this.FilterControl = _objFicheFilterControl;
 
             // Columns must exist before the first RefreshTable fills rows into them.
             this.ConfigGridHeaders();
@@ -56,8 +56,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections {
             get { return _objInputDataRow; }
             set {
                 _objInputDataRow = value;               
-                (mhcEdit as Control).Visible = _objInputDataRow != null;
-                (mhcInsert as Control).Visible = _objInputDataRow != null;
+                mhcEdit.Visible = _objInputDataRow != null;
+                mhcInsert.Visible = _objInputDataRow != null;
                 if (_objInputDataRow != null) {
                     this.mhcEdit.Caption = string.Format("Editar Exercício no Treino {0}...", _objInputDataRow["NAME"].ToString());
                     this.mhcInsert.Caption = string.Format("Inserir Exercício no Treino {0}...", _objInputDataRow["NAME"].ToString());
@@ -133,7 +133,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections {
         protected override bool OnRowRemoved(DataRow dataRow) {
             if (dataRow != null) {
                 // Nothing is deleted unless the user answers Yes; any other answer returns false.
-                if (MessageBox.Show((IWin32Window)this, string.Format("Você deseja remover o item '{0}' do treino '{1}'?",
+                if (MessageBox.Show(this, string.Format("Você deseja remover o item '{0}' do treino '{1}'?",
                     dataRow["EXERCISE_NAME"], dataRow["TRAINING_NAME"]), "Atenção", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes) {
                     RelExerciseTraining fiche = new RelExerciseTraining(Convert.ToInt64(dataRow["ID"]));
                     fiche.Delete();

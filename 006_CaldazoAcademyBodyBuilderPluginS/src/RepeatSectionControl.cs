@@ -99,7 +99,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
                 // The Repeat is built from the row's id alone so it can be deleted; a non-numeric
                 // id makes Convert.ToInt64 throw before anything is deleted.
                 var command = new Repeat(Convert.ToInt64(dataRow["id"]));
-                ((Bridevan.Biblioteca.DatabaseLib.DataObject.DataObject)command).Delete();
+                command.Delete();
                 
                 return true;
             }

@@ -633,7 +633,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Dialogs
 
         private IEnumerable<dynamic> GetSelectedRowsDynamic()
         {
-            return GetSelectedRows().Select(row => (dynamic)row.ToDynamic()).ToArray();
+            return GetSelectedRows().Select(row => row.ToDynamic()).ToArray();
         }
 
         private void LoadFiche()

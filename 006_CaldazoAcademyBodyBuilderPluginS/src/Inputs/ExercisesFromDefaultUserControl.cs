@@ -35,7 +35,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
         {
             InitializeComponent();
             var pupil = new Pupil(pupilId.GetValueOrDefault()) ;
-            var employee = new Employee(pupil.TeacherEmployeeId , (IDbTransaction)null);
+            var employee = new Employee(pupil.TeacherEmployeeId , null);
             var  employeeName = Person.GetName(employee.PersonId) ; 
 
 
