@@ -151,7 +151,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
             // text.
             switch (DataConvert.ToInt32(row["status"], 0))
             {
-                case (int)RelPupilSchemeStatus.Enabled:
+                case RelPupilSchemeStatus.Enabled:
                     if (span.Days >= 5)
                     {
                         item.BackColor = Color.FromArgb(215, 255, 215);//verde
@@ -170,15 +170,15 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
 
                     break;
 
-                case (int)RelPupilSchemeStatus.Locked:
-                    if (DataConvert.ToInt32(row["STATUS"], 0) == (int)RelPupilSchemeStatus.Locked)
+                case RelPupilSchemeStatus.Locked:
+                    if (DataConvert.ToInt32(row["STATUS"], 0) == RelPupilSchemeStatus.Locked)
                     {
                         item.SubItems[6].Text = "Trancado";
                         item.BackColor = Color.FromArgb(255, 215, 215);
                     }
                     break;
 
-                case (int)RelPupilSchemeStatus.Canceled:
+                case RelPupilSchemeStatus.Canceled:
                     item.SubItems[6].Text = "Cancelado";
                     item.BackColor = Color.FromArgb(200, 200, 200);
                     item.SubItems[7].Text = string.Format("Cancelado em {0}", DataConvert.ToDateTime(row["CANCEL_DATE"]).ToString("dd/MM/yyyy"));

@@ -161,7 +161,7 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
 
             switch (DataConvert.ToInt32(row["status"], 0))
             {
-                case (int)RelPupilSchemeStatus.Enabled: 
+                case RelPupilSchemeStatus.Enabled: 
                     if (timeDiference.Days >= 5)
                     {
                         item.BackColor = Color.FromArgb(215, 255, 215);
@@ -178,14 +178,14 @@ namespace Caldazo.Academy.AccessControlPlugin.Sections.Inputs
                         item.SubItems[4].Text = "Vencido";
                     }
                     break; 
-                case (int)RelPupilSchemeStatus.Locked:
+                case RelPupilSchemeStatus.Locked:
                     if (DataConvert.ToInt32(row["STATUS"],0) == 10)
                     {
                         item.SubItems[4].Text = "Trancado";
                         item.BackColor = Color.FromArgb(255, 215, 215);
                     }            
                 break; 
-                case (int)RelPupilSchemeStatus.Canceled:                
+                case RelPupilSchemeStatus.Canceled:                
                     item.SubItems[4].Text = "Cancelado";
                     item.BackColor = Color.FromArgb(200, 200, 200);
                 item.SubItems[5].Text = string.Format("Cancelado em {0}", DataConvert.ToDateTime(row["CANCEL_DATE"]).ToString("dd/MM/yyyy"));
