@@ -633,7 +633,7 @@ namespace Caldazo.Academy.EquipmentIntegrationPlugin.Providers.SimpleVehicleGate
         {
             // XOR of all bytes, then XOR with 0x03 and 0x01. Example: 0x4D ^ 0x37 = 0x7A, and 0x7A
             // ^ 0x02 = 0x78. An empty buffer makes Aggregate throw.
-            return (byte)(((byte)buffer.Aggregate((a, b) => (byte)(a ^ b))) ^ 0x03 ^ 0x01);
+            return (byte)(buffer.Aggregate((a, b) => (byte)(a ^ b)) ^ 0x03 ^ 0x01);
         }
 
         public bool CommunicationSucess { get; set; }
