@@ -1061,7 +1061,7 @@ namespace Ginasium
         /// </summary>
         public static Image resizeImage(Image imgToResize, Size size)
         {
-            return (Image)(new Bitmap(imgToResize, size));
+            return new Bitmap(imgToResize, size);
         }
 
         #endregion
