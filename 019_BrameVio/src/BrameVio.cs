@@ -1509,7 +1509,7 @@ namespace BrameVio
         /// </summary>
         public static Image resizeImage(Image imgToResize, Size size)
         {
-            return (Image)(new Bitmap(imgToResize, size));
+            return new Bitmap(imgToResize, size);
         }
         /// <summary>
         /// Employees are handled like teachers, but use EMPLOYEE_ADD_CODE, photos from "func" and
