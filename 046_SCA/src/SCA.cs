@@ -455,7 +455,7 @@ namespace SCA
         /// </summary>
         public static Image resizeImage(Image imgToResize, Size size)
         {
-            return (Image)(new Bitmap(imgToResize, size));
+            return new Bitmap(imgToResize, size);
         }
 
         /// <summary>
