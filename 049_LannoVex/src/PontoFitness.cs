@@ -441,7 +441,7 @@ namespace LannoVex
                         Name = DataConvert.ToString(item["nomeficha"], ""),
                         SessionCount = totalTreinos,
                         EmployeeId = employeeId,
-                        Status = (int)Constants.FicheStatus.Admitted
+                        Status = Constants.FicheStatus.Admitted
                     };
 
                     // For pupils this branch overrides the 42-day cap. A sheet older than the
