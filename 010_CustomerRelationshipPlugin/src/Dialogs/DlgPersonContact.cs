@@ -332,7 +332,7 @@ namespace CustomerRelationshipPlugin.Dialogs
                     PersonContactId = DataConvert.ToInt64(personContact.Id, 0);
                 }
 
-                // Only entries whose ModelState is Unchanged are considered; the IsChanged and
+                // Only entries whose ModelState is Edit are considered; the IsChanged and
                 // IsDeleted flags choose the action.
                 foreach (var interaction in model.InteractionMainModels)
                 {

@@ -9,7 +9,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     [ItemCategory("Dados Gerais", 0)]
     public class TeacherItem : EnumItemBase<TeacherModel> {
         public TeacherItem(TeacherModel model) : base(model) {
-            // An item counts as empty while its model state is Empty, which selects the empty text
+            // An item counts as empty while its model state is New, which selects the empty text
             // over the filled text.
             IsEmpty = model.ModelState == ModelStates.New;
         }

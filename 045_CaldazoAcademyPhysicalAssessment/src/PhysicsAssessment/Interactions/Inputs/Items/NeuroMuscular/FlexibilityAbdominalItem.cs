@@ -18,7 +18,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
         public FlexibilityAbdominalItem(Caldazo.Academy.Lib.Models.PhysicalAssessment.PhysicalAssessmentModel model)
             : base(model)
         {
-            // An item counts as empty only when the model state is Empty and Flexibility is 0. A
+            // An item counts as empty only when the model state is New and Flexibility is 0. A
             // loaded or changed model, or any nonzero value, shows the filled text instead.
             base.IsEmpty = model.NeuroMuscularGroup.Flexibilities.AbdominalFlexibility.ModelState == ModelStates.New && model.NeuroMuscularGroup.Flexibilities.AbdominalFlexibility.Flexibility == 0;
         }

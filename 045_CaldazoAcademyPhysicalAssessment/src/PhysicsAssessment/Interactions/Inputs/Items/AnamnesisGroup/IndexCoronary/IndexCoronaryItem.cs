@@ -17,7 +17,7 @@ namespace Caldazo.Academy.PhysicalAssessmentPlugin.PhysicsAssessment.Interaction
     public class IndexCoronaryItem : EnumItemBase<IndexCoronaryOldModel>
     {
         /// <summary>
-        /// A model whose state is Detached is shown as an empty placeholder rather than a saved
+        /// A model whose state is New is shown as an empty placeholder rather than a saved
         /// entry.
         /// </summary>
         public IndexCoronaryItem(IndexCoronaryOldModel model) : base(model)
