@@ -81,7 +81,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                 htbStartDate.Text = value;
             })
             .OnSave((box, model) => model.ContactDate = htbStartDate.Text.ToDateTime())
-            .Validate(box => ((Control)box).Text.ToDateTime() != DateTime.MinValue, "Preencha uma data.");
+            .Validate(box => box.Text.ToDateTime() != DateTime.MinValue, "Preencha uma data.");
         }
 
         protected override void OnCleanup()

@@ -42,7 +42,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                     // If the stored id has no matching activity, the box keeps its current
                     // selection.
                     if (activity != null)
-                        box.SetSelectedItem(DataConvert.ToString(activity.Name), (object)DataConvert.ToInt64(activityId, 0));
+                        box.SetSelectedItem(DataConvert.ToString(activity.Name), DataConvert.ToInt64(activityId, 0));
                 })
                 .OnSave((box, model) =>
                 {
@@ -53,7 +53,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                 {
                     // Selection is by description text, so each enum description must match an
                     // item added by FillWithEnum.
-                    box.SelectItemByText(((EnumContactTrialStatus)model.Status).GetDescription());
+                    box.SelectItemByText(model.Status.GetDescription());
                 })
                 .OnSave((box, model) =>
                 {
@@ -81,7 +81,7 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                     var employeeId = DataConvert.ToInt64(model.EmployeeId, 0);
                     var employee = Caldazo.Academy.Lib.DataObjects.Person.GetFromEmployeeId(employeeId);
                     if (employee != null)
-                        box.SetSelectedItem(DataConvert.ToString(employee.Name), (object)DataConvert.ToInt64(employeeId, 0));
+                        box.SetSelectedItem(DataConvert.ToString(employee.Name), DataConvert.ToInt64(employeeId, 0));
                 })
                 .OnSave((box, model) =>
                 {

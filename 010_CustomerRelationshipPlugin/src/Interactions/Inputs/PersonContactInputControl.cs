@@ -79,7 +79,7 @@ namespace CustomerRelationshipPlugin.Interactions.Inputs
       // Sorts every item, the main one included, by date. OrderBy is stable, so items with equal
       // dates keep their current relative order. Every item's model must implement IPersonContact
       // or the cast throws.
-      var orderedInteractionItems = Items.OrderBy(item => ((IPersonContact)(object)item.GetModel()).OrderDate).ToList();
+      var orderedInteractionItems = Items.OrderBy(item => ((IPersonContact)item.GetModel()).OrderDate).ToList();
 
       Items.Clear();
       Items.AddRange(orderedInteractionItems);
@@ -185,7 +185,7 @@ namespace CustomerRelationshipPlugin.Interactions.Inputs
 
       // Follow-up items are shown only while the main contact is still new; otherwise all three
       // kinds are hidden.
-      if (((ModelBase)(object)mainItem.GetModel()).ModelState == ModelStates.Edit)
+      if (((ModelBase)mainItem.GetModel()).ModelState == ModelStates.Edit)
       {
         foreach (var item in interactionItems)
           item.Visible = true;

@@ -27,7 +27,7 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
             get { return base.SectionOwner; }
             set {
                 base.SectionOwner = value;
-                ((PupilSectionControl)(object)SectionOwner).OnSchemeSubTableRefreshTable += new EventHandler(OnSchemeSubTableRefreshTable);
+                ((PupilSectionControl)SectionOwner).OnSchemeSubTableRefreshTable += new EventHandler(OnSchemeSubTableRefreshTable);
             }
         }
 
@@ -158,7 +158,7 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
             item.SubItems[7].Text = string.Empty;
             // A null pay date becomes DateTime.MinValue, giving a large negative span, so an
             // active plan without a due date shows as overdue.
-            DateTime payDate = Convert.ToDateTime(row["pay"] == DBNull.Value ? (object)DateTime.MinValue : row["PAY"]), dateNow = DateTime.Now;
+            DateTime payDate = Convert.ToDateTime(row["pay"] == DBNull.Value ? DateTime.MinValue : row["PAY"]), dateNow = DateTime.Now;
             // TimeSpan.Days truncates toward zero, so a plan due in 4 days and 23 hours is "Vcto
             // Próximo", and one 12 hours past due still has Days == 0 and is not yet "Vencido".
             TimeSpan time = payDate.Subtract(dateNow);
@@ -217,8 +217,8 @@ namespace CustomerRelationshipPlugin.Sections.SubSections
             }
             // Null discounts count as 0; when both are zero the column is left empty instead of
             // showing "0%+0%=0%". Example: 5 and 10 show "5%+10%=15%".
-            decimal systemDiscount = Convert.ToDecimal(row["system_discount"] == DBNull.Value ? (object)0 : row["system_discount"]),
-                extraDiscount = Convert.ToDecimal(row["extra_discount"] == DBNull.Value ? (object)0 : row["extra_discount"]);
+            decimal systemDiscount = Convert.ToDecimal(row["system_discount"] == DBNull.Value ? 0 : row["system_discount"]),
+                extraDiscount = Convert.ToDecimal(row["extra_discount"] == DBNull.Value ? 0 : row["extra_discount"]);
             if (extraDiscount + systemDiscount > 0) {
                 item.SubItems[4].Text = string.Format("{0}%+{1}%={2}%", systemDiscount, extraDiscount, systemDiscount+extraDiscount);
             }

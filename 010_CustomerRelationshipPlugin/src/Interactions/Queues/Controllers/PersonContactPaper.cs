@@ -89,7 +89,7 @@ namespace CustomerRelationshipPlugin.Interactions.Queues.Controllers
             // The cast assumes every item's model implements IPersonContact; any other model type
             // throws InvalidCastException. OrderBy is stable, so entries with equal OrderDate keep
             // their build order.
-            var sortedList = this.Items.OrderBy(item => ((Caldazo.Academy.Lib.Models.CustomerRelationship.IPersonContact)(object)item.GetModel()).OrderDate).ToList();
+            var sortedList = this.Items.OrderBy(item => ((Caldazo.Academy.Lib.Models.CustomerRelationship.IPersonContact)item.GetModel()).OrderDate).ToList();
             this.Items.Clear();
             this.Items.AddRange(sortedList);
 
