@@ -188,7 +188,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                         DataConvert.ToDecimal((int) enumSubStatus, 0, int.MaxValue)/10 == iStatus)
                     {
                         ToolStripMenuItem stripItemStatus =
-                            new ToolStripMenuItem(nameValue.Name + " (" + ((EnumPupilSubStatus) enumSubStatus).GetDescription() +
+                            new ToolStripMenuItem(nameValue.Name + " (" + enumSubStatus.GetDescription() +
                                                   ")");
                         stripItemStatus.Tag = new int[]{iStatus, (int) enumSubStatus};
                         stripItemAll.DropDownItems.Add(stripItemStatus);

@@ -188,7 +188,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
             int optype = Convert.ToInt32( e.Row["OPERATION_TYPE"]);
             //optype
             //Entrada = 1,Saída = 2,Transferência = 3,Sem_Movimentação = 0
-            if (Convert.ToInt32(e.Row["PAID"]) == (int)Constants.PayStatus.Paid)
+            if (Convert.ToInt32(e.Row["PAID"]) == Constants.PayStatus.Paid)
             {
                 if (optype == (int)Constants.OperationTypes.Entrance)
                 {

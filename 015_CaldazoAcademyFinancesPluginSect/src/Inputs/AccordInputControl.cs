@@ -54,8 +54,8 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
 			// The discount is shown with three decimals in the current culture, so 12.5 displays
 			// as "12.500" or "12,500".
 			htbDiscount.Text = _mobjAccord.Discount.ToString("n3");
-			htbImpact.SelectItemByText(DiscountImpactConst.GetNameByValue((object)_mobjAccord.Impact));
-			ktbAccordRule.SelectItemByText(AccordRuleConst.GetNameByValue((object)_mobjAccord.AccordRule));
+			htbImpact.SelectItemByText(DiscountImpactConst.GetNameByValue(_mobjAccord.Impact));
+			ktbAccordRule.SelectItemByText(AccordRuleConst.GetNameByValue(_mobjAccord.AccordRule));
 
 			if(_mobjAccord.ProductId > 0) {
 				ktbProduct.SetSelectedItem(new Product(_mobjAccord.ProductId, null).Description, _mobjAccord.ProductId);

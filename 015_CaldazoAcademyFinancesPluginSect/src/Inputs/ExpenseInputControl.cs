@@ -272,7 +272,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
         {
             // Each status item keeps its constant value, which MakeParcels reads through
             // SelectedValue.
-            foreach (object value in (object[])Constants.PayStatusConst2.Values)
+            foreach (object value in Constants.PayStatusConst2.Values)
             {
                 htbStatus.Items.Add(new KurupiTextItem(Constants.PayStatusConst2.GetNameByValue(value), value));
             }

@@ -255,7 +255,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
                     // for each row.
                     PupilUtil.CancelRelPupilScheme(id, Employee.GetByPersonId(SingletonPattern<LastAuthenticatedPerson>.Instance.PersonId).Id);
                     var rpSchema = new RelPupilScheme(id);
-                    rpSchema.Status = (int)RelPupilSchemeStatus.Removed;
+                    rpSchema.Status = RelPupilSchemeStatus.Removed;
                     rpSchema.Update();
 
                     new SchemeStatus
@@ -296,7 +296,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
 
             switch (status)
             {
-                case (int)RelPupilSchemeStatus.Working:
+                case RelPupilSchemeStatus.Working:
 
                     // TimeSpan.Days truncates toward zero, so a due date 20 hours ahead or 20
                     // hours past both give 0 and show as near due. Only a full day past shows as
@@ -322,22 +322,22 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
 
                     break;
 
-                case (int)RelPupilSchemeStatus.Locked:
+                case RelPupilSchemeStatus.Locked:
 
-                    if (Convert.ToInt32(row["STATUS"]) == (int)RelPupilSchemeStatus.Locked)
+                    if (Convert.ToInt32(row["STATUS"]) == RelPupilSchemeStatus.Locked)
                     {
                         item.SubItems[6].Text = @"Trancado";
                         item.BackColor = Color.FromArgb(255, 215, 215);
                     }
                     break;
 
-                case (int)RelPupilSchemeStatus.Canceled:
+                case RelPupilSchemeStatus.Canceled:
                     item.SubItems[6].Text = @"Cancelado";
                     item.BackColor = Color.FromArgb(200, 200, 200);
                     item.SubItems[7].Text = string.Format("Cancelado em {0}", DataConvert.ToDateTime(row["CANCEL_DATE"]).ToString("dd/MM/yyyy"));
                     break;
 
-                case (int)RelPupilSchemeStatus.Removed:
+                case RelPupilSchemeStatus.Removed:
                     item.SubItems[6].Text = @"Removido";
                     item.BackColor = Color.FromArgb(230, 200, 200);
                     item.SubItems[7].Text = string.Format("Cancelado em {0}", DataConvert.ToDateTime(row["CANCEL_DATE"]).ToString("dd/MM/yyyy"));
@@ -430,7 +430,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
             var relp = new RelPupilScheme(Convert.ToInt64(selectedRow["ID"]));
             // The one button toggles: a plan that is not canceled is canceled, and a canceled plan
             // is restored and then opened in the plan builder.
-            if (relp.Status != (int)RelPupilSchemeStatus.Canceled)
+            if (relp.Status != RelPupilSchemeStatus.Canceled)
             {
                if (MessageBox.Show(this, "Deseja cancelar o plano selecionado do aluno?","Atenção",MessageBoxButtons.YesNo,MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                   {
@@ -443,7 +443,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
                      PupilUtil.CancelRelPupilScheme(Convert.ToInt64(selectedRow["ID"]), Employee.GetByPersonId(SingletonPattern<LastAuthenticatedPerson>.Instance.PersonId).Id);
                   }
             }
-            else if(relp.Status == (int)RelPupilSchemeStatus.Canceled)
+            else if(relp.Status == RelPupilSchemeStatus.Canceled)
             {
                if (MessageBox.Show(this, "Tem certeza que deseja reativar o plano selecionado ?", "Atenção", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                   {
@@ -610,7 +610,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
             var pRel = RelPupilScheme.GetByPupil(lngPupilId);
             // Plans whose status value is below Locked count as active, so this depends on the
             // numeric order of RelPupilSchemeStatus.
-            if (pRel.Where(x => x.Status < (int) RelPupilSchemeStatus.Locked).Count() > 0)
+            if (pRel.Where(x => x.Status < RelPupilSchemeStatus.Locked).Count() > 0)
             {
                 return true;
             }
@@ -725,7 +725,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.SubSections
 
                 var status = Convert.ToInt32(row["status"]);
 
-                if (status == (int)RelPupilSchemeStatus.Canceled)
+                if (status == RelPupilSchemeStatus.Canceled)
                 {
                     tsbCancelScheme.Text = @"Reativar Plano";
                 }

@@ -112,7 +112,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Reports.PupilClassReports
             cboItem = new ComboBoxItem { Id = "2,4", Text = "Ter Qui" };
 
             cmbDayOfWeek.Items.Add(cboItem);
-            foreach (var day in (object[])DaysOfWeekConst.Values)
+            foreach (var day in DaysOfWeekConst.Values)
             {
                 cboItem = new ComboBoxItem { Id = ((int)day).ToString(), Text = DaysOfWeekConst.GetNameByValue(day) };
                 cmbDayOfWeek.Items.Add(cboItem);

@@ -332,7 +332,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
                 }
 
                 // pergunta se deseja reservar uma vaga para o aluno //
-                if ((Constants.ExtraClassesReasons)frm.Reason == Constants.ExtraClassesReasons.Experimental &&
+                if (frm.Reason == Constants.ExtraClassesReasons.Experimental &&
                     MessageBox.Show(
                         "A aula experimental não garante a reserva das vagas do aluno. Deseja fazer a reserva de vagas?",
                         "Atenção!",

@@ -207,7 +207,7 @@ namespace Caldazo.Academy.Lib.Sections.Controls
 
                             // This prompt comes after the row is stored and printed, so declining
                             // it still leaves the experimental class booked.
-                            if ((Constants.ExtraClassesReasons)dlg.Reason == Constants.ExtraClassesReasons.Experimental)
+                            if (dlg.Reason == Constants.ExtraClassesReasons.Experimental)
                             {
                                 if (MessageBox.Show("A aula experimental não garante a reserva das vagas do aluno. Deseja fazer a reserva de vagas?", "Atenção!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                                 {
