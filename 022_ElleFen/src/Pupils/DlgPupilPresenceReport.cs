@@ -90,7 +90,7 @@ namespace ElleFen.Pupils {
         protected override object GetFilter() {
             // Day, Month and Year carry the selected item's Id, where -1 or 0 means "all". PupilId
             // falls back to -1 when no pupil is picked, otherwise it takes the picked item's Tag.
-            GenericFilter filter = new GenericFilter { Values = new Hashtable { { "Day", ((TalnoZa.ComboBox.ComboBoxItem)this.cmbDay.SelectedItem).Id }, { "Month", ((TalnoZa.ComboBox.ComboBoxItem)this.cmbMonth.SelectedItem).Id }, { "Year", ((TalnoZa.ComboBox.ComboBoxItem)this.cmbYear.SelectedItem).Id }, { "PupilId", ((TalnoZa.KurupiText.KurupiTextBox)this.kurupiPupil).SelectedItem == null ? (object)(-1) : ((TalnoZa.KurupiText.KurupiTextBox)this.kurupiPupil).SelectedItem.Tag } } };
+            GenericFilter filter = new GenericFilter { Values = new Hashtable { { "Day", ((TalnoZa.ComboBox.ComboBoxItem)this.cmbDay.SelectedItem).Id }, { "Month", ((TalnoZa.ComboBox.ComboBoxItem)this.cmbMonth.SelectedItem).Id }, { "Year", ((TalnoZa.ComboBox.ComboBoxItem)this.cmbYear.SelectedItem).Id }, { "PupilId", this.kurupiPupil.SelectedItem == null ? -1 : this.kurupiPupil.SelectedItem.Tag } } };
             return filter;
         }
 

@@ -79,7 +79,7 @@ namespace ElleFen.Pupils
 
                         item = new ComboBoxItem {
                             Id = (int)value,
-                            Text = ((EnumPupilSubStatus)value).GetDescription()
+                            Text = value.GetDescription()
                         };
                         cmbSubStatus.Items.Add(item);
                     }

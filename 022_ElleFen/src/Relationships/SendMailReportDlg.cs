@@ -35,7 +35,7 @@ namespace ElleFen.Relationships
             ktbMonth.Items.Add(new KurupiTextItem("Todos", -1));
             ktbMonth.Items.Add(new KurupiTextItem("Discriminar", -2));
 
-            foreach (object i in (object[])MonthsConst.Values)
+            foreach (object i in MonthsConst.Values)
             {
                 ktbMonth.Items.Add(new KurupiTextItem(MonthsConst.GetNameByValue(i), i));
             }
