@@ -311,7 +311,7 @@ namespace WebChartsLib
                 Brush objBrush;
                 // Format 0 gets a flat colour; any other format gets a diagonal light-to-dark
                 // gradient.
-                if ((int)Format == 0)
+                if (Format == ChartFormat.Png)
                 {
                    objBrush = new SolidBrush(Colors[i]);
                 }

@@ -151,7 +151,7 @@ namespace WebChartsLib
                 data.pieRect[i] = new Rectangle((int)margin, (int)(titleHeight + margin), (int)data.pieWidth, (int)data.pieWidth);
 
                 Brush objBrush;
-                if ((int)Format == 0)
+                if (Format == ChartFormat.Png)
                     objBrush = new SolidBrush(data.secColor[i]);
                 else
                     objBrush = new LinearGradientBrush(data.pieRect[i], getLightColor(data.secColor[i], 55), getDarkColor(data.secColor[i], 55), LinearGradientMode.ForwardDiagonal);
