@@ -546,9 +546,9 @@ namespace NfeLib
                 , ws_tpEmis
                 , ws_cNF);
             int digito = DigitChecker.DVModulo11(chave);
-            var strFileName = chave + ((int)digito).ToString() + "-nfe.xml";
+            var strFileName = chave + digito.ToString() + "-nfe.xml";
 
-            chave = "NFe" + chave + ((int)digito).ToString();
+            chave = "NFe" + chave + digito.ToString();
 
             NfeProc objNfe = new NfeProc();
             objNfe.NFe.infNFe.versao = "3.10";
@@ -566,24 +566,24 @@ namespace NfeLib
             }
             objNfe.NFe.infNFe.ide.indPag = "0";
             objNfe.NFe.infNFe.ide.mod = "55";
-            objNfe.NFe.infNFe.ide.serie = (int)ws_serie;
+            objNfe.NFe.infNFe.ide.serie = ws_serie;
             objNfe.NFe.infNFe.ide.nNF = ws_nNF;
             objNfe.NFe.infNFe.ide.dhEmi = dtTicktSaleDate;
             objNfe.NFe.infNFe.ide.dhSaiEnt = dtTicktSaleDate;
 
             if (purchaseModel.NFType == EnumNFType.In)
             { //entrada
-                objNfe.NFe.infNFe.ide.tpNF = (int)0;
+                objNfe.NFe.infNFe.ide.tpNF = 0;
             }
             else
             { //saída
-                objNfe.NFe.infNFe.ide.tpNF = (int)1;
+                objNfe.NFe.infNFe.ide.tpNF = 1;
             }
             objNfe.NFe.infNFe.ide.cMunFG = ws_cMUF;
             objNfe.NFe.infNFe.ide.tpImp = "1";
 
             objNfe.NFe.infNFe.ide.tpEmis = ws_tpEmis;
-            objNfe.NFe.infNFe.ide.cDV = (int)digito;
+            objNfe.NFe.infNFe.ide.cDV = digito;
             objNfe.NFe.infNFe.ide.tpAmb = (int)this._mode;
             objNfe.NFe.infNFe.ide.finNFe = 1;
             if (IsForeign(purchaseModel.Customer))
@@ -1093,7 +1093,7 @@ namespace NfeLib
                 if (strZip2.IndexOf("-999") > -1) return strZip;
                 strZip2 = strZip2.Replace("-", "");
                 long zip = Convert.ToInt64(strZip2) + 1;
-                return string.Format("{0:D5}-{1:D3}", (long)(zip / 1000.0f), (long)(zip % 1000));
+                return string.Format("{0:D5}-{1:D3}", (long)(zip / 1000.0f), zip % 1000);
             }
             return strZip;
         }
