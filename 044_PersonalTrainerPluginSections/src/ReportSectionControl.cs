@@ -69,8 +69,8 @@ namespace PersonalTrainerPlugin.Sections {
             // 
             // pnlUserArea
             // 
-            this.pnlUserArea.Controls.Add((Control)this.pnlReports);
-            this.pnlUserArea.Controls.Add((Control)this.hdrHeader);
+            this.pnlUserArea.Controls.Add(this.pnlReports);
+            this.pnlUserArea.Controls.Add(this.hdrHeader);
             this.pnlUserArea.Size = new Size(490, 529);
             // 
             // hdrHeader
@@ -87,11 +87,11 @@ namespace PersonalTrainerPlugin.Sections {
             // 
             // pnlReports
             // 
-            this.pnlReports.Controls.Add((Control)this.label9);
-            this.pnlReports.Controls.Add((Control)this.pictureBox1);
-            this.pnlReports.Controls.Add((Control)this.lnkPupilByPromoter);
-            this.pnlReports.Controls.Add((Control)this.lnkFrequency);
-            this.pnlReports.Controls.Add((Control)this.pictureBox8);
+            this.pnlReports.Controls.Add(this.label9);
+            this.pnlReports.Controls.Add(this.pictureBox1);
+            this.pnlReports.Controls.Add(this.lnkPupilByPromoter);
+            this.pnlReports.Controls.Add(this.lnkFrequency);
+            this.pnlReports.Controls.Add(this.pictureBox8);
             this.pnlReports.Dock = DockStyle.Fill;
             this.pnlReports.Location = new Point(0, 73);
             this.pnlReports.Name = "pnlReports";
@@ -110,7 +110,7 @@ namespace PersonalTrainerPlugin.Sections {
             // 
             // pictureBox1
             // 
-            this.pictureBox1.ErrorImage = (Image)null;
+            this.pictureBox1.ErrorImage = null;
             this.pictureBox1.Image = (Image)resources.GetObject("pictureBox1.Image");
             this.pictureBox1.InitialImage = (Image)resources.GetObject("pictureBox1.InitialImage");
             this.pictureBox1.Location = new Point(23, 26);
@@ -142,7 +142,7 @@ namespace PersonalTrainerPlugin.Sections {
             // 
             // pictureBox8
             // 
-            this.pictureBox8.ErrorImage = (Image)null;
+            this.pictureBox8.ErrorImage = null;
             this.pictureBox8.Location = new Point(23, 26);
             this.pictureBox8.Name = "pictureBox8";
             this.pictureBox8.Size = new Size(32, 32);
