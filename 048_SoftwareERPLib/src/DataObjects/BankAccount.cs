@@ -127,7 +127,7 @@ namespace SoftwareERP.Lib.DataObjects
 		public static List<BankAccount> SelectByID( long lngID )
 		{
 			string strQuery = "select * from bank_account where id=?";
-			List<BankAccount> objRetorno = new BankAccount().SelectInternal((IList)new List<BankAccount>(), strQuery, new Object[]{lngID}  ) as List<BankAccount>;
+			List<BankAccount> objRetorno = new BankAccount().SelectInternal(new List<BankAccount>(), strQuery, new Object[]{lngID}  ) as List<BankAccount>;
 			return objRetorno;
 
 		}
@@ -140,7 +140,7 @@ namespace SoftwareERP.Lib.DataObjects
 		public static List<BankAccount> SelectByObject(Object objBankAccount)
 		{
 			string strQuery = "select * from bank_account where id=?";
-			List<BankAccount> objRetorno = new BankAccount().SelectInternal((IList)new List<BankAccount>(), strQuery, new Object[]{System.Convert.ToInt64(objBankAccount)}  ) as List<BankAccount>;
+			List<BankAccount> objRetorno = new BankAccount().SelectInternal(new List<BankAccount>(), strQuery, new Object[]{System.Convert.ToInt64(objBankAccount)}  ) as List<BankAccount>;
 			return objRetorno;
 
 		}

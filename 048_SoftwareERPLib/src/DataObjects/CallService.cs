@@ -209,7 +209,7 @@ namespace SoftwareERP.Lib.DataObjects
         public static List<CallService> SelectAll()
         {
             string strQuery = "select * from call_service";
-            List<CallService> objRetorno = (List<CallService>)new CallService().SelectInternal((IList)new List<CallService>(), strQuery);
+            List<CallService> objRetorno = (List<CallService>)new CallService().SelectInternal(new List<CallService>(), strQuery);
             return objRetorno;
         }
 
@@ -525,7 +525,7 @@ namespace SoftwareERP.Lib.DataObjects
         public static List<CallService> SelectByID(long lngID)
         {
             string strQuery = "select * from call_service where id=?";
-            List<CallService> objRetorno = new CallService().SelectInternal((IList)new List<CallService>(), strQuery, new Object[] { lngID }) as List<CallService>;
+            List<CallService> objRetorno = new CallService().SelectInternal(new List<CallService>(), strQuery, new Object[] { lngID }) as List<CallService>;
             return objRetorno;
         }
 
@@ -626,7 +626,7 @@ namespace SoftwareERP.Lib.DataObjects
                 parameters.Add(categoryId);
             }
 
-            var objRetorno = (List<CallService>)new CallService().SelectInternal((IList)new List<CallService>(), strQuery, parameters.ToArray());
+            var objRetorno = (List<CallService>)new CallService().SelectInternal(new List<CallService>(), strQuery, parameters.ToArray());
             return objRetorno;
         }
 

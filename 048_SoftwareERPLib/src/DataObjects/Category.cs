@@ -101,7 +101,7 @@ namespace SoftwareERP.Lib.DataObjects
 		public static List<Category> SelectAll()
 		{
 			var strQuery = "select * from category";
-			var objRetorno = (List<Category>)new Category().SelectInternal((IList) new List<Category>(), strQuery);
+			var objRetorno = (List<Category>)new Category().SelectInternal(new List<Category>(), strQuery);
 			return objRetorno;
 		}
 		
@@ -112,7 +112,7 @@ namespace SoftwareERP.Lib.DataObjects
 		public static List<Category> SelectByID( long lngID )
 		{
 			var strQuery = "select * from category where id=?";
-            var objRetorno = new Category().SelectInternal((IList)new List<Category>(), strQuery, new Object[] { lngID }) as List<Category>;
+            var objRetorno = new Category().SelectInternal(new List<Category>(), strQuery, new Object[] { lngID }) as List<Category>;
 			return objRetorno;
 		}
 
@@ -123,7 +123,7 @@ namespace SoftwareERP.Lib.DataObjects
         public static List<Category> SelectByObject(Object objCategory)
 		{
 			var strQuery = "select * from category where id=?";
-            var objRetorno = new Category().SelectInternal((IList)new List<Category>(), strQuery, new Object[] { System.Convert.ToInt64(objCategory) }) as List<Category>;
+            var objRetorno = new Category().SelectInternal(new List<Category>(), strQuery, new Object[] { System.Convert.ToInt64(objCategory) }) as List<Category>;
 			return objRetorno;
 		}
 

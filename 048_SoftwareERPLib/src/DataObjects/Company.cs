@@ -242,7 +242,7 @@ namespace SoftwareERP.Lib.DataObjects
             // null and DBNull both read as 0, so "no minimum" and a stored minimum of 0 look the
             // same to callers.
             get { if (this["discount_min_value"] == null || this["discount_min_value"]==System.DBNull.Value) { return 0; } else { return Convert.ToDecimal(this["discount_min_value"]); } }
-            set { this["discount_min_value"] = (object)value; }
+            set { this["discount_min_value"] = value; }
         }
 
         public decimal DiscountPercent
@@ -250,7 +250,7 @@ namespace SoftwareERP.Lib.DataObjects
             // A NULL percent reads as 0, so a company with no discount configured behaves as a 0%
             // discount.
             get { if (this["discount_percent"] == null || this["discount_percent"] == System.DBNull.Value) { return 0; } else { return Convert.ToDecimal(this["discount_percent"]); } }
-            set { this["discount_percent"] = (object)value; }
+            set { this["discount_percent"] = value; }
         }
 
 
@@ -258,7 +258,7 @@ namespace SoftwareERP.Lib.DataObjects
         {
             // A NULL rate reads as 0, the same as a stored rate of zero.
             get { if (this["icms_quote"] == null || this["icms_quote"] == System.DBNull.Value) { return 0; } else { return Convert.ToDecimal(this["icms_quote"]); } }
-            set { this["icms_quote"] = (object)value; }
+            set { this["icms_quote"] = value; }
         }
 
 
