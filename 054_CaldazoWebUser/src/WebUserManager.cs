@@ -47,7 +47,7 @@ namespace Caldazo.Web.User
                 throw new WebUserException(
                     "Não existe um provider cadastrado no dominio '"+domain+"' para ser removido.");
 
-            IWebUserProvider wup = (IWebUserProvider) _providerByDomainMap[domain];
+            IWebUserProvider wup = _providerByDomainMap[domain];
 
             return wup.Create(userData);
         }
@@ -60,7 +60,7 @@ namespace Caldazo.Web.User
                 throw new WebUserException(
                     "Não existe um provider cadastrado no dominio '" + domain + "' para ser removido.");
 
-            IWebUserProvider wup = (IWebUserProvider)_providerByDomainMap[domain];
+            IWebUserProvider wup = _providerByDomainMap[domain];
 
             return wup.Activate(userData);
         }
@@ -73,7 +73,7 @@ namespace Caldazo.Web.User
                 throw new WebUserException(
                     "Não existe um provider cadastrado no dominio '" + domain + "' para ser removido.");
 
-            IWebUserProvider wup = (IWebUserProvider)_providerByDomainMap[domain];
+            IWebUserProvider wup = _providerByDomainMap[domain];
 
             wup.Update(userData);
 
@@ -87,7 +87,7 @@ namespace Caldazo.Web.User
                 throw new WebUserException(
                     "Não existe um provider cadastrado no dominio '" + domain + "' para ser removido.");
 
-            IWebUserProvider wup = (IWebUserProvider)_providerByDomainMap[domain];
+            IWebUserProvider wup = _providerByDomainMap[domain];
 
             wup.Remove(userData);
         }
@@ -100,7 +100,7 @@ namespace Caldazo.Web.User
                 throw new WebUserException(
                     "Não existe um provider cadastrado no dominio '" + domain + "' para ser removido.");
 
-            IWebUserProvider wup = (IWebUserProvider)_providerByDomainMap[domain];
+            IWebUserProvider wup = _providerByDomainMap[domain];
 
             WebUserData result = wup.Login(name,password,extraInfo);
             if (result != null)
