@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Models.Finances;
 using Caldazo.Academy.Lib.Singleton;
+using Caldazo.Academy.Lib.Util;
 using Caldazo.Interaction.Lib.Interaction.Models;
 using FinancesPlugin.Interactions.Inputs;
 using TalnoZa.Patterns;
@@ -44,7 +45,7 @@ namespace FinancesPlugin.Dialogs
                         DealDate = deal.DealDate.AddMonths(1),
                         PaymentMethodId = deal.PaymentMethodId,
                         ChartOfAccountsId = expense != null ? expense.ChartOfAccountsId : null,
-                        PayStatus = 0,
+                        PayStatus = Constants.PayStatus.NotPaid,
                         ModelState = ModelStates.Edit
                     };
                 }).ToArray()
@@ -76,7 +77,7 @@ namespace FinancesPlugin.Dialogs
                 {
                     Amount = expenseMain.Amount,
                     Description = expenseMain.Description,
-                    OperationType = 2,
+                    OperationType = Constants.Deal.OperationType.Expense,
                     Prorated = false,
                     PaymentMethodId = expenseMain.PaymentMethodId ?? 0,
                     IsPropPayment = false,
