@@ -55,9 +55,9 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
 
         public override void OnRowUpdateRequest(DataRow oldDataRow)
         {
-            var obj = LoyaltyAward.SelectRow(oldDataRow);
-            UpdateRow(oldDataRow, obj);
-            _editControl.InputDataRow = obj;
+            var row = LoyaltyAward.SelectRow(oldDataRow);
+            UpdateRow(oldDataRow, row);
+            _editControl.InputDataRow = row;
         }
 
         protected override void OnRowSelectionChanged(DataRow dataRow)

@@ -84,9 +84,9 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
         {
             // The row is reloaded from the data object and then written into the grid. The edit
             // control is then pointed at the fresh row so it does not keep showing the old values.
-            var obj = SchemeFidelity.SelectRow(oldDataRow);
-            UpdateRow(oldDataRow, obj);
-            _editControl.InputDataRow = obj;
+            var row = SchemeFidelity.SelectRow(oldDataRow);
+            UpdateRow(oldDataRow, row);
+            _editControl.InputDataRow = row;
         }
 
         protected override void OnRowSelectionChanged(DataRow dataRow)

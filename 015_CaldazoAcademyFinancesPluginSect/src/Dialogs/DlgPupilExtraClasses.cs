@@ -402,15 +402,15 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
         /// </summary>
         private DateTime GetNextPupilClassDate(PupilClassEx nextPupilClassEx)
         {
-            int num1 = Convert.ToInt32(nextPupilClassEx.DayOfWeek) -
+            int days = Convert.ToInt32(nextPupilClassEx.DayOfWeek) -
                        Convert.ToInt32(_dlgPupilClassInformation.PupilClassDate.DayOfWeek);
 
-            if (num1 < 0)
+            if (days < 0)
             {
-                num1 += 7;
+                days += 7;
             }
 
-            return _dlgPupilClassInformation.PupilClassDate.AddDays(num1);
+            return _dlgPupilClassInformation.PupilClassDate.AddDays(days);
         }
 
         /// <summary>
@@ -420,14 +420,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
         private DateTime GetPreviousPupilClassDate(PupilClassEx nextPupilClassEx)
         {
             DateTime pupilClassDate = _dlgPupilClassInformation.PupilClassDate;
-            int num1 = Convert.ToInt32(pupilClassDate.DayOfWeek) - Convert.ToInt32(nextPupilClassEx.DayOfWeek);
+            int days = Convert.ToInt32(pupilClassDate.DayOfWeek) - Convert.ToInt32(nextPupilClassEx.DayOfWeek);
 
-            if (num1 < 0)
+            if (days < 0)
             {
-                num1 += 7;
+                days += 7;
             }
 
-            return _dlgPupilClassInformation.PupilClassDate.AddDays(-num1);
+            return _dlgPupilClassInformation.PupilClassDate.AddDays(-days);
         }
 
         /// <summary>
@@ -438,13 +438,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
         /// </summary>
         private PupilClassEx GetNextOrPreviousPupilClassEx(IEnumerator<int> enumerator)
         {
-            bool flag = false;
+            bool currentDayFound = false;
 
             long nextPupilClassId = 0L;
 
             do
             {
-                if (flag)
+                if (currentDayFound)
                 {
                     nextPupilClassId = _pupilClassByCode.Find(x =>
                         Convert.ToInt32(x.DayOfWeek) ==
@@ -455,7 +455,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
 
                 if (enumerator.Current == Convert.ToInt32(_dlgPupilClassInformation.PupilClassEx.DayOfWeek))
                 {
-                    flag = true;
+                    currentDayFound = true;
                 }
             } while (enumerator.MoveNext());
 

@@ -86,7 +86,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
         /// </summary>
         private void AdjustLocking()
         {
-            int num = 0;
+            int progress = 0;
             DlgProgress dlgProgress = new DlgProgress();
             dlgProgress.Show();
             dlgProgress.SetTextByMainForm("Ajustando registros. Aguarde...");
@@ -106,9 +106,9 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                     PupilUtil.RemoveLockPeriod(pupilLock.RelPupilSchemeIId, pupilLock.InitialDate, pupilLock.FinalDate, employeeId);
                     if (workDelegate == null)
                     {
-                        workDelegate = () => dlgProgress.SetProgressByMainForm(num++);
+                        workDelegate = () => dlgProgress.SetProgressByMainForm(progress++);
                     }
-                    // Invoke blocks until the UI thread has applied the step. The increment of num
+                    // Invoke blocks until the UI thread has applied the step. The increment of progress
                     // therefore runs only on the UI thread.
                     WaitThread.MainForm.Invoke(workDelegate);
                 }
@@ -336,7 +336,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
         /// </summary>
         private void Locking()
         {
-            int num = 0;
+            int progress = 0;
             this.btOK.Enabled = false;
             List<Triplet<DateTime, DateTime, long>> listTriplet = SchemeUtil.GetRecessIntervals(this.dtpInitialDate.Value, this.dtpFinalDate.Value);
             DlgProgress dlgProgress = new DlgProgress();
@@ -355,7 +355,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
                     SchemeUtil.LockSchemePeriod(triple.ElementA, triple.ElementB, triple.ElementC, strMotive, EnumLockMotive.AcademyRecess, employeeId);
                     if (workDelegate == null)
                     {
-                        workDelegate = () => dlgProgress.SetProgressByMainForm(num++);
+                        workDelegate = () => dlgProgress.SetProgressByMainForm(progress++);
                     }
                     WaitThread.MainForm.Invoke(workDelegate);
                 }

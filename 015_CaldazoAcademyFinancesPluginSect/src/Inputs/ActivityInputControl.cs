@@ -98,13 +98,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs {
             bool next = true;
 
             if (strString.Length > 0) {
-                for (int aux = 0; aux <= strString.Length - 1; aux++) {
-                    if (next == true && !strString.Substring(aux, 1).Equals(" ")) {
-                        valor += (strString.Substring(aux, 1)).ToUpper();
+                for (int i = 0; i <= strString.Length - 1; i++) {
+                    if (next == true && !strString.Substring(i, 1).Equals(" ")) {
+                        valor += (strString.Substring(i, 1)).ToUpper();
                         next = false;
                     } else {
-                        valor += (strString.Substring(aux, 1)).ToLower();
-                        if (strString.Substring(aux, 1).Equals(" ")) {
+                        valor += (strString.Substring(i, 1)).ToLower();
+                        if (strString.Substring(i, 1).Equals(" ")) {
                             next = true;
                         }
                     }

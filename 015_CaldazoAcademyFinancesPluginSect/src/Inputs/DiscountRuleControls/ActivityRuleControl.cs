@@ -42,8 +42,8 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
         {
             get
             {
-                string aux = htbIncludingRule.SelectedItem.Tag.Equals(4) ? " ou menos " : " ou mais ";
-                return string.Format("Contenha {0} {1} atividade(s) iguais a {2}  ", htbQuantity.Text, aux, htbActivity.Text);
+                string comparison = htbIncludingRule.SelectedItem.Tag.Equals(4) ? " ou menos " : " ou mais ";
+                return string.Format("Contenha {0} {1} atividade(s) iguais a {2}  ", htbQuantity.Text, comparison, htbActivity.Text);
             }
         }
 

@@ -41,8 +41,8 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
         {
             get
             {
-                string aux = htbIncludingRule.SelectedItem.Tag.Equals(4) ? " ou menos " : " ou mais ";
-                return string.Format("Contenha {0} {1} itens em horários iguais a {2}  ", htbQuantity.Text, aux, htbCategory.Text);
+                string comparison = htbIncludingRule.SelectedItem.Tag.Equals(4) ? " ou menos " : " ou mais ";
+                return string.Format("Contenha {0} {1} itens em horários iguais a {2}  ", htbQuantity.Text, comparison, htbCategory.Text);
             }
         }
 

@@ -417,13 +417,13 @@ namespace Caldazo.Academy.Lib.Sections.Controls
                 if (dlg.ShowDialog() == DialogResult.Cancel) return;
 
                 // Unchecked classes are disenrolled before the checked ones are enrolled.
-                foreach (long temp in dlg.NewUncheckedPupilClasses)
-                    PupilUtil.DisenrollPupil(dlg.PupilId, temp, -1000);
+                foreach (long pupilClassId in dlg.NewUncheckedPupilClasses)
+                    PupilUtil.DisenrollPupil(dlg.PupilId, pupilClassId, -1000);
 
 
-                foreach (long temp in dlg.NewCheckedPupilClasses)
+                foreach (long pupilClassId in dlg.NewCheckedPupilClasses)
                 {
-                    long relPupilClassId = PupilUtil.EnrollPupil(dlg.PupilId, temp, dlg.SchemeItemId);
+                    long relPupilClassId = PupilUtil.EnrollPupil(dlg.PupilId, pupilClassId, dlg.SchemeItemId);
 
                     // A reservation also stores its end date on the new relation and schedules a
                     // ReserveRelease task for that date. Both need the id that EnrollPupil
