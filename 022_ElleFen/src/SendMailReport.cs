@@ -22,10 +22,10 @@ namespace ElleFen
             System.Data.DataSet ds = Caldazo.Academy.Lib.DataObjects.SendMail.SelectMailReport(year, month, day, hour, status);
             // First pass finds the largest mail_count so every bar can be scaled against it. On an
             // empty result it stays 0, and the second loop never runs.
-            decimal dbl = 0;
+            decimal mailMaxCount = 0;
             foreach (System.Data.DataRow dr in ds.Tables[0].Rows)
-                if ((Decimal)System.Convert.ToInt32(dr["mail_count"]) > dbl)
-                    dbl = (Decimal)System.Convert.ToInt32(dr["mail_count"]);
+                if ((Decimal)System.Convert.ToInt32(dr["mail_count"]) > mailMaxCount)
+                    mailMaxCount = (Decimal)System.Convert.ToInt32(dr["mail_count"]);
 
             //monta os dados da tabela
             System.Web.UI.WebControls.TableRow row = null;
@@ -64,7 +64,7 @@ namespace ElleFen
 
                 // The largest count fills 90% of the cell. For example, with a max of 200, a count
                 // of 50 gives 22.5. Convert.ToInt32 rounds that to even, so the width is 22%.
-                Decimal percent = dbl == 0 ? 0 : (System.Convert.ToDecimal(dr["mail_count"]) / dbl) * 90;
+                Decimal percent = mailMaxCount == 0 ? 0 : (System.Convert.ToDecimal(dr["mail_count"]) / mailMaxCount) * 90;
                 cell = new System.Web.UI.WebControls.TableCell();
                 cell.CssClass = "commom_cell";
                 cell.Style.Add("text-align", "left");

@@ -94,10 +94,10 @@ namespace ElleFen.PupilClasses
                 }
             });
 
-            List<KurupiTextItem> aux = new List<KurupiTextItem>();
-            aux = teachers.GetRange(0, 1);
-            aux.AddRange(teachers.GetRange(1, teachers.Count - 1).OrderBy(x => x.Text));
-            teachers = aux;
+            List<KurupiTextItem> sortedTeachers = new List<KurupiTextItem>();
+            sortedTeachers = teachers.GetRange(0, 1);
+            sortedTeachers.AddRange(teachers.GetRange(1, teachers.Count - 1).OrderBy(x => x.Text));
+            teachers = sortedTeachers;
             return teachers;
         }
 
