@@ -953,8 +953,8 @@ namespace NfeLib
                 objNfe.NFe.infNFe.infAdic.infCpl += ";" + purchaseModel.AddInfo;
             }
 
-            decimal strTaxRateSN = System.Convert.ToDecimal(2.56);
-            if (purchaseModel.Company.IcmsQuote >= strTaxRateSN)
+            decimal taxRateSN = System.Convert.ToDecimal(2.56);
+            if (purchaseModel.Company.IcmsQuote >= taxRateSN)
             {
                 if (!String.IsNullOrEmpty(purchaseModel.Customer.Cnpj))
                 {

@@ -32,12 +32,12 @@ namespace NfeLib.Reports
         /// </summary>
         private void RegisterTag(string tagName, Tags.ReportTag tag)
         {
-            string temp = tagName.ToLower();
+            string key = tagName.ToLower();
 
-            if (mobjTags.ContainsKey(temp))
+            if (mobjTags.ContainsKey(key))
                 throw new InvalidOperationException("Já existe uma tag cadastrada.");
 
-            mobjTags[temp] = tag;
+            mobjTags[key] = tag;
         }
 
         public System.Collections.Specialized.NameValueCollection ReportParameters
@@ -47,8 +47,8 @@ namespace NfeLib.Reports
 
         public string GetHTML(string input)
         {
-            string temp = input;
-            System.Collections.Generic.List<Tags.TagInfo> tagInfos = Tags.TagInfo.ExtractTagInfos(temp);
+            string html = input;
+            System.Collections.Generic.List<Tags.TagInfo> tagInfos = Tags.TagInfo.ExtractTagInfos(html);
 
             // Tags are replaced from last to first so that earlier tag positions stay valid after
             // later text changes length.
@@ -61,10 +61,10 @@ namespace NfeLib.Reports
                 if (tag == null)
                     throw new Tags.ReportTagException(string.Format("Não foi possível encontrar um tratador para a tag '{0}'", tagInfos[i].Name));
 
-                temp = Tags.TagReplacer.Replace(tagInfos[i], tag, temp);
+                html = Tags.TagReplacer.Replace(tagInfos[i], tag, html);
             }
 
-            return temp;
+            return html;
         }
     
     }

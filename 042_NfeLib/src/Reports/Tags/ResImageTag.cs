@@ -24,11 +24,11 @@ namespace NfeLib.Reports.Tags
         // recreated.
         imageStream.Position = 0;
         byte[] buffer = new byte[1024];
-        int num = 0;
+        int bytesRead = 0;
 
-        while ((num = imageStream.Read(buffer, 0, buffer.Length)) > 0)
+        while ((bytesRead = imageStream.Read(buffer, 0, buffer.Length)) > 0)
         {
-          fileTemp.Write(buffer, 0, num);
+          fileTemp.Write(buffer, 0, bytesRead);
         }
       }
     }
