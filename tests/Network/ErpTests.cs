@@ -32,12 +32,12 @@ namespace Caldazo.Tests.Network
 
             // The link the program is started with, read back as 020 Program.Main does.
             string argument = "intellibody://" + RijnDaelEncryption.Encrypt(data, key) + "xxxxxxxxxxxxxx";
-            string xpto = argument.Replace("intellibody://", "");
-            xpto = xpto.Substring(0, xpto.IndexOf("xxxxxxxxxxxxxx", StringComparison.Ordinal));
+            string encrypted = argument.Replace("intellibody://", "");
+            encrypted = encrypted.Substring(0, encrypted.IndexOf("xxxxxxxxxxxxxx", StringComparison.Ordinal));
 
-            Assert.DoesNotContain("academia", xpto);
-            Assert.Equal(data.Split(';'), RijnDaelEncryption.Decrypt(xpto, key).Split(';'));
-            Assert.NotEqual(data, RijnDaelEncryption.Decrypt(xpto, "OTHER_KEY_0000000"));
+            Assert.DoesNotContain("academia", encrypted);
+            Assert.Equal(data.Split(';'), RijnDaelEncryption.Decrypt(encrypted, key).Split(';'));
+            Assert.NotEqual(data, RijnDaelEncryption.Decrypt(encrypted, "OTHER_KEY_0000000"));
         }
 
         [Fact]
