@@ -81,14 +81,14 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Dialogs
 
             btnLock.Text = (_relPupilScheme.LockDate == DateTime.MinValue ?
                 "Efetuar novo trancamento" :
-                (_relPupilScheme.Status == 10 ?
+                (_relPupilScheme.Status == RelPupilSchemeStatus.Locked ?
                     "Destrancar plano agora" : "Cancelar trancamento agendado"));
 
             lbStatus.Text = "Status atual do plano: " + RelPupilSchemeStatusConst.GetNameByValue(_relPupilScheme.Status);
 
             btnLock.Text = "Destrancar plano agora";
-            // The button is visible only while the plan status is 10.
-            btnLock.Visible = (_relPupilScheme.Status == 10);
+            // The button is visible only while the plan is locked.
+            btnLock.Visible = (_relPupilScheme.Status == RelPupilSchemeStatus.Locked);
         }
 
         private void btnLock_Click(object sender, EventArgs e)
