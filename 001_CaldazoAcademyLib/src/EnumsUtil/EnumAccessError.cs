@@ -3,8 +3,7 @@ using System.ComponentModel;
 namespace Caldazo.Academy.Lib.EnumsUtil
 {
     /// <summary>
-    /// Why an access was refused (ACCESS_TICKET.ACCESS_ERROR); zero means no error. The names
-    /// after the first of each value are the ones some turnstile providers use for it.
+    /// Why an access was refused (ACCESS_TICKET.ACCESS_ERROR); zero means no error.
     /// </summary>
     public enum EnumAccessError
     {

@@ -3,8 +3,7 @@ using System.ComponentModel;
 namespace Caldazo.Academy.Lib.EnumsUtil
 {
     /// <summary>
-    /// Who passed the turnstile (ACCESS_TICKET.PERSON_TYPE). Student and Coach are the names the
-    /// access control screen uses for pupil and personal trainer.
+    /// Who passed the turnstile (ACCESS_TICKET.PERSON_TYPE).
     /// </summary>
     public enum EnumPersonType
     {

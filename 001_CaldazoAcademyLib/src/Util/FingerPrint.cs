@@ -172,7 +172,7 @@ namespace Caldazo.Academy.Lib.Util
             [EnumMember]
             Teltevel = 7,
             // Formats the device parts read and write (Virdi, Garvedex, Suprema, DigitalPersona,
-            // Nitgen/SecuGen ISO and ANSI minutiae, TopData); same-format names are aliases.
+            // Nitgen/SecuGen ISO and ANSI minutiae, TopData).
             [EnumMember]
             Virdi30 = 8,
             [EnumMember]

@@ -3,9 +3,8 @@ using System.ComponentModel;
 namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
 {
     /// <summary>
-    /// Body density protocol. The input screen names each protocol by the skinfolds it asks for,
-    /// PhysicalAssessmentCalc by its formula; each formula name is the protocol that asks for
-    /// exactly the skinfolds that formula sums. The Weltman formulas use no skinfold.
+    /// Body density protocol, named by the skinfolds it asks for. The Weltman formulas use no
+    /// skinfold.
     /// </summary>
     public enum BodyDensity
     {
