@@ -42,6 +42,6 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Concluir exame médico")]
         ConcludeExamination = 16,
         [Description("Digital desabilitada")]
-        FingerDisable = 17,
+        FingerDisable = 17
     }
 }

@@ -18,6 +18,6 @@ namespace Caldazo.Academy.Lib.EnumsUtil
         [Description("Personal Trainer")]
         PersonaTrainer = 4,
         [Description("Familiar")]
-        Family = 5,
+        Family = 5
     }
 }

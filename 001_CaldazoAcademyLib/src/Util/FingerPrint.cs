@@ -194,7 +194,7 @@ namespace Caldazo.Academy.Lib.Util
             [EnumMember]
             Normal = 17,
             [EnumMember]
-            Fmd_ISO = 18,
+            Fmd_ISO = 18
         }
 
         #endregion

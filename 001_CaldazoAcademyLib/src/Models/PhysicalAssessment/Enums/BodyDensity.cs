@@ -39,6 +39,6 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums
         [Description("Weltman 1988 - Homens")]
         Weltman1988Man0D = 14,
         [Description("Weltman 1988 - Mulheres")]
-        Weltman1988Woman0D = 15,
+        Weltman1988Woman0D = 15
     }
 }
