@@ -316,6 +316,41 @@ namespace Caldazo.Tests.AppContainer
         }
 
         [Fact]
+        public void TheSupportUserWithAWrongPasswordIsRefusedBeforeItsPermissionsAreAsked()
+        {
+            var messages = new List<string>();
+            using (var dialog = new DlgLogin { LoginProvider = new DefaultLoginProvider() })
+            {
+                var email = Find<KurupiTextBox>(dialog, "htbEmail");
+                var password = Find<KurupiTextBox>(dialog, "txtPassword");
+                var profiles = Find<ListView>(dialog, "lstAccessProfile");
+                Func<Form> permissions = () => Application.OpenForms.OfType<DlgIntelliuserPermissions>().FirstOrDefault();
+                var result = Play(dialog, messages,
+                    Step(() => Find<Panel>(dialog, "pnlControlArea").Enabled, () =>
+                    {
+                        email.Text = "intelliuser";
+                        password.Focus();
+                    }),
+                    Step(() => profiles.Items.Count > 0, () =>
+                    {
+                        password.Text = "errada";
+                        Find<Button>(dialog, "btOK").PerformClick();
+                    }),
+                    Step(() => Message(dialog) != null || permissions() != null, () =>
+                    {
+                        var opened = permissions();
+                        if (opened != null)
+                            opened.Close();
+                        Assert.Null(opened);
+                        Assert.Equal("Senha inválida ou email incorreto.", Message(dialog));
+                        Find<Button>(dialog, "btCancel").PerformClick();
+                    }));
+
+                Assert.Equal(DialogResult.Cancel, result);
+            }
+        }
+
+        [Fact]
         public void SimpleLoginPicksTheUserFromTheListRefusesAWrongPasswordAndLogsIn()
         {
             var profileId = NewProfile("Recepção simples");

@@ -111,8 +111,9 @@ namespace Caldazo.Academy.Lib.Security
                 var items = lstAccessProfile.Items.Cast<ListViewItem>().Where(item => item.Checked).ToList();
                 var selectedProfilesId = items.Select(item => DataConvert.ToInt64(item.Tag, 0L)).ToList();
 
-                UpdateIntelliuserLogin(htbEmail.Text, selectedProfilesId);
-
+                // The support user's passport takes the password issued now before it is checked; the
+                // profiles it gets here are asked for only once the password is right.
+                Util.EmployeeUtil.UpdateIntelliuser(null);
                 if (!_loginProvider.IsValidLogin(htbEmail.Text, txtPassword.Text)) {
                     ShowErrorMessage("Senha inválida ou email incorreto.");
                     txtPassword.Focus();
@@ -120,6 +121,8 @@ namespace Caldazo.Academy.Lib.Security
                     e.Cancel = true;
                     return;
                 }
+
+                UpdateIntelliuserLogin(htbEmail.Text, selectedProfilesId);
 
                 DataObjects.UserPassport user = DataObjects.UserPassport.SelectByUserName(htbEmail.Text);
                 DataObjects.Person person = DataObjects.Person.GetFromUserPassportId(user.Id);

@@ -133,7 +133,9 @@ namespace Caldazo.Academy.Lib.Security
 
                 var profilesId = chkdItems.Select((item) => DataConvert.ToInt64(item.Tag, 0L)).ToList();               
 
-                UpdateIntelliuserLogin(cmbEmail.Text, profilesId);
+                // The support user's passport takes the password issued now before it is checked; the
+                // profiles it gets here are asked for only once the password is right.
+                EmployeeUtil.UpdateIntelliuser(null);
                 if (!_loginProvider.IsValidLogin(cmbEmail.Text, txtPassword.Text))
                 {
                     ShowErrorMessage("Senha inválida ou email incorreto.");
@@ -142,6 +144,7 @@ namespace Caldazo.Academy.Lib.Security
                     e.Cancel = true;
                     return;
                 }                
+                UpdateIntelliuserLogin(cmbEmail.Text, profilesId);
 
                 var userPassport = UserPassport.SelectByUserName(cmbEmail.Text);
                 Person person = Person.GetFromUserPassportId(userPassport.Id);                
