@@ -120,7 +120,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
             }
             base.Dispose(disposing);
         }
-        [PermissionRequired("Secretaria\\Turmas\\Programação\\Inserir")]
+        [PermissionRequired("Secretaria\\Turmas\\Programação\\Alterar")]
         public void UpdateClassesSchedule()
         {
             this.mobjClassesSchedule.ScheduleDate = System.Convert.ToDateTime(this.htbScheduleDate.Text);
