@@ -97,9 +97,7 @@ namespace Caldazo.Academy.Lib.DataObjects
                 strSQL += " and history_pupil_mode = ? ";
                 parameters.Add(mode);
 
-            // The transaction argument is not passed on, so this delete runs outside any
-            // transaction the caller holds.
-            DataObjectRow.ExecuteNonQuery(strSQL, parameters.ToArray());
+            DataObjectRow.ExecuteNonQuery(strSQL, transaction, parameters.ToArray());
         }
 
         /// <summary>
