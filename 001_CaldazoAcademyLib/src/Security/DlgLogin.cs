@@ -194,7 +194,6 @@ namespace Caldazo.Academy.Lib.Security
         private void UpdateIntelliuserLogin(string email, List<long> accessProfiles)
         {
             if (email.ToLower() != "intelliuser") {
-                Util.EmployeeUtil.UpdateIntelliuser(null);
                 return;
             }
 

@@ -213,7 +213,6 @@ namespace Caldazo.Academy.Lib.Security
         {
             if (email.ToLower() != "intelliuser")
             {
-                EmployeeUtil.UpdateIntelliuser(null);
                 return;
             }            
             using (var dlg = new DlgIntelliuserPermissions())
