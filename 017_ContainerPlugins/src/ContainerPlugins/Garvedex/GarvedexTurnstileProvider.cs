@@ -782,9 +782,9 @@ namespace ContainerPlugins.Garvedex
         if (_freeDirection == 0)//Bloqueado
             _statusGiroDefault = SStatusGiro.csgBloqueada;
         else if (_freeDirection == 1)//Entrada
-          _statusGiroDefault = SStatusGiro.csgLibSaidaForever;
-        else if (_freeDirection == 2)//Saida
           _statusGiroDefault = SStatusGiro.csgLibEntradaForever;
+        else if (_freeDirection == 2)//Saida
+          _statusGiroDefault = SStatusGiro.csgLibSaidaForever;
         else if (_freeDirection == 3)//Ambos
           _statusGiroDefault = SStatusGiro.csgLibAmbosLadosForever;
 
