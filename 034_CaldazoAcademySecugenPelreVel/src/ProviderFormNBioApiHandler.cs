@@ -543,7 +543,7 @@ namespace Caldazo.Academy.Secugen.PelreVel
 				case (byte)SGFingerPosition.SG_FINGPOS_RR:
 					return Constants.FingerPrint.RightRingFinger;
 				case (byte)SGFingerPosition.SG_FINGPOS_RM:
-					return Constants.FingerPrint.RightMinimumFinger;
+					return Constants.FingerPrint.RightMiddleFinger;
 				case (byte)SGFingerPosition.SG_FINGPOS_RI:
 					return Constants.FingerPrint.RightIndexFinger;
 				case (byte)SGFingerPosition.SG_FINGPOS_RT:
@@ -553,7 +553,7 @@ namespace Caldazo.Academy.Secugen.PelreVel
 				case (byte)SGFingerPosition.SG_FINGPOS_LR:
 					return Constants.FingerPrint.LeftRingFinger;
 				case (byte)SGFingerPosition.SG_FINGPOS_LM:
-					return Constants.FingerPrint.LeftMinimumFinger;
+					return Constants.FingerPrint.LeftMiddleFinger;
 				case (byte)SGFingerPosition.SG_FINGPOS_LI:
 					return Constants.FingerPrint.LeftIndexFinger;
 				case (byte)SGFingerPosition.SG_FINGPOS_LT:

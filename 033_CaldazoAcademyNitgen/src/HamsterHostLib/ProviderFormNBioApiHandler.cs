@@ -502,12 +502,12 @@ namespace Caldazo.Academy.Nitgen.HamsterHostLib
             {
                 case 5: return Constants.FingerPrint.RightMinimumFinger;
                 case 4: return Constants.FingerPrint.RightRingFinger;
-                case 3: return Constants.FingerPrint.RightMinimumFinger;
+                case 3: return Constants.FingerPrint.RightMiddleFinger;
                 case 2: return Constants.FingerPrint.RightIndexFinger;
                 case 1: return Constants.FingerPrint.RightThumb;
                 case 10: return Constants.FingerPrint.LeftMinimumFinger;
                 case 9: return Constants.FingerPrint.LeftRingFinger;
-                case 8: return Constants.FingerPrint.LeftMinimumFinger;
+                case 8: return Constants.FingerPrint.LeftMiddleFinger;
                 case 7: return Constants.FingerPrint.LeftIndexFinger;
                 case 6: return Constants.FingerPrint.LeftThumb;
                 default: return Constants.FingerPrint.Undetermined;
