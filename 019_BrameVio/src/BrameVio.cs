@@ -34,7 +34,7 @@ namespace BrameVio
         /// </summary>
         private long TEACHER_ADD_CODE = 200000;
         private long EMPLOYEE_ADD_CODE = 300000;
-        private long VISITOR_ADD_CODE = 300000;
+        private long VISITOR_ADD_CODE = 400000;
         /// <summary>
         /// With a zero offset, pupils keep their source code unchanged. Some lookups below use the
         /// raw "codigo" for pupils and depend on this being zero.
