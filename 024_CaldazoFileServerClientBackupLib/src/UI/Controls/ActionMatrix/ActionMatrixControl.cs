@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
+using System.Linq;
 using Caldazo.FileServer.Client.Backup.Lib;
 using Caldazo.FileServer.Client.Backup.Lib.Utils;
 using Caldazo.FileServer.Client.Backup.Lib.Drawing;
@@ -147,9 +148,9 @@ namespace Caldazo.FileServer.Client.Backup.Lib.UI.Controls.ActionMatrix
 		{
 			var itemCount = _itemsList.Count;
 
-			// Only the count is compared: replacing one item with another keeps the same count, so
-			// the old renders stay.
-			if (itemCount != _centerFrame.Items.Count)
+			// Renders are rebuilt when the count differs or when any entry was replaced by another
+			// item, so each tile paints the item a click on it activates.
+			if (itemCount != _centerFrame.Items.Count || _itemRenderList.Where((x, i) => x.Item != _itemsList[i]).Any())
 			{
 				_centerFrame.Items.Clear();
 				_itemRenderList.Clear();
