@@ -198,9 +198,10 @@ namespace NfeLib
                     }
                     break;
                 case "SC":
-                    // This client is always built with the test environment address, whatever the
-                    // value of ambiente.
-                    var svrsService = new NfeAutorizacaoSoapClient(Binding, RemoteAddress("https://nfe-homologacao.svrs.rs.gov.br/ws/NfeAutorizacao/NFeAutorizacao.asmx"));
+                    var svrsServiceUrl = (ambiente == TicketSaleMaker.EnumMode.Producao
+                                               ? "https://nfe.svrs.rs.gov.br/ws/NfeAutorizacao/NFeAutorizacao.asmx"
+                                               : "https://nfe-homologacao.svrs.rs.gov.br/ws/NfeAutorizacao/NFeAutorizacao.asmx");
+                    var svrsService = new NfeAutorizacaoSoapClient(Binding, RemoteAddress(svrsServiceUrl));
                     var svrsHeader = new Service_References.SvrsAutorizacao.nfeCabecMsg
                     {
                         cUF = GetUfIbgeCode(uf),
