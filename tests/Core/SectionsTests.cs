@@ -45,6 +45,7 @@ namespace Caldazo.Tests.Core
             CreateTable("REL_DENIED_PROFILE_USE_CASE", "ID BIGINT NOT NULL PRIMARY KEY, ACCESS_PROFILE_ID BIGINT, USE_CASE_ID BIGINT");
             CreateTable("PERMISSION_HISTORY", "ID BIGINT NOT NULL PRIMARY KEY, EMPLOYEE_NAME VARCHAR(250), PERMISSION_STATUS INTEGER, PERMISSION_DATE TIMESTAMP");
             CreateTable("DISTRICT", "ID BIGINT NOT NULL PRIMARY KEY, DESCRIPTION VARCHAR(250)");
+            CreateTable("SCHEDULE_CONFIG_ITEM", "ID BIGINT NOT NULL PRIMARY KEY, SCHEDULE_CONFIG_ID BIGINT, INITIAL_TIMETABLE TIMESTAMP, FINAL_TIMETABLE TIMESTAMP, DAY_OF_WEEK INTEGER");
         }
 
         private static void CreateTable(string table, string columns)
@@ -137,6 +138,36 @@ namespace Caldazo.Tests.Core
                 Application.DoEvents();
 
                 Assert.Equal(new[] { "Centro Histórico" }, DataObjectRow.DataSource("SELECT DESCRIPTION FROM DISTRICT").Tables[0].Rows.Cast<DataRow>().Select(row => (string)row["DESCRIPTION"]).ToArray());
+            }
+        }
+
+        [Fact]
+        public void ScheduleSlotAsksForADayOfTheListAndSavesTheChosenOne()
+        {
+            GrantProfile(@"Área Comum\Configuração de Agendas\Inserir");
+            LogIn();
+
+            using (var form = new Form())
+            {
+                var input = new ScheduleConfigItemInputControl { InputRole = InputControl.InputRoles.Insert, ScheduleConfigId = 7, Dock = DockStyle.Fill };
+                form.Controls.Add(input);
+                form.Show();
+                input.Controls.Find("htbInitialTimetable", true).Single().Text = "08:00";
+                input.Controls.Find("htbFinalTimetable", true).Single().Text = "09:00";
+                var day = (TalnoZa.HyperTextBox)input.Controls.Find("htbDayOfWeek", true).Single();
+                // Typed: set through Text, the box would refuse text that is not in its list.
+                day.SelectedText = "Feriado";
+
+                // A typed day that is no item of the list is refused with a message.
+                input.ConfirmButton.PerformClick();
+                Assert.True(input.MessageBoxVisible);
+                Assert.Equal(0, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM SCHEDULE_CONFIG_ITEM")));
+
+                day.SelectedItem = day.Items[1];
+                input.ConfirmButton.PerformClick();
+                Application.DoEvents();
+
+                Assert.Equal(Convert.ToInt32(day.Items[1].Tag) + ";7", Convert.ToString(DataObjectRow.ExecuteScalar("SELECT DAY_OF_WEEK || ';' || SCHEDULE_CONFIG_ID FROM SCHEDULE_CONFIG_ITEM")));
             }
         }
 

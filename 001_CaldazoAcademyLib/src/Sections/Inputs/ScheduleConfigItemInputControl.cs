@@ -71,13 +71,16 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
         {
             HideMessage();
 
-            // Only emptiness is checked; the mask and ValidatingType decide whether the text
-            // parses as a time, and the order of start and end is not checked.
+            // For the times only emptiness is checked; the mask and ValidatingType decide whether
+            // the text parses as a time, and the order of start and end is not checked.
             if (ErrorOnTextEmpty(htbInitialTimetable, false, true, "É necessário preencher o campo Horário Inicial."))
                 return false;
             if (ErrorOnTextEmpty(htbFinalTimetable, false, true, "É necessário preencher o campo Horário Final."))
                 return false;
             if (ErrorOnTextEmpty(htbDayOfWeek, false, true, "É necessário preencher o campo Dia da Semana."))
+                return false;
+            // Typed text that matches no day leaves SelectedItem null, and insert and update read its Tag.
+            if (ErrorOnCondition(htbDayOfWeek.SelectedItem == null, htbDayOfWeek, true, "É necessário preencher o campo Dia da Semana."))
                 return false;
 
             return true;
@@ -114,8 +117,7 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             scheduleConfigItem.ScheduleConfigId = this.ScheduleConfigId;
             scheduleConfigItem.InitialTimetable = DateTimeUtil.ConvertToTimeSpan(htbInitialTimetable.Text);
             scheduleConfigItem.FinalTimetable = DateTimeUtil.ConvertToTimeSpan(htbFinalTimetable.Text);
-            // SelectedItem is null when the typed text matches no list item, so Convert would fail
-            // here even though the text check passed.
+            // ValidateFields has made sure a list item is selected.
             scheduleConfigItem.DayOfWeek = Convert.ToInt32(htbDayOfWeek.SelectedItem.Tag);
 
             scheduleConfigItem.Insert();
