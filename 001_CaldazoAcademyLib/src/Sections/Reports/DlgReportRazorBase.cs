@@ -192,11 +192,11 @@ namespace Caldazo.Academy.Lib.Sections.Reports
         /// </summary>
         private void GenerateReportAsync(object state)
         {
-            var template = GetTemplate();
-            var model = state;
-
             try
             {
+                var template = GetTemplate();
+                var model = state;
+
                 var templateName = CreateTemplateName();
                 var reportResult = Engine.Razor.RunCompile(template, templateName, typeof(RazorUtils.ReportModel), model);
 
