@@ -716,5 +716,56 @@ namespace Caldazo.Tests.Plugins
             Assert.Equal(trialDate, Convert.ToDateTime(DataObjectRow.ExecuteScalar("SELECT TRIAL_DATE FROM CONTACT_TRIAL WHERE PERSON_CONTACT_ID = ?", contact.Id)));
             Assert.Equal(returnDate, Convert.ToDateTime(DataObjectRow.ExecuteScalar("SELECT RETURN_DATE FROM CONTACT_RETURN WHERE PERSON_CONTACT_ID = ?", contact.Id)));
         }
+
+        /// <summary>
+        /// A closed contact opened through "Alterar" and its main item confirmed as it is, saved
+        /// with OK, keeps the final date it was closed on.
+        /// </summary>
+        [Fact]
+        public void AClosedContactSavedAgainKeepsTheDateItWasClosedOn()
+        {
+            var pupilId = NewPupil("Diana Fechada");
+            var nature = new ContactNature { Description = "Balcão" };
+            nature.Insert();
+            var motivation = new ContactMotivation { Description = "Sem interesse", Status = 1 };
+            motivation.Insert();
+            var closedOn = DateTime.Today.AddDays(-3).AddHours(15);
+            var ic = SingletonPattern<AllThingsManager>.Instance.GetIntelliContext();
+            var contact = new Caldazo.Academy.Lib.Entities.PersonContact { PersonId = PersonOfPupil(pupilId), ContactDate = DateTime.Today.AddDays(-5), ContactStatus = 1, FinalDate = closedOn,
+                                                                          ContactMotivationId = motivation.Id, ContactNatureId = nature.Id, EmployeeId = SingletonPattern<LastAuthenticatedPerson>.Instance.EmployeeId };
+            ic.Context.PersonContacts.Add(contact);
+            ic.Context.SaveChanges();
+            ic.Free();
+
+            using (var form = new Form { Width = 1000, Height = 700 })
+            {
+                var section = ShowPupil(form, pupilId);
+                using (var user = new CrmUser())
+                {
+                    user.On<DlgPersonContact>(dialog =>
+                    {
+                        var queue = Find<PersonContactInputControl>(dialog);
+                        dialog.WindowState = FormWindowState.Normal;
+                        dialog.SetBounds(0, 0, 1280, 2400);
+                        Application.DoEvents();
+                        EditItem<PersonContactMainItem, PersonContactMainEditor>(queue, editor => { });
+                        Find<Button>(dialog, "btOK").PerformClick();
+                    })
+                    .On<Caldazo.Academy.Lib.Security.DlgBioAuthorization>(dialog =>
+                    {
+                        Find<TextBox>(dialog, "txtPassword").Text = "123";
+                        Find<Button>(dialog, "btOK").PerformClick();
+                    });
+
+                    var contacts = section.PersonContactSubTable;
+                    contacts.RefreshTable();
+                    WaitFor(() => Find<DataListView>(contacts, "dlvTable").Items.Count == 1);
+                    All(contacts).OfType<ToolStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>()).Single(item => item.Text == "Alterar").PerformClick();
+                    WaitFor(() => user.Done);
+                }
+            }
+
+            Assert.Equal(closedOn, Convert.ToDateTime(DataObjectRow.ExecuteScalar("SELECT FINAL_DATE FROM PERSON_CONTACT WHERE ID = ?", contact.Id)));
+        }
     }
 }

@@ -137,6 +137,21 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
                 model.ContactOriginId = null;
             });
 
+            bind.Bind(ktbStatus)
+                .OnLoad((box, model) =>
+                {
+                    // Goes through the property so that loading a finished contact raises
+                    // StatusChanged and shows the result fields. Bound before the dates, so the
+                    // stored dates then replace the ones StatusChanged stamps.
+                    LastStatus = (EnumPersonContactStatus)model.Status.ToInt32();
+                    box.SelectItemByText(lastStatus.GetDescription());
+                })
+                .OnSave((box, model) =>
+                {
+                    model.Status = box.SelectedValue.ToInt32();
+                    model.ModelState = ModelStates.Modified;
+                });
+
             bind.Bind(htbStartDate)
                 .OnLoad((box, model) =>
                 {
@@ -163,20 +178,6 @@ namespace CustomerRelationshipPlugin.Interactions.Editors
               {
                   model.FinalDate = box.Text.ToDateTime();
               });
-
-            bind.Bind(ktbStatus)
-                .OnLoad((box, model) =>
-                {
-                    // Goes through the property so that loading a finished contact raises
-                    // StatusChanged and shows the result fields.
-                    LastStatus = (EnumPersonContactStatus)model.Status.ToInt32();
-                    box.SelectItemByText(lastStatus.GetDescription());
-                })
-                .OnSave((box, model) =>
-                {
-                    model.Status = box.SelectedValue.ToInt32();
-                    model.ModelState = ModelStates.Modified;
-                });
 
             bind.Bind(ktbMotivation)
                 .OnLoad((box, model) =>
