@@ -48,10 +48,11 @@ namespace Caldazo.Academy.FinancesPlugin.Sections
                 this.dtpEndDate.Value = endDate.Date;
             }
             Person person = Person.GetFromPupilId(pupilId);
-            // The pupil is picked by name text. With no matching person the field stays empty.
+            // The pupil is picked by name and person id, so a namesake is not taken instead. With
+            // no matching person the field stays empty.
             if (person != null)
             {
-                this.ktbPupilPerson.SelectItemByText(person.Name);
+                this.ktbPupilPerson.SetSelectedItem(person.Name, person.Id);
             }
         }
 

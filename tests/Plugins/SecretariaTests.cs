@@ -568,6 +568,33 @@ namespace Caldazo.Tests.Plugins
             Assert.Equal(150m, Convert.ToDecimal(item["COST"]));
         }
 
+        /// <summary>
+        /// "Contrato" in the plans of a pupil who has a namesake: the contract is that pupil's.
+        /// </summary>
+        [Fact]
+        public void TheContractOfAPupilWithANamesakeIsThatPupils()
+        {
+            NewPupil("Paulo Homônimo", 731);
+            var pupilId = NewPupil("Paulo Homônimo", 732);
+            object chosen = null;
+
+            using (var host = new PupilSectionHost())
+            using (var user = new SecretariaUser())
+            {
+                SelectPupil(host.Section, 732);
+                user.On<DlgShowContract>(dialog =>
+                {
+                    chosen = Find<QueryKurupiTextBox>(dialog, "ktbPupilPerson").SelectedValue;
+                    dialog.Close();
+                });
+                Find<ToolStrip>(Find<SchemeSubTableControl>(host.Section)).Items.Cast<ToolStripItem>().Single(item => item.Text == "Contrato").PerformClick();
+
+                Assert.Null(user.Error);
+                Assert.True(user.Done);
+            }
+            Assert.Equal(Person.GetFromPupilId(pupilId).Id, Convert.ToInt64(chosen));
+        }
+
         [Fact]
         public void APaymentIsRecordedFromThePupilSection()
         {
