@@ -287,6 +287,27 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
+        /// "Comparar Avaliações" for each of two pupils of the same name, only the second assessed:
+        /// each dialog lists that pupil's own assessments.
+        /// </summary>
+        [Fact]
+        public void ComparingAssessmentsOfAPupilWithANamesakeListsThatPupilsOwn()
+        {
+            var unassessed = NewPupil("Vera Homonima");
+            var assessed = NewPupil("Vera Homonima");
+            using (var form = new Form())
+            {
+                Record(Assessments(form, assessed), dialog => MassAndStature(dialog, "60", "165"));
+                foreach (var pupilId in new[] { unassessed, assessed })
+                {
+                    Assessments(form, pupilId).ButtonClick("Comparar Avaliações");
+                    using (var compare = Application.OpenForms.OfType<CompareAssessmentsDlg>().Single())
+                        Assert.Equal(pupilId == assessed ? 1 : 0, BodyBuilderDatabaseFixture.Find<CheckedListBox>(compare, "checkedListBox1").Items.Count);
+                }
+            }
+        }
+
+        /// <summary>
         /// An assessment with one pathology typed in the anamnesis queue, then "Imprimir" on the
         /// panel: the report lists that pathology alone, and no medicine or allergy.
         /// </summary>

@@ -39,9 +39,9 @@ namespace ElleFen.Assessments
             set
             {
                 // This selects the item by display name. Two students with the same name could
-                // select the wrong entry, but _pupilId below still decides the query.
-                this.ktbPupil.SelectItemByText(Caldazo.Academy.Lib.DataObjects.Person.GetFromPupilId(value).Name);
+                // select the wrong entry, but _pupilId, set first, still decides the query.
                 _pupilId = value;
+                this.ktbPupil.SelectItemByText(Caldazo.Academy.Lib.DataObjects.Person.GetFromPupilId(value).Name);
                 ktbPupil.ReadOnly = true;
             }
         }
