@@ -195,6 +195,30 @@ namespace Caldazo.Tests.Reports
         }
 
         [Fact]
+        public void ActivePupilsReportOpensWithTheSubStatusItWasLastGeneratedWith()
+        {
+            // Generated for the active pupils in arrears; the dialog opened again restores that.
+            using (BrazilianCulture())
+            {
+                using (var dlg = new ElleFen.Pupils.DlgPupilActiveReport())
+                {
+                    Show(dlg);
+                    var status = Find<ComboBox>(dlg, "cmbStatus");
+                    status.SelectedIndex = status.FindStringExact("Ativo");
+                    var subStatus = Find<ComboBox>(dlg, "cmbSubStatus");
+                    subStatus.SelectedIndex = subStatus.FindStringExact("Inadimplente");
+                    using (AnswerDialogs(dlg, null))
+                        Find<ToolStrip>(dlg, "toolBar").Items["btGenerateReport"].PerformClick();
+                }
+                using (var dlg = new ElleFen.Pupils.DlgPupilActiveReport())
+                {
+                    Show(dlg);
+                    Assert.Equal("Inadimplente", Find<ComboBox>(dlg, "cmbSubStatus").Text);
+                }
+            }
+        }
+
+        [Fact]
         public void SavedPdfHoldsTheGeneratedReport()
         {
             var file = Path.Combine(Path.GetTempPath(), "fluxo-" + Guid.NewGuid().ToString("N") + ".pdf");

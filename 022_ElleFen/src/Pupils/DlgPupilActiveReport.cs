@@ -59,9 +59,9 @@ namespace ElleFen.Pupils
                 this.cmbStatus.Items.Add(item);
             }
 
-            this.UpdateSubStatus(ft.Values["SubStatus"].ToInt32(-1));
-            
             ComboBoxItem.SelectItemByValue(this.cmbStatus, ft.Values["Status"], Constants.PupilStatus.Normal);
+            
+            this.UpdateSubStatus(ft.Values["SubStatus"].ToInt32(-1));
 
 
             item = new ComboBoxItem();
@@ -148,8 +148,6 @@ namespace ElleFen.Pupils
             item.Text = "Todos";
             this.cmbSubStatus.Items.Add(item);
 
-            ComboBoxItem.SelectItemByValue(this.cmbSubStatus, defaultSubstatus, -1);
-
             var status = -1;
             if (this.cmbStatus.SelectedItem != null)
             {
@@ -172,6 +170,7 @@ namespace ElleFen.Pupils
                     }
                 }
 
+                ComboBoxItem.SelectItemByValue(this.cmbSubStatus, defaultSubstatus, -1);
                 this.cmbSubStatus.Enabled = true;
                 this.lblSubStatus.Visible = true;
             }
