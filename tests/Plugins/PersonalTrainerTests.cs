@@ -380,9 +380,10 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
-        /// The lesson desk (Gerenciamento de Aulas): a trainer's entry registered 70 minutes ago,
-        /// a pupil registered in the lesson, and the lesson closed: two credits (each started hour
-        /// counts) are taken from the trainer and the receipt is printed with the pupil.
+        /// The lesson desk (Gerenciamento de Aulas): a trainer's entry registered 70 minutes ago
+        /// (the chosen trainer's photo is shown), a pupil registered in the lesson, and the lesson
+        /// closed: two credits (each started hour counts) are taken from the trainer and the receipt
+        /// is printed with the pupil.
         /// </summary>
         [Fact]
         public void ALessonIsOpenedAndClosedOnTheDeskWithItsCreditsUsedAndItsReceiptPrinted()
@@ -392,6 +393,10 @@ namespace Caldazo.Tests.Plugins
             var pupil = Person.GetFromPupilId(pupilId);
             BuyCredits(trainerId, 10);
             var start = DateTime.Now.AddMinutes(-70);
+            var photo = new System.Drawing.Bitmap(16, 16);
+            System.Drawing.Graphics.FromImage(photo).Clear(System.Drawing.Color.Red);
+            PersonPicture.SetPicture(new PersonalTrainer(trainerId).PersonId, photo);
+            var shownPhoto = System.Drawing.Color.Empty;
 
             using (var form = new Form { Width = 1000, Height = 700 })
             {
@@ -402,6 +407,7 @@ namespace Caldazo.Tests.Plugins
                     {
                         var input = (PersonalTrainerTicketInputControl)dialog.InnerControl;
                         CrmTests.Find<TalnoZa.KurupiText.Data.TextBox.QueryKurupiTextBox>(input, "ktbPersonalTrainer").SetSelectedItem("Paulo Treinador", trainerId);
+                        shownPhoto = ((System.Drawing.Bitmap)input.Picture).GetPixel(80, 60);
                         CrmTests.Find<Control>(input, "ktbStartDate").Text = start.ToString("dd/MM/yyyy HH:mm");
                         input.ConfirmButton.PerformClick();
                         input.CancelButton.PerformClick();
@@ -444,6 +450,7 @@ namespace Caldazo.Tests.Plugins
                 }
                 Assert.Equal("2 Paulo Treinador", shown);
             }
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), shownPhoto.ToArgb());
 
             var ticket = DataObjectRow.SelectSingle("SELECT * FROM PERSONAL_TRAINER_TICKET WHERE PERSONAL_TRAINER_ID = ?", trainerId);
             Assert.NotEqual(DBNull.Value, ticket["END_DATE"]);

@@ -118,7 +118,7 @@ namespace PersonalTrainerPlugin.Sections.Inputs
 
             if (value > 0)
             {
-                Person person = Person.GetFromPupilId(value);
+                Person person = Person.GetFromPersonalTrainerId(value);
 
                 Picture = PersonPicture.SelectByPerson(person.Id).Picture;
             }
