@@ -43,12 +43,11 @@ namespace ElleFen.Pupils
                 cmbStatus.Items.Add(item);
             }
 
-            // The sub-status list must be built before the saved status is selected. Selecting the
-            // status fires cmbStatus_SelectedValueChanged, which rebuilds the list with no
-            // default, so the saved sub-status does not survive that rebuild.
-            UpdateSubStatus(DataConvert.ToInt32(filters.Values["SubStatus"], -1));
-
+            // Selecting the status fires cmbStatus_SelectedValueChanged, which rebuilds the list
+            // with no default, so the saved sub-status is selected after it.
             ComboBoxItem.SelectItemByValue(cmbStatus, filters.Values["Status"], Constants.PupilStatus.Normal);
+
+            UpdateSubStatus(DataConvert.ToInt32(filters.Values["SubStatus"], -1));
 
             // opções para impressão de alunos
             cmbOptionDate.Items.Add(new ComboBoxItem("Primeiro cadastro", 0));
@@ -64,7 +63,6 @@ namespace ElleFen.Pupils
 
             var item = new ComboBoxItem { Id = -1, Text = "Todos" };
             cmbSubStatus.Items.Add(item);
-            ComboBoxItem.SelectItemByValue(cmbSubStatus, defaultSubstatus, -1);
 
             int selectedStatusId = -1;
             if (cmbStatus.SelectedItem != null) { selectedStatusId = Convert.ToInt32(((ComboBoxItem)cmbStatus.SelectedItem).Id); }
@@ -84,6 +82,7 @@ namespace ElleFen.Pupils
                         cmbSubStatus.Items.Add(item);
                     }
                 }
+                ComboBoxItem.SelectItemByValue(cmbSubStatus, defaultSubstatus, -1);
                 cmbSubStatus.Enabled = true;
                 lblSubStatus.Visible = true;
             }
