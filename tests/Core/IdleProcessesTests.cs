@@ -232,11 +232,16 @@ namespace Caldazo.Tests.Core
             // A use case no code declares any more, and the task FrmMain schedules after login.
             new UseCase { Description = "Relatório retirado" }.Insert();
             new UpdatePermissionsTask { ExecuteDate = DateTime.Now, Content = Application.ProductVersion }.Save();
+            // The same task saved by a newer version of the program, which this one leaves for it.
+            new UpdatePermissionsTask { ExecuteDate = DateTime.Now, Content = Application.ProductVersion + ".1" }.Save();
             Thread.Sleep(10);
 
             Registered("ScheduleAction").DoProcess();
 
-            Assert.Equal(0, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM SCHEDULE_ACTION")));
+            // The newer version's task waits ten minutes more; its run used up none of the row's tries.
+            var waiting = Assert.Single(ScheduleAction.SelectAll());
+            Assert.Equal(Application.ProductVersion + ".1;1", waiting.Content);
+            Assert.Equal(0, waiting.Tries);
             Assert.True(new UseCase("Relatório retirado").Id <= 0);
         }
 
