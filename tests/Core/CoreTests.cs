@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Bridevan.Biblioteca.DatabaseLib.DataObject;
 using Bridevan.Biblioteca.DatabaseLib.Factories;
 using Caldazo.Academy.Lib.AccessProfilePermissions;
+using Caldazo.Academy.Lib.Print.Utils;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Security;
 using Caldazo.Academy.Lib.Singleton;
@@ -162,6 +164,15 @@ namespace Caldazo.Tests.Core
                     registry.LicenseServer = previous;
                 }
             }
+        }
+
+        [Fact]
+        public void FicheColumnKeepsEachLineOfTheObservations()
+        {
+            // PrintFiche's exercise column, its text on three lines (observations typed with line breaks).
+            string rows = new TableStringBuilder().AddCol("Supino reto\nlento\n3 séries", 20, "<small>{0}</small>").ToString();
+            Assert.Equal(string.Concat(new[] { "Supino reto", "lento", "3 séries" }.Select(r => "<table><small>" + r.PadRight(20) + "</small></table>" + Environment.NewLine)),
+                         rows);
         }
 
         private static int FreePort()

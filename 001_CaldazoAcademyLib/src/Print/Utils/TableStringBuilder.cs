@@ -78,11 +78,12 @@ namespace Caldazo.Academy.Lib.Print.Utils
                         string curRecord = text.Substring(0, colLen).Trim(new[] {'\n'});
                         int newLineInd = curRecord.IndexOf("\n", StringComparison.Ordinal);
                         // An embedded line break ends this row's chunk early. The rest, starting
-                        // at the break, goes to the next row.
+                        // at the break, goes to the next row; the breaks trimmed from the start
+                        // of the chunk are counted in colLen.
                         if (newLineInd != -1)
                         {
-                            colLen = newLineInd;
-                            curRecord = text.Substring(0, colLen);
+                            colLen = text.Length - text.TrimStart('\n').Length + newLineInd;
+                            curRecord = curRecord.Substring(0, newLineInd);
                         }
                         colsText[i] = text.Remove(0, colLen);
                         // Pads to the visible width, counting tags again so columns line up after
