@@ -100,18 +100,14 @@ namespace Caldazo.Academy.Lib.DataObjects
             return (new ViewPupilHash()).SelectInternal(new List<ViewPupilHash>(), "SELECT * FROM VW_PUPIL_HASH") as List<ViewPupilHash>;
         }
 
-        /// <summary>
-        /// Takes a ViewPupilClassInfo and casts the insert result to ViewPupilHash, so the result
-        /// must actually be of that type or the cast throws.
-        /// </summary>
         [DataObjectMethod(DataObjectMethodType.Insert, false)]
-        public static ViewPupilHash Insert(ViewPupilClassInfo t)
+        public static ViewPupilHash Insert(ViewPupilHash t)
         {
             return (ViewPupilHash)t.Insert();
         }
 
         [DataObjectMethod(DataObjectMethodType.Update, false)]
-        public static ViewPupilHash Update(ViewPupilClassInfo t)
+        public static ViewPupilHash Update(ViewPupilHash t)
         {
             return (ViewPupilHash)t.Update();
         }
