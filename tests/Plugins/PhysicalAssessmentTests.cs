@@ -390,6 +390,26 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
+        /// An assessment whose VO² max answers hold a level of practice, stored as the assessment
+        /// dialog stores it (the model's XML) and read back as the dialog and the reports read it.
+        /// </summary>
+        [Fact]
+        public void TheLevelOfPracticeOfAnAssessmentIsReadBack()
+        {
+            var pupilId = NewPupil("Paulo Praticante");
+            var model = new PhysicalAssessmentModel { PupilId = pupilId };
+            model.CardiorespiratoryGroup.TestingEfforts.TestVo.LevelOfPractice = Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums.LevelOfPractice.FourPoints;
+            var assessment = new Caldazo.Academy.Lib.DataObjects.PhysicalAssessment
+            {
+                PupilId = pupilId, PhysicalAssessmentDate = DateTime.Today, NextDate = DateTime.Today.AddMonths(3), EmployeeId = _db.EmployeeId,
+                PhysicalAssessmentType = (short)EnumPhysicalAssessmentType.Owner, PhysicalAssessmentData = XmlUtil.DismountModel(model)
+            };
+            assessment.Insert();
+            Assert.Equal(Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums.LevelOfPractice.FourPoints,
+                         PhysicalAssessmentUtil.MountModel(assessment.Id).CardiorespiratoryGroup.TestingEfforts.TestVo.LevelOfPractice);
+        }
+
+        /// <summary>
         /// Durnin and Womersley (men): the constants change by age band, the lower bound taken in
         /// (30 is already 30-39), and no folds give 0 instead of the log of 0. Folds 5 + 15 + 10 + 10 = 40 mm.
         /// </summary>

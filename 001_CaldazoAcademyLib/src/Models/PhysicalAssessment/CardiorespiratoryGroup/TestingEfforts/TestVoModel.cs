@@ -1,5 +1,4 @@
 using System;
-using System.Xml.Serialization;
 using Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums;
 using Caldazo.Interaction.Lib.Interaction.Models;
 
@@ -14,11 +13,6 @@ namespace Caldazo.Academy.Lib.Models.PhysicalAssessment.CardiorespiratoryGroup.T
 
     public ThirdQuestion ThirdQuestion { get; set; }
 
-    /// <summary>
-    /// XmlSerializer skips this property, so its value is lost on an XML round trip and reads back
-    /// as the default.
-    /// </summary>
-    [XmlIgnore]
     public LevelOfPractice LevelOfPractice { get; set; }
 
     public SmokeWhaley SmokeWhaley { get; set; }
