@@ -26,7 +26,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
             ConfigGridHeaders();
             // One edit control is reused for every selected row. Its role is set before its bounds
             // are adjusted.
-            _mobjEditControl.InputRole = Lib.Sections.Inputs.InputControl.InputRoles.Insert;
+            _mobjEditControl.InputRole = Lib.Sections.Inputs.InputControl.InputRoles.Edit;
             AdjustEditBounds(_mobjEditControl);
             RefreshTable();
         }

@@ -326,14 +326,19 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
-        /// Runs the action on Musculação's Alunos section, shown as FrmMain shows a section (docked in its area,
+        /// Runs the action on a Musculação section (Alunos by default), shown as FrmMain shows a section (docked in its area,
         /// in use, its table loaded); the panels' motion (one timer shared by every section) ends before the form goes.
         /// </summary>
         private static void WithPupilSection(Action<Caldazo.Academy.BodyBuilderPlugin.Sections.PupilSectionControl> action)
         {
+            WithSection(action);
+        }
+
+        private static void WithSection<TSection>(Action<TSection> action) where TSection : Caldazo.Academy.Lib.Sections.TableSectionControl
+        {
             var bodyBuilder = Plugin("Musculação");
             bodyBuilder.SectionManager = new HostSections();
-            var section = bodyBuilder.SectionList.OfType<Caldazo.Academy.BodyBuilderPlugin.Sections.PupilSectionControl>().Single();
+            var section = bodyBuilder.SectionList.OfType<TSection>().Single();
             using (var form = new Form { Width = 1000, Height = 700 })
             {
                 section.Dock = DockStyle.Fill;
@@ -366,6 +371,34 @@ namespace Caldazo.Tests.Plugins
                 Assert.Equal("É necessário preencher o campo Nome.", message.GetType().GetProperty("Message").GetValue(message));
             });
             Assert.Equal(0, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM PERSON WHERE CODE = ?", 4400)));
+        }
+
+        /// <summary>
+        /// "Grupos Musculares": a group chosen in the list shows in "Alterar..." and is renamed there;
+        /// the same group is changed and none is added.
+        /// </summary>
+        [Fact]
+        public void AGroupChosenInTheListIsRenamedInTheEditPanel()
+        {
+            var group = new GroupMuscle { Name = "DORSAL" };
+            group.Insert();
+            WithSection<Caldazo.Academy.BodyBuilderPlugin.Sections.GroupsSectionControl>(section =>
+            {
+                var table = BodyBuilderDatabaseFixture.Find<TalnoZa.ListView.DataListView>(section, "dlvTable");
+                BodyBuilderDatabaseFixture.WaitFor(() => table.Items.Count > 0);
+                table.Items.Cast<ListViewItem>().Single(item => Convert.ToInt64(((DataRow)item.Tag)["ID"]) == group.Id).Selected = true;
+                Application.DoEvents();
+                BodyBuilderDatabaseFixture.Find<TalnoZa.MotionHiddenContainer>(section, "mhcEdit").Expanded = true;
+                var edit = BodyBuilderDatabaseFixture.All(section).OfType<GroupsInputControl>().Single(control => control.InputDataRow != null);
+                BodyBuilderDatabaseFixture.WaitFor(() => edit.ConfirmButton.CanSelect);
+                var name = BodyBuilderDatabaseFixture.Find<TalnoZa.HyperTextBox>(edit, "htbName");
+                Assert.Equal("DORSAL", name.Text);
+                name.Text = "COSTAS";
+                edit.ConfirmButton.PerformClick();
+                Application.DoEvents();
+            });
+            Assert.Equal("COSTAS", new GroupMuscle(group.Id).Name);
+            Assert.Equal(0, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM GROUP_MUSCLE WHERE ID <> ? AND NAME IN ('DORSAL', 'COSTAS')", group.Id)));
         }
 
         /// <summary>
