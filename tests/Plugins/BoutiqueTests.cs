@@ -298,6 +298,10 @@ namespace Caldazo.Tests.Plugins
                 Application.DoEvents();
                 var queue = ModulesDatabaseFixture.Find<ProductMovimentationInputControl>(dialog);
                 Assert.True(Line(queue, towel, 2m));
+                // The confirmed line takes the 100 pixels its card is drawn in; the blank line comes below it.
+                var lines = queue.Items.Where(item => item.Visible && !item.IsDeleted).ToList();
+                Assert.Equal(100, lines[0].Bounds.Height);
+                Assert.True(lines[1].Bounds.Top >= lines[0].Bounds.Bottom);
                 // The same product again in the same batch: "Produto já lançado".
                 Assert.False(Line(queue, towel, 5m));
                 // A zero quantity is refused too.

@@ -50,6 +50,11 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Items
 
         protected override string EmptyText { get { return "Novo lançamento de Produto"; } }
 
+        public override System.Drawing.Size OriginalSize
+        {
+            get { return IsEmpty ? EMPTY_SIZE : new System.Drawing.Size(100, HEIGTH); }
+        }
+
         protected override void InitializeFilledNode()
         {
             // The card keeps the main layer's position but a fixed 100-pixel height, which the
