@@ -15,6 +15,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Menus
 		private Timer _tmrFingerprintInterval;
 		private Timer _timerPrintFiche;
 		private Int64 _lastPupilCode;
+		private KeyboardWatcher _keyboardWatcher;
 		#endregion Private data members
 
 		#region Protected methods
@@ -36,6 +37,10 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Menus
 
 			_timerPrintFiche = new Timer { Enabled = true, Interval = 1000 };
 			_timerPrintFiche.Tick += OnTimerPrintFicheTick;
+
+			_keyboardWatcher = new KeyboardWatcher();
+			_keyboardWatcher.OnKeyEvent += OnKeyboardWatcherKeyEvent;
+			_keyboardWatcher.OnUniversalKeyEvent += OnKeyboardWatcherUniversalKeyEvent;
 			return;
 		}
 		#endregion Initialize
