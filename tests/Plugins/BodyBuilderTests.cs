@@ -500,6 +500,39 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
+        /// The pupils' numeric keypad set up (here the one keyboard there is): a pupil's code and Enter
+        /// typed on it (real X key events) while a window of the program has the focus print the pupil's
+        /// sheet, through the keypad manager the module started when it was loaded.
+        /// </summary>
+        [Fact]
+        public void ACodeTypedOnTheKeypadPrintsThePupilsSheet()
+        {
+            var person = new Person { Name = "Joana Teclado", Code = 4330, Gender = "F", BirthDate = DateTime.Today.AddYears(-25) };
+            person.Insert();
+            new Pupil { PersonId = person.Id, RegistrationDate = DateTime.Now, DateInitial = DateTime.Today, Status = 0, TeacherEmployeeId = _db.EmployeeId, VisibilityFactor = 100 }.Insert();
+            var since = DateTime.Now.AddSeconds(-1);
+            string printed = null;
+            SingletonPattern<AppRegistry>.Instance.NumericKeyboardDeviceName = "Teclado do computador";
+            try
+            {
+                using (var form = new Form())
+                {
+                    form.Show();
+                    BodyBuilderDatabaseFixture.WithPrintManager(() =>
+                    {
+                        Process.Start(new ProcessStartInfo("xdotool", "windowfocus --sync " + form.Handle + " key --delay 50 4 3 3 0 Return") { UseShellExecute = false }).WaitForExit();
+                        printed = BodyBuilderDatabaseFixture.PrintedPdf(since, "JOANA TECLADO");
+                    });
+                }
+            }
+            finally
+            {
+                SingletonPattern<AppRegistry>.Instance.NumericKeyboardDeviceName = string.Empty;
+            }
+            Assert.NotNull(printed);
+        }
+
+        /// <summary>
         /// The sheet window's grouping button (DlgFiche) groups the last two exercises of a training
         /// and then ungroups them: each keeps its place in the training.
         /// </summary>

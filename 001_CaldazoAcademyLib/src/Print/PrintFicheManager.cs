@@ -19,6 +19,7 @@ namespace Caldazo.Academy.Lib.Print
 
         private Timer _tmrFingerprintInterval;        
         private Timer _timerPrintFiche;
+        private KeyboardWatcher _keyboardWatcher;
         private string _strMiniName = string.Empty;
 
         private DateTime _lastKeyBoardUpdate = DateTime.MinValue;
@@ -31,7 +32,8 @@ namespace Caldazo.Academy.Lib.Print
         }
 
         /// <summary>
-        /// Timers are created once; the print timer checks every second for a finished entry.
+        /// Timers and the keypad watcher are created once; the print timer checks every second for a
+        /// finished entry.
         /// </summary>
         public void Initialize()
         {
@@ -43,6 +45,10 @@ namespace Caldazo.Academy.Lib.Print
 
                 _timerPrintFiche = new Timer {Enabled = true, Interval = 1000};
                 _timerPrintFiche.Tick += OnTimerPrintFicheTick;
+
+                _keyboardWatcher = new KeyboardWatcher();
+                _keyboardWatcher.OnKeyEvent += OnKeyboardWatcherKeyEvent;
+                _keyboardWatcher.OnUniversalKeyEvent += OnKeyboardWatcherUniversalKeyEvent;
                 _initialided = true;
             }
         }
