@@ -533,6 +533,30 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
+        /// A current sheet of no set duration ("Não informado") renamed in its window (DlgFiche's
+        /// FicheInputControl) keeps no expiry, as a new one gets, so the next print does not expire it.
+        /// </summary>
+        [Fact]
+        public void ACurrentSheetWithNoDurationKeepsNoExpiryWhenChanged()
+        {
+            var fiche = new Fiche { PupilId = _db.PupilId, Name = "LIVRE", Status = (int)EnumFicheStatus.Current, InitialDate = DateTime.Today.AddDays(-3),
+                                    ExpirationDate = DateTime.MaxValue, SessionMax = 1000, CreateDate = DateTime.Now };
+            fiche.Insert();
+            using (var form = new Form())
+            {
+                var input = new FicheInputControl { InputRole = InputControl.InputRoles.Edit, InputDataRow = Fiche.SelectRow(fiche.Id), Dock = DockStyle.Fill };
+                form.Controls.Add(input);
+                form.Show();
+                BodyBuilderDatabaseFixture.Find<KurupiTextBox>(input, "ktbFicheName").Text = "LIVRE 2";
+                input.ConfirmButton.PerformClick();
+                Application.DoEvents();
+            }
+            var saved = new Fiche(fiche.Id);
+            Assert.Equal("LIVRE 2", saved.Name);
+            Assert.Equal(DateTime.MaxValue.Date, saved.ExpirationDate.Date);
+        }
+
+        /// <summary>
         /// The sheet window's grouping button (DlgFiche) groups the last two exercises of a training
         /// and then ungroups them: each keeps its place in the training.
         /// </summary>

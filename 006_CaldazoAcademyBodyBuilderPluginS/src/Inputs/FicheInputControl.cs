@@ -178,8 +178,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
                 var initialDate = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToDateTime(dtInitial.Text);
                 var expirationDate = DateTime.MaxValue;
-                // Days falls back to 0 when the duration has no selected value; 0 with a real
-                // start date gives an expiration equal to the start date on edit.
+                // Days falls back to 0 when the duration has no selected value; 0 keeps the
+                // expiration undefined, as InsertFiche does.
                 var days = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToInt32(htbDays.SelectedValue, 0);
 
                 try
@@ -199,7 +199,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
 
                     // The MaxValue check also guards AddDays, which would throw
                     // ArgumentOutOfRangeException on MaxValue for any positive day count.
-                    if (initialDate != DateTime.MaxValue )
+                    if (initialDate != DateTime.MaxValue && days > 0)
                     {
                         expirationDate = initialDate.AddDays(days);
                     }
