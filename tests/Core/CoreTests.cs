@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -10,6 +11,7 @@ using Caldazo.Academy.Lib.Print.Utils;
 using Caldazo.Academy.Lib.RegistryData;
 using Caldazo.Academy.Lib.Security;
 using Caldazo.Academy.Lib.Singleton;
+using Caldazo.Academy.Lib.Util;
 using Caldazo.Academy.Lib.Validation;
 using FirebirdSql.Data.FirebirdClient;
 using LicenseServerStub;
@@ -173,6 +175,15 @@ namespace Caldazo.Tests.Core
             string rows = new TableStringBuilder().AddCol("Supino reto\nlento\n3 séries", 20, "<small>{0}</small>").ToString();
             Assert.Equal(string.Concat(new[] { "Supino reto", "lento", "3 séries" }.Select(r => "<table><small>" + r.PadRight(20) + "</small></table>" + Environment.NewLine)),
                          rows);
+        }
+
+        [Fact]
+        public void PortraitPhotoFillsThePictureBox()
+        {
+            // A 480x640 photo in FaceReaderFunctionsDlg's 498x349 box: filled and cropped at top and
+            // bottom, or fitted with bars at the sides.
+            Assert.Equal(new Rectangle(0, -157, 498, 664), CalcsUtil.GetRectInsideSameAspectRatio(480, 640, 498, 349, true));
+            Assert.Equal(new Rectangle(118, 0, 261, 349), CalcsUtil.GetRectInsideSameAspectRatio(480, 640, 498, 349));
         }
 
         private static int FreePort()

@@ -13,10 +13,6 @@ namespace Caldazo.Academy.Lib.Util {
             float sourceAspect = (float)sourceWidth / sourceHeight;
             float targetAspect = (float)width / height;
 
-            // Fill only applies when the source is wider than the target; narrower sources are
-            // always fitted.
-            if (sourceAspect < targetAspect) fill = false;
-
             // See if we're filling (including cropping), or fitting (with letterboxing):
             if (sourceAspect > targetAspect ^ fill) {
                 int prev = result.Height;
