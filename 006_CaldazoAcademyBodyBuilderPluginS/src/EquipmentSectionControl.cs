@@ -35,9 +35,9 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
             TabSelected = 0;
             FilterControl = mobjFilter;
             this.ConfigGridHeaders();
-            // The edit control starts in the NEW role and is sized before any row selection
+            // The edit control takes the edit role and is sized before any row selection
             // assigns it as EditControl.
-            mobjEditControl.InputRole = InputControl.InputRoles.Insert;
+            mobjEditControl.InputRole = InputControl.InputRoles.Edit;
             AdjustEditBounds(mobjEditControl);
             // Runs last because the load reads mobjFilter and fills the columns configured above.
             this.RefreshTable();

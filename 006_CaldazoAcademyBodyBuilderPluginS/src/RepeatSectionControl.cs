@@ -40,7 +40,7 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections
             ConfigGridHeaders();
 
             //Ajusta o controle de edição.
-            mobjEditControl.InputRole = InputControl.InputRoles.Insert;
+            mobjEditControl.InputRole = InputControl.InputRoles.Edit;
             AdjustEditBounds(mobjEditControl);
 
             //Mostra os registros.
