@@ -35,6 +35,9 @@ namespace Caldazo.Academy.Lib.ScheduleActions
             // Id stays 0 unless Load ran first, so a task that was never loaded is always inserted
             // as a new row.
             var scheduleAction = new ScheduleAction(lngId);
+            // A loaded task keeps the tries it holds, which it may have changed since Load.
+            if (_scheduleAction != null)
+                scheduleAction.Tries = _scheduleAction.Tries;
             scheduleAction.Content = Content;
             scheduleAction.ExecuteDate = ExecuteDate;
             // CreateDate is reset to the current time on every save, updates included.

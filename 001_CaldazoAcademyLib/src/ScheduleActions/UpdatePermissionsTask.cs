@@ -52,12 +52,10 @@ namespace Caldazo.Academy.Lib.ScheduleActions
             else
             {
                 // Post-increment compares the old count, so at most 100 reschedules, 10 minutes
-                // apart. This path reads _scheduleAction, so Load must come first. Save reloads
-                // the row and keeps its Tries, so the try given back is stored first.
+                // apart. This path reads _scheduleAction, so Load must come first.
                 if (InternalTries++ < 100)
                 {
                     _scheduleAction.Tries--;
-                    _scheduleAction.Update();
                     ExecuteDate = DateTime.Now.AddMinutes(10);
                     Save();
                 }
