@@ -464,6 +464,10 @@ namespace TalnoZa {
             if ( disposing && ( components != null ) ) {
                 components.Dispose();
             }
+            // A container disposed while it moves leaves the shared timer's list.
+            if ( disposing ) {
+                MotionHiddenContainer.DeactivateTimer( this );
+            }
             base.Dispose( disposing );
         }
 

@@ -175,6 +175,9 @@ namespace Caldazo.Tests.Core
             string rows = new TableStringBuilder().AddCol("Supino reto\nlento\n3 séries", 20, "<small>{0}</small>").ToString();
             Assert.Equal(string.Concat(new[] { "Supino reto", "lento", "3 séries" }.Select(r => "<table><small>" + r.PadRight(20) + "</small></table>" + Environment.NewLine)),
                          rows);
+            // Markup further on in the text takes no room from the first row.
+            Assert.StartsWith("<table><small>" + "Supino reto".PadRight(12) + "</small></table>",
+                              new TableStringBuilder().AddCol("Supino reto lento <b>firme</b>", 12, "<small>{0}</small>").ToString());
         }
 
         [Fact]

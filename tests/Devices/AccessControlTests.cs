@@ -405,7 +405,7 @@ namespace Caldazo.Tests.DeviceLayer
         /// The kiosk, started as the program starts it with "musculação autoatendimento": a code
         /// and Enter typed on the keyboard (real X key events into the kiosk's window) reach it
         /// through the keypad; an unknown code is refused, the pupil's code opens the sheet and its key 1
-        /// prints it on the system printer.
+        /// prints it on the system printer. A screen that took the keys before and was closed takes none.
         /// </summary>
         [Fact]
         public void CodesTypedIntoTheKioskReachItThroughTheKeypad()
@@ -422,6 +422,11 @@ namespace Caldazo.Tests.DeviceLayer
             exercise.Insert();
             new RelExerciseTraining { TrainingId = training.Id, ExerciseId = exercise.Id, ExerciseRepeat = "4x10", ExerciseLoad = "30kg", ExerciseOrder = 1 }.Insert();
             var since = DateTime.Now.AddSeconds(-1);
+            // With the products' barcode reader set up, a product movement's line was opened and closed before.
+            var barcodeReaderId = DevicesFixture.Insert("KEYBOARD", "PROVIDER_NAME, ADDRESS, MODEL_NAME, STATUS, KEYBOARD_TYPE",
+                                                        "Leitor Boutique", "127.0.0.1", "Leitor de Código de Barras", 0, (short)Enums.KeyboardTypes.Scale);
+            new Caldazo.Academy.BoutiquePlugin.Interactions.Editors.ProductMovimentationEditor().Dispose();
+            DataObjectRow.ExecuteNonQuery("DELETE FROM KEYBOARD WHERE ID = ?", barcodeReaderId);
 
             DlgSelfService kiosk = null;
             Func<string> message = () => kiosk.Controls.Find("label1", true).Single().Text;

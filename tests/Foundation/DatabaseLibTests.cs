@@ -265,6 +265,7 @@ namespace Caldazo.Tests.Foundation
             updater.AddSQL(2, "INSERT INTO MEMBERSHIP_PLAN (ID, NAME) VALUES (?, ?)", 1L, "Mensal");
             updater.AddMethod(3, () => DataObjectRow.ExecuteNonQuery("INSERT INTO MEMBERSHIP_PLAN (ID, NAME) VALUES (2, 'Anual')"));
             Assert.Throws<DataObjectException>(() => updater.AddSQL(4, "INSERT INTO MEMBERSHIP_PLAN (ID, NAME) VALUES (1, 'Repetido')"));
+            Assert.Throws<DataObjectException>(() => updater.AddMethod(4, () => DataObjectRow.ExecuteNonQuery("INSERT INTO MEMBERSHIP_PLAN (ID, NAME) VALUES (1, 'Repetido')")));
 
             // The program runs the whole list again on every start: done numbers are skipped.
             updater.AddSQL(1, "CREATE TABLE MEMBERSHIP_PLAN (ID INTEGER NOT NULL PRIMARY KEY, NAME VARCHAR(50));");

@@ -107,6 +107,43 @@ namespace Caldazo.Tests.Foundation
             typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, args);
         }
 
+        /// <summary>
+        /// A section's side panel (mhcInsert, mhcEdit, mhcFilter) closed with its screen while it
+        /// opens stops moving, and the shared timer goes on without it.
+        /// </summary>
+        [Fact]
+        public void MotionHiddenContainer_closed_while_it_opens_stops_moving()
+        {
+            Exception error = null;
+            System.Threading.ThreadExceptionEventHandler caught = (sender, e) => error = e.Exception;
+            Application.ThreadException += caught;
+            try
+            {
+                var form = new Form();
+                var container = new MotionHiddenContainer { InnerControl = new Panel { Height = 200 } };
+                form.Controls.Add(container);
+                form.Show();
+                container.Expanded = true;
+                form.Dispose();
+                for (var until = DateTime.Now.AddSeconds(1); DateTime.Now < until && error == null; System.Threading.Thread.Sleep(10))
+                {
+                    try
+                    {
+                        Application.DoEvents();
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                }
+                Assert.Null(error);
+            }
+            finally
+            {
+                Application.ThreadException -= caught;
+            }
+        }
+
         [Fact]
         public void KurupiTextBox_filters_its_items_as_text_is_typed_and_selects_from_the_list()
         {

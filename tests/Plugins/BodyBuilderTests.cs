@@ -491,8 +491,13 @@ namespace Caldazo.Tests.Plugins
             Assert.Equal("A", clonedTraining.Name);
             Assert.Equal(_db.ExerciseId, RelExerciseTraining.GetFromTraining(clonedTraining.Id).Single().ExerciseId);
 
+            // A receipt sent before it to a printer that isn't there fails, and the sheet prints its own parts.
             var since = DateTime.Now.AddSeconds(-1);
-            BodyBuilderDatabaseFixture.WithPrintManager(() => new PrintFiche().Print(cloneId, clonedTraining.Id));
+            BodyBuilderDatabaseFixture.WithPrintManager(() =>
+            {
+                SingletonPattern<PrintManager>.Instance.Print("RECIBO PERDIDO", "Recibo", "Impressora Removida");
+                new PrintFiche().Print(cloneId, clonedTraining.Id);
+            });
 
             var sheet = BodyBuilderDatabaseFixture.PrintedPdf(since, "3x12");
             Assert.Contains("Maria da Silva", sheet);

@@ -104,6 +104,25 @@ namespace Caldazo.Tests.AppContainer
             Directory.Delete(folder, true);
         }
 
+        /// <summary>
+        /// A module file in the program's folder that is no assembly stops the load of the modules
+        /// with its own error, which the start then reports, instead of leaving no module list.
+        /// </summary>
+        [Fact]
+        public void AModuleFileThatCannotBeLoadedStopsTheLoadWithItsError()
+        {
+            string broken = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrokenPlugin.dll");
+            File.WriteAllText(broken, "não é um módulo");
+            try
+            {
+                Assert.Throws<BadImageFormatException>(() => Caldazo.Academy.AppContainer.Plugin.AppLoader.Instance.LoadPlugins());
+            }
+            finally
+            {
+                File.Delete(broken);
+            }
+        }
+
         private static string Setting(string name, string value)
         {
             return "<value name=\"" + name + "\" type=\"string\">" + WebUtility.HtmlEncode(value) + "</value>";

@@ -248,7 +248,7 @@ namespace Caldazo.Academy.Lib.DataObjects
         /// <param name="InitialDate"></param>
         /// <param name="EndDate"></param>
         /// <returns></returns>
-        public static DataObjectRow SelectAll(long lngPupilId, DateTime InitialDate, DateTime EndDate)
+        public static List<DataObjectRow> SelectAll(long lngPupilId, DateTime InitialDate, DateTime EndDate)
         {
             StringBuilder objSql = new StringBuilder();
 
@@ -265,11 +265,11 @@ namespace Caldazo.Academy.Lib.DataObjects
             // out later records on that same day.
             objSql.Append(" AND f.frequency_date >= ? and f.frequency_date <= ?;  ");
 
-            DataObjectRow objDataObjectRow = null;
+            List<DataObjectRow> objDataObjectRow = null;
 
             try
             {
-                objDataObjectRow = DataObjectRow.SelectSingle(objSql.ToString(), InitialDate, EndDate);
+                objDataObjectRow = DataObjectRow.Select(objSql.ToString(), InitialDate, EndDate);
             }
             catch (Exception ex)
             {

@@ -129,8 +129,9 @@ namespace Caldazo.Academy.Lib.Print
                         g.DrawImage(im,new Point(0, 0));
                     }
                     point.Y = (float)((decimal)im.Height / (im.Width / pageWidth));
-                    // Y becomes image height over its vertical DPI: 960 px at 96 dpi gives 10.
-                    point.Y = im.Height/im.VerticalResolution;
+                    // Y becomes the image height in millimetres, the page unit: 960 px at 96 dpi
+                    // gives 254.
+                    point.Y = im.Height / im.VerticalResolution * 25.4f;
                 }
                 else
                 {
@@ -376,9 +377,10 @@ namespace Caldazo.Academy.Lib.Print
                 var measurable = Type.GetType("Mono.Runtime") == null;
 
                 // Enqueued before BeginInvoke so the entry exists when PrintPage fires.
+                var printInfo = new PrintInfo(printParts, measurable ? innerPageWidth : innerPageWidth * 72 / 25.4m);
                 lock (_printQueue)
                 {
-                    _printQueue.Enqueue(new PrintInfo(printParts, measurable ? innerPageWidth : innerPageWidth * 72 / 25.4m));
+                    _printQueue.Enqueue(printInfo);
                 }
 
                 BeginInvoke(new MethodInvoker(() =>
@@ -420,6 +422,11 @@ namespace Caldazo.Academy.Lib.Print
                     }
                     catch (Exception)
                     {
+                        // A job that failed before its page was printed leaves the queue, so the
+                        // next job prints its own parts.
+                        lock (_printQueue)
+                            if (_printQueue.Count > 0 && _printQueue.Peek() == printInfo)
+                                _printQueue.Dequeue();
                     }
                 }));
             }
@@ -434,9 +441,10 @@ namespace Caldazo.Academy.Lib.Print
             {
                 var innerPageWidth = pageWidth.To<int>() - 5;
 
+                var printInfo = new PrintInfo(printParts, innerPageWidth);
                 lock (_printQueue)
                 {
-                    _printQueue.Enqueue(new PrintInfo(printParts, innerPageWidth));
+                    _printQueue.Enqueue(printInfo);
                 }
 
                 BeginInvoke(new MethodInvoker(() =>
@@ -462,6 +470,11 @@ namespace Caldazo.Academy.Lib.Print
                     }
                     catch (Exception)
                     {
+                        // A job that failed before its page was printed leaves the queue, so the
+                        // next job prints its own parts.
+                        lock (_printQueue)
+                            if (_printQueue.Count > 0 && _printQueue.Peek() == printInfo)
+                                _printQueue.Dequeue();
                     }
                 }));
             }

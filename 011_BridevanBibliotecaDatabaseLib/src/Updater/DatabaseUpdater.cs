@@ -268,8 +268,8 @@ namespace Bridevan.Biblioteca.DatabaseLib.Updater
                 try
                 {
                     // There is no transaction here; SQlMethod and the version update run
-                    // separately. Any exception is caught and dropped, so a failing method leaves
-                    // the version unchanged and the next step still proceeds.
+                    // separately. A failing method leaves the version unchanged, and its exception
+                    // goes on to the caller, as a failing script's does.
                     SQlMethod();
                     _mlngVersionField = lngSequenceVersion;
                     string strSQL = String.Format("UPDATE {0} SET {1} = {2}", MstrDatabaseUpdateTable, MstrVersionField, _mlngVersionField);
@@ -277,7 +277,7 @@ namespace Bridevan.Biblioteca.DatabaseLib.Updater
                 }
                 catch (Exception objException)
                 {
-                    objException.ToString();
+                    throw objException;
                 }
             }
         }

@@ -128,7 +128,7 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs
 
             _objPupilDependencies = new PupilDependencies(Convert.ToInt64(base.InputDataRow["ID"]));
 
-            DataObjectRow registry = RelPupilExamination.Select(Convert.ToInt64(base.InputDataRow["ID"]));
+            DataObjectRow registry = Pupil.Select(_objPupilDependencies.PupilDependentId);
             
             htbParent.Text = registry["NAME"].ToString();
 

@@ -67,9 +67,9 @@ namespace Caldazo.Academy.Lib.Print.Utils
                     for (int i = 0; i < _colInfos.Count; i++)
                     {
                         string text = colsText[i];
-                        // Widened by the tag length so that markup does not use up the column's
-                        // visible width.
-                        int colLen = Math.Min(_colInfos[i].Length + text.JustTagsLength(), text.Length);
+                        // Widened by the length of the tags that fall inside the chunk, so that
+                        // markup does not use up the column's visible width.
+                        int colLen = Math.Min(_TAG_REGEX.Matches(text).Cast<Match>().Aggregate(_colInfos[i].Length, (len, tag) => tag.Index < len ? len + tag.Length : len), text.Length);
                     
                         //adjust col length to word wrap:
                         int? lastWordMatchIndex = _WORD_REGEX.Matches(text).Cast<Match>().Select(match => match.Groups["p"]).Where(@group => !@group.Value.IsEmpty()).Where(@group => !_TAG_REGEX.IsMatch(@group.Value)).Select(@group => (int?)(@group.Index + @group.Length)).LastOrDefault(matchIndex => matchIndex <= colLen);

@@ -81,9 +81,9 @@ namespace Caldazo.Academy.Lib.Sections.Inputs
             {
                 case InputRoles.Insert:
 
-                    // A new link carries only the activity id picked in the list; Convert.ToInt64
-                    // turns a null SelectedValue into 0.
-                    DataObjects.RelSchemeActivity objRelSchemeActivity = new DataObjects.RelSchemeActivity { ActivityId = Convert.ToInt64(htbActivity.SelectedValue) };
+                    // A new link carries the owner the host set in PupilId and the activity id
+                    // picked in the list; Convert.ToInt64 turns a null SelectedValue into 0.
+                    DataObjects.RelSchemeActivity objRelSchemeActivity = new DataObjects.RelSchemeActivity { SchemeId = PupilId, ActivityId = Convert.ToInt64(htbActivity.SelectedValue) };
                     objRelSchemeActivity.Insert();
                     break;
 

@@ -13,6 +13,10 @@ namespace Caldazo.Academy.BoutiquePlugin.Interactions.Editors {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            // Leaves the keyboard observers that InitialLoad joined it to.
+            if (disposing && ProviderName != null) {
+                Lib.Util.Devices.Instance.Manager.UnregisterKeyboardObserver(this);
+            }
             base.Dispose(disposing);
         }
 

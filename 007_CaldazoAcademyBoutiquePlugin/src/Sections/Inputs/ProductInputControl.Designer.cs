@@ -10,6 +10,11 @@ namespace Caldazo.Academy.BoutiquePlugin.Sections.Inputs
             {
                 components.Dispose();
             }
+            // Leaves the keyboard observers that the load joined it to.
+            if (disposing && ProviderName != null)
+            {
+                TalnoZa.Patterns.SingletonPattern<Lib.Util.Devices>.Instance.Manager.UnregisterKeyboardObserver(this);
+            }
             base.Dispose(disposing);
         }
 

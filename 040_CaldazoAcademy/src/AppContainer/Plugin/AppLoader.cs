@@ -29,7 +29,7 @@ namespace Caldazo.Academy.AppContainer.Plugin
             try
             {
                 // Any exception from loading, creating or starting a plugin leaves Plugins as it
-                // was (null on first call) and loaded flag false.
+                // was (null on first call) and loaded flag false, and goes on to the caller.
                 _plugins = GetApplicationPlugins().OrderBy(item => item.Order).ToList();
 
                 _hasPluginsLoaded = true;
@@ -37,6 +37,7 @@ namespace Caldazo.Academy.AppContainer.Plugin
             catch (Exception)
             {
                 _hasPluginsLoaded = false;
+                throw;
             }
         }
 
