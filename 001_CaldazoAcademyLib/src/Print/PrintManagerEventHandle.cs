@@ -422,11 +422,7 @@ namespace Caldazo.Academy.Lib.Print
                     }
                     catch (Exception)
                     {
-                        // A job that failed before its page was printed leaves the queue, so the
-                        // next job prints its own parts.
-                        lock (_printQueue)
-                            if (_printQueue.Count > 0 && _printQueue.Peek() == printInfo)
-                                _printQueue.Dequeue();
+                        DropUnprintedJob(printInfo);
                     }
                 }));
             }
@@ -470,17 +466,24 @@ namespace Caldazo.Academy.Lib.Print
                     }
                     catch (Exception)
                     {
-                        // A job that failed before its page was printed leaves the queue, so the
-                        // next job prints its own parts.
-                        lock (_printQueue)
-                            if (_printQueue.Count > 0 && _printQueue.Peek() == printInfo)
-                                _printQueue.Dequeue();
+                        DropUnprintedJob(printInfo);
                     }
                 }));
             }
             else
                 if (Devices.Instance.Manager != null)
                     Devices.Instance.Manager.Print(printParts, title, printerName);
+        }
+
+        /// <summary>
+        /// A job that failed before its page was printed leaves the queue, so the next job prints
+        /// its own parts. A job whose page was printed has already left it.
+        /// </summary>
+        private void DropUnprintedJob(PrintInfo printInfo)
+        {
+            lock (_printQueue)
+                if (_printQueue.Count > 0 && _printQueue.Peek() == printInfo)
+                    _printQueue.Dequeue();
         }
 
         /// <summary>
