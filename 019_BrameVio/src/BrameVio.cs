@@ -521,10 +521,10 @@ namespace BrameVio
                 description = description.Replace("SEMESTRAL", " ");
             }
             description = description.Replace("SEMANA", " ");
-            if (description.IndexOf ("SEM")>=0)
+            if (description.IndexOf ("SEMEST")>=0)
             {
                 period = 6;
-                description = description.Replace("SEM", " ");
+                description = description.Replace("SEMEST", " ");
             }
             if (description.IndexOf(" ANO")>=0)
             {

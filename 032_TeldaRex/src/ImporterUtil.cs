@@ -69,10 +69,10 @@ namespace TeldaRex
                 description = description.Replace("SEMESTRAL", " ");
             }
             description = description.Replace("SEMANA", " ");
-            if (description.IndexOf("SEM") >= 0)
+            if (description.IndexOf("SEMEST") >= 0)
             {
                 result = 6;
-                description = description.Replace("SEM", " ");
+                description = description.Replace("SEMEST", " ");
             }
             // The leading space keeps words that merely contain "ANO" from counting as yearly.
             if (description.IndexOf(" ANO") >= 0)

@@ -615,7 +615,7 @@ namespace PrireTro
         /// <summary>
         /// This maps words in the plan description to a length in months, defaulting to 1. The
         /// checks run in a fixed order and the last match wins. "PLANO TRIMESTRAL ANUAL" gives 12.
-        /// Any "SEM" substring gives 6, and any "ANO" substring gives 12.
+        /// Any "SEMEST" substring gives 6, and any "ANO" substring gives 12.
         /// </summary>
         private int GetPeriod (String description)
         {
@@ -626,7 +626,7 @@ namespace PrireTro
             {
                 retorno = 1;
                 // Each matched word is blanked out before the next checks run. This stops
-                // "TRIMESTRE" from also matching "TRIM", or "SEMESTRAL" from also matching "SEM".
+                // "TRIMESTRE" from also matching "TRIM", or "SEMESTRAL" from also matching "SEMEST".
                 description = description.Replace("MENSAL", " ");
             }
             if (description.IndexOf("TRIMESTRE") >= 0)
@@ -670,10 +670,10 @@ namespace PrireTro
                 description = description.Replace("SEMESTRAL", " ");
             }
             description = description.Replace("SEMANA", " ");
-            if (description.IndexOf("SEM") >= 0)
+            if (description.IndexOf("SEMEST") >= 0)
             {
                 retorno = 6;
-                description = description.Replace("SEM", " ");
+                description = description.Replace("SEMEST", " ");
             }
 
             if (description.IndexOf(" ANO") >= 0)

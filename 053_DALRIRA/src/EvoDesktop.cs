@@ -889,10 +889,10 @@ namespace DALRIRA
             }
 
             description = description.Replace("SEMANA", " ");
-            if (description.IndexOf("SEM") >= 0)
+            if (description.IndexOf("SEMEST") >= 0)
             {
                 period = 6;
-                description = description.Replace("SEM", " ");
+                description = description.Replace("SEMEST", " ");
             }
 
             if (description.IndexOf(" ANO") >= 0)

@@ -463,10 +463,10 @@ namespace DALRIRA
                 description = description.Replace("SEMESTRAL", " ");
             }
             description = description.Replace("SEMANA", " ");
-            if (description.IndexOf("SEM") >= 0)
+            if (description.IndexOf("SEMEST") >= 0)
             {
                 retorno = 6;
-                description = description.Replace("SEM", " ");
+                description = description.Replace("SEMEST", " ");
             }
             if (description.IndexOf(" ANO") >= 0)
             {

@@ -140,6 +140,9 @@ namespace Caldazo.Tests.Network
             Assert.Equal(12, ImporterUtil.GetPeriod("Plano Anual"));
             Assert.Equal(12, ImporterUtil.GetPeriod("Spinning 1 ano"));
             Assert.Equal(1, ImporterUtil.GetPeriod("Spinning"));
+            string without = "Natação sem taxa sempre";
+            Assert.Equal(1, ImporterUtil.GetPeriod(ref without));
+            Assert.Equal("NATAÇÃO SEM TAXA SEMPRE", without);
 
             string unchanged = "Plano Semestral";
             ImporterUtil.GetPeriod(unchanged);
