@@ -991,7 +991,7 @@ namespace DALRIRA
                     return;
                 postRequest["txpPesquisa"] = numCliente.ToString();
                 postRequest["Todos"] = "true";
-                string returnStr = Post(uri);
+                string returnStr = Post(uri, postRequest);
                 if (returnStr.IndexOf("No data available in table") >= 0)
                 {
                     if (contErroConsecutivo++ >= 50)
@@ -1000,7 +1000,6 @@ namespace DALRIRA
                     }
                     else
                     {
-                        contErroConsecutivo = 0;
                         continue;
                     }
                 }
@@ -1148,7 +1147,7 @@ namespace DALRIRA
                     return;
                 postRequest["txpPesquisa"] = numCliente.ToString();
                 postRequest["Todos"] = "true";
-                string returnStr = Post(uri);
+                string returnStr = Post(uri, postRequest);
                 if (returnStr.IndexOf("No data available in table") >= 0)
                 {
                     if (contErroConsecutivo++ >= 50)
@@ -1157,7 +1156,6 @@ namespace DALRIRA
                     }
                     else
                     {
-                        contErroConsecutivo = 0;
                         continue;
                     }
                 }
