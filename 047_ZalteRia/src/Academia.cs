@@ -32,14 +32,14 @@ namespace ZalteRia {
         /// <summary>
         /// Offsets added to source codes so each kind of person lands in its own code range.
         /// PUPIL_ADD_CODE is never assigned, so it stays 0 and pupil codes go across unchanged.
-        /// EMPLOYEE_ADD_CODE and VISITOR_ADD_CODE are both 300000, so employee 15 and visitor 15
-        /// both map to code 300015 and look each other up.
+        /// EMPLOYEE_ADD_CODE is 300000 and VISITOR_ADD_CODE 400000, so employee 15 and visitor 15
+        /// map to codes 300015 and 400015.
         /// </summary>
         private long
             TEACHER_ADD_CODE = 200000,
             PUPIL_ADD_CODE,
             EMPLOYEE_ADD_CODE = 300000,
-            VISITOR_ADD_CODE = 300000;
+            VISITOR_ADD_CODE = 400000;
 
         /// <summary>
         /// When true, a source class is split into one PupilClass per weekday, and each
@@ -1339,8 +1339,8 @@ namespace ZalteRia {
 
 
         /// <summary>
-        /// Same flow as ImportEmployee, but it creates Visitor records. With the same offset as
-        /// employees, an existing employee code makes the visitor be skipped.
+        /// Same flow as ImportEmployee, but it creates Visitor records, with the visitors' own
+        /// offset.
         /// </summary>
         private void ImportVisitor(List<DataObjectRow> visitorRows) {
             foreach (var r in visitorRows) {

@@ -29,7 +29,7 @@ namespace ZalteRia
         /// </summary>
         long TEACHER_ADD_CODE = 200000;
         long EMPLOYEE_ADD_CODE = 300000;
-        long VISITOR_ADD_CODE = 300000;
+        long VISITOR_ADD_CODE = 400000;
         long PUPIL_ADD_CODE = 0;
 
 

@@ -27,7 +27,7 @@ namespace DALRIRA
         private long PUPIL_ADD_CODE;
         private long TEACHER_ADD_CODE = 200000;
         private long EMPLOYEE_ADD_CODE = 300000;
-        private long VISITOR_ADD_CODE = 300000;
+        private long VISITOR_ADD_CODE = 400000;
 
         private IMessageObserver _messageObserver;
 
@@ -1805,9 +1805,9 @@ namespace DALRIRA
                 if (!_isRunning)
                     break;
 
-                // Visitors use VISITOR_ADD_CODE, which has the same value as EMPLOYEE_ADD_CODE. A
-                // visitor whose code equals an employee's code is therefore skipped as already
-                // imported.
+                // Visitor codes are shifted by VISITOR_ADD_CODE, so codigo 15 is stored as 400015,
+                // apart from the employees' range. The same shifted code is used to skip visitors
+                // already imported.
                 long code = Convert.ToInt64(item["codigo"]) + VISITOR_ADD_CODE;
                 Person person = Person.SelectByCode(Convert.ToInt64(item["codigo"]) + VISITOR_ADD_CODE);
 
