@@ -22,44 +22,44 @@ namespace Caldazo.Access.ScaeObjects
        #region Properties
 
 		[DataObjectField(true)]
-		public int NmEmpresa
+		public String NmEmpresa
 		{
-			get { return Convert.ToInt32(this["NmEmpresa"]); }
+			get { return Convert.ToString(this["NmEmpresa"]); }
 			set { this["NmEmpresa"] = value; }
 		}
 
 		[DataObjectField(false)]
-		public int NmEndereco
+		public String NmEndereco
 		{
-			get { return Convert.ToInt32(this["NmEndereco"]); }
+			get { return Convert.ToString(this["NmEndereco"]); }
 			set { this["NmEndereco"] = value; }
 		}
 
 		[DataObjectField(false)]
-		public int NmBairro
+		public String NmBairro
 		{
-			get { return Convert.ToInt32(this["NmBairro"]); }
+			get { return Convert.ToString(this["NmBairro"]); }
 			set { this["NmBairro"] = value; }
 		}
 
 		[DataObjectField(false)]
-		public int NmCidade
+		public String NmCidade
 		{
-			get { return Convert.ToInt32(this["NmCidade"]); }
+			get { return Convert.ToString(this["NmCidade"]); }
 			set { this["NmCidade"] = value; }
 		}
 
 		[DataObjectField(false)]
-		public int SgUf
+		public String SgUf
 		{
-			get { return Convert.ToInt32(this["SgUf"]); }
+			get { return Convert.ToString(this["SgUf"]); }
 			set { this["SgUf"] = value; }
 		}
 
 		[DataObjectField(false)]
-		public int NrCGC
+		public String NrCGC
 		{
-			get { return Convert.ToInt32(this["NrCGC"]); }
+			get { return Convert.ToString(this["NrCGC"]); }
 			set { this["NrCGC"] = value; }
 		}
 
@@ -85,23 +85,23 @@ namespace Caldazo.Access.ScaeObjects
 		}
 
 		[DataObjectField(false)]
-		public int NmFantasia
+		public String NmFantasia
 		{
-			get { return Convert.ToInt32(this["NmFantasia"]); }
+			get { return Convert.ToString(this["NmFantasia"]); }
 			set { this["NmFantasia"] = value; }
 		}
 
 		[DataObjectField(false)]
-		public int CdCep
+		public String CdCep
 		{
-			get { return Convert.ToInt32(this["CdCep"]); }
+			get { return Convert.ToString(this["CdCep"]); }
 			set { this["CdCep"] = value; }
 		}
 
 		[DataObjectField(false)]
-		public int NrFone
+		public String NrFone
 		{
-			get { return Convert.ToInt32(this["NrFone"]); }
+			get { return Convert.ToString(this["NrFone"]); }
 			set { this["NrFone"] = value; }
 		}
 
@@ -134,16 +134,16 @@ namespace Caldazo.Access.ScaeObjects
 		}
 
 		[DataObjectField(false)]
-		public int mensagem1
+		public String mensagem1
 		{
-			get { return Convert.ToInt32(this["mensagem1"]); }
+			get { return Convert.ToString(this["mensagem1"]); }
 			set { this["mensagem1"] = value; }
 		}
 
 		[DataObjectField(false)]
-		public int mensagem2
+		public String mensagem2
 		{
-			get { return Convert.ToInt32(this["mensagem2"]); }
+			get { return Convert.ToString(this["mensagem2"]); }
 			set { this["mensagem2"] = value; }
 
 		}
