@@ -441,6 +441,29 @@ namespace Caldazo.Tests.Plugins
             var fourFolds = new Caldazo.Academy.Lib.Models.PhysicalAssessment.AnthropometryGroup.SkinfoldsModel { Triceps = 15, Suprailiac = 15, Abdominal = 15, ThighSkinfold = 15 };
             Assert.Equal(1.056201, PhysicalAssessmentCalc.JacksonPollock1980WomanAtletic4D("F", default(Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums.BodyDensity), fourFolds, 30), 6);
         }
+
+        /// <summary>
+        /// Astrand-Ryhming bike test of a man of 40 (Karvonen: maximum 220 − 40 = 180) resting at 60,
+        /// effort 130 in the 4th and 5th samples, 100 W: VO2 max is
+        /// (180 − 60) / (130 − 60) · (0.129 + 0.014·100) = 2.621143 l/min, with his own heart rates.
+        /// </summary>
+        [Fact]
+        public void AstrandRyhmingVo2MaxUsesThePupilsOwnMaximumAndRestingHeartRates()
+        {
+            var model = new PhysicalAssessmentModel();
+            model.GeneralData.Gender = "M";
+            model.GeneralData.Years = 40;
+            model.CardiorespiratoryGroup.Cardiorespiratory.FcRest = 60;
+            model.CardiorespiratoryGroup.Cardiorespiratory.EquationsFcMax = Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums.EquationsFcMax.Karvonen;
+            model.CardiorespiratoryGroup.TestingEfforts.TestEfforts.CycleErgometerTest = Caldazo.Academy.Lib.Models.PhysicalAssessment.Enums.CycleErgometerTest.AstrandRyhming;
+            model.CardiorespiratoryGroup.TestingEfforts.StressTest.Potency = 100;
+            model.CardiorespiratoryGroup.TestingEfforts.StressTest.DataCollect = new[] { 100m, 110m, 120m, 130m, 130m }
+                .Select(fc => new Caldazo.Academy.Lib.Models.PhysicalAssessment.CardiorespiratoryGroup.TestingEfforts.DataCollectModel { FcEffort = fc }).ToArray();
+            var calc = new PhysicalAssessmentCalc();
+            calc.Calc(model);
+            Assert.Equal(180, calc.FcMaximValue);
+            Assert.Equal(2.621143, (double)calc.Vo2Max, 6);
+        }
     }
 
     internal static class SubTableExtensions

@@ -98,16 +98,13 @@ namespace Caldazo.Academy.Lib.Singleton
                 WindowStyle = ProcessWindowStyle.Hidden
             });
 
-            // Polls once a second rather than waiting forever, so a converter process that stops
-            // responding is killed and the call returns null instead of hanging.
-            while (!p.WaitForExit(1000))
+            // Waits at most a minute rather than forever, so a converter process that hangs is
+            // killed and the call returns null instead of hanging.
+            if (!p.WaitForExit(60000))
             {
-                if (!p.Responding)
-                {
-                    p.Kill();
-                    p.WaitForExit();
-                    return null;
-                }
+                p.Kill();
+                p.WaitForExit();
+                return null;
             }
 
             // Reads the PDF only after the process has exited; the temporary files are deleted

@@ -863,30 +863,27 @@ namespace Caldazo.Academy.Lib.Util
         /// </summary>
         public static decimal CalcVo2Max(PhysicalAssessmentModel model, ref int fcMaximValue)
         {
-            // The catch turns any failure into 0: a null gender, fewer than five collected
-            // samples, or a potency that cannot be converted.
+            // The catch turns any failure into 0: fewer than five collected samples, or a potency
+            // that cannot be converted.
             try
             {
                 if (model.CardiorespiratoryGroup.TestingEfforts.TestEfforts.CycleErgometerTest == CycleErgometerTest.AstrandRyhming)
                 {
-                    // Fixed heart-rate values are used here instead of the member's own. The pair
-                    // is chosen by gender, and it is also returned through fcMaximValue.
-                    int fcMax = 165; int fcRest = 61;
-
-                    if (model.GeneralData.Gender.ToLower() == "f")
-                    {
-                        fcMax = 198; fcRest = 72;
-                    }
+                    // The member's own heart rates: the maximum from the chosen equation and age,
+                    // the resting rate as recorded. The maximum is also returned through fcMaximValue.
+                    double fcMax = FcMaxim(model.GeneralData.Years, model.CardiorespiratoryGroup.Cardiorespiratory);
+                    int fcRest = model.CardiorespiratoryGroup.Cardiorespiratory.FcRest;
 
                     // The effort heart rate is the mean of the 4th and 5th collected samples, so
                     // at least five samples are required.
                     var fcEffort = (model.CardiorespiratoryGroup.TestingEfforts.StressTest.DataCollect[3].FcEffort+model.CardiorespiratoryGroup.TestingEfforts.StressTest.DataCollect[4].FcEffort) / 2;
 
-                    fcMaximValue = fcMax;
+                    fcMaximValue = Convert.ToInt32(fcMax);
                     var lastCalc = (0.129 + 0.014 * Convert.ToDouble(model.CardiorespiratoryGroup.TestingEfforts.StressTest.Potency));
                     // The formula is (fcMax − fcRest) / (fcEffort − fcRest) × (0.129 + 0.014 ×
-                    // potency). For a man with effort 130 and potency 100: 104 / 69 ≈ 1.507, times
-                    // 1.529 ≈ 2.305. The result is clamped to 0..int.MaxValue.
+                    // potency). For a man of 40 (Karvonen: 180) resting at 60, with effort 130 and
+                    // potency 100: 120 / 70 ≈ 1.714, times 1.529 ≈ 2.621. The result is clamped to
+                    // 0..int.MaxValue.
                     var ret = Bridevan.Biblioteca.DatabaseLib.Util.DataConvert.ToDecimal(SecuryDivision((fcMax - fcRest), (Convert.ToDouble(fcEffort) - fcRest)) * lastCalc, 0M, int.MaxValue);
 
                     return ret;
