@@ -69,6 +69,8 @@ namespace Caldazo.Academy.BodyBuilderPlugin.Sections.Inputs
                         {
                             new RelSchemeActivity
                             {
+                                // The owner is the one the host set in PupilId.
+                                SchemeId = PupilId,
                                 // SelectedValue comes from the ID field of the ACTIVITY table
                                 // bound in the designer; the text shown is the NAME field.
                                 ActivityId = Convert.ToInt64(htbActivity.SelectedValue)

@@ -1,6 +1,8 @@
+using System;
 using System.Collections;
 using System.Windows.Forms;
 using Caldazo.Academy.Lib.Sections.Inputs;
+using Caldazo.Academy.Lib.DataObjects;
 using Caldazo.Academy.Lib.Util;
 
 namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
@@ -25,12 +27,13 @@ namespace Caldazo.Academy.FinancesPlugin.Sections.Inputs.DiscountRuleControls
             }
             set
             {
-                // The stored value is matched against the item text. Without a PaymentMethod entry
-                // the current selection is kept.
+                // The stored value is the method's id; its name is what the box shows. Without a
+                // PaymentMethod entry the current selection is kept.
                 Hashtable rules = DiscountUtil.GetRules(value);
                 if (rules["PaymentMethod"] != null)
                 {
-                    htbPaymentMethod.SelectItemByText(rules["PaymentMethod"].ToString());
+                    long paymentMethodId = Convert.ToInt64(rules["PaymentMethod"]);
+                    htbPaymentMethod.SetSelectedItem(new PaymentMethod(paymentMethodId).Name, paymentMethodId);
                 }
             }
         }
