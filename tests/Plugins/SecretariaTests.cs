@@ -1310,6 +1310,65 @@ namespace Caldazo.Tests.Plugins
         }
 
         /// <summary>
+        /// Joining two people who are both personal trainers folds the two trainers into one: the
+        /// plan and the accesses of the trainer removed go to the trainer that stays.
+        /// </summary>
+        [Fact]
+        public void JoiningTwoTrainersMovesThePlanAndAccessesOfTheRemovedOne()
+        {
+            var kept = new Person { Name = "Caio Unido", Code = 843, Gender = "M", BirthDate = new DateTime(1985, 3, 2) };
+            kept.Insert();
+            new PersonalTrainer { PersonId = kept.Id, Status = 1 }.Insert();
+            var removed = new Person { Name = "Caio Unido", Code = 844, Gender = "M", BirthDate = new DateTime(1985, 3, 2) };
+            removed.Insert();
+            var trainer = new PersonalTrainer { PersonId = removed.Id, Status = 1 };
+            trainer.Insert();
+            new RelPersonalTrainerScheme { PersonalTrainerId = trainer.Id }.Insert();
+            DataObjectRow.ExecuteNonQuery("INSERT INTO ACCESS_TICKET (PERSON_ID, PERSONAL_TRAINER_ID, TICKET_DATE) VALUES (?, ?, ?)", removed.Id, trainer.Id, DateTime.Now);
+
+            Assert.True(PersonUtil.Union(kept.Id, removed.Id));
+
+            var stays = Assert.Single(PersonalTrainer.SelectListByPerson(kept.Id, null)).Id;
+            Assert.Single(RelPersonalTrainerScheme.GetByPersonalTrainer(stays));
+            Assert.Equal(1, Convert.ToInt32(DataObjectRow.ExecuteScalar("SELECT COUNT(*) FROM ACCESS_TICKET WHERE PERSONAL_TRAINER_ID = ?", stays)));
+        }
+
+        /// <summary>
+        /// "Ajustar motivos de pagamento" (PaymentUtil.AdjustPaymentRason on each first parcel) on a
+        /// first parcel of two monthly services: the one paid the month before is a renewal, the
+        /// other one a change of product.
+        /// </summary>
+        [Fact]
+        public void PaymentReasonIsSetForEachMonthlyServiceOfTheFirstParcel()
+        {
+            var pupilId = NewPupil("Davi Motivo", 851);
+            Product yoga = NewMonthlyService("YOGA MOTIVO", "Yoga motivo", 100m), judo = NewMonthlyService("JUDO MOTIVO", "Judo motivo", 100m);
+            var planId = NewPlan(pupilId, yoga, DateTime.Today);
+            Func<DateTime, Product[], long> pay = (date, products) =>
+            {
+                var deal = new Deal { PersonId = new Pupil(pupilId).PersonId, OperationType = 1, Amount = 100m * products.Length, Paid = Constants.PayStatus.Paid,
+                                      DealDate = date, PayDate = date, CreateDate = date, RelPupilSchemeId = planId };
+                deal.Insert();
+                deal.FirstParcelId = deal.Id;
+                deal.Update();
+                var income = new Income { DealId = deal.Id };
+                income.Insert();
+                foreach (var product in products)
+                    new RelIncomeProduct(null) { IncomeId = income.Id, ProductId = product.Id, Amount = 100m, ProductValue = 100m, Quantity = 1, Period = 1, PeriodStartDate = date }.Insert();
+                return deal.Id;
+            };
+            pay(DateTime.Today.AddDays(-20), new[] { yoga });
+            var dealId = pay(DateTime.Today, new[] { yoga, judo });
+
+            PaymentUtil.AdjustPaymentRason(dealId);
+
+            Func<Product, int> reason = product => Convert.ToInt32(DataObjectRow.ExecuteScalar(
+                "SELECT RIP.PAYMENT_RASON FROM REL_INCOME_PRODUCT RIP INNER JOIN INCOME I ON I.ID = RIP.INCOME_ID WHERE I.DEAL_ID = ? AND RIP.PRODUCT_ID = ?", dealId, product.Id));
+            Assert.Equal(100 + Constants.PaymentRason.Renew, reason(yoga));
+            Assert.Equal(100 + Constants.PaymentRason.ChangeProduct, reason(judo));
+        }
+
+        /// <summary>
         /// "Atualizar status" of a pupil Off for over 30 days cancels the pupil's loyalty points
         /// (Pontos Fidelidade): once, however often it runs, and updating one pupil leaves another
         /// pupil's cancellation in place.

@@ -753,14 +753,21 @@ namespace Caldazo.Academy.Lib.DataObjects {
         }
 
         /// <summary>
-        /// Merges the second record into the first. Lessons and tickets are moved to the first id
-        /// before the second is deleted, so no row is left pointing at a removed trainer. All three
+        /// Merges the second record into the first. Lessons, tickets, accesses, frequencies,
+        /// enrolment history and the pupil, class and scheme relations are moved to the first id
+        /// before the second is deleted, so no row is left pointing at a removed trainer. All the
         /// statements run on the caller's transaction, which must commit or roll back them
         /// together.
         /// </summary>
         public static void Union(long personal_trainerId1, long personal_trainerId2, IDbTransaction transaction) {
             DataObjectRow.ExecuteNonQuery("UPDATE PERSONAL_LESSON SET PERSONAL_TRAINER_ID=? WHERE PERSONAL_TRAINER_ID=?", transaction, personal_trainerId1, personal_trainerId2);
             DataObjectRow.ExecuteNonQuery("UPDATE PERSONAL_TRAINER_TICKET SET PERSONAL_TRAINER_ID=? WHERE PERSONAL_TRAINER_ID=?", transaction, personal_trainerId1, personal_trainerId2);
+            DataObjectRow.ExecuteNonQuery("UPDATE ACCESS_TICKET SET PERSONAL_TRAINER_ID=? WHERE PERSONAL_TRAINER_ID=?", transaction, personal_trainerId1, personal_trainerId2);
+            DataObjectRow.ExecuteNonQuery("UPDATE FREQUENCY SET PERSONAL_TRAINER_ID=? WHERE PERSONAL_TRAINER_ID=?", transaction, personal_trainerId1, personal_trainerId2);
+            DataObjectRow.ExecuteNonQuery("UPDATE ENROLLED_HISTORY SET PERSONAL_TRAINER_ID=? WHERE PERSONAL_TRAINER_ID=?", transaction, personal_trainerId1, personal_trainerId2);
+            DataObjectRow.ExecuteNonQuery("UPDATE REL_PERSONAL_TRAINER_PUPIL SET PERSONAL_TRAINER_ID=? WHERE PERSONAL_TRAINER_ID=?", transaction, personal_trainerId1, personal_trainerId2);
+            DataObjectRow.ExecuteNonQuery("UPDATE REL_PERSONAL_TRAINER_CLASS SET PERSONAL_TRAINER_ID=? WHERE PERSONAL_TRAINER_ID=?", transaction, personal_trainerId1, personal_trainerId2);
+            DataObjectRow.ExecuteNonQuery("UPDATE REL_PERSONAL_TRAINER_SCHEME SET PERSONAL_TRAINER_ID=? WHERE PERSONAL_TRAINER_ID=?", transaction, personal_trainerId1, personal_trainerId2);
             DataObjectRow.ExecuteNonQuery("DELETE FROM PERSONAL_TRAINER WHERE ID = ?", transaction, personal_trainerId2);
         }
 

@@ -575,8 +575,10 @@ namespace Caldazo.Academy.Lib.Util
                     }
                 }
 
-                // The same reason is written to every income row of this first parcel.
-                foreach (var item in previousRelIncomeProducts)
+                // The reason is written to this product's income rows of this first parcel, and to
+                // its rows of other product types, which end with the last product's reason.
+                foreach (var item in previousRelIncomeProducts.Where(row => DataConvert.ToInt64(row["product_id"]) == productId
+                                                                            || DataConvert.ToInt32(row["PRODUCT_TYPE"], 0) != Constants.ProductType.MonthlyService))
                 {
                     new RelIncomeProduct(Convert.ToInt64(item["id"]), transaction) { PaymentRason = paidAll }.Update();
                 }

@@ -755,7 +755,7 @@ namespace Caldazo.Academy.Lib.Util
 
         public static bool IsPupilSituationOk(long pupilId, ref EnumAccessError message, ref long productId)
         {
-            return CanAccess(pupilId, System.DateTime.Now, ref message, ref productId);
+            return PupilUtil.IsPupilSituationOk(pupilId, ref message, ref productId);
         }
 
         public static void FindPupilsWithoutEnroll()
